@@ -1,0 +1,9 @@
+namespace DallaRa
+{
+	public struct N4TransiteData
+	{
+		public double Date;
+
+		public short SunDeg;
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Only one DiskExtent is held inline, so a volume spanning several disks reports just its first
+/// extent here.
+/// </summary>
+internal struct VolumeDiskExtents
+{
+	public int NumberOfDiskExtents;
+
+	public DiskExtent Extents;
+}

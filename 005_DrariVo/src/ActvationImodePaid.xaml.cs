@@ -1,0 +1,539 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Net.NetworkInformation;
+
+namespace DrariVo
+{
+	/// <summary>
+	/// Interaction logic for ActvationImodePaid.xaml
+	/// </summary>
+	public class ActvationImodePaid : UserControl, System.Windows.Markup.IComponentConnector
+	{
+		private void GetOtp_Click(object sender, RoutedEventArgs e)
+		{
+			string machineCode = cm.bbf();
+			string request = ag.ade + "#$*" + ag.adf + "#$*" + machineCode + "#$*" + ag.acg + "#$*" + ag.acf;
+			request = cm.bbs(request);
+			DrariVo.remotehost.LeoStarActivationService service = new DrariVo.remotehost.LeoStarActivationService();
+			string response = service.LeoStarImodeActivationRegistration(request, serviceLogin, servicePassword);
+			if (response != "Error")
+			{
+				string[] parts = response.Split(new string[] { "#$*" }, StringSplitOptions.None);
+				if (parts.Length > 1)
+				{
+					registrationStatus = parts[0];
+					registeredContact = parts[1];
+				}
+				else
+				{
+					registrationStatus = parts[0];
+					registeredContact = "";
+				}
+				
+			    if (registrationStatus == "Done")
+				{
+					otpStatusLabel.Content = "Outside India OTP sent to your registered Email only";
+					MessageBox.Show("OTP sent to your registered Mobile & Email");
+				}
+				else
+				{
+					otpStatusLabel.Content = "Error ! Unable to Get OTP";
+					MessageBox.Show("Error ! Unable to Get OTP");
+				}
+			}
+		}
+		string servicePassword;
+		bool activationFlag;
+		string activationMessage;
+		string serviceLogin;
+		string registrationStatus;
+		string registeredContact;
+		string otp;
+		internal static int activationCode = 796532187;
+		internal static string activationKey = "PLACEHOLDER_ACTIVATION_KEY";
+
+		internal void ApplyLanguage()
+		{
+			switch (languageCode)
+			{
+				case 1:
+				case 2:
+				case 3:
+				case 4:
+				case 5:
+				case 6:
+				case 7:
+				case 8:
+				case 9:
+					{
+						ag.abm = "Hindi";
+						languageResources = ag.afp("Hindi");
+						languageFont = new FontFamily("LeoPalmHindi01K010");
+						languageFontSize = 10;
+						break;
+					}
+				default:
+					{
+						ag.abm = "English";
+						languageResources = ag.afp("English");
+						languageFont = new FontFamily("LeopalmEng01");
+						languageFontSize = 8;
+						break;
+					}
+			}
+			ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=" + 1);
+			ag.afd();
+			ag.afe();
+			LoadLanguageStrings();
+		}
+		string serialNumber;
+		string machineId;
+		string registeredName;
+		string licenseInfo1;
+		string licenseInfo2;
+		string languageFlags;
+		string licenseInfo3;
+		string licenseInfo4;
+		string activationStatus;
+		private void LoadLanguageStrings()
+		{
+			separator = languageResources.GetString("Comma");
+			string userString = languageResources.GetString("UserStr");
+			string[] userItems = userString.Split(new string[] { separator }, StringSplitOptions.None);
+			string userStringTop = languageResources.GetString("UserStrTop");
+			string[] userTopItems = userStringTop.Split(new string[] { separator }, StringSplitOptions.None);
+			string userStringBottom = languageResources.GetString("UserStrBot");
+			string[] userBottomItems = userStringBottom.Split(new string[] { separator }, StringSplitOptions.None);
+			ApplyFonts();
+		}
+		private void ApplyFonts()
+		{
+			titleLabel.FontFamily = ag.abr.jo;
+			titleLabel.FontSize = languageFontSize;
+			field1Label.FontFamily = ag.abr.jo;
+			field1Label.FontSize = languageFontSize;
+			field2Label.FontFamily = ag.abr.jo;
+			field2Label.FontSize = languageFontSize;
+			field3Label.FontFamily = ag.abr.jo;
+			field3Label.FontSize = languageFontSize;
+		}
+		private FontFamily languageFont;
+		public byte languageCode;
+		public byte languageVariant;
+		private int languageFontSize;
+		private System.Resources.ResourceManager languageResources;
+		private bool resourcesLoaded;
+		private string separator;
+
+		internal System.Windows.Controls.Button logoButton;
+		internal System.Windows.Controls.Button skipButton;
+		internal System.Windows.Controls.Grid formGrid;
+		internal System.Windows.Controls.Label titleLabel;
+		internal System.Windows.Controls.Label subtitleLabel;
+		internal System.Windows.Controls.Label field1Label;
+		internal System.Windows.Controls.TextBox field1TextBox;
+		internal System.Windows.Controls.Label field2Label;
+		internal System.Windows.Controls.TextBox field2TextBox;
+		internal System.Windows.Controls.Label field3Label;
+		internal System.Windows.Controls.TextBox field3TextBox;
+		internal System.Windows.Controls.Label field4Label;
+		internal System.Windows.Controls.TextBox field4TextBox;
+		internal System.Windows.Controls.Label field5Label;
+		internal System.Windows.Controls.TextBox field5TextBox;
+		internal System.Windows.Controls.Label field6Label;
+		internal System.Windows.Controls.TextBox field6TextBox;
+		internal System.Windows.Controls.Label field7Label;
+		internal System.Windows.Controls.TextBox field7TextBox;
+		internal System.Windows.Controls.Label field8Label;
+		internal System.Windows.Controls.TextBox field8TextBox;
+		internal System.Windows.Controls.Label field9Label;
+		internal System.Windows.Controls.TextBox field9TextBox;
+		internal System.Windows.Controls.Label field10Label;
+		internal System.Windows.Controls.TextBox field10TextBox;
+		internal System.Windows.Controls.Label noteLabel;
+		internal System.Windows.Controls.Label infoLabel;
+		internal System.Windows.Controls.Label otpLabel;
+		internal System.Windows.Controls.TextBox otpTextBox;
+		internal System.Windows.Controls.Button getOtpButton;
+		internal System.Windows.Controls.Label otpHintLabel;
+		internal System.Windows.Controls.Label otpStatusLabel;
+		internal System.Windows.Controls.Button resendOtpButton;
+		internal System.Windows.Controls.Button backButton;
+		internal System.Windows.Controls.Button activateButton;
+
+		private void Skip_Click(object sender, RoutedEventArgs e)
+		{
+			ag.abz = true;
+			((Panel)this.Parent).Children.Clear();
+		}
+		private void UserControl_Loaded(object sender, RoutedEventArgs e)
+		{
+		}
+		private void CheckInternet_Click(object sender, RoutedEventArgs e)
+		{
+
+			if (IsInternetAvailable())
+			{
+				
+			}
+			else
+			{
+				MessageBox.Show("No Internet !");
+			}
+		}
+		private void Back_Click(object sender, RoutedEventArgs e)
+		{
+			((Panel)this.Parent).Children.Clear();
+		}
+		private bool IsInternetAvailable()
+		{
+			if (NetworkInterface.GetIsNetworkAvailable())
+			{
+				
+				return true;
+			}
+			else
+			{
+				
+				return false;
+			}
+		}
+		private void ResendOtp_Click(object sender, RoutedEventArgs e)
+		{
+			string machineCode = cm.bbf();
+			string request = ag.ade + "#$*" + ag.adf + "#$*" + machineCode + "#$*" + ag.acg + "#$*" + ag.acf;
+			request = cm.bbs(request);
+			DrariVo.remotehost.LeoStarActivationService service = new DrariVo.remotehost.LeoStarActivationService();
+			string response = service.LeoStarImodeActivationRegistration(request, serviceLogin, servicePassword);
+			if (response != "Error")
+			{
+				string[] parts = response.Split(new string[] { "#$*" }, StringSplitOptions.None);
+				if (parts.Length > 1)
+				{
+					registrationStatus = parts[0];
+					registeredContact = parts[1];
+				}
+				else
+				{
+					registrationStatus = parts[0];
+					registeredContact = "";
+				}
+
+				if (registrationStatus == "Done")
+				{
+				    otpStatusLabel.Content = "Outside India OTP sent to your registered Email only";
+					MessageBox.Show("OTP sent to your registered Mobile & Email");
+				}
+				else
+				{
+					otpStatusLabel.Content = "Error ! Unable to Get OTP";
+					MessageBox.Show("Error ! Unable to Get OTP");
+				}
+			}
+		}
+		private string GetTodayDate()
+		{
+			DateTime now = DateTime.Now;
+			string str = string.Format("{0:00}", now.Day) + "/" + string.Format("{0:00}", now.Month) + "/" + now.Year;
+			return str;
+		}
+		private void Activate_Click(object sender, EventArgs e)
+		{
+			string errorStatus = "Error";
+			ag.aet = errorStatus;
+			otp = otpTextBox.Text;
+			if (otp.Length == 0)
+			{
+				MessageBox.Show("Please enter OTP");
+				return;
+			}
+			string localMachineId = cm.bbf();
+			string request = ag.ade + "#$*" + ag.adf + "#$*" + localMachineId + "#$*" + registeredContact + "#$*" + otp;
+			request = cm.bbs(request);
+			DrariVo.remotehost.LeoStarActivationService service = new DrariVo.remotehost.LeoStarActivationService();
+			string licenseData = "";
+			string serialPart;
+			string licensePart;
+			string response = service.LeoStarImodeActivation(request, serviceLogin, servicePassword);
+			if (response.Contains("#$*"))
+			{
+				string[] responseParts = response.Split(new string[] { "#$*" }, StringSplitOptions.None);
+				serialPart = responseParts[0];
+				licensePart = responseParts[1];
+			}
+			else
+			{
+				serialPart = response;
+				licensePart = "";
+			}
+
+			if (licensePart.Length == 0)
+			{
+				MessageBox.Show("Activation Error !");
+				return;
+			}
+			else
+			{
+				serialPart = cm.bbt(serialPart);
+				string[] serialItems = serialPart.Split(new string[] { "#$*" }, StringSplitOptions.None);
+				serialNumber = serialItems[0];
+				int contactLength = registeredContact.Length;
+				int licenseKey = Convert.ToInt32(serialNumber.Substring(contactLength - 4, 4) + serialNumber.Substring(contactLength - 8, 3));
+				licenseData = cm.bbu(licensePart, licenseKey);
+				if (licenseData.Length > 0)
+				{
+					string[] licenseItems = licenseData.Split(new string[] { "#$*" }, StringSplitOptions.None);
+					if (licenseItems.Length == 8)
+					{
+						machineId = licenseItems[0];
+						registeredName = licenseItems[1];
+						licenseInfo1 = licenseItems[2];
+						licenseInfo2 = licenseItems[3];
+						languageFlags = licenseItems[4];
+						licenseInfo3 = licenseItems[5];
+						licenseInfo4 = licenseItems[6];
+						activationStatus = licenseItems[7];
+					}
+					if (activationStatus == "Activation Done")
+					{
+						ag.aab[0] = Convert.ToInt32(serialNumber.Substring(0, 3));
+						ag.aab[1] = Convert.ToInt32(serialNumber.Substring(4, 3));
+						ag.aab[2] = Convert.ToInt32(serialNumber.Substring(8, 3));
+						ag.aab[3] = Convert.ToInt32(serialNumber.Substring(12, 4));
+						ag.aae = 27429;
+						ag.aaf = 11401;
+						ag.aac = b.dc(machineId);
+						ag.aah = ag.aae;
+						ag.aai = ag.aaf;
+						ag.aaj = ag.aac;
+						ag.aam = "PLACEHOLDER_SECRET";
+						ag.aad = 796532187L;
+						ag.abx = ag.aam;
+						ag.aaw = GetTodayDate();
+						ag.aal = "LeoStar";
+						ag.aas = "00000000";
+						ag.aat = "00000000";
+						ag.aau = 2;
+						ag.aav = 4;
+						ag.aaq = licenseInfo1;
+						ag.aar = licenseInfo2;
+						ag.aan = languageFlags;
+						if (ag.abv.Length == 0)
+						{
+							ag.abv = System.IO.Directory.GetCurrentDirectory();
+						}
+						ag.abd = ag.abv;
+						ag.acs = "IModePaid";
+						try
+						{
+							b.dq();
+						}
+						catch (Exception ex)
+						{
+							((Panel)this.Parent).Children.Clear();
+						}
+						if (localMachineId == machineId)
+						{
+							string storedData;
+							try
+							{
+							    storedData = b.da();
+                                storedData = cm.bbv(storedData, licenseKey);
+                                b.er(storedData, "");
+							}
+							catch (Exception ex)
+							{
+							}
+							try
+							{
+								storedData = serialNumber + "#$*" + localMachineId + "#$*" + cm.bbr() + "#$*" + licenseInfo4 + "#$*" + licenseInfo3 + "#$*" + "LeoStarIMode";
+								storedData = cm.bbv(storedData, licenseKey);
+								b.ea(storedData);
+								try
+								{
+									string userDetails = ag.acg + "#;$" + ag.acf + "#;$" + ag.ace;
+									b.eb(userDetails);
+								}
+								catch (Exception ex)
+								{
+								}
+							}
+							catch (Exception ex)
+							{
+							}
+							try
+							{
+								b.dz(serialNumber);
+							}
+							catch (Exception ex)
+							{
+							}
+							int languageCount = languageFlags.ToCharArray().Where((flag) => flag == '1').Count();
+							string languageMode = "Bilingual";
+							if (languageCount > 2)
+							{
+								languageMode = "Multilingual";
+							}
+							string activationRecord = ag.ace + "##ActivationDone#" + serialNumber + "#" + ag.acf + "#" + ag.acg + "####" + registeredName + "#" + languageMode + "#";
+							int recordLength = activationRecord.Length;
+							string encodedRecord = string.Empty;
+							byte charCode;
+							for (int index = 0; index < recordLength; index++)
+							{
+								charCode = Convert.ToByte(Convert.ToChar(activationRecord.Substring(index, 1)));
+								encodedRecord += Microsoft.VisualBasic.Strings.ChrW(charCode + ((index + 20) % 49));
+							}
+							ag.afr(encodedRecord);
+							ag.aet = "ProcessComplete";
+							ag.aes = "ActivationDone";
+							ag.aer = serialNumber;
+							((Panel)this.Parent).Children.Clear();
+							System.Windows.Forms.Application.Restart();
+
+							Application.Current.Shutdown();
+						}
+					}
+				}
+			}
+		}
+		bool contentLoaded;
+
+		[System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0"), System.Diagnostics.DebuggerNonUserCodeAttribute()]
+		public void InitializeComponent()
+		{
+			if (contentLoaded)
+			{
+				return;
+			}
+			contentLoaded = true;
+			System.Uri resourceLocater = new System.Uri("/DrariVo;component/actvationimodepaid.xaml", System.UriKind.Relative);
+			System.Windows.Application.LoadComponent(this, resourceLocater);
+		}
+
+		[System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0"), System.Diagnostics.DebuggerNonUserCodeAttribute(), System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
+		{
+			switch (connectionId)
+			{
+				case 1:
+					((DrariVo.ActvationImodePaid)(target)).Loaded += new System.Windows.RoutedEventHandler(this.UserControl_Loaded);
+					return;
+				case 2:
+					this.logoButton = ((System.Windows.Controls.Button)(target));
+					return;
+				case 3:
+					this.skipButton = ((System.Windows.Controls.Button)(target));
+					this.skipButton.Click += new System.Windows.RoutedEventHandler(this.Skip_Click);
+					return;
+				case 4:
+					this.formGrid = ((System.Windows.Controls.Grid)(target));
+					return;
+				case 5:
+					this.titleLabel = ((System.Windows.Controls.Label)(target));
+					return;
+				case 6:
+					this.subtitleLabel = ((System.Windows.Controls.Label)(target));
+					return;
+				case 7:
+					this.field1Label = ((System.Windows.Controls.Label)(target));
+					return;
+				case 8:
+					this.field1TextBox = ((System.Windows.Controls.TextBox)(target));
+					return;
+				case 9:
+					this.field2Label = ((System.Windows.Controls.Label)(target));
+					return;
+				case 10:
+					this.field2TextBox = ((System.Windows.Controls.TextBox)(target));
+					return;
+				case 11:
+					this.field3Label = ((System.Windows.Controls.Label)(target));
+					return;
+				case 12:
+					this.field3TextBox = ((System.Windows.Controls.TextBox)(target));
+					return;
+				case 13:
+					this.field4Label = ((System.Windows.Controls.Label)(target));
+					return;
+				case 14:
+					this.field4TextBox = ((System.Windows.Controls.TextBox)(target));
+					return;
+				case 15:
+					this.field5Label = ((System.Windows.Controls.Label)(target));
+					return;
+				case 16:
+					this.field5TextBox = ((System.Windows.Controls.TextBox)(target));
+					return;
+				case 17:
+					this.field6Label = ((System.Windows.Controls.Label)(target));
+					return;
+				case 18:
+					this.field6TextBox = ((System.Windows.Controls.TextBox)(target));
+					return;
+				case 19:
+					this.field7Label = ((System.Windows.Controls.Label)(target));
+					return;
+				case 20:
+					this.field7TextBox = ((System.Windows.Controls.TextBox)(target));
+					return;
+				case 21:
+					this.field8Label = ((System.Windows.Controls.Label)(target));
+					return;
+				case 22:
+					this.field8TextBox = ((System.Windows.Controls.TextBox)(target));
+					return;
+				case 23:
+					this.field9Label = ((System.Windows.Controls.Label)(target));
+					return;
+				case 24:
+					this.field9TextBox = ((System.Windows.Controls.TextBox)(target));
+					return;
+				case 25:
+					this.field10Label = ((System.Windows.Controls.Label)(target));
+					return;
+				case 26:
+					this.field10TextBox = ((System.Windows.Controls.TextBox)(target));
+					return;
+				case 27:
+					this.noteLabel = ((System.Windows.Controls.Label)(target));
+					return;
+				case 28:
+					this.infoLabel = ((System.Windows.Controls.Label)(target));
+					return;
+				case 29:
+					this.otpLabel = ((System.Windows.Controls.Label)(target));
+					return;
+				case 30:
+					this.otpTextBox = ((System.Windows.Controls.TextBox)(target));
+					return;
+				case 31:
+					this.getOtpButton = ((System.Windows.Controls.Button)(target));
+					this.getOtpButton.Click += new System.Windows.RoutedEventHandler(this.GetOtp_Click);
+					return;
+				case 32:
+					this.otpHintLabel = ((System.Windows.Controls.Label)(target));
+					return;
+				case 33:
+					this.otpStatusLabel = ((System.Windows.Controls.Label)(target));
+					return;
+				case 34:
+					this.resendOtpButton = ((System.Windows.Controls.Button)(target));
+					this.resendOtpButton.Click += new System.Windows.RoutedEventHandler(this.ResendOtp_Click);
+					return;
+				case 35:
+					this.backButton = ((System.Windows.Controls.Button)(target));
+					this.backButton.Click += new System.Windows.RoutedEventHandler(this.Back_Click);
+					return;
+				case 36:
+					this.activateButton = ((System.Windows.Controls.Button)(target));
+					this.activateButton.Click += new System.Windows.RoutedEventHandler(this.Activate_Click);
+					return;
+			}
+			this.contentLoaded = true;
+		}
+	}
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.IO;
+
+namespace DrariVo
+{
+	/// <summary>
+	/// Interaction logic for App.xaml
+	/// </summary>
+	public class App : Application
+	{
+		internal SplashProgressHandler splashProgress;
+
+		public App()
+		{
+		    try
+		    {
+                bi.aub("DrariVo.System.Data.SQLite.dll", "System.Data.SQLite.dll");
+			    AppDomain.CurrentDomain.AssemblyResolve += (sender, args) => bi.auc(args.Name);
+		    }
+		    catch (Exception ex)
+		    {
+		        MessageBox.Show(ex.Message);
+		    }
+            ag.abv = Directory.GetCurrentDirectory();
+			ag.abv = @"C:\LeoStar-I";
+			ag.abd = ag.abv;
+			splashProgress = new SplashProgressHandler(AnimateSplash);
+			aq.aiw(new Splash());
+			aq.aix();
+			string[] files = Directory.GetFiles(ag.abv, "*.*", SearchOption.AllDirectories);
+			string[] fileNames = files.Select(Path.GetFileName).ToArray();
+			for (int i = 0; i < fileNames.Length; i++)
+			{
+				if (i < fileNames.Length / 3)
+					MessageListener.Instance.ReceiveMessage(string.Format("Loading {0} ...", fileNames[i]));
+				else
+					MessageListener.Instance.ReceiveMessage(string.Format("Initializing {0} ...", fileNames[i]));
+				System.Threading.Thread.Sleep(5);
+			}
+			MessageListener.Instance.ReceiveMessage("Loading Complete.");
+			System.Threading.Thread.Sleep(5);
+			var splash = (Splash)aq.aiv();
+			splash.Hide();
+			splash.dys.IsEnabled = false;
+			splash.Close();
+			splash = null;
+		}
+		internal static bool showSplash = true;
+
+		public static new App Current
+		{
+			get
+			{
+				return Application.Current as App;
+			}
+		}
+		private void AnimateSplash(Splash splash)
+		{
+			Thread.Sleep(500);
+            splash.dzg(0.2);
+			Thread.Sleep(500);
+			splash.dzg(0.4);
+			Thread.Sleep(500);
+			splash.dzg(0.6);
+			Thread.Sleep(500);
+			splash.dzg(0.8);
+			Thread.Sleep(500);
+			splash.dzg(1);
+
+            this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, (Action)(() =>
+            {
+                var mainWindow = new MainWindow();
+                mainWindow.Show();
+            }));
+		}
+
+		#region Auto-Generated Code
+		[System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0"), System.Diagnostics.DebuggerNonUserCodeAttribute()]
+		public void InitializeComponent()
+		{
+			this.StartupUri = new System.Uri("Splash.xaml", System.UriKind.Relative);
+		}
+
+		[System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0"), System.Diagnostics.DebuggerNonUserCodeAttribute(), System.STAThreadAttribute()]
+		public static void Main()
+		{
+			App app = new App();
+			app.InitializeComponent();
+			app.Run();
+		}
+		internal delegate void SplashProgressHandler(Splash splash);
+		#endregion
+	}
+}

@@ -1,0 +1,394 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Resources;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using System.Windows.Media.Imaging;
+using DallaRa;
+
+namespace DrariVo
+{
+	public sealed partial class DailyRashiDetails : UserControl, IComponentConnector
+	{
+		string[] arrengStatus = Global.arrStatusEng;
+
+		internal bool _IsClosed;
+		private LanguageFont languageFont;
+
+		private ResourceManager resMan;
+
+		private System.Windows.Media.FontFamily languageFontFamily;
+
+		internal byte providerId;
+
+		private int rm;
+
+		private int rs;
+
+		private string[] rt;
+		private string[] ru;
+		private string rv;
+		private string rw;
+		private bool rx;
+		private static DateTime ry;
+
+		private void Control_Loaded(Object sender, System.Windows.RoutedEventArgs e)
+		{
+			Background = Global.rpBGColor;
+		}
+
+		public int GetRasiindex()
+		{
+			return (rs);
+		}
+
+		public void SetRasiindex(int rasiIndex)
+		{
+			rs = rasiIndex;
+			// ry is static, so the chosen date is shared by every instance of this control.
+			DailyRashiDetails.ry = DateTime.Now;
+			GetData();
+		}
+
+		void GetData()
+		{
+			string rrPath, rrRashiImage, rrRasi;
+			int i;
+
+			try
+			{
+				// rs is 1-based (1 to 12) and rt is 0-based. rt, ru, rw and languageFont are
+				// filled by SetStartValue, which must run before any load.
+				kgRashiNm.Content = rt[rs - 1];
+				rrPath = "pack://application:,,,/Image/Rashinew/";
+				rrRashiImage = "";
+				switch (rs)
+				{
+				case 1:
+					rrRasi = rrRashiImage + "Aries.png";
+					break;
+				case 2:
+					rrRasi = rrRashiImage + "Taurus.png";
+					break;
+				case 3:
+					rrRasi = rrRashiImage + "Gemini.png";
+					break;
+				case 4:
+					rrRasi = rrRashiImage + "Cancer.png";
+					break;
+				case 5:
+					rrRasi = rrRashiImage + "Leo.png";
+					break;
+				case 6:
+					rrRasi = rrRashiImage + "Virgo.png";
+					break;
+				case 7:
+					rrRasi = rrRashiImage + "Libra.png";
+					break;
+				case 8:
+					rrRasi = rrRashiImage + "Scorpio.png";
+					break;
+				case 9:
+					rrRasi = rrRashiImage + "Sagittarius.png";
+					break;
+				case 10:
+					rrRasi = rrRashiImage + "Capricorn.png";
+					break;
+				case 11:
+					rrRasi = rrRashiImage + "Aquarius.png";
+					break;
+				case 12:
+					rrRasi = rrRashiImage + "Pisces.png";
+					break;
+				default:
+					rrRasi = rrRashiImage + ".png";
+					break;
+				}
+
+				kgRashiImage.Source = new BitmapImage(new Uri(rrPath + rrRasi));
+				int tempRs = rs;
+				int tvHouseNo = 0;
+				SetClass setClassTemp = new SetClass();
+				// Fixed coordinates, zone and noon time are used so that the result depends only
+				// on the date.
+				setClassTemp.Latitude.StrToLatLongType("28:39:00:N");
+				setClassTemp.Longitude.StrToLatLongType("77:13:00:E");
+				setClassTemp.Zone.StrToLatLongType("82:30:00:E");
+				setClassTemp.TCor = 0.0;
+				setClassTemp.TCorString = "S";
+
+				setClassTemp.DOB.StrToDtType(DailyRashiDetails.ry.ToString("dd/MM/yyyy"));
+				setClassTemp.TOB.StrToTmType("12:00:00");
+				Astronomy setAstroTemp = new Astronomy();
+				// The Panchang call reads GlobalFunction.ActiveSet, so the set is installed just
+				// for that call and cleared right after.
+				GlobalFunction.ActiveSet = null;
+				GlobalFunction.ActiveSet = setClassTemp;
+				byte chalaNo = 0;
+
+				Panchang panchangTemp;
+				panchangTemp = new Panchang();
+				int caseNo = panchangTemp.CallNextRasiNakshatraDailyPrediction(setClassTemp.DOB, ref chalaNo);
+
+				GlobalFunction.ActiveSet = null;
+				// Counts houses from the chosen sign (counted as house 1) forward to sign chalaNo
+				// + 1, wrapping from 12 to 1. Example: rs = 3 and chalaNo = 4 give tvHouseNo = 3.
+				// If no sign matches, the count ends at 12.
+				for (i = 0; i < 12; i++)
+				{
+					tvHouseNo = tvHouseNo + 1;
+					if (tempRs == Convert.ToInt32(chalaNo + 1))
+					{
+						break;
+					}
+					else
+					{
+						if (tempRs == 12)
+						{
+							tempRs = 1;
+						}
+						else
+						{
+							tempRs = tempRs + 1;
+						}
+					}
+				}
+				GlobalFunction.GetConnectionForTable("dailypredictiontext", Global.lang);
+				// caseNo is zero-based, but the cases column starts at 1.
+				string btQuery = "select [Prediction] from dailypredictiontext where cases=" + (caseNo + 1) + " and houseno=" + tvHouseNo;
+				object rePrediction = DBModule.GetExecuteScalar(btQuery, "Leo" + Global.lang, true);
+				string doPrediction = "";
+				//'Encoding information
+				DataTable dtEncodeFlag = DBModule.GetDataTable("Select * from dailypredictiontext_Header", "Leo" + Global.lang, true);
+				// A missing row shows an empty prediction.
+				if (!(rePrediction == null))
+				{
+					DataRow[] drDTEncodeFlag = dtEncodeFlag.Select("TableInfo='Encoding'");
+					doPrediction = "";
+					// The header's Encoding row decides how the stored bytes become text. An
+					// unrecognised value leaves the bytes as plain characters.
+					if (drDTEncodeFlag[0]["Prediction"].ToString() == "Encoded")
+					{
+						byte[] btTemp = (byte[])rePrediction;
+						// Each byte becomes one character before decoding.
+						for (i = 0; i < btTemp.Length; i++)
+						{
+							doPrediction = doPrediction + Microsoft.VisualBasic.Strings.Chr(btTemp[i]);
+						}
+						doPrediction = DBModule.DecodeString(doPrediction);
+					}
+					else if (drDTEncodeFlag[0]["Prediction"].ToString() == "Encoding+Compression")
+					{
+						byte[] btTemp = (byte[])rePrediction;
+						doPrediction = Compression.DecompressEngString(btTemp);
+					}
+					else
+					{
+						byte[] btTemp = (byte[])rePrediction;
+						for (i = 0; i < btTemp.Length; i++)
+						{
+							doPrediction = doPrediction + Microsoft.VisualBasic.Strings.Chr(btTemp[i]);
+						}
+					}
+				}
+				else
+				{
+					doPrediction = String.Empty;
+				}
+				//'End of Encoding information
+				if (GlobalFunction.PredictionFontFamily == 1)
+				{
+					tbPrediction.FontFamily = languageFont.hnFontFamilyEng;
+				}
+				else if (GlobalFunction.PredictionFontFamily == 2)
+				{
+					tbPrediction.FontFamily = languageFont.hnFontFamilyHin;
+				}
+
+
+				tbPrediction.Text = doPrediction;
+				//'Date and day of weeek
+				int dayno = 0;
+
+				// Sunday leaves dayno at 0, so ru must list day names starting from Sunday and
+				// hold at least 7 entries.
+				if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Monday)
+				{
+					dayno = 1;
+				}
+				else if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Tuesday)
+				{
+					dayno = 2;
+				}
+				else if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Wednesday)
+				{
+					dayno = 3;
+				}
+				else if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Thursday)
+				{
+					dayno = 4;
+				}
+				else if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Friday)
+				{
+					dayno = 5;
+				}
+				else if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Saturday)
+				{
+					dayno = 6;
+				}
+				// The slashes from the format are replaced by the localized separator from
+				// resources.
+				kgDateDay.Content = DailyRashiDetails.ry.ToString("dd/MM/yyyy").Replace("/", rw.ToString()) + "  " + ru[dayno];
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		internal void SetStartValue()
+		{
+			Background = Global.rpBGColor;
+			Global.getLanguageType(ref  providerId, ref  resMan, ref  languageFontFamily, ref  rm);
+			// Single quotes are doubled so the language code stays inside the SQL literal.
+			Global.selectedFontName = Global.GetSingleValue("Select schname from fontmaster where schlang='" + (Global.lang ?? "").Replace("'", "''") + "' and schselect>=1");
+			Global.getAllData();
+			languageFont = Global.GetLanguageFont();
+
+			kgMonthName.FontFamily = languageFont.headerFontFamily;
+			kgRashiNm.FontFamily = languageFont.labelFontFamily;
+			kgRashiNm.FontSize = languageFont.labelFontSize;
+			kgDateDay.FontFamily = languageFont.labelFontFamily;
+			kgDateDay.FontSize = languageFont.labelFontSize;
+
+			bttim.FontFamily = languageFont.buttonFontFamily;
+			bttim.FontSize = languageFont.buttonFontSize;
+
+			btPrev.FontFamily = languageFont.buttonFontFamily;
+			btPrev.FontSize = languageFont.buttonFontSize;
+
+			btNext.FontFamily = languageFont.buttonFontFamily;
+			btNext.FontSize = languageFont.buttonFontSize;
+
+			btnClose.FontSize = languageFont.buttonFontSize;
+			setColor();
+			btShow();
+		}
+
+		private void btShow()
+		{
+			rv = resMan.GetString("Comma");
+			rw = resMan.GetString("Separator");
+			rt = (resMan.GetString("AstroRasiNm")).Split(new string[] { rv }, StringSplitOptions.None);
+			//'Day values
+			ru = (resMan.GetString("AstroDayNm")).Split(new string[] { rv }, StringSplitOptions.None);
+			//'Button;s name
+			kgMonthName.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { rv }, StringSplitOptions.None)[3];
+			btPrev.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { rv }, StringSplitOptions.None)[4];
+			btNext.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { rv }, StringSplitOptions.None)[5];
+			bttim.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { rv }, StringSplitOptions.None)[16];
+		}
+
+		private void setColor()
+		{
+			Global.settings = Global.GetSettings(Global.colorSchemeCode);
+			kgMonthName.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
+			kgMonthName.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
+			kgRashiNm.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
+			kgRashiNm.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
+			kgDateDay.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
+			kgDateDay.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
+			tbPrediction.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.TextBoxFontColor);
+			tbPrediction.Background = new System.Windows.Media.SolidColorBrush(Global.settings.TextBoxBackColor);
+
+			btPrev.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
+			btPrev.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
+			btNext.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
+			btNext.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
+			bttim.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
+			bttim.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
+			btnClose.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
+			btnClose.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
+		}
+
+		private void dpDate_CalendarOpened(object sender, RoutedEventArgs e)
+		{
+		}
+
+		private void dpDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
+		{
+			// While rx is set, date changes do not start another load.
+			if (rx)
+			{
+				return;
+			}
+			if (dpDate.SelectedDate.HasValue)
+			{
+				DailyRashiDetails.ry = dpDate.SelectedDate.Value;
+				rx = true;
+				GetData();
+				rx = false;
+			}
+		}
+
+		private void bttim_Click(object sender, RoutedEventArgs e)
+		{
+			int i = 0;
+			string fileName = kgRashiNm.Content.ToString();
+			// Maps the localized sign name back to its English name by position, so arrengStatus
+			// must follow the same order as rt. With no match, the displayed name is used.
+			for (i = 0; i < 12; i++)
+			{
+				if (kgRashiNm.Content.ToString() == rt[i])
+				{
+					fileName = arrengStatus[i];
+					break;
+				}
+			}
+			StringBuilder sbPrediction = new StringBuilder();
+			StreamWriter swPrediction;
+			if (dpDate.SelectedDate.HasValue)
+			{
+				DailyRashiDetails.ry = dpDate.SelectedDate.Value;
+			}
+			// Month and day are written without leading zeros.
+			fileName = fileName + "-" + Convert.ToString(DailyRashiDetails.ry.Year) + "-" + Convert.ToString(DailyRashiDetails.ry.Month) + "-" + Convert.ToString(DailyRashiDetails.ry.Day);
+			fileName = fileName.Replace(" ", "");
+			if (MessageBox.Show("Do you want to create text file ?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) == MessageBoxResult.Yes)
+			{
+				sbPrediction.Append(tbPrediction.Text);
+				// An existing file of the same name is overwritten. The text is written as UTF-16.
+				swPrediction = new StreamWriter(Global.appPath + "\\DataBase\\" + fileName + ".txt", false, Encoding.Unicode);
+				swPrediction.WriteLine(sbPrediction);
+				swPrediction.Close();
+				MessageBox.Show(Global.appPath + "\\DataBase\\" + fileName + ".txt file is completed!!!!");
+			}
+		}
+
+		private void btnClose_Click(object sender, RoutedEventArgs e)
+		{
+			// Clearing the parent's children removes this control and any siblings in the same
+			// panel.
+			_IsClosed = true;
+			((System.Windows.Controls.Panel)Parent).Children.Clear();
+		}
+
+		private void btPrev_Click(object sender, RoutedEventArgs e) // Handles btPrev.Click
+		{
+			// Setting SelectedDate raises SelectedDateChanged, and that handler reloads the
+			// prediction. If the picker already holds this date, no event fires and nothing
+			// reloads.
+			DailyRashiDetails.ry = DailyRashiDetails.ry.AddDays(-1);
+			dpDate.SelectedDate = DailyRashiDetails.ry;
+		}
+
+		private void btNext_Click(object sender, RoutedEventArgs e)
+		{
+			DailyRashiDetails.ry = DailyRashiDetails.ry.AddDays(1);
+			dpDate.SelectedDate = DailyRashiDetails.ry;
+		}
+	}
+}

@@ -1,0 +1,195 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Resources;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Diagnostics;
+using System.Windows.Media;
+using CityDB;
+
+namespace DrariVo
+{
+    /// <summary>
+    /// Interaction logic for FrmRamShalaka.xaml
+    /// </summary>
+    public partial class FrmRamShalaka : UserControl
+    {
+        #region Variable Declaration
+
+        /// <summary>
+        /// btncol starts as a detached Button so the first click has something to restore. After
+        /// that it holds the last highlighted cell.
+        /// </summary>
+        public byte LanguageCode; ResourceManager rm; FontFamily lblfont; int fonts; Button btncol = new Button();
+        string[,] rammatrix = new string[15, 15];
+        #endregion
+
+        public FrmRamShalaka()
+        {
+            InitializeComponent();
+            this.Background = ag.transparentwhitecolor;
+        }
+
+        void btns_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            // cfill must run first, because it sets rm, which fill and mybutton read.
+            cfill();
+            // The grid letters always come from the Hindi resources, whatever the language. The
+            // string must split into at least 225 parts, or the loop throws here with no catch.
+            string[] a = ag.flanguage("Hindi").GetString("RamMatrix").Split(ag.maincharseparator);
+            for (int i = 0; i < 15; i++)
+            {
+                for (int j = 0; j < 15; j++)
+                {
+                    // The grid is filled row by row: row 2, column 3 reads a[2*15+3] = a[33].
+                    rammatrix[i, j] = a[i * 15 + j];
+                }
+            }
+            // mat adds to grd without clearing it.
+            mat();
+        }
+
+        internal void cfill()
+        {
+            try
+            {
+                // Codes 1 to 9 all become Hindi and LanguageCode is rewritten to 1. Every other
+                // value, 0 included, becomes English and 0. After this, the info dialog only ever
+                // gets 0 or 1.
+                switch (LanguageCode)
+                {
+                    case 1:
+                    case 2:
+                    case 3:
+                    case 4:
+                    case 5:
+                    case 6:
+                    case 7:
+                    case 8:
+                    case 9:
+                        ag.messagetitle = "Hindi"; rm = ag.flanguage(ag.messagetitle);
+                        lblfont = new FontFamily("LeoPalmHindi01K010");
+                        fonts = 18;
+                        LanguageCode = 1;
+                        break;
+                    default:
+                        ag.messagetitle = "English";
+                        rm = ag.flanguage(ag.messagetitle);//english 
+                        lblfont = new FontFamily("LeopalmEng01");
+                        fonts = 12;
+                        LanguageCode = 0;
+                        break;
+                }
+
+                // Apostrophes are doubled so the title cannot end the quoted literal early.
+                ag.font = ag.sp("Select schname from fontmaster where schlang='" + ag.messagetitle.Replace("'", "''") + "' and schselect>=1");
+                ag.sf();
+                ag.sc();
+                fill();
+            }
+            catch (Exception e)
+            {
+                System.Windows.MessageBox.Show(e.Message + " " + new StackFrame().GetMethod().Name);
+            }
+        }
+        private void fill()
+        {
+            try
+            {
+                // Clears the highlight left by the last clicked cell.
+                btncol.ClearValue(Button.BackgroundProperty);
+                btncol.Foreground = Brushes.Black;
+                txt.Text = rm.GetString("headRamal");
+                lbl.Content = rm.GetString("Modules").Split(ag.maincharseparator)[0];
+                fontapply();
+            }
+            catch (Exception e)
+            {
+                System.Windows.MessageBox.Show(e.Message + " " + new StackFrame().GetMethod().Name);
+            }
+        }
+        private void fontapply()
+        {
+            try
+            {
+                txt.FontFamily = lblfont;
+                txt.FontSize = fonts;
+                lbl.FontFamily = lblfont;
+                // The label is drawn half again as large as the text: 27 for Hindi, 18 for
+                // English.
+                lbl.FontSize = fonts*1.5;
+            }
+            catch (Exception e)
+            {
+                System.Windows.MessageBox.Show(e.Message + " " + new StackFrame().GetMethod().Name);
+            }
+        }
+
+        private void mat()
+        {
+            StackPanel a = new StackPanel();
+            a.Orientation = System.Windows.Controls.Orientation.Vertical;
+            int i, j; StackPanel b;
+            for (i = 0; i < 15; i++)
+            {
+                b = new StackPanel();
+                b.Orientation = System.Windows.Controls.Orientation.Horizontal;
+                for (j = 0; j < 15; j++)
+                {
+                    // Tag stores "row x column", and mybutton splits it back. The cells always use
+                    // the Hindi font.
+                    Button btn1 = new Button()
+                    {
+                        Content = rammatrix[i, j],
+                        FontFamily = new FontFamily("LeoPalmHindi01K010"),
+                        BorderThickness = new System.Windows.Thickness(1),
+                        BorderBrush = Brushes.Black,
+                        Width = 30,
+                        Tag = i.ToString() + "x" + j.ToString(),
+                        FontSize = 15,
+                        FontWeight = FontWeights.Bold,
+                    };
+                    btn1.Click += new RoutedEventHandler(mybutton);
+                    b.Children.Add(btn1);
+                }
+                a.Children.Add(b);
+            }
+            grd.Children.Add(a);
+        }
+        private void mybutton(object sender, RoutedEventArgs e)
+        {
+            txt.ScrollToHome();
+            Button btn = (Button)sender;
+            // The new button's background is copied before it turns red, so the previous cell goes
+            // back to the default look.
+            btncol.Background = btn.Background;
+            btncol.Foreground = Brushes.Black;
+            btn.Background = Brushes.Red;
+            btn.Foreground = Brushes.White;
+            string[] str = btn.Tag.ToString().Split('x');
+            // The cell number taken mod 9 picks one of nine texts: row 2, column 3 gives 33 % 9 =
+            // 6. RamShalaka needs at least nine parts.
+            txt.Text = rm.GetString("RamShalaka").Split(ag.maincharseparator)[(Convert.ToInt32(str[0]) * 15 + Convert.ToInt32(str[1])) % 9];
+            btncol = null;
+            btncol = btn;
+        }
+
+        private void btninfo_Click(object sender, RoutedEventArgs e)
+        {
+            MyMessageBox ff = new MyMessageBox();
+            ff.sendlan = LanguageCode;
+            ff.information(rm.GetString("infoRamal"));
+            ff.ShowDialog();
+        }
+
+        /// <summary>
+        /// This casts Parent to Grid and clears all of its children, not only this control.
+        /// </summary>
+        private void btnQuit1_Click(object sender, RoutedEventArgs e)
+        {
+            ((Grid)this.Parent).Children.Clear();
+        }
+    }
+}

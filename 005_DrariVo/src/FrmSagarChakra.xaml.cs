@@ -1,0 +1,152 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Diagnostics;
+using System.Resources;
+using System.Windows.Controls.Primitives;
+using CityDB;
+using System.Windows.Media;
+namespace DrariVo
+{
+    /// <summary>
+    /// Interaction logic for FrmSagarChakra.xaml
+    /// </summary>
+    public partial class FrmSagarChakra : UserControl
+    {
+        #region Variable Declaration
+        /// <summary>
+        /// btncol starts as a detached Button so the first click has something to restore. After
+        /// that it holds the last highlighted symbol.
+        /// </summary>
+        public byte LanguageCode; ResourceManager rm; FontFamily lblfont; int fonts; Button btncol = new Button();
+        #endregion
+        public FrmSagarChakra()
+        {
+            InitializeComponent();
+            this.Background = ag.transparentwhitecolor;
+        }
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            // cfill must run first, because it sets rm, which btnsubclick reads.
+            cfill();
+            // There are 53 glyph strings, one for each button in grd1, taken in child order.
+            // Adding a child to grd1 without adding a string here makes the loop throw.
+            string[] str = new string[]{"~","@","A","B","C","D","E","F","FÆ","k","kÆ","H","I","K","L","@N",
+                 "@O","P","Q","R","S","T","U","V","W","X","Y","Z","[","\\","]","^","_","`",
+                 "a","b","c","d","e","f","g","h","i","j","k","m","n","o","p","q","r","s","t"};
+            for (int i = 0; i < grd1.Children.Count; i++)
+            {
+                // Every child of grd1 must be a Button for this cast.
+                Button btn = (Button)grd1.Children[i];
+                btn.Content = str[i];
+                btn.FontFamily = new FontFamily("LeoPalmHindi01K010");
+                btn.FontSize = 18;
+            }
+        }
+
+        private void btnQuit1_Click(object sender, RoutedEventArgs e)
+        {
+            ((Grid)this.Parent).Children.Clear();
+        }
+
+        private void btnsubclick(object sender, RoutedEventArgs e)
+        {
+            txt.ScrollToHome();
+            Button btn = (Button)sender;
+            // The new button's background is copied before it turns red, so the previous symbol
+            // goes back to the default look.
+            btncol.Background = btn.Background;
+            btncol.Foreground = Brushes.Black;
+            btn.Background = Brushes.Red;
+            btn.Foreground = Brushes.White;
+            // Tag runs 0 to 52 and matches each button's child position. The glyph str[n] and text
+            // n therefore belong to the same button, and Sagar needs 53 parts.
+            txt.Text = rm.GetString("Sagar").Split(ag.maincharseparator)[Convert.ToInt32(btn.Tag.ToString())];
+            btncol = null;
+            btncol = btn;
+        }
+
+        internal void cfill()
+        {
+            try
+            {
+                // Codes 1 to 9 become Hindi and LanguageCode is set to 1. Every other value
+                // becomes English and 0.
+                switch (LanguageCode)
+                {
+                    case 1:
+                    case 2:
+                    case 3:
+                    case 4:
+                    case 5:
+                    case 6:
+                    case 7:
+                    case 8:
+                    case 9:
+                        ag.messagetitle = "Hindi"; rm = ag.flanguage(ag.messagetitle);
+                        lblfont = new FontFamily("LeoPalmHindi01K010");
+                        fonts = 18;
+                        LanguageCode = 1;
+                        break;
+                    default:
+                        ag.messagetitle = "English";
+                        rm = ag.flanguage(ag.messagetitle);//english 
+                        lblfont = new FontFamily("LeopalmEng01");
+                        fonts = 12;
+                        LanguageCode = 0;
+                        break;
+                }
+
+                // Apostrophes are doubled so the title cannot end the quoted literal early.
+                ag.font = ag.sp("Select schname from fontmaster where schlang='" + ag.messagetitle.Replace("'", "''") + "' and schselect>=1");
+                ag.sf();
+                ag.sc();
+                fill();
+            }
+            catch (Exception e)
+            {
+                System.Windows.MessageBox.Show(e.Message + " " + new StackFrame().GetMethod().Name);
+            }
+        }
+        private void fill()
+        {
+            try
+            {
+                btncol.ClearValue(Button.BackgroundProperty);
+                btncol.Foreground = Brushes.Black;
+                txt.Text = rm.GetString("headSagar");
+                // Entry 11 of Modules is this panel's title, where FrmRamShalaka uses entry 0.
+                lbl.Content = rm.GetString("Modules").Split(ag.maincharseparator)[11];
+                fontapply();
+            }
+            catch (Exception e)
+            {
+                System.Windows.MessageBox.Show(e.Message + " " + new StackFrame().GetMethod().Name);
+            }
+        }
+        private void fontapply()
+        {
+            try
+            {
+                lbl.FontFamily = lblfont;
+                lbl.FontSize = fonts*1.5;
+                txt.FontFamily = lblfont;
+                txt.FontSize = fonts;
+            }
+            catch (Exception e)
+            {
+                System.Windows.MessageBox.Show(e.Message + " " + new StackFrame().GetMethod().Name);
+            }
+        }
+
+        private void btnShow_Click_1(object sender, RoutedEventArgs e)
+        {
+            MyMessageBox ff = new MyMessageBox();
+            ff.sendlan = LanguageCode;
+            ff.information(rm.GetString("infoSagar"));
+            ff.ShowDialog();
+        }
+    }
+}

@@ -1,0 +1,153 @@
+using System;
+using System.Media;
+using System.Resources;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Threading;
+
+namespace DrariVo
+{
+    /// <summary>
+    /// Interaction logic for MonthlyPrediction.xaml
+    /// </summary>
+    public sealed partial class MonthlyPrediction : UserControl
+    {
+        string[] astrarashi;
+        FontFamily LeoLang = new FontFamily("LeoPalmEng01");
+        int TAMILFONTSIZE = 20;
+        int ENGLISHFONTSIZE = 20;
+        LeoFont LeoReadFont;
+        ResourceManager rm;
+        internal byte select;
+        internal byte isClicked;
+        internal int m_rashi;
+
+        MonthlyRashiDetails mrd;
+        public MonthlyPrediction()
+        {
+            InitializeComponent();
+        }
+        /// <summary>
+        /// Shows the prediction for sign i (1–12, from the sign tags). With isClicked 0 the single
+        /// detail control is reloaded and reattached; otherwise it is reloaded in place, and only
+        /// while done is false.
+        /// </summary>
+        public void SetDetailValues(int i)
+        {
+            if (mrd == null)
+                mrd = new MonthlyRashiDetails();
+            if (isClicked == 0)
+            {
+                mrd.done = false;
+                // Clear must come before Add because mrd is the same instance every time, and
+                // adding an element already in Children throws.
+                this.gridPred.Children.Clear();
+                mrd.Rid = select;
+                mrd.MonthlyRashiDetail();
+                mrd.setdetails(i);
+                this.gridPred.Children.Add(mrd);
+            }
+            else
+            {
+                if (!mrd.done)
+                {
+                    mrd.Rid = select;
+                    mrd.MonthlyRashiDetail();
+                    mrd.setdetails(i);
+                }
+            }
+        }
+        /// <summary>
+        /// GetConstant must run first because it fills rm, which SetLanguageContent splits, and
+        /// select, which SetDetailValues passes on as Rid.
+        /// </summary>
+        internal void UpdateLanguage()
+        {
+            UtilityDB.GetConstant(ref select, ref rm, ref LeoLang, ref ENGLISHFONTSIZE);
+            // Quotes in Language are doubled so the value stays inside the SQL string literal, and
+            // a null Language is sent as an empty string.
+            UtilityDB.FontStyle = UtilityDB.ExecuteScalar("Select schname from fontmaster where schlang='" + (UtilityDB.Language ?? "").Replace("'", "''") + "' and schselect>=1");
+            UtilityDB.CloseConnection();
+            LeoReadFont = UtilityDB.GetLeoFont();
+            UpdateFont();
+            UpdateColor();
+            SetLanguageContent();
+        }
+        void SetLanguageContent()
+        {
+            string[] sep = new string[] { rm.GetString("Comma") };
+            // The resource string needs at least 14 parts and part 13 (zero-based) is this
+            // heading. StringSplitOptions.None keeps empty parts, so positions never shift.
+            heading.Content = rm.GetString("DailyPredictionStr").Split(sep, StringSplitOptions.None)[13];
+            // This needs at least 12 names, and name n-1 goes to the sign whose Tag is n.
+            astrarashi = rm.GetString("AstroRasiNm").Split(sep, StringSplitOptions.None);
+            rashi1.Content = astrarashi[0];
+            rashi2.Content = astrarashi[1];
+            rashi3.Content = astrarashi[2];
+            rashi4.Content = astrarashi[3];
+            rashi5.Content = astrarashi[4];
+            rashi6.Content = astrarashi[5];
+            rashi7.Content = astrarashi[6];
+            rashi8.Content = astrarashi[7];
+            rashi9.Content = astrarashi[8];
+            rashi10.Content = astrarashi[9];
+            rashi11.Content = astrarashi[10];
+            rashi12.Content = astrarashi[11];
+           
+
+        }
+        void UpdateFont()
+        {
+            heading.FontFamily = LeoReadFont.flag;
+            heading.FontSize = LeoReadFont.Fsize;
+            rashi1.FontFamily = LeoReadFont.flag;
+            rashi1.FontSize = LeoReadFont.Fsize;
+            rashi2.FontFamily = LeoReadFont.flag;
+            rashi2.FontSize = LeoReadFont.Fsize;
+            rashi3.FontFamily = LeoReadFont.flag;
+            rashi3.FontSize = LeoReadFont.Fsize;
+            rashi4.FontFamily = LeoReadFont.flag;
+            rashi4.FontSize = LeoReadFont.Fsize;
+            rashi5.FontFamily = LeoReadFont.flag;
+            rashi5.FontSize = LeoReadFont.Fsize;
+            rashi6.FontFamily = LeoReadFont.flag;
+            rashi6.FontSize = LeoReadFont.Fsize;
+            rashi7.FontFamily = LeoReadFont.flag;
+            rashi7.FontSize = LeoReadFont.Fsize;
+            rashi8.FontFamily = LeoReadFont.flag;
+            rashi8.FontSize = LeoReadFont.Fsize;
+            rashi9.FontFamily = LeoReadFont.flag;
+            rashi9.FontSize = LeoReadFont.Fsize;
+            rashi10.FontFamily = LeoReadFont.flag;
+            rashi10.FontSize = LeoReadFont.Fsize;
+            rashi11.FontFamily = LeoReadFont.flag;
+            rashi11.FontSize = LeoReadFont.Fsize;
+            rashi12.FontFamily = LeoReadFont.flag;
+            rashi12.FontSize = LeoReadFont.Fsize;
+        }
+        void UpdateColor()
+        {
+            UtilityDB.ColorScheme = UtilityDB.GetColorScheme(UtilityDB.ColorTheme);
+            // ColorScheme is fetched again from ColorTheme on every call, so a theme change
+            // reaches the heading and all twelve signs.
+            Label[] labels = new Label[] { heading, rashi1, rashi2, rashi3, rashi4, rashi5, rashi6, rashi7, rashi8, rashi9, rashi10, rashi11, rashi12 };
+            foreach (Label lbl in labels)
+            {
+                lbl.Foreground = new SolidColorBrush(UtilityDB.ColorScheme.ForeColor);
+                lbl.Background = new SolidColorBrush(UtilityDB.ColorScheme.BackColor);
+            }
+        }
+        private void rasi_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            StackPanel sp = (StackPanel)sender;
+            // Tag is the string "1" to "12" from the XAML, so m_rashi is 1-based.
+            m_rashi = Convert.ToInt32(sp.Tag);
+            // Zero forces the clear-and-reattach branch of SetDetailValues.
+            isClicked = 0;
+            SetDetailValues(m_rashi);
+        }
+    
+    }
+}

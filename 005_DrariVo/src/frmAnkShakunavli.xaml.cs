@@ -1,0 +1,148 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace DrariVo
+{
+    public partial class FrmAnkShakunavli : UserControl
+    {
+        public byte LanguageCode;//English=0,Hindi=1
+        private System.Resources.ResourceManager rm;
+        private System.Windows.Media.FontFamily ff;
+        private int fs;
+        /// <summary>
+        /// Detached placeholder, so the first click and setText need no null check.
+        /// </summary>
+        private Button btnSel = new Button();
+
+        public FrmAnkShakunavli()
+        {
+            this.InitializeComponent();
+            this.Background = ag.gBlue;
+        }
+
+        private void UserControl_Loaded(object Sender, RoutedEventArgs e)
+        {
+            setform();
+        }
+
+        private void btnInfo_Click(object Sender, RoutedEventArgs e)
+        {
+            MyMessageBox ms = new MyMessageBox();
+            ms.lngcod = LanguageCode;
+            ms.strmsg = rm.GetString("infoAnk");
+            ms.ShowDialog();
+        }
+
+        /// <summary>
+        /// Empties the whole parent Grid, and the cast throws if the parent is not a Grid.
+        /// </summary>
+        private void btnClose_Click(object Sender, RoutedEventArgs e)
+        {
+            ((Grid)this.Parent).Children.Clear();
+        }
+
+        private void btns_Click(object SM, RoutedEventArgs e)
+        {
+            txtAnk.ScrollToHome();
+            Button s = (Button)SM;
+            // Restores the old selection with the clicked button's background, which must be read
+            // before that button turns red below.
+            btnSel.Background = s.Background;
+            btnSel.Foreground = Brushes.Black;
+
+            s.Background = Brushes.Red;
+            s.Foreground = Brushes.White;
+            // The resource holds sixteen tilde-separated readings; labels 1 to 16 map to indexes 0
+            // to 15, so button 10 shows piece 9.
+            txtAnk.Text = rm.GetString("AnkShakunavli").Split(ag.CHARTILDE)[Convert.ToInt32(s.Content.ToString()) - 1];
+            btnSel = null;
+            btnSel = s;
+        }
+
+        internal void setform()
+        {
+
+            try
+            {
+                // Codes 1 to 9 mean Hindi and become 1; any other code means English and becomes
+                // 0.
+                switch (LanguageCode)
+                {
+
+                    case 1:
+                    case 2:
+                    case 3:
+                    case 4:
+                    case 5:
+                    case 6:
+                    case 7:
+                    case 8:
+                    case 9:
+                        ag.Messagelang = "Hindi";
+                        rm = ag.GetResource("Hindi");
+                        ff = new System.Windows.Media.FontFamily("LeoPalmHindi01K010");
+                        fs = 18;
+                        LanguageCode = 1;
+                        break;
+
+                    default:
+                        ag.Messagelang = "English";
+                        rm = ag.GetResource("English");
+                        ff = new System.Windows.Media.FontFamily("LeopalmEng01");
+                        fs = 12;
+                        LanguageCode = 0;
+                        break;
+                }
+                // Uses ag.Messagelang, so it must come after the switch.
+                ag.tmpstr = ag.get_ScalarValue("Select schname from fontmaster where schlang='" + ag.Messagelang + "' and schselect>=1");
+                ag.get_FontSelectedMaster();
+                ag.get_LangResourceMaster();
+                setText();
+
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message + " " + new StackFrame().GetMethod().Name);
+            }
+        }
+
+        private void setText()
+        {
+            try
+            {
+                // Clears the highlight and shows the heading text, so a language change leaves no
+                // reading selected.
+                btnSel.ClearValue(Control.BackgroundProperty);
+                btnSel.Foreground = Brushes.Black;
+                txtAnk.Text = rm.GetString("headAnk");
+                lblHeading.Content = rm.GetString("Modules").Split(ag.CHARTILDE)[8];
+                setFont();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message + " " + new StackFrame().GetMethod().Name);
+            }
+
+        }
+
+        private void setFont()
+        {
+            try
+            {
+                txtAnk.FontFamily = ff;
+                txtAnk.FontSize = fs;
+                lblHeading.FontFamily = ff;
+                // The heading is 1.5 times the body size: 27 for Hindi, 18 for English.
+                lblHeading.FontSize = fs * 1.5;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message + " " + new StackFrame().GetMethod().Name);
+            }
+        }
+    }
+}

@@ -1,0 +1,566 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Data;
+using DallaRa;
+using System.Windows.Forms;
+
+public sealed partial class ChartDataBuilder
+{
+    /// <summary>
+    /// Builds the result table for every rule row saved under RuleName: for each selected planet
+    /// filter, filter value, chart type and sex, it selects matching chart records and appends
+    /// statistics rows. When IsSave is true a parallel formula table is saved per rule row and
+    /// probability variables are stored at the end.
+    /// </summary>
+    public DataTable BuildResearchTable(string RuleName, string fn,bool IsSave,string SaveType)
+    {
+        // The report cache is replaced on every call, so state from an earlier run (tables,
+        // blocks, codes) does not leak into this one.
+        GlobalState.ReportCache = null;
+        GlobalState.ReportCache = new HoroscopeChart();
+        var astVars = GlobalState.ReportCache;
+        int[] bitValues = null;           
+        long sno = 1;
+        var pn2 = "";
+
+
+        var sex = new string[] { "M", "F","N" };
+        var plntsNm2 = new string[] { "L", "Sun", "Mon", "Mar", "Mer", "Jup", "Ven", "Sat", "Rah", "Ket" };
+        var plntsNm = new string[] { "Asc", "Sun", "Mon", "Mar", "Mer", "Jup", "Ven", "Sat", "Rah", "Ket" };
+
+
+        #region Resources
+        System.Resources.ResourceManager rm = GlobalState.SetLanguageByIndex(0);
+        var astChartTypeNm = GlobalState.ExpandTemplateSegments(rm.GetString("AstroChartTypeNm"), ref rm).Skip(1).Take(24).ToArray();
+        var plntNm = GlobalState.ExpandTemplateSegments(rm.GetString("AstroPlanetNm3"), ref rm);
+
+        #endregion
+
+
+        // Single quotes in the rule name are doubled so the name stays inside the SQL string
+        // literal; a null name becomes an empty string and matches no rule unless one is saved
+        // with an empty name.
+        string sqlStr = "Select * from ResearchFormula where RuleName='"+(RuleName ?? "").Replace("'", "''")+"' order by RuleNo";
+    
+        DataTable dt= DBModule.GetDataTable(sqlStr, fn, false);
+        DataTable dtresult= new DataTable();
+        // With no saved rule rows the result has no columns at all, and the check after it can
+        // never return because the same condition was already handled here.
+        if (dt.Rows.Count == 0) return dtresult;
+        dtresult.Columns.AddRange(new DataColumn[11] {new DataColumn("SNo", typeof(Int64)),
+                                 new DataColumn("Filter", typeof(string)), 
+                                 new DataColumn("Chart", typeof(string)), 
+                                 new DataColumn("Sex",typeof(string)),
+                                 new DataColumn("Graph",typeof(string)),
+                                 new DataColumn("GraphValues",typeof(string)),
+                                 new DataColumn("ResearchType",typeof(string)),
+                                  new DataColumn("Chi",typeof(string)),
+                                 new DataColumn("PV", typeof(string)),
+                                 new DataColumn("Weight", typeof(string)),
+                                 new DataColumn("Records", typeof(string))});
+
+        DataTable dtresult2= new DataTable();
+        if (dt.Rows.Count == 0) return dtresult2;
+        dtresult2.Columns.AddRange(new DataColumn[14] {new DataColumn("SNo", typeof(Int64)),
+                                 new DataColumn("Filter", typeof(string)), 
+                                 new DataColumn("Chart", typeof(string)),
+                                 new DataColumn("Sex",typeof(string)),
+                                 new DataColumn("Graph",typeof(string)),
+                                 new DataColumn("GraphValues",typeof(string)),
+                                 new DataColumn("ResearchType",typeof(string)),
+                                new DataColumn("RuleNo",typeof(int)),
+                                new DataColumn("CalcOpt",typeof(int)),
+                                new DataColumn("SexOpt",typeof(int)),
+                                new DataColumn("Weight",typeof(string)),
+                                new DataColumn("CalculationOptions",typeof(string)),
+                                new DataColumn("FilterIndex",typeof(int)),
+                                new DataColumn("FilterOption",typeof(int))                        
+        });
+
+        var sqlCalc = "";
+        byte charts = 1;
+        byte fltr = 1;          
+        var filterNm = "";
+        byte sexOption = 0;
+        byte sexloop = 1;
+        byte sexloop2 = 0;
+        string calculationOptions="";
+
+        var dbEnabled = false;
+        // Only the first rule row decides the data source: when its DataBaseOption flag is set,
+        // database, path, event and group settings come from the current SQL cache; otherwise they
+        // come from that row, and sign and aspect counts are forced to zero.
+        if (Convert.ToBoolean(Convert.ToByte(dt.Rows[0]["DataBaseOption"])))
+        {
+            dbEnabled = true;                
+        }
+        var filterOption = GlobalState.SqlCache.SignCount;
+        var graphOption = GlobalState.SqlCache.AspectCount;
+        if (dbEnabled)
+        {
+            astVars.Notes = GlobalState.SqlCache.Notes;
+            astVars.ProfileText = GlobalState.SqlCache.ProfileText;
+            astVars.YearText = GlobalState.SqlCache.YearText;
+            astVars.HealthText = GlobalState.SqlCache.HealthText;
+            astVars.LoveText = GlobalState.SqlCache.LoveText;
+
+            astVars.Interpretation = GlobalState.SqlCache.Interpretation;
+            astVars.Summary = GlobalState.SqlCache.Summary;
+            astVars.CareerText = GlobalState.SqlCache.CareerText;
+            astVars.ColorIndexOne = GlobalState.SqlCache.ColorIndexOne;
+        }
+        else
+        { 
+
+        astVars.Notes= dt.Rows[0]["DatabaseName"].ToString();
+        astVars.ProfileText = dt.Rows[0]["PathName"].ToString();
+        astVars.YearText = dt.Rows[0]["PathArray"].ToString();
+        astVars.HealthText = dt.Rows[0]["EventColumnName"].ToString();
+        astVars.LoveText = dt.Rows[0]["EventName"].ToString();
+
+        astVars.Interpretation = dt.Rows[0]["GroupName"].ToString();
+        astVars.Summary = dt.Rows[0]["GroupColumnName"].ToString();
+        astVars.CareerText = dt.Rows[0]["SubGroupName"].ToString();
+        astVars.ColorIndexOne = Convert.ToByte(dt.Rows[0]["GroupIndex"]);
+
+        filterOption = 0;
+        graphOption = 0;
+    }
+        // Degree is a comma list of 0/1 flags. The first flag means "use the cached value";
+        // otherwise the index of the last set flag after it wins, because later matches overwrite
+        // earlier ones. With "0,1,0,1" the index becomes 2.
+        var calcdegree = dt.Rows[0]["Degree"].ToString().Split(',');
+        if (Convert.ToBoolean(Convert.ToByte(calcdegree[0])))
+        {
+            astVars.ColorIndexTwo = GlobalState.SqlCache.ColorIndexTwo;
+        }
+        else
+        {
+            for (byte ii = 0; ii < calcdegree.Length-1; ii++)
+            {
+                if (Convert.ToBoolean(Convert.ToByte(calcdegree[ii + 1])))
+                {
+                    astVars.ColorIndexTwo = ii;
+                }
+            }
+        }
+        // The last entry of the path array is taken as the iteration count passed to
+        // BuildChartTable, so the list must end in an integer.
+        var arrny1 = astVars.YearText.Split(',');
+        var arrIter = Convert.ToInt32(arrny1[arrny1.Length - 1]);
+        // Counts the comma-separated sub-group names before CareerText is overwritten inside the
+        // loop; this original count is what AddResearchRows receives.
+        var arrayLength = Convert.ToByte((astVars.CareerText).Split(',').Length);
+
+
+
+        astVars.ResultTableOne = BuildChartTable(arrIter, astVars.Notes, astVars.HealthText,astVars.ColorIndexTwo,filterOption,graphOption);        
+
+        astVars.ResultTableTwo = new DataTable(); astVars.ResultTableThree = new DataTable(); astVars.ResultTableFour = new DataTable();
+        // The three working tables get the same columns and types as the loaded chart table so
+        // rows can be copied across column by column.
+        for (int ff = 0; ff < astVars.ResultTableOne.Columns.Count; ff++)
+        {
+            astVars.ResultTableTwo.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
+            astVars.ResultTableThree.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
+            astVars.ResultTableFour.Columns.Add(new DataColumn(astVars.ResultTableOne.Columns[ff].ColumnName, astVars.ResultTableOne.Columns[ff].DataType));
+        }
+        
+
+        // Rule rows are counted into a byte, so more than 255 rows would not fit the formula table
+        // size or the byte loop counter.
+        astVars.FormulaTable = new FormulaTable((byte)dt.Rows.Count);
+
+        for (byte ij = 0; ij < dt.Rows.Count; ij++)
+        {
+            calculationOptions = dt.Rows[ij]["CalculationOptions"].ToString();
+            var filter = dt.Rows[ij]["Filter"].ToString().Split(',');
+
+            // The first Filter flag means "use the cached house setting"; when it is clear, equal
+            // houses are always used.
+            if (Convert.ToBoolean(Convert.ToByte(filter[0])))
+            {
+                if (GlobalState.SqlCache.UseEqualHouses)
+                {
+                    astVars.UseEqualHouses = true;
+                }
+                else
+                {
+                    astVars.UseEqualHouses = false;
+                }
+            }
+            else
+            {
+                astVars.UseEqualHouses = true; 
+            }
+
+            // Filter entries 1 to 10 line up with the ten planet names, Ascendant first; a planet
+            // is processed only when its flag is 1.
+            for (byte n = 0; n < 10; n++)
+            {
+                var arrfilterOption = dt.Rows[ij]["Filter"].ToString().Split(',');
+                if (Convert.ToBoolean(Convert.ToByte(arrfilterOption[n + 1])))
+                {
+                    // Each FilterOption mode fixes the range of filter values bv walks through:
+                    // 12, 27, 36, 24 or 36 values starting at 1. Mode 5 sets the range to 0..0, so
+                    // the loop runs once with no position filter. When no flag is set, charts and
+                    // fltr keep their values from the previous planet or rule row.
+                    if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[0])))
+                    {
+                        if (GlobalState.SqlCache.ColorIndexFive == 0)
+                        {
+                            charts = 12;
+                            fltr = 1;
+                        }
+                        else if (GlobalState.SqlCache.ColorIndexFive == 1)
+                        {
+                            charts = 27;
+                            fltr = 1;
+                        }
+                        else if (GlobalState.SqlCache.ColorIndexFive == 2)
+                        {
+                            charts = 36;
+                            fltr = 1;
+                        }
+                        else if (GlobalState.SqlCache.ColorIndexFive == 3)
+                        {
+                            charts = 24;
+                            fltr = 1;
+                        }
+                        else if (GlobalState.SqlCache.ColorIndexFive == 4)
+                        {
+                            charts = 36;
+                            fltr = 1;
+                        }
+                        astVars.ColorIndexFive = GlobalState.SqlCache.ColorIndexFive;
+                    }
+                    else
+                    {
+                        if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[1])))
+                        {
+                            astVars.ColorIndexFive = 0;
+                            charts = 12;
+                            fltr = 1;
+                        }
+                        else if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[2])))
+                        {
+                            astVars.ColorIndexFive = 1;
+                            charts = 27;
+                            fltr = 1;
+                        }
+                        else if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[3])))
+                        {
+                            astVars.ColorIndexFive = 2;
+                            charts = 36;
+                            fltr = 1;
+                        }
+                        else if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[4])))
+                        {
+                            astVars.ColorIndexFive = 3;
+                            charts = 24;
+                            fltr = 1;                                 
+                        }
+                        else if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[5])))
+                        {
+                            astVars.ColorIndexFive = 4;
+                            charts = 36;
+                            fltr = 1;
+                        }
+                        else if (Convert.ToBoolean(Convert.ToByte(dt.Rows[ij]["FilterOption"].ToString().Split(',')[6])))
+                        {
+                            astVars.ColorIndexFive = 5;
+                            charts = 0;
+                            fltr = 0;
+                        }
+                    }
+
+                    for (var bv = fltr; bv <= charts; bv++)
+                    {
+                        // The Sex flags choose a range of s over the sex array (0 = M, 1 = F, 2 =
+                        // N). The "all" choice runs s from 0 to 1; sexloop2 carries 3 in that case
+                        // and is passed on unchanged.
+                        var sexOptions = dt.Rows[ij]["Sex"].ToString().Split(',');
+
+                        if (Convert.ToBoolean(Convert.ToByte(sexOptions[0])))
+                        {
+                            if (GlobalState.SqlCache.UseWholeSign)
+                            {
+                                sexOption =  0; sexloop = 1;  sexloop2 = 3;
+                            }
+                            else if (GlobalState.SqlCache.ColorIndexSix == 0)
+                            {
+                                sexOption = 0; sexloop = 0; sexloop2 = 0;
+                            }
+                            else if (GlobalState.SqlCache.ColorIndexSix == 1)
+                            {
+                                sexOption = 1; sexloop = 1; sexloop2 = 1;
+                            }
+                            else if (GlobalState.SqlCache.ColorIndexSix == 2)
+                            {
+                                sexOption = 2; sexloop = 2; sexloop2 = 2;
+                            }
+
+                        }
+                        else if(Convert.ToBoolean(Convert.ToByte( sexOptions[1])))
+                        {
+                            sexOption = 0; sexloop = 0; sexloop2 = 0;
+                        }
+                        else if (Convert.ToBoolean(Convert.ToByte(sexOptions[2])))
+                        {
+                            sexOption = 1; sexloop = 1; sexloop2 = 1;
+                        }
+                        else if (Convert.ToBoolean(Convert.ToByte(sexOptions[3])))
+                        {
+                            sexOption = 2; sexloop = 2; sexloop2 = 2;
+                        }
+                        else if (Convert.ToBoolean(Convert.ToByte(sexOptions[4])))
+                        {
+                            sexOption = 0; sexloop = 1; sexloop2 = 3;
+                        }
+
+                        for (byte k = 0; k < 6; k++)
+                        {
+                            // ChartType flags 1 to 6 select chart types k = 0..5, with k = 5
+                            // mapped to code 12. When the first flag is set, the cached score
+                            // level is used once, and later passes are skipped when
+                            // UpdateIfChanged reports no change.
+                            var arrcharts = dt.Rows[ij]["ChartType"].ToString().Split(',');
+                            byte k2=12;
+                            if (Convert.ToBoolean(Convert.ToByte(arrcharts[0])))
+                            {
+                                k2 = GlobalState.SqlCache.ScoreLevel;
+                                astVars.ShowAspects = UpdateIfChanged(k2, ref astVars.ScoreLevel);
+                                if (!astVars.ShowAspects) continue;                                     
+                            }
+                            else
+                            {
+                                if (!Convert.ToBoolean(Convert.ToByte(arrcharts[k + 1]))) continue;
+                                k2 = k;
+                                if (k == 5) k2 = 12;
+                                astVars.ScoreLevel = MapIndexToSignCode(k2); 
+                            }
+                                                            
+
+                            for (var s = sexOption; s <= sexloop; s++)
+                            {
+                                string strCalc;
+                                sqlCalc = "";
+                                filterNm = "";
+
+                                // Records whose event column is null or empty are always excluded
+                                // when an event column is set.
+                                if (astVars.HealthText.Length > 0)
+                                {
+                                    sqlCalc = astVars.HealthText + " IS NOT NULL and " + astVars.HealthText + "<>'' ";
+                                }
+
+                                // The shape of the position condition depends on the filter mode.
+                                // For example, Ascendant with bv = 3 in mode 0 gives "Asc in(3)"
+                                // and the label "L3".
+                                if (bv > 0)
+                                {
+                                    filterNm = plntsNm2[n];
+                                   if (astVars.ColorIndexFive == 0)
+                                   {
+                                        if (sqlCalc.Length > 0) sqlCalc = sqlCalc + " and ";
+                                        filterNm = plntsNm2[n] + bv;
+                                        sqlCalc = sqlCalc + plntsNm[n] + " in(" + bv + ")"; 
+                                   }
+                                   else if (astVars.ColorIndexFive == 1)
+                                   {
+                                        if (sqlCalc.Length > 0) sqlCalc = sqlCalc + " and ";
+                                        filterNm = "Nx" + n + "-" + bv;
+                                        sqlCalc = sqlCalc + "Nx"+n+" in(" + bv + ")";
+                                   }
+                                    else if (astVars.ColorIndexFive == 2)
+                                    {
+                                        if (sqlCalc.Length > 0) sqlCalc = sqlCalc + " and ";
+                                        filterNm = "Case_Nx" + n + "-" + bv;
+                                        sqlCalc = sqlCalc + "Case_Nx" + n + " in(" + bv + ")";
+                                    }
+                                    else if (astVars.ColorIndexFive == 3 )
+                                    {
+                                        if (sqlCalc.Length > 0) sqlCalc = sqlCalc + " and ";
+                                        // Two halves per sign: bv = 3 gives sign index floor(1.5 +
+                                        // 0.5) = 2 and half 1; bv = 4 gives index floor(2.5) = 2
+                                        // and half 2.
+                                        var kk4 = bv % 2 == 0 ? 2 : 1;
+                                        var deg2 = rasiNames[Convert.ToInt32(Math.Floor((bv / (double)2) +0.5))] + "-" +kk4;
+                                        filterNm = "Rasi" + n + "Deg2-" + deg2;
+                                        sqlCalc = sqlCalc + "Rasi" + n + "Deg2='" + deg2 + "'";
+                                    }
+                                    else if (astVars.ColorIndexFive == 4)
+                                    {
+                                        if (sqlCalc.Length > 0) sqlCalc = sqlCalc + " and ";
+                                        // Three parts per sign: bv = 4 gives index round(1.733) =
+                                        // 2 and part 1; bv = 6 gives index round(2.4) = 2 and part
+                                        // 3.
+                                        var kk3 = bv % 3 == 0 ? 3 : (bv % 3);
+                                        var deg3 = rasiNames[Convert.ToInt32(Math.Round((bv / (double)3) +0.4))] + "-" + kk3;
+                                        filterNm = "Rasi" + n + "Deg3-" + deg3;
+                                        sqlCalc = sqlCalc + "Rasi" + n + "Deg3='" + deg3 + "'";
+                                    }
+                                    else if (astVars.ColorIndexFive == 5)
+                                    {
+                                        filterNm = "";
+                                    }
+                                }
+                                // This first select runs before the sex condition is added, so the
+                                // count put into the filter label covers all sexes.
+                                var drs = astVars.ResultTableOne.Select(sqlCalc);
+                                if (filterNm.Length > 0)
+                                {
+                                    filterNm = filterNm + "-" + drs.Length;
+                                }
+                                else
+                                {
+                                    filterNm = "No Filter";
+                                }
+                                // Only s values 0 and 1 add a sex condition on subdirdetail; s = 2
+                                // keeps every record that matched the other conditions.
+                                if (s < 2)
+                                {
+                                    if (sqlCalc.Length > 0) sqlCalc = sqlCalc + " and ";
+                                    sqlCalc = sqlCalc +" subdirdetail like '"+ s + ",%'";  
+                                }
+                                
+
+
+                                drs = astVars.ResultTableOne.Select(sqlCalc, "SubDirName ASC");
+                                // The working table is refilled from scratch for each combination,
+                                // so its contents always reflect only the current filter.
+                                astVars.ResultTableTwo.Clear();
+
+                                pn2 = sex[s] + "-" + drs.Length;
+                                
+                                foreach (var d in drs)
+                                {
+                                    var dr1 = astVars.ResultTableTwo.NewRow();
+                                    for (int ff = 0; ff < astVars.ResultTableTwo.Columns.Count; ff++)
+                                    {
+                                        dr1[astVars.ResultTableTwo.Columns[ff].ColumnName] = d[astVars.ResultTableTwo.Columns[ff].ColumnName];
+                                    }
+                                    astVars.ResultTableTwo.Rows.Add(dr1);
+                                }
+
+                                astVars.PlanetBlocks.Clear();
+                                astVars.AspectBlocks.Clear();
+
+                                // CareerText is rewritten below from PlanetBlocks, so each later
+                                // pass reads the list built by the pass before it, not the value
+                                // loaded from the rule.
+                                var arrny = astVars.YearText.Split(',');
+                                var arrdnm = astVars.CareerText.Split(',');
+
+                                for (var dnm = 0; dnm < arrdnm.Length; dnm++)
+                                {
+                                    ApplyFilterMode(arrdnm[dnm], dnm + 1, Convert.ToInt32(arrny[arrny.Length - 1]), ref astVars.ResultTableTwo,astVars.ColorIndexOne,astVars.Notes,ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks,astVars.Summary);
+                                }
+
+                                astVars.CareerText = "";
+
+                                if (astVars.PlanetBlocks.Count > 0)
+                                {
+                                    foreach (string dn in astVars.PlanetBlocks)
+                                    {
+                                        astVars.CareerText = astVars.CareerText + dn + ",";
+                                    }
+                                }
+                                // Trims the trailing comma. If PlanetBlocks is empty, CareerText
+                                // is an empty string here and Substring throws.
+                                astVars.CareerText = astVars.CareerText.Substring(0, astVars.CareerText.Length - 1);
+
+                                astVars.ScoreValue = astVars.PlanetBlocks.Count;
+                                BuildChartStrengths(astVars.ResultTableTwo.Rows.Count, astVars.ScoreValue, astVars.ResultTableTwo);
+
+
+                                if (dt.Rows[ij]["ResearchType"].ToString() == "Transit")
+                                {
+                                    BuildPlanetPositions((astVars.ResultTableTwo.Rows.Count), astVars.ScoreValue, astVars.ResultTableTwo);
+                                }
+
+
+                                if (dt.Rows[ij]["ResearchType"].ToString() == "Dasha")
+                                {
+                                    BuildChartData2((astVars.ResultTableTwo.Rows.Count), astVars.ScoreValue, astVars.ResultTableTwo);
+                                }
+                                
+                                 // bitValues and strCalc default to sign codes; a Match rule
+                                 // replaces both with house codes.
+                                 bitValues = astVars.SignCodes;
+                                strCalc = "";
+                                ArrayHelpers.ForEach(astVars.SignCodes, (n2, idx) => strCalc = strCalc + n2 + ",");
+
+
+                                if (dt.Rows[ij]["ResearchType"].ToString() == "Match")
+                                {
+                                    // Pair rows are copied and filtered only on the first Match
+                                    // pass of the run; UseHouseSystem stays set, so later Match
+                                    // combinations reuse the same third table.
+                                    if (!astVars.UseHouseSystem)
+                                    {
+                                        astVars.UseHouseSystem = true;
+
+                                        var sqlStr2 = AppendPairFilter(sqlCalc);
+                                        DataRow[] drs2 = astVars.ResultTableOne.Select(sqlStr2, "Pa_Pair ASC");
+                                        CopyMatchingPairRows(drs2);
+                                        var arrNy2 = astVars.YearText.Split(',');
+                                        var arrdnm2 = astVars.CareerText.Split(',');
+                                        if (arrdnm2.Length > 0)
+                                        {
+                                            for (var dnm2 = 0; dnm2 < arrdnm2.Length; dnm2++)
+                                            {
+                                                ApplyFilterMode(arrdnm2[dnm2], dnm2 + 1, Convert.ToInt32(arrNy2[arrNy2.Length - 1]), ref astVars.ResultTableThree,astVars.ColorIndexOne,astVars.Notes,ref astVars.SignBlocks,ref astVars.HouseBlocks,ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.Summary);
+                                                ApplyFilterMode(arrdnm2[dnm2], dnm2 + 1, Convert.ToInt32(arrNy2[arrNy2.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, astVars.ColorIndexOne, astVars.Notes, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks, astVars.Summary);
+
+                                            }
+                                        }
+                                        else
+                                        {
+                                            ApplyFilterMode("All", 1, Convert.ToInt32(arrNy2[arrNy2.Length - 1]), ref astVars.ResultTableThree, astVars.ColorIndexOne, astVars.Notes, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.Summary);
+                                        }
+                                    }
+                                    
+                                    BuildMatchTables(astVars.ResultTableThree.Rows.Count, astVars.ScoreValue, astVars.ResultTableThree);
+
+                                    bitValues = astVars.HouseCodes;
+                                    strCalc = "";
+
+                                    ArrayHelpers.ForEach( astVars.HouseCodes, (n2, idx) => strCalc = strCalc + n2 + ",");
+                                    // For Match rules the record count is halved because each
+                                    // match is stored as two rows.
+                                    pn2 = sex[s] + "-" + astVars.ResultTableThree.Rows.Count / 2;
+                                }                                                           
+                                // Trims the trailing comma from the code list; it throws if the
+                                // selected code array was empty.
+                                strCalc = strCalc.Substring(0, strCalc.Length - 1);
+
+                                AddResearchRows( bitValues,dt.Rows[ij]["CalculationOptions"].ToString(),dt.Rows[ij]["ResearchType"].ToString(),dt.Rows[ij]["FixedArray"].ToString(), n, ref dtresult,ref sno, filterNm,strCalc,pn2,ij,k, s, bv, arrayLength, ref dtresult2,sexloop2,calculationOptions,dt.Rows[ij]["PV"].ToString());
+                            }
+                        }
+                    }                       
+                }
+            }
+            // In save mode, each rule row's formula rows are saved and then cleared, so every rule
+            // row is written on its own.
+            if (IsSave)
+            {
+                var rf3 = new ResearchFormula();
+                rf3.SaveFormula(dtresult2, SaveType);
+                dtresult2.Rows.Clear();
+            }
+        }
+
+        // The probability variables use the working table and sign codes left by the last
+        // combination processed.
+        if (IsSave)
+        {
+            LoadFormulaSettings(RuleName,fn);
+            var rf31 = new ResearchFormula();
+            rf31.SetProbabilityVars(astVars.ResultTableTwo, astVars.SignCodes.Length, SaveType, astVars.HealthText);
+        }
+        return  dtresult;
+    }
+}

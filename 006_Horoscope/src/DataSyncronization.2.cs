@@ -1,0 +1,164 @@
+using DallaRa;
+using System;
+using System.Data;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace Horoscope
+{
+    public partial class DataSyncronization : UserControl
+    {
+        public void InitializeComponent()
+        {
+            Loaded += UserControl_Loaded;
+
+            SourcePathLabel = new Label();
+            SourceHeaderLabel = new Label();
+            SourcePathBox = new TextBox();
+            SourceBrowseButton = new Button();
+            SourceBrowseButton.Click += btnfilebrws_Click;
+            TargetHeaderLabel = new Label();
+            TargetPathBox = new TextBox();
+            TargetPathBox.TextChanged += txtServerLoc_TextChanged;
+            TargetBrowseButton = new Button();
+            TargetBrowseButton.Click += btnfilebrws2_Click;
+            ListHeaderLabel = new Label();
+            SourceList = new ListBox();
+            TargetList = new ListBox();
+            SyncButton = new Button();
+            SyncButton.Click += Button_Click;
+            CancelButton = new Button();
+            CancelButton.Click += btnCancel_Click;
+
+            StackPanel layoutRoot = new StackPanel();
+            layoutRoot.Children.Add(SourcePathLabel);
+            layoutRoot.Children.Add(SourceHeaderLabel);
+            layoutRoot.Children.Add(SourcePathBox);
+            layoutRoot.Children.Add(SourceBrowseButton);
+            layoutRoot.Children.Add(TargetHeaderLabel);
+            layoutRoot.Children.Add(TargetPathBox);
+            layoutRoot.Children.Add(TargetBrowseButton);
+            layoutRoot.Children.Add(ListHeaderLabel);
+            layoutRoot.Children.Add(SourceList);
+            layoutRoot.Children.Add(TargetList);
+            layoutRoot.Children.Add(SyncButton);
+            layoutRoot.Children.Add(CancelButton);
+            Content = layoutRoot;
+        }
+
+        /// <summary>
+        /// Runs once the control is loaded. It creates the file dialog that both browse buttons
+        /// share and fills both path boxes with default files under GlobalFunction.SetDBPath.
+        /// </summary>
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                ApplyTheme();
+                // The browse handlers only reuse abwx, so they depend on Loaded having run first.
+                abwx = new Microsoft.Win32.OpenFileDialog();
+                // Setting this text raises TargetPathBox.TextChanged, which fills SourceList with
+                // the table checkboxes, so the list is filled as soon as the control loads.
+                TargetPathBox.Text = GlobalFunction.SetDBPath + @"\LeoUser.db";
+                SourcePathBox.Text = GlobalFunction.SetDBPath + @"\LeoMaster.db";
+            }
+            catch (Exception ex)
+            {
+                // StackFrame().GetMethod().Name gives the name of the method that caught the
+                // error, so the message shows which handler failed.
+                MessageBox.Show(ex.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name);
+            }
+
+        }
+
+        private void btnfilebrws_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                abwx.Filter = "db Files (*.db)|*.db";
+                abwx.ShowDialog();
+                // An empty FileName means no file was picked, so the path box keeps its current
+                // text.
+                if (abwx.FileName.Length > 0)
+                {
+                    SourcePathBox.Text = abwx.FileName.ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name);
+            }
+
+        }
+
+        /// <summary>
+        /// Adds one checkbox per schema row, ticked by default, to SourceList.
+        /// </summary>
+        private void txtServerLoc_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            try
+            {
+                DataTable dtTable = DallaRa.DBModule.GetDataTableSchema("Tables","LeoUser",true,"LeoStar");
+                for (int i = 0; i < dtTable.Rows.Count; i++)
+                {
+                    // If the schema has no TABLE_NAME column, no checkboxes are added.
+                    if (dtTable.Columns.Contains("TABLE_NAME"))
+                    {
+                        CheckBox cheBox = new CheckBox();
+                        cheBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.FontFore);
+                        cheBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ControlBack);
+                        cheBox.IsChecked = true;
+                        // Hyphens become underscores because a WPF element Name must be a valid
+                        // identifier, and a hyphen in Name throws. Tag and Content get the same
+                        // text, so all three stay equal.
+                        cheBox.Tag = dtTable.Rows[i]["Table_Name"].ToString().Replace('-', '_');
+                        cheBox.Content = dtTable.Rows[i]["Table_Name"].ToString().Replace('-', '_');
+                        cheBox.Name = dtTable.Rows[i]["Table_Name"].ToString().Replace('-', '_');
+                        SourceList.Items.Add(cheBox);
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name);
+            }
+
+        }
+
+        private void btnfilebrws2_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                abwx.Filter = "db Files (*.db)|*.db";
+                abwx.ShowDialog();
+                if (abwx.FileName.Length > 0)
+                {
+                    TargetPathBox.Text = abwx.FileName.ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name);
+            }
+
+        }
+
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                // Closing detaches this control from the enclosing Panel that
+                // ArrayHelpers.FindParent returns.
+                System.Windows.Controls.Panel parent = ArrayHelpers.FindParent<System.Windows.Controls.Panel>(this);
+                parent.Children.Remove(this);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name);
+            }
+
+        }
+    }
+}

@@ -1,0 +1,533 @@
+using System;
+using System.Data;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.IO;
+using System.Collections;
+using System.Collections.Generic;
+using DallaRa;
+namespace Horoscope
+{
+	public partial class Data_MasterNew : UserControl
+	{
+		private void ImportTextFile(string path)
+		{
+			try
+			{
+				abke = new StreamReader(File.OpenRead(path));
+				abks.Clear();
+				while (!abke.EndOfStream)
+				{
+					abks.Add(abke.ReadLine());
+				}
+				abke.Close();
+				PendingEntries = new List<string>();
+				int dirUid = 0, recordUid = 0, dirNo = 0;
+				DataTable table = new DataTable();
+				table.Columns.AddRange(new DataColumn[]
+				{
+					new DataColumn("DirNo", typeof(int)),
+					new DataColumn("Name", typeof(string)),
+					new DataColumn("Details", typeof(string)),
+					new DataColumn("UID", typeof(int)),
+					new DataColumn("CreationDate", typeof(string)),
+					new DataColumn("Phone", typeof(string)),
+					new DataColumn("Img", typeof(string)),
+					new DataColumn("Email", typeof(string))
+				});
+				Func<string, string> formatCreationDate = value =>
+				{
+					string[] dateAndTime = value.Split(' ');
+					string[] parts = dateAndTime[0].Split('/');
+					if (parts[2].Length < 4)
+						parts[2] = Convert.ToString(Convert.ToInt32(parts[2]) + 2000);
+					string result = string.Format("{0:D2}/{1:D2}/{2:D4}", Convert.ToInt32(parts[0]), Convert.ToInt32(parts[1]), Convert.ToInt32(parts[2]));
+					parts = dateAndTime[1].Split(':');
+					return result + " " + string.Format("{0:D2}:{1:D2}:{2:D2}", Convert.ToInt32(parts[0]), Convert.ToInt32(parts[1]), Convert.ToInt32(parts[2]));
+				};
+				Action<int, string, string, int, string[]> addRow = (rowDirNo, name, details, uid, values) =>
+				{
+					string creationDate = formatCreationDate(values[12]);
+					DataRow row = table.NewRow();
+					row["DirNo"] = rowDirNo;
+					row["Name"] = name;
+					row["Details"] = details;
+					row["UID"] = uid;
+					row["CreationDate"] = creationDate;
+					row["Phone"] = values[11];
+					row["Img"] = values[13];
+					row["Email"] = values[14];
+					table.Rows.Add(row);
+				};
+				// Progress is split into two phases: parsing lines fills 0 to 25 percent and
+				// saving rows fills 25 to 100. With 200 lines, line 100 shows 0 + 100/200 * 25 =
+				// 12 percent.
+				int adj = 0, progressStart = 0, stepCount = abks.Count, progressEnd = 25;
+				SetProgressValue(adj);
+				abmg.Content = " " + adj + " %";
+				for (int lineIndex = 0; lineIndex < abks.Count; lineIndex++)
+				{
+					string head;
+					int dashPos;
+					// A line holding "/-" has a date inside its folder-and-name part, so its split
+					// dash is sought before that marker. Otherwise the last dash on the line is
+					// taken, unless a comma after an earlier dash shows that dash is the split.
+					if (abks[lineIndex].IndexOf("/-") < 0)
+					{
+						dashPos = abks[lineIndex].LastIndexOf('-');
+						head = abks[lineIndex].Substring(0, dashPos);
+						if (head.LastIndexOf(",") > head.LastIndexOf('-') && head.LastIndexOf('-') > 0)
+						{
+							dashPos = head.LastIndexOf('-');
+							head = abks[lineIndex].Substring(0, dashPos);
+						}
+					}
+					else
+					{
+						head = abks[lineIndex].Substring(0, abks[lineIndex].IndexOf("/-"));
+						dashPos = head.LastIndexOf('-');
+						head = head.Substring(0, dashPos);
+					}
+					// Every dash before the split point becomes a comma. After this, the first
+					// dash left on the line is the one that separates the folder path from the
+					// record fields.
+					head = head.Replace('-', ',');
+					abks[lineIndex] = head + abks[lineIndex].Substring(dashPos);
+					// The folder path is the text before that first dash, split on commas into one
+					// name per level. The fields start at the dash itself, so fields[0] is the
+					// dash followed by the record name.
+					string folderPath = abks[lineIndex].Substring(0, abks[lineIndex].IndexOf('-'));
+					string[] folders = folderPath.Split(',');
+					string[] fields = abks[lineIndex].Substring(abks[lineIndex].IndexOf('-')).Split(',');
+					// Each line resolves its folder chain again from the root, which has DirNo 0.
+					// Folder rows are stored with a leading backslash, and that prefix is how they
+					// are told apart from records later on.
+					dirNo = 0;
+					abjw = table.Select("DirNo=" + dirNo + " and Name='\\" + folders[0].Replace("'", "''") + "'");
+					if (folderPath.Length > 0)
+					{
+						if (abjw.Length == 0)
+						{
+							// A line with an empty creation date field (index 12) is skipped
+							// entirely, so no folder is made for it. The lambda for the creation
+							// date would fail on such a line anyway.
+							if (fields[12] == "")
+								continue;
+							// A folder's UID becomes the DirNo for its children. This is how
+							// nesting is stored: a child row's DirNo equals its parent folder's
+							// UID.
+							dirUid++;
+							addRow(dirNo, "\\" + folders[0], "", dirUid, fields);
+							dirNo = dirUid;
+						}
+						else
+						{
+							dirNo = Convert.ToInt32(abjw[0].ItemArray[3]);
+						}
+					}
+					for (int level = 1; level < folders.Length; level++)
+					{
+						abjw = table.Select("DirNo=" + dirNo + " and Name='\\" + folders[level].Replace("'", "''") + "'");
+						if (abjw.Length == 0)
+						{
+							// A missing deeper folder is only created when the creation date is
+							// present. If it is empty, dirNo stays at the parent folder, but the
+							// record is still skipped further down.
+							if (fields[12] != "")
+							{
+								dirUid++;
+								addRow(dirNo, "\\" + folders[level], "", dirUid, fields);
+								dirNo = dirUid;
+							}
+						}
+						else
+						{
+							dirNo = Convert.ToInt32(abjw[0].ItemArray[3]);
+						}
+					}
+					string recordName = fields[0].Substring(1);
+					// A name clash in the same folder gets "-1" added to it. A third copy would
+					// then collide with the second, because the suffix is not counted up.
+					abjw = table.Select("DirNo=" + dirNo + " and Name='" + recordName.Replace("'", "''") + "'");
+					if (fields[12] == "")
+						continue;
+					if (abjw.Length > 0)
+						recordName += "-1";
+					recordUid++;
+					// Details holds fields 1 through 10 joined by commas, with a trailing comma.
+					// The export checks for that trailing comma so it does not write the separator
+					// twice.
+					addRow(dirNo, recordName, string.Join(",", fields, 1, 10) + ",", recordUid, fields);
+					// The progress bar is only set while the value stays below the phase end. The
+					// end value itself is set once after the loop.
+					adj = (int)(progressStart + (lineIndex + 1) / (double)stepCount * (progressEnd - progressStart));
+					if (adj < progressEnd)
+					{
+						SetProgressValue(adj);
+						abmg.Content = " " + adj + " %";
+					}
+				}
+				SetProgressValue(progressEnd);
+				// Rows are sorted by DirNo and then Name, so lower folder numbers are saved first.
+				abjw = table.Select("DirNo>=0", "DirNo Asc,Name Asc");
+				// The table is created only when the database file does not exist yet. A new
+				// import into an existing file adds to the rows already there.
+				if (!File.Exists(CalculationHelpers.Label + "\\Data\\" + dataFileName + ".db"))
+				{
+					string createQuery = "Create Table [LeoPalmData](DirNo NUMERIC,SubDirName TEXT,SubDirNo NUMERIC,SubDirDetail TEXT,Buffer TEXT,BufferImg BLOB,ModifyDate TEXT)";
+					DBModule.GetExecuteNonQuery(createQuery, "Data\\" + dataFileName, false);
+				}
+				string recordInfo = "";
+				byte[] image = new byte[1];
+				processedCount = 0;
+				progressStart = progressEnd;
+				progressEnd = 100;
+				stepCount = abjw.Length;
+				for (int rowIndex = 0; rowIndex < abjw.Length; rowIndex++)
+				{
+					processedCount++;
+					if (abjw[rowIndex]["Name"].ToString().StartsWith("\\"))
+					{
+						// Folder rows are saved with their UID as the sub-folder number and no
+						// details, info or image. Record rows are saved with a sub-folder number
+						// of 0, which CountRecords uses to tell records from folders.
+						SaveBirthDetails(Convert.ToInt32(abjw[rowIndex]["DirNo"]), abjw[rowIndex]["Name"].ToString(), Convert.ToInt32(abjw[rowIndex]["UID"]), "", "", new byte[1]);
+					}
+					else
+					{
+						// Phone and email are carried in the Artist and Album members of the
+						// shared ConfigRecord. It is reset first so that no values are left over
+						// from the previous row.
+						GlobalState.DataServerInfoValue = default(ConfigRecord);
+						GlobalState.DataServerInfoValue.Artist = abjw[rowIndex]["Phone"].ToString();
+						GlobalState.DataServerInfoValue.Album = abjw[rowIndex]["Email"].ToString();
+						recordInfo = GlobalState.DataServerInfoValue.Serialize();
+						image = new byte[1];
+						// The image is encoded as byte values separated by '@', each followed by a
+						// separator. The piece after the last '@' is dropped. Short strings, or
+						// 100 parts or fewer, leave the one-byte placeholder, which means no
+						// photo.
+						if (abjw[rowIndex]["Img"].ToString().Length > 100)
+						{
+							string[] imageParts = abjw[rowIndex]["Img"].ToString().Split('@');
+							if (imageParts.Length > 100)
+							{
+								image = new byte[imageParts.Length - 1];
+								for (int byteIndex = 0; byteIndex < imageParts.Length - 1; byteIndex++)
+								{
+									image[byteIndex] = Convert.ToByte(imageParts[byteIndex]);
+								}
+							}
+						}
+						SaveBirthDetails(Convert.ToInt32(abjw[rowIndex]["DirNo"]), abjw[rowIndex]["Name"].ToString(), 0, abjw[rowIndex]["Details"].ToString(), recordInfo, image);
+					}
+					adj = (int)(progressStart + (rowIndex + 1) / (double)stepCount * (progressEnd - progressStart));
+					if (adj < progressEnd)
+					{
+						SetProgressValue(adj);
+						abmg.Content = " " + adj + " %";
+					}
+				}
+				SetProgressValue(progressEnd);
+				abmg.Content = "Total Record- " + processedCount;
+				FillRootFiles5();
+				MessageBox.Show(CalculationHelpers.Label + " \\Data\\" + dataFileName + ".db file is created........");
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message + " CreateTextToBinaryFile()");
+			}
+		}
+		private void ExportToTxt(string fileName)
+		{
+            string prefix;
+            string path;
+            string line;
+            int subDirNo;
+            ArrayList names;
+            Hashtable dirs;
+            DataRow[] dirRows;
+            if (abma.Text.Contains(".txt") == false)
+            {
+                MessageBox.Show("please correct the File Name");
+                return;
+            }
+            TxtFileStream = new FileStream(abma.Text, FileMode.Create);
+            TxtFileStream.Close();
+            OutputWriter = File.AppendText(abma.Text);
+            try
+            {
+                abks.Clear();
+                prefix = "";
+                names = new ArrayList();
+                dirs = new Hashtable();
+                // SelectedPath starts with a backslash, and its first segment is not part of the
+                // prefix. For example, "\A\B\C" gives the prefix "B,C", which is written before
+                // each record line.
+                string[] pathParts = SelectedPath.Substring(1).Split('\\');
+                for (int t = 1; t < pathParts.Length; t++)
+                    prefix += pathParts[t] + ",";
+                if (prefix.Length > 0)
+                    prefix = prefix.Substring(0, prefix.Length - 1);
+                processedCount = 0;
+                TotalWork = CountRecords(CurrentDirNo);
+                // The divisions here and below only give whole percent steps if processedCount or
+                // TotalWork is a floating-point type.
+                int percent = (int)(processedCount / TotalWork * 100);
+                SetProgressValue(percent);
+                string query = "Select * from LeoPalmData order by DirNo,SubDirName";
+                DataTable table = new DataTable();
+                table = DBModule.GetDataTable(query, "Data\\" + dataFileName, false);
+                dirRows = table.Select("DirNo=" + CurrentDirNo + "", "DirNo Asc");
+                for (int index = 0; index < dirRows.Length; index++)
+                {
+                    // Duplicate names in the same folder get an "N" added at the front. This keeps
+                    // the Hashtable keys unique, since Hashtable.Add throws on a duplicate key.
+                    if (!(names.Contains(dirRows[index]["SubDirName"])))
+                    {
+                        names.Add(dirRows[index]["SubDirName"]);
+                        dirs.Add(dirRows[index]["SubDirName"], dirRows[index]["DirNo"]);
+                    }
+                    else
+                    {
+                        dirRows[index]["SubDirName"] = "N" + dirRows[index]["SubDirName"];
+                        names.Add(dirRows[index]["SubDirName"]);
+                        dirs.Add(dirRows[index]["SubDirName"], dirRows[index]["DirNo"]);
+                    }
+                }
+                // After sorting, names[i] no longer lines up with dirRows[i]. Only the count of
+                // dirRows is used, and each row is looked up again by name and DirNo.
+                names.Sort();
+                for (int i = 0; i < dirRows.Length; i++)
+                {
+                    path = prefix;
+                    abks.Clear();
+                    DataRow[] rows = table.Select("DirNo=" + dirs[names[i]] + " and SubDirName='" + names[i].ToString().Replace("'", "''") + "'");
+                    if ((names[i].ToString()).StartsWith("\\"))
+                    {
+                        subDirNo = Convert.ToInt32(rows[0]["SubDirNo"]);
+                        if (prefix != "")
+                            path += ",";
+                        path += rows[0]["SubDirName"].ToString().Substring(1);
+                        WriteDirectoryRecords(subDirNo, path, ref table);
+                    }
+                    else
+                    {
+                        processedCount++;
+                        byte[] image;
+                        GlobalState.DataServerInfoValue = default(ConfigRecord);
+                        GlobalState.DataServerInfoValue.Parse(rows[0]["Buffer"].ToString());
+                        string detail = rows[0]["SubDirDetail"].ToString();
+                        // The separator after details is only added when the stored details do not
+                        // already end with a comma. This keeps the field count the same as in the
+                        // import format.
+                        if (detail.Substring(detail.Length - 1) != ",")
+                            line = "-" + rows[0]["SubDirName"].ToString() + "," + detail + ",";
+                        else
+                            line = "-" + rows[0]["SubDirName"].ToString() + "," + detail;
+                        line = path + line;
+                        abks.Add(GlobalState.DataServerInfoValue.Artist);
+                        abks.Add(",");
+                        abks.Add(rows[0]["ModifyDate"].ToString());
+                        abks.Add(",");
+                        // The photo is written as decimal byte values each followed by '@', the
+                        // same layout the import reads. Images of 100 bytes or fewer are left out,
+                        // which matches the import treating them as no photo.
+                        if (IncludeImages == true)
+                        {
+                            if ((rows[0]["BufferImg"].ToString() == "") || (rows[0]["BufferImg"] == null))
+                                image = new byte[1];
+                            else
+                                image = (byte[])rows[0]["BufferImg"];
+                            if (image.Length > 100)
+                            {
+                                for (long r = 0; r < image.Length; r++)
+                                {
+                                    abks.Add(image[r].ToString());
+                                    abks.Add("@");
+                                }
+                            }
+                        }
+                        abks.Add(",");
+                        abks.Add(GlobalState.DataServerInfoValue.Album);
+                        abks.Add(",");
+                        OutputWriter.Write(line);
+                        // All parts except the last are written without a break, and the last one
+                        // ends the line. This relies on abks holding at least one item at this
+                        // point.
+                        for (int part = 0; part < abks.Count - 1; part++)
+                            OutputWriter.Write(abks[part]);
+                        OutputWriter.WriteLine(abks[abks.Count - 1]);
+                        abks.Clear();
+                        percent = (int)(processedCount / TotalWork * 100);
+                        SetProgressValue(percent);
+                        abmg.Content = percent.ToString() + " %";
+                    }
+                    percent = (int)(processedCount / TotalWork * 100);
+                    SetProgressValue(percent);
+                }
+                SetProgressValue(100);
+                abmg.Content = "Total Record- " + processedCount.ToString();
+                OutputWriter.Close();
+                MessageBox.Show(abma.Text + " is created...");
+            }
+            catch (Exception ex)
+            {
+                OutputWriter.Close();
+                MessageBox.Show(ex.Message + " CreateTxtFile()");
+            }
+		}
+		private void ExportToCsv(string fileName)
+		{
+            if (abma.Text.Contains(".csv") == false)
+            {
+                MessageBox.Show("please correct the File Name");
+                return;
+            }
+            try
+            {
+                abks.Clear();
+                processedCount = 0;
+                TotalWork = CountRecords(CurrentDirNo);
+                int percent = (int)(processedCount / TotalWork * 100);
+                SetProgressValue(percent);
+                string query = "Select * from LeoPalmData order by DirNo,SubDirName";
+                DataTable table = new DataTable();
+                table = DBModule.GetDataTable(query, "Data\\" + dataFileName, false);
+                // The CSV holds the whole LeoPalmData table, not only the current folder.
+                // CurrentDirNo is used only for the progress total.
+                WriteTableToCsv(table, abma.Text);
+                MessageBox.Show(abma.Text + " is created...");
+                return;
+            }
+            catch (Exception ex)
+            {
+                if (OutputWriter != null)
+                    OutputWriter.Close();
+                MessageBox.Show(ex.Message + " CreateTxtFile()");
+            }
+		}
+		private void WriteTableToCsv(DataTable table, string filePath)
+		{
+			StreamWriter myWriter = new StreamWriter(filePath, false);
+			int columnIndex;
+			for (columnIndex = 0; columnIndex < table.Columns.Count; columnIndex++)
+			{
+				myWriter.Write(table.Columns[columnIndex]);
+				if (columnIndex < table.Columns.Count - 1)
+				{
+					myWriter.Write(",");
+				}
+			}
+			myWriter.Write(myWriter.NewLine);
+			foreach (DataRow row in table.Rows)
+			{
+				for (int cellIndex = 0; cellIndex < table.Columns.Count; cellIndex++)
+				{
+					// A DBNull cell is written as an empty field, but the comma after it is still
+					// written so the columns stay aligned.
+					if (!Convert.IsDBNull(row[cellIndex]))
+					{
+						string fld = row[cellIndex].ToString();
+						// Cells that contain a comma are wrapped in double quotes. Quotes already
+						// inside a value are not escaped.
+						if (fld.Contains(","))
+						{
+							fld = string.Format("\"{0}\"", fld);
+							myWriter.Write(fld);
+						}
+						else
+						{
+							myWriter.Write(row[cellIndex].ToString());
+						}
+					}
+					if (cellIndex < table.Columns.Count - 1)
+						myWriter.Write(",");
+				}
+				myWriter.Write(myWriter.NewLine);
+			}
+			myWriter.Close();
+		}
+		/// <summary>
+		/// Counts records under dirNo recursively. Rows with SubDirNo 0 are records, and any other
+		/// value is the DirNo of a child folder. A folder that points back to one of its ancestors
+		/// would make this recurse without end.
+		/// </summary>
+		private int CountRecords(int dirNo)
+		{
+			int count = 0;
+			string query;
+			query = "select count(*) from LeoPalmData where DirNo=" + dirNo + " and SubDirNo=0";
+			count += Convert.ToInt32(DBModule.GetExecuteScalar(query, "Data\\" + dataFileName, false));
+			query = "select SubDirNo  from LeoPalmData where DirNo=" + dirNo + " and SubDirNo!=0";
+			DataTable subDirs = new DataTable();
+			subDirs = DBModule.GetDataTable(query, "Data\\" + dataFileName, false);
+			int subDirCount = subDirs.Rows.Count;
+			if (subDirCount > 0)
+			{
+				int subDirNo;
+				for (int index = 0; index < subDirCount; index++)
+				{
+					subDirNo = Convert.ToInt32(subDirs.Rows[index]["SubDirNo"]);
+					if (subDirNo != 0)
+						count += CountRecords(subDirNo);
+				}
+			}
+			return count;
+		}
+		private void ApplyThemeColors()
+		{
+			try
+			{
+				// Each control gets its own new brush, except GridData, which shares the control's
+				// background brush.
+				this.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+				ablk.Background = new SolidColorBrush(GlobalState.FontScheme.yys);
+				abls.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
+				DetailLabelOne.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
+				abmd.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
+				ablt.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
+				ablw.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
+				ablk.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
+				abll.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
+				ably.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
+				ablx.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
+				ablu.Background = new SolidColorBrush(GlobalState.FontScheme.yyt);
+				ably.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
+				ablx.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
+				ablu.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyu);
+				abmb.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
+				abmg.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
+				abma.Background = new SolidColorBrush(GlobalState.FontScheme.yza);
+				abma.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
+				GridData.Background = this.Background;
+				GridData.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzb);
+				ButtonStop.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+				abmi.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+				// abmb is given a background twice, and this later colour is the one that takes
+				// effect.
+				abmb.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+				ButtonStop.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+				abmi.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+				abmb.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                ablp.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+                ablo.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+                ablr.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+                ablm.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+                ablq.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+                abln.Background = new SolidColorBrush(GlobalState.FontScheme.yzf);
+                ablp.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                ablo.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                ablr.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                ablm.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                ablq.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+                abln.Foreground = new SolidColorBrush(GlobalState.FontScheme.yzg);
+            }
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+	}
+}

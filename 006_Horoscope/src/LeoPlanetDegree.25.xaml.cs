@@ -1,0 +1,380 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace Horoscope {
+    public sealed partial class LeoPlanetDegree : UserControl {
+        /// <summary>
+        /// Builds the four-column degree table and fills each value cell through AppendDegreeParts.
+        /// ShowDegreeTextTable lays out the same nine rows and differs only in calling
+        /// AppendDegreeText, so any layout change has to be made in both methods or the two formats
+        /// drift apart.
+        /// </summary>
+        private void ShowDegreePartsTable() {
+            // Both formats reuse ChartGrid, so its children, rows and columns are cleared first.
+            // Without this, a second call would append nine more rows after the old ones and leave
+            // the previous text blocks in place.
+            ChartGrid.Children.Clear();
+            ChartGrid.RowDefinitions.Clear();
+            ChartGrid.ColumnDefinitions.Clear();
+            ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            TextBlock nameTb;
+            // t3 starts at -1 and is incremented before each row is filled. That puts the header
+            // in row 0, the seven data rows in rows 1 to 7 and the closing row in row 8. On exit
+            // t3 is 8, the last row index, which the separator call below receives.
+            int t3 = -1;
+            // ajaj is re-read on every call. It needs at least seven entries because the header
+            // reads index 6.
+            ajaj = GlobalState.ExpandTemplateSegments(ajdi.GetString("LongevityStrNm"), ref ajdi);
+            // For example, with a TextSize22 of 16, an ajdc of 0 or 11 gives 16 and any other ajdc
+            // gives 13. If the size is fractional, the int cast drops the fraction, so 15.5 gives
+            // 15 or 12.
+            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize22;
+            else ajde = (int)(ajdh.TextSize22 - 3);
+            ChartGrid.RowDefinitions.Add(new RowDefinition());
+            t3++;
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            nameTb.FontSize = ajdh.TextSize22;
+            nameTb.FontFamily = ajdh.TextFamily22;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 0);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Text = ajaj[0];
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            nameTb.FontSize = ajdh.TextSize22;
+            nameTb.FontFamily = ajdh.TextFamily22;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 1);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Text = ajaj[1];
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            nameTb.FontSize = ajdh.TextSize22;
+            nameTb.FontFamily = ajdh.TextFamily22;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 2);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            // The header columns are not in caption order: the third column shows ajaj[6] and the
+            // fourth shows ajaj[5]. The same ajaj[5] caption also labels the closing row.
+            nameTb.Text = ajaj[6];
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            nameTb.FontSize = ajdh.TextSize22;
+            nameTb.FontFamily = ajdh.TextFamily22;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 3);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Text = ajaj[5];
+            ChartGrid.Children.Add(nameTb);
+            // ajde is recomputed from TextSize23 here and from TextSize22 again before the closing
+            // row, so after the method it holds the TextSize22-based value.
+            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize23;
+            else ajde = (int)(ajdh.TextSize23 - 3);
+            // The row count is fixed at seven. aizf needs at least eight entries because index 0
+            // is skipped through mi + 1, and ajit, ajiu and ajiv each need at least seven.
+            for (int mi = 0; mi < 7; mi++) {
+                ChartGrid.RowDefinitions.Add(new RowDefinition());
+                t3++;
+                nameTb = new TextBlock();
+                nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                nameTb.FontSize = ajdh.TextSize21;
+                nameTb.FontFamily = ajdh.TextFamily21;
+                Grid.SetRow(nameTb, t3);
+                Grid.SetColumn(nameTb, 0);
+                nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                nameTb.Text = aizf[mi + 1];
+                ChartGrid.Children.Add(nameTb);
+                nameTb = new TextBlock();
+                nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                nameTb.FontSize = ajdh.TextSize23;
+                nameTb.FontFamily = ajdh.TextFamily23;
+                Grid.SetRow(nameTb, t3);
+                Grid.SetColumn(nameTb, 1);
+                nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                // The block is passed by ref and filled before it is added to the grid. Its font,
+                // colour, margin and alignment are already set at this point.
+                AppendDegreeParts(ajit[mi], ref nameTb);
+                ChartGrid.Children.Add(nameTb);
+                nameTb = new TextBlock();
+                nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                nameTb.FontSize = ajdh.TextSize23;
+                nameTb.FontFamily = ajdh.TextFamily23;
+                Grid.SetRow(nameTb, t3);
+                Grid.SetColumn(nameTb, 2);
+                nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                AppendDegreeParts(ajiu[mi], ref nameTb);
+                ChartGrid.Children.Add(nameTb);
+                nameTb = new TextBlock();
+                nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                nameTb.FontSize = ajdh.TextSize23;
+                nameTb.FontFamily = ajdh.TextFamily23;
+                Grid.SetRow(nameTb, t3);
+                Grid.SetColumn(nameTb, 3);
+                nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                AppendDegreeParts(ajiv[mi], ref nameTb);
+                ChartGrid.Children.Add(nameTb);
+            }
+            ChartGrid.RowDefinitions.Add(new RowDefinition());
+            t3++;
+            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize22;
+            else ajde = (int)(ajdh.TextSize22 - 3);
+            // The closing row's first cell uses the data-row label styling (TextSize21,
+            // ThemeColor05), not the header styling. Its three value cells match the data rows.
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+            nameTb.FontSize = ajdh.TextSize21;
+            nameTb.FontFamily = ajdh.TextFamily21;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 0);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Text = ajaj[5];
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+            nameTb.FontSize = ajdh.TextSize23;
+            nameTb.FontFamily = ajdh.TextFamily23;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 1);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            // The closing row takes the single values ajio, ajiy and ajix, in that column order,
+            // rather than indexed array entries.
+            AppendDegreeParts(ajio, ref nameTb);
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+            nameTb.FontSize = ajdh.TextSize23;
+            nameTb.FontFamily = ajdh.TextFamily23;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 2);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            AppendDegreeParts(ajiy, ref nameTb);
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+            nameTb.FontSize = ajdh.TextSize23;
+            nameTb.FontFamily = ajdh.TextFamily23;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 3);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            AppendDegreeParts(ajix, ref nameTb);
+            ChartGrid.Children.Add(nameTb);
+            // iy is always 0 here, so both separator calls receive 1 as their third argument.
+            int iy = 0;
+            // This runs only after every row definition exists, so t3 holds the final row index,
+            // 8.
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, iy + 1, t3);
+            //橫線
+            AddHorizontalSeparators(ref ChartGrid, new int[] { 0, 2, 4 }, iy + 1, 3);
+        }
+
+        /// <summary>
+        /// Text-format twin of ShowDegreePartsTable, with the same rows, columns, captions and
+        /// styling. Only the value cells differ, being filled by AppendDegreeText.
+        /// </summary>
+        private void ShowDegreeTextTable() {
+            // Clearing first keeps a switch between the two formats from stacking a second set of
+            // rows and blocks onto the first.
+            ChartGrid.Children.Clear();
+            ChartGrid.RowDefinitions.Clear();
+            ChartGrid.ColumnDefinitions.Clear();
+            ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            TextBlock nameTb;
+            // As in the parts table, the rows come out as header 0, data 1 to 7 and closing 8, and
+            // t3 ends at 8.
+            int t3 = -1;
+            // ajaj needs at least seven entries, since the header reads index 6.
+            ajaj = GlobalState.ExpandTemplateSegments(ajdi.GetString("LongevityStrNm"), ref ajdi);
+            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize22;
+            else ajde = (int)(ajdh.TextSize22 - 3);
+            ChartGrid.RowDefinitions.Add(new RowDefinition());
+            t3++;
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            nameTb.FontSize = ajdh.TextSize22;
+            nameTb.FontFamily = ajdh.TextFamily22;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 0);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Text = ajaj[0];
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            nameTb.FontSize = ajdh.TextSize22;
+            nameTb.FontFamily = ajdh.TextFamily22;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 1);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Text = ajaj[1];
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            nameTb.FontSize = ajdh.TextSize22;
+            nameTb.FontFamily = ajdh.TextFamily22;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 2);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Text = ajaj[6];
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            nameTb.FontSize = ajdh.TextSize22;
+            nameTb.FontFamily = ajdh.TextFamily22;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 3);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Text = ajaj[5];
+            ChartGrid.Children.Add(nameTb);
+            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize23;
+            else ajde = (int)(ajdh.TextSize23 - 3);
+            // aizf needs at least eight entries because of the mi + 1 offset, and ajit, ajiu and
+            // ajiv each need at least seven.
+            for (int mi = 0; mi < 7; mi++) {
+                ChartGrid.RowDefinitions.Add(new RowDefinition());
+                t3++;
+                nameTb = new TextBlock();
+                nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                nameTb.FontSize = ajdh.TextSize21;
+                nameTb.FontFamily = ajdh.TextFamily21;
+                Grid.SetRow(nameTb, t3);
+                Grid.SetColumn(nameTb, 0);
+                nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                nameTb.Text = aizf[mi + 1];
+                ChartGrid.Children.Add(nameTb);
+                nameTb = new TextBlock();
+                nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                nameTb.FontSize = ajdh.TextSize23;
+                nameTb.FontFamily = ajdh.TextFamily23;
+                Grid.SetRow(nameTb, t3);
+                Grid.SetColumn(nameTb, 1);
+                nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                // The block's styling is set before AppendDegreeText fills it and before it is
+                // added to the grid.
+                AppendDegreeText(ajit[mi], ref nameTb);
+                ChartGrid.Children.Add(nameTb);
+                nameTb = new TextBlock();
+                nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                nameTb.FontSize = ajdh.TextSize23;
+                nameTb.FontFamily = ajdh.TextFamily23;
+                Grid.SetRow(nameTb, t3);
+                Grid.SetColumn(nameTb, 2);
+                nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                AppendDegreeText(ajiu[mi], ref nameTb);
+                ChartGrid.Children.Add(nameTb);
+                nameTb = new TextBlock();
+                nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                nameTb.FontSize = ajdh.TextSize23;
+                nameTb.FontFamily = ajdh.TextFamily23;
+                Grid.SetRow(nameTb, t3);
+                Grid.SetColumn(nameTb, 3);
+                nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                AppendDegreeText(ajiv[mi], ref nameTb);
+                ChartGrid.Children.Add(nameTb);
+            }
+            ChartGrid.RowDefinitions.Add(new RowDefinition());
+            t3++;
+            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize22;
+            else ajde = (int)(ajdh.TextSize22 - 3);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+            nameTb.FontSize = ajdh.TextSize21;
+            nameTb.FontFamily = ajdh.TextFamily21;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 0);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            // This is the same ajaj[5] caption that heads the fourth column.
+            nameTb.Text = ajaj[5];
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+            nameTb.FontSize = ajdh.TextSize23;
+            nameTb.FontFamily = ajdh.TextFamily23;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 1);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            AppendDegreeText(ajio, ref nameTb);
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+            nameTb.FontSize = ajdh.TextSize23;
+            nameTb.FontFamily = ajdh.TextFamily23;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 2);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            AppendDegreeText(ajiy, ref nameTb);
+            ChartGrid.Children.Add(nameTb);
+            nameTb = new TextBlock();
+            nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+            nameTb.FontSize = ajdh.TextSize23;
+            nameTb.FontFamily = ajdh.TextFamily23;
+            Grid.SetRow(nameTb, t3);
+            Grid.SetColumn(nameTb, 3);
+            nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            AppendDegreeText(ajix, ref nameTb);
+            ChartGrid.Children.Add(nameTb);
+            int iy = 0;
+            // The separators are added last so that t3 holds the final row index, 8.
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, iy + 1, t3);
+            //橫線
+            AddHorizontalSeparators(ref ChartGrid, new int[] { 0, 2, 4 }, iy + 1, 3);
+        }
+    }
+}

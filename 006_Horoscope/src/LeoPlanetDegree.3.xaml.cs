@@ -1,0 +1,868 @@
+#region Using Directives
+
+using DallaRa;
+using System.Data;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Media;
+
+#endregion //Using Directives
+
+#region NameSpace
+namespace Horoscope
+{
+	/// <summary>
+	/// Interaction logic for LeoPlanetDegree.xaml
+	/// </summary>
+	public sealed partial class LeoPlanetDegree : System.Windows.Controls.UserControl
+    {
+		#region PanchangAngaTable Fill
+		/// <summary>
+		/// Fills the yoga tables for the entry selected by flgTable. New data is fetched only when
+		/// languageChange and DisplayMode are both 0; otherwise the layout is rebuilt from the
+		/// arrays that are already filled, so a language switch or a display-mode change redraws
+		/// without recalculating.
+		/// </summary>
+		private void RunYogaReports()
+        {
+            // Case labels are not in numeric order. They are grouped by the layout that renders
+            // them: BuildGrid, BuildLayout9 or BuildReport. When adding a yoga, put it in the
+            // group whose layout matches the columns its report fills.
+            switch (flgTable)
+            {
+                case 0:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            // Every report call passes 16 and fills the same five ref arrays.
+                            // RowCount is the number of rows the layout method reads, so it must
+                            // stay paired with those arrays.
+                            RowCount = panchang.CallSarvarthSiddhiYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildGrid();
+                        break;
+                    }
+                // Case 17 renders with BuildGrid, the same layout as case 0, even though it sits
+                // outside the run of low numbers.
+                case 17:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallRaviYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildGrid();
+                        break;
+                    }
+                case 5:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallAmritSiddhiYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildGrid();
+                        break;
+                    }
+                case 16:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallSiddhiNakshatraYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildGrid();
+                        break;
+                    }
+                case 6:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallRaviPushyaYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildGrid();
+                        break;
+                    }
+                case 7:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallGuruPushyaYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildGrid();
+                        break;
+                    }
+                case 9:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallPrashastYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildGrid();
+                        break;
+                    }
+                case 11:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallKaalYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildGrid();
+                        break;
+                    }
+                case 15:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallYamghantYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildGrid();
+                        break;
+                    }
+                // From here on the cases render with BuildLayout9 instead of BuildGrid.
+                case 1:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallSiddhiYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildLayout9();
+                        break;
+                    }
+                case 2:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallAmritYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildLayout9();
+                        break;
+                    }
+                case 8:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallRajPradYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildLayout9();
+                        break;
+                    }
+                case 10:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallMrityuYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildLayout9();
+                        break;
+                    }
+                case 12:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallDagdhaYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildLayout9();
+                        break;
+                    }
+                case 13:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallVishYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildLayout9();
+                        break;
+                    }
+                case 14:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallHutashanYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildLayout9();
+                        break;
+                    }
+                // Cases 3 and 4 use BuildReport.
+                case 3:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallTripushkarYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        // BuildReport runs even when the fetch was skipped, so it shows whatever
+                        // RowCount and arrays the previous fetch left behind.
+                        BuildReport();
+                        break;
+                    }
+                case 4:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            RowCount = panchang.CallDwipushkarYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                        }
+                        BuildReport();
+                        break;
+                    }
+            }
+        }
+        #endregion // PanchangAngaTable
+
+        #region Variable Change
+        /// <summary>
+        /// The setters and getters below only store or return a field. They trigger no
+        /// recalculation; the new values take effect on the next ComputePanchang call.
+        /// </summary>
+        public void SetLocation(string value)
+        {
+            location = value;
+        }
+        /// <summary>
+        /// Copied to panchang.FillSubEventFlag at the start of ComputePanchang.
+        /// </summary>
+        public void SetFillSubEvents(bool value)
+        {
+            fillSubEvents = value;
+        }
+        /// <summary>
+        /// The festival day, month, year and name are passed to PanchangFestivalWise only when
+        /// flgArea is 4.
+        /// </summary>
+        public void SetFestivalDay(int value)
+        {
+            festivalDay = value;
+        }
+        public int GetFestivalDay()
+        {
+            return festivalDay;
+        }
+        public int GetFestivalMonth()
+        {
+            return festivalMonth;
+        }
+        public void SetFestivalMonth(int value)
+        {
+            festivalMonth = value;
+        }
+        public int GetFestivalYear()
+        {
+            return festivalYear;
+        }
+        public void SetFestivalYear(int value)
+        {
+            festivalYear = value;
+        }
+        public string GetFestivalName()
+        {
+            return festivalName;
+        }
+        public void SetFestivalName(string value)
+        {
+            festivalName = value;
+        }
+        public int GetFestivalCount()
+        {
+            return festivalCount;
+        }
+        /// <summary>
+        /// ComputePanchang builds the festival view only when this count is above zero.
+        /// </summary>
+        public void SetFestivalCount(int value)
+        {
+            festivalCount = value;
+        }
+        /// <summary>
+        /// The samvat index is used when flgArea is 5, and the mah index when flgArea is 3.
+        /// </summary>
+        public int GetSamvatIndex()
+        {
+            return samvatIndex;
+        }
+        public void SetSamvatIndex(int value)
+        {
+            samvatIndex = value;
+        }
+        public void SetMahIndex(int value)
+        {
+            mahIndex = value;
+        }
+        public int GetMahIndex()
+        {
+            return mahIndex;
+        }
+        /// <summary>
+        /// mahDate is a ref argument to PanchangMahWise and PanchangSamvatWise, so after those
+        /// calls this getter returns the date they wrote back.
+        /// </summary>
+        public DallaRa.DtType GetMahDate()
+        {
+            return mahDate;
+        }
+        public void SetMahDate(DallaRa.DtType value)
+        {
+            mahDate = value;
+        }
+        /// <summary>
+        /// samvatDate is written back only by PanchangMahWise.
+        /// </summary>
+        public DallaRa.DtType GetSamvatDate()
+        {
+            return samvatDate;
+        }
+        public void SetSamvatDate(DallaRa.DtType value)
+        {
+            samvatDate = value;
+        }
+        #endregion // Variable Change
+
+        #region Load Panchang
+        /// <summary>
+        /// Pushes the current name tables and the sub-event flag into panchang first, then runs the
+        /// calculation chosen by flgArea and builds its view. The name tables must be assigned
+        /// before the call so that the text it produces uses the current language.
+        /// </summary>
+        private void ComputePanchang()
+        {
+            panchang.SetKaranNm = karanName;
+            panchang.SetNakshatraNm = NakshatraNames2;
+            panchang.SetRasiNm = RasiNames;
+            panchang.SetRasiNm3 = pdRashi;
+            panchang.SetYogaNm = YogaNames;
+            panchang.FillSubEventFlag = fillSubEvents;
+
+            // The wait cursor covers the calculation and the build. It is cleared only at the end,
+            // so an exception thrown in between leaves it set.
+            System.Windows.Input.Mouse.OverrideCursor = Cursors.Wait;
+
+            // Areas 0 to 2 and 4 fetch only when ForceRun is set or languageChange is 1. Areas 3
+            // and 5 recalculate on every call.
+            switch (flgArea)
+            {
+                case 0:
+                case 1:
+                case 2:
+                    if (ForceRun || (languageChange == 1))
+                    {
+                        // flgArea is passed as a byte and picks the month-wise mode. This call
+                        // also fills mahTable and the date, note and duration arrays used by
+                        // BuildPanchangView.
+                        RowCount = panchang.PanchangMonthWise(BirthDate, location, (byte)flgArea, ref SignIndexes, ref DateStrings, ref EventNotes, ref EventDurations, ref mahTable, SignIndex);
+                    }
+                    BuildPanchangView();
+                    break;
+                case 4:
+                    // With no festivals, nothing is fetched or drawn, and the previous grid stays
+                    // as it was.
+                    if (festivalCount > 0)
+                    {
+                        if (ForceRun || (languageChange == 1))
+                        {
+                            RowCount = panchang.PanchangFestivalWise(BirthDate, festivalDay, festivalMonth, festivalYear, festivalName, ref SignIndexes);
+                        }
+                        BuildSimpleReport();
+                    }
+                    break;
+                case 3:
+                    RowCount = panchang.PanchangMahWise(BirthDate, location, ref SignIndexes, ref DateStrings, ref EventNotes, ref EventDurations, ref mahTable, ref mahDate, ref samvatDate, mahIndex, SignIndex);
+                    BuildPanchangView();
+                    break;
+
+                case 5:
+                    RowCount = panchang.PanchangSamvatWise(location, ref SignIndexes, ref DateStrings, ref EventNotes, ref EventDurations, ref mahTable, ref mahDate, samvatIndex, SignIndex);
+                    BuildPanchangView();
+                    // Samvat mode moves BirthDate to the mahDate just returned. Later calculations
+                    // that use BirthDate therefore start from that date, which is why this happens
+                    // after the view is built.
+                    BirthDate = mahDate;
+                    break;
+            }
+
+            System.Windows.Input.Mouse.OverrideCursor = null;
+        }
+        #endregion // Load Panchang
+
+        #region Load Muhurat & Varsh Vichar
+        /// <summary>
+        /// Creates the Mundane calculator lazily, once, and keeps it for later calls. Only flgTable
+        /// values 0 and 5 do anything here; any other value draws nothing.
+        /// </summary>
+        private void ComputeMundane()
+        {
+            if (mundane == null)
+            {
+            	mundane = new DallaRa.Mundane();                               
+            }
+            switch (flgTable)
+            {
+                case 0:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            // As with the yoga reports, a language or display change skips the
+                            // fetch and redraws from mundaneTable.
+                            mundane.CallGetSunDeg(ref mundaneTable, SignIndex);
+                        }
+                        AstroMuhurataTable();
+                        break;
+                    }
+                case 5:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            mundane.CalcStambh(ref mundaneTable, SignIndex);
+                        }
+                        AstroStambhTable();
+                        break;
+                    }
+            }
+        }
+        #endregion // Load Muhurat & Varsh Vichar
+
+        #region Load Mundane Charts
+        /// <summary>
+        /// Unlike ComputeMundane, cases 1 to 4 recalculate every time, whatever the language or
+        /// display mode. Only case 0 keeps the skip-on-language-change rule.
+        /// </summary>
+        private void RunMundaneCharts()
+        {
+            if (mundane == null)
+            {
+            	mundane = new DallaRa.Mundane();                               
+            }
+
+            switch (flgTable)
+            {
+                case 0:
+                    {
+                        if (languageChange == 0 && DisplayMode == 0)
+                        {
+                            mundane.CallArdraEntry(ref mundaneTable, SignIndex);
+                        }
+                        AstroArdraEntryTable();
+                        break;
+                    }
+                case 1:
+                    // rohiniText is filled here together with mundaneTable and is read by
+                    // AstroRohiniChakraTable.
+                    mundane.CallRohiniChakra(ref mundaneTable, SignIndex, ref rohiniText);
+                    AstroRohiniChakraTable();
+                    break;
+                case 2:
+                    // These predictions write no ref arguments here, so the tables that follow
+                    // take their data from the mundane instance.
+                    mundane.CallTrinadiPrediction(SignIndex);
+                    AstroChaturashityamTable();              
+                    break;
+                case 3:
+                    mundane.CallSaptanadiPrediction(SignIndex);
+                    AstroSandhisahaTable();
+                    break;
+                case 4:
+                    // chartSigns and chartHouses must be filled before BuildNakshatraGrid reads
+                    // them.
+                    mundane.CallNakshatraChart(ref chartSigns, ref chartHouses, SignIndex);
+                    BuildNakshatraGrid();
+                    break;
+            }
+        }
+        #endregion // Load Mundane Charts
+
+        #region PanchangTable
+
+        /// <summary>
+        /// Rebuilds ChartGrid from scratch as nine columns: name, retrograde, combust, sign,
+        /// degree, nakshatra, pada, lord, and karaka. Rows run over planet indices 0 to npl
+        /// inclusive. Extra footer rows depend on gPackageType.
+        /// </summary>
+        private void BuildPlanetGrid()
+        {
+            TextBlock txtblk;
+            Run myr;
+            int[] cbls;
+            string str;
+            string tl;
+            string gw;
+            int il = -1;
+
+            // Children, rows and columns are all cleared so that grid indices restart at 0. il
+            // tracks the last row added, starting from -1.
+            this.ChartGrid.Children.Clear();
+            this.ChartGrid.RowDefinitions.Clear();
+            this.ChartGrid.ColumnDefinitions.Clear();
+
+            this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            // The loop bound is inclusive, so npl 9 gives 10 planet rows (0 to 9) and OptUNP gives
+            // 13 (0 to 12). Every per-planet array read below must hold at least npl + 1 entries.
+            int npl = 9;
+            if (GlobalFunction.OptUNP == true)
+            {
+                npl = 12;
+            }
+            // HeaderLabels must provide at least nine segments, one for each column 0 to 8.
+            HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tPlanetDegree"), ref resources);
+
+            // Panchong Heading
+            this.ChartGrid.RowDefinitions.Add(new RowDefinition()); il++;
+            // cb is the index of the last column. The separator helpers receive cb or cb + 1,
+            // which is the column count of 9.
+            int cb = 8;
+            for (int h = 0; h <= 8; h++) 
+            {
+                txtblk = new TextBlock();
+                txtblk.FontSize = fontSettings.TextSize22;
+                txtblk.FontFamily = fontSettings.TextFamily22;
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, h);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = HeaderLabels[h];
+                this.ChartGrid.Children.Add(txtblk);
+
+            }
+            // Get FontSize
+            if ((SignIndex == 0) || (SignIndex == 11))
+            {
+                fontsize = (int)(fontSettings.TextSize23);
+            }
+            else
+            {
+                fontsize = (int)(fontSettings.TextSize23 - 3);
+            }
+            // Content
+            for (int t = 0; t <= npl; t++)
+            {
+                this.ChartGrid.RowDefinitions.Add(new RowDefinition()); il++;
+
+                txtblk = new TextBlock();
+                txtblk.FontSize = fontSettings.TextSize21;
+                txtblk.FontFamily = fontSettings.TextFamily21;
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 0);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = planetNames[t];
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 1);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                // Retro, Combust and the other ActiveSet arrays hold numeric codes. Each code is
+                // cast to int and used as an index into the matching label array, so every code
+                // must lie within that array's bounds.
+                txtblk.Text = pdRetro[(int)GlobalFunction.ActiveSet.Retro[t]];
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 2);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = pdExBad[(int)GlobalFunction.ActiveSet.Combust[t]];
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 3);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = pdRashi[(int)plrashi[t]];
+                this.ChartGrid.Children.Add(txtblk);
+
+                degreeFormatter.FormatHourMinuteSecondRound(PlanetDegrees[t], out str);
+
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = (int)fontsize;
+                txtblk.FontFamily = fontSettings.TextFamily25;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 4);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = str;
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 5);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = NakshatraNames2[(int)nkl[t]];
+                this.ChartGrid.Children.Add(txtblk);
+                
+                txtblk = new TextBlock();
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontsize;
+                txtblk.FontFamily = fontSettings.TextFamily25;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 6);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                // Unlike the other cells, the pada cell gets no margin.
+                txtblk.Text = plpada[t].ToString();
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 7);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = pdPlanet[(int)GlobalFunction.ActiveSet.NakshatraLord[t]];
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 8);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                // Only the first ten planets have a karaka type. Rows 10 and later fall back to
+                // pdAMK[0], so lptype needs just 10 entries even when 13 rows are drawn.
+                if (t < 10)
+                {
+                    txtblk.Text = pdAMK[(int)lptype[t]];
+                }
+                else
+                {
+                    txtblk.Text = pdAMK[(int)0];
+                }
+                this.ChartGrid.Children.Add(txtblk);
+
+            }
+            // Separators cover the heading and all planet rows, which is rows 0 to il, il + 1 in
+            // total. A horizontal line goes under the heading, then lines run from row 1 to il.
+            AddVerticalSeparators(ref ChartGrid, 0, il + 1, cb);
+            cbls = new int[1];
+            cbls[0] = 0;
+            AddHorizontalSeparators(ref ChartGrid, cbls, cb + 1, 1);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, cb + 1, il);
+            // Package types 12 and 2 add one row showing the ayanamsa value. Type 3 instead adds a
+            // muntha row drawn from VarshPhalSet. Any other type adds nothing.
+            if ((GlobalFunction.gPackageType == 12) || (GlobalFunction.gPackageType == 2))
+            {
+                this.ChartGrid.RowDefinitions.Add(new RowDefinition()); il++;
+                // Indices 0 to 9 map directly to AyanamsaNames. From 10 on, the name at index 10
+                // is used with an offset appended. For example, gIndex 13 gives AyanamsaNames[10]
+                // + "3", followed by a space and AyanamsaSuffixes[1].
+                if (gIndex < 10)
+                {
+                    tl = AyanamsaNames[gIndex] + " " + AyanamsaSuffixes[1];
+                }
+                else
+                {
+                    tl = AyanamsaNames[10] + (gIndex - 10) + " " + AyanamsaSuffixes[1];
+                }
+                degreeFormatter.FormatSignedHms(pldeg10Asc, out gw);
+                txtblk = new TextBlock();
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, (int)0);
+                // A single cell spans all nine columns and holds two runs, the label in font 24
+                // and ": value" in the degree font.
+                Grid.SetColumnSpan(txtblk, 9);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                myr = new Run();                
+                myr.FontFamily = fontSettings.TextFamily24;
+                myr.Text = tl;
+                myr.FontSize = fontSettings.TextSize24;
+                myr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                txtblk.Inlines.Add(myr);
+                myr = new Run();
+                myr.FontFamily = fontSettings.TextFamily25;
+                myr.Text = " : " + gw;
+                myr.FontSize = fontsize;
+                myr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                txtblk.Inlines.Add(myr);               
+                this.ChartGrid.Children.Add(txtblk);
+
+                // il - 1 is the last planet row, so these separators close off the row just added.
+                AddVerticalSeparators(ref ChartGrid, il - 1, il, cb);
+                cbls = new int[1];
+                cbls[0] = il - 1;
+                AddHorizontalSeparators(ref ChartGrid, cbls, cb + 1, 1);
+            }
+
+            else if (GlobalFunction.gPackageType == 3)
+            {
+                this.ChartGrid.RowDefinitions.Add(new RowDefinition()); il++;
+                // Only the first expanded segment of the resource is used as the row label.
+                munthaName = GlobalState.ExpandTemplateSegments(resources.GetString("AstroMunthaNm"), ref resources)[0];
+
+                txtblk = new TextBlock();
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                txtblk.FontSize = fontSettings.TextSize21;
+                txtblk.FontFamily = fontSettings.TextFamily21;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 0);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = munthaName;
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 1);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                // The muntha row always shows pdRetro[0], with no lookup in a retro array.
+                txtblk.Text = pdRetro[0];
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 2);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                // The muntha row uses index 10 throughout, so plrashi, PlanetDegrees, nkl and the
+                // VarshPhalSet arrays must have at least 11 entries even when npl is 9.
+                txtblk.Text = pdExBad[(int)GlobalFunction.VarshPhalSet.Combust[10]];
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 3);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = pdRashi[(int)plrashi[10]];
+                this.ChartGrid.Children.Add(txtblk);
+
+                degreeFormatter.FormatHourMinuteSecondRound(PlanetDegrees[10], out str);
+
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontsize;
+                txtblk.FontFamily = fontSettings.TextFamily25;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 4);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = str;
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 5);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = NakshatraNames2[(int)nkl[10]];
+                this.ChartGrid.Children.Add(txtblk);
+ 
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 6);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                // This row shifts left by one compared with the planet rows: the nakshatra lord
+                // goes in column 6, which shows pada for planets, and the sub-lord goes in column
+                // 7.
+                txtblk.Text = pdPlanet[(int)GlobalFunction.VarshPhalSet.NakshatraLord[10]];
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 7);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                txtblk.Text = pdPlanet[(int)GlobalFunction.VarshPhalSet.SubLord[10]];
+                this.ChartGrid.Children.Add(txtblk);
+
+                txtblk = new TextBlock();
+                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtblk.FontSize = fontSettings.TextSize23;
+                txtblk.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(txtblk, il);
+                Grid.SetColumn(txtblk, 8);
+                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
+                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                // Column 8 always shows the default karaka label here.
+                txtblk.Text = pdAMK[0];
+                this.ChartGrid.Children.Add(txtblk);
+
+                // Separators are added only around the new row. The rows above were already ruled
+                // before this branch.
+                AddVerticalSeparators(ref ChartGrid, il, il + 1, cb);
+                AddHorizontalSeparatorsFrom(ref ChartGrid, il - 1, cb + 1, il);
+
+            }
+
+        }
+        #endregion // PanchangTable
+    }
+}
+#endregion // NameSpace

@@ -1,0 +1,1344 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Documents;
+using System.Collections;
+using System.Windows.Controls.Primitives;
+using System.Windows.Markup;
+using System.Windows.Media.Animation;
+using System.Drawing.Drawing2D;
+using System.Windows.Media.Effects;
+using System.Windows.Threading;
+using System.Text;
+using DallaRa;
+using RibbonControlsLibrary;
+using System.Windows.Media.Converters;
+using System.Drawing;
+using System.Windows.Controls.Ribbon;
+using System.Drawing.Printing;
+using System.Printing;
+
+namespace Horoscope
+{
+    public partial class LeoPrinting : UserControl
+    {
+        private void BuildMuhurtaGrid5(double b, double e, double p, double s, double @as, double by)
+        {
+            // Returns before any query or drawing, leaving ActiveSet as it is.
+            if (IsDisabled)
+            {
+                return;
+            }
+
+            // One row per month heading and one per time window. Month heading rows leave Date,
+            // Day and Time blank, and SrNo gives the print order.
+            System.Data.DataTable lb = new System.Data.DataTable();
+            DataColumnCollection fq = lb.Columns;
+            fq.AddRange(new System.Data.DataColumn[7]
+              {
+                  new System.Data.DataColumn("SrNo", typeof (int)),
+                  new System.Data.DataColumn("MuhurtaType", typeof (int)),
+                  new System.Data.DataColumn("Day", typeof (String)),
+                  new System.Data.DataColumn("Year", typeof (int)),
+                  new System.Data.DataColumn("MonthNo", typeof (int)),
+                  new System.Data.DataColumn("Date", typeof (String)),
+                  new System.Data.DataColumn("Time", typeof (String))
+              }
+            );
+
+            string pb = "";
+
+            //Row that is added into the dit 
+
+            DataRow me;
+
+            //State that trak the rising event of mut
+            bool es = false;
+
+            //status that track th end of mht 
+            bool bu = false;
+
+            //variable to track starting time 
+            string aq = "";
+
+            //variable to track ending time 
+            string ab = "";
+
+            //hold Dt value 
+            DtType ie;
+            ie = new DtType();
+
+            //track the month of the last added row
+            int hig = 0;
+
+            // hold seial number
+
+            int ajk = 0;
+
+            // number of muhurta types
+            int jw = 14;
+
+
+            // count of muhurta types that have dates
+
+            int az = 0;
+
+            //main category category 
+
+            byte aej = 20;
+            byte x = 0;
+
+
+            //start index from access table 
+
+            byte og = 0;
+
+            //end index from  accset 
+            byte qp = 0;
+
+            //for time string 
+            string[] ag = { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
+            // db holds the tokens a window may start at and ag those it may end at. The index
+            // found in each is appended to the input string as the start and end positions, and
+            // both must fit in a byte.
+            string[] db = { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
+
+            // variable to store tha latitude and lagence 
+
+
+            string cp = DallaRa.GlobalFunction.MaleSet.Latitude.LatLongToStrMuhurat() + "," + DallaRa.GlobalFunction.MaleSet.Longitude.LatLongToStrMuhurat() + "," + DallaRa.GlobalFunction.MaleSet.Zone.LatLongToStrMuhurat();
+
+            string dt = "Select * from PanchangHouseMuhurat where Year=" + StartYear + " order by SNo";
+            DallaRa.DBModule.GetDataTable(dt, "LeoMaster");
+
+
+            aej = 20;
+            int muhurtaNo = 1;
+            do
+            {
+                // muhurtaNo is the print order and x is the sub-index looked up for it. They
+                // differ from 2 onward: 2 maps to 14, and 7 and 8 map to 7 and 6. The headings in
+                // ba are picked by MuhurtaType - 1, so reordering this list means reordering ba as
+                // well.
+                if (muhurtaNo == 1)
+                {
+                    x = 1;
+                    // Input string fields in order: 0, category, sub-index, latitude, longitude,
+                    // zone, 0, start date, end date. The start and end indexes are appended after
+                    // the lookup below.
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 2)
+                {
+                    x = 14;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 3)
+                {
+                    x = 2;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 4)
+                {
+                    x = 3;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 5)
+                {
+                    x = 4;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 6)
+                {
+                    x = 5;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 7)
+                {
+                    x = 7;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 8)
+                {
+                    x = 6;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 9)
+                {
+                    x = 8;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 10)
+                {
+                    x = 9;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 11)
+                {
+                    x = 10;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 12)
+                {
+                    x = 11;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 13)
+                {
+                    x = 12;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+                else if (muhurtaNo == 14)
+                {
+                    x = 13;
+                    pb = "0," + aej + "," + x + "," + cp + ",0," + StartDate.DateToStr() + "," + EndDate.DateToStr() + ",";
+                }
+
+                // Only the first matching row is used, and a row must exist for every (20, x) pair
+                // or Rows[0] throws. FromTime is matched against db and ToTime against ag by exact
+                // string comparison. When no token matches, og or qp keeps the value from the
+                // previous type.
+                string rh = "Select FromTime,ToTime from MuhurthaAccess where CategoryIndex=" + aej + " and SubIndex=" + x;
+                var da = DallaRa.DBModule.GetDataTable(rh, "LeoMaster");
+
+                for (int gl = 0; gl < db.Length; gl++)
+                {
+                    if (da.Rows[0]["FromTime"].ToString() == db[gl])
+                    {
+                        og = (byte)gl;
+                        break;
+                    }
+                }
+
+                for (int um = 0; um < ag.Length; um++)
+                {
+                    if (da.Rows[0]["ToTime"].ToString() == ag[um])
+                    {
+                        qp = (byte)um;
+                        break;
+                    }
+                }
+
+                pb = pb + og.ToString() + "," + qp.ToString() + ",";
+
+                // The remaining fields are fixed, and the city name sits between the "##" markers.
+                // ParseInputSet is followed by reads of dateTable, which the loop below treats as
+                // the candidate days for this type.
+                pb = pb + "-1,-1,0,-1,-1,1,0,0,Ind.##" + DallaRa.GlobalFunction.MaleSet.City + "##S";
+                ParseInputSet(pb);
+
+                // az counts the types with at least one candidate date. It sizes the section
+                // heading rows in sno.
+                if (dateTable.Rows.Count > 0)
+                {
+                    az += 1;
+                }
+
+                var vf = new ArrayList();
+                // hig is reset for each type, so a type's first dated day always opens with a
+                // month heading, even when the month matches the previous type's last row.
+                hig = 0;
+
+                // dateTable column 0 holds the date as text, with the day before the first '/'.
+                // Its "Day" column holds a weekday number that is later used as an index into
+                // WeekdayNames.
+                for (int hrc = 0; hrc < dateTable.Rows.Count; hrc++)
+                {
+                    var cmd = dateTable.Rows[hrc][0].ToString();
+                    ie.StrToDtType(cmd);
+                    // selectedDateIndex must be set before CallFillTime, which receives it and
+                    // fills timeBuffer by ref. timeBuffer[i] is then read as the state of
+                    // timeTable row i.
+                    bestTimeIndex = 0;
+                    selectedDateIndex = hrc;
+
+                    timeTable = muhurtaProcess.CallFillTime(selectedDateIndex, ref timeBuffer, ref timeIndexes);
+                    recordResult = muhurtaProcess.SetRecForMuArr(2, selectedDateIndex);
+
+                    es = false;
+                    bu = false;
+                    aq = "";
+                    ab = "";
+                    vf.Clear();
+
+                    // Merges a run of consecutive favourable slots (timeBuffer 0) into one window.
+                    // The start comes from column 0 of the first slot and the end from column 1 of
+                    // the last. Example: slots 06:00-07:00 and 07:00-08:00 at 0, then 08:00-09:00
+                    // at 1, give "06:00-08:00". A value of 1 closes an open window; any other
+                    // value neither extends nor closes it.
+                    for (int wan = 0; wan < timeTable.Rows.Count; wan++)
+                    {
+                        cmd = timeTable.Rows[wan][0].ToString();
+                        //Favourable 
+                        if (timeBuffer[wan] == 0)
+                        {
+                            //Start of Mut
+
+                            if (es == false)
+                            {
+                                aq = cmd;
+                                es = true;
+                                cmd = timeTable.Rows[wan][1].ToString();
+                                ab = cmd;
+                                bu = true;
+                            }
+                            else
+                            {
+                                cmd = timeTable.Rows[wan][1].ToString();
+                                ab = cmd;
+                                bu = true;
+                            }
+                        }
+                        else if (timeBuffer[wan] == 1)
+                        {
+                            if (es == true)
+                            {
+                                if (bu == true)
+                                {
+                                    cmd = aq + "-" + ab;
+
+                                    vf.Add(cmd);
+                                    es = false;
+                                    bu = false;
+                                }
+                            }
+                        }
+
+                        // A window still open at the last slot is closed here, so a run that
+                        // reaches the end of the day is kept.
+                        if (wan == timeTable.Rows.Count - 1)
+                        {
+                            if (es == true)
+                            {
+                                if (bu == true)
+                                {
+                                    cmd = aq + "-" + ab;
+
+                                    vf.Add(cmd);
+                                    es = false;
+                                    bu = false;
+                                }
+                            }
+                        }
+                    }
+
+                    if (vf.Count > 0)
+                    {
+                        // A month heading row is written only when a day with at least one window
+                        // falls in a new month. Days without windows add nothing, so every heading
+                        // row is followed by at least one dated row of the same month.
+                        if (ie.Month != hig)
+                        {
+                            hig = ie.Month;
+                            ajk += 1;
+                            me = lb.NewRow();
+                            me["SrNo"] = ajk;
+                            me["MuhurtaType"] = muhurtaNo;
+                            me["Year"] = ie.Year;
+                            me["MonthNo"] = ie.Month;
+                            me["Date"] = "";
+                            me["Time"] = "";
+                            me["Day"] = "";
+                            lb.Rows.Add(me);
+                        }
+
+                        for (int kho = 0; kho < vf.Count; kho++)
+                        {
+                            ajk += 1;
+                            me = lb.NewRow();
+                            me["SrNo"] = ajk;
+                            me["MuhurtaType"] = muhurtaNo;
+                            me["Year"] = ie.Year;
+                            me["MonthNo"] = ie.Month;
+
+                            // Only a day's first window carries the date and weekday. Further
+                            // windows of the same day leave them blank, so they print beneath it.
+                            if (kho == 0)
+                            {
+                                // Keeps only the day number, the part before the first '/'.
+                                me["Date"] = dateTable.Rows[hrc][0].ToString().Split('/')[0];
+                                me["Day"] = dateTable.Rows[hrc]["Day"].ToString();
+                            }
+                            else
+                            {
+                                me["Date"] = "";
+                                me["Day"] = "";
+                            }
+
+                            me["Time"] = vf[kho].ToString();
+                            lb.Rows.Add(me);
+
+                        }
+
+                    }
+                }
+
+                muhurtaNo += 1;
+            } while (muhurtaNo <= jw);
+
+            // Every muhurta type that has candidate dates also takes one section heading row, so
+            // az is added to the data-row count. sno is then the number of grid rows the placement
+            // loop below fills.
+            ajk = ajk + az;
+
+            byte labCol = 4;
+
+            int sno = ajk;
+            // Splits the total row count across four columns, with the extra rows going to the
+            // leftmost ones. Example: sno = 10 gives lab7 = 2 and a remainder of 2, so the columns
+            // get 3, 3, 2 and 2 rows. The four counts always add up to sno.
+            int lab7 = Convert.ToInt32(Math.Floor((double)sno / (double)4));
+
+            int ncol2 = 0;
+            int ncol3 = 0;
+            int ncol4 = 0;
+            int ncol5 = 0;
+
+            if (sno == lab7 * labCol)
+            {
+                ncol5 = lab7;
+                ncol4 = lab7;
+                ncol3 = lab7;
+                ncol2 = lab7;
+            }
+            else
+            {
+                ncol5 = lab7;
+                ncol4 = lab7;
+                ncol3 = lab7;
+                ncol2 = lab7;
+
+                if ((sno - lab7 * labCol) > 0)
+                {
+                    ncol2 = ncol2 + 1;
+                }
+
+                if ((sno - (lab7 * labCol + 1)) > 0)
+                {
+                    ncol3 = ncol3 + 1;
+                }
+
+                if ((sno - (lab7 * labCol + 2)) > 0)
+                {
+                    ncol4 = ncol4 + 1;
+                }
+
+
+                if ((sno - (lab7 * labCol + 3)) > 0)
+                {
+                    ncol5 = ncol5 + 1;
+                }
+            }
+
+            double AdtX = b;
+            double AdtY = e;
+            double AdtZ = s;
+            BaseOffset = 0;
+            SetPageScale(@as, by);
+
+            double EdljX = ScaleX(AdtX);
+            double EdljY = ScaleY(p);
+            // The font scale is the smaller of paddingUnit and RowScale.
+            double esdZ = paddingUnit;
+            if (paddingUnit > RowScale)
+            {
+                esdZ = RowScale;
+            }
+
+            // Chart types 0 and 11 get a single-line English-font title and slightly smaller
+            // fonts. Every other type gets a title built from separate runs in the Hindi font.
+            if ((ChartType) != 0 && (ChartType != 11))
+            {
+                SmallFontSize2 = (int)((BaseSize + Padding) * esdZ);
+                TitleFontSize = (int)((dashaOffset + 2 + Padding) * esdZ);
+                TitleFontSize2 = (int)((BaseSize + 1 + Padding) * esdZ);
+                CellFontSize = (int)((BaseSize - 4 + Padding) * esdZ);
+            }
+            else
+            {
+                SmallFontSize2 = (int)((BaseSize - 1 + Padding) * esdZ);
+                TitleFontSize = (int)((dashaOffset - 1 + Padding) * esdZ);
+                TitleFontSize2 = (int)((BaseSize - 1 + Padding) * esdZ);
+                CellFontSize = (int)((ValueBaseSize - 1 + Padding) * esdZ);
+            }
+
+
+            // Four equal columns of 110 * paddingUnit. Each sub-grid below splits its column as 20
+            // + 18 + 72 = 110 for date, weekday and time.
+            Grid Grd1 = new Grid();
+            Grd1.Width = @as * WidthScale;
+            Grd1.Height = by * HeightScale;
+            ColumnDefinition CDef = new ColumnDefinition();
+            CDef.Width = new GridLength(110 * paddingUnit);
+            Grd1.ColumnDefinitions.Add(CDef);
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength(110 * paddingUnit);
+            Grd1.ColumnDefinitions.Add(CDef);
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength(110 * paddingUnit);
+            Grd1.ColumnDefinitions.Add(CDef);
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength(110 * paddingUnit);
+            Grd1.ColumnDefinitions.Add(CDef);
+
+            // GrdRow tracks the last row added to Grd1. Rows 0 and 1 hold the title, which spans
+            // both, row 2 holds the column headings, and row 3 holds the four sub-grids. The rules
+            // drawn when the page closes rely on these positions.
+            int GrdRow = -1;
+            Grd1.RowDefinitions.Add(new RowDefinition());
+            GrdRow += 1;
+            Grd1.RowDefinitions[0].Height = new GridLength((18 * RowScale));
+
+
+            StackPanel pnlNow = new StackPanel();
+            pnlNow.Orientation = Orientation.Vertical;
+            pnlNow.HorizontalAlignment = HorizontalAlignment.Center;
+
+
+            Grid hd = new Grid();
+
+            hd.RowDefinitions.Add(new RowDefinition());
+            
+            hd.ColumnDefinitions.Add(new ColumnDefinition());
+           
+            // The Viewbox scales the whole table uniformly to fit hd, so the sizes set on the
+            // grids fix proportions rather than the final printed size.
+            Viewbox vb = new Viewbox();
+
+            hd.Margin = new Thickness(EdljX, EdljY, AdtY, AdtZ);
+            hd.Width = @as * WidthScale;
+            hd.Height = by * HeightScale;
+            hd.HorizontalAlignment = HorizontalAlignment.Stretch;
+            Grid.SetRow(vb, 0);
+            Grid.SetColumn(vb, 0);
+            vb.HorizontalAlignment = HorizontalAlignment.Left;
+            vb.Stretch = System.Windows.Media.Stretch.Uniform;
+
+
+            Grd1.RowDefinitions.Add(new RowDefinition());
+            GrdRow += 1;
+            Grd1.RowDefinitions[1].Height = new GridLength((18 * RowScale));
+
+            string Fest = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[0];
+
+            if ((ChartType) != 0 && (ChartType != 11))
+            {
+                TextBlock TBlk = new TextBlock();
+                TBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                Grid.SetRow(TBlk, GrdRow - 1);
+                Grid.SetRowSpan(TBlk, 2);
+                Grid.SetColumn(TBlk, 0);
+                Grid.SetColumnSpan(TBlk, labCol);
+                TBlk.HorizontalAlignment = HorizontalAlignment.Center;
+                TBlk.VerticalAlignment = VerticalAlignment.Center;
+                Run Rn = new Run();
+                Rn.FontSize = TitleFontSize;
+                Rn.FontFamily = Fonts.HindiFont;
+                Rn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                Rn.FontWeight = FontWeights.Bold;
+                Rn.Text = Fest;
+                TBlk.Inlines.Add(Rn);
+                Rn = new Run();
+                Rn.FontSize = TitleFontSize;
+                Rn.FontFamily = Fonts.HindiFont;
+                Rn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                Rn.Text = " " + Separator + " ";
+                Rn.FontWeight = FontWeights.Bold;
+                TBlk.Inlines.Add(Rn);
+
+                // For these two cities a fixed text in the Hindi font replaces the city name. Any
+                // other city is printed as stored, in the English font and 4 points smaller.
+                if (DallaRa.GlobalFunction.MaleSet.City == "Delhi")
+                {
+                    Rn = new Run();
+                    Rn.FontSize = TitleFontSize;
+                    Rn.FontFamily = Fonts.HindiFont;
+                    Rn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    Rn.FontWeight = FontWeights.Bold;
+                    Rn.Text = "fnYyh";
+                    TBlk.Inlines.Add(Rn);
+                }
+                else if (DallaRa.GlobalFunction.MaleSet.City == "Ujjain")
+                {
+                    Rn = new Run();
+                    Rn.FontSize = TitleFontSize;
+                    Rn.FontFamily = Fonts.HindiFont;
+                    Rn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    Rn.FontWeight = FontWeights.Bold;
+                    Rn.Text = "mTtSu";
+                    TBlk.Inlines.Add(Rn);
+                }
+                else
+                {
+                    Rn = new Run();
+                    Rn.FontSize = TitleFontSize - 4;
+                    Rn.FontFamily = Fonts.EnglishFont;
+                    Rn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    Rn.Text = DallaRa.GlobalFunction.MaleSet.City;
+                    Rn.FontWeight = FontWeights.Bold;
+                    TBlk.Inlines.Add(Rn);
+                }
+
+                Grd1.Children.Add(TBlk);
+            }
+            else
+            {
+                TextBlock TBlk = new TextBlock();
+                TBlk.FontSize = TitleFontSize;
+                TBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                TBlk.FontFamily = Fonts.EnglishFont;
+                TBlk.FontWeight = FontWeights.Bold;
+                Grid.SetRow(TBlk, GrdRow - 1);
+                Grid.SetRowSpan(TBlk, 2);
+                Grid.SetColumn(TBlk, 0);
+                Grid.SetColumnSpan(TBlk, labCol);
+                TBlk.HorizontalAlignment = HorizontalAlignment.Center;
+                TBlk.VerticalAlignment = VerticalAlignment.Center;
+                TBlk.Text = Fest + " - " + DallaRa.GlobalFunction.MaleSet.City;
+                Grd1.Children.Add(TBlk);
+            }
+
+
+            Grd1.RowDefinitions.Add(new RowDefinition());
+            GrdRow += 1;
+            Grd1.RowDefinitions[2].Height = new GridLength((16 * RowScale));
+
+            // Latitudes is reused here as the two column-heading labels, repeated under each of
+            // the four columns.
+            Latitudes = new string[]
+            {
+                ChartData.SplitResourceText(languageResources.GetString("PrnPanchRpt4"), ref languageResources)[0],
+                ChartData.SplitResourceText(languageResources.GetString("Time"), ref languageResources)[0]
+            };
+
+            for (int hrc = 0; hrc < labCol; hrc++)
+            {
+                StackPanel spRow = new StackPanel();
+                spRow.Orientation = Orientation.Horizontal;
+                spRow.VerticalAlignment = VerticalAlignment.Stretch;
+                Grid.SetRow(spRow, GrdRow);
+                Grid.SetColumn(spRow, hrc);
+                for (int wan = 0; wan < Latitudes.Length; wan++)
+                {
+                    TextBlock TBlk = new TextBlock();
+                    TBlk.FontSize = TitleFontSize2;
+                    TBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    TBlk.FontFamily = Fonts.HindiFont;
+                    TBlk.FontWeight = FontWeights.Bold;
+                    TBlk.Margin = new Thickness(6, 0, 0, 0);
+                    TBlk.HorizontalAlignment = HorizontalAlignment.Center;
+                    TBlk.VerticalAlignment = VerticalAlignment.Center;
+                    TBlk.Text = Latitudes[wan] + "    ";
+                    spRow.Children.Add(TBlk);
+                }
+                Grd1.Children.Add(spRow);
+
+            }
+
+
+            Grd1.RowDefinitions.Add(new RowDefinition());
+            GrdRow += 1;
+
+            int row1 = GrdRow;
+
+            Grid grActive = new Grid();
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength((20 * paddingUnit));
+            grActive.ColumnDefinitions.Add(CDef);
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength((18 * paddingUnit));
+            grActive.ColumnDefinitions.Add(CDef);
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength((72 * paddingUnit));
+            grActive.ColumnDefinitions.Add(CDef);
+
+            // Each sub-grid gets exactly its column's row count. RowDefinitions[row1] stays in
+            // range because row1 is reset whenever it reaches that count.
+            for (int hrc = 0; hrc < ncol2; hrc++)
+            {
+                grActive.RowDefinitions.Add(new RowDefinition());
+
+            }
+
+            Grid grActive2 = new Grid();
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength(20 * paddingUnit);
+            grActive2.ColumnDefinitions.Add(CDef);
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength((18 * paddingUnit));
+            grActive2.ColumnDefinitions.Add(CDef);
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength((72 * paddingUnit));
+            grActive2.ColumnDefinitions.Add(CDef);
+
+
+            for (int hrc = 0; hrc < ncol3; hrc++)
+            {
+                grActive2.RowDefinitions.Add(new RowDefinition());
+            }
+
+
+            Grid grActive3 = new Grid();
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength((20 * paddingUnit));
+            grActive3.ColumnDefinitions.Add(CDef);
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength((18 * paddingUnit));
+            grActive3.ColumnDefinitions.Add(CDef);
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength((72 * paddingUnit));
+            grActive3.ColumnDefinitions.Add(CDef);
+
+            for (int hrc = 0; hrc < ncol4; hrc++)
+            {
+                grActive3.RowDefinitions.Add(new RowDefinition());
+            }
+
+            Grid grActive4 = new Grid();
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength((20 * paddingUnit));
+            grActive4.ColumnDefinitions.Add(CDef);
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength((18 * paddingUnit));
+            grActive4.ColumnDefinitions.Add(CDef);
+            CDef = new ColumnDefinition();
+            CDef.Width = new GridLength((72 * paddingUnit));
+            grActive4.ColumnDefinitions.Add(CDef);
+
+            for (int hrc = 0; hrc < ncol5; hrc++)
+            {
+                grActive4.RowDefinitions.Add(new RowDefinition());
+            }
+
+            Grid.SetRow(grActive, GrdRow);
+            Grid.SetColumn(grActive, 0);
+
+            Grid.SetRow(grActive2, GrdRow);
+            Grid.SetColumn(grActive2, 1);
+
+            Grid.SetRow(grActive3, GrdRow);
+            Grid.SetColumn(grActive3, 2);
+
+
+            Grid.SetRow(grActive4, GrdRow);
+            Grid.SetColumn(grActive4, 3);
+
+
+            // es1 is the type whose heading was placed last. ef2 selects the sub-grid being
+            // filled, 0 to 3 from left to right.
+            int es1 = 0;
+            int ef2 = 0;
+            hig = 0;
+            // row1 now counts rows inside the current sub-grid, not rows of Grd1. The headings in
+            // ba are indexed by MuhurtaType - 1, so their order must follow muhurtaNo above, not
+            // the order of the resource text.
+            row1 = 0;
+            // headings of the muhurta types
+            string[] ba = new string[]
+            {
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[1],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[8],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[2],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[3],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[4],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[5],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[6],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[7],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[0],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[1],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[2],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[3],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[4],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[5]
+            };
+
+            var cal = new Panchang();
+            var Date1 = new DtType();
+            Date1.Day = StartDate.Day;
+            Date1.Month = 1;
+            Date1.Year = StartDate.Year;
+            string desc = "For Important Muhurta";
+            DateTime Dt1 = new DateTime();
+            DateTime Dt2 = new DateTime();
+            // Dt3 starts at DateTime's default value, which is earlier than any festival date.
+            // Nothing is highlighted until a dated row sets it.
+            DateTime Dt3 = new DateTime();
+            var Dt4 = new DtType();
+
+            var Tm1 = new TmType();
+            Tm1.StrToTmType("12:00:00");
+            Hashtable fin, fin2, fin3, fin4, fin5;
+            // The festival report is requested from month 1 of the start year, keeping StartDate's
+            // day. fin2[0] and fin2[1] are read below as the first and last dates of the
+            // highlighted period.
+            cal.PanchangYearlyFestivalReport(Date1, desc, 2, out fin, out fin2, out fin3, out fin4, out fin5);
+            int[] EvalsX = null;
+
+
+            // Types are placed in MuhurtaType order, and each type's rows in SrNo order, which is
+            // the order they were added.
+            for (int hrc = 1; hrc <= jw; hrc++)
+            {
+                // Only the first type is compared against the festival period. Cells of the other
+                // types never get the highlight background.
+                if (hrc == 1)
+                {
+                    Dt4.StrToDtType(fin2[0].ToString());
+                    Dt1 = new DateTime(Convert.ToInt32(Dt4.Year), Convert.ToInt32(Dt4.Month), Convert.ToInt32(Dt4.Day));
+                    Dt4.StrToDtType(fin2[1].ToString());
+                    Dt2 = new DateTime(Convert.ToInt32(Dt4.Year), Convert.ToInt32(Dt4.Month), Convert.ToInt32(Dt4.Day));
+                }
+                DataRow[] av = lb.Select("MuhurtaType=" + hrc, "SrNo ASC");
+
+                for (int wan = 0; wan < av.Length; wan++)
+                {
+                    // A new type starts here. Its heading spans all three sub-columns and takes
+                    // one row of the current sub-grid.
+                    if (es1 != Convert.ToInt32(av[wan]["MuhurtaType"]))
+                    {
+                        hig = 0;
+                        es1 = Convert.ToInt32(av[wan]["MuhurtaType"]);
+
+                        Border bdMained = new Border();
+                        bdMained.BorderThickness = new Thickness(.25, .25, .25, .25);
+                        bdMained.Background = new SolidColorBrush(ChartData.ChartColors.SectionBackColor);
+                        bdMained.HorizontalAlignment = HorizontalAlignment.Stretch;
+
+
+                        TextBlock TBlk1 = new TextBlock();
+                        TBlk1.FontSize = SmallFontSize2;
+                        TBlk1.Foreground = new SolidColorBrush(ChartData.ChartColors.SectionForeColor);
+                        TBlk1.FontFamily = Fonts.HindiFont;
+                        TBlk1.FontWeight = FontWeights.Bold;
+                        TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
+                        TBlk1.VerticalAlignment = VerticalAlignment.Center;
+                        TBlk1.Text = ba[es1 - 1];
+
+                        bdMained.Child = TBlk1;
+                        Grid.SetColumn(bdMained, 0);
+                        Grid.SetRow(bdMained, row1);
+                        Grid.SetColumnSpan(bdMained, 3);
+
+                        // Same column-advance rule as for data rows: a heading can be the row that
+                        // finishes a column.
+                        if (ef2 == 0)
+                        {
+                            grActive.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
+                            grActive.Children.Add(bdMained);
+                            row1 = row1 + 1;
+                            if (row1 >= ncol2)
+                            {
+                                row1 = 0;
+                                ef2 = ef2 + 1;
+                                Grd1.Children.Add(grActive);
+                            }
+
+                        }
+                        else if (ef2 == 1)
+                        {
+                            grActive2.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
+                            grActive2.Children.Add(bdMained);
+                            row1 = row1 + 1;
+                            if (row1 >= ncol3)
+                            {
+                                row1 = 0;
+                                ef2 = ef2 + 1;
+                                Grd1.Children.Add(grActive2);
+                            }
+                        }
+                        else if (ef2 == 2)
+                        {
+                            grActive3.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
+                            grActive3.Children.Add(bdMained);
+                            row1 = row1 + 1;
+                            if (row1 >= ncol4)
+                            {
+                                row1 = 0;
+                                ef2 = ef2 + 1;
+                                Grd1.Children.Add(grActive3);
+                            }
+                        }
+                        else if (ef2 == 3)
+                        {
+                            grActive4.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
+                            grActive4.Children.Add(bdMained);
+                            row1 = row1 + 1;
+                            // Filling the fourth column after a heading also finishes the page.
+                            // The block below matches the one after the data rows.
+                            if (row1 >= ncol5)
+                            {
+                                row1 = 0;
+                                ef2 = 0;
+                                Grd1.Children.Add(grActive4);
+
+
+                                Border bd1 = new Border();
+                                bd1 = new Border();
+                                bd1.BorderThickness = new Thickness(0, 0, 0, 1);
+                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                                bd1.VerticalAlignment = VerticalAlignment.Top;
+                                Grid.SetRow(bd1, 2);
+                                Grid.SetColumn(bd1, 0);
+                                Grid.SetColumnSpan(bd1, labCol);
+                                Grd1.Children.Add(bd1);
+
+                                bd1 = new Border();
+                                bd1.BorderThickness = new Thickness(0, 0, 0, 1);
+                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                                bd1.VerticalAlignment = VerticalAlignment.Bottom;
+                                Grid.SetRow(bd1, 2);
+                                Grid.SetColumn(bd1, 0);
+                                Grid.SetColumnSpan(bd1, labCol);
+                                Grd1.Children.Add(bd1);
+
+                                bd1 = new Border();
+                                bd1.BorderThickness = new Thickness(0, 0, 0, 1);
+                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                                bd1.VerticalAlignment = VerticalAlignment.Bottom;
+                                Grid.SetRow(bd1, GrdRow - 1);
+                                Grid.SetColumn(bd1, 0);
+                                Grid.SetColumnSpan(bd1, labCol);
+                                Grd1.Children.Add(bd1);
+
+                                EvalsX = new int[] { 0, 1, 2, 3 };
+                                for (int fltr = 0; fltr < EvalsX.Length; fltr++)
+                                {
+                                    bd1 = new Border();
+                                    bd1.BorderThickness = new Thickness(1, 0, 0, 0);
+                                    bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    bd1.HorizontalAlignment = HorizontalAlignment.Right;
+                                    bd1.VerticalAlignment = VerticalAlignment.Stretch;
+                                    Grid.SetRow(bd1, 2);
+                                    Grid.SetColumn(bd1, EvalsX[fltr]);
+                                    Grid.SetRowSpan(bd1, GrdRow - 1);
+                                    Grd1.Children.Add(bd1);
+                                }
+
+                                if (!ShowOuterBorder)
+                                {
+                                    bd1 = new Border();
+                                    bd1.BorderThickness = new Thickness(1, 0, 0, 0);
+                                    bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    bd1.HorizontalAlignment = HorizontalAlignment.Right;
+                                    bd1.VerticalAlignment = VerticalAlignment.Stretch;
+                                    Grid.SetRow(bd1, 2);
+                                    Grid.SetColumn(bd1, 5);
+                                    Grid.SetRowSpan(bd1, GrdRow + 1);
+                                    Grd1.Children.Add(bd1);
+
+                                    bd1 = new Border();
+                                    bd1.BorderThickness = new Thickness(1, 0, 0, 0);
+                                    bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    bd1.HorizontalAlignment = HorizontalAlignment.Left;
+                                    bd1.VerticalAlignment = VerticalAlignment.Stretch;
+                                    Grid.SetRow(bd1, 2);
+                                    Grid.SetColumn(bd1, 0);
+                                    Grid.SetRowSpan(bd1, GrdRow + 1);
+                                    Grd1.Children.Add(bd1);
+
+                                    bd1 = new Border();
+                                    bd1.BorderThickness = new Thickness(0, 0, 0, 1);
+                                    bd1.CornerRadius = new CornerRadius(CornerSize);
+                                    bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                                    bd1.VerticalAlignment = VerticalAlignment.Bottom;
+                                    Grid.SetRow(bd1, GrdRow);
+                                    Grid.SetColumn(bd1, 0);
+                                    Grid.SetColumnSpan(bd1, labCol);
+                                    Grd1.Children.Add(bd1);
+                                }
+
+                                Border bdOuter = new Border();
+                                if (ShowOuterBorder)
+                                {
+                                    bdOuter.BorderThickness = new Thickness(1, 1, 1, 1);
+                                    bdOuter.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    bdOuter.CornerRadius = new CornerRadius(CornerSize);
+                                }
+
+                                int PtRow1 = 1;
+                                AddRangeRowRules(ref Grd1, 2, PtRow1 + 1, GrdRow);
+
+                                AddVerticalRulesAt(ref Grd1, 1, new int[] { 0, 2, 4 }, GrdRow);
+
+                                bdOuter.Child = Grd1;
+                                vb.Child = bdOuter;
+                                hd.Children.Add(vb);
+                                Page.Children.Add(hd);
+                            }
+                        }
+
+                    }
+
+                    Border Bder;
+                    if (hig != Convert.ToInt32(av[wan]["MonthNo"]))
+                    {
+                        hig = Convert.ToInt32(av[wan]["MonthNo"]);
+
+                        Bder = new Border();
+                        Bder.HorizontalAlignment = HorizontalAlignment.Stretch;
+                        // A month heading has no date of its own. Its year, and for highlighting
+                        // its day, come from the next row, which is always the first dated row of
+                        // that month. For the same reason, wan + 1 stays inside av.
+                        if (hrc == 1)
+                        {
+                            if (av[wan + 1]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[wan + 1]["Year"]), hig, Convert.ToInt32(av[wan + 1]["Date"]));
+
+                            // Both ends of the period are inclusive.
+                            if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
+                            {
+                                Bder.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
+                            }
+                        }
+
+
+                        TextBlock TBlk1 = new TextBlock();
+                        TBlk1.FontSize = SmallFontSize2;
+                        TBlk1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        TBlk1.FontFamily = Fonts.HindiFont;
+                        TBlk1.FontWeight = FontWeights.Bold;
+                        TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
+                        TBlk1.VerticalAlignment = VerticalAlignment.Center;
+                        // MonthNames is zero-based, while MonthNo runs from 1 to 12.
+                        TBlk1.Text = MonthNames[hig - 1] + separatorText + " " + av[wan + 1]["Year"].ToString();
+
+                        Bder.Child = TBlk1;
+                        Grid.SetColumn(Bder, 0);
+                        Grid.SetRow(Bder, row1);
+                        Grid.SetColumnSpan(Bder, 3);
+                        if (ef2 == 0)
+                        {
+                            grActive.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
+                        }
+                        else if (ef2 == 1)
+                        {
+                            grActive2.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
+                        }
+                        else if (ef2 == 2)
+                        {
+                            grActive3.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
+                        }
+                        else if (ef2 == 3)
+                        {
+                            grActive4.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
+                        }
+                    }
+                    else
+                    {
+                        // A data row becomes three cells in the same sub-grid row: date in column
+                        // 0, weekday in column 1 and time in column 2. The first two are added
+                        // here; the time cell is added together with the row advance below.
+                        Bder = new Border();
+
+                        if (hrc == 1)
+                        {
+                            // When Date is blank, Dt3 keeps the previous row's value, so further
+                            // windows of a highlighted day are highlighted too.
+                            if (av[wan]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), hig, Convert.ToInt32(av[wan]["Date"]));
+
+                            if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
+                            {
+                                Bder.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
+                            }
+                        }
+
+                        Bder.HorizontalAlignment = HorizontalAlignment.Stretch;
+                        TextBlock TBlk1 = new TextBlock();
+                        TBlk1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        TBlk1.Margin = new Thickness(2, 0, 0, 0);
+                        TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
+                        TBlk1.VerticalAlignment = VerticalAlignment.Center;
+                        Run Rn = new Run();
+                        Rn.Text = av[wan]["Date"].ToString();
+                        Rn.FontFamily = Fonts.EnglishFont;
+                        Rn.FontSize = CellFontSize;
+                        TBlk1.Inlines.Add(Rn);
+
+                        Bder.Child = TBlk1;
+                        Grid.SetColumn(Bder, 0);
+                        Grid.SetRow(Bder, row1);
+                        if (ef2 == 0)
+                        {
+                            grActive.Children.Add(Bder);
+                        }
+                        else if (ef2 == 1)
+                        {
+                            grActive2.Children.Add(Bder);
+                        }
+                        else if (ef2 == 2)
+                        {
+                            grActive3.Children.Add(Bder);
+                        }
+                        else if (ef2 == 3)
+                        {
+                            grActive4.Children.Add(Bder);
+                        }
+
+                        Bder = new Border();
+
+                        if (hrc == 1)
+                        {
+                            if (av[wan]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), hig, Convert.ToInt32(av[wan]["Date"]));
+
+                            if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
+                            {
+                                Bder.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
+                            }
+                        }
+
+                        Bder.HorizontalAlignment = HorizontalAlignment.Stretch;
+
+
+                        TBlk1 = new TextBlock();
+                        TBlk1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
+                        TBlk1.VerticalAlignment = VerticalAlignment.Center;
+
+                        Rn = new Run();
+
+                        if (av[wan]["Day"].ToString() != "")
+                        {
+                            // Day holds a number used directly as the WeekdayNames index. It is
+                            // blank on continuation rows of the same day, which print no weekday.
+                            Rn.Text = WeekdayNames[Convert.ToInt32(av[wan]["Day"])];
+
+                        }
+                        else
+                        {
+                            Rn.Text = "";
+                        }
+                        Rn.FontFamily = Fonts.HindiFont;
+                        Rn.FontSize = SmallFontSize2;
+                        TBlk1.Inlines.Add(Rn);
+
+
+                        Bder.Child = TBlk1;
+                        Grid.SetColumn(Bder, 1);
+                        Grid.SetRow(Bder, row1);
+                        if (ef2 == 0)
+                        {
+                            grActive.Children.Add(Bder);
+                        }
+                        else if (ef2 == 1)
+                        {
+                            grActive2.Children.Add(Bder);
+                        }
+                        else if (ef2 == 2)
+                        {
+                            grActive3.Children.Add(Bder);
+                        }
+                        else if (ef2 == 3)
+                        {
+                            grActive4.Children.Add(Bder);
+                        }
+
+
+                        Bder = new Border();
+
+
+                        if (hrc == 1)
+                        {
+                            if (av[wan]["Date"].ToString() != "")
+                                Dt3 = new DateTime(Convert.ToInt32(av[wan]["Year"]), hig, Convert.ToInt32(av[wan]["Date"]));
+
+                            if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
+                            {
+                                Bder.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
+                            }
+                        }
+                        Bder.HorizontalAlignment = HorizontalAlignment.Stretch;
+
+
+                        TBlk1 = new TextBlock();
+                        TBlk1.FontSize = CellFontSize;
+                        TBlk1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        TBlk1.FontFamily = Fonts.EnglishFont;
+                        TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
+                        TBlk1.VerticalAlignment = VerticalAlignment.Center;
+                        TBlk1.Text = av[wan]["Time"].ToString();
+
+                        Bder.Child = TBlk1;
+                        Grid.SetColumn(Bder, 2);
+                        Grid.SetRow(Bder, row1);
+                    }
+
+                    // Adds the last cell built for this row (month heading or time) and advances
+                    // row1. When row1 reaches the column's row count, the sub-grid is attached to
+                    // Grd1 and filling moves one column right.
+                    if (ef2 == 0)
+                    {
+                        grActive.Children.Add(Bder);
+                        row1 += 1;
+
+                        if (row1 >= ncol2)
+                        {
+                            row1 = 0;
+                            Grd1.Children.Add(grActive);
+                            ef2 = ef2 + 1;
+                        }
+                    }
+                    else if (ef2 == 1)
+                    {
+                        grActive2.Children.Add(Bder);
+                        row1 += 1;
+                        if (row1 >= ncol3)
+                        {
+                            row1 = 0;
+                            Grd1.Children.Add(grActive2);
+                            ef2 = ef2 + 1;
+                        }
+                    }
+                    else if (ef2 == 2)
+                    {
+                        grActive3.Children.Add(Bder);
+                        row1 += 1;
+                        if (row1 >= ncol4)
+                        {
+                            row1 = 0;
+                            Grd1.Children.Add(grActive3);
+                            ef2 = ef2 + 1;
+                        }
+                    }
+                    else if (ef2 == 3)
+                    {
+                        grActive4.Children.Add(Bder);
+                        row1 += 1;
+                        // The page is attached to Page only when the last row of the fourth column
+                        // is filled, here and in the matching branch after a section heading. This
+                        // depends on the four column counts adding up to exactly the number of
+                        // rows placed.
+                        if (row1 >= ncol5)
+                        {
+                            row1 = 0;
+                            ef2 = 0;
+
+                            Grd1.Children.Add(grActive4);
+
+                            // Finishes the page. It draws horizontal rules on the heading row and
+                            // a vertical rule on the right of each column from row 2, plus extra
+                            // edge rules when no outer border is shown. Grd1 is then wrapped in
+                            // the outer border, the Viewbox and hd, and added to Page.
+                            Border bd1 = new Border();
+                            bd1 = new Border();
+                            bd1.BorderThickness = new Thickness(0, 0, 0, 1);
+                            bd1.CornerRadius = new CornerRadius(CornerSize);
+                            bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                            bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                            bd1.VerticalAlignment = VerticalAlignment.Top;
+                            Grid.SetRow(bd1, 2);
+                            Grid.SetColumn(bd1, 0);
+                            Grid.SetColumnSpan(bd1, labCol);
+                            Grd1.Children.Add(bd1);
+
+                            bd1 = new Border();
+                            bd1.BorderThickness = new Thickness(0, 0, 0, 1);
+                            bd1.CornerRadius = new CornerRadius(CornerSize);
+                            bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                            bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                            bd1.VerticalAlignment = VerticalAlignment.Bottom;
+                            Grid.SetRow(bd1, 2);
+                            Grid.SetColumn(bd1, 0);
+                            Grid.SetColumnSpan(bd1, labCol);
+                            Grd1.Children.Add(bd1);
+
+                            bd1 = new Border();
+                            bd1.BorderThickness = new Thickness(0, 0, 0, 1);
+                            bd1.CornerRadius = new CornerRadius(CornerSize);
+                            bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                            bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                            bd1.VerticalAlignment = VerticalAlignment.Bottom;
+                            Grid.SetRow(bd1, GrdRow - 1);
+                            Grid.SetColumn(bd1, 0);
+                            Grid.SetColumnSpan(bd1, labCol);
+                            Grd1.Children.Add(bd1);
+                            EvalsX = new int[] { 0, 1, 2, 3 };
+                            for (int Agb = 0; Agb < EvalsX.Length; Agb++)
+                            {
+                                bd1 = new Border();
+
+                                bd1.BorderThickness = new Thickness(1, 0, 0, 0);
+
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                bd1.HorizontalAlignment = HorizontalAlignment.Right;
+                                bd1.VerticalAlignment = VerticalAlignment.Stretch;
+                                Grid.SetRow(bd1, 2);
+                                Grid.SetColumn(bd1, EvalsX[Agb]);
+                                Grid.SetRowSpan(bd1, GrdRow - 1);
+                                Grd1.Children.Add(bd1);
+                            }
+
+                            if (!ShowOuterBorder)
+                            {
+                                bd1 = new Border();
+                                bd1.BorderThickness = new Thickness(1, 0, 0, 0);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                bd1.HorizontalAlignment = HorizontalAlignment.Right;
+                                bd1.VerticalAlignment = VerticalAlignment.Stretch;
+                                Grid.SetRow(bd1, 2);
+                                Grid.SetColumn(bd1, 5);
+                                Grid.SetRowSpan(bd1, GrdRow + 1);
+                                Grd1.Children.Add(bd1);
+
+                                bd1 = new Border();
+                                bd1.BorderThickness = new Thickness(1, 0, 0, 0);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                bd1.HorizontalAlignment = HorizontalAlignment.Left;
+                                bd1.VerticalAlignment = VerticalAlignment.Stretch;
+                                Grid.SetRow(bd1, 2);
+                                Grid.SetColumn(bd1, 0);
+                                Grid.SetRowSpan(bd1, GrdRow + 1);
+                                Grd1.Children.Add(bd1);
+
+
+                                bd1 = new Border();
+                                bd1.BorderThickness = new Thickness(0, 0, 0, 1);
+                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                                bd1.VerticalAlignment = VerticalAlignment.Bottom;
+                                Grid.SetRow(bd1, GrdRow);
+                                Grid.SetColumn(bd1, 0);
+                                Grid.SetColumnSpan(bd1, labCol);
+                                Grd1.Children.Add(bd1);
+                            }
+
+                            Border bdOuter = new Border();
+                            if (ShowOuterBorder)
+                            {
+                                bdOuter.BorderThickness = new Thickness(1, 1, 1, 1);
+                                bdOuter.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                bdOuter.CornerRadius = new CornerRadius(CornerSize);
+                            }
+
+                            int PtRow1 = 1;
+                            AddRangeRowRules(ref Grd1, 2, PtRow1 + 1, GrdRow);
+
+                            AddVerticalRulesAt(ref Grd1, 1, new int[] { 0, 2, 4 }, GrdRow);
+
+
+                            bdOuter.Child = Grd1;
+                            vb.Child = bdOuter;
+                            hd.Children.Add(vb);
+                            Page.Children.Add(hd);
+                        }
+                    }
+                }
+            }
+            // ActiveSet is cleared only when the method runs to the end, not on the IsDisabled
+            // return.
+            DallaRa.GlobalFunction.ActiveSet = null;
+        }
+    }
+}

@@ -1,0 +1,647 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using DallaRa;
+using System.Resources;
+using System.Printing;
+using System.Windows.Forms;
+using System.Windows.Markup;
+namespace Horoscope
+{
+	public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
+	{
+		private void AppendFirstTable(ref System.Text.StringBuilder b)
+		{
+			// Cleared first and then set, so the assignment is made even when activeSet is already
+			// the current value.
+			DallaRa.GlobalFunction.ActiveSet = null;
+			DallaRa.GlobalFunction.ActiveSet = activeSet;
+			// Mode 1 fills the date table for the per-sign summary. AppendFullReport uses mode 0.
+			dateMode = 1;
+			dateTable = muhurtaProcess.CallFillDates(dateMode);
+			System.Data.DataTable dataTable = new System.Data.DataTable();
+			DallaRa.GlobalFunction.GetSubCategoryFromMuhurtha(ChartType, ref dataTable, (byte)CategoryIndex);
+			// Select returns an empty array when no subcategory has this SubIndex, and array[0]
+			// then throws.
+			System.Data.DataRow[] array = dataTable.Select("SubIndex=" + subIndex);
+			string text = array[0]["SubCategory"].ToString();
+			b.Append(text + "\r\n\r\n");
+			// Header for the first list. The second list reuses this array with element [1] of the
+			// AstroSexNm segments.
+			Latitudes = new string[2]
+			{
+				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
+				GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[0]
+			};
+			for (byte b2 = 0; b2 < Latitudes.Length; b2++)
+			{
+				b.Append(Latitudes[b2] + "\t");
+			}
+			b.Append("\r\n");
+			text = "";
+			string text2 = "";
+			string text3 = "";
+			DallaRa.DtType dtType = new DallaRa.DtType();
+			int num = 0;
+			int num2 = 0;
+			// For sign i (0-based) this holds the 1-based signs that are 4th and 8th from it,
+			// wrapping past 12. For example, i = 5 gives 6 + 3 = 9 and 6 + 7 = 13 → 1, so "9,1".
+			string[] array2 = new string[12]
+			{
+				"4,8",
+				"5,9",
+				"6,10",
+				"7,11",
+				"8,12",
+				"9,1",
+				"10,2",
+				"11,3",
+				"12,4",
+				"1,5",
+				"2,6",
+				"3,7"
+			};
+			// Signs 4th, 8th and 12th from sign i + 1 for i = 0..3. It is indexed by i % 4, so
+			// signs 1, 5 and 9 share "4,8,12".
+			string[] array3 = new string[4]
+			{
+				"4,8,12",
+				"5,9,1",
+				"6,10,2",
+				"7,11,3"
+			};
+			bool flag = false;
+			bool flag2 = false;
+			for (int i = 0; i < 12; i++)
+			{
+				// Month trackers reset for every sign, so each sign's line starts with its own
+				// month label. Only the month is compared, not the year.
+				num = 0;
+				num2 = 0;
+				text2 = text2 + akpr[i] + "\r\n";
+				text3 = text3 + akpr[i] + "\r\n";
+				for (int j = 0; j < dateTable.Rows.Count; j++)
+				{
+					flag = false;
+					flag2 = false;
+					bestTimeIndex = 0;
+					akze = j;
+					timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+					recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+					for (int k = 0; k < timeTable.Rows.Count; k++)
+					{
+						// Windows whose timeBuffer entry is 1 take no part in the per-sign lists.
+						if (timeBuffer[k] == 1)
+						{
+							continue;
+						}
+						bestTimeIndex = k;
+						muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+						recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
+						// A date goes into the first list when the moon sign (Rasi[2] + 1) is not
+						// in array2[i], or when the sign Rasi[1] + 1 is not in array3[i % 4].
+						if (!array2[i].Contains(Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] + 1)) || !array3[Convert.ToInt32(i % 4)].Contains(Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1] + 1)))
+						{
+							// flag and flag2 let each date appear at most once per sign in each
+							// list. The date is written at the first window that qualifies.
+							if (!flag)
+							{
+								text = dateTable.Rows[j][0].ToString();
+								dtType.StrToDtType(text);
+								if (dtType.Month != num)
+								{
+									num = dtType.Month;
+									// akst is indexed by Month - 1, so Month must be 1..12.
+									text2 = text2 + akst[num - 1] + Separator;
+								}
+								text2 = text2 + dtType.Day + akte + " ";
+								flag = true;
+							}
+						}
+						// The second list tests only the moon sign against array2[i], so it can
+						// hold dates that the first list skips.
+						if (!array2[i].Contains(Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] + 1)) && !flag2)
+						{
+							text = dateTable.Rows[j][0].ToString();
+							dtType.StrToDtType(text);
+							if (dtType.Month != num2)
+							{
+								num2 = dtType.Month;
+								text3 = text3 + akst[num2 - 1] + Separator;
+							}
+							text3 = text3 + dtType.Day + akte + " ";
+							flag2 = true;
+						}
+					}
+				}
+				text2 += "\r\n";
+				text3 += "\r\n";
+			}
+			b.Append(text2);
+			Latitudes = new string[2]
+			{
+				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
+				GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[1]
+			};
+			b.Append("\r\n");
+			for (byte b3 = 0; b3 < Latitudes.Length; b3++)
+			{
+				b.Append(Latitudes[b3] + "\t");
+			}
+			b.Append("\r\n");
+			b.Append(text3);
+		}
+		/// <summary>
+		/// Builds the rekha text as the total, then Separator, then the Rekhaye parts. Three planet
+		/// slots follow Rekhaye[0], three follow Rekhaye[2], three follow Rekhaye[3] and three
+		/// follow Rekhaye[4].
+		/// </summary>
+		private string BuildRekhaString2(_VivahArray _VivahArray)
+		{
+			string text = "";
+			try
+			{
+				text = _VivahArray.RekhaTotal.ToString();
+				text = text + Separator + _VivahArray.Rekhaye[0];
+				// A planet index of 0 means the slot is empty, so akpo[0] is never printed here.
+				if (_VivahArray.RekhaPlanet[0] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[0]];
+				}
+				if (_VivahArray.RekhaPlanet[1] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[1]];
+				}
+				if (_VivahArray.RekhaPlanet[2] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[2]];
+				}
+				text = text + _VivahArray.Rekhaye[1] + _VivahArray.Rekhaye[2];
+				if (_VivahArray.RekhaPlanet[3] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[3]];
+				}
+				if (_VivahArray.RekhaPlanet[4] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[4]];
+				}
+				if (_VivahArray.RekhaPlanet[5] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[5]];
+				}
+				text = text + _VivahArray.Rekhaye[3];
+				if (_VivahArray.RekhaPlanet[6] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[6]];
+				}
+				if (_VivahArray.RekhaPlanet[7] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[7]];
+				}
+				if (_VivahArray.RekhaPlanet[8] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[8]];
+				}
+				text = text + _VivahArray.Rekhaye[4];
+				if (_VivahArray.RekhaPlanet[9] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[9]];
+				}
+				if (_VivahArray.RekhaPlanet[10] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[10]];
+				}
+				if (_VivahArray.RekhaPlanet[11] > 0)
+				{
+					text += akpo[_VivahArray.RekhaPlanet[11]];
+				}
+				text = text + _VivahArray.Rekhaye[5] + _VivahArray.Rekhaye[6] + _VivahArray.Rekhaye[7] + _VivahArray.Rekhaye[8] + _VivahArray.Rekhaye[9];
+			}
+			catch (Exception ex)
+			{
+				System.Windows.MessageBox.Show(ex.Message + "CreateRekhaStr()");
+			}
+			return text;
+		}
+		/// <summary>
+		/// 0 maps to "G", 2 maps to "B", and every other value maps to "R".
+		/// </summary>
+		private string GetVarnaCode(byte code)
+		{
+			string result = "";
+			byte b = code;
+			if (b != 0)
+			{
+				switch (b)
+				{
+				case 2:
+					result = "B";
+					break;
+				default:
+					result = "R";
+					break;
+				}
+			}
+			else
+			{
+				result = "G";
+			}
+			return result;
+		}
+		private void AppendFullReport(ref System.Text.StringBuilder b)
+		{
+			DallaRa.GlobalFunction.ActiveSet = null;
+			DallaRa.GlobalFunction.ActiveSet = activeSet;
+			dateMode = 0;
+			dateTable = muhurtaProcess.CallFillDates(dateMode);
+			System.Data.DataTable dataTable = new System.Data.DataTable();
+			DallaRa.GlobalFunction.GetSubCategoryFromMuhurtha(ChartType, ref dataTable, (byte)CategoryIndex);
+			System.Data.DataRow[] array = dataTable.Select("SubIndex=" + subIndex);
+			string text = array[0]["SubCategory"].ToString();
+			b.Append(text + "\r\n\r\n");
+			string[] array2 = GlobalState.ExpandTemplateSegments(akum.GetString("TablesPakshaNm"), ref akum);
+			string[] array3 = GlobalState.ExpandTemplateSegments(akum.GetString("PanchKaranTithiNm3"), ref akum);
+			DallaRa.DtType dtType;
+			DallaRa.TmType tmType;
+			int num;
+			int num2;
+			int num3;
+			int num4;
+			string text2;
+			string text3;
+			// CategoryIndex 1 with subIndex 4, and CategoryIndex 20 with subIndex 1, fall through
+			// to the second layout, which adds a rekha-total column. All other combinations use
+			// the layout below and return.
+			if (CategoryIndex != 1 || subIndex != 4)
+			{
+				if (CategoryIndex != 20 || subIndex != 1)
+				{
+					Latitudes = new string[16]
+					{
+						GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
+						GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
+						GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8],
+						GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
+						GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
+						GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
+						GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[0],
+						GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[10],
+						GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[1],
+						GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[2],
+						GlobalState.ExpandTemplateSegments(akum.GetString("MuhurtaLegend"), ref akum)[1],
+						GlobalState.ExpandTemplateSegments(akum.GetString("tPanchNumerologyTableSubSub3to6"), ref akum)[8],
+						GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9],
+						GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10],
+						GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[3],
+						GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum)[0]
+					};
+					int b2 = 0;
+					byte b3 = 0;
+					// All but the last four headings go on the first line. The extra tabs at fixed
+					// positions line the headings up with the data columns, and "%" sits before
+					// heading 3.
+					while (b3 < Latitudes.Length - 4)
+					{
+						if (b3 == 1 || b3 == 2 || b3 == 3 || (b3 > 4 && b3 < 10))
+						{
+							b.Append('\t');
+						}
+						if (b3 == 3)
+						{
+							b.Append("%\t");
+						}
+						b.Append(Latitudes[b3] + "\t");
+						b3++;
+					}
+					b.Append("\r\n");
+					// The last four headings go on a second header line, padded with tabs so they
+					// fall under their columns.
+					b.Append("\t\t\t\t" + Latitudes[12] + "\t" + Latitudes[13] + "\t");
+					b.Append("\t\t\t\t\t\t\t\t\t\t" + Latitudes[14] + "\t\t" + Latitudes[15]);
+					b.Append("\r\n");
+					text = "";
+					dtType = new DallaRa.DtType();
+					tmType = new DallaRa.TmType();
+					num = 0;
+					num2 = 0;
+					num3 = 0;
+					num4 = 0;
+					text2 = "";
+					text3 = "";
+					b2 = 0;
+					while (b2 < dateTable.Rows.Count)
+					{
+						text = dateTable.Rows[b2][0].ToString();
+						dtType.StrToDtType(text);
+						// A month heading is written whenever the month or the year changes, so
+						// the date table is expected in date order.
+						if (dtType.Month != num || dtType.Year != num2)
+						{
+							num = dtType.Month;
+							num2 = dtType.Year;
+							b.Append(akst[num - 1] + akte + num2 + "\r\n");
+						}
+						bestTimeIndex = 0;
+						akze = b2;
+						timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+						recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+						num3 = 0;
+						for (int i = 0; i < timeTable.Rows.Count; i++)
+						{
+							text2 = "";
+							text3 = "";
+							bestTimeIndex = i;
+							muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+							recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
+							text = timeTable.Rows[i][0].ToString();
+							num3++;
+							// Date and weekday are printed only on a date's first window. Later
+							// windows get blank cells in their place.
+							if (num3 == 1)
+							{
+								b.Append(dateTable.Rows[b2][0].ToString().Replace("/", DateSeparator) + "\t");
+								b.Append(DayNames[Convert.ToInt32(dateTable.Rows[b2][1])] + "\t\t");
+								// The colour code from the date table's last column prefixes only
+								// the first window's marks. Each window then adds its own code
+								// from timeBuffer.
+								text3 += GetVarnaCode(Convert.ToByte(dateTable.Rows[b2][dateTable.Columns.Count - 1]));
+							}
+							else
+							{
+								b.Append("\t\t\t\t");
+							}
+							text3 += GetVarnaCode(timeBuffer[i]);
+							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[3] == 1)
+							{
+								text2 += "1,";
+							}
+							// The window's start is the ToTime of the previous Alf entry, so
+							// CurrentIndex must be at least 1.
+							tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
+							text = tmType.TimeToStr().Replace(":", akth);
+							b.Append(text + "\t");
+							tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex].ToTime);
+							text = tmType.TimeToStr().Replace(":", akth);
+							b.Append(text + "\t");
+							text = timeTable.Rows[i][2].ToString() + "%";
+							b.Append(text + "\t");
+							text = "";
+							// Tithi runs 1..30. The remainder by 15 gives the day within the half.
+							// For example, Tithi 18 prints array2[1] followed by " 3", and Tithi 7
+							// prints array2[0] followed by " 7".
+							num4 = (byte)CalculationHelpers.FloorRemainderFloat(muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi, 15f);
+							if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi > 15)
+							{
+								// Tithi 30 and Tithi 15 have no number and use array3[15] and
+								// array3[14] instead.
+								if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi == 30)
+								{
+									text = array3[15];
+								}
+								else
+								{
+									text = array2[1];
+									text = text + " " + num4;
+								}
+							}
+							else if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi == 15)
+							{
+								text = array3[14];
+							}
+							else
+							{
+								text = array2[0];
+								text = text + " " + num4;
+							}
+							b.Append(text + "\t");
+							// The rejection codes 1 and 4..10 are collected in column order next
+							// to the values they concern.
+							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[1] == 1)
+							{
+								text2 += "4,";
+							}
+							b.Append(akpr[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2]] + "\t\t");
+							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[51] == 1)
+							{
+								text2 += "5,";
+							}
+							b.Append(NakshatraNames3[muhurtaProcess.Alf[CurrentIndex].MuArr.Nakshatra[2]] + "\t\t");
+							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[0] == 1)
+							{
+								text2 += "6,";
+							}
+							b.Append(YogaNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Yoga] + "\t\t");
+							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[2] == 1)
+							{
+								text2 += "7,";
+							}
+							b.Append(KaranNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Karan] + "\t\t");
+							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[4] == 1)
+							{
+								text2 += "8,";
+							}
+							b.Append(akpr[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1]] + "\t\t");
+							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[11] == 1)
+							{
+								text2 += "9,";
+							}
+							// The house counts from the lagna to the moon sign. For example, moon
+							// sign 2 and lagna 10 give (2 - 10 + 12) % 12 = 4, which prints as
+							// house 5.
+							num4 = (muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] - muhurtaProcess.Alf[CurrentIndex].Lagna + 12) % 12;
+							b.Append(string.Concat(num4 + 1, "\t"));
+							// This flag is read from the Alf entry itself, not from its MuArr.
+							if (muhurtaProcess.Alf[CurrentIndex].FlagRej[52] == 1)
+							{
+								text2 += "10,";
+							}
+							// Every code ends with a comma, so any non-empty list has a length of
+							// at least 2. The last comma is dropped before commas become akte.
+							if (text2.Length > 1)
+							{
+								text2 = text2.Substring(0, text2.Length - 1);
+							}
+							b.Append(text2.Replace(",", akte) + "\t");
+							b.Append(text3 + "\r\n");
+						}
+						b2++;
+					}
+					return;
+				}
+			}
+			Latitudes = new string[17]
+			{
+				GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
+				GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
+				GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8],
+				GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
+				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
+				GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
+				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[0],
+				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[10],
+				GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[1],
+				GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[2],
+				GlobalState.ExpandTemplateSegments(akum.GetString("MuOptionStr1"), ref akum)[30],
+				GlobalState.ExpandTemplateSegments(akum.GetString("MuhurtaLegend"), ref akum)[1],
+				GlobalState.ExpandTemplateSegments(akum.GetString("tPanchNumerologyTableSubSub3to6"), ref akum)[8],
+				GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9],
+				GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10],
+				GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[3],
+				GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum)[0]
+			};
+			int b4 = 0;
+			for (byte b3 = 0; b3 < Latitudes.Length - 4; b3++)
+			{
+				if (b3 == 1 || b3 == 2 || b3 == 3 || (b3 > 4 && b3 < 10))
+				{
+					b.Append('\t');
+				}
+				if (b3 == 3)
+				{
+					b.Append("%\t");
+				}
+				b.Append(Latitudes[b3] + "\t");
+			}
+			b.Append("\r\n");
+			// With 17 headings the second header line starts at index 13, one later than in the
+			// 16-heading layout.
+			b.Append("\t\t\t\t" + Latitudes[13] + "\t" + Latitudes[14] + "\t");
+			b.Append("\t\t\t\t\t\t\t\t\t\t" + Latitudes[15] + "\t\t" + Latitudes[16]);
+			b.Append("\r\n");
+			text = "";
+			dtType = new DallaRa.DtType();
+			tmType = new DallaRa.TmType();
+			num = 0;
+			num2 = 0;
+			num3 = 0;
+			num4 = 0;
+			// The holder is replaced from VivahArray at CurrentIndex for each window, so its first
+			// value is never printed.
+			_VivahArray _VivahArray = new DallaRa._VivahArray();
+			text2 = "";
+			text3 = "";
+			b4 = 0;
+			while (b4 < dateTable.Rows.Count)
+			{
+				text = dateTable.Rows[b4][0].ToString();
+				dtType.StrToDtType(text);
+				if (dtType.Month != num || dtType.Year != num2)
+				{
+					num = dtType.Month;
+					num2 = dtType.Year;
+					b.Append(akst[num - 1] + akte + num2 + "\r\n");
+				}
+				bestTimeIndex = 0;
+				akze = b4;
+				timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+				recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+				num3 = 0;
+				for (int i = 0; i < timeTable.Rows.Count; i++)
+				{
+					text2 = "";
+					text3 = "";
+					bestTimeIndex = i;
+					muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+					recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
+					text = timeTable.Rows[i][0].ToString();
+					num3++;
+					if (num3 == 1)
+					{
+						b.Append(dateTable.Rows[b4][0].ToString().Replace("/", DateSeparator) + "\t");
+						b.Append(DayNames[Convert.ToInt32(dateTable.Rows[b4][1])] + "\t\t");
+						text3 += GetVarnaCode(Convert.ToByte(dateTable.Rows[b4][dateTable.Columns.Count - 1]));
+					}
+					else
+					{
+						b.Append("\t\t\t\t");
+					}
+					text3 += GetVarnaCode(timeBuffer[i]);
+					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[3] == 1)
+					{
+						text2 += "1,";
+					}
+					tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
+					text = tmType.TimeToStr().Replace(":", akth);
+					b.Append(text + "\t");
+					tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex].ToTime);
+					text = tmType.TimeToStr().Replace(":", akth);
+					b.Append(text + "\t");
+					text = timeTable.Rows[i][2].ToString() + "%";
+					b.Append(text + "\t");
+					text = "";
+					num4 = (byte)CalculationHelpers.FloorRemainderFloat(muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi, 15f);
+					if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi > 15)
+					{
+						if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi == 30)
+						{
+							text = array3[15];
+						}
+						else
+						{
+							text = array2[1];
+							text = text + " " + num4;
+						}
+					}
+					else if (muhurtaProcess.Alf[CurrentIndex].MuArr.Tithi == 15)
+					{
+						text = array3[14];
+					}
+					else
+					{
+						text = array2[0];
+						text = text + " " + num4;
+					}
+					b.Append(text + "\t");
+					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[1] == 1)
+					{
+						text2 += "4,";
+					}
+					b.Append(akpr[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2]] + "\t\t");
+					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[51] == 1)
+					{
+						text2 += "5,";
+					}
+					b.Append(NakshatraNames3[muhurtaProcess.Alf[CurrentIndex].MuArr.Nakshatra[2]] + "\t\t");
+					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[0] == 1)
+					{
+						text2 += "6,";
+					}
+					b.Append(YogaNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Yoga] + "\t\t");
+					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[2] == 1)
+					{
+						text2 += "7,";
+					}
+					b.Append(KaranNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Karan] + "\t\t");
+					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[4] == 1)
+					{
+						text2 += "8,";
+					}
+					b.Append(akpr[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1]] + "\t\t");
+					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[11] == 1)
+					{
+						text2 += "9,";
+					}
+					num4 = (muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] - muhurtaProcess.Alf[CurrentIndex].Lagna + 12) % 12;
+					b.Append(string.Concat(num4 + 1, "\t"));
+					if (muhurtaProcess.Alf[CurrentIndex].FlagRej[52] == 1)
+					{
+						text2 += "10,";
+					}
+					_VivahArray = muhurtaProcess.VivahArray[CurrentIndex];
+					// The rekha total column appears only in this layout, placed after the house
+					// and before the rejection codes.
+					b.Append(_VivahArray.RekhaTotal + "\t");
+					if (text2.Length > 1)
+					{
+						text2 = text2.Substring(0, text2.Length - 1);
+					}
+					b.Append(text2.Replace(",", akte) + "\t");
+					b.Append(text3 + "\r\n");
+				}
+				b4++;
+			}
+		}
+	}
+}

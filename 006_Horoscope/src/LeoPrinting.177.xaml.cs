@@ -1,0 +1,82 @@
+namespace Horoscope
+{
+	public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
+	{
+		/// <summary>
+		/// Finds monthKey in alak by exact, case-sensitive match and returns the entry at the same
+		/// position in akss; akss must be at least as long as alak. An unmatched key returns "Jan".
+		/// </summary>
+		private string LookupMonthName(string monthKey)
+		{
+			string result = "Jan";
+			for (int index = 0;; index++)
+			{
+				if (index >= alak.Length)
+				{
+					break;
+				}
+				if (alak[index] == monthKey)
+				{
+					result = akss[index];
+					break;
+				}
+			}
+			return result;
+		}
+		private string LookupPanchangMonthName(string monthKey)
+		{
+			string result = "Jan";
+			// aktr is rebuilt from the language strings on every call, so it follows the current
+			// language.
+			aktr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchMonthNm2"), ref LanguageStrings2);
+			for (int index = 0;; index++)
+			{
+				if (index >= alak.Length)
+				{
+					break;
+				}
+				if (alak[index] == monthKey)
+				{
+					result = aktr[index];
+					break;
+				}
+			}
+			return result;
+		}
+		private string LookupMonthNumber(string monthKey)
+		{
+			string result = "Jan";
+			int index;
+			for (index = 0;; index++)
+			{
+				if (index >= alak.Length)
+				{
+					break;
+				}
+				if (alak[index] == monthKey)
+				{
+					// Returns the 1-based position as text, e.g. index 2 gives "3"; an unmatched
+					// key still returns "Jan", not a number.
+					result = System.Convert.ToString(index + 1);
+					break;
+				}
+			}
+			return result;
+		}
+		private int IndexOfMonth(string monthKey)
+		{
+			// An unmatched key returns 0, the same as a match on the first entry.
+			int result = 0;
+			int index;
+			for (index = 0; index < alak.Length; index++)
+			{
+				if (alak[index] == monthKey)
+				{
+					result = index;
+					break;
+				}
+			}
+			return result;
+		}
+	}
+}

@@ -1,0 +1,831 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Printing;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Markup;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using DallaRa;
+
+
+namespace Horoscope
+{
+    public sealed partial class LeoPrinting : System.Windows.Controls.UserControl,
+        IComponentConnector
+    {
+        private static string EscapeSql(string value)
+        {
+            return value == null ? value : value.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// Adds the report's index header: reads the Header string whose SelectionType is 'Index'
+        /// and lays it out stretched across the area given by the six layout values.
+        /// </summary>
+        private void PrintHeader(double b, double e, double p, double s, double @as,
+            double by)
+        {
+            string select = default(string);
+
+            select = "Strings";
+            var queryString = "Select Header from " + select +
+                              " where SelectionType like 'Index'";
+            // GetUserPrediction leaves its result in the shared gPredictionText rather than
+            // returning it, so the title must be read straight after this call, before any other
+            // lookup overwrites it.
+            DallaRa.GlobalFunction.GetUserPrediction(queryString, select,
+                ChartType);
+
+
+            AddStretchedTitle(DallaRa.GlobalFunction.gPredictionText, b, e, p, s, @as, by);
+            return;
+        }
+
+        /// <summary>
+        /// Builds the table of contents: one numbered row per section group, each with the group
+        /// name and a page number. Layout values are saved to fields first, because amrx and amry
+        /// read them.
+        /// </summary>
+        private void PrintIndexTable(double b, double e, double p, double s, double @as,
+            double by)
+        {
+            try
+            {
+                double x = b;
+
+                double x2 = e;
+
+                double x3 = s;
+
+                this.albh = b;
+                this.albi = e;
+                this.albj = p;
+                this.BoxBottom = s;
+                this.albl = @as;
+                this.albm = by;
+                // The base offset is reset before amrt so that this block is not shifted by an
+                // offset left over from the previous block.
+                this.BaseOffset = 0;
+                amrt(@as, by);
+                double num = amrx(x);
+                double num2 = amry(p);
+                // The smaller of the two scale factors is used so the text fits in both
+                // directions. For example, scales of 1.2 and 0.9 give 0.9.
+                double scale = this.alck;
+                if (this.alck > this.alcl) scale = this.alcl;
+
+                this.SmallFontSize2 = (int)((this.akud + this.Padding) * scale);
+                this.LabelFontSize = (int)((this.akud + this.Padding) * scale);
+                this.TitleFontSize2 = (int)((this.akuf + this.Padding) * scale);
+                // Chart types other than 0 and 11 use a cell font four points smaller.
+                if (this.ChartType != 0 && this.ChartType != 11)
+                    this.CellFontSize = (int)((this.akud - 4 + this.Padding) * scale);
+                else
+                    this.CellFontSize = (int)((this.akud + this.Padding) * scale);
+
+
+                int num4 = -1;
+
+
+                var grid = new System.Windows.Controls.Grid();
+                var rowDefs = grid.RowDefinitions;
+                RowDefinition rowDefinition = new RowDefinition();
+
+
+                rowDefs.Add(rowDefinition);
+                var colDefs = grid.ColumnDefinitions;
+                ColumnDefinition colDefinition = new ColumnDefinition();
+
+
+                colDefs.Add(colDefinition);
+
+
+                var viewbox = new System.Windows.Controls.Viewbox();
+                grid.Margin = new Thickness(num, num2, x2, x3);
+                grid.Width = @as * this.alci;
+                grid.HorizontalAlignment = HorizontalAlignment.Stretch;
+
+                System.Windows.Controls.Grid.SetRow(viewbox, 0);
+
+                System.Windows.Controls.Grid.SetColumn(viewbox, 0);
+
+
+                var nestedGrid = new System.Windows.Controls.Grid();
+                viewbox.Stretch = Stretch.Fill;
+                viewbox.HorizontalAlignment = HorizontalAlignment.Left;
+
+                viewbox.VerticalAlignment = VerticalAlignment.Top;
+                nestedGrid.VerticalAlignment = VerticalAlignment.Top;
+                nestedGrid.Width = @as * this.alci;
+                ColumnDefinition columnDefinition = new ColumnDefinition();
+                // Three columns in the ratio 30:420:50, for number, title and page. The middle
+                // width also sets the rule line drawn under each title.
+                columnDefinition.Width = new GridLength(30.0 * this.alck);
+                nestedGrid.ColumnDefinitions.Add(columnDefinition);
+                columnDefinition = new ColumnDefinition();
+                columnDefinition.Width = new GridLength(420.0 * this.alck);
+                nestedGrid.ColumnDefinitions.Add(columnDefinition);
+                columnDefinition = new ColumnDefinition();
+                columnDefinition.Width = new GridLength(50.0 * this.alck);
+                nestedGrid.ColumnDefinitions.Add(columnDefinition);
+                int num5 = 0;
+                string text = "";
+                string str = "";
+                string str2 = "DisplayAs";
+                if (this.ChartType == 1) str2 = "DisplayAs_H";
+
+                string querys1;
+                string text3 = "";
+                // The scan starts at the page after the index page, adjusted by Offset. The loop
+                // runs up to and including Count, so PageLabels is indexed from 1 here.
+                var num6 = this.PageIndex2 + 1 - this.Offset;
+                for (int j = num6; j <= this.PageLabels.Count; j++)
+                {
+                    str = this.PageLabels[j].ToString();
+                    // Labels containing '[' are skipped, and so is a label equal to the previous
+                    // one, so each run of pages with the same label is looked up once.
+                    if (!str.Contains('[') && !(text == str))
+                    {
+                        text = this.PageLabels[j].ToString();
+                        // A group lists its members as ",a,b,c", so the label is matched with
+                        // commas on both sides. This stops "Sun" from matching "Sunrise". Quotes
+                        // in the label are doubled by EscapeSql.
+                        querys1 = "Select " + str2 +
+                                  " from TableIndexGroup where GroupMember like '%," + EscapeSql(text) + ",%'";
+                        var executeScalar = DallaRa.DBModule.GetExecuteScalar(querys1, "LeoMaster", true);
+                        // A new row is added only when the group name changes. Consecutive labels
+                        // from the same group share one entry, and that entry shows the first page
+                        // where the group appears. Labels that belong to no group are left out.
+                        if (executeScalar != null && !(text3 == executeScalar.ToString()))
+                        {
+                            text3 = executeScalar.ToString();
+                            num5++;
+                            nestedGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
+                            num4++;
+                            // Each row has a fixed height of 22; the panel height is computed from
+                            // the same value at the end.
+                            nestedGrid.RowDefinitions[num4].Height = new GridLength(22.0);
+
+
+                            TextBlock textBlock;
+                            textBlock = new TextBlock()
+                            {
+                                FontSize = this.CellFontSize,
+                                FontFamily = Fonts.TextFamily25,
+                                FontWeight = amsk(Fonts.TextStyle25),
+                                FontStyle = amsj(Fonts.TextStyle25),
+                                HorizontalAlignment = HorizontalAlignment.Right,
+                                VerticalAlignment = VerticalAlignment.Center,
+                                Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
+                            };
+                            Grid.SetRow(textBlock, num4);
+
+                            Grid.SetColumn(textBlock, 0);
+
+                            textBlock.Text = num5 + ".";
+
+                            textBlock.Margin = new Thickness(0.0, 0.0, 5.0, 0.0);
+                            nestedGrid.Children.Add(textBlock);
+
+
+                            textBlock = new TextBlock()
+                            {
+                                FontSize = this.SmallFontSize2,
+                                FontFamily = Fonts.TextFamily05,
+                                FontWeight = amsk(Fonts.TextStyle05),
+                                FontStyle = amsj(Fonts.TextStyle05),
+                                HorizontalAlignment = HorizontalAlignment.Left,
+                                Margin = new Thickness(albd, 0.0, 0.0, 0.0),
+                                VerticalAlignment = VerticalAlignment.Center,
+                                Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
+                            };
+                            Grid.SetRow(textBlock, num4);
+
+                            Grid.SetColumn(textBlock, 1);
+
+                            // Setting FontFamily on the run overrides the TextBlock's family for
+                            // the title only, while the block's size, weight and style still
+                            // apply.
+                            var run = new Run();
+                            run.Text = text3;
+                            run.FontFamily = Fonts.TextFamily03;
+                            textBlock.Inlines.Add(run);
+
+                            var border = new System.Windows.Controls.Border();
+                            border.Width = 420.0 * this.alck;
+                            border.Height = 1.0;
+                            border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
+                            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
+                            border.HorizontalAlignment = HorizontalAlignment.Stretch;
+
+                            border.VerticalAlignment = VerticalAlignment.Center;
+
+                            border.Margin = new Thickness(10.0, 0.0, 0.0, 0.0);
+                            // A Border is not an Inline, so adding it here wraps it in an inline
+                            // UI container. This draws a hairline rule after the title text on the
+                            // same line.
+                            textBlock.Inlines.Add(border);
+                            nestedGrid.Children.Add(textBlock);
+
+
+                            textBlock = new TextBlock()
+                            {
+                                FontSize = this.CellFontSize,
+                                FontFamily = Fonts.TextFamily25,
+                                FontWeight = amsk(Fonts.TextStyle25),
+                                FontStyle = amsj(Fonts.TextStyle25),
+                                HorizontalAlignment = HorizontalAlignment.Right,
+                                Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
+                            };
+                            Grid.SetRow(textBlock, num4);
+
+                            Grid.SetColumn(textBlock, 2);
+
+                            // j is the label index, and it is printed as the page number.
+                            textBlock.Text = j.ToString();
+
+                            textBlock.Margin = new Thickness(albd, 0, 0.0, 0.0);
+                            textBlock.VerticalAlignment = VerticalAlignment.Center;
+                            nestedGrid.Children.Add(textBlock);
+                        }
+                    }
+                }
+
+                // Twenty-two per row, matching the row height above. With no groups found, num4
+                // stays at -1 and the height is 0.
+                nestedGrid.Height = (num4 + 1) * 22;
+                // The Viewbox is set to Fill, so the finished table is stretched to the outer
+                // grid. The table's height therefore decides how tall the rows print.
+                viewbox.Child = nestedGrid;
+
+                grid.Children.Add(viewbox);
+                Page.Children.Add(grid);
+            }
+            catch (Exception ex)
+            {
+                // Any failure while building the index is shown in a message box together with the
+                // method name, and no grid is added to the page.
+                MessageBox.Show(ex.Message + " " + new StackFrame().GetMethod().Name);
+            }
+        }
+
+        /// <summary>
+        /// Prints the text stored for SelectionType 'Blank' as a justified paragraph, using font
+        /// slot 05 of the current palette and the default colour scheme.
+        /// </summary>
+        private void PrintBlankText(double b, double e, double p, double s, double @as,
+            double by)
+        {
+            this.SetupColumnLayout(b, e, p, s, @as, by);
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            var systemFontInfo = default(ThemePalette);
+            systemFontInfo = this.Fonts;
+            this.PredictionFont = systemFontInfo.TextFamily05;
+            this.SmallFontSize2 = (int)((systemFontInfo.TextSize05 + this.Padding) *
+                                        this.FontScale);
+
+            ThemePalette systemFontInfo2 = GlobalState.DefaultScheme;
+            string querys = "";
+            string @string = "Strings";
+            querys = "Select Header from " + @string +
+                     " where SelectionType like 'Blank'";
+            DallaRa.GlobalFunction.GetUserPrediction(querys, @string,
+                ChartType);
+            // Trailing line breaks are removed one pair at a time so the paragraph does not end
+            // with empty lines. A lone "\r" or "\n" at the end is kept.
+            while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
+                DallaRa.GlobalFunction.gPredictionText =
+                    DallaRa.GlobalFunction.gPredictionText.Substring(0,
+                        DallaRa.GlobalFunction.gPredictionText.Length - 2);
+            // ResetMeasure is called before the new panels are built, so earlier blocks do not
+            // affect this one's measuring.
+            ResetMeasure();
+
+            this.akyc = new System.Windows.Controls.StackPanel();
+            this.akye = new System.Windows.Controls.TextBlock();
+
+            // akyd was sized by SetupColumnLayout, and the text block takes its width so that
+            // wrapping follows the column.
+            this.akye.Width = this.akyd.Width;
+            this.akye.TextWrapping = TextWrapping.Wrap;
+            this.akye.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
+            this.akye.FontSize = this.SmallFontSize2;
+            this.akye.FontFamily = this.PredictionFont;
+            this.akye.TextAlignment = TextAlignment.Justify;
+            this.akye.FontWeight = amsk(systemFontInfo.TextStyle05);
+            this.akye.FontStyle = amsj(systemFontInfo.TextStyle05);
+            this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
+            this.akyc.Children.Add(this.akye);
+            this.akyd.Children.Add(this.akyc);
+            Page.Children.Add(akyd);
+        }
+
+        /// <summary>
+        /// Prints the 'Blank' text centred, using font slot 04 and the special print colours when
+        /// they exist.
+        /// </summary>
+        private void PrintCenteredBlock(double b, double e, double p, double s, double @as,
+            double by)
+        {
+            this.SetupColumnLayoutA(b, e, p, s, @as, by);
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            var result = default(ThemePalette);
+            // The font scheme is named after alct with "1" appended and must exist for the current
+            // table language. If it does not, the control's own palette is used.
+            var sname = this.alct + "1";
+            var dataTable = new System.Data.DataTable();
+
+
+            var dtl = DallaRa.DBModule.GetDataTable(
+                "select schval from fontmaster where Schname='" +
+                EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
+
+            if (dtl.Rows.Count > 0)
+            {
+                // ApplyFontScheme and BuildControlFontScheme change global font state. Later
+                // blocks in the same run see this scheme, not only this one.
+                GlobalState.FontSchemeName = this.alct + "1";
+                GlobalState.ApplyFontScheme();
+                result = GlobalState.BuildControlFontScheme();
+            }
+            else
+            {
+                result = this.Fonts;
+            }
+
+
+            // The family comes from slot 04, but the weight and style further down come from slot
+            // 09.
+            this.PredictionFont = result.TextFamily04;
+
+            this.TitleFontSize = (int)((result.TextSize04 + this.Padding) * this.FontScale);
+
+            var systemFontInfo2 = GlobalState.DefaultScheme;
+            var sname2 = "Print-spl-color1";
+            var dataTable2 = new System.Data.DataTable();
+            dataTable2 = DallaRa.DBModule.GetDataTable(
+                "select schvalue from colormaster where schname like '" +
+                sname2 + "'", "LeoMaster", true);
+
+            // The "Print-spl-color1" scheme is used only if a row for it exists in colormaster;
+            // otherwise the default scheme's colours apply.
+            if (dataTable2.Rows.Count > 0)
+                systemFontInfo2 = GlobalState.LoadColorSettings(sname2);
+
+
+            var str = "";
+            var str2 = "Strings";
+            str = "Select Header from " + str2 +
+                  " where SelectionType like 'Blank'";
+            DallaRa.GlobalFunction.GetUserPrediction(str, str2,
+                ChartType);
+            while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
+                DallaRa.GlobalFunction.gPredictionText =
+                    DallaRa.GlobalFunction.gPredictionText.Substring(0,
+                        DallaRa.GlobalFunction.gPredictionText.Length - 2);
+            ResetMeasure();
+
+            this.akyc = new System.Windows.Controls.StackPanel();
+            this.akye = new System.Windows.Controls.TextBlock();
+
+            this.akye.Width = this.akyd.Width;
+            this.akye.TextWrapping = TextWrapping.Wrap;
+            this.akye.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor27);
+            this.akye.FontSize = this.TitleFontSize;
+            this.akye.FontFamily = this.PredictionFont;
+            this.akye.TextAlignment = TextAlignment.Center;
+            this.akye.FontWeight = amsk(result.TextStyle09);
+            this.akye.FontStyle = amsj(result.TextStyle09);
+            this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
+            this.akyc.Children.Add(this.akye);
+            this.akyd.Children.Add(this.akyc);
+            Page.Children.Add(akyd);
+        }
+
+        /// <summary>
+        /// Shows the image at path albb, scaled uniformly to fit a box the size of the block. An
+        /// image that fails to load leaves an empty box of the same size.
+        /// </summary>
+        private void PrintImageBlock(double b, double e, double p, double s, double @as,
+            double by)
+        {
+            var x = b;
+            var left = e;
+            var num2 = s;
+            this.BaseOffset = 0;
+            amrt(@as, by);
+            var num5 = this.alck;
+            // This uses the same rule as the index: the smaller scale factor keeps the block in
+            // proportion.
+            if (this.alck > this.alcl) num5 = this.alcl;
+
+            this.SmallFontSize2 = (int)((double)this.BaseSize * num5);
+            this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num5);
+            this.TitleFontSize2 = (int)((double)(this.akty + this.Padding) * num5);
+            var num6 = amrx(x);
+            var top = amry(p);
+            var stackPanel = new System.Windows.Controls.StackPanel();
+            stackPanel.Width = @as * this.alci;
+            stackPanel.Height = by * this.HeightScale;
+            stackPanel.Margin = new Thickness(num6, top, left, num2);
+            var num7 = by * this.HeightScale;
+            var grid = new System.Windows.Controls.Grid();
+            var stackPanel2 = new System.Windows.Controls.StackPanel();
+            stackPanel2.HorizontalAlignment = HorizontalAlignment.Center;
+            stackPanel2.VerticalAlignment = VerticalAlignment.Top;
+            var border = new System.Windows.Controls.Border();
+            border.Width = @as * this.alci;
+            border.Height = num7;
+            var imageBrush = new ImageBrush();
+            // An image is loaded only when alba is 0 and albb is not empty. Otherwise the border
+            // stays with no picture.
+            if (Horoscope.LeoPrinting.alba == 0 && this.albb != "")
+                try
+                {
+                    imageBrush.ImageSource =
+                        new BitmapImage(new Uri(this.albb));
+                    // Uniform keeps the aspect ratio, so the image may not fill the whole box.
+                    imageBrush.Stretch = Stretch.Uniform;
+                    imageBrush.TileMode = TileMode.None;
+                }
+                catch (Exception)
+                {
+                    // A bad path or unreadable file throws in the Uri or BitmapImage constructor.
+                    // Clearing the source keeps the page printing without the picture.
+                    imageBrush.ImageSource = null;
+                }
+
+            border.Background = imageBrush;
+            stackPanel2.Children.Add(border);
+            grid.Children.Add(stackPanel2);
+            stackPanel.Children.Add(grid);
+            Page.Children.Add(stackPanel);
+        }
+
+        /// <summary>
+        /// Like PrintImageBlock, but the placement comes from amrv, amrz and amsa. The image fills
+        /// the box, so it may be distorted, and it gets a 2-unit frame in ThemeColor56.
+        /// </summary>
+        private void PrintBorderedImage(double b, double e, double p, double s, double @as,
+            double by)
+        {
+            var x = b;
+            var left = e;
+            var num2 = s;
+            this.BaseOffset = 0;
+            amrv(@as, by);
+            var num5 = this.alck;
+            if (this.alck > this.alcl) num5 = this.alcl;
+
+            this.SmallFontSize2 = (int)((double)this.BaseSize * num5);
+            this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num5);
+            this.TitleFontSize2 = (int)((double)(this.akty + this.Padding) * num5);
+            var num6 = amrz(x);
+            var top = amsa(p);
+            var stackPanel = new System.Windows.Controls.StackPanel();
+            stackPanel.Width = @as * this.alci;
+            stackPanel.Height = by * this.HeightScale;
+            stackPanel.Margin = new Thickness(num6, top, left, num2);
+            var num7 = by * this.HeightScale;
+            var stackPanel2 = new System.Windows.Controls.StackPanel();
+            stackPanel2.HorizontalAlignment = HorizontalAlignment.Center;
+            stackPanel2.VerticalAlignment = VerticalAlignment.Top;
+            var border = new System.Windows.Controls.Border();
+            border.Width = @as * this.alci;
+            border.Height = num7;
+            var imageBrush = new ImageBrush();
+            if (Horoscope.LeoPrinting.alba == 0 && this.albb != "")
+                try
+                {
+                    imageBrush.ImageSource =
+                        new BitmapImage(new Uri(this.albb));
+                    imageBrush.Stretch = Stretch.Fill;
+                    imageBrush.TileMode = TileMode.None;
+                    // The frame is set inside the try block, so a failed load leaves neither
+                    // picture nor frame.
+                    border.BorderThickness = new Thickness(2.0);
+                    border.BorderBrush =
+                        new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor56);
+                }
+                catch (Exception)
+                {
+                    imageBrush.ImageSource = null;
+                }
+
+            border.Background = imageBrush;
+            stackPanel.Children.Add(border);
+            Page.Children.Add(stackPanel);
+        }
+
+        /// <summary>
+        /// Prints the Header text stored for SelectionType albr, right-aligned, using font slot 09
+        /// and ThemeColor03.
+        /// </summary>
+        private void PrintRightAligned(double b, double e, double p, double s, double @as,
+            double by)
+        {
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            var result = default(ThemePalette);
+            string sname = this.alct + "1";
+            var dt = new System.Data.DataTable();
+
+            var basefontTable = DallaRa.DBModule.GetDataTable(
+                "select schval from fontmaster where Schname='" +
+                EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'",
+                "LeoMaster", true);
+            if (basefontTable.Rows.Count > 0)
+            {
+                GlobalState.FontSchemeName = this.alct + "1";
+                GlobalState.ApplyFontScheme();
+                result = GlobalState.BuildControlFontScheme();
+            }
+            else
+            {
+                result = this.Fonts;
+            }
+
+            // The font scheme is chosen before the column layout here, while the other text blocks
+            // set up the layout first.
+            this.SetupColumnLayout(b, e, p, s, @as, by);
+            this.TitleFontSize = (int)((result.TextSize09 + this.Padding) * this.FontScale);
+
+            var cl = GlobalState.DefaultScheme;
+            var cn = "Print-spl-color1";
+            dt = new System.Data.DataTable();
+            dt = DallaRa.DBModule.GetDataTable(
+                "select schvalue from colormaster where schname like '" +
+                cn + "'", "LeoMaster", true);
+            if (dt.Rows.Count > 0)
+                cl = GlobalState.LoadColorSettings(cn);
+            this.ResetMeasure();
+
+            this.akye = new System.Windows.Controls.TextBlock();
+
+            this.akye.Width = this.akyd.Width;
+            this.akye.TextWrapping = TextWrapping.Wrap;
+            this.akye.Foreground = new SolidColorBrush(cl.ThemeColor03);
+            this.akye.FontSize = this.TitleFontSize;
+            this.akye.FontFamily = result.TextFamily09;
+            this.akye.TextAlignment = TextAlignment.Right;
+            this.akye.FontWeight = amsk(result.TextStyle09);
+            this.akye.FontStyle = amsj(result.TextStyle09);
+            // A line height of 6 is far below the font size, so wrapped lines sit very close
+            // together or overlap. Only short, single-line headers print cleanly.
+            this.akye.LineHeight = 6.0;
+
+            string str = "";
+            string str3 = "Strings";
+            str = "Select Header from " + str3 +
+                  " where SelectionType like '" + EscapeSql(albr) + "'";
+            DallaRa.GlobalFunction.GetUserPrediction(str, str3,
+                ChartType);
+            this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
+            this.akyd.Children.Add(this.akye);
+            Page.Children.Add(akyd);
+        }
+
+        /// <summary>
+        /// Prints the Text (not the Header) for SelectionType albr, centred with a fixed 30-unit
+        /// line height, using font slot 06.
+        /// </summary>
+        private void PrintCenteredText(double b, double e, double p, double s, double @as,
+            double by)
+        {
+            this.SetupColumnLayout(b, e, p, s, @as, by);
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            var result = default(ThemePalette);
+            string sname = this.alct + "1";
+            var dt = new System.Data.DataTable();
+            var dtl = DallaRa.DBModule.GetDataTable(
+                "select schval from fontmaster where Schname='" +
+                EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
+            if (dtl.Rows.Count > 0)
+            {
+                GlobalState.FontSchemeName = this.alct + "1";
+                GlobalState.ApplyFontScheme();
+                result = GlobalState.BuildControlFontScheme();
+            }
+            else
+            {
+                result = this.Fonts;
+            }
+
+            this.PredictionFont = result.TextFamily06;
+            this.SmallFontSize2 = (int)((result.TextSize06 + this.Padding) * this.FontScale);
+
+            var systemFontInfo2 = GlobalState.DefaultScheme;
+            var sname2 = "Print-spl-color1";
+            var dataTable2 = new System.Data.DataTable();
+            dataTable2 = DallaRa.DBModule.GetDataTable(
+                "select schvalue from colormaster where schname like '" +
+                sname2 + "'", "LeoMaster", true);
+            if (dataTable2.Rows.Count > 0)
+                systemFontInfo2 = GlobalState.LoadColorSettings(sname2);
+
+
+            var str = "";
+            var str2 = "Strings";
+            str = "Select Text from " + str2 + " where SelectionType like '" +
+                  EscapeSql(albr) + "'";
+            DallaRa.GlobalFunction.GetUserPrediction(str, str2,
+                ChartType);
+            while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
+                DallaRa.GlobalFunction.gPredictionText =
+                    DallaRa.GlobalFunction.gPredictionText.Substring(0,
+                        DallaRa.GlobalFunction.gPredictionText.Length - 2);
+            ResetMeasure();
+
+            this.akyc = new System.Windows.Controls.StackPanel();
+            this.akye = new System.Windows.Controls.TextBlock();
+
+            this.akye.Width = this.akyd.Width;
+            this.akye.TextWrapping = TextWrapping.Wrap;
+            this.akye.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
+            this.akye.FontSize = this.SmallFontSize2;
+            this.akye.LineHeight = 30.0;
+            this.akye.FontFamily = this.PredictionFont;
+            this.akye.TextAlignment = TextAlignment.Center;
+            this.akye.FontWeight = amsk(result.TextStyle06);
+            this.akye.FontStyle = amsj(result.TextStyle06);
+            this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
+            this.akyc.Children.Add(this.akye);
+            this.akyd.Children.Add(this.akyc);
+            Page.Children.Add(akyd);
+        }
+
+        /// <summary>
+        /// Prints the Text for albr as justified paragraphs. Any paragraph that overflows the block
+        /// is continued on following pages through FinishPageAndStart.
+        /// </summary>
+        private void PrintJustifiedText(double b, double e, double p, double s, double @as,
+            double by)
+        {
+            this.SetupColumnLayout(b, e, p, s, @as, by);
+            int num = 0;
+            
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            var result = default(ThemePalette);
+            string sname = this.alct + "1";
+            var dt = new System.Data.DataTable();
+            var dtl = DallaRa.DBModule.GetDataTable(
+                "select schval from fontmaster where Schname='" +
+                EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
+            if (dtl.Rows.Count > 0)
+            {
+                GlobalState.FontSchemeName = this.alct + "1";
+                GlobalState.ApplyFontScheme();
+                result = GlobalState.BuildControlFontScheme();
+            }
+            else
+            {
+                result = this.Fonts;
+            }
+
+            this.PredictionFont = result.TextFamily03;
+            this.SmallFontSize2 = (int)((result.TextSize03 + this.Padding) * this.FontScale);
+
+            var systemFontInfo2 = GlobalState.DefaultScheme;
+            var sname2 = "Print-spl-color1";
+            var dataTable2 = new System.Data.DataTable();
+            dataTable2 = DallaRa.DBModule.GetDataTable(
+                "select schvalue from colormaster where schname like '" +
+                sname2 + "'", "LeoMaster", true);
+            if (dataTable2.Rows.Count > 0)
+                systemFontInfo2 = GlobalState.LoadColorSettings(sname2);
+
+
+            var str = "";
+            var str2 = "Strings";
+            str = "Select Text from " + str2 + " where SelectionType like '" +
+                  EscapeSql(albr) + "'";
+            DallaRa.GlobalFunction.GetUserPrediction(str, str2,
+                ChartType);
+            while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
+                DallaRa.GlobalFunction.gPredictionText =
+                    DallaRa.GlobalFunction.gPredictionText.Substring(0,
+                        DallaRa.GlobalFunction.gPredictionText.Length - 2);
+            ResetMeasure();
+            this.akyc = new System.Windows.Controls.StackPanel();
+            this.akye = new System.Windows.Controls.TextBlock();
+
+            this.akye.Width = this.akyd.Width;
+            this.akye.TextWrapping = TextWrapping.Wrap;
+            this.akye.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
+            this.akye.FontSize = this.SmallFontSize2;
+            this.akye.FontFamily = this.PredictionFont;
+            this.akye.TextAlignment = TextAlignment.Justify;
+            this.akye.FontWeight = amsk(result.TextStyle03);
+            this.akye.FontStyle = amsj(result.TextStyle03);
+            string str3 = "";
+            string empty = "";
+            // Splitting with None keeps empty entries, so blank lines survive as paragraph breaks
+            // and are counted in EmptyLineCount.
+            string[] array = DallaRa.GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            var array2 = array;
+            foreach (string text in array2)
+            {
+                str3 = text;
+                if (str3.Length == 0) this.EmptyLineCount++;
+                do
+                {
+                    if (str3.Length > 0)
+                        this.AppendFittedLine(this.alck * @as, this.BlockHeight2, str3 + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, array.Length);
+                    else
+                        empty = "";
+                    // qdx returns how many characters of str3 were placed. The placed part is cut
+                    // off and the rest is carried to the next page.
+                    var num2 = TextLayout.qdx(empty, str3,
+                        this.PredictionFont.Source, this.SmallFontSize2, 26.0 * this.FontScale,
+                        systemFontInfo2.ThemeColor10, this.akye);
+                    str3 = str3.Substring(num2);
+                    // The loop stops when the paragraph is used up, unless the block reported
+                    // overflow (100) and more paragraphs still follow. In that case a new page is
+                    // started even though this paragraph is finished.
+                    if (str3.Length <= 0 &&
+                        (this.OverflowState != 100 || num >= array.Length - 1))
+                        break;
+                    // The new page starts with right and bottom margins of zero, unlike the first
+                    // page of the block.
+                    this.FinishPageAndStart(b, 0.0, p, 0.0, @as, by);
+                } while (str3.Length > 0);
+
+                num++;
+            }
+
+            this.akyc.Children.Add(this.akye);
+            this.akyd.Children.Add(this.akyc);
+            Page.Children.Add(akyd);
+        }
+
+        /// <summary>
+        /// Prints the Header for albr turned a quarter-turn counter-clockwise, using font slot 08
+        /// and ThemeColor03.
+        /// </summary>
+        private void PrintRotatedText(double b, double e, double p, double s, double @as,
+            double by)
+        {
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            var result = default(ThemePalette);
+            string sname = this.alct + "1";
+            var dt = new System.Data.DataTable();
+            var dtl = DallaRa.DBModule.GetDataTable(
+                "select schval from fontmaster where Schname='" +
+                EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
+            if (dtl.Rows.Count > 0)
+            {
+                GlobalState.FontSchemeName = this.alct + "1";
+                GlobalState.ApplyFontScheme();
+                result = GlobalState.BuildControlFontScheme();
+            }
+            else
+            {
+                result = this.Fonts;
+            }
+
+            // Width and height are passed in swapped order, so the column is laid out for the text
+            // before it is rotated.
+            this.SetupColumnLayout(b, e, p, s, by, @as);
+            this.TitleFontSize = (int)((result.TextSize08 + this.Padding) * this.FontScale);
+            
+            var cl = GlobalState.DefaultScheme;
+            var cn = "Print-spl-color1";
+            dt = new System.Data.DataTable();
+            dt = DallaRa.DBModule.GetDataTable(
+                "select schvalue from colormaster where schname like '" +
+                cn + "'", "LeoMaster", true);
+            if (dt.Rows.Count > 0)
+                cl = GlobalState.LoadColorSettings(cn);
+            this.ResetMeasure();
+
+            this.akye = new System.Windows.Controls.TextBlock();
+
+            this.akye.Width = this.akyd.Width;
+            this.akye.TextWrapping = TextWrapping.Wrap;
+
+            this.akye.Foreground = new SolidColorBrush(cl.ThemeColor03);
+            this.akye.FontSize = this.TitleFontSize;
+            this.akye.FontFamily = result.TextFamily08;
+            this.akye.TextAlignment = TextAlignment.Right;
+            this.akye.FontWeight = amsk(result.TextStyle08);
+            this.akye.FontStyle = amsj(result.TextStyle08);
+            // A LayoutTransform takes part in layout, unlike a RenderTransform, so the rotated
+            // block takes up its turned size in the page.
+            this.akye.LayoutTransform = new RotateTransform(-90.0);
+            this.akye.LineHeight = 6.0;
+
+            string str = "";
+            string str3 = "Strings";
+            str = "Select Header from " + str3 +
+                  " where SelectionType like '" + EscapeSql(albr) + "'";
+            DallaRa.GlobalFunction.GetUserPrediction(str, str3,
+                ChartType);
+            this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
+            this.akyd.Children.Add(this.akye);
+            Page.Children.Add(akyd);
+        }
+    }
+}

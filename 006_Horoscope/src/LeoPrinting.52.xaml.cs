@@ -1,0 +1,884 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Media;
+using DallaRa;
+
+namespace Horoscope
+{
+    /// <summary>
+    /// Interaction logic for LeoPrinting.xaml
+    /// </summary>
+    public sealed partial class LeoPrinting : UserControl
+    {
+        #region Printing functions
+
+        /// <summary>
+        /// Prints the main period reading as two texts in sequence: reading 6 (bold lines become
+        /// centred headings), then reading 7 (plain paragraphs only). Both flow into one justified
+        /// predictionBlock, which is attached to the page only at the end.
+        /// </summary>
+        private void PrintMainReading(double cm_w, double cm_h, double i_w, double i_h, double w, double h)
+        {
+            string[] LineSep;
+            SetupColumnLayout(cm_w, cm_h, i_w, i_h, w, h);
+            int n = 0;
+            Prediction p = new Prediction();
+            string mStr = "";
+            // GetReading leaves its text in the shared GlobalFunction.gPredictionText, so that
+            // text has to be trimmed and split before the next GetReading call overwrites it.
+            p.GetReading((short)6, (byte)0, ChartType);
+
+
+            // Trailing CRLFs are stripped so that Split does not produce empty trailing entries,
+            // which would otherwise count as blank lines and add spacing after the last paragraph.
+            while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
+            {
+                GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
+            }
+
+            ResetMeasure();
+
+            // Splitting on CRLF with StringSplitOptions.None keeps interior blank entries, so
+            // paragraph breaks still reach the loop below.
+            string[] predfullText = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+
+            LineSep = predfullText;
+
+            string fText;
+            string g;
+            sectionStack = new StackPanel();
+            predictionBlock = new TextBlock();
+            predictionBlock.Height = BlockHeight2;
+            predictionBlock.Width = contentPanel.Width;
+            predictionBlock.TextWrapping = TextWrapping.Wrap;
+            predictionBlock.TextAlignment = TextAlignment.Justify;
+
+            predictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
+
+            ThemePalette reSet;
+            reSet = GlobalState.LoadFontSchemeWithCount();
+            // Any PredictionFontFamily value other than 1 or 2 leaves PredictionFont as it already
+            // was.
+            if (GlobalFunction.PredictionFontFamily == 1)
+            {
+                PredictionFont = reSet.TextFamily11;
+            }
+            else if (GlobalFunction.PredictionFontFamily == 2)
+            {
+                PredictionFont = reSet.TextFamily16;
+            }
+
+            for (int i = 0; i < LineSep.Length; i++)
+            {
+                fText = LineSep[i];
+                // Blank lines are dropped while OverflowState is 0. Only after it changes do they
+                // reach EmptyLineCount and the layout.
+                if ((OverflowState == 0) && (LineSep[i] == ""))
+                {
+                    continue;
+                }
+                if (LineSep[i].Contains("<Bold>"))
+                {
+                    fText = LineSep[i].Replace("<Bold>", "");
+                    // The heading line must hold "<Font><" and a later "/>", or IndexOf returns -1
+                    // and Substring throws. The 7 is the length of "<Font><". For
+                    // "<Bold><Font><X/>Title</Font></Bold>", mStr is "X" and fText ends up as
+                    // "Title".
+                    mStr = fText.Substring(fText.IndexOf("<Font><") + 7, fText.IndexOf("/>") - fText.IndexOf("<Font><") - 7);
+                    // Removing "<" + mStr + "/>" strips the font marker found above, so only the
+                    // heading text is passed to AddCenteredSection.
+                    fText = fText.ToString().Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + mStr + "/>", "");
+                    AddCenteredSection(fText, w * paddingUnit, reSet.TextFamily04, cm_w, i_w, w, h);
+                }
+                else
+                {
+                    if (fText.Length == 0)
+                    {
+                        EmptyLineCount++;
+                    }
+                    // One source line may need several passes. Each pass puts as much as fits into
+                    // predictionBlock, and the rest carries over to a new page.
+                    do
+                    {
+                        g = "";
+                        if (fText.Length > 0)
+                        {
+                            // AppendFittedLine can change OverflowState through ref. The trailing
+                            // CRLF is added so the line is measured as a whole paragraph.
+                            AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep.Length);
+                        }
+                        // FillTextBlock returns n, the number of characters it placed.
+                        // Substring(n) keeps the unplaced tail, and n equal to the length leaves
+                        // an empty string.
+                        n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        fText = fText.Substring(n);
+                        // The loop stops once the line is fully placed, unless OverflowState is
+                        // 100 and more lines follow. In that case the page is finished before the
+                        // next line, even though this line fit.
+                        if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep.Length - 1))))
+                        {
+                            break;
+                        }
+                        // Starts a fresh page for the text that did not fit. The zero heights
+                        // passed here differ from the values given to SetupColumnLayout.
+                        FinishPageAndStart(cm_w, 0, i_w, 0, w, h);
+                    }
+                    while (fText.Length > 0);
+                }
+            }
+
+            // Reading 7 is appended to the same predictionBlock with no heading handling. Any
+            // "<Bold>" markup in it would be printed as plain text.
+            p.GetReading((short)7, (byte)1, ChartType);
+
+            if (GlobalFunction.gPredictionText.EndsWith("\r\n"))
+            {
+                GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
+            }
+            string str2 = GlobalFunction.gPredictionText;
+            string[] LineSep2 = str2.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            for (int i = 0; i < LineSep2.Length; i++)
+            {
+                fText = LineSep2[i];
+                if ((OverflowState == 0) && (LineSep2[i] == ""))
+                {
+                    continue;
+                }
+                if (fText.Length == 0)
+                {
+                    EmptyLineCount++;
+                }
+                do
+                {
+                    g = "";
+                    if (fText.Length > 0)
+                    {
+                        AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep2.Length);
+                    }
+                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    fText = fText.Substring(n);
+                    if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep2.Length - 1))))
+                    {
+                        break;
+                    }
+                    FinishPageAndStart(cm_w, 0, i_w, 0, w, h);
+                }
+                while (fText.Length > 0);
+            }
+            // The finished block is nested predictionBlock → sectionStack → contentPanel → Page.
+            // This is done once, after all text, so everything added above reaches the page.
+            this.sectionStack.Children.Add(predictionBlock);
+            this.contentPanel.Children.Add(this.sectionStack);
+            this.Page.Children.Add(this.contentPanel);
+        }
+        
+        /// <summary>
+        /// Prints the serpent-yoga reading: heading text from variant 3, then body text from
+        /// variant 0. Bold lines in the body become heading blocks in the prediction font.
+        /// </summary>
+        private void PrintKaalSarpReading(double cm_w, double cm_h, double i_w, double i_h, double w, double h)
+        {
+            // The key is recorded before the edited-text check, so it counts as rendered even when
+            // edited text replaces the generated reading.
+            if (!renderedKeys.Contains(currentKey))
+            {
+                renderedKeys.Add(currentKey);
+            }
+            // When edited prediction text exists, it is printed instead and no generated reading
+            // is fetched.
+            if (TryPrintEditedPrediction(cm_w, cm_h, i_w, i_h, w, h))
+            {
+                return;
+            }
+
+            string strtPred = "";
+            SetupColumnLayout(cm_w, cm_h, i_w, i_h, w, h);
+            int n = 0;
+            Prediction p = new Prediction();
+            p.GetReadingKaalSarp(ChartType, false, (byte)3);
+
+            while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
+            {
+                GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
+            }
+
+            ResetMeasure();
+
+            TextBlock blockText = new TextBlock();
+            string str = "";
+            string fText = "";
+            sectionStack = new StackPanel();
+            predictionBlock = new TextBlock();
+            predictionBlock.Width = contentPanel.Width;
+            predictionBlock.TextWrapping = TextWrapping.Wrap;
+            predictionBlock.TextAlignment = TextAlignment.Justify;
+            predictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
+
+            ThemePalette reSet;
+            reSet = GlobalState.LoadFontSchemeWithCount();
+            if (GlobalFunction.PredictionFontFamily == 1)
+            {
+                PredictionFont = reSet.TextFamily11;
+            }
+            else if (GlobalFunction.PredictionFontFamily == 2)
+            {
+                PredictionFont = reSet.TextFamily16;
+            }
+            // An empty heading text adds neither a heading nor the spacer after it.
+            if (GlobalFunction.gPredictionText != "")
+            {
+                AddHeading(GlobalFunction.gPredictionText, w * paddingUnit, cm_w, i_w, w, h);
+                EmptyLineCount++;
+                str = "";
+                // The spacer is an empty TextBlock at font size 6 with half the normal line
+                // height, giving a small gap under the heading. It is counted in EmptyLineCount
+                // like a blank line.
+                blockText = new TextBlock();
+                blockText.FontSize = (6) * FontScale;
+                blockText.Text = str;
+                blockText.LineHeight = LineSpacing * FontScale / 2;
+
+                blockText.Width = contentPanel.Width;
+                predictionBlock.Inlines.Add(blockText);
+            }
+
+            p.GetReadingKaalSarp(ChartType, false, 0);
+            while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
+            {
+                GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
+            }
+
+            string str2 = GlobalFunction.gPredictionText;
+            string[] LineSep2;
+            LineSep2 = str2.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            for (int i = 0; i < LineSep2.Length; i++)
+            {
+                fText = LineSep2[i];
+                if ((OverflowState == 0) && (LineSep2[i] == ""))
+                {
+                    continue;
+                }
+                if (LineSep2[i].Contains("<Bold>"))
+                {
+                    fText = LineSep2[i].Replace("<Bold>", "");
+                    // Same marker parsing as the main reading: the line must contain "<Font><" and
+                    // a later "/>", otherwise Substring throws.
+                    strtPred = fText.Substring(fText.IndexOf("<Font><") + 7, fText.IndexOf("/>") - fText.IndexOf("<Font><") - 7);
+                    fText = fText.ToString().Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + strtPred + "/>", "");
+                    AddHeadingBlock(fText, w * paddingUnit, PredictionFont, cm_w, i_w, w, h);
+                }
+                else
+                {
+                    if (fText.Length == 0)
+                    {
+                        EmptyLineCount++;
+                    }
+                    do
+                    {
+                        str = "";
+                        if (fText.Length > 0)
+                        {
+                            AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out str, ref OverflowState, LineSep2.Length);
+                        }
+                        n = TextLayout.FillTextBlock(str, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        fText = fText.Substring(n);
+                        if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep2.Length - 1))))
+                        {
+                            break;
+                        }
+                        FinishPageAndStart(cm_w, 0, i_w, 0, w, h);
+
+                        // After the page break PredictionFont is set again from reSet, so the rest
+                        // of the text keeps the chosen family.
+                        if (GlobalFunction.PredictionFontFamily == 1)
+                        {
+                            PredictionFont = reSet.TextFamily11;
+                        }
+                        else if (GlobalFunction.PredictionFontFamily == 2)
+                        {
+                            PredictionFont = reSet.TextFamily16;
+
+                        }
+                    }
+                    while (fText.Length > 0);
+
+
+                }
+            }
+
+            this.sectionStack.Children.Add(this.predictionBlock);
+            this.contentPanel.Children.Add(this.sectionStack);
+            this.Page.Children.Add(this.contentPanel);
+        }
+        
+        /// <summary>
+        /// Replaces the transit placeholders in GlobalFunction.gPredictionText with planet, house,
+        /// sign and date text, then writes the result back to the same global.
+        /// </summary>
+        private void FillPlaceholders()
+        {
+            Prediction p = new Prediction();
+            int[] PlanetPos = null;
+            int[] PlanetPosM = null;
+            int[] PlanetPosS = null;
+            int[] RasiPosS = null;
+            string[] DateStr = null;
+            // The arrays are filled by reference. Only indexes 1 to 3 are read below, matching the
+            // suffixes 1 to 3 of the placeholders.
+            p.GetRecForTransitReadingDasa(StartYear, ref RasiPosS, ref PlanetPos, ref DateStr, ref PlanetPosM, ref PlanetPosS);
+            string temp = GlobalFunction.gPredictionText;
+            akum = GlobalState.GetCurrentResourceManager();
+            // PlanetNames, HouseNames2 and akpr are read after this call. The language is switched
+            // back with SelectResourceByLanguage at the end.
+            LoadResourceStrings();
+            if (temp.Contains("<PlanetM1>"))
+            {
+                temp = temp.Replace("<PlanetM1>", PlanetNames[PlanetPos[1]]);
+            }
+            if (temp.Contains("<PlanetM2>"))
+            {
+                temp = temp.Replace("<PlanetM2>", PlanetNames[PlanetPos[2]]);
+            }
+            if (temp.Contains("<PlanetM3>"))
+            {
+                temp = temp.Replace("<PlanetM3>", PlanetNames[PlanetPos[3]]);
+            }
+            if (temp.Contains("<PlanetS1>"))
+            {
+                // S planet names come from RasiPosS, not PlanetPosS. PlanetPosS supplies only the
+                // S house positions.
+                temp = temp.Replace("<PlanetS1>", PlanetNames[RasiPosS[1]]);
+            }
+            if (temp.Contains("<PlanetS2>"))
+            {
+                temp = temp.Replace("<PlanetS2>", PlanetNames[RasiPosS[2]]);
+            }
+            if (temp.Contains("<PlanetS3>"))
+            {
+                temp = temp.Replace("<PlanetS3>", PlanetNames[RasiPosS[3]]);
+            }
+            if (temp.Contains("<PositionM1>"))
+            {
+                // House positions are 1-based while HouseNames2 is 0-based, so position 1 maps to
+                // HouseNames2[0].
+                temp = temp.Replace("<PositionM1>", HouseNames2[PlanetPosM[1] - 1]);
+            }
+            if (temp.Contains("<PositionM2>"))
+            {
+                temp = temp.Replace("<PositionM2>", HouseNames2[PlanetPosM[2] - 1]);
+            }
+            if (temp.Contains("<PositionM3>"))
+            {
+                temp = temp.Replace("<PositionM3>", HouseNames2[PlanetPosM[3] - 1]);
+            }
+            if (temp.Contains("<PositionS1>"))
+            {
+                temp = temp.Replace("<PositionS1>", HouseNames2[PlanetPosS[1] - 1]);
+            }
+            if (temp.Contains("<PositionS2>"))
+            {
+                temp = temp.Replace("<PositionS2>", HouseNames2[PlanetPosS[2] - 1]);
+            }
+            if (temp.Contains("<PositionS3>"))
+            {
+                temp = temp.Replace("<PositionS3>", HouseNames2[PlanetPosS[3] - 1]);
+            }
+            if (temp.Contains("<RasiM1>"))
+            {
+                // The sign is looked up through ActiveSet.Rasi for that planet. Signs are 1-based,
+                // so sign 1 maps to akpr[0].
+                temp = temp.Replace("<RasiM1>", akpr[GlobalFunction.ActiveSet.Rasi[PlanetPos[1]] - 1]);
+            }
+            if (temp.Contains("<RasiM2>"))
+            {
+                temp = temp.Replace("<RasiM2>", akpr[GlobalFunction.ActiveSet.Rasi[PlanetPos[2]] - 1]);
+            }
+            if (temp.Contains("<RasiM3>"))
+            {
+                temp = temp.Replace("<RasiM3>", akpr[GlobalFunction.ActiveSet.Rasi[PlanetPos[3]] - 1]);
+            }
+            if (temp.Contains("<RasiS1>"))
+            {
+                temp = temp.Replace("<RasiS1>", akpr[GlobalFunction.ActiveSet.Rasi[RasiPosS[1]] - 1]);
+            }
+            if (temp.Contains("<RasiS2>"))
+            {
+                temp = temp.Replace("<RasiS2>", akpr[GlobalFunction.ActiveSet.Rasi[RasiPosS[2]] - 1]);
+            }
+            if (temp.Contains("<RasiS3>"))
+            {
+                temp = temp.Replace("<RasiS3>", akpr[GlobalFunction.ActiveSet.Rasi[RasiPosS[3]] - 1]);
+            }
+            if (temp.Contains("<Date1>"))
+            {
+                // Dates are converted by AppendText for the chart type, then every "/" is replaced
+                // with DateSeparator.
+                temp = temp.Replace("<Date1>", GlobalState.AppendText(DateStr[1], ChartType).Replace("/", DateSeparator));
+            }
+            if (temp.Contains("<Date2>"))
+            {
+                temp = temp.Replace("<Date2>", GlobalState.AppendText(DateStr[2], ChartType).Replace("/", DateSeparator));
+            }
+            if (temp.Contains("<Date3>"))
+            {
+                temp = temp.Replace("<Date3>", GlobalState.AppendText(DateStr[3], ChartType).Replace("/", DateSeparator));
+            }
+
+            GlobalFunction.gPredictionText = temp;
+            SelectResourceByLanguage();
+        }
+
+        /// <summary>
+        /// Prints the transit heading as two runs: the "Gochar" table title and " - " followed by
+        /// StartYear, each in its own font and size.
+        /// </summary>
+        private void PrintTableHeader(double cm_w, double cm_h, double i_w, double i_h, double w, double h)
+        {
+            string predText = GlobalFunction.GetTable_Header("Gochar", ChartType, (byte)0);
+            ThemePalette reSet;
+            reSet = GlobalState.LoadFontSchemeWithCount();
+            System.Windows.Media.FontFamily _hedFontFamily = new System.Windows.Media.FontFamily();
+
+            if (GlobalFunction.PredictionFontFamily == 1)
+            {
+                _hedFontFamily = reSet.TextFamily09;
+            }
+            else if (GlobalFunction.PredictionFontFamily == 2)
+            {
+                _hedFontFamily = reSet.TextFamily16;
+
+            }
+            string[] predhead = new string[2];
+            predhead[0] = predText;
+            predhead[1] = " - " + StartYear.ToString();
+
+            System.Windows.Media.FontFamily[] _hedFontArray = new System.Windows.Media.FontFamily[2];
+            _hedFontArray[0] = _hedFontFamily;
+
+
+            _hedFontArray[1] = reSet.TextFamily25;
+
+            int[] fontSize = new int[2];
+            fontSize[0] = akuf;
+            // For ChartType 0 the year run uses the same size as the title. For any other chart
+            // type it is 3 points smaller.
+            if (ChartType == 0)
+            {
+                fontSize[1] = akuf;
+            }
+            else
+            {
+                fontSize[1] = akuf - 3;
+            }
+            AddStyledRuns(predhead, _hedFontArray, fontSize, cm_w, cm_h, i_w, i_h, w, h);
+        }
+        
+        /// <summary>
+        /// Prints seven transit readings for StartYear (variants 0 to 6) into one predictionBlock,
+        /// with a spacer after each one except the last.
+        /// </summary>
+        private void PrintGocharReadings(double cm_w, double cm_h, double i_w, double i_h, double w, double h)
+        {
+            if (!renderedKeys.Contains(currentKey))
+            {
+                renderedKeys.Add(currentKey);
+            }
+            // Edited text replaces the whole seven-part transit output.
+            if (TryPrintEditedPrediction(cm_w, cm_h, i_w, i_h, w, h))
+            {
+                return;
+            }
+
+            Prediction p = new Prediction();
+            SetupColumnLayout(cm_w, cm_h, i_w, i_h, w, h);
+            int n = 0;
+            p.GetGocharReading(StartYear, (byte)0, ChartType);
+            string fText;
+
+            while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
+            {
+                GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
+            }
+
+            ResetMeasure();
+            ThemePalette reSet;
+            reSet = GlobalState.LoadFontSchemeWithCount();
+
+            if (GlobalFunction.PredictionFontFamily == 1)
+            {
+                PredictionFont = reSet.TextFamily11;
+            }
+            else if (GlobalFunction.PredictionFontFamily == 2)
+            {
+                PredictionFont = reSet.TextFamily16;
+            }
+            string g = "";
+
+            TextBlock blockText = new TextBlock();
+
+            sectionStack = new StackPanel();
+            predictionBlock = new TextBlock();
+
+            predictionBlock.Width = contentPanel.Width;
+
+            predictionBlock.TextWrapping = TextWrapping.Wrap;
+            predictionBlock.TextAlignment = TextAlignment.Justify;
+            predictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
+
+
+            string clr = GlobalFunction.gPredictionText;
+            string[] LineSep13 = clr.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+
+            for (int i = 0; i < LineSep13.Length; i++)
+            {
+                fText = LineSep13[i];
+
+
+                // Unlike the other readings, transit readings have no bold heading handling. Every
+                // line is laid out as body text.
+                if ((OverflowState == 0) && (fText == ""))
+                {
+                    continue;
+                }
+                if (fText.Length == 0)
+                {
+                    EmptyLineCount++;
+                }
+                do
+                {
+
+
+                    g = "";
+                    if (fText.Length > 0)
+                    {
+                        AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep13.Length);
+                    }
+                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    fText = fText.Substring(n);
+                    if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep13.Length - 1))))
+                    {
+                        break;
+                    }
+                    FinishPageAndStart(cm_w, 0, i_w, 0, w, h);
+
+                    if (GlobalFunction.PredictionFontFamily == 1)
+                    {
+                        PredictionFont = reSet.TextFamily11;
+                    }
+                    else if (GlobalFunction.PredictionFontFamily == 2)
+                    {
+                        PredictionFont = reSet.TextFamily16;
+                    }
+                }
+                while (fText.Length > 0);
+
+
+            }
+            // Spacer between reading 0 and reading 1, built the same way as the one under the
+            // serpent-yoga heading.
+            EmptyLineCount++;
+            g = "";
+            blockText = new TextBlock();
+            blockText.FontSize = (6) * FontScale;
+            blockText.Text = g;
+            blockText.LineHeight = LineSpacing * FontScale / 2;
+
+            blockText.Width = contentPanel.Width;
+            predictionBlock.Inlines.Add(blockText);
+
+            p.GetGocharReading(StartYear, (byte)1, ChartType);
+            // The font scheme is reloaded and PredictionFont picked again before each new reading.
+            reSet = GlobalState.LoadFontSchemeWithCount();
+
+            if (GlobalFunction.PredictionFontFamily == 1)
+            {
+                PredictionFont = reSet.TextFamily11;
+            }
+            else if (GlobalFunction.PredictionFontFamily == 2)
+            {
+                PredictionFont = reSet.TextFamily16;
+            }
+
+            while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
+            {
+                GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
+            }
+            string str = GlobalFunction.gPredictionText;
+            string[] LineSep = str.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+
+            for (int i = 0; i < LineSep.Length; i++)
+            {
+                fText = LineSep[i];
+                if ((OverflowState == 0) && (LineSep[i] == ""))
+                {
+                    continue;
+                }
+                if (fText.Length == 0)
+                {
+                    EmptyLineCount++;
+                }
+                do
+                {
+                    g = "";
+                    if (fText.Length > 0)
+                    {
+                        AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep.Length);
+                    }
+                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    fText = fText.Substring(n);
+                    if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep.Length - 1))))
+                    {
+                        break;
+                    }
+                    FinishPageAndStart(cm_w, 0, i_w, 0, w, h);
+
+                    if (GlobalFunction.PredictionFontFamily == 1)
+                    {
+                        PredictionFont = reSet.TextFamily11;
+                    }
+                    else if (GlobalFunction.PredictionFontFamily == 2)
+                    {
+                        PredictionFont = reSet.TextFamily16;
+                    }
+                }
+                while (fText.Length > 0);
+            }
+
+            EmptyLineCount++;
+            g = "";
+            blockText = new TextBlock();
+            blockText.FontSize = (6) * FontScale;
+            blockText.Text = g;
+            blockText.LineHeight = LineSpacing * FontScale / 2;
+
+            blockText.Width = contentPanel.Width;
+            predictionBlock.Inlines.Add(blockText);
+
+            p.GetGocharReading(StartYear, (byte)2, ChartType);
+            reSet = GlobalState.LoadFontSchemeWithCount();
+            if (GlobalFunction.PredictionFontFamily == 1)
+            {
+                PredictionFont = reSet.TextFamily11;
+            }
+            else if (GlobalFunction.PredictionFontFamily == 2)
+            {
+                PredictionFont = reSet.TextFamily16;
+            }
+            while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
+            {
+                GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
+            }
+            string str3 = GlobalFunction.gPredictionText;
+            string[] LineSep2 = str3.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+
+            for (int i = 0; i < LineSep2.Length; i++)
+            {
+                fText = LineSep2[i];
+                if ((OverflowState == 0) && (LineSep2[i] == ""))
+                {
+                    continue;
+                }
+                if (fText.Length == 0)
+                {
+                    EmptyLineCount++;
+                }
+                do
+                {
+                    g = "";
+                    if (fText.Length > 0)
+                    {
+                        AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep2.Length);
+                    }
+                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    fText = fText.Substring(n);
+                    if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep2.Length - 1))))
+                    {
+                        break;
+                    }
+                    FinishPageAndStart(cm_w, 0, i_w, 0, w, h);
+
+                    if (GlobalFunction.PredictionFontFamily == 1)
+                    {
+                        PredictionFont = reSet.TextFamily11;
+                    }
+                    else if (GlobalFunction.PredictionFontFamily == 2)
+                    {
+                        PredictionFont = reSet.TextFamily16;
+                    }
+                }
+                while (fText.Length > 0);
+
+
+            }
+
+            EmptyLineCount++;
+            g = "";
+            blockText = new TextBlock();
+            blockText.FontSize = (6) * FontScale;
+            blockText.Text = g;
+            blockText.LineHeight = LineSpacing * FontScale / 2;
+
+            blockText.Width = contentPanel.Width;
+            predictionBlock.Inlines.Add(blockText);
+            p.GetGocharReading(StartYear, (byte)(3), ChartType);
+            reSet = GlobalState.LoadFontSchemeWithCount();
+            if (GlobalFunction.PredictionFontFamily == 1)
+            {
+                PredictionFont = reSet.TextFamily11;
+            }
+            else if (GlobalFunction.PredictionFontFamily == 2)
+            {
+                PredictionFont = reSet.TextFamily16;
+            }
+
+            // Only reading 3 carries placeholders. FillPlaceholders must run after
+            // GetGocharReading(3) has set the text and before it is trimmed and split.
+            FillPlaceholders();
+
+            while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
+            {
+                GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
+            }
+
+
+            string str4 = GlobalFunction.gPredictionText;
+            string[] LineSep3 = str4.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+
+            for (int i = 0; i < LineSep3.Length; i++)
+            {
+                fText = LineSep3[i];
+                if ((OverflowState == 0) && (LineSep3[i] == ""))
+                {
+                    continue;
+                }
+                if (fText.Length == 0)
+                {
+                    EmptyLineCount++;
+                }
+                do
+                {
+                    g = "";
+                    if (fText.Length > 0)
+                    {
+                        AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep3.Length);
+                    }
+                    n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                    fText = fText.Substring(n);
+                    if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep3.Length - 1))))
+                    {
+                        break;
+                    }
+                    FinishPageAndStart(cm_w, 0, i_w, 0, w, h);
+
+                    if (GlobalFunction.PredictionFontFamily == 1)
+                    {
+                        PredictionFont = reSet.TextFamily11;
+                    }
+                    else if (GlobalFunction.PredictionFontFamily == 2)
+                    {
+                        PredictionFont = reSet.TextFamily16;
+                    }
+                }
+                while (fText.Length > 0);
+            }
+
+            EmptyLineCount++;
+            g = "";
+            blockText = new TextBlock();
+            blockText.FontSize = (6) * FontScale;
+            blockText.Text = g;
+            blockText.LineHeight = LineSpacing * FontScale / 2;
+
+            blockText.Width = contentPanel.Width;
+            predictionBlock.Inlines.Add(blockText);
+
+            // Readings 4, 5 and 6 share this loop. m runs from 0 to 2, giving variant 4 + m.
+            for (byte m = 0; m < 3; m++)
+            {
+                p.GetGocharReading(StartYear, (byte)(4 + m), ChartType);
+                reSet = GlobalState.LoadFontSchemeWithCount();
+                if (GlobalFunction.PredictionFontFamily == 1)
+                {
+                    PredictionFont = reSet.TextFamily11;
+                }
+                else if (GlobalFunction.PredictionFontFamily == 2)
+                {
+                    PredictionFont = reSet.TextFamily16;
+                }
+                while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
+                {
+                    GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
+                }
+
+
+                string str5 = GlobalFunction.gPredictionText;
+                string[] LineSep4 = str5.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+
+                for (int i = 0; i < LineSep4.Length; i++)
+                {
+                    fText = LineSep4[i];
+                    if ((OverflowState == 0) && (LineSep4[i] == ""))
+                    {
+                        continue;
+                    }
+                    if (fText.Length == 0)
+                    {
+                        EmptyLineCount++;
+                    }
+                    do
+                    {
+                        g = "";
+                        if (fText.Length > 0)
+                        {
+                            AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep4.Length);
+                        }
+                        n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
+                        fText = fText.Substring(n);
+                        if (fText.Length <= 0 && (((OverflowState != 100) || (i >= LineSep4.Length - 1))))
+                        {
+                            break;
+                        }
+                        FinishPageAndStart(cm_w, 0, i_w, 0, w, h);
+
+                        if (GlobalFunction.PredictionFontFamily == 1)
+                        {
+                            PredictionFont = reSet.TextFamily11;
+                        }
+                        else if (GlobalFunction.PredictionFontFamily == 2)
+                        {
+                            PredictionFont = reSet.TextFamily16;
+                        }
+                    }
+                    while (fText.Length > 0);
+                }
+
+                // A spacer follows readings 4 and 5 but not 6, so no gap is left after the last
+                // transit reading.
+                if (m < 2)
+                {
+                    EmptyLineCount++;
+                    g = "";
+                    blockText = new TextBlock();
+                    blockText.FontSize = 6 * FontScale;
+                    blockText.Text = g;
+                    blockText.LineHeight = LineSpacing * FontScale / 2;
+
+                    blockText.Width = contentPanel.Width;
+                    predictionBlock.Inlines.Add(blockText);
+                }
+
+            }
+
+            this.sectionStack.Children.Add(this.predictionBlock);
+            this.contentPanel.Children.Add(this.sectionStack);
+            this.Page.Children.Add(this.contentPanel);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,879 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Data;
+using System.Drawing;
+using System.Printing;
+using System.Linq;
+using System.Windows.Documents;
+using System.Windows.Media;
+using System.Windows.Controls.Primitives;
+using System.Windows.Threading;
+using Microsoft.Win32;
+using DallaRa;
+
+namespace Horoscope
+{
+    public sealed partial class LeoPrinting : UserControl
+    {
+        #region " --- Set Page --- "
+
+        private void BuildMuhurtaLayout(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
+        {
+            double leftMargin = left;
+            double rightMargin = right;
+            double bottomMargin = bottom;
+            int y;
+            // When disabled, nothing is built and no page is started.
+            if (IsDisabled == true)
+            {
+                return;
+            }
+            StartPage();
+            BaseOffset = 0;
+            ApplyPageSize(pageWidth, pageHeight);
+            double ai = ScaleLeftMargin(leftMargin);
+            double al = ScaleTopMargin(top);
+            // Fonts scale by the smaller of the two factors so text fits the tighter direction.
+            // Example: ColumnScale 1.2 and RowScale 0.9 give 0.9, and (10 + 1 + 0) × 0.9 = 9.9
+            // truncates to 9 through the int cast.
+            double ax = ColumnScale; if (ColumnScale > RowScale) { ax = RowScale; }
+            // Chart types 0 and 11 use sizes one below the base sizes; all other chart types use
+            // larger ones.
+            if (ChartType != 0 && ChartType != 11)
+            {
+                SmallFontSize2 = (int)((BaseSize + 1 + Padding) * ax);
+                TitleFontSize = (int)((TitleBaseSize + 2 + Padding) * ax);
+                TitleFontSize2 = (int)((BaseSize + 2 + Padding) * ax);
+                CellFontSize = (int)((ValueBaseSize + Padding) * ax);
+            }
+            else
+            {
+                SmallFontSize2 = (int)((BaseSize - 1 + Padding) * ax);
+                TitleFontSize = (int)((TitleBaseSize - 1 + Padding) * ax);
+                TitleFontSize2 = (int)((BaseSize - 1 + Padding) * ax);
+                CellFontSize = (int)((ValueBaseSize - 1 + Padding) * ax);
+            }
+            Grid mg = new Grid();
+            mg.Width = pageWidth * WidthScale; mg.Height = pageHeight * HeightScale;
+
+            // Six columns of 107, 107, 107, 107, 106 and 106 units, 640 in total before
+            // ColumnScale. The sub-grids below split each one into 30 units for the date and the
+            // rest for the time. Column and sub-grid widths must change together.
+            ColumnDefinition cd = new ColumnDefinition();
+            cd.Width = new GridLength(107 * ColumnScale);
+            mg.ColumnDefinitions.Add(cd);
+
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(107 * ColumnScale);
+            mg.ColumnDefinitions.Add(cd);
+
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(107 * ColumnScale);
+            mg.ColumnDefinitions.Add(cd);
+
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(107 * ColumnScale);
+            mg.ColumnDefinitions.Add(cd);
+
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(106 * ColumnScale);
+            mg.ColumnDefinitions.Add(cd);
+
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(106 * ColumnScale);
+            mg.ColumnDefinitions.Add(cd);
+
+            TextBlock tx;
+            int rr = -1;
+
+            #region " --- Header First Row --- "
+            mg.RowDefinitions.Add(new RowDefinition());
+            rr++;
+            mg.RowDefinitions[0].Height = new GridLength(18 * RowScale);
+            StackPanel st = new StackPanel();
+            st.Orientation = Orientation.Vertical;
+            st.HorizontalAlignment = HorizontalAlignment.Center;
+
+            Grid ck = new Grid();
+            ck.RowDefinitions.Add(new RowDefinition());
+            ck.ColumnDefinitions.Add(new ColumnDefinition());
+            Viewbox mbox = new Viewbox();
+
+            ck.Margin = new Thickness(ai, al, rightMargin, bottomMargin);
+            ck.Width = pageWidth * WidthScale;
+            ck.Height = pageHeight * HeightScale;
+            ck.HorizontalAlignment = HorizontalAlignment.Stretch;
+
+            Grid.SetRow(mbox, 0);
+            Grid.SetColumn(mbox, 0);
+            mbox.HorizontalAlignment = HorizontalAlignment.Left;
+            mbox.Stretch = System.Windows.Media.Stretch.Uniform;
+
+            #endregion
+
+            DataTable atn = new DataTable();
+
+            DataColumnCollection fj = atn.Columns; fj.AddRange(new DataColumn[] { new DataColumn("SrNo", typeof(int)), new DataColumn("MuhurtaType", typeof(int)), new DataColumn("MonthNo", typeof(int)), new DataColumn("Date", typeof(string)), new DataColumn("Time", typeof(string)) });
+
+            DataRow dr; bool flag = false; string fa = ""; string fb = ""; int ay = 0; int az = 0; string fc = ""; DateTime fd; DateTime fe; DtType ff; DtType fi; string fk;
+            int fr, fs; byte fu, fv, fw, fx; string[] frs, fsr; string fsy, fst; DataTable ftt1; int ll;
+
+            // The search always covers the whole of StartYear, 1 January to 31 December, passed on
+            // as "start,end".
+            fd = new DateTime((int)StartYear, 1, 1);
+            fe = new DateTime((int)StartYear, 12, 31);
+            ff = new DtType(); fi = new DtType();
+            fk = "";
+            ff.Day = fd.Day; ff.Month = fd.Month; ff.Year = fd.Year;
+            fi.Day = fe.Day; fi.Month = fe.Month; fi.Year = fe.Year;
+            fk = ff.DateToStr() + "," + fi.DateToStr();
+            fr = 7;
+            fs = 0;
+            fx = 0;
+            fu = 0;
+            fv = 0;
+            fw = 0;
+            frs = new string[26] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
+            fsr = new string[26] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8", "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
+            fsy = GlobalFunction.MaleSet.Latitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Longitude.LatLongToStrMuhurat() + "," + GlobalFunction.MaleSet.Zone.LatLongToStrMuhurat();
+            fst = "Select * from PanchangHouseMuhurat where Year=" + StartYear + " order by SNo";
+            // Fetched once per page. Each date cell then filters it in memory with Select.
+            ftt1 = DBModule.GetDataTable(fst, @"LeoMaster", true);
+            // Each y is one ceremony type. y is stored as MuhurtaType and later selects the
+            // heading ss[y - 1], so the order here fixes the order of sections on the page.
+            // Sub-indices run 14, 2, 3, 4, 5, 7, 6, so types 6 and 7 take sub-indices 7 and 6.
+            for (y = 1; y <= fr; y++)
+            {
+                if (y == 1)
+                {
+                    fu = 20; fv = 14;
+                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                }
+                else if (y == 2)
+                {
+                    fu = 20; fv = 2;
+                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                }
+                else if (y == 3)
+                {
+                    fu = 20; fv = 3;
+                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                }
+                else if (y == 4)
+                {
+                    fu = 20; fv = 4;
+                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                }
+                else if (y == 5)
+                {
+                    fu = 20; fv = 5;
+                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                }
+                else if (y == 6)
+                {
+                    fu = 20; fv = 7;
+                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                }
+                else if (y == 7)
+                {
+                    fu = 20; fv = 6;
+                    fc = @"0," + fu + @"," + fv + @"," + fsy + @",0," + fk + ",";
+                }
+                // Rows[0] is read without a count check. MuhurthaAccess needs a row for category
+                // 20 and every sub-index used here, or the lookup throws.
+                DataTable rgt = DBModule.GetDataTable(@"Select FromTime,ToTime from MuhurthaAccess where CategoryIndex=" + fu + " and SubIndex=" + fv, "LeoMaster", true);
+                // FromTime is matched against fsr and ToTime against frs. The position found in
+                // each table goes into the input string. If no label matches, fw or fx keeps its
+                // value from the previous ceremony type, or 0 for the first.
+                for (ll = 0; ll < fsr.Length; ll++)
+                {
+                    if (rgt.Rows[0]["FromTime"].ToString() == fsr[ll]) { fw = (byte)ll; break; }
+                }
+                for (ll = 0; ll < frs.Length; ll++)
+                {
+                    if (rgt.Rows[0]["ToTime"].ToString() == frs[ll]) { fx = (byte)ll; break; }
+                }
+                fc = fc + fw + @"," + fx + @",-1,-1,0,-1,-1,1,0,0,Ind.##" + GlobalFunction.MaleSet.City + "##S";
+                // The date loop below reads dateTable for this ceremony type, so this call runs
+                // first in each pass.
+                ParseInputSet(fc);
+
+                # region " --- Set Body Info --- "
+                
+                if (dateTable.Rows.Count > 0)
+                {
+                    // Counts ceremony types that returned at least one date; it is added to az
+                    // after the loop.
+                    fs = fs + 1;
+                }
+                for (int i1 = 0; i1 < dateTable.Rows.Count; i1++)
+                {
+                    DtType dt1 = new DtType();
+                    string fone = dateTable.Rows[i1][0].ToString(); dt1.StrToDtType(fone);
+                    bestTimeIndex = 0;
+                    currentRowIndex = i1; timeTable = muhurtaProcess.CallFillTime(currentRowIndex, ref timeBuffer, ref timeIndexes);
+                    recordResult = muhurtaProcess.SetRecForMuArr(2, currentRowIndex, 0);
+                    flag = false; fa = ""; fb = "";
+                    // Only slots whose timeBuffer entry is 0 count toward the window. fa takes the
+                    // start of the first such slot and fb the end of the last, so separate
+                    // qualifying slots merge into one span. Example: if slots 1 and 4 qualify, the
+                    // span runs from the start of slot 1 to the end of slot 4.
+                    for (int i2 = 0; i2 < timeTable.Rows.Count; i2++)
+                    {
+                        string x2 = timeTable.Rows[i2][0].ToString();
+                        if (timeBuffer[i2] == 0)
+                        {
+                            if (flag == false) { fa = x2; flag = true; x2 = timeTable.Rows[i2][1].ToString(); fb = x2; }
+                            else { x2 = timeTable.Rows[i2][1].ToString(); fb = x2; }
+                        }
+                    }
+                    // A date with no qualifying slot is dropped and adds no row or slot.
+                    if (fa != "" && fb != "")
+                    {
+
+                        // ay is not reset between ceremony types, here or in the layout loop. So
+                        // when a type starts in the month where the previous type ended, no month
+                        // heading row is added. Both loops must treat ay the same way or their
+                        // slot counts drift apart.
+                        if (dt1.Month != ay)
+                        {
+                            ay = dt1.Month;
+                            az = az + 1;
+                            dr = atn.NewRow();
+                            // Month heading rows carry an empty Date and Time. The layout loop
+                            // recognises them only by the month change, never by the empty Date.
+                            // If one reached the date branch, Convert.ToInt32 on the empty Date
+                            // would throw.
+                            dr["SrNo"] = az; dr["MuhurtaType"] = y; dr["MonthNo"] = dt1.Month; dr["Date"] = ""; dr["Time"] = "";
+                            atn.Rows.Add(dr);
+                        }
+                        az = az + 1;
+                        dr = atn.NewRow();
+                        // Only the first '/'-separated field of the date is stored. It is later
+                        // parsed with Convert.ToInt32 for the defect lookup, so it has to be
+                        // numeric.
+                        dr["SrNo"] = az; dr["MuhurtaType"] = y; dr["MonthNo"] = dt1.Month; dr["Date"] = dateTable.Rows[i1][0].ToString().Split('/')[0]; dr["Time"] = (fa + "-" + fb);
+                        atn.Rows.Add(dr);
+                    }
+                }
+#endregion
+            }
+            // Each ceremony type that returned any dates also takes one slot for its heading cell,
+            // so the slot total is the rows in atn plus fs. Example: one type with 2 month rows
+            // and 9 date rows gives 11 rows plus 1 heading, so 12 slots. The layout loop places
+            // exactly one slot per atn row and one per type heading. If the two counts differ,
+            // columns overflow or leave gaps.
+            az = az + fs;
+
+            #region " --- Find No of Row --- "
+            // Slots are split across six columns as evenly as possible. Each column gets floor(az
+            // / 6), and the first az mod 6 columns take one more. Example: az = 20 gives xx = 3
+            // with remainder 2, so the columns hold 4, 4, 3, 3, 3, 3. With fewer than six slots
+            // the trailing columns get zero rows.
+            int zz = az; int xx = Convert.ToInt32(Math.Floor((double)zz / 6)); int ba = 0, bb = 0, bc = 0, bd = 0, be = 0, bg = 0;
+            if (zz == xx * 6)
+            {
+                bg = xx; be = xx; bd = xx; bc = xx; bb = xx; ba = xx;
+            }
+            else
+            {
+                bg = xx; be = xx; bd = xx; bc = xx; bb = xx; ba = xx;
+                if (zz - (xx * 6) > 0) { ba = ba + 1; }
+                if (zz - ((xx * 6) + 1) > 0) { bb = bb + 1; }
+                if (zz - ((xx * 6) + 2) > 0) { bc = bc + 1; }
+                if (zz - ((xx * 6) + 3) > 0) { bd = bd + 1; }
+                if (zz - ((xx * 6) + 4) > 0) { be = be + 1; }
+                if (zz - ((xx * 6) + 5) > 0) { bg = bg + 1; }
+            }
+            #endregion
+            #region " --- Header Second Row --- "
+            string gg = ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[0];
+            mg.RowDefinitions.Add(new RowDefinition());
+            rr++;
+            mg.RowDefinitions[1].Height = new GridLength(18 * RowScale);
+            if (ChartType != 0 && ChartType != 11)
+            {
+                tx = new TextBlock();
+                tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                // The title spans rows 0 and 1, so the two fixed header rows act as one band.
+                Grid.SetRow(tx, rr - 1);
+                Grid.SetRowSpan(tx, 2);
+                Grid.SetColumn(tx, 0);
+                Grid.SetColumnSpan(tx, 6);
+                tx.HorizontalAlignment = HorizontalAlignment.Center;
+                tx.VerticalAlignment = VerticalAlignment.Center;
+                Run rg = new Run();
+                rg.FontSize = TitleFontSize;
+                rg.FontFamily = Fonts.LabelFont;
+                rg.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                rg.FontWeight = FontWeights.Bold;
+                rg.Text = gg;
+                tx.Inlines.Add(rg);
+                rg = new Run();
+                rg.FontSize = TitleFontSize-4;
+                rg.FontFamily = Fonts.TextFont;
+                rg.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                rg.Text = " - " + StartDate.Year + ", ";
+                tx.Inlines.Add(rg);
+                // For two city names, a fixed string in the label font at full title size replaces
+                // the name. Any other city prints as plain text at the smaller size.
+                if (GlobalFunction.MaleSet.City == "Delhi")
+                {
+                    rg = new Run();
+                    rg.FontSize = TitleFontSize;
+                    rg.FontFamily = Fonts.LabelFont;
+                    rg.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    rg.Text = "fnYyh";
+                    tx.Inlines.Add(rg);
+                }
+                else if (GlobalFunction.MaleSet.City == "Ujjain")
+                {
+                    rg = new Run();
+                    rg.FontSize = TitleFontSize;
+                    rg.FontFamily = Fonts.LabelFont;
+                    rg.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    rg.Text = "mTtSu";
+                    tx.Inlines.Add(rg);
+                }
+                else
+                {
+                    rg = new Run();
+                    rg.FontSize = TitleFontSize-4;
+                    rg.FontFamily = Fonts.TextFont;
+                    rg.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    rg.Text = GlobalFunction.MaleSet.City;
+                    tx.Inlines.Add(rg);
+                }
+            mg.Children.Add(tx);
+            }
+            else
+            {
+                tx = new TextBlock();
+                tx.FontSize = TitleFontSize;
+                tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                tx.FontFamily = Fonts.TextFont;
+                tx.FontWeight = FontWeights.Bold;
+                Grid.SetRow(tx, rr - 1);
+                Grid.SetRowSpan(tx, 2);
+                Grid.SetColumn(tx, 0);
+                Grid.SetColumnSpan(tx, 6);
+                tx.HorizontalAlignment = HorizontalAlignment.Center;
+                tx.VerticalAlignment = VerticalAlignment.Center;
+                tx.Text = gg + " - " + StartDate.Year + ", " + GlobalFunction.MaleSet.City;
+                mg.Children.Add(tx);
+            }
+            #endregion
+            #region " --- Header Third Row --- "
+
+            mg.RowDefinitions.Add(new RowDefinition());
+            rr++;
+            mg.RowDefinitions[2].Height = new GridLength(16 * RowScale);
+
+            // Each column gets two headings: the date label and the time label.
+            Latitudes = new string[2] { ChartData.SplitResourceText(languageStrings.GetString("PrnPanchRpt4"), ref languageStrings)[0], ChartData.SplitResourceText(languageStrings.GetString("Time"), ref languageStrings)[0] };
+            for (byte tr = 0; tr < 6; tr++)
+            {
+                StackPanel sck = new StackPanel();
+                sck.Orientation = Orientation.Horizontal;
+                sck.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
+                Grid.SetRow(sck, rr);
+                Grid.SetColumn(sck, tr);
+                for (byte ay1 = 0; ay1 < Latitudes.Length; ay1++)
+                {
+                    tx = new TextBlock();
+                    tx.FontSize = TitleFontSize2;
+                    tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    tx.FontFamily = Fonts.LabelFont;
+                    tx.FontWeight = FontWeights.Bold;
+                    tx.Margin = new Thickness(6, 0, 0, 0);
+                    tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
+                    tx.Text = Latitudes[ay1] + "  ";
+                    sck.Children.Add(tx);
+                }
+                mg.Children.Add(sck);
+            }
+
+            #endregion
+
+            // Row 3 holds the six sub-grids. It keeps star height and takes whatever the
+            // fixed-height rows leave.
+            mg.RowDefinitions.Add(new RowDefinition());
+            rr++;
+
+            #region " --- Set 6 Spliting Children --- "
+
+            // Each sub-grid has one row per slot given to its column (ba to bg). The rows keep
+            // star height, so they share the body row evenly.
+            Grid vb = new Grid();
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(30 * ColumnScale);
+            vb.ColumnDefinitions.Add(cd);
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(77 * ColumnScale);
+            vb.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < ba; q++)
+            {
+                vb.RowDefinitions.Add(new RowDefinition());
+            }
+
+            Grid cv = new Grid();
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(30 * ColumnScale);
+            cv.ColumnDefinitions.Add(cd);
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(77 * ColumnScale);
+            cv.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < bb; q++)
+            {
+                cv.RowDefinitions.Add(new RowDefinition());
+            }
+
+            Grid bn = new Grid();
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(30 * ColumnScale);
+            bn.ColumnDefinitions.Add(cd);
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(77 * ColumnScale);
+            bn.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < bc; q++)
+            {
+                bn.RowDefinitions.Add(new RowDefinition());
+            }
+
+            Grid ba1 = new Grid();
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(30 * ColumnScale);
+            ba1.ColumnDefinitions.Add(cd);
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(77 * ColumnScale);
+            ba1.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < bd; q++)
+            {
+                ba1.RowDefinitions.Add(new RowDefinition());
+            }
+
+            Grid nn = new Grid();
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(30 * ColumnScale);
+            nn.ColumnDefinitions.Add(cd);
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(76 * ColumnScale);
+            nn.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < be; q++)
+            {
+                nn.RowDefinitions.Add(new RowDefinition());
+            }
+
+            Grid bb1 = new Grid();
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(30 * ColumnScale);
+            bb1.ColumnDefinitions.Add(cd);
+            cd = new ColumnDefinition();
+            cd.Width = new GridLength(76 * ColumnScale);
+            bb1.ColumnDefinitions.Add(cd);
+            for (int q = 0; q < bg; q++)
+            {
+                bb1.RowDefinitions.Add(new RowDefinition());
+            }
+
+            Grid.SetRow(vb, rr);
+            Grid.SetColumn(vb, 0);
+            Grid.SetRow(cv, rr);
+            Grid.SetColumn(cv, 1);
+
+            Grid.SetRow(bn, rr);
+            Grid.SetColumn(bn, 2);
+            Grid.SetRow(ba1, rr);
+            Grid.SetColumn(ba1, 3);
+
+            Grid.SetRow(nn, rr);
+            Grid.SetColumn(nn, 4);
+            Grid.SetRow(bb1, rr);
+            Grid.SetColumn(bb1, 5);
+            int q1 = 0; int q2 = 0; int q3 = 0;
+            ay = 0;
+            gg = ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[8];
+            // ss[0] comes from part 8 of the resource text and ss[1] to ss[6] from parts 2 to 7,
+            // one heading per ceremony type 1 to 7.
+            string[] ss = new string[7] { gg, ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[2], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[3], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[4], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[5], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[6], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[7] };
+            for (y = 1; y <= fr; y++)
+            {
+                DataRow[] rr1 = atn.Select("MuhurtaType=" + y, "SrNo ASC");
+                for (int y1 = 0; y1 < rr1.Length; y1++)
+                {
+                    // q1 starts at 0 and types start at 1, so the first row of every type places
+                    // its heading cell. That cell spans both sub-columns and uses one slot, which
+                    // is the slot fs reserved.
+                    if (q1 != Convert.ToInt32(rr1[y1]["MuhurtaType"]))
+                    {
+                        q1 = Convert.ToInt32(rr1[y1]["MuhurtaType"]);
+                        Border aa1 = new Border();
+                        aa1.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
+                        aa1.Background = new SolidColorBrush(ChartData.ChartColors.SectionBackColor);
+                        aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                        tx = new TextBlock();
+                        tx.FontSize = SmallFontSize2;
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.SectionTextColor);
+                        tx.FontFamily = Fonts.LabelFont;
+                        tx.FontWeight = FontWeights.Bold;
+                        tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
+                        tx.Text = ss[q1 - 1];
+                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, q3); Grid.SetColumnSpan(aa1, 2);
+                        // q2 is the column being filled (0 to 5) and q3 the row within it. When q3
+                        // reaches that column's row count, the sub-grid is added to mg and filling
+                        // moves to the next column. The last column, bb1, is added once after the
+                        // loop instead, so it appears even when it holds no rows.
+                        if (q2 == 0)
+                        {
+                            vb.Children.Add(aa1); q3 = q3 + 1;
+                            if (q3 >= ba)
+                            { q3 = 0; q2 = q2 + 1; mg.Children.Add(vb); }
+                        }
+                        else if (q2 == 1)
+                        {
+                            cv.Children.Add(aa1); q3 = q3 + 1;
+                            if (q3 >= bb)
+                            { q3 = 0; q2 = q2 + 1; mg.Children.Add(cv); }
+                        }
+                        else if (q2 == 2)
+                        {
+                            bn.Children.Add(aa1); q3 = q3 + 1;
+                            if (q3 >= bc)
+                            { q3 = 0; q2 = q2 + 1; mg.Children.Add(bn); }
+                        }
+                        else if (q2 == 3)
+                        {
+                            ba1.Children.Add(aa1); q3 = q3 + 1;
+                            if (q3 >= bd)
+                            { q3 = 0; q2 = q2 + 1; mg.Children.Add(ba1); }
+                        }
+                        else if (q2 == 4)
+                        {
+                            nn.Children.Add(aa1); q3 = q3 + 1;
+                            if (q3 >= be)
+                            { q3 = 0; q2 = q2 + 1; mg.Children.Add(nn); }
+                        }
+                        else if (q2 == 5)
+                        {
+                            bb1.Children.Add(aa1); q3 = q3 + 1;
+                            if (q3 >= bg)
+                            { q3 = 0; q2 = q2 + 1; }
+                        }
+                    }
+                    // A change of month places a month heading instead of a date. The matching atn
+                    // row has no date to show.
+                    if (ay != Convert.ToInt32(rr1[y1]["MonthNo"]))
+                    {
+                        ay = Convert.ToInt32(rr1[y1]["MonthNo"]);
+                        Border aa1 = new Border();
+                        aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                        tx = new TextBlock();
+                        tx.FontSize = SmallFontSize2;
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        tx.FontFamily = Fonts.LabelFont;
+                        tx.FontWeight = FontWeights.Bold;
+                        tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
+                        tx.Text = MonthNames[ay - 1];
+                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, q3); Grid.SetColumnSpan(aa1, 2);
+                        if (q2 == 0)
+                        {
+                            vb.Children.Add(aa1); q3 = q3 + 1; if (q3 >= ba) { q3 = 0; q2 = q2 + 1; mg.Children.Add(vb); }
+                        }
+                        else if (q2 == 1)
+                        {
+                            cv.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bb) { q3 = 0; q2 = q2 + 1; mg.Children.Add(cv); }
+
+                        }
+                        else if (q2 == 2)
+                        {
+                            bn.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bc) { q3 = 0; q2 = q2 + 1; mg.Children.Add(bn); }
+                        }
+                        else if (q2 == 3)
+                        {
+                            ba1.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bd) { q3 = 0; q2 = q2 + 1; mg.Children.Add(ba1); }
+                        }
+                        else if (q2 == 4)
+                        {
+                            nn.Children.Add(aa1); q3 = q3 + 1; if (q3 >= be) { q3 = 0; q2 = q2 + 1; mg.Children.Add(nn); }
+                        }
+                        else if (q2 == 5)
+                        {
+                            bb1.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bg) { q3 = 0; q2 = q2 + 1; }
+                        }
+                    }
+                    else
+                    {
+                        Border aa1 = new Border();
+                        aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                        tx = new TextBlock();
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tx.Margin = new Thickness(0, 0, 5, 0);
+                        tx.HorizontalAlignment = HorizontalAlignment.Right; tx.VerticalAlignment = VerticalAlignment.Center;
+                        if (y == 3)
+                        {
+                            DataRow[] dr1 = ftt1.Select("Year=" + StartYear);
+                            // Markers only appear when ftt1 has some row for the year; without
+                            // one, no date is marked. Type 3 is checked against MuhuratType 1, and
+                            // a date absent from the table gets "*" in the symbol font.
+                            if (dr1.Length > 0)
+                            {
+                                DataRow[] dr2 = ftt1.Select("MuhuratType=" + (y - 2) + " and Year=" + StartYear + "and Month=" + ay + "and Date=" + Convert.ToInt32(rr1[y1]["Date"]));
+                                if (dr2.Length == 0)
+                                {
+                                    Run rg = new Run();
+                                    rg.Text = "*";
+                                    rg.BaselineAlignment = BaselineAlignment.TextTop;
+                                    rg.FontFamily = Fonts.SymbolFont;
+                                    rg.FontSize = CellFontSize - 3;
+                                    tx.Inlines.Add(rg);
+                                }
+                            }
+                        }
+                        // Types 4 and 5 are checked against MuhuratType 2 and 3, and an absent
+                        // date gets "$" in the text font. Types 1, 2, 6 and 7 never carry a
+                        // marker.
+                        if (y > 3 && y < 6)
+                        {
+                            DataRow[] dr1 = ftt1.Select("Year=" + StartYear);
+                            if (dr1.Length > 0)
+                            {
+                                DataRow[] dr2 = ftt1.Select("MuhuratType=" + (y - 2) + " and Year=" + StartYear + "and Month=" + ay + "and Date=" + Convert.ToInt32(rr1[y1]["Date"]));
+                                if (dr2.Length == 0)
+                                {
+                                    Run rg = new Run();
+                                    rg.Text = "$";
+                                    rg.BaselineAlignment = BaselineAlignment.TextTop;
+                                    rg.FontFamily = Fonts.TextFont;
+                                    rg.FontSize = CellFontSize - 3;
+                                    tx.Inlines.Add(rg);
+                                }
+                            }
+                        }
+                        Run rg1 = new Run();
+                        rg1.Text = rr1[y1]["Date"].ToString();
+                        rg1.FontFamily = Fonts.TextFont;
+                        rg1.FontSize = CellFontSize;
+                        tx.Inlines.Add(rg1);
+                        // q3 is not advanced here. The date and time cells share one row, and only
+                        // the time cell below moves on to the next slot.
+                        aa1.Child = tx; Grid.SetColumn(aa1, 0); Grid.SetRow(aa1, q3);
+                        #region 
+                        if (q2 == 0)
+                        {
+                            vb.Children.Add(aa1);
+
+                        }
+                        else if (q2 == 1)
+                        {
+                            cv.Children.Add(aa1);
+
+                        }
+                        else if (q2 == 2)
+                        {
+                            bn.Children.Add(aa1);
+
+                        }
+                        else if (q2 == 3)
+                        {
+                            ba1.Children.Add(aa1);
+
+                        }
+                        else if (q2 == 4)
+                        {
+                            nn.Children.Add(aa1);
+
+                        }
+                        else if (q2 == 5)
+                        {
+                            bb1.Children.Add(aa1);
+
+                        }
+                        #endregion
+                        aa1 = new Border();
+                        aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
+                        tx = new TextBlock();
+                        tx.FontSize = CellFontSize;
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tx.FontFamily = Fonts.TextFont;
+                        tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
+                        tx.Text = rr1[y1]["Time"].ToString();
+                        aa1.Child = tx; Grid.SetColumn(aa1, 1); Grid.SetRow(aa1, q3);
+                        if (q2 == 0)
+                        {
+                            vb.Children.Add(aa1); q3 = q3 + 1; if (q3 >= ba) { q3 = 0; q2 = q2 + 1; mg.Children.Add(vb); }
+                        }
+                        else if (q2 == 1)
+                        {
+                            cv.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bb) { q3 = 0; q2 = q2 + 1; mg.Children.Add(cv); }
+
+                        }
+                        else if (q2 == 2)
+                        {
+                            bn.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bc) { q3 = 0; q2 = q2 + 1; mg.Children.Add(bn); }
+                        }
+                        else if (q2 == 3)
+                        {
+                            ba1.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bd) { q3 = 0; q2 = q2 + 1; mg.Children.Add(ba1); }
+                        }
+                        else if (q2 == 4)
+                        {
+                            nn.Children.Add(aa1); q3 = q3 + 1; if (q3 >= be) { q3 = 0; q2 = q2 + 1; mg.Children.Add(nn); }
+                        }
+                        else if (q2 == 5)
+                        {
+                            bb1.Children.Add(aa1); q3 = q3 + 1; if (q3 >= bg) { q3 = 0; q2 = q2 + 1; }
+                        }
+                    }
+                }
+            }
+            mg.Children.Add(bb1);
+            #endregion
+            mg.RowDefinitions.Add(new RowDefinition());
+            rr = rr + 1;
+            // rr is 4 here. Rows 0 and 1 hold the title, 2 the column headings, 3 the body and 4
+            // the footnote.
+            mg.RowDefinitions[rr].Height = new GridLength(16 * RowScale);
+            tx = new TextBlock();
+            tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            tx.FontWeight = FontWeights.Bold;
+            tx.Margin = new Thickness(10, 0, 0, 0);
+            Grid.SetRow(tx, rr);
+            Grid.SetColumn(tx, 0);
+            Grid.SetColumnSpan(tx, 6);
+            tx.HorizontalAlignment = HorizontalAlignment.Left; tx.VerticalAlignment = VerticalAlignment.Center;
+            Run r = new Run();
+            r.FontFamily = Fonts.SymbolFont;
+            r.FontSize = CellFontSize - 3;
+            r.BaselineAlignment = BaselineAlignment.TextTop;
+            r.Text = "*";
+            tx.Inlines.Add(r);
+            // ChartType 0 prints the footnote names as plain text; other chart types use fixed
+            // strings in the label font. The spaced "$" run keeps both notes on one line.
+            if (ChartType == 0) { gg = "VrishVastu Dosh"; } else { gg = "o`\"kokLrq n¨\"k"; }
+            r = new Run();
+            r.FontFamily = Fonts.LabelFont;
+            r.FontSize = SmallFontSize2;
+            r.Text = gg;
+            tx.Inlines.Add(r);
+            r = new Run();
+            r.FontFamily = Fonts.TextFont;
+            r.FontSize = CellFontSize - 3;
+            r.BaselineAlignment = BaselineAlignment.TextTop;
+            r.Text = "       $";
+            tx.Inlines.Add(r);
+            if (ChartType == 0) { gg = "Kalash Dosh"; } else { gg = "dy'k n¨\"k"; }
+            r = new Run();
+            r.FontFamily = Fonts.LabelFont;
+            r.FontSize = SmallFontSize2;
+            r.Text = gg;
+            tx.Inlines.Add(r);
+            mg.Children.Add(tx);
+            Border mbx = new Border();
+            mbx = new Border();
+            mbx.BorderThickness = new Thickness(0, 0, 0, 1);
+            mbx.CornerRadius = new CornerRadius(BorderCornerRadius);
+            mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+            mbx.HorizontalAlignment = HorizontalAlignment.Stretch;
+            mbx.VerticalAlignment = VerticalAlignment.Top;
+            // Rules at the top and bottom of row 2 frame the column headings. The third rule marks
+            // the bottom of the body row.
+            Grid.SetRow(mbx, 2);
+            Grid.SetColumn(mbx, 0);
+            Grid.SetColumnSpan(mbx, 6);
+            mg.Children.Add(mbx);
+
+            mbx = new Border();
+            mbx.BorderThickness = new Thickness(0, 0, 0, 1);
+            mbx.CornerRadius = new CornerRadius(BorderCornerRadius);
+            mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+            mbx.HorizontalAlignment = HorizontalAlignment.Stretch;
+            mbx.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(mbx, 2);
+            Grid.SetColumn(mbx, 0);
+            Grid.SetColumnSpan(mbx, 6);
+            mg.Children.Add(mbx);
+
+            mbx = new Border();
+            mbx.BorderThickness = new Thickness(0, 0, 0, 1);
+            mbx.CornerRadius = new CornerRadius(BorderCornerRadius);
+            mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+            mbx.HorizontalAlignment = HorizontalAlignment.Stretch;
+            mbx.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(mbx, rr - 1);
+            Grid.SetColumn(mbx, 0);
+            Grid.SetColumnSpan(mbx, 6);
+            mg.Children.Add(mbx);
+            // Vertical rules at the right edge of columns 0 to 4 run over rows 2 and 3. The right
+            // edge of column 5 comes from the outer frame or the unboxed rules below.
+            int[] nv = { 0, 1, 2, 3, 4 };
+            for (int nvv = 0; nvv < nv.Length; nvv++)
+            {
+                mbx = new Border();
+                mbx.BorderThickness = new Thickness(1, 0, 0, 0);
+                mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                mbx.HorizontalAlignment = HorizontalAlignment.Right;
+                mbx.VerticalAlignment = VerticalAlignment.Stretch;
+                Grid.SetRow(mbx, 2);
+                Grid.SetColumn(mbx, nv[nvv]);
+                Grid.SetRowSpan(mbx, rr - 2);
+                mg.Children.Add(mbx);
+            }
+            // Without the box, the outer left, right and bottom lines are drawn as separate
+            // borders. With it, the enclosing border draws all four sides.
+            if (IsBoxed == false)
+            {
+                mbx = new Border();
+                mbx.BorderThickness = new Thickness(1, 0, 0, 0);
+                mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                mbx.HorizontalAlignment = HorizontalAlignment.Right;
+                mbx.VerticalAlignment = VerticalAlignment.Stretch;
+                Grid.SetRow(mbx, 2);
+                Grid.SetColumn(mbx, 5);
+                Grid.SetRowSpan(mbx, rr + 1);
+                mg.Children.Add(mbx);
+
+                mbx = new Border();
+                mbx.BorderThickness = new Thickness(1, 0, 0, 0);
+                mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                mbx.HorizontalAlignment = HorizontalAlignment.Left;
+                mbx.VerticalAlignment = VerticalAlignment.Stretch;
+                Grid.SetRow(mbx, 2);
+                Grid.SetColumn(mbx, 0);
+                Grid.SetRowSpan(mbx, rr + 1);
+                mg.Children.Add(mbx);
+
+                mbx = new Border();
+                mbx.BorderThickness = new Thickness(0, 0, 0, 1);
+                mbx.CornerRadius = new CornerRadius(BorderCornerRadius);
+                mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                mbx.HorizontalAlignment = HorizontalAlignment.Stretch;
+                mbx.VerticalAlignment = VerticalAlignment.Bottom;
+                Grid.SetRow(mbx, rr);
+                Grid.SetColumn(mbx, 0);
+                Grid.SetColumnSpan(mbx, 6);
+                mg.Children.Add(mbx);
+            }
+            mbx = new Border();
+            if (IsBoxed == true)
+            {
+                mbx.BorderThickness = new Thickness(1, 1, 1, 1);
+
+                mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+
+                mbx.CornerRadius = new CornerRadius(BorderCornerRadius);
+            }
+            int acy = 1;
+            AddRangeRowRules(ref mg, 2, acy + 1, rr);
+            int[] s8 = new int[3] { 0, 2, 4 };
+            AddVerticalRulesAt(ref mg, 1, s8, rr);
+            mbx.Child = mg;
+            mbox.Child = mbx;
+            ck.Children.Add(mbox); Page.Children.Add(ck);
+            DallaRa.GlobalFunction.ActiveSet = null;
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,184 @@
+using System;
+using System.Linq;
+
+internal struct PacketHeader
+{
+    public UInt16 Size;
+    public UInt16 Flags;
+    public HeaderFlags Payload;
+    public UInt16 Reserved;
+    public UInt32 Length;
+    public UInt32 Checksum;
+    public void UpdateSize()
+    {
+        // The stored size counts Size itself and is the marshalled size, which need not equal the
+        // managed size.
+        this.Size = (ushort)System.Runtime.InteropServices.Marshal.SizeOf(this);
+    }
+}
+
+public struct ConfigRecord
+{
+    public string Title;
+    public string Artist;
+    public string Album;
+    public string Genre;
+    public string Comment;
+    public TagCollection Tags;
+    public string Url;
+    public string RawText;
+    public string Source;
+    public string Target;
+    public string Owner;
+    public string Region;
+    public string Label;
+
+    /// <summary>
+    /// Fields are set here because a default ConfigRecord holds null strings, which Serialize would
+    /// write as entries with empty values, and a null Tags would throw there.
+    /// </summary>
+    public ConfigRecord(int b)
+    {
+        Title = String.Empty;
+        Artist = String.Empty;
+        Album = String.Empty;
+        Genre = String.Empty;
+        Source = String.Empty;
+        Target = String.Empty;
+        Owner = String.Empty;
+        Region = String.Empty;
+        Label = String.Empty;
+        Comment = String.Empty;
+        Tags = new TagCollection(0);
+        Url = String.Empty;
+        RawText = String.Empty;
+    }
+
+    /// <summary>
+    /// Every field is reset first, so a key missing from val leaves that field empty rather than
+    /// keeping its earlier value; RawText keeps the whole input.
+    /// </summary>
+    public void Parse(string val)
+    {
+        Title = String.Empty;
+        Artist = String.Empty;
+        Album = String.Empty;
+        Genre = String.Empty;
+        Source = String.Empty;
+        Target = String.Empty;
+        Owner = String.Empty;
+        Region = String.Empty;
+        Label = String.Empty;
+        Comment = String.Empty;
+        Tags = new TagCollection(0);
+        Url = String.Empty;
+        RawText = val;
+
+        string[] entrySeparator = new string[] { "$#%" };
+        string[] valueSeparator = new string[] { "#:@" };
+        // Serialize puts "$#%" before every entry, so its output always starts with an empty piece
+        // here. A key that appears twice ends with its last value.
+        foreach (string entry in val.Split(entrySeparator, StringSplitOptions.None))
+        {
+            // Only the first two pieces are read: an entry with no "#:@" gets an empty value, and
+            // text after a second "#:@" is dropped. Values holding either separator therefore do
+            // not read back as written.
+            string[] parts = entry.Split(valueSeparator, StringSplitOptions.None);
+            string key = parts[0];
+            string sVal = "";
+            if (parts.Length > 1)
+            {
+                sVal = parts[1];
+            }
+
+            // The indices 0 to 11 must match those Serialize passes to AppendEntry, or fields swap
+            // on a round trip.
+            if (key == GlobalState.PrintTemplateNames[0])
+                Title = sVal;
+            else if (key == GlobalState.PrintTemplateNames[1])
+                Artist = sVal;
+            else if (key == GlobalState.PrintTemplateNames[2])
+                Album = sVal;
+            else if (key == GlobalState.PrintTemplateNames[3])
+                Genre = sVal;
+            else if (key == GlobalState.PrintTemplateNames[4])
+                Comment = sVal;
+            else if (key == GlobalState.PrintTemplateNames[5])
+                Tags.Parse(sVal);
+            else if (key == GlobalState.PrintTemplateNames[6])
+                Url = sVal;
+            else if (key == GlobalState.PrintTemplateNames[7])
+                Source = sVal;
+            else if (key == GlobalState.PrintTemplateNames[8])
+                Target = sVal;
+            else if (key == GlobalState.PrintTemplateNames[9])
+                Owner = sVal;
+            else if (key == GlobalState.PrintTemplateNames[10])
+                Region = sVal;
+            else if (key == GlobalState.PrintTemplateNames[11])
+                Label = sVal;
+        }
+    }
+
+    private static string AppendEntry(string rc, int keyIndex, string value)
+    {
+        return String.Concat(rc, "$#%", GlobalState.PrintTemplateNames[keyIndex], "#:@", value);
+    }
+
+    /// <summary>
+    /// Empty fields are left out, and Parse turns missing keys back into empty strings, so such
+    /// fields still read back the same.
+    /// </summary>
+    public string Serialize()
+    {
+        string rc;
+
+        rc = "";
+        if (Title != "")
+            rc = AppendEntry(rc, 0, Title);
+        if (Artist != "")
+            rc = AppendEntry(rc, 1, Artist);
+        if (Album != "")
+            rc = AppendEntry(rc, 2, Album);
+        if (Genre != "")
+            rc = AppendEntry(rc, 3, Genre);
+        if (Comment != "")
+            rc = AppendEntry(rc, 4, Comment);
+        // This tests Tags.Text but writes Tags.Serialize().
+        if (Tags.Text != "")
+            rc = AppendEntry(rc, 5, Tags.Serialize());
+        if (Url != "")
+            rc = AppendEntry(rc, 6, Url);
+        if (Source != "")
+            rc = AppendEntry(rc, 7, Source);
+        if (Target != "")
+            rc = AppendEntry(rc, 8, Target);
+        if (Owner != "")
+            rc = AppendEntry(rc, 9, Owner);
+        if (Region != "")
+            rc = AppendEntry(rc, 10, Region);
+        if (Label != "")
+            rc = AppendEntry(rc, 11, Label);
+        return rc;
+    }
+}
+
+public sealed class TextHolder2
+{
+    private String Value;
+
+    public String GetText()
+    {
+        return this.Value;
+    }
+
+    public void SetText(String val)
+    {
+        this.Value = val;
+    }
+
+    public override string ToString()
+    {
+        return this.GetText();
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Windows;
+
+#pragma warning disable CS1591
+namespace Horoscope
+{
+    public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
+    {
+        void LayoutCells(double heightValue, double widthValue)    //calculates scaling for single page
+        {
+            double usableHeight, usableWidth;
+            Size pageSize = aldn.DocumentPaginator.PageSize;
+            // Convert.ToSingle cuts the result to float precision before it is stored back as a
+            // double.
+            usableHeight = Convert.ToSingle(pageSize.Height - (MarginLeft + ActiveOffsetY));
+            usableWidth = Convert.ToSingle(aldn.DocumentPaginator.PageSize.Width - (LeftMargin + akuy + ColumnGap + BlockHeight + FooterHeight + BindingWidth));
+            // This is double division, so a zero MaxHeight gives infinity or NaN instead of
+            // throwing.
+            alci = usableHeight / MaxHeight;
+            HeightScale = usableWidth / ColumnCount;
+            // This must run after alci and HeightScale are set above.
+            alck = heightValue * alci / PageWidth2;
+            alcl = widthValue * HeightScale / alch;
+        }
+    }
+    #pragma warning restore CS1591
+}

@@ -1,0 +1,12 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Horoscope
+{
+    /// <summary>
+    /// UI logic for SymbolView.xaml
+    /// </summary>
+    public partial class SymbolView : Border
+    {
+    }
+}
