@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Data.SQLite;
 using System.Collections;
-using ImageFunctions;
 using Microsoft.Win32;
 using System.Windows.Threading;
 using System.Windows.Ink;

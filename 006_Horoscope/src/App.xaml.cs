@@ -1,6 +1,5 @@
 namespace Horoscope
 {
-    using ImageFunctions;
     using System;
     using System.Windows;
     using System.Windows.Controls;

@@ -1,4 +1,3 @@
-using ImageFunctions;
 using DallaRa;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

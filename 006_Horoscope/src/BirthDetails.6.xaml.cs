@@ -1,7 +1,6 @@
 #region Using_derectives
 
 using CityDB;
-using ImageFunctions;
 using DallaRa;
 using System;
 using System.Collections;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Data.OleDb;
 using System.Security.Principal;
-using ImageFunctions;
 using System.Data.SQLite;
 using System.Management;
 

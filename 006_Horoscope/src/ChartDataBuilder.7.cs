@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using DallaRa;
-using ImageFunctions;
 
 public sealed partial class ChartDataBuilder
 

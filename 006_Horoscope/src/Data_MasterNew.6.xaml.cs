@@ -1,4 +1,3 @@
-using ImageFunctions;
 using DallaRa;
 using System;
 using System.Collections;

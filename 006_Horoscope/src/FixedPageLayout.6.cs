@@ -19,7 +19,6 @@ using DallaRa;
 
 using Microsoft.Win32;
 
-using ImageFunctions;
 
 
 namespace Horoscope

@@ -9,7 +9,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Markup;
 using System.Windows.Xps.Packaging;
-using ImageFunctions;
 
 namespace Horoscope
 {

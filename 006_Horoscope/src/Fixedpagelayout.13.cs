@@ -20,7 +20,6 @@ using System.Diagnostics.PerformanceData;
 using System.Media;
 using System.Printing;
 using Horoscope;
-using ImageFunctions;
 
 namespace Horoscope {
     public sealed partial class Fixedpagelayout : Window, IComponentConnector {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using ImageFunctions;
 using System.Data.Common;
 using DallaRa;
 using FontFamily = System.Windows.Media.FontFamily;

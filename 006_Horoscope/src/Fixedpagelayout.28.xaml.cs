@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Data;
 using System.Collections;
 using System.Windows;
-using ImageFunctions;
 using System.Linq;
 using DallaRa;
 using Horoscope.Common_Files;

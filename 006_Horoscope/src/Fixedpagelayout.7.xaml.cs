@@ -7,7 +7,6 @@ using System.Windows.Media;
 using System.Windows.Markup;
 using System.IO;
 using DallaRa;
-using ImageFunctions;
 using Microsoft.Windows.Controls.Ribbon;
 using CityDB;
 

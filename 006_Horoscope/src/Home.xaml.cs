@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DallaRa;
 using System.Collections;
 using System.Data;
-using ImageFunctions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;

@@ -6,7 +6,6 @@ using System.Windows.Media;
 using System.Drawing;
 using System.Resources;
 using System.Drawing.Printing;
-using ImageFunctions;
 using DallaRa;
 
 namespace Horoscope

@@ -11,8 +11,6 @@ using System.Windows.Media.Animation;
 using System.Linq;
 using MyMessageBox;
 using System.Windows.Threading;
-using ImageFunctions.Cropping;
-using ImageFunctions;
 using DallaRa;
 
 using System.Printing;

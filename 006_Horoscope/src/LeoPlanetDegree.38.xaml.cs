@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Automation;
 using System.Windows.Media;
 using CityDB;
-using ImageFunctions;
 using System.Data;
 using Horoscope;
 using System.Windows.Media.TextFormatting;

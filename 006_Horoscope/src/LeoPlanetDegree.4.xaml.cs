@@ -9,7 +9,6 @@ using System.Windows.Ink;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Diagnostics;
-using ImageFunctions;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using System.Windows.Xps;

@@ -9,7 +9,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using DallaRa;
 using Horoscope;
-using ImageFunctions;
 using System.Resources;
 
 namespace Horoscope

@@ -8,7 +8,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 
 using DallaRa;
-using ImageFunctions;
 
 #endregion Using Directives
 

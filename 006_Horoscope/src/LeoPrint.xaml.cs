@@ -3,7 +3,6 @@ using CityDB;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using ImageFunctions;
 
 namespace Horoscope
 {

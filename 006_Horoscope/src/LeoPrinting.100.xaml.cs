@@ -10,7 +10,6 @@ using DallaRa;
 using System.Collections;
 using System.Data;
 using System.Data.SQLite;
-using ImageFunctions;
 using CityDB;
 
 namespace Horoscope

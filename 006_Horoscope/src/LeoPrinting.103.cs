@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Markup;
 using System.Windows.Media;
-using ImageFunctions;
 using DallaRa;
 
 namespace Horoscope

@@ -9,7 +9,6 @@ using System.Windows.Xps;
 using System.IO.Packaging;
 using System.Windows.Threading;  
 using DallaRa;
-using ImageFunctions;
 using CityDB; 
 using System.Data;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Controls;
 using System.Windows;
 using System.Resources;
-using ImageFunctions;
 using DallaRa;
 
 /// <summary>

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Data;
 using System.Printing;
 using System.Windows.Controls.Primitives;
-using ImageFunctions;
 using Microsoft.Win32;
 using DallaRa;
 using System.Windows.Xps;

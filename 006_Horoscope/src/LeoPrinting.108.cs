@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Collections;
 using DallaRa;
-using ImageFunctions;
 
 namespace Horoscope
 {

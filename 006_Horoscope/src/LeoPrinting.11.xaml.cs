@@ -7,7 +7,6 @@ using System.Resources;
 using System.Text.RegularExpressions;
 using System.Printing;
 using DallaRa;
-using ImageFunctions;
 
 namespace Horoscope
 {

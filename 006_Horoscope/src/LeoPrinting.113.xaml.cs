@@ -27,7 +27,6 @@ using DataFormats = System.Windows.DataFormats;
 using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using DallaRa;
-using ImageFunctions;
 using RibbonControlsLibrary;
 using ComboBox = System.Windows.Controls.ComboBox;
 using RadioButton = System.Windows.Controls.RadioButton;

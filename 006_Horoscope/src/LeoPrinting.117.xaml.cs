@@ -3,7 +3,7 @@ using System.Linq; using System.Text; using System.Windows;
 using System.Windows.Controls; using System.Windows.Data; using System.Windows.Documents;
 using System.Windows.Input; using System.Windows.Media; using System.Windows.Media.Imaging;
 using System.Windows.Shapes; using System.Windows.Media.Effects; using Winforms = System.Windows.Forms;
-using ImageFunctions; using System.Collections.Specialized; using System.Collections; using DallaRa; using System.ComponentModel;
+using System.Collections.Specialized; using System.Collections; using DallaRa; using System.ComponentModel;
 using System.Diagnostics; using CityDB; using System.Reflection; using System.Resources;
 using System.Windows.Automation; using System.Windows.Automation.Peers;
 namespace Horoscope

@@ -12,7 +12,6 @@ using System.Text;
 
 using GroupBoxDesignRounding_WPF;
 using Horoscope;
-using ImageFunctions;
 using DallaRa;
 
 namespace Horoscope

@@ -10,7 +10,6 @@ using System.IO.Compression;
 using System.Resources;
 using DallaRa;
 using CityDB;
-using ImageFunctions;
 
 namespace Horoscope
 {

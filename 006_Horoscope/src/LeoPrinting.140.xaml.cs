@@ -20,7 +20,6 @@ namespace Horoscope
     using System.Windows.Xps.Packaging;
     using System.Resources;
     using DallaRa;
-    using ImageFunctions;
 
     #endregion << Using >>
 

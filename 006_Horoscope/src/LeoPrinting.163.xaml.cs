@@ -6,7 +6,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Resources;
 using DallaRa;
-using ImageFunctions;
 
 namespace Horoscope
 {

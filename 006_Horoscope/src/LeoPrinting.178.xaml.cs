@@ -23,7 +23,6 @@ namespace Horoscope
     using FontStyle = System.Windows.FontStyle;
     using ColorDialog = System.Windows.Forms.ColorDialog;
     using MessageBox = System.Windows.MessageBox;
-    using ImageFunctions;
     #endregion
 
     /// <summary>

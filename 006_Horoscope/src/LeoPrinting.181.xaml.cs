@@ -3,7 +3,6 @@ using System.IO.IsolatedStorage;
 using System.Data;
 using System.Linq;
 using System.Drawing;
-using ImageFunctions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

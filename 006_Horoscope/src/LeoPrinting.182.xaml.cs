@@ -15,7 +15,6 @@ using System.Windows.Xps.Packaging;
 using System.Windows.Markup;
 using System.Printing;
 using DallaRa;
-using ImageFunctions;
 using System.Diagnostics.SymbolStore;
 using Brushes = System.Windows.Media.Brushes;
 namespace Horoscope

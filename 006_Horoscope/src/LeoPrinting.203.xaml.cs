@@ -7,7 +7,6 @@ using System.Windows.Media;
 using System.Resources;
 
 using DallaRa;
-using ImageFunctions;
 
 namespace Horoscope
 {

@@ -22,7 +22,6 @@ using System.Data.SQLite;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;
 using PdfSharp.Drawing.BarCodes;
-using ImageFunctions;
 using System.Windows.Xps.Packaging;
 using System.Printing;
 

@@ -10,7 +10,6 @@ using System.Resources;
 using Utilities;
 using guiSettings;
 using System.Data;
-using ImageFunctions;
 using AstroEditingTools;
 using PdfSharp.Drawing;
 using System.Windows.Xps;

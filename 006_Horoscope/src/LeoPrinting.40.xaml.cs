@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 
 using DallaRa;
-using ImageFunctions;
 using System.Resources;
 
 using Microsoft.Win32;

@@ -10,7 +10,6 @@ using System.Windows.Documents;                // LineBreak
 using PdfSharp;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;
-using ImageFunctions;
 using System.Windows.Xps.Packaging;
 using System.Windows.Documents.Serialization;
 using System.IO.Packaging;

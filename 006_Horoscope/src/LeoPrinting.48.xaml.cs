@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using DallaRa;
 using DataModels;
-using ImageFunctions;
 
 
 namespace Horoscope

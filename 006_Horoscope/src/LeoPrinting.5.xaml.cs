@@ -12,7 +12,6 @@ namespace Horoscope
     using Horoscope.Properties;
     using DallaRa;
     using CityDB;
-    using ImageFunctions;
     using System.Windows.Threading;
 
     public sealed partial class LeoPrinting : UserControl

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using DallaRa;
-using ImageFunctions;
 using System.Resources;
 
 namespace Horoscope

@@ -9,7 +9,6 @@ using System.Resources;
 
 
 
-using ImageFunctions;
 
 namespace Horoscope
 {

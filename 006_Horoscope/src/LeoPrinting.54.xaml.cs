@@ -6,7 +6,6 @@ using System.Data;
 using System.Windows.Annotations;
 using System.Windows.Annotations.Storage;
 
-using ImageFunctions;
 using DallaRa;
 
 using System.Windows.Markup;

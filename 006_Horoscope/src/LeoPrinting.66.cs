@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using Horoscope;
-using ImageFunctions;
 using DallaRa;
 using Microsoft.Win32;
 using PdfSharp.Drawing;

@@ -11,7 +11,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Data.SQLite;
 
-using ImageFunctions;
 using CityDB;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;

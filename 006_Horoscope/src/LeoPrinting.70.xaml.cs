@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media;
 using System.Resources;
-using ImageFunctions;
 
 namespace Horoscope
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using ImageFunctions;
 using System.Windows.Media;
 using System.Windows.Xps;
 using System.Resources;

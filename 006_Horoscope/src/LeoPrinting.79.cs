@@ -1,6 +1,5 @@
 using daycalendar;
 using HindiCounter;
-using ImageFunctions;
 using DallaRa;
 using Newtonsoft.Json;
 using PdfSharp.Pdf;

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using ImageFunctions;
 using System.Resources;
 using System.Management;
 using DallaRa;

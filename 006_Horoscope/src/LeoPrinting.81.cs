@@ -1,4 +1,3 @@
-using ImageFunctions;
 using RibbonControlsLibrary;
 using System;
 using System.Resources;

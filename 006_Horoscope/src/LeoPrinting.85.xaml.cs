@@ -7,7 +7,6 @@ using System.Windows.Threading;
 using Microsoft.Win32;
 using PdfSharp.Pdf.IO;
 using DallaRa;
-using ImageFunctions;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
 using Brush = System.Windows.Media.Brush;

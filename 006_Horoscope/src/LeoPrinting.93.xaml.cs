@@ -3,7 +3,6 @@ using System.Resources;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
-using ImageFunctions;
 using DallaRa;
 using System.Data;
 

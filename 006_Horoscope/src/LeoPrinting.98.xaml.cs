@@ -9,7 +9,6 @@ using System.Windows.Media.TextFormatting;
 using System.Printing; 
 using System.Data;
 using DallaRa;
-using ImageFunctions;
 using Horoscope;
 
 namespace Horoscope

@@ -10,7 +10,6 @@ using System.Windows.Media;
 using DallaRa;
 using Horoscope;
 using System.Windows.Controls.Primitives;
-using ImageFunctions;
 using System.Windows.Xps.Serialization;
 using System.Windows.Markup;
 using System.Windows.Xps.Packaging;

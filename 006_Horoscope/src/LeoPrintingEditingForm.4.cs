@@ -1,4 +1,3 @@
-using ImageFunctions;
 using DallaRa;
 using PdfSharp;
 using PdfSharp.Drawing;

@@ -9,7 +9,6 @@ using System.Printing;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
 using System.Printing.Interop;
-using ImageFunctions;
 using DallaRa;
 using System.Resources;
 using System.Drawing;

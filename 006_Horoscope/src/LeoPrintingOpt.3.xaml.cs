@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Data;
 using DallaRa;
 using System.Resources;
-using ImageFunctions;
 
 namespace Horoscope
 {

@@ -1,5 +1,4 @@
 using DallaRa;
-using ImageFunctions;
 using System;
 using System.Collections.Generic;
 using System.Data;

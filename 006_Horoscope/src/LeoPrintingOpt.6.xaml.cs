@@ -8,7 +8,6 @@ using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using DallaRa;
-using ImageFunctions;
 using System.Windows.Media.Imaging;
 using System.Data;
 namespace Horoscope

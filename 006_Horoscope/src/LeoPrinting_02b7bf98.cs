@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Resources;
 using System.Windows.Controls.Primitives;
-using ImageFunctions;
 using DallaRa;
 using System.Windows.Media.Effects;
 

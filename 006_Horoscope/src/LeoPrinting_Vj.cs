@@ -7,7 +7,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using System.Windows.Markup;
 using DallaRa;
-using ImageFunctions;
 using System.Resources;
 using System.Drawing;
 using Horoscope;

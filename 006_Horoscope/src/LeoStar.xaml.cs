@@ -6,7 +6,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Data.SqlClient;
 using System.Windows.Controls.Primitives;
-using ImageFunctions;
 using System.Data.SQLite;
 using CityDB;
 using DallaRa;

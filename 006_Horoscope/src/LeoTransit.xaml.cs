@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using DallaRa;
-using ImageFunctions;
 
 namespace Horoscope
 {

@@ -3,7 +3,6 @@
 namespace Horoscope
 {
 
-    using ImageFunctions;
     using DallaRa;
     using System;
     using System.Collections;

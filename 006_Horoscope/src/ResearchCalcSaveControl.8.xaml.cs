@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Data.SQLite;
-using ImageFunctions;
 using DallaRa;
 
 namespace Horoscope

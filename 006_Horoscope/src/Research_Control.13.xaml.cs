@@ -15,7 +15,6 @@ using RibbonControlsLibrary;
 using System.Data.OleDb;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf.IO;
-using ImageFunctions;
 
 
 namespace Horoscope

@@ -1,4 +1,3 @@
-using ImageFunctions;
 using DallaRa;
 using Microsoft.Win32;
 using System;

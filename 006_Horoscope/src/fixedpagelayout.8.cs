@@ -1,5 +1,4 @@
 using CityDB;
-using ImageFunctions;
 using DallaRa;
 using System.Data.SQLite;
 using System.Drawing.Drawing2D;
