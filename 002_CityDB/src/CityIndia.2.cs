@@ -8,6 +8,64 @@ namespace CityDB
         string[] Details;
         string oneOfMatch = "";
 
+        /// <summary>
+        /// Loads the built-in places of one state: the entries of the letter lists (CityIndiaA to
+        /// CityIndiaZ) whose data begins with the state code. Places the user added are merged in
+        /// later by CopyCityData.
+        /// </summary>
+        public void InitializeCityArray(string MyStateCode, int Lmt1)
+        {
+            if (Lmt1 != 15026574)
+                return;
+            oneOfMatch = MyStateCode;
+            // A new GlobalCityVar clears CityFileExists, so the letter lists copy only built-in
+            // places; the caller's setting is put back afterwards.
+            bool fileExists = GlobalCityVar.CityFileExists;
+            GlobalCityVar letter = new GlobalCityVar();
+            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> details = new System.Collections.Generic.List<string>();
+            System.Action<GlobalCityVar>[] lists = {
+                g => { CityIndiaA c = new CityIndiaA(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaB c = new CityIndiaB(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaC c = new CityIndiaC(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaD c = new CityIndiaD(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaE c = new CityIndiaE(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaF c = new CityIndiaF(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaH c = new CityIndiaH(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaI c = new CityIndiaI(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaJ c = new CityIndiaJ(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaK c = new CityIndiaK(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaL c = new CityIndiaL(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaM c = new CityIndiaM(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaN c = new CityIndiaN(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaO c = new CityIndiaO(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaP c = new CityIndiaP(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaQ c = new CityIndiaQ(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaR c = new CityIndiaR(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaS c = new CityIndiaS(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaT c = new CityIndiaT(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaU c = new CityIndiaU(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaV c = new CityIndiaV(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaW c = new CityIndiaW(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaY c = new CityIndiaY(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); },
+                g => { CityIndiaZ c = new CityIndiaZ(); c.InitializeCityInArray(Lmt1); c.CopyCityInData(ref g); } };
+            foreach (System.Action<GlobalCityVar> list in lists)
+            {
+                list(letter);
+                for (int i = 0; i < letter.GlobalCityData.Count; i++)
+                {
+                    if (letter.GlobalCityData[i].ToString().Split('#')[0] == MyStateCode)
+                    {
+                        names.Add(letter.GlobalCityName[i].ToString());
+                        details.Add(letter.GlobalCityData[i].ToString());
+                    }
+                }
+            }
+            GlobalCityVar.CityFileExists = fileExists;
+            CityName = names.ToArray();
+            Details = details.ToArray();
+        }
+
         public string[] GetCityOnState()
         {
             return CityName;

@@ -9,6 +9,65 @@ namespace CityDB
         string[] cityDataArray;
         string cityFilter;
 
+        /// <summary>
+        /// Loads the built-in places of one state: the entries of the letter lists (CityUSAA to
+        /// CityUSAZ) whose data begins with the state code. Places the user added are merged in
+        /// later by CopyCityData.
+        /// </summary>
+        public void InitializeCityArray(string MyStateCode, int Lmt1)
+        {
+            if (Lmt1 != 15026574)
+                return;
+            cityFilter = MyStateCode;
+            // A new GlobalCityVar clears CityFileExists, so the letter lists copy only built-in
+            // places; the caller's setting is put back afterwards.
+            bool fileExists = GlobalCityVar.CityFileExists;
+            GlobalCityVar letter = new GlobalCityVar();
+            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> details = new System.Collections.Generic.List<string>();
+            Action<GlobalCityVar>[] lists = {
+                g => { CityUSAA c = new CityUSAA(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAB c = new CityUSAB(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAC c = new CityUSAC(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAD c = new CityUSAD(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAE c = new CityUSAE(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAF c = new CityUSAF(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAG c = new CityUSAG(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAH c = new CityUSAH(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAI c = new CityUSAI(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAJ c = new CityUSAJ(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAK c = new CityUSAK(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAL c = new CityUSAL(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAM c = new CityUSAM(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAN c = new CityUSAN(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAO c = new CityUSAO(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAP c = new CityUSAP(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAQ c = new CityUSAQ(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAR c = new CityUSAR(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAS c = new CityUSAS(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAT c = new CityUSAT(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAU c = new CityUSAU(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAV c = new CityUSAV(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAW c = new CityUSAW(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAY c = new CityUSAY(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); },
+                g => { CityUSAZ c = new CityUSAZ(); c.InitializeCityUSAArray(Lmt1); c.CopyCityUSAData(ref g); } };
+            foreach (Action<GlobalCityVar> list in lists)
+            {
+                list(letter);
+                for (int i = 0; i < letter.GlobalCityData.Count; i++)
+                {
+                    if (letter.GlobalCityData[i].ToString().Split('#')[0] == MyStateCode)
+                    {
+                        names.Add(letter.GlobalCityName[i].ToString());
+                        details.Add(letter.GlobalCityData[i].ToString());
+                    }
+                }
+            }
+            GlobalCityVar.CityFileExists = fileExists;
+            cityNameArray = names.ToArray();
+            cityDataArray = details.ToArray();
+        }
+
         public string[] GetCityOnState()
         {
             return cityNameArray;

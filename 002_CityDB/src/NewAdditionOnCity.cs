@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using DallaRa;
 namespace CityDB
 {
     public class NewAdditionOnCity
@@ -20,9 +21,9 @@ namespace CityDB
 			string SqlQ = "Select Place,[State Code] as code,District,Latitude,Longitude from NewCityAdded where [country code]='" + Quote(MyTempCountryCode) + "' and Place like '" + Quote(PlaceLike) + "%' order by place";
             // When the table has never been created, an empty table with no columns is returned
             // instead of a query error.
-            if (CityDBModule.CheckTableExist("NewCityAdded"))
+            if (DBModule.CheckTableExist("NewCityAdded", "AppUser"))
             {
-                dt = CityDBModule.GetDataTable(SqlQ, "AppUser", true, "<db-password>");
+                dt = DBModule.GetDataTable(SqlQ, "AppUser", true, "<db-password>");
 
             }
 			return dt;
@@ -31,9 +32,9 @@ namespace CityDB
         {
             DataTable dt = new DataTable();
             string SqlQ = "Select Place,[State Code] as code,District,Latitude,Longitude from NewCityAdded where [country code]='" + Quote(MyTempCountryCode) + "' order by place";
-            if (CityDBModule.CheckTableExist("NewCityAdded"))
+            if (DBModule.CheckTableExist("NewCityAdded", "AppUser"))
             {
-                dt = CityDBModule.GetDataTable(SqlQ, "AppUser", true, "<db-password>");
+                dt = DBModule.GetDataTable(SqlQ, "AppUser", true, "<db-password>");
 
             }
             return dt;
@@ -46,9 +47,9 @@ namespace CityDB
 		{
 			DataTable dt = new DataTable();
 			string SqlQ = "Select Place,[State Code] as code,District,Latitude,Longitude from NewCityAdded where [country code]='" + Quote(MyTempCountryCode) + "' and [State code]='" + Quote(Code) + "' order by place";
-            if (CityDBModule.CheckTableExist("NewCityAdded"))
+            if (DBModule.CheckTableExist("NewCityAdded", "AppUser"))
             {
-                dt = CityDBModule.GetDataTable(SqlQ, "AppUser", true, "<db-password>");
+                dt = DBModule.GetDataTable(SqlQ, "AppUser", true, "<db-password>");
 
             }
 			return dt;
@@ -59,12 +60,12 @@ namespace CityDB
 		/// </summary>
 		public void ExecuteNonQuery(string strSql)
 		{
-            if (!CityDBModule.CheckTableExist("NewCityAdded"))
+            if (!DBModule.CheckTableExist("NewCityAdded", "AppUser"))
             {
-                CityDBModule.CreateTable("NewCityAdded");
+                DBModule.GetExecuteNonQuery("CREATE TABLE [NewCityAdded]([Place] TEXT,[District] TEXT,[Latitude] TEXT,[Longitude] TEXT,[Country Code] TEXT,[State Code] TEXT)", "AppUser", true, "<db-password>");
             }
             string sql = strSql;
-            CityDBModule.GetExecuteNonQuery(sql, "AppUser", true, "<db-password>");
+            DBModule.GetExecuteNonQuery(sql, "AppUser", true, "<db-password>");
 		}
 
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using DallaRa;
 namespace CityDB
 {
     public partial class TimeCorrection
@@ -9,7 +10,16 @@ namespace CityDB
         private string[] TCorS;
         private string[] TCorZones;
 
-        private void InitializeTableArray(string TimeCorrectionCode)
+        /// <summary>
+        /// Reads the rules of one code from the time-correction table in the database at
+        /// DBPathForTCorTable, in place of the program's own LeoMaster.
+        /// </summary>
+        private void InitializeTable(string TimeCorrectionCode)
+        {
+            InitializeTableArray(TimeCorrectionCode, DBPathForTCorTable);
+        }
+
+        private void InitializeTableArray(string TimeCorrectionCode, string DBName = "LeoMaster")
         {
             DataColumn[] TCorCols;
             // Single quotes are doubled so the code stays inside the SQL literal. A null code
@@ -17,7 +27,9 @@ namespace CityDB
             string Sqry = "Select * from [TimeCorrection] where [Code] like '" + (TimeCorrectionCode ?? "").Replace("'", "''") + "'";
             DataTable dtbl = new DataTable();
             DataTable mydatatable = new DataTable();
-            dtbl = CityDBModule.GetDataTable(Sqry, "LeoMaster", true);
+            if (!DBModule.CheckTableExist("TimeCorrection", DBName))
+                DBModule.GetExecuteNonQuery("CREATE TABLE [TimeCorrection]([Code] TEXT,[TCor] TEXT,[FromDate] TEXT,[TCorZone] TEXT,[ModifyDate] TEXT)", DBName, true);
+            dtbl = DBModule.GetDataTable(Sqry, DBName, true);
             DataView dv = new DataView();
             TCorCols = new DataColumn[3];
 

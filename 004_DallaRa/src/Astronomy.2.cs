@@ -38,14 +38,14 @@ namespace DallaRa
 						// Clock time is shifted by the same longitude correction: 10:30:00 with
 						// the figures above gives 10.5 - 0.333 = 10.167 h.
 						GlobalFunction.Lmt = hour_TOB + minute_TOB / 60.0 + second_TOB / 3600.0 + (GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15.0 + GlobalFunction.ActiveSet.TCor;
-						GlobalFunction.ActiveSet.DayNum = DallaRa.Astronomy.Days(MyDOB, MyTOB);
+						GlobalFunction.ActiveSet.DayNum = this.Days(MyDOB, MyTOB);
 						if (GlobalFunction.OptAyanamsaIndex > 0)
 						{
-							GlobalFunction.ActiveSet.Dayan = this.Fn_AyanamsaDeg(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
+							GlobalFunction.ActiveSet.Dayan = this.CalcCustomAyanamsa(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
 						}
 						else
 						{
-							GlobalFunction.ActiveSet.Dayan = DallaRa.Astronomy.Fn_NutraCorrection(GlobalFunction.ActiveSet.DayNum) + DallaRa.Astronomy.Fn_HinduAyanCorrection(GlobalFunction.ActiveSet.DayNum);
+							GlobalFunction.ActiveSet.Dayan = this.CalcNutation(GlobalFunction.ActiveSet.DayNum) + this.CalcAyanamsa(GlobalFunction.ActiveSet.DayNum);
 						}
 						this.InitCombust();
 						byte Cnt = 0;
@@ -53,15 +53,15 @@ namespace DallaRa
 						{
 							if (Cnt == 0)
 							{
-								GlobalFunction.ActiveSet.PlanetDegree[0] = this.Fn_AyanamsaDeg(GlobalFunction.ActiveSet.DayNum);
+								GlobalFunction.ActiveSet.PlanetDegree[0] = this.CalcAscendant(GlobalFunction.ActiveSet.DayNum);
 								if (GlobalFunction.OptAyanamsaIndex > 0)
 								{
 									// With another ayanamsa chosen, the default correction
 									// (nutation plus Hindu) is added back and the chosen one taken
 									// off. Every point below gets the same shift.
-									GlobalFunction.ActiveSet.PlanetDegree[0] = GlobalFunction.ActiveSet.PlanetDegree[0] + DallaRa.Astronomy.Fn_NutraCorrection(GlobalFunction.ActiveSet.DayNum) + DallaRa.Astronomy.Fn_HinduAyanCorrection(GlobalFunction.ActiveSet.DayNum) - this.Fn_AyanamsaDeg(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
+									GlobalFunction.ActiveSet.PlanetDegree[0] = GlobalFunction.ActiveSet.PlanetDegree[0] + this.CalcNutation(GlobalFunction.ActiveSet.DayNum) + this.CalcAyanamsa(GlobalFunction.ActiveSet.DayNum) - this.CalcCustomAyanamsa(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
 								}
-								GlobalFunction.ActiveSet.PlanetDegree[0] = DallaRa.Astronomy.Fn_Range(GlobalFunction.ActiveSet.PlanetDegree[0], 360.0);
+								GlobalFunction.ActiveSet.PlanetDegree[0] = DallaRa.Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[0], 360.0);
 							}
 							else
 							{
@@ -77,32 +77,32 @@ namespace DallaRa
 										{
 											if (Cnt == 8)
 											{
-												GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = this.Fn_PlanetDeg(8, GlobalFunction.ActiveSet.DayNum, ref planetMat);
+												GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = this.PlanetPosition(8, GlobalFunction.ActiveSet.DayNum, ref planetMat);
 											}
 											else
 											{
-												GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.Fn_Range(this.Fn_PlanetDeg(8, GlobalFunction.ActiveSet.DayNum, ref planetMat) - 180.0, 360.0);
+												GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.akx(this.PlanetPosition(8, GlobalFunction.ActiveSet.DayNum, ref planetMat) - 180.0, 360.0);
 											}
 										}
 										else if (Cnt == 8)
 										{
-											GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = this.Fn_PlanetDeg(9, GlobalFunction.ActiveSet.DayNum, ref planetMat);
+											GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = this.PlanetPosition(9, GlobalFunction.ActiveSet.DayNum, ref planetMat);
 										}
 										else
 										{
-											GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.Fn_Range(this.Fn_PlanetDeg(9, GlobalFunction.ActiveSet.DayNum, ref planetMat) - 180.0, 360.0);
+											GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.akx(this.PlanetPosition(9, GlobalFunction.ActiveSet.DayNum, ref planetMat) - 180.0, 360.0);
 										}
 									}
 									else
 									{
-										GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = this.Fn_PlanetDeg(Cnt, GlobalFunction.ActiveSet.DayNum, ref planetMat);
+										GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = this.PlanetPosition(Cnt, GlobalFunction.ActiveSet.DayNum, ref planetMat);
 									}
 									bool flag2 = GlobalFunction.OptAyanamsaIndex > 0;
 									if (flag2)
 									{
-										GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] + DallaRa.Astronomy.Fn_NutraCorrection(GlobalFunction.ActiveSet.DayNum) + DallaRa.Astronomy.Fn_HinduAyanCorrection(GlobalFunction.ActiveSet.DayNum) - this.Fn_AyanamsaDeg(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
+										GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] + this.CalcNutation(GlobalFunction.ActiveSet.DayNum) + this.CalcAyanamsa(GlobalFunction.ActiveSet.DayNum) - this.CalcCustomAyanamsa(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
 									}
-									GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.Fn_Range(GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt], 360.0);
+									GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt], 360.0);
 									// Index 0 never writes latitude, distance or speed. Each other
 									// index takes whatever its own Fn_PlanetDeg call left in
 									// planetMat.
@@ -116,7 +116,7 @@ namespace DallaRa
 						while ((int)Cnt <= 12);
 						// Kept to a 24-hour range by Fn_Range. It depends only on DayNum and
 						// SiderealOffset, not on the place.
-						GlobalFunction.ActiveSet.Rlst = DallaRa.Astronomy.Fn_Range((GlobalFunction.ActiveSet.DayNum + 1.0) / 365.2422 * 24.0 - 17.401211 + this.SiderealOffset, 24.0);
+						GlobalFunction.ActiveSet.Rlst = DallaRa.Astronomy.akx((GlobalFunction.ActiveSet.DayNum + 1.0) / 365.2422 * 24.0 - 17.401211 + this.siderealOffset, 24.0);
 						byte I = 0;
 						checked
 						{
@@ -127,13 +127,13 @@ namespace DallaRa
 								// in 1..12 and mansions in 1..27.
 								GlobalFunction.ActiveSet.Rasi[(int)I] = (byte)(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[(int)I] / 30.0) + 1.0);
 								GlobalFunction.ActiveSet.Nakshatra[(int)I] = (byte)(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[(int)I] * 3.0 / 40.0) + 1.0);
-								this.Fn_KpLord(GlobalFunction.ActiveSet.PlanetDegree[(int)I], out GlobalFunction.ActiveSet.RasiLord[(int)I], out GlobalFunction.ActiveSet.NakshatraLord[(int)I], out GlobalFunction.ActiveSet.SubLord[(int)I], out GlobalFunction.ActiveSet.SubSubLord[(int)I]);
+								this.akx(GlobalFunction.ActiveSet.PlanetDegree[(int)I], out GlobalFunction.ActiveSet.RasiLord[(int)I], out GlobalFunction.ActiveSet.NakshatraLord[(int)I], out GlobalFunction.ActiveSet.SubLord[(int)I], out GlobalFunction.ActiveSet.SubSubLord[(int)I]);
 								I += 1;
 							}
 							while ((int)I <= 12);
 							// These run only after all 13 positions, signs and lords are set.
-							DallaRa.Astronomy.Fn_CBLR(GlobalFunction.ActiveSet.DayNum);
-							this.Fn_DarisaRasi();
+							this.CalcRetrograde(GlobalFunction.ActiveSet.DayNum);
+							this.CalcCombustionByZenith();
 						}
 						return;
 					}
@@ -165,7 +165,7 @@ namespace DallaRa
 				bool planetDegreeCalcFlag = GlobalFunction.ActiveSet.PlanetDegreeCalcFlag;
 				if (!planetDegreeCalcFlag)
 				{
-					this.Fn_Ayan();
+					this.CalculatePlanets();
 					GlobalFunction.ActiveSet.ForceCalcFlag = false;
 				}
 				House_KP house_KP = new House_KP();
@@ -365,7 +365,7 @@ namespace DallaRa
 								// The equal-house sign is PlanetIncusp plus the whole signs of
 								// cusp 1, wrapped to 12, with 0 shown as 12. Cusp[1] at 100° and
 								// PlanetIncusp 5 give 5 + 3 = 8.
-								array3[(int)b] = (byte)DallaRa.Astronomy.Fn_Range(GlobalFunction.ActiveSet.PlanetIncusp[(int)b] + Math.Floor(GlobalFunction.ActiveSet.Cusp[1] / 30.0), 12.0);
+								array3[(int)b] = (byte)DallaRa.Astronomy.akx(GlobalFunction.ActiveSet.PlanetIncusp[(int)b] + Math.Floor(GlobalFunction.ActiveSet.Cusp[1] / 30.0), 12.0);
 								bool flag3 = array3[(int)b] == 0;
 								if (flag3)
 								{

@@ -1,7 +1,5 @@
 #region
 
-using MFilter;
-using Vb2Csharp;
 using Math = System.Math;
 
 #endregion

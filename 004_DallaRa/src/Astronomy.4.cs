@@ -968,7 +968,7 @@ namespace DallaRa
             latitude = 0.0;
             double meanObliquity;
             // This is a fixed value, so declination and ascension use no date-dependent obliquity.
-            // The azimuth and distance calls use the Obliquity member instead.
+            // The azimuth and distance calls use the combustLatitude member instead.
             meanObliquity = 23.439281;
             double declination;
             declination = 0.0;
@@ -990,7 +990,7 @@ namespace DallaRa
             longitude = longitudes[1];
             sunDeclination = akx(meanObliquity, longitude, latitude);
             sunAscension = aky(meanObliquity, longitude, latitude);
-            sunAzimuth = ala(Obliquity, sunDeclination, sunAscension);
+            sunAzimuth = ala(combustLatitude, sunDeclination, sunAscension);
             {
                 int planet;
                 planet = 1;
@@ -1001,9 +1001,9 @@ namespace DallaRa
                     longitude = longitudes[planet];
                     declination = akx(meanObliquity, longitude, latitude);
                     ascension = aky(meanObliquity, longitude, latitude);
-                    akz(Obliquity, declination, ascension);
-                    azimuth = ala(Obliquity, declination, ascension);
-                    zenithDistance = akx(Obliquity, declination, sunDeclination, ascension, sunAscension);
+                    akz(combustLatitude, declination, ascension);
+                    azimuth = ala(combustLatitude, declination, ascension);
+                    zenithDistance = akx(combustLatitude, declination, sunDeclination, ascension, sunAscension);
                     // Only the size of the distance reaches the combustion test. The signed value
                     // is kept in zenithSun.
                     distance = Math.Abs(zenithDistance);
@@ -1103,7 +1103,7 @@ namespace DallaRa
                 longitude = degrees[1];
                 sunDeclination = akx(meanObliquity, longitude, latitude);
                 sunAscension = aky(meanObliquity, longitude, latitude);
-                sunAzimuth = ala(Obliquity, sunDeclination, sunAscension);
+                sunAzimuth = ala(combustLatitude, sunDeclination, sunAscension);
                 {
                     int planet;
                     planet = 1;
@@ -1114,9 +1114,9 @@ namespace DallaRa
                         longitude = degrees[planet];
                         declination = akx(meanObliquity, longitude, latitude);
                         ascension = aky(meanObliquity, longitude, latitude);
-                        zenith = akz(Obliquity, declination, ascension);
-                        azimuth = ala(Obliquity, declination, ascension);
-                        sunDistance = akx(Obliquity, declination, sunDeclination, ascension, sunAscension);
+                        zenith = akz(combustLatitude, declination, ascension);
+                        azimuth = ala(combustLatitude, declination, ascension);
+                        sunDistance = akx(combustLatitude, declination, sunDeclination, ascension, sunAscension);
                         distance = Math.Abs(sunDistance);
                         pCombust[planet] = akx(planet, distance, GlobalFunction.ActiveSet.PlanetSpeed[planet], azimuth, sunAzimuth);
                         // Unlike ComputeRetrogradeFlags, indices 8 and 9 are not excluded here.

@@ -1100,7 +1100,7 @@ namespace DallaRa
                             }
                             else
                             {
-                                MyPlanetDeg[ix] = this.akx(this.akx((byte)8, MyDayNum, ref ResWeekDeg) - 180, 360);
+                                MyPlanetDeg[ix] = Astronomy.akx(this.akx((byte)8, MyDayNum, ref ResWeekDeg) - 180, 360);
                             }
                         }
                         else
@@ -1111,7 +1111,7 @@ namespace DallaRa
                             }
                             else
                             {
-                                MyPlanetDeg[ix] = this.akx(this.akx((byte)9, MyDayNum, ref ResWeekDeg) - 180, 360);
+                                MyPlanetDeg[ix] = Astronomy.akx(this.akx((byte)9, MyDayNum, ref ResWeekDeg) - 180, 360);
                             }
                         }
                     }
@@ -1124,7 +1124,7 @@ namespace DallaRa
                         MyPlanetDeg[ix] = MyPlanetDeg[ix] + this.aky(MyDayNum) + this.akz(MyDayNum) - this.akx(MyDayNum, GlobalFunction.OptAyanamsaIndex);
                     }
                     // Reduced after the ayanamsa correction so that the sign below falls in 1..12.
-                    MyPlanetDeg[ix] = this.akx(MyPlanetDeg[ix], 360);
+                    MyPlanetDeg[ix] = Astronomy.akx(MyPlanetDeg[ix], 360);
                 }
             }
             for (int ix = 0; ix < 13; ix++)

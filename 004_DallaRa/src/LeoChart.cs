@@ -3,7 +3,6 @@ using System;
 
 
 
-using DallaRa.Properties;
 
 namespace DallaRa
 {

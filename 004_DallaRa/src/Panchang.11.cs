@@ -34,13 +34,13 @@ namespace DallaRa
                 for (i = 0; i < CalcDays; i++)
                 {
                     DayNum = cal.Days(piday, TmTOB);
-                    azj = cal.SunRise(DayNum);
-                    StartCalcTime = azj;
+                    sunRiseTime = cal.SunRise(DayNum);
+                    StartCalcTime = sunRiseTime;
                     // Adding 1.5 days to today's sunrise and asking for a sunrise lands on
                     // tomorrow's. Asking from today's sunrise itself could return the same event.
-                    azk = cal.SunRise(azj + 1.5);
-                    SunDeg = cal.CalcDegreePanchang(1, azj);
-                    MonDeg = cal.CalcDegreePanchang(2, azj);
+                    nextSunRiseTime = cal.SunRise(sunRiseTime + 1.5);
+                    SunDeg = cal.CalcDegreePanchang(1, sunRiseTime);
+                    MonDeg = cal.CalcDegreePanchang(2, sunRiseTime);
                     // Longitude times 3/40 is floor(deg / 13.333...), the 27 equal lunar mansions.
                     // For example, 100 degrees gives floor(7.5) = 7.
                     SunNak = (short)Math.Floor((Astronomy.akx(SunDeg, 360)) * 3 / 40);
@@ -48,7 +48,7 @@ namespace DallaRa
                     // This is the weekday index of the sunrise day number, shifted by the zone in
                     // degrees over 360 (one day per full circle). It is later advanced by one per
                     // day modulo 7 rather than recomputed.
-                    bap = (short)Astronomy.akx(azj + (GlobalFunction.ActiveSet.dZone / 360) - 1, 7);
+                    weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1, 7);
                     // The count from the Sun's mansion to the Moon's, wrapped into 0..26, picks
                     // the yoga. A negative difference still lands in range, so Sun 25 and Moon 2
                     // gives 4.
@@ -78,8 +78,8 @@ namespace DallaRa
                                 FinalTane = CalculateTransit(StartCalcTime, (MonNak + 1) * 40f / 3f, 2, 1);
                             }
                             // next, see if the lunar transit happens before next sunrise
-                            if (FinalTane > azk)
-                                LastTane = azk;
+                            if (FinalTane > nextSunRiseTime)
+                                LastTane = nextSunRiseTime;
                             else
                                 LastTane = FinalTane;
                             // next, see if the solar transit happens before that
@@ -95,10 +95,10 @@ namespace DallaRa
                             // Now that we found out TANE for yoga at Sunrise, see if the sunrise next day
                             // has the same yoga... if yes, we are set
                             // if not, start from there.
-                            if (LastTane > 0 && LastTane < azk)
+                            if (LastTane > 0 && LastTane < nextSunRiseTime)
                             {
-                                SunDeg = cal.CalcDegreePanchang(1, azk);
-                                MonDeg = cal.CalcDegreePanchang(2, azk);
+                                SunDeg = cal.CalcDegreePanchang(1, nextSunRiseTime);
+                                MonDeg = cal.CalcDegreePanchang(2, nextSunRiseTime);
                                 FinalNak1 = (short)Math.Floor((Astronomy.akx(SunDeg, 360)) * 3 / 40);
                                 NxtNak1 = (short)Math.Floor((Astronomy.akx(MonDeg, 360)) * 3 / 40);
                                 NxtFinalNak = (short)Astronomy.akx(NxtNak1 - FinalNak1, 27);
@@ -129,7 +129,7 @@ namespace DallaRa
                                             pDayArr.Add((Object)SRow, (Object)piday);
                                             FinalTr = (FinalTr - StartCalcTime) * 24 + EndingCalcTime;
                                             pYStart.Add((Object)SRow, (Object)FinalTr);
-                                            pYStartDay.Add((object)SRow, (object)bap);
+                                            pYStartDay.Add((object)SRow, (object)weekDay);
                                             SRow++;
                                         }
                                         if (LastTane > 0)
@@ -137,18 +137,18 @@ namespace DallaRa
                                             pDayArr.Add((Object)SRow, (Object)piday);
                                             LastTane = (LastTane - StartCalcTime) * 24 + EndingCalcTime;
                                             pYEnding.Add((Object)SRow, (Object)LastTane);
-                                            pYEndingDay.Add((object)SRow, (object)bap);
+                                            pYEndingDay.Add((object)SRow, (object)weekDay);
                                             SRow++;
                                         }
                                         // Recheck for sunrise on the day after
-                                        LastTane = azk;	// This is now sunrise next day
+                                        LastTane = nextSunRiseTime;	// This is now sunrise next day
                                         FinalTane = CalculateTransit(StartCalcTime, NxtNak1 * 40f / 3f, 2, 1);
                                         if (FinalTane < LastTane && FinalTane > StartCalcTime)
                                             FinalTr = FinalTane;
                                         SunDeg = cal.CalcDegreePanchang(1, StartCalcTime);
                                         SunNak = (short)Math.Floor((Astronomy.akx(SunDeg, 360)) * 3 / 40);
                                         FinalTane = CalculateTransit(StartCalcTime, (SunNak + 1) * 40f / 3f, 1, 1);
-                                        if (FinalTr < FinalTane && azk > FinalTane)
+                                        if (FinalTr < FinalTane && nextSunRiseTime > FinalTane)
                                             FinalTr = FinalTane;
                                         break;
                                 }
@@ -159,29 +159,29 @@ namespace DallaRa
                         // during the day, judged by tomorrow's sunrise positions and how far Sun
                         // and Moon advance overnight.
                         default:    // Here the day did not start in a yoga...
-                            SunDeg = cal.CalcDegreePanchang(1, azk);
-                            MonDeg = cal.CalcDegreePanchang(2, azk);
+                            SunDeg = cal.CalcDegreePanchang(1, nextSunRiseTime);
+                            MonDeg = cal.CalcDegreePanchang(2, nextSunRiseTime);
                             FinalNak1 = (short)Math.Floor((Astronomy.akx(SunDeg, 360)) * 3 / 40);
                             NxtNak1 = (short)Math.Floor((Astronomy.akx(MonDeg, 360)) * 3 / 40);
                             NxtFinalNak = (short)Astronomy.akx(NxtNak1 - FinalNak1, 27);
                             if (IsRaviYogaNak(NxtFinalNak))
                             {
-                                LastTane = azk;
+                                LastTane = nextSunRiseTime;
                                 FinalTane = CalculateTransit(StartCalcTime, NxtNak1 * 40f / 3f, 2, 1);
                                 if (FinalTane < LastTane && FinalTane > StartCalcTime)
                                     FinalTr = FinalTane;
                                 else
                                     FinalTr = StartCalcTime;
                                 FinalTane = SolarTransit(cal, StartCalcTime);
-                                if (FinalTr < FinalTane && azk > FinalTane)
+                                if (FinalTr < FinalTane && nextSunRiseTime > FinalTane)
                                     FinalTr = FinalTane;
                             }
                             else if ((FinalNak1 - SunNak + 27) % 27 == 1 && IsNextRaviYogaNak(NxtFinalNak))
                             {
                                 FinalTr = StartCalcTime;
                                 FinalTane = CalculateTransit(StartCalcTime, NxtNak1 % 27 * 40f / 3f, 2, 1);
-                                if (FinalTane > azk)
-                                    LastTane = azk;
+                                if (FinalTane > nextSunRiseTime)
+                                    LastTane = nextSunRiseTime;
                                 else
                                     LastTane = FinalTane;
                                 FinalNak = (short)Astronomy.akx(MonNak - FinalNak1, 27);
@@ -192,9 +192,9 @@ namespace DallaRa
                             {
                                 FinalTr = StartCalcTime;
                                 FinalTane = CalculateTransit(StartCalcTime, NxtNak1 % 27 * 40f / 3f, 2, 1);
-                                if (FinalTane < azk && StartCalcTime < FinalTane)
+                                if (FinalTane < nextSunRiseTime && StartCalcTime < FinalTane)
                                     FinalTr = FinalTane;
-                                LastTane = azk;
+                                LastTane = nextSunRiseTime;
                                 FinalNak = (short)Astronomy.akx(MonNak - FinalNak1, 27);
                                 NxtFinalNak = (short)Astronomy.akx(NxtNak1 - SunNak, 27);
                                 FitSolarTransit(cal, StartCalcTime, FinalNak, NxtFinalNak, true, ref FinalTr, ref LastTane);
@@ -202,11 +202,11 @@ namespace DallaRa
                             else if ((NxtNak1 - MonNak + 27) % 27 == 2 && IsNextRaviYogaNak(NxtFinalNak))
                             {
                                 FinalTane = CalculateTransit(StartCalcTime, (MonNak + 1) % 27 * 40f / 3f, 2, 1);
-                                if (FinalTane < azk)
+                                if (FinalTane < nextSunRiseTime)
                                     FinalTr = FinalTane;
                                 FinalTane = CalculateTransit(StartCalcTime, NxtNak1 % 27 * 40f / 3f, 2, 1);
-                                if (FinalTane > azk)
-                                    LastTane = azk;
+                                if (FinalTane > nextSunRiseTime)
+                                    LastTane = nextSunRiseTime;
                                 else
                                     LastTane = FinalTane;
                                 FinalNak = (short)Astronomy.akx(MonNak - FinalNak1, 27);
@@ -237,7 +237,7 @@ namespace DallaRa
                         pDayArr.Add((Object)SRow, (Object)piday);
                         FinalTr = (FinalTr - StartCalcTime) * 24 + EndingCalcTime;
                         pYStart.Add((Object)SRow, (Object)FinalTr);
-                        pYStartDay.Add((object)SRow, (object)bap);
+                        pYStartDay.Add((object)SRow, (object)weekDay);
                         SRow++;
                     }
                     if (LastTane > 0)
@@ -245,14 +245,14 @@ namespace DallaRa
                         pDayArr.Add((Object)SRow, (Object)piday);
                         LastTane = (LastTane - StartCalcTime) * 24 + EndingCalcTime;
                         pYEnding.Add((Object)SRow, (Object)LastTane);
-                        pYEndingDay.Add((object)SRow, (object)bap);
+                        pYEndingDay.Add((object)SRow, (object)weekDay);
                         SRow++;
                     }
                     // This advances the date by one day. Tomorrow's sunrise becomes the next day's
                     // start, so SunRise is not searched again.
                     piday = cal.akx(piday, 1);
-                    azj = azk;
-                    bap = (short)((bap + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
+                    weekDay = (short)((weekDay + 1) % 7);
                 }
             }
             catch (Exception)
@@ -309,13 +309,13 @@ namespace DallaRa
             if (IsRaviYogaNak(RiseYoga))
             {
                 FinalTane = SolarTransit(cal, RiseTime);
-                if (FinalTr < FinalTane && azk > FinalTane)
+                if (FinalTr < FinalTane && nextSunRiseTime > FinalTane)
                     FinalTr = FinalTane;
             }
             else if (IsRaviYogaNak(NextYoga))
             {
                 FinalTane = SolarTransit(cal, RiseTime);
-                if (LastTane > FinalTane && azk > FinalTane)
+                if (LastTane > FinalTane && nextSunRiseTime > FinalTane)
                     LastTane = FinalTane;
             }
             else if (ClearOnMiss)
@@ -457,7 +457,7 @@ namespace DallaRa
 
                 double FirstAz = cal.SunRise(DayNum);	// Sunrise day of calc .. Indian time
                 double e = cal.SunRise(DayNum);	// Keeps a copy of the  original sunrise
-                azk = cal.SunRise(FirstAz + 1.5);	// Sunrise next day  .. Indian time
+                nextSunRiseTime = cal.SunRise(FirstAz + 1.5);	// Sunrise next day  .. Indian time
 
                 SunDeg = cal.CalcDegreePanchang(1, FirstAz);
                 MonDeg = cal.CalcDegreePanchang(2, FirstAz);
@@ -476,7 +476,7 @@ namespace DallaRa
                 TithiFinalAz = ccd(ref TithiP);
                 while (true)
                 {
-                    if (TithiP < azk)
+                    if (TithiP < nextSunRiseTime)
                     {
                         bcr(ref TithiFinalAz);
                         pTithiEnding.Add((Object)trFound, (Object)TithiFinalAz);
@@ -488,7 +488,7 @@ namespace DallaRa
                         TithiP = CalculateTransit(FirstAz, YogaDeg * 12, 3, 1);
                         TithiFinalAz = ccd(ref TithiP);
 
-                        if (TithiP >= azk)
+                        if (TithiP >= nextSunRiseTime)
                         {
                             agni = nagni;
                             trFound++;
@@ -523,15 +523,15 @@ namespace DallaRa
                         trFound--;
                     }
                     double CalcSec = ccd(ref e);
-                    TithiFinalAz = (azk - e) * 24 + CalcSec;
+                    TithiFinalAz = (nextSunRiseTime - e) * 24 + CalcSec;
                     pTithiEnding.Add((Object)trFound, (Object)TithiFinalAz);
                     pAgnivaas.Add((Object)trFound, (Object)agni);
                 }
                 // This is the value at birth from the stored chart degrees, not the day's sunrise.
                 SunDeg = GlobalFunction.ActiveSet.PlanetDegree[1];
                 MonDeg = GlobalFunction.ActiveSet.PlanetDegree[2];
-                azl = SunDeg;
-                azm = MonDeg;
+                lastSunDegree = SunDeg;
+                lastMoonDegree = MonDeg;
                 q = (Int16)Math.Floor((Astronomy.akx(MonDeg - SunDeg, 360)) / 12);
                 AgnivaasAtBirth = (Int16)Astronomy.akx((q + day + 3), 4);
             }
@@ -567,8 +567,8 @@ namespace DallaRa
                 TmTOB.Second = 0;
                 GlobalFunction.Lmt1 = 10964;
                 double DayNum = cal.Days(piday, TmTOB);
-                bap = (Int16)Astronomy.akx(DayNum + (GlobalFunction.ActiveSet.dZone / 360) - 1, 7);
-                azj = cal.SunRise(DayNum);
+                weekDay = (Int16)Astronomy.akx(DayNum + (GlobalFunction.ActiveSet.dZone / 360) - 1, 7);
+                sunRiseTime = cal.SunRise(DayNum);
 
                 // These bounds are the span from 276.67 degrees. The Moon there is given index 21,
                 // and indices above 20 shift up by one, making a 28-mansion scale.
@@ -577,8 +577,8 @@ namespace DallaRa
 
                 for (i = 0; i < 10; i++)
                 {
-                    azk = cal.SunRise(azj + 1.5);
-                    MonDeg = cal.CalcDegreePanchang(2, azj);
+                    nextSunRiseTime = cal.SunRise(sunRiseTime + 1.5);
+                    MonDeg = cal.CalcDegreePanchang(2, sunRiseTime);
                     FNak = (Int16)Math.Floor((Astronomy.akx(MonDeg, 360)) * 3 / 40);
                     FinalNak = FNak;
                     if (FinalNak > 20)
@@ -587,17 +587,17 @@ namespace DallaRa
                         FinalNak = 21;
 
                     pDayArr[i][0] = (Int16)piday.Day;
-                    pDayArr[i][1] = bap;
+                    pDayArr[i][1] = weekDay;
                     // The weekday times 4 offsets the 28-mansion index, and the result wraps into
                     // 0..27. The next column holds that index plus one.
-                    j = (Int16)Astronomy.akx((FinalNak - bap * 4), 28);
+                    j = (Int16)Astronomy.akx((FinalNak - weekDay * 4), 28);
                     pDayArr[i][2] = j;
                     pDayArr[i][3] = (Int16)(j + 1);
 
                     piday = cal.akx(piday, 1);
                     TrDaysToAdd++;
-                    bap = (Int16)((bap + 1) % 7);
-                    azj = azk;
+                    weekDay = (Int16)((weekDay + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
                 }
             }
             catch (Exception)

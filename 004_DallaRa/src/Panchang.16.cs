@@ -14,13 +14,13 @@ namespace DallaRa
         public DtType GetStartDateOfSamvat(DtType piday, int pSamvat)
         {
             DtType t3 = new DtType();
-            this.baw = pSamvat;
-            this.baz = 1;
-            this.bat = 1;
-            this.bau = 1;
+            this.spareInt6 = pSamvat;
+            this.spareInt9 = 1;
+            this.spareInt3 = 1;
+            this.spareInt4 = 1;
             // Only the lunar-era year and the month, fortnight and day fields, all set to 1, are
             // stored before conversion. The piday argument is not read.
-            t3 = this.CalendarLunarToGregorian(this.bat);
+            t3 = this.CalendarLunarToGregorian(this.spareInt3);
             return t3;
         }
 
@@ -66,13 +66,13 @@ namespace DallaRa
                 {
                     JD = astronomica.Days(pidayFrom, td);
                     suNRise = astronomica.SunRise(JD);
-                    azj = suNRise;
+                    sunRiseTime = suNRise;
                     // The weekday comes from the sunrise day number plus the zone correction,
                     // taken modulo 7. Values run 0 to 6, and every table below is keyed by them.
-                    bap = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                    weekDay = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
                     // Starting the search 1.5 days past this sunrise lands it on the next sunrise.
-                    // That sunrise, azk, caps every window found for this day.
-                    azk = astronomica.SunRise(suNRise + 1.5);
+                    // That sunrise, nextSunRiseTime, caps every window found for this day.
+                    nextSunRiseTime = astronomica.SunRise(suNRise + 1.5);
                     MonDeg = astronomica.CalcDegreePanchang(2, suNRise);
                     // Scaling by 3/40 divides the 360-degree circle into 27 spans of 13°20' each,
                     // so bayo runs 0 to 26. For example, 100 degrees times 3/40 is 7.5, which
@@ -81,18 +81,18 @@ namespace DallaRa
                     EnD = 0;
                     fSR = 0;
                     if ((((
-                        ((bap == 0 && (bayo == 12 || bayo == 18 || bayo == 11 || bayo == 20 || bayo == 25 || bayo == 7 || bayo == 0)) ||
-                        (bap == 1 && (bayo == 21 || bayo == 3 || bayo == 4 || bayo == 7 || bayo == 16))) ||
-                        (bap == 2 && (bayo == 0 || bayo == 25 || bayo == 2 || bayo == 8))) ||
-                        (bap == 3 && (bayo == 3 || bayo == 16 || bayo == 12 || bayo == 2 || bayo == 4))) ||
-                        ((bap == 4 && (bayo == 26 || bayo == 16 || bayo == 0 || bayo == 6 || bayo == 7) ||
-                        (bap == 5 && (bayo == 26 || bayo == 16 || bayo == 0 || bayo == 6 || bayo == 21)) || (bap == 6 && (bayo == 21 || bayo == 3 || bayo == 14))))))
+                        ((weekDay == 0 && (bayo == 12 || bayo == 18 || bayo == 11 || bayo == 20 || bayo == 25 || bayo == 7 || bayo == 0)) ||
+                        (weekDay == 1 && (bayo == 21 || bayo == 3 || bayo == 4 || bayo == 7 || bayo == 16))) ||
+                        (weekDay == 2 && (bayo == 0 || bayo == 25 || bayo == 2 || bayo == 8))) ||
+                        (weekDay == 3 && (bayo == 3 || bayo == 16 || bayo == 12 || bayo == 2 || bayo == 4))) ||
+                        ((weekDay == 4 && (bayo == 26 || bayo == 16 || bayo == 0 || bayo == 6 || bayo == 7) ||
+                        (weekDay == 5 && (bayo == 26 || bayo == 16 || bayo == 0 || bayo == 6 || bayo == 21)) || (weekDay == 6 && (bayo == 21 || bayo == 3 || bayo == 14))))))
                     {
                         fSR = suNRise;
                         // For these weekday and mansion pairs, the window runs through the
                         // following mansion as well. The transit target is therefore the end of
                         // mansion bayo+1, not the end of bayo.
-                        if (((bap == 0 && bayo == 11) || (bap == 1 && bayo == 3) || (bap == 3 && (bayo == 2 || bayo == 3)) || (bap == 4 && (bayo == 6 || bayo == 26) || (bap == 5 && bayo == 26))))
+                        if (((weekDay == 0 && bayo == 11) || (weekDay == 1 && bayo == 3) || (weekDay == 3 && (bayo == 2 || bayo == 3)) || (weekDay == 4 && (bayo == 6 || bayo == 26) || (weekDay == 5 && bayo == 26))))
                         {
                             // The target is the end of the span after next. For example, bayo 11
                             // gives (11+2)*40/3, about 173.33 degrees.
@@ -103,22 +103,22 @@ namespace DallaRa
                             mhs = CalculateTransit(suNRise, ((bayo + 1) * 40f / 3f), 2, 1);
                         }
                         // A window is never allowed to end past the next sunrise.
-                        if (mhs > azk) EnD = azk;
+                        if (mhs > nextSunRiseTime) EnD = nextSunRiseTime;
                         else EnD = mhs;
                         // This branch runs only for pairs not already extended by two mansions. It
                         // checks whether the mansion at the next sunrise also qualifies, so the
                         // current window can be closed and a new one opened.
-                        if (!(((bap == 0 && bayo == 11) || (bap == 1 && bayo == 3) || (bap == 3 && (bayo == 2 || bayo == 3))) || ((bap == 4 && (bayo == 6 || bayo == 26)) || (bap == 5 && bayo == 26))))
+                        if (!(((weekDay == 0 && bayo == 11) || (weekDay == 1 && bayo == 3) || (weekDay == 3 && (bayo == 2 || bayo == 3))) || ((weekDay == 4 && (bayo == 6 || bayo == 26)) || (weekDay == 5 && bayo == 26))))
                         {
-                            MonDeg = astronomica.CalcDegreePanchang(2, azk);
+                            MonDeg = astronomica.CalcDegreePanchang(2, nextSunRiseTime);
                             swas = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40);
                             if (
-                            ((bap == 0 && (swas == 12 || swas == 18 || swas == 11 || swas == 20 || swas == 25 || swas == 7 || swas == 0)) ||
-                            (bap == 1 && (swas == 21 || swas == 3 || swas == 4 || swas == 7 || swas == 16))) ||
-                            (bap == 2 && (swas == 0 || swas == 25 || swas == 2 || swas == 8) ||
-                            (bap == 3 && (swas == 3 || swas == 16 || swas == 12 || swas == 2 || swas == 4)) ||
-                            ((bap == 4 && (swas == 26 || swas == 16 || swas == 0 || swas == 6 || swas == 7) ||
-                            (bap == 5 && (swas == 26 || swas == 16 || swas == 0 || swas == 6 || swas == 21)) || (bap == 6 && (swas == 21 || swas == 3 || swas == 14))))))
+                            ((weekDay == 0 && (swas == 12 || swas == 18 || swas == 11 || swas == 20 || swas == 25 || swas == 7 || swas == 0)) ||
+                            (weekDay == 1 && (swas == 21 || swas == 3 || swas == 4 || swas == 7 || swas == 16))) ||
+                            (weekDay == 2 && (swas == 0 || swas == 25 || swas == 2 || swas == 8) ||
+                            (weekDay == 3 && (swas == 3 || swas == 16 || swas == 12 || swas == 2 || swas == 4)) ||
+                            ((weekDay == 4 && (swas == 26 || swas == 16 || swas == 0 || swas == 6 || swas == 7) ||
+                            (weekDay == 5 && (swas == 26 || swas == 16 || swas == 0 || swas == 6 || swas == 21)) || (weekDay == 6 && (swas == 21 || swas == 3 || swas == 14))))))
                             {
                                 // The current start and end are emitted here, before fSR and EnD
                                 // are overwritten with the next window. Without this, the first
@@ -132,7 +132,7 @@ namespace DallaRa
                                     // example, 0.25 days past a 6.0 h sunrise gives 12.0.
                                     fSR = ((fSR - suNRise) * 24) + StD;
                                     pYStart.Add(yCNT, fSR);
-                                    pYStartDay.Add(yCNT, bap);
+                                    pYStartDay.Add(yCNT, weekDay);
                                     yCNT++;
                                 }
                                 if (EnD > 0)
@@ -140,12 +140,12 @@ namespace DallaRa
                                     pDayArr.Add(yCNT, pidayFrom);
                                     EnD = ((EnD - suNRise) * 24) + StD;
                                     pYEnding.Add(yCNT, EnD);
-                                    pYEndingDay.Add(yCNT, bap);
+                                    pYEndingDay.Add(yCNT, weekDay);
                                     yCNT++;
                                 }
                                 // The new window ends at the next sunrise. It starts when the Moon
                                 // enters mansion swas, at swas*40/3 degrees.
-                                EnD = azk;
+                                EnD = nextSunRiseTime;
                                 mhs = CalculateTransit(suNRise, swas * 40f / 3f, 2, 1);
                                 fSR = mhs;
                             }
@@ -154,29 +154,29 @@ namespace DallaRa
                     else
                     {
                         /// CHECK IF NEXT DAY STARTS HERE
-                        MonDeg = astronomica.CalcDegreePanchang(2, azk);
+                        MonDeg = astronomica.CalcDegreePanchang(2, nextSunRiseTime);
                         // The mansion at the next sunrise is checked because the yoga can begin
                         // during the day even if it does not hold at sunrise.
                         swas = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40);
                         if (
-                            ((bap == 0 && (swas == 12 || swas == 18 || swas == 11 || swas == 20 || swas == 25 || swas == 7 || swas == 0)) ||
-                            (bap == 1 && (swas == 21 || swas == 3 || swas == 4 || swas == 7 || swas == 16)) ||
-                            (bap == 2 && (swas == 0 || swas == 25 || swas == 2 || swas == 8) ||
-                            (bap == 3 && (swas == 3 || swas == 16 || swas == 12 || swas == 2 || swas == 4)) ||
-                            ((bap == 4 && (swas == 26 || swas == 16 || swas == 0 || swas == 6 || swas == 7) ||
-                            (bap == 5 && (swas == 26 || swas == 16 || swas == 0 || swas == 6 || swas == 21)) || (bap == 6 && (swas == 21 || swas == 3 || swas == 14)))))))
+                            ((weekDay == 0 && (swas == 12 || swas == 18 || swas == 11 || swas == 20 || swas == 25 || swas == 7 || swas == 0)) ||
+                            (weekDay == 1 && (swas == 21 || swas == 3 || swas == 4 || swas == 7 || swas == 16)) ||
+                            (weekDay == 2 && (swas == 0 || swas == 25 || swas == 2 || swas == 8) ||
+                            (weekDay == 3 && (swas == 3 || swas == 16 || swas == 12 || swas == 2 || swas == 4)) ||
+                            ((weekDay == 4 && (swas == 26 || swas == 16 || swas == 0 || swas == 6 || swas == 7) ||
+                            (weekDay == 5 && (swas == 26 || swas == 16 || swas == 0 || swas == 6 || swas == 21)) || (weekDay == 6 && (swas == 21 || swas == 3 || swas == 14)))))))
                         {
-                            EnD = azk;
+                            EnD = nextSunRiseTime;
                             mhs = CalculateTransit(suNRise, swas * 40f / 3f, 2, 1);
                             fSR = mhs;
                         }
                         else if ((swas - bayo + 27) % 27 == 2 && (
-                            ((bap == 0 && (swas == 13 || swas == 19 || swas == 12 || swas == 21 || swas == 26 || swas == 8 || swas == 1)) ||
-                            (bap == 1 && (swas == 22 || swas == 4 || swas == 5 || swas == 8 || swas == 17)) ||
-                            (bap == 2 && (swas == 1 || swas == 26 || swas == 3 || swas == 9) ||
-                            (bap == 3 && (swas == 4 || swas == 17 || swas == 13 || swas == 3 || swas == 5)) ||
-                            ((bap == 4 && (swas == 0 || swas == 17 || swas == 1 || swas == 7 || swas == 8) ||
-                            (bap == 5 && (swas == 0 || swas == 17 || swas == 1 || swas == 7 || swas == 22)) || (bap == 6 && (swas == 22 || swas == 4 || swas == 15))))))))
+                            ((weekDay == 0 && (swas == 13 || swas == 19 || swas == 12 || swas == 21 || swas == 26 || swas == 8 || swas == 1)) ||
+                            (weekDay == 1 && (swas == 22 || swas == 4 || swas == 5 || swas == 8 || swas == 17)) ||
+                            (weekDay == 2 && (swas == 1 || swas == 26 || swas == 3 || swas == 9) ||
+                            (weekDay == 3 && (swas == 4 || swas == 17 || swas == 13 || swas == 3 || swas == 5)) ||
+                            ((weekDay == 4 && (swas == 0 || swas == 17 || swas == 1 || swas == 7 || swas == 8) ||
+                            (weekDay == 5 && (swas == 0 || swas == 17 || swas == 1 || swas == 7 || swas == 22)) || (weekDay == 6 && (swas == 22 || swas == 4 || swas == 15))))))))
                         {
                             // The middle mansion begins where bayo ends and ends where swas
                             // begins.
@@ -209,7 +209,7 @@ namespace DallaRa
                         pDayArr.Add(yCNT, pidayFrom);
                         fSR = ((fSR - suNRise) * 24) + EnDN;
                         pYStart.Add(yCNT, fSR);
-                        pYStartDay.Add(yCNT, bap);
+                        pYStartDay.Add(yCNT, weekDay);
                         yCNT++;
                     }
                     if (EnD > 0)
@@ -217,14 +217,14 @@ namespace DallaRa
                         pDayArr.Add(yCNT, pidayFrom);
                         EnD = ((EnD - suNRise) * 24) + EnDN;
                         pYEnding.Add(yCNT, EnD);
-                        pYEndingDay.Add(yCNT, bap);
+                        pYEndingDay.Add(yCNT, weekDay);
                         yCNT++;
                     }
                     // The date moves forward one day. The weekday also moves forward by one,
                     // modulo 7, staying in step with it.
                     pidayFrom = astronomica.akx(pidayFrom, 1);
-                    azj = azk;
-                    bap = (short)((bap + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
+                    weekDay = (short)((weekDay + 1) % 7);
                 }
             }
             catch (System.Exception ex)
@@ -268,9 +268,9 @@ namespace DallaRa
                 {
                     JD = astronomica.Days(pidayFrom, td);
                     suNRise = astronomica.SunRise(JD);
-                    azj = suNRise;
-                    bap = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
-                    azk = astronomica.SunRise(suNRise + 1.5);
+                    sunRiseTime = suNRise;
+                    weekDay = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                    nextSunRiseTime = astronomica.SunRise(suNRise + 1.5);
                     SunDeg = astronomica.CalcDegreePanchang(1, suNRise);
                     MonDeg = astronomica.CalcDegreePanchang(2, suNRise);
                     EnD = 0;
@@ -282,52 +282,52 @@ namespace DallaRa
                     k = (short)(bayo / 15);
                     bayo %= 15;
                     if (
-                        ((bap == 0 && (bayo == 2 || bayo == 7 || bayo == 12)) ||
-                        (bap == 1 && (bayo == 0 || bayo == 5 || bayo == 10)) ||
-                        (bap == 2 && (bayo == 2 || bayo == 7 || bayo == 12)) ||
-                        ((bap == 3 && (bayo == 1 || bayo == 6 || bayo == 11)) ||
-                        ((bap == 4 && (bayo == 4 || bayo == 9 || bayo == 14)) ||
-                        (bap == 5 && (bayo == 0 || bayo == 5 || bayo == 10)) || (bap == 6 && (bayo == 3 || bayo == 8 || bayo == 13))))))
+                        ((weekDay == 0 && (bayo == 2 || bayo == 7 || bayo == 12)) ||
+                        (weekDay == 1 && (bayo == 0 || bayo == 5 || bayo == 10)) ||
+                        (weekDay == 2 && (bayo == 2 || bayo == 7 || bayo == 12)) ||
+                        ((weekDay == 3 && (bayo == 1 || bayo == 6 || bayo == 11)) ||
+                        ((weekDay == 4 && (bayo == 4 || bayo == 9 || bayo == 14)) ||
+                        (weekDay == 5 && (bayo == 0 || bayo == 5 || bayo == 10)) || (weekDay == 6 && (bayo == 3 || bayo == 8 || bayo == 13))))))
                     {
                         fSR = suNRise;
                         // The lunar day ends when the elongation reaches (bayo+1+k*15)*12 degrees.
                         // k*15 restores the full 0 to 29 index, so the target falls in the correct
                         // fortnight.
                         EnD = CalculateTransit(fSR, ((bayo + 1 + k * 15) * 12), 3, 1);
-                        if (EnD > azk)
-                            EnD = azk;
+                        if (EnD > nextSunRiseTime)
+                            EnD = nextSunRiseTime;
                     }
                     else
                     {
-                        SunDeg = astronomica.CalcDegreePanchang(1, azk);
-                        MonDeg = astronomica.CalcDegreePanchang(2, azk);
+                        SunDeg = astronomica.CalcDegreePanchang(1, nextSunRiseTime);
+                        MonDeg = astronomica.CalcDegreePanchang(2, nextSunRiseTime);
                         swas = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360.0) / (360.0 / 30));
                         prK = (short)(swas / 15);
                         swas %= 15;
                         if (
-                        ((bap == 0 && (swas == 2 || swas == 7 || swas == 12)) ||
-                        (bap == 1 && (swas == 0 || swas == 5 || swas == 10)) ||
-                        (bap == 2 && (swas == 2 || swas == 7 || swas == 12)) ||
-                        ((bap == 3 && (swas == 1 || swas == 6 || swas == 11)) ||
-                        ((bap == 4 && (swas == 4 || swas == 9 || swas == 14)) ||
-                        (bap == 5 && (swas == 0 || swas == 5 || swas == 10)) || (bap == 6 && (swas == 3 || swas == 8 || swas == 13))))))
+                        ((weekDay == 0 && (swas == 2 || swas == 7 || swas == 12)) ||
+                        (weekDay == 1 && (swas == 0 || swas == 5 || swas == 10)) ||
+                        (weekDay == 2 && (swas == 2 || swas == 7 || swas == 12)) ||
+                        ((weekDay == 3 && (swas == 1 || swas == 6 || swas == 11)) ||
+                        ((weekDay == 4 && (swas == 4 || swas == 9 || swas == 14)) ||
+                        (weekDay == 5 && (swas == 0 || swas == 5 || swas == 10)) || (weekDay == 6 && (swas == 3 || swas == 8 || swas == 13))))))
                         {
                             // The start is the moment the qualifying lunar day swas begins, at
                             // elongation (swas+prK*15)*12. Since fSR is 0 on this path, the
                             // comparison always takes EnD.
                             EnD = CalculateTransit(suNRise, ((swas + prK * 15) * 12), 3, 1);
                             if (fSR < EnD) fSR = EnD;
-                            EnD = azk;
+                            EnD = nextSunRiseTime;
                         }
                         else if (swas - bayo == 2)
                         {
                             if (
-                        ((bap == 0 && (bayo == 1 || bayo == 6 || bayo == 11)) ||
-                        (bap == 1 && (bayo == 4 || bayo == 14 || bayo == 9)) ||
-                        (bap == 2 && (bayo == 1 || bayo == 6 || bayo == 11)) ||
-                        ((bap == 3 && (bayo == 0 || bayo == 5 || bayo == 10)) ||
-                        ((bap == 4 && (bayo == 8 || bayo == 13 || bayo == 3)) ||
-                        (bap == 5 && (bayo == 9 || bayo == 4 || bayo == 14)) || (bap == 6 && (bayo == 7 || bayo == 2 || bayo == 12))))))
+                        ((weekDay == 0 && (bayo == 1 || bayo == 6 || bayo == 11)) ||
+                        (weekDay == 1 && (bayo == 4 || bayo == 14 || bayo == 9)) ||
+                        (weekDay == 2 && (bayo == 1 || bayo == 6 || bayo == 11)) ||
+                        ((weekDay == 3 && (bayo == 0 || bayo == 5 || bayo == 10)) ||
+                        ((weekDay == 4 && (bayo == 8 || bayo == 13 || bayo == 3)) ||
+                        (weekDay == 5 && (bayo == 9 || bayo == 4 || bayo == 14)) || (weekDay == 6 && (bayo == 7 || bayo == 2 || bayo == 12))))))
                             {
                                 fSR = CalculateTransit(suNRise, ((bayo + 1 + k * 15) * 12), 3, 1);
                                 // The window runs from the end of bayo to the start of swas. The
@@ -352,7 +352,7 @@ namespace DallaRa
                         pDayArr.Add(yCNT, pidayFrom);
                         fSR = ((fSR - suNRise) * 24) + EnDN;
                         pYStart.Add(yCNT, fSR);
-                        pYStartDay.Add(yCNT, bap);
+                        pYStartDay.Add(yCNT, weekDay);
                         yCNT++;
                     }
                     if (EnD > 0)
@@ -360,12 +360,12 @@ namespace DallaRa
                         pDayArr.Add(yCNT, pidayFrom);
                         EnD = ((EnD - suNRise) * 24) + EnDN;
                         pYEnding.Add(yCNT, EnD);
-                        pYEndingDay.Add(yCNT, bap);
+                        pYEndingDay.Add(yCNT, weekDay);
                         yCNT++;
                     }
                     pidayFrom = astronomica.akx(pidayFrom, 1);
-                    azj = azk;
-                    bap = (short)((bap + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
+                    weekDay = (short)((weekDay + 1) % 7);
                 }
             }
             catch (System.Exception ex)
@@ -409,9 +409,9 @@ namespace DallaRa
                 {
                     JD = astronomica.Days(pidayFrom, td);
                     suNRise = astronomica.SunRise(JD);
-                    azj = suNRise;
-                    bap = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
-                    azk = astronomica.SunRise(suNRise + 1.5);
+                    sunRiseTime = suNRise;
+                    weekDay = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                    nextSunRiseTime = astronomica.SunRise(suNRise + 1.5);
                     SunDeg = astronomica.CalcDegreePanchang(1, suNRise);
                     MonDeg = astronomica.CalcDegreePanchang(2, suNRise);
                     EnD = 0;
@@ -420,46 +420,46 @@ namespace DallaRa
                     k = (short)(bayo / 15);
                     bayo %= 15;
                     if (
-                        ((bap == 0 && (bayo == 4 || bayo == 9 || bayo == 14)) ||
-                        (bap == 1 && (bayo == 4 || bayo == 9 || bayo == 14)) ||
-                        (bap == 2 && (bayo == 1 || bayo == 6 || bayo == 11)) ||
-                        ((bap == 3 && (bayo == 0 || bayo == 5 || bayo == 10)) ||
-                        ((bap == 4 && (bayo == 2 || bayo == 7 || bayo == 12)) ||
-                        (bap == 5 && (bayo == 3 || bayo == 8 || bayo == 13)) || (bap == 6 && (bayo == 0 || bayo == 5 || bayo == 10))))))
+                        ((weekDay == 0 && (bayo == 4 || bayo == 9 || bayo == 14)) ||
+                        (weekDay == 1 && (bayo == 4 || bayo == 9 || bayo == 14)) ||
+                        (weekDay == 2 && (bayo == 1 || bayo == 6 || bayo == 11)) ||
+                        ((weekDay == 3 && (bayo == 0 || bayo == 5 || bayo == 10)) ||
+                        ((weekDay == 4 && (bayo == 2 || bayo == 7 || bayo == 12)) ||
+                        (weekDay == 5 && (bayo == 3 || bayo == 8 || bayo == 13)) || (weekDay == 6 && (bayo == 0 || bayo == 5 || bayo == 10))))))
                     {
                         fSR = suNRise;
                         EnD = CalculateTransit(fSR, ((bayo + 1 + k * 15) * 12), 3, 1);
-                        if (EnD > azk)
-                            EnD = azk;
+                        if (EnD > nextSunRiseTime)
+                            EnD = nextSunRiseTime;
                     }
                     else
                     {
-                        SunDeg = astronomica.CalcDegreePanchang(1, azk);
-                        MonDeg = astronomica.CalcDegreePanchang(2, azk);
+                        SunDeg = astronomica.CalcDegreePanchang(1, nextSunRiseTime);
+                        MonDeg = astronomica.CalcDegreePanchang(2, nextSunRiseTime);
                         swas = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360.0) / (360.0 / 30));
                         prK = (short)(swas / 15);
                         swas %= 15;
                         if (
-                        ((bap == 0 && (swas == 4 || swas == 9 || swas == 14)) ||
-                        (bap == 1 && (swas == 4 || swas == 9 || swas == 14)) ||
-                        (bap == 2 && (swas == 1 || swas == 6 || swas == 11)) ||
-                        ((bap == 3 && (swas == 0 || swas == 5 || swas == 10)) ||
-                        ((bap == 4 && (swas == 2 || swas == 7 || swas == 12)) ||
-                        (bap == 5 && (swas == 3 || swas == 8 || swas == 13)) || (bap == 6 && (swas == 0 || swas == 5 || swas == 10))))))
+                        ((weekDay == 0 && (swas == 4 || swas == 9 || swas == 14)) ||
+                        (weekDay == 1 && (swas == 4 || swas == 9 || swas == 14)) ||
+                        (weekDay == 2 && (swas == 1 || swas == 6 || swas == 11)) ||
+                        ((weekDay == 3 && (swas == 0 || swas == 5 || swas == 10)) ||
+                        ((weekDay == 4 && (swas == 2 || swas == 7 || swas == 12)) ||
+                        (weekDay == 5 && (swas == 3 || swas == 8 || swas == 13)) || (weekDay == 6 && (swas == 0 || swas == 5 || swas == 10))))))
                         {
                             EnD = CalculateTransit(suNRise, ((swas + prK * 15) * 12), 3, 1);
                             if (fSR < EnD) fSR = EnD;
-                            EnD = azk;
+                            EnD = nextSunRiseTime;
                         }
                         else if (swas - bayo == 2)
                         {
                             if (
-                        ((bap == 0 && (bayo == 3 || bayo == 8 || bayo == 13)) ||
-                        (bap == 1 && (bayo == 3 || bayo == 8 || bayo == 13)) ||
-                        (bap == 2 && (bayo == 0 || bayo == 5 || bayo == 10)) ||
-                        ((bap == 3 && (bayo == 14 || bayo == 4 || bayo == 9)) ||
-                        ((bap == 4 && (bayo == 1 || bayo == 6 || bayo == 11)) ||
-                        (bap == 5 && (bayo == 2 || bayo == 7 || bayo == 12)) || (bap == 6 && (bayo == 14 || bayo == 4 || bayo == 9))))))
+                        ((weekDay == 0 && (bayo == 3 || bayo == 8 || bayo == 13)) ||
+                        (weekDay == 1 && (bayo == 3 || bayo == 8 || bayo == 13)) ||
+                        (weekDay == 2 && (bayo == 0 || bayo == 5 || bayo == 10)) ||
+                        ((weekDay == 3 && (bayo == 14 || bayo == 4 || bayo == 9)) ||
+                        ((weekDay == 4 && (bayo == 1 || bayo == 6 || bayo == 11)) ||
+                        (weekDay == 5 && (bayo == 2 || bayo == 7 || bayo == 12)) || (weekDay == 6 && (bayo == 14 || bayo == 4 || bayo == 9))))))
                             {
                                 fSR = CalculateTransit(suNRise, ((bayo + 1 + k * 15) * 12), 3, 1);
                                 EnD = CalculateTransit(fSR, ((swas + prK * 15) * 12), 3, 1);
@@ -482,7 +482,7 @@ namespace DallaRa
                         pDayArr.Add(yCNT, pidayFrom);
                         fSR = ((fSR - suNRise) * 24) + EnDN;
                         pYStart.Add(yCNT, fSR);
-                        pYStartDay.Add(yCNT, bap);
+                        pYStartDay.Add(yCNT, weekDay);
                         yCNT++;
                     }
                     if (EnD > 0)
@@ -490,12 +490,12 @@ namespace DallaRa
                         pDayArr.Add(yCNT, pidayFrom);
                         EnD = ((EnD - suNRise) * 24) + EnDN;
                         pYEnding.Add(yCNT, EnD);
-                        pYEndingDay.Add(yCNT, bap);
+                        pYEndingDay.Add(yCNT, weekDay);
                         yCNT++;
                     }
                     pidayFrom = astronomica.akx(pidayFrom, 1);
-                    azj = azk;
-                    bap = (short)((bap + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
+                    weekDay = (short)((weekDay + 1) % 7);
                 }
             }
             catch (System.Exception ex)
@@ -539,34 +539,34 @@ namespace DallaRa
                 {
                     JD = astronomica.Days(pidayFrom, td);
                     suNRise = astronomica.SunRise(JD);
-                    azj = suNRise;
-                    bap = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
-                    azk = astronomica.SunRise(suNRise + 1.5);
+                    sunRiseTime = suNRise;
+                    weekDay = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                    nextSunRiseTime = astronomica.SunRise(suNRise + 1.5);
                     MonDeg = astronomica.CalcDegreePanchang(2, suNRise);
                     bayo = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40);
                     EnD = 0;
                     fSR = 0;
                     // Each weekday has exactly one qualifying mansion.
-                    if (((bap == 2 && bayo == 0) || (bap == 6 && bayo == 3) || (bap == 4 && bayo == 7) || (bap == 1 && bayo == 4) || (bap == 3 && bayo == 16) || (bap == 0 && bayo == 12) || (bap == 5 && bayo == 26)))
+                    if (((weekDay == 2 && bayo == 0) || (weekDay == 6 && bayo == 3) || (weekDay == 4 && bayo == 7) || (weekDay == 1 && bayo == 4) || (weekDay == 3 && bayo == 16) || (weekDay == 0 && bayo == 12) || (weekDay == 5 && bayo == 26)))
                     {
                         fSR = suNRise;
                         mhs = CalculateTransit(suNRise, ((bayo + 1) * 40f / 3f), 2, 1);
-                        if (mhs > azk) EnD = azk;
+                        if (mhs > nextSunRiseTime) EnD = nextSunRiseTime;
                         else EnD = mhs;
                     }
                     else
                     {
-                        MonDeg = astronomica.CalcDegreePanchang(2, azk);
+                        MonDeg = astronomica.CalcDegreePanchang(2, nextSunRiseTime);
                         swas = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40);
-                        if (((bap == 2 && swas == 0) || (bap == 6 && swas == 3) || (bap == 4 && swas == 7) || (bap == 1 && swas == 4) || (bap == 3 && swas == 16) || (bap == 0 && swas == 12) || (bap == 5 && swas == 26)))
+                        if (((weekDay == 2 && swas == 0) || (weekDay == 6 && swas == 3) || (weekDay == 4 && swas == 7) || (weekDay == 1 && swas == 4) || (weekDay == 3 && swas == 16) || (weekDay == 0 && swas == 12) || (weekDay == 5 && swas == 26)))
                         {
-                            EnD = azk;
+                            EnD = nextSunRiseTime;
                             mhs = CalculateTransit(suNRise, swas * 40f / 3f, 2, 1);
                             fSR = mhs;
                         }
                         else if ((swas - bayo + 27) % 27 == 2)
                         {
-                            if (((bap == 2 && swas == 1) || (bap == 6 && swas == 4) || (bap == 4 && swas == 8) || (bap == 1 && swas == 5) || (bap == 3 && swas == 17) || (bap == 0 && swas == 13) || (bap == 5 && swas == 0)))
+                            if (((weekDay == 2 && swas == 1) || (weekDay == 6 && swas == 4) || (weekDay == 4 && swas == 8) || (weekDay == 1 && swas == 5) || (weekDay == 3 && swas == 17) || (weekDay == 0 && swas == 13) || (weekDay == 5 && swas == 0)))
                             {
                                 mhs = CalculateTransit(suNRise, ((bayo + 1) * 40f / 3f), 2, 1);
                                 fSR = mhs;
@@ -591,7 +591,7 @@ namespace DallaRa
                         pDayArr.Add(yCNT, pidayFrom);
                         fSR = ((fSR - suNRise) * 24) + EnDN;
                         pYStart.Add(yCNT, fSR);
-                        pYStartDay.Add(yCNT, bap);
+                        pYStartDay.Add(yCNT, weekDay);
                         yCNT++;
                     }
                     if (EnD > 0)
@@ -599,12 +599,12 @@ namespace DallaRa
                         pDayArr.Add(yCNT, pidayFrom);
                         EnD = ((EnD - suNRise) * 24) + EnDN;
                         pYEnding.Add(yCNT, EnD);
-                        pYEndingDay.Add(yCNT, bap);
+                        pYEndingDay.Add(yCNT, weekDay);
                         yCNT++;
                     }
                     pidayFrom = astronomica.akx(pidayFrom, 1);
-                    azj = azk;
-                    bap = (short)((bap + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
+                    weekDay = (short)((weekDay + 1) % 7);
                 }
             }
             catch (System.Exception ex)

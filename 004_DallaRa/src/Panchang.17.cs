@@ -48,20 +48,20 @@ namespace DallaRa
                 for (index = 0; index < dayCount; index++)
                 {
                     days = astronomy.Days(pidayFrom, tmType);
-                    this.azj = astronomy.SunRise(days);
-                    sunRise = this.azj;
+                    this.sunRiseTime = astronomy.SunRise(days);
+                    sunRise = this.sunRiseTime;
                     // The weekday comes from the sunrise Julian day shifted by the zone in degrees
                     // over 360. It is recomputed every day, so the increment at the bottom of the
                     // loop does not carry over.
-                    this.bap = (short) Astronomy.akx((double) ((this.azj + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    this.weekDay = (short) Astronomy.akx((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
                     // Only these three weekday values are searched. Other days only advance the
                     // date.
-                    if ((this.bap == 0) || (this.bap == 2) || (this.bap == 6))
+                    if ((this.weekDay == 0) || (this.weekDay == 2) || (this.weekDay == 6))
                     {
                         // Adding 1.5 days to the sunrise time makes SunRise return the following
                         // sunrise, which closes the day's window.
-                        this.azk = astronomy.SunRise(this.azj + 1.5);
-                        this.MonDeg = astronomy.CalcDegreePanchang(2, this.azj);
+                        this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
+                        this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
                         // The Moon's longitude is split into 27 mansions of 40/3 degrees each,
                         // giving indices 0 to 26. For example, 100 degrees gives 100*3/40 = 7.5,
                         // which floors to 7.
@@ -77,9 +77,9 @@ namespace DallaRa
                             // 4, that is 5*40/3 = 66.67 degrees. The period is cut at the next
                             // sunrise if the Moon leaves the mansion later than that.
                             transit = CalculateTransit(sunRise, ((nakshatraStart + 1) * 40f) / 3f, 2, 1);
-                            if (transit > this.azk)
+                            if (transit > this.nextSunRiseTime)
                             {
-                                yogaEnd = this.azk;
+                                yogaEnd = this.nextSunRiseTime;
                             }
                             else
                             {
@@ -88,14 +88,14 @@ namespace DallaRa
                         }
                         else
                         {
-                            this.MonDeg = astronomy.CalcDegreePanchang(2, this.azk);
+                            this.MonDeg = astronomy.CalcDegreePanchang(2, this.nextSunRiseTime);
                             nakshatraEnd = (short) Math.Floor((double) ((Astronomy.akx(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
                             // Case two: the Moon enters a qualifying mansion during the day. The
                             // start is the crossing into that mansion's first degree, index*40/3,
                             // and the end is the next sunrise.
                             if ((nakshatraEnd == 4) || (nakshatraEnd == 13) || (nakshatraEnd == 22))
                             {
-                                yogaEnd = this.azk;
+                                yogaEnd = this.nextSunRiseTime;
                                 transit = CalculateTransit(sunRise, (nakshatraEnd * 40f) / 3f, 2, 1);
                                 yogaStart = transit;
                             }
@@ -194,7 +194,7 @@ namespace DallaRa
                             // sunrise becomes 6.0 hours plus that offset.
                             yogaStart = ((yogaStart - sunRise) * 24.0) + offset;
                             pYStart.Add(count, yogaStart);
-                            pYStartDay.Add(count, this.bap);
+                            pYStartDay.Add(count, this.weekDay);
                             count++;
                         }
                         if (yogaEnd > 0.0)
@@ -202,13 +202,13 @@ namespace DallaRa
                             pDayArr.Add(count, pidayFrom);
                             yogaEnd = ((yogaEnd - sunRise) * 24.0) + offset;
                             pYEnding.Add(count, yogaEnd);
-                            pYEndingDay.Add(count, this.bap);
+                            pYEndingDay.Add(count, this.weekDay);
                             count++;
                         }
                     }
                     pidayFrom = astronomy.akx(pidayFrom, 1);
-                    this.azj = this.azk;
-                    this.bap = (short) ((this.bap + 1) % 7);
+                    this.sunRiseTime = this.nextSunRiseTime;
+                    this.weekDay = (short) ((this.weekDay + 1) % 7);
                 }
             }
             catch (Exception)
@@ -257,13 +257,13 @@ namespace DallaRa
                 for (index = 0; index < dayCount; index++)
                 {
                     days = astronomy.Days(pidayFrom, tmType);
-                    this.azj = astronomy.SunRise(days);
-                    sunRise = this.azj;
-                    this.bap = (short) Astronomy.akx((double) ((this.azj + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
-                    if ((this.bap == 0) || (this.bap == 2) || (this.bap == 6))
+                    this.sunRiseTime = astronomy.SunRise(days);
+                    sunRise = this.sunRiseTime;
+                    this.weekDay = (short) Astronomy.akx((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    if ((this.weekDay == 0) || (this.weekDay == 2) || (this.weekDay == 6))
                     {
-                        this.azk = astronomy.SunRise(this.azj + 1.5);
-                        this.MonDeg = astronomy.CalcDegreePanchang(2, this.azj);
+                        this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
+                        this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
                         nakshatraStart = (short) Math.Floor((double) ((Astronomy.akx(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
                         yogaEnd = 0.0;
                         yogaStart = 0.0;
@@ -274,9 +274,9 @@ namespace DallaRa
                         {
                             yogaStart = sunRise;
                             transit = CalculateTransit(sunRise, ((nakshatraStart + 1) * 40f) / 3f, 2, 1);
-                            if (transit > this.azk)
+                            if (transit > this.nextSunRiseTime)
                             {
-                                yogaEnd = this.azk;
+                                yogaEnd = this.nextSunRiseTime;
                             }
                             else
                             {
@@ -285,11 +285,11 @@ namespace DallaRa
                         }
                         else
                         {
-                            this.MonDeg = astronomy.CalcDegreePanchang(2, this.azk);
+                            this.MonDeg = astronomy.CalcDegreePanchang(2, this.nextSunRiseTime);
                             nakshatraEnd = (short) Math.Floor((double) ((Astronomy.akx(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
                             if ((nakshatraEnd == 2) || (nakshatraEnd == 6) || (nakshatraEnd == 11) || (nakshatraEnd == 15) || (nakshatraEnd == 20) || (nakshatraEnd == 24))
                             {
-                                yogaEnd = this.azk;
+                                yogaEnd = this.nextSunRiseTime;
                                 transit = CalculateTransit(sunRise, (nakshatraEnd * 40f) / 3f, 2, 1);
                                 yogaStart = transit;
                             }
@@ -357,7 +357,7 @@ namespace DallaRa
                             pDayArr.Add(count, pidayFrom);
                             yogaStart = ((yogaStart - sunRise) * 24.0) + offset;
                             pYStart.Add(count, yogaStart);
-                            pYStartDay.Add(count, this.bap);
+                            pYStartDay.Add(count, this.weekDay);
                             count++;
                         }
                         if (yogaEnd > 0.0)
@@ -365,13 +365,13 @@ namespace DallaRa
                             pDayArr.Add(count, pidayFrom);
                             yogaEnd = ((yogaEnd - sunRise) * 24.0) + offset;
                             pYEnding.Add(count, yogaEnd);
-                            pYEndingDay.Add(count, this.bap);
+                            pYEndingDay.Add(count, this.weekDay);
                             count++;
                         }
                     }
                     pidayFrom = astronomy.akx(pidayFrom, 1);
-                    this.azj = this.azk;
-                    this.bap = (short) ((this.bap + 1) % 7);
+                    this.sunRiseTime = this.nextSunRiseTime;
+                    this.weekDay = (short) ((this.weekDay + 1) % 7);
                 }
             }
             catch (Exception)
@@ -412,15 +412,15 @@ namespace DallaRa
                 for (index = 0; index < dayCount; index++)
                 {
                     days = astronomy.Days(pidayFrom, tmType);
-                    this.azj = astronomy.SunRise(days);
-                    sunRise = this.azj;
-                    this.bap = (short) Astronomy.akx((double) ((this.azj + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    this.sunRiseTime = astronomy.SunRise(days);
+                    sunRise = this.sunRiseTime;
+                    this.weekDay = (short) Astronomy.akx((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
                     // For this scan only one weekday value and one mansion qualify, and no
                     // lunar-day test is applied.
-                    if (this.bap == 0)
+                    if (this.weekDay == 0)
                     {
-                        this.azk = astronomy.SunRise(this.azj + 1.5);
-                        this.MonDeg = astronomy.CalcDegreePanchang(2, this.azj);
+                        this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
+                        this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
                         nakshatraStart = (short) Math.Floor((double) ((Astronomy.akx(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
                         yogaEnd = 0.0;
                         yogaStart = 0.0;
@@ -428,9 +428,9 @@ namespace DallaRa
                         {
                             yogaStart = sunRise;
                             transit = CalculateTransit(sunRise, ((nakshatraStart + 1) * 40f) / 3f, 2, 1);
-                            if (transit > this.azk)
+                            if (transit > this.nextSunRiseTime)
                             {
-                                yogaEnd = this.azk;
+                                yogaEnd = this.nextSunRiseTime;
                             }
                             else
                             {
@@ -439,11 +439,11 @@ namespace DallaRa
                         }
                         else
                         {
-                            this.MonDeg = astronomy.CalcDegreePanchang(2, this.azk);
+                            this.MonDeg = astronomy.CalcDegreePanchang(2, this.nextSunRiseTime);
                             nakshatraEnd = (short) Math.Floor((double) ((Astronomy.akx(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
                             if (nakshatraEnd == 7)
                             {
-                                yogaEnd = this.azk;
+                                yogaEnd = this.nextSunRiseTime;
                                 transit = CalculateTransit(sunRise, (nakshatraEnd * 40f) / 3f, 2, 1);
                                 yogaStart = transit;
                             }
@@ -466,7 +466,7 @@ namespace DallaRa
                             pDayArr.Add(count, pidayFrom);
                             yogaStart = ((yogaStart - sunRise) * 24.0) + offset;
                             pYStart.Add(count, yogaStart);
-                            pYStartDay.Add(count, this.bap);
+                            pYStartDay.Add(count, this.weekDay);
                             count++;
                         }
                         if (yogaEnd > 0.0)
@@ -474,13 +474,13 @@ namespace DallaRa
                             pDayArr.Add(count, pidayFrom);
                             yogaEnd = ((yogaEnd - sunRise) * 24.0) + offset;
                             pYEnding.Add(count, yogaEnd);
-                            pYEndingDay.Add(count, this.bap);
+                            pYEndingDay.Add(count, this.weekDay);
                             count++;
                         }
                     }
                     pidayFrom = astronomy.akx(pidayFrom, 1);
-                    this.azj = this.azk;
-                    this.bap = (short) ((this.bap + 1) % 7);
+                    this.sunRiseTime = this.nextSunRiseTime;
+                    this.weekDay = (short) ((this.weekDay + 1) % 7);
                 }
             }
             catch (Exception)
@@ -521,14 +521,14 @@ namespace DallaRa
                 for (index = 0; index < dayCount; index++)
                 {
                     days = astronomy.Days(pidayFrom, tmType);
-                    this.azj = astronomy.SunRise(days);
-                    sunRise = this.azj;
-                    this.bap = (short) Astronomy.akx((double) ((this.azj + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    this.sunRiseTime = astronomy.SunRise(days);
+                    sunRise = this.sunRiseTime;
+                    this.weekDay = (short) Astronomy.akx((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
                     // This is the same search as the previous one but for weekday value 4.
-                    if (this.bap == 4)
+                    if (this.weekDay == 4)
                     {
-                        this.azk = astronomy.SunRise(this.azj + 1.5);
-                        this.MonDeg = astronomy.CalcDegreePanchang(2, this.azj);
+                        this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
+                        this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
                         nakshatraStart = (short) Math.Floor((double) ((Astronomy.akx(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
                         yogaEnd = 0.0;
                         yogaStart = 0.0;
@@ -536,9 +536,9 @@ namespace DallaRa
                         {
                             yogaStart = sunRise;
                             transit = CalculateTransit(sunRise, ((nakshatraStart + 1) * 40f) / 3f, 2, 1);
-                            if (transit > this.azk)
+                            if (transit > this.nextSunRiseTime)
                             {
-                                yogaEnd = this.azk;
+                                yogaEnd = this.nextSunRiseTime;
                             }
                             else
                             {
@@ -547,11 +547,11 @@ namespace DallaRa
                         }
                         else
                         {
-                            this.MonDeg = astronomy.CalcDegreePanchang(2, this.azk);
+                            this.MonDeg = astronomy.CalcDegreePanchang(2, this.nextSunRiseTime);
                             nakshatraEnd = (short) Math.Floor((double) ((Astronomy.akx(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
                             if (nakshatraEnd == 7)
                             {
-                                yogaEnd = this.azk;
+                                yogaEnd = this.nextSunRiseTime;
                                 transit = CalculateTransit(sunRise, (nakshatraEnd * 40f) / 3f, 2, 1);
                                 yogaStart = transit;
                             }
@@ -574,7 +574,7 @@ namespace DallaRa
                             pDayArr.Add(count, pidayFrom);
                             yogaStart = ((yogaStart - sunRise) * 24.0) + offset;
                             pYStart.Add(count, yogaStart);
-                            pYStartDay.Add(count, this.bap);
+                            pYStartDay.Add(count, this.weekDay);
                             count++;
                         }
                         if (yogaEnd > 0.0)
@@ -582,13 +582,13 @@ namespace DallaRa
                             pDayArr.Add(count, pidayFrom);
                             yogaEnd = ((yogaEnd - sunRise) * 24.0) + offset;
                             pYEnding.Add(count, yogaEnd);
-                            pYEndingDay.Add(count, this.bap);
+                            pYEndingDay.Add(count, this.weekDay);
                             count++;
                         }
                     }
                     pidayFrom = astronomy.akx(pidayFrom, 1);
-                    this.azj = this.azk;
-                    this.bap = (short) ((this.bap + 1) % 7);
+                    this.sunRiseTime = this.nextSunRiseTime;
+                    this.weekDay = (short) ((this.weekDay + 1) % 7);
                 }
             }
             catch (Exception)
@@ -627,60 +627,60 @@ namespace DallaRa
                 for (index = 0; index < dayCount; index++)
                 {
                     days = astronomy.Days(pidayFrom, tmType);
-                    this.azj = astronomy.SunRise(days);
-                    this.azk = astronomy.SunRise(this.azj + 1.5);
-                    weekDay = (short) Astronomy.akx((double) ((this.azj + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
-                    this.SunDeg = astronomy.CalcDegreePanchang(1, this.azj);
-                    this.MonDeg = astronomy.CalcDegreePanchang(2, this.azj);
+                    this.sunRiseTime = astronomy.SunRise(days);
+                    this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
+                    weekDay = (short) Astronomy.akx((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    this.SunDeg = astronomy.CalcDegreePanchang(1, this.sunRiseTime);
+                    this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
                     // Each mansion change before the next sunrise is reported. The transit search
                     // is chained from one crossing to the next, so several changes on one day are
                     // all found.
                     nakshatra = (short) Math.Floor((double) ((Astronomy.akx(this.MonDeg, (double) 360.0) * 3.0) / 40.0));
-                    this.azs = (short) Astronomy.akx((double) (nakshatra + 1), (double) 27.0);
-                    if (this.azs == 0)
+                    this.sunriseNakshatra = (short) Astronomy.akx((double) (nakshatra + 1), (double) 27.0);
+                    if (this.sunriseNakshatra == 0)
                     {
-                        this.azs = 27;
+                        this.sunriseNakshatra = 27;
                     }
-                    azy = this.azj;
+                    nakshatraEndTime = this.sunRiseTime;
                     nextNakshatra = Astronomy.akx((double) (nakshatra + 1), (double) 27.0);
                     // The first target is the end of the current mansion. After index 26, the wrap
                     // to 0 targets 0 degrees.
-                    transit = CalculateTransit(azy, (nextNakshatra * 40.0) / 3.0, 2, 1);
-                    azy = ccd(ref transit);
-                    while (transit < this.azk)
+                    transit = CalculateTransit(nakshatraEndTime, (nextNakshatra * 40.0) / 3.0, 2, 1);
+                    nakshatraEndTime = ccd(ref transit);
+                    while (transit < this.nextSunRiseTime)
                     {
-                        bcr(ref azy);
+                        bcr(ref nakshatraEndTime);
                         // Entering mansions 26, 8 or 17 is recorded as a start, and entering 1, 10
                         // or 19 as an end. Each record is a different key.
                         if ((nextNakshatra == 26.0) || (nextNakshatra == 8.0) || (nextNakshatra == 17.0))
                         {
                             pDayArr.Add(count, pidayFrom);
-                            // The value stored is azy after ccd and bcr, not a raw Julian day.
-                            pYStart.Add(count, azy);
+                            // The value stored is nakshatraEndTime after ccd and bcr, not a raw Julian day.
+                            pYStart.Add(count, nakshatraEndTime);
                             pYStartDay.Add(count, weekDay);
                             count++;
                         }
                         if ((nextNakshatra == 1.0) || (nextNakshatra == 10.0) || (nextNakshatra == 19.0))
                         {
                             pDayArr.Add(count, pidayFrom);
-                            pYEnding.Add(count, azy);
+                            pYEnding.Add(count, nakshatraEndTime);
                             pYEndingDay.Add(count, weekDay);
                             count++;
                         }
                         // The next search begins at the crossing just found, which keeps crossings
                         // in time order.
-                        azy = transit;
+                        nakshatraEndTime = transit;
                         nextNakshatra = Astronomy.akx(nextNakshatra + 1.0, (double) 27.0);
-                        this.azs = (short) nextNakshatra;
-                        if (this.azs == 0)
+                        this.sunriseNakshatra = (short) nextNakshatra;
+                        if (this.sunriseNakshatra == 0)
                         {
-                            this.azs = 27;
+                            this.sunriseNakshatra = 27;
                         }
-                        transit = CalculateTransit(azy, (nextNakshatra * 40.0) / 3.0, 2, 1);
-                        azy = ccd(ref transit);
+                        transit = CalculateTransit(nakshatraEndTime, (nextNakshatra * 40.0) / 3.0, 2, 1);
+                        nakshatraEndTime = ccd(ref transit);
                     }
                     pidayFrom = astronomy.akx(pidayFrom, 1);
-                    this.azj = this.azk;
+                    this.sunRiseTime = this.nextSunRiseTime;
                     // An extra increment per day means keys are not contiguous, and the return
                     // value exceeds the entry count.
                     count++;
@@ -722,45 +722,45 @@ namespace DallaRa
                 for (index = 0; index < dayCount; index++)
                 {
                     days = astronomy.Days(pidayFrom, tmType);
-                    this.azj = astronomy.SunRise(days);
-                    this.azk = astronomy.SunRise(this.azj + 1.5);
-                    weekDay = (short) Astronomy.akx((double) ((this.azj + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
-                    this.SunDeg = astronomy.CalcDegreePanchang(1, this.azj);
-                    this.MonDeg = astronomy.CalcDegreePanchang(2, this.azj);
+                    this.sunRiseTime = astronomy.SunRise(days);
+                    this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
+                    weekDay = (short) Astronomy.akx((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    this.SunDeg = astronomy.CalcDegreePanchang(1, this.sunRiseTime);
+                    this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
                     // The sign index is 1 to 12 from 30-degree sectors. For example, 275 degrees
                     // gives 9 + 1 = 10.
-                    this.baj = ((short) Math.Floor((double) (this.MonDeg / 30.0))) + 1;
+                    this.moonRasi = ((short) Math.Floor((double) (this.MonDeg / 30.0))) + 1;
                     // The search starts just before sunrise, so a sign change exactly at sunrise
                     // is still found.
-                    azw = this.azj - 1E-05;
-                    sign = Astronomy.akx((double) this.baj, (double) 12.0);
+                    rasiEndTime = this.sunRiseTime - 1E-05;
+                    sign = Astronomy.akx((double) this.moonRasi, (double) 12.0);
                     // Sign index 12 wraps to 0, so the target becomes 0 degrees rather than 360
                     // degrees.
-                    transit = CalculateTransit(azw, sign * 30.0, 2, 1);
-                    azw = ccd(ref transit);
-                    this.MonDeg = astronomy.CalcDegreePanchang(2, this.azk);
+                    transit = CalculateTransit(rasiEndTime, sign * 30.0, 2, 1);
+                    rasiEndTime = ccd(ref transit);
+                    this.MonDeg = astronomy.CalcDegreePanchang(2, this.nextSunRiseTime);
                     nextSign = (short) (Math.Floor((double) (this.MonDeg / 30.0)) + 1.0);
                     // A start is recorded only when the Moon goes from sign 10 at one sunrise to
                     // sign 11 at the next, and an end only for 12 to 1. Only one sign change per
                     // day is looked at.
-                    if ((this.baj == 10) && (nextSign == 11))
+                    if ((this.moonRasi == 10) && (nextSign == 11))
                     {
-                        bcr(ref azw);
+                        bcr(ref rasiEndTime);
                         pDayArr.Add(count, pidayFrom);
-                        pYStart.Add(count, azw);
+                        pYStart.Add(count, rasiEndTime);
                         pYStartDay.Add(count, weekDay);
                         count++;
                     }
-                    if ((this.baj == 12) && (nextSign == 1))
+                    if ((this.moonRasi == 12) && (nextSign == 1))
                     {
-                        bcr(ref azw);
+                        bcr(ref rasiEndTime);
                         pDayArr.Add(count, pidayFrom);
-                        pYEnding.Add(count, azw);
+                        pYEnding.Add(count, rasiEndTime);
                         pYEndingDay.Add(count, weekDay);
                         count++;
                     }
                     pidayFrom = astronomy.akx(pidayFrom, 1);
-                    this.azj = this.azk;
+                    this.sunRiseTime = this.nextSunRiseTime;
                     count++;
                 }
             }
@@ -800,11 +800,11 @@ namespace DallaRa
                 for (index = 0; index < dayCount; index++)
                 {
                     days = astronomy.Days(pidayFrom, tmType);
-                    this.azj = astronomy.SunRise(days);
-                    this.azk = astronomy.SunRise(this.azj + 1.5);
-                    weekDay = (short) Astronomy.akx((double) ((this.azj + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
-                    this.SunDeg = astronomy.CalcDegreePanchang(1, this.azj);
-                    this.MonDeg = astronomy.CalcDegreePanchang(2, this.azj);
+                    this.sunRiseTime = astronomy.SunRise(days);
+                    this.nextSunRiseTime = astronomy.SunRise(this.sunRiseTime + 1.5);
+                    weekDay = (short) Astronomy.akx((double) ((this.sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360.0)) - 1.0), (double) 7.0);
+                    this.SunDeg = astronomy.CalcDegreePanchang(1, this.sunRiseTime);
+                    this.MonDeg = astronomy.CalcDegreePanchang(2, this.sunRiseTime);
                     // The Moon-minus-Sun angle is split into 60 half lunar days of 6 degrees each,
                     // giving 0 to 59. For example, 45 degrees gives 7.
                     karanaIndex = (short) Math.Floor((double) (Astronomy.akx((this.MonDeg - this.SunDeg), (double) 360.0) / 6.0));
@@ -824,16 +824,16 @@ namespace DallaRa
                     {
                         karanaIndex = (short) ((karanaIndex - 1) % 7);
                     }
-                    this.azu = (short) (karanaIndex + 1);
+                    this.sunriseKarana = (short) (karanaIndex + 1);
                     karanaIndex = (short) Math.Floor((double) (Astronomy.akx((this.MonDeg - this.SunDeg), (double) 360.0) / 6.0));
                     // The target is the start of the next half lunar day. Index 59 wraps to 0,
                     // whose target is 0 degrees.
                     karana = Astronomy.akx((double) (karanaIndex + 1), (double) 60.0);
-                    transit = CalculateTransit(this.azj, karana * 6.0, 3, 1);
-                    azz = ccd(ref transit);
-                    while (transit < this.azk)
+                    transit = CalculateTransit(this.sunRiseTime, karana * 6.0, 3, 1);
+                    karanaEndTime = ccd(ref transit);
+                    while (transit < this.nextSunRiseTime)
                     {
-                        bcr(ref azz);
+                        bcr(ref karanaEndTime);
                         // A half lunar day whose index is a multiple of 7 and above 5 (7, 14 and
                         // so on up to 56) is recorded as a start. The one after it, with a
                         // remainder of 1, is recorded as an end.
@@ -841,29 +841,29 @@ namespace DallaRa
                         {
                             // The start table is filled by index rather than Add, while the other
                             // tables use Add and throw if a key is repeated.
-                            pYStart[count] = azz;
+                            pYStart[count] = karanaEndTime;
                             pDayArr.Add(count, pidayFrom);
                             pYStartDay.Add(count, weekDay);
                             count++;
                         }
                         else if (((karana % 7.0) == 1.0) && (karana > 5.0))
                         {
-                            pYEnding.Add(count, azz);
+                            pYEnding.Add(count, karanaEndTime);
                             pDayArr.Add(count, pidayFrom);
                             pYEndingDay.Add(count, weekDay);
                             count++;
                         }
-                        // azj is advanced to each crossing, so after the loop it holds the last
+                        // sunRiseTime is advanced to each crossing, so after the loop it holds the last
                         // crossing of the day rather than sunrise. The next day's sunrise replaces
                         // it at the top of the loop.
-                        this.azj = transit;
+                        this.sunRiseTime = transit;
                         karanaIndex = (short) karana;
                         karana = Astronomy.akx(karana + 1.0, (double) 60.0);
-                        transit = CalculateTransit(this.azj, karana * 6.0, 3, 1);
-                        azz = ccd(ref transit);
+                        transit = CalculateTransit(this.sunRiseTime, karana * 6.0, 3, 1);
+                        karanaEndTime = ccd(ref transit);
                         // The loop stops at the first crossing that falls after the next sunrise.
                         // Crossings after that point belong to the following day.
-                        if (!(transit < this.azk))
+                        if (!(transit < this.nextSunRiseTime))
                         {
                             break;
                         }
@@ -883,7 +883,7 @@ namespace DallaRa
                         {
                             karanaIndex = (short) ((karanaIndex - 1) % 7);
                         }
-                        this.azu = (short) (karanaIndex + 1);
+                        this.sunriseKarana = (short) (karanaIndex + 1);
                     }
                     pidayFrom = astronomy.akx(pidayFrom, 1);
                     count++;

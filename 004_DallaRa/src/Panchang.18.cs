@@ -239,14 +239,14 @@ namespace DallaRa
                 GlobalFunction.ActiveSet.OptSunRise = false;
                 GlobalFunction.Lmt1 = 10964;
 
-                azj = ast.Days(piday, PanchtxtTime);
+                sunRiseTime = ast.Days(piday, PanchtxtTime);
 
-                bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
+                weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
 
-                azj = ast.SunRise(azj);
+                sunRiseTime = ast.SunRise(sunRiseTime);
 
-                SunDeg = ast.CalcDegreePanchang(SunType.Sun, azj);
-                MonDeg = ast.CalcDegreePanchang(SunType.Moon, azj);
+                SunDeg = ast.CalcDegreePanchang(SunType.Sun, sunRiseTime);
+                MonDeg = ast.CalcDegreePanchang(SunType.Moon, sunRiseTime);
 
                 tithiArithDay = (short)(Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360) / 12) + 1);
 
@@ -254,7 +254,7 @@ namespace DallaRa
 
                 if (tithi > 180) tithi -= 360;
 
-                tempTithi = azj;
+                tempTithi = sunRiseTime;
 
                 for (k = 1; k <= 10; k++)
                 {
@@ -276,7 +276,7 @@ namespace DallaRa
 
                 tithi = Math.Floor((SunDeg / 30));
 
-                bam = 0;
+                adhikMasaFlag = 0;
                 remaining = SunDeg - (tithi * 30);
 
                 if (remaining > 27)
@@ -307,24 +307,24 @@ namespace DallaRa
                     remaningtithi = Math.Floor((SunDeg / 30));
                     if (tithi == remaningtithi)
                     {
-                        bam = 1;
+                        adhikMasaFlag = 1;
                     }
                 }
 
-                ban = (short)Math.Floor((tithiArithDay / 15d));
+                paksha = (short)Math.Floor((tithiArithDay / 15d));
 
-                bao = (short)((tithi + 1) % 12);
-                CallForSamvat(piday, out bah);
-                bao++;
-                ban++;
-                bai = bah - 135;
+                masa = (short)((tithi + 1) % 12);
+                CallForSamvat(piday, out samvatYear);
+                masa++;
+                paksha++;
+                shakaYear = samvatYear - 135;
 
                 dayt = 12F;
                 tint = 3;
                 tithirem = (short)(tithiArithDay - 1);
                 remaningtithi = Astronomy.akx(tithiArithDay, 30);
 
-                tithi = CalculateTransit(azj, remaningtithi * 12, 3, (short)Transit.Tropicpar);
+                tithi = CalculateTransit(sunRiseTime, remaningtithi * 12, 3, (short)Transit.Tropicpar);
                 hindutiming = ccd(ref tithi);
 
                 rxchakra = 0;
@@ -334,24 +334,24 @@ namespace DallaRa
                 {
                     if (rxchakra == 0)
                     {
-                        azk = ast.SunRise(azj + 1.5);
+                        nextSunRiseTime = ast.SunRise(sunRiseTime + 1.5);
 
-                        hindutime = azj + System.Convert.ToDouble(2.4000000000000004) / 24;
+                        hindutime = sunRiseTime + System.Convert.ToDouble(2.4000000000000004) / 24;
                     }
                     pDayArr[k][0] = (short)piday.Day;
-                    pDayArr[k][1] = bap;
+                    pDayArr[k][1] = weekDay;
                     if (k > 0)
                         if (remaningtithi == 16)
                         {
-                            bao = (short)(((bao % 12) + 1));
+                            masa = (short)(((masa % 12) + 1));
                         }
-                    pDayArr[k][2] = (short)(bao - 1);
+                    pDayArr[k][2] = (short)(masa - 1);
                     if (remaningtithi > 15 || remaningtithi == 0)
-                        ban = 2;
+                        paksha = 2;
                     else
-                        ban = 1;
+                        paksha = 1;
 
-                    pDayArr[k][3] = (short)(ban - 1);
+                    pDayArr[k][3] = (short)(paksha - 1);
                     tithirem = (short)(((tithirem % 15) + 1));
                     pDayArr[k][4] = tithirem;
 
@@ -361,18 +361,18 @@ namespace DallaRa
                     dayTithi = (short)(Astronomy.akx(dayTithi, 15) + 1);
                     pDayArr[k][5] = dayTithi;
 
-                    if (tithi < azk)
+                    if (tithi < nextSunRiseTime)
                     {
                         bcr(ref hindutiming);
 
                         pEnding[k] = hindutiming;
-                        azj = tithi;
+                        sunRiseTime = tithi;
                         tithirem = (short)(remaningtithi);
                         remaningtithi = Astronomy.akx(remaningtithi + 1, 30);
-                        tithi = CalculateTransit(azj, remaningtithi * dayt, (short)tint, (short)Transit.Tropicpar);
+                        tithi = CalculateTransit(sunRiseTime, remaningtithi * dayt, (short)tint, (short)Transit.Tropicpar);
                         hindutiming = ccd(ref tithi);
 
-                        if (tithi < azk)
+                        if (tithi < nextSunRiseTime)
                             rxchakra = 1;
                         else rxchakra = 0;
                     }
@@ -387,8 +387,8 @@ namespace DallaRa
                     {
                         piday = ast.akx(piday, 1);
                         TrDaysToAdd++;
-                        bap = (short)((bap + 1) % 7);
-                        azj = azk;
+                        weekDay = (short)((weekDay + 1) % 7);
+                        sunRiseTime = nextSunRiseTime;
 
                     }
                 }
@@ -480,15 +480,15 @@ namespace DallaRa
             }
             GlobalFunction.OptCalanderMode = tempJainPref;
 
-            azj = aAyn.Days(piday, bakTOB);
+            sunRiseTime = aAyn.Days(piday, bakTOB);
 
-            bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
+            weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
 
             for (int i = 0; i < diff2; i++)
             {
                 DataRow xrow = dt6x.NewRow();
                 xrow["s.no"] = (i + 1);
-                xrow["StartingDayOfWeek"] = bap;
+                xrow["StartingDayOfWeek"] = weekDay;
                 xrow["Ekam"] = System.Convert.ToInt32(sjiLumidayMun[i]);
                 xrow["Abiju"] = System.Convert.ToInt32(ccharda[i]);
                 xrow["Bihujg"] = System.Convert.ToInt32(kbilda[i]);
@@ -502,7 +502,7 @@ namespace DallaRa
                 xrow["Chobivodi"] = System.Convert.ToInt32(amus[i]);
                 xrow["chodsa"] = System.Convert.ToInt32(aspad[i]);
                 dt6x.Rows.Add(xrow);
-                bap = (short)((bap + 1) % 7);
+                weekDay = (short)((weekDay + 1) % 7);
             }
             return dt6x;
         }

@@ -114,11 +114,11 @@ namespace DallaRa
 
 			DtType pMalmasaDayArr;
 
-			azj = objAshtr.Days(piday, bakTOB);
+			sunRiseTime = objAshtr.Days(piday, bakTOB);
 
 			// Weekday index 0..6 from the day number shifted by the zone offset. It is advanced by
 			// one with each day in the loop.
-			bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+			weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 
 			int m;
 			for (m = 0; m < nodays; m++)
@@ -188,7 +188,7 @@ namespace DallaRa
 							pMalmasaDayArr = objAshtr.akx(piday, -1);
 							pKhdatepanchaknmendHT.Add(k, pMalmasaDayArr.Day);
 							// The inserted row carries the previous weekday, wrapped into 0..6.
-							pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.akx((double)(bap - 1), 7d));
+							pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.akx((double)(weekDay - 1), 7d));
 							pKhdateagnivaastartHT.Add(k, pKshayMahar);
 							pKhdateagnivaaendHT.Add(k, pms - 1);
 							pKhdateagmitrageetstartHT.Add(k, pMalmasaHar);
@@ -219,7 +219,7 @@ namespace DallaRa
 								}
 								pMalmasaDayArr = objAshtr.akx(piday, -1);
 								pKhdatepanchaknmendHT.Add(k, pMalmasaDayArr.Day);
-								pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.akx((double)(bap - 1), 7d));
+								pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.akx((double)(weekDay - 1), 7d));
 								pKhdateagnivaastartHT.Add(k, pMahar);
 								pKhdateagnivaaendHT.Add(k, pTithi);
 								pKhdateagmitrageetstartHT.Add(k, pMalmasaHar);
@@ -234,7 +234,7 @@ namespace DallaRa
 								}
 								pMalmasaDayArr = objAshtr.akx(piday, -1);
 								pKhdatepanchaknmendHT.Add(k, pMalmasaDayArr.Day);
-								pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.akx((double)(bap - 1), 7d));
+								pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.akx((double)(weekDay - 1), 7d));
 								pKhdateagnivaastartHT.Add(k, pKshayMahar);
 								pKhdateagnivaaendHT.Add(k, pms - 1);
 								pKhdateagmitrageetstartHT.Add(k, pMalmasaHar);
@@ -249,7 +249,7 @@ namespace DallaRa
 							pms += 15;
 						}
 						pKhdatepanchaknmendHT.Add(k, piday.Day);
-						pKhdatepanchaknmstartHT.Add(k, bap);
+						pKhdatepanchaknmstartHT.Add(k, weekDay);
 						pKhdateagnivaastartHT.Add(k, pKshayMahar);
 						pKhdateagnivaaendHT.Add(k, pms);
 						pKhdateagmitrageetstartHT.Add(k, pMalmasaHar);
@@ -320,7 +320,7 @@ namespace DallaRa
 					}
 				}
 				piday = objAshtr.akx(piday, 1);
-				bap = (short)((bap + 1) % 7);
+				weekDay = (short)((weekDay + 1) % 7);
 				// Advances the shared key by one after each civil day. Keys used by inserted rows
 				// are added on top of this.
 				k++;
@@ -328,8 +328,8 @@ namespace DallaRa
 
 			GlobalFunction.OptCalanderMode = savedMode;
 
-			azj = objAshtr.Days(piday, bakTOB);
-			bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+			sunRiseTime = objAshtr.Days(piday, bakTOB);
+			weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 			// Only keys that hold a date produce a row, so gaps in k are skipped. Mode columns
 			// with no entry for a key are left null.
 			for (int i = 0; i < k; i++)
@@ -406,7 +406,7 @@ namespace DallaRa
 					}
 
 					dt.Rows.Add(dr);
-					bap = (short)((bap + 1) % 7);
+					weekDay = (short)((weekDay + 1) % 7);
 				}
 			}
 
@@ -481,14 +481,14 @@ namespace DallaRa
 			{
 				if (yogen == 0)
 				{
-					azk = objAshtr.SunRise(t1 + 1.5);
+					nextSunRiseTime = objAshtr.SunRise(t1 + 1.5);
 				}
-				if (t2 < azk)
+				if (t2 < nextSunRiseTime)
 				{
 					// An entry is recorded only when the transit matches the constellation being
 					// searched for. The target then moves to the next constellation, with 0 mapped
 					// to 27.
-					if (tsiid < azk && rilKh == q)
+					if (tsiid < nextSunRiseTime && rilKh == q)
 					{
 						ykhenuma[yokheph] = tsiid;
 						yokheph++;
@@ -504,7 +504,7 @@ namespace DallaRa
 					if (rilKh == 0) rilKh = 27;
 					t2 = CalculateTransit(t1, tiid * dkar, diru, 1);
 					tsiid = t2;
-					if (t2 < azk) yogen = 1; else yogen = 0;
+					if (t2 < nextSunRiseTime) yogen = 1; else yogen = 0;
 				}
 				else
 				{
@@ -514,10 +514,10 @@ namespace DallaRa
 				if (yogen == 0)
 				{
 					piday = objAshtr.akx(piday, 1);
-					// TrDaysToAdd and bap are advanced as side effects on the instance.
+					// TrDaysToAdd and weekDay are advanced as side effects on the instance.
 					TrDaysToAdd = (ushort)(TrDaysToAdd + 1);
-					bap = (short)((bap + 1) % 7);
-					t1 = azk;
+					weekDay = (short)((weekDay + 1) % 7);
+					t1 = nextSunRiseTime;
 				}
 			}
 			// If fewer than two transits were found within 10 steps, unset slots stay 0 and the
@@ -586,11 +586,11 @@ namespace DallaRa
 			{
 				if (yogen == 0)
 				{
-					azk = objAshtr.SunRise(t1 + 1.5);
+					nextSunRiseTime = objAshtr.SunRise(t1 + 1.5);
 				}
-				if (t2 < azk)
+				if (t2 < nextSunRiseTime)
 				{
-					if (tsiid < azk && rilKh == q)
+					if (tsiid < nextSunRiseTime && rilKh == q)
 					{
 						ykhenuma[yokheph] = tsiid;
 						yokheph++;
@@ -606,7 +606,7 @@ namespace DallaRa
 					if (rilKh == 0) rilKh = 27;
 					t2 = CalculateTransit(t1, tiid * dkar, diru, 1);
 					tsiid = t2;
-					if (t2 < azk) yogen = 1; else yogen = 0;
+					if (t2 < nextSunRiseTime) yogen = 1; else yogen = 0;
 				}
 				else
 				{
@@ -617,8 +617,8 @@ namespace DallaRa
 				{
 					piday = objAshtr.akx(piday, 1);
 					TrDaysToAdd = (ushort)(TrDaysToAdd + 1);
-					bap = (short)((bap + 1) % 7);
-					t1 = azk;
+					weekDay = (short)((weekDay + 1) % 7);
+					t1 = nextSunRiseTime;
 				}
 			}
 			return (GlobalFunction.ActiveSet.DayNum - ykhenuma[0]) * 60;
@@ -694,30 +694,30 @@ namespace DallaRa
 			{
 				dayNum2 = pAshtr.Days(piday, TOB);
 
-				azj = pAshtr.SunRise(dayNum2);
-				t2 = azj;
-				azk = pAshtr.SunRise(azj + 1.5);
+				sunRiseTime = pAshtr.SunRise(dayNum2);
+				t2 = sunRiseTime;
+				nextSunRiseTime = pAshtr.SunRise(sunRiseTime + 1.5);
 
 
 
-				double ts = pAshtr.SunSet(azj);
+				double ts = pAshtr.SunSet(sunRiseTime);
 				pAshtr.TimeNum(ts);
 				pAshtr.TimeNum(t2);
 
 
-				SunDeg = pAshtr.CalcDegreePanchang(1, azj);
-				MonDeg = pAshtr.CalcDegreePanchang(2, azj);
+				SunDeg = pAshtr.CalcDegreePanchang(1, sunRiseTime);
+				MonDeg = pAshtr.CalcDegreePanchang(2, sunRiseTime);
 
-				// The lunar day index is 0..29, from the Moon–Sun elongation in 12° steps. azr is
-				// 1..15 within the fortnight. Example: 200° gives 16, and azr = 2.
+				// The lunar day index is 0..29, from the Moon–Sun elongation in 12° steps. sunriseTithi is
+				// 1..15 within the fortnight. Example: 200° gives 16, and sunriseTithi = 2.
 				har = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 12);
 
-				azr = (short)((har % 15) + 1);
+				sunriseTithi = (short)((har % 15) + 1);
 
 				DegCurrDay = Astronomy.akx(MonDeg - SunDeg, 360);
 				if (DegCurrDay > 180)
 					DegCurrDay = DegCurrDay - 360;
-				T = azj;
+				T = sunRiseTime;
 				// Newton-style steps back to the last new moon, using 29.5 days per 360°. The
 				// elongation is kept in -180..180. The search stops below 0.0001° or after 10
 				// steps.
@@ -741,10 +741,10 @@ namespace DallaRa
 				// The solar sign at that new moon sets the lunar month. Example: Sun at 95° gives
 				// sign 3.
 				DegCurrDay = Math.Floor(SunDeg / 30);
-				bam = 0;
+				adhikMasaFlag = 0;
 				DegPrevDay = SunDeg - DegCurrDay * 30;
 				// If the Sun is within 3° of a sign boundary, the previous new moon is also found.
-				// The same sign at both new moons sets bam = 1.
+				// The same sign at both new moons sets adhikMasaFlag = 1.
 				if (DegPrevDay > 27)
 				{
 					DegPrevDay = 360;
@@ -762,30 +762,30 @@ namespace DallaRa
 					}
 
 					DegPrevDay = Math.Floor(SunDeg / 30);
-					if (DegCurrDay == DegPrevDay) bam = 1;
+					if (DegCurrDay == DegPrevDay) adhikMasaFlag = 1;
 				}
 
-				ban = ((short)Math.Floor((double)har / 15) );
+				paksha = ((short)Math.Floor((double)har / 15) );
 				// The month is the sign after the new moon's sign, in 0..11, then shifted to be
 				// 1-based.
-				bao = (short)((DegCurrDay + 1) % 12);
-				CallForSamvat(piday, out bah);
-				bao = (short)(bao + 1);
-				ban = (short)(ban + 1);
-				bai = bah - 135;
+				masa = (short)((DegCurrDay + 1) % 12);
+				CallForSamvat(piday, out samvatYear);
+				masa = (short)(masa + 1);
+				paksha = (short)(paksha + 1);
+				shakaYear = samvatYear - 135;
 
-				SunDeg = pAshtr.CalcDegreePanchang(1, azj);
-				MonDeg = pAshtr.CalcDegreePanchang(2, azj);
+				SunDeg = pAshtr.CalcDegreePanchang(1, sunRiseTime);
+				MonDeg = pAshtr.CalcDegreePanchang(2, sunRiseTime);
 
 
-				thithiarr[j] = azr.ToString();
-				Maharr[j] = ((short)(bao - 1)).ToString();
+				thithiarr[j] = sunriseTithi.ToString();
+				Maharr[j] = ((short)(masa - 1)).ToString();
 
 				double dayNum = pAshtr.Days(piday, GlobalFunction.ActiveSet.TOB);
-				bap = (short)Astronomy.akx(dayNum + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+				weekDay = (short)Astronomy.akx(dayNum + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 				pDayArr[j] = piday.Day.ToString();
-				pDay[j] = bap.ToString();
-				Paksharr[j] = ((ban) - 1).ToString();
+				pDay[j] = weekDay.ToString();
+				Paksharr[j] = ((paksha) - 1).ToString();
 				dtarr[j] = d.AddDays(j);
 
 				pPlanetDegArr[j] = pAshtr.akx((byte)2, dayNum, ref pgetPlanetDeg);
@@ -854,22 +854,22 @@ namespace DallaRa
 
 
 				dayNum = objAsh.Days(piday, TOB);
-				azj = objAsh.SunRise(dayNum);
-				t2 = azj;
-				azk = objAsh.SunRise(azj + 1.5);
+				sunRiseTime = objAsh.SunRise(dayNum);
+				t2 = sunRiseTime;
+				nextSunRiseTime = objAsh.SunRise(sunRiseTime + 1.5);
 
-				double ts = objAsh.SunSet(azj);
+				double ts = objAsh.SunSet(sunRiseTime);
 				objAsh.TimeNum(ts);
 				objAsh.TimeNum(t2);
-				SunDeg = objAsh.CalcDegreePanchang(1, azj);
-				MonDeg = objAsh.CalcDegreePanchang(2, azj);
+				SunDeg = objAsh.CalcDegreePanchang(1, sunRiseTime);
+				MonDeg = objAsh.CalcDegreePanchang(2, sunRiseTime);
 
 				ms = ((short)Math.Floor((double)Astronomy.akx(MonDeg - SunDeg, 360) / 12));
-				ban = (short)Math.Floor((double)ms / 15);
+				paksha = (short)Math.Floor((double)ms / 15);
 
-				ban = (short)(ban + 1);
+				paksha = (short)(paksha + 1);
 
-				bab = azj;
+				tithiEndTime = sunRiseTime;
 
 
 
@@ -883,10 +883,10 @@ namespace DallaRa
 
 				Tcurr = Astronomy.akx((double)ms + 1, 30);
 
-				fullMoonTime = CalculateTransit(bab, Tcurr * 12, 3, 1);
+				fullMoonTime = CalculateTransit(tithiEndTime, Tcurr * 12, 3, 1);
 
-				bab = ccd(ref fullMoonTime);
-				azj = fullMoonTime;
+				tithiEndTime = ccd(ref fullMoonTime);
+				sunRiseTime = fullMoonTime;
 
 				int dayFlag = 0;
 				for (rn = 0; rn < sk; rn++)
@@ -896,51 +896,51 @@ namespace DallaRa
 
 					if (dayFlag == 0)
 					{
-						azk = objAsh.SunRise(azj + 1.5);
+						nextSunRiseTime = objAsh.SunRise(sunRiseTime + 1.5);
 					}
 
 					// A target elongation of 0 means new moon; anything else means full moon.
 					if (Tcurr == 0)
-						ban = 2;
+						paksha = 2;
 					else
-						ban = 1;
+						paksha = 1;
 
-					azr = 15;
+					sunriseTithi = 15;
 
 
-					if (fullMoonTime < azk)
+					if (fullMoonTime < nextSunRiseTime)
 					{
-						bcr(ref bab);
-						if (ban == 1 && azr == 15)
+						bcr(ref tithiEndTime);
+						if (paksha == 1 && sunriseTithi == 15)
 						{
 							piday.NumToDateType(objAsh.SunRise(fullMoonTime));
 							if (piday.Year > initialYear)
 								break;
-							pFullMoon.Add(dayCount, bab);
+							pFullMoon.Add(dayCount, tithiEndTime);
 							pDayArr.Add(dayCount, piday);
 							dayCount++;
 						}
-						else if (ban == 2 && azr == 15)
+						else if (paksha == 2 && sunriseTithi == 15)
 						{
 							piday.NumToDateType(objAsh.SunRise(fullMoonTime));
 							// Results stop once a date falls into the next year, even inside a
 							// step.
 							if (piday.Year > initialYear)
 								break;
-							pNewMoon.Add(dayCount, bab);
+							pNewMoon.Add(dayCount, tithiEndTime);
 							pDayArr.Add(dayCount, piday);
 							dayCount++;
 						}
-						azj = fullMoonTime + 12;
+						sunRiseTime = fullMoonTime + 12;
 						// The target alternates between 0° and 180°. The search resumes 12 days
 						// after each event.
 						Tcurr = Astronomy.akx(Tcurr + 15, 30);
-						fullMoonTime = CalculateTransit(azj, Tcurr * 12, 3, 1);
-						bab = ccd(ref fullMoonTime);
+						fullMoonTime = CalculateTransit(sunRiseTime, Tcurr * 12, 3, 1);
+						tithiEndTime = ccd(ref fullMoonTime);
 
-						azj = fullMoonTime;
+						sunRiseTime = fullMoonTime;
 
-						if (fullMoonTime < azk)
+						if (fullMoonTime < nextSunRiseTime)
 							dayFlag = 1;
 						else
 							dayFlag = 0;

@@ -31,11 +31,11 @@ namespace DallaRa
                 GlobalFunction.ActiveSet.OptSunRise = false;
                 GlobalFunction.Lmt1 = 10964;
 
-                azj = obj_Air.Days(piday, PanchtxtTime);
-                bap = (short)Astronomy.akx(azj + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
-                azj = obj_Air.SunRise(azj);
-                SunDeg = obj_Air.CalcDegreePanchang(1, azj);
-                MonDeg = obj_Air.CalcDegreePanchang(2, azj);
+                sunRiseTime = obj_Air.Days(piday, PanchtxtTime);
+                weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
+                sunRiseTime = obj_Air.SunRise(sunRiseTime);
+                SunDeg = obj_Air.CalcDegreePanchang(1, sunRiseTime);
+                MonDeg = obj_Air.CalcDegreePanchang(2, sunRiseTime);
                 // Lunar day index 0..29: each one spans 12 degrees of moon-minus-sun elongation.
                 // For example, an elongation of 100 degrees gives index 8.
                 dd = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 12);
@@ -43,7 +43,7 @@ namespace DallaRa
                 // This folds the elongation into -180..180 so that the step-back below goes the
                 // short way to the conjunction.
                 if (deg1 > 180) deg1 -= 360.0;
-                cur = azj;
+                cur = sunRiseTime;
 
                 for (cnt = 1; cnt <= 10; cnt++)
                 {
@@ -64,11 +64,11 @@ namespace DallaRa
                 // The sun's sign at the conjunction just found. Sign indices are 0..11, 30 degrees
                 // each.
                 deg1 = Math.Floor(SunDeg / 30.0);
-                bam = 0;
+                adhikMasaFlag = 0;
                 track = SunDeg - (deg1 * 30);
 
                 // The previous conjunction is checked only when the sun sits in the last 3 degrees
-                // of its sign. If both conjunctions fall in the same sign, bam is set to 1.
+                // of its sign. If both conjunctions fall in the same sign, adhikMasaFlag is set to 1.
                 if (track > 27)
                 {
                     // The seed is 360 so that the first step goes back about 29.5 days, to the
@@ -88,20 +88,20 @@ namespace DallaRa
                             break;
                     }
                     deg2 = Math.Floor(SunDeg / 30.0);
-                    if (deg1 == deg2) bam = 1;
+                    if (deg1 == deg2) adhikMasaFlag = 1;
                 }
 
-                // ban is 0 or 1 here: elongation index 0..14 gives 0 and 15..29 gives 1. The +1
+                // paksha is 0 or 1 here: elongation index 0..14 gives 0 and 15..29 gives 1. The +1
                 // below moves it to 1..2.
-                ban = (short)Math.Floor(dd / 15.0);
+                paksha = (short)Math.Floor(dd / 15.0);
                 // The lunar-month index is the sign after the sun's conjunction sign, wrapped to
                 // 0..11, then made 1..12 below.
-                bao = (short)((deg1 + 1) % 12);
-                CallForSamvat(piday, out bah);
-                bao += 1;
-                ban += 1;
+                masa = (short)((deg1 + 1) % 12);
+                CallForSamvat(piday, out samvatYear);
+                masa += 1;
+                paksha += 1;
                 // The offset of 135 is applied to the samvat year from CallForSamvat.
-                bai = bah - 135;
+                shakaYear = samvatYear - 135;
                 sTyp = 12;
                 tTyp = 3;
                 i = dd;
@@ -109,7 +109,7 @@ namespace DallaRa
                 // times 12 degrees. For example, dd=29 gives 0, which means 0 degrees, the next
                 // conjunction.
                 deg2 = Astronomy.akx(dd + 1, 30.0);
-                deg1 = CalculateTransit(azj, deg2 * 12, 3, 1);
+                deg1 = CalculateTransit(sunRiseTime, deg2 * 12, 3, 1);
                 // d is the boundary time as an hour of the local day, 0..24.
                 d = ToLocalHour(ref deg1);
                 x = 0;
@@ -117,28 +117,28 @@ namespace DallaRa
 
                 for (cnt = 0; cnt < 10; cnt++)
                 {
-                    // x==0 means a new civil day starts. Its next sunrise (azk) is found from
+                    // x==0 means a new civil day starts. Its next sunrise (nextSunRiseTime) is found from
                     // about 1.5 days past the current sunrise. When x is 1, the same day is kept
                     // for a second ending.
                     if (x == 0)
                     {
-                        azk = obj_Air.SunRise(azj + 1.5);
+                        nextSunRiseTime = obj_Air.SunRise(sunRiseTime + 1.5);
                     }
                     pDayArr[cnt][0] = (short)piday.Day;
-                    pDayArr[cnt][1] = bap;
+                    pDayArr[cnt][1] = weekDay;
                     // Once the running boundary reaches 16, that is after the full moon, the month
                     // index moves to the next month, wrapping 12 to 1.
                     if (cnt > 0 && deg2 == 16)
-                        bao = (short)((bao % 12) + 1);
-                    pDayArr[cnt][2] = (short)(bao - 1);
+                        masa = (short)((masa % 12) + 1);
+                    pDayArr[cnt][2] = (short)(masa - 1);
 
                     // Boundaries 16..29, plus 0 (the conjunction), mark the second half. Index
                     // 1..15 marks the first half.
                     if (deg2 > 15 || deg2 == 0)
-                        ban = 2;
+                        paksha = 2;
                     else
-                        ban = 1;
-                    pDayArr[cnt][3] = (short)(ban - 1);
+                        paksha = 1;
+                    pDayArr[cnt][3] = (short)(paksha - 1);
                     // This counts the lunar day inside its half as 1..15. A day with no ending
                     // undoes this step below, so the count does not move.
                     i = (short)((i % 15) + 1);
@@ -146,19 +146,19 @@ namespace DallaRa
 
                     // The boundary comes before the next sunrise, so it ends on this civil day.
                     // Its hour is recorded and the search moves to the following boundary.
-                    if (deg1 < azk)
+                    if (deg1 < nextSunRiseTime)
                     {
                         AddDayToEnding(ref d);
                         pEnding[cnt] = d;
 
-                        azj = deg1;
+                        sunRiseTime = deg1;
                         i = (short)deg2;
                         deg2 = Astronomy.akx(deg2 + 1, 30.0);
-                        deg1 = CalculateTransit(azj, deg2 * sTyp, tTyp, 1);
+                        deg1 = CalculateTransit(sunRiseTime, deg2 * sTyp, tTyp, 1);
                         d = ToLocalHour(ref deg1);
                         // A second boundary also before the next sunrise means two lunar days end
                         // on one civil day. The next row then reuses this civil day.
-                        if (deg1 < azk)
+                        if (deg1 < nextSunRiseTime)
                             x = 1;
                         else
                             x = 0;
@@ -176,8 +176,8 @@ namespace DallaRa
                     {
                         piday = obj_Air.akx(piday, 1);
                         TrDaysToAdd++;
-                        bap = (short)((bap + 1) % 7);
-                        azj = azk;
+                        weekDay = (short)((weekDay + 1) % 7);
+                        sunRiseTime = nextSunRiseTime;
                     }
                 }
             }
@@ -193,9 +193,9 @@ namespace DallaRa
         /// </summary>
         private void AddDayToEnding(ref double d)
         {
-            if (d < (((GlobalFunction.ActiveSet.dZone / 360) + azk) - Math.Floor((GlobalFunction.ActiveSet.dZone / 360) + azk)) * 24)
+            if (d < (((GlobalFunction.ActiveSet.dZone / 360) + nextSunRiseTime) - Math.Floor((GlobalFunction.ActiveSet.dZone / 360) + nextSunRiseTime)) * 24)
             {
-                if (((((GlobalFunction.ActiveSet.dZone / 360) + azk) - Math.Floor((GlobalFunction.ActiveSet.dZone / 360) + azk)) < 0.5))
+                if (((((GlobalFunction.ActiveSet.dZone / 360) + nextSunRiseTime) - Math.Floor((GlobalFunction.ActiveSet.dZone / 360) + nextSunRiseTime)) < 0.5))
                     d += 24;
             }
         }
@@ -247,13 +247,13 @@ namespace DallaRa
                 Tmp.Minute = 0;
                 Tmp.Second = 0;
                 GlobalFunction.Lmt1 = 10964;
-                azj = obj_Air.Days(piday, Tmp);
+                sunRiseTime = obj_Air.Days(piday, Tmp);
                 // Weekday 0..6 from the day number shifted into local time by zone/360.
-                bap = (short)Astronomy.akx(azj + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
+                weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
 
-                azj = obj_Air.SunRise(azj);
-                SunDeg = obj_Air.CalcDegreePanchang(1, azj);
-                MonDeg = obj_Air.CalcDegreePanchang(2, azj);
+                sunRiseTime = obj_Air.SunRise(sunRiseTime);
+                SunDeg = obj_Air.CalcDegreePanchang(1, sunRiseTime);
+                MonDeg = obj_Air.CalcDegreePanchang(2, sunRiseTime);
                 // Mansion index 0..26 = floor(longitude*3/40). For example, 100 degrees gives
                 // floor(7.5), which is 7.
                 nak = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3.0 / 40.0);
@@ -261,7 +261,7 @@ namespace DallaRa
                 sTyp = 13.333333F;
                 tTyp = 2;
                 deg1 = Astronomy.akx(nak + 1, 27.0);
-                deg2 = CalculateTransit(azj, deg1 * 40.0 / 3.0, 2, 1);
+                deg2 = CalculateTransit(sunRiseTime, deg1 * 40.0 / 3.0, 2, 1);
                 d = ToLocalHour(ref deg2);
                 // An index of 0 from the mod-27 wrap means mansion 27, so the display is 1..27.
                 i = (short)deg1;
@@ -275,20 +275,20 @@ namespace DallaRa
                 {
                     if (x == 0)
                     {
-                        azk = obj_Air.SunRise(azj + 1.5);
+                        nextSunRiseTime = obj_Air.SunRise(sunRiseTime + 1.5);
                     }
 
                     pDayArr[cnt][0] = (short)piday.Day;
-                    pDayArr[cnt][1] = bap;
+                    pDayArr[cnt][1] = weekDay;
                     pDayArr[cnt][2] = i;
                     pDayArr[cnt][3] = (short)(i - 1);
 
-                    if ((deg2) < azk)
+                    if ((deg2) < nextSunRiseTime)
                     {
                         AddDayToEnding(ref d);
                         pEnding[cnt] = d;
 
-                        azj = deg2;
+                        sunRiseTime = deg2;
                         deg1 = Astronomy.akx(deg1 + 1, 27.0);
                         i = (short)deg1;
                         if (i == 0)
@@ -296,9 +296,9 @@ namespace DallaRa
                             i = 27;
                         }
 
-                        deg2 = CalculateTransit(azj, deg1 * sTyp, tTyp, 1);
+                        deg2 = CalculateTransit(sunRiseTime, deg1 * sTyp, tTyp, 1);
                         d = ToLocalHour(ref deg2);
-                        if (deg2 < azk)
+                        if (deg2 < nextSunRiseTime)
                             x = 1;
                         else
                             x = 0;
@@ -313,8 +313,8 @@ namespace DallaRa
                     {
                         piday = obj_Air.akx(piday, 1);
                         TrDaysToAdd++;
-                        bap = (short)((bap + 1) % 7);
-                        azj = azk;
+                        weekDay = (short)((weekDay + 1) % 7);
+                        sunRiseTime = nextSunRiseTime;
                     }
                 }
             }
@@ -359,19 +359,19 @@ namespace DallaRa
                 Tmp.Second = 0;
 
                 GlobalFunction.Lmt1 = 10964;
-                azj = obj_Air.Days(piday, Tmp);
-                bap = (short)Astronomy.akx(azj + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
+                sunRiseTime = obj_Air.Days(piday, Tmp);
+                weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
 
-                azj = obj_Air.SunRise(azj);
-                SunDeg = obj_Air.CalcDegreePanchang(1, azj);
-                MonDeg = obj_Air.CalcDegreePanchang(2, azj);
+                sunRiseTime = obj_Air.SunRise(sunRiseTime);
+                SunDeg = obj_Air.CalcDegreePanchang(1, sunRiseTime);
+                MonDeg = obj_Air.CalcDegreePanchang(2, sunRiseTime);
                 // Yoga index 0..26 from sun+moon mod 360, in 40/3-degree steps.
                 nak = (short)Math.Floor(Astronomy.akx(MonDeg + SunDeg, 360.0) * 3.0 / 40.0);
 
                 sTyp = 13.333333F;
                 tTyp = 4;
                 deg1 = Astronomy.akx(nak + 1, 27.0);
-                deg2 = CalculateTransit(azj, deg1 * 40.0 / 3.0, 4, 1);
+                deg2 = CalculateTransit(sunRiseTime, deg1 * 40.0 / 3.0, 4, 1);
                 d = ToLocalHour(ref deg2);
                 i = (short)deg1;
                 if (i == 0)
@@ -386,29 +386,29 @@ namespace DallaRa
                 {
                     if (x == 0)
                     {
-                        azk = obj_Air.SunRise(azj + 1.5);
+                        nextSunRiseTime = obj_Air.SunRise(sunRiseTime + 1.5);
                     }
 
                     pDayArr[cnt][0] = (short)piday.Day;
-                    pDayArr[cnt][1] = bap;
+                    pDayArr[cnt][1] = weekDay;
                     pDayArr[cnt][2] = i;
                     pDayArr[cnt][3] = (short)(i - 1);
 
-                    if ((deg2) < azk)
+                    if ((deg2) < nextSunRiseTime)
                     {
                         AddDayToEnding(ref d);
                         pEnding[cnt] = d;
 
-                        azj = deg2;
+                        sunRiseTime = deg2;
                         deg1 = Astronomy.akx(deg1 + 1, 27.0);
                         i = (short)deg1;
                         if (i == 0)
                         {
                             i = 27;
                         }
-                        deg2 = CalculateTransit(azj, deg1 * sTyp, tTyp, 1);
+                        deg2 = CalculateTransit(sunRiseTime, deg1 * sTyp, tTyp, 1);
                         d = ToLocalHour(ref deg2);
-                        if (deg2 < azk)
+                        if (deg2 < nextSunRiseTime)
                             x = 1;
                         else
                             x = 0;
@@ -423,8 +423,8 @@ namespace DallaRa
                     {
                         piday = obj_Air.akx(piday, 1);
                         TrDaysToAdd++;
-                        bap = (short)((bap + 1) % 7);
-                        azj = azk;
+                        weekDay = (short)((weekDay + 1) % 7);
+                        sunRiseTime = nextSunRiseTime;
                     }
                 }
             }
@@ -469,18 +469,18 @@ namespace DallaRa
                 Tmp.Second = 0;
 
                 GlobalFunction.Lmt1 = 10964;
-                azj = obj_Air.Days(piday, Tmp);
-                bap = (short)Astronomy.akx(azj + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
-                azj = obj_Air.SunRise(azj);
-                SunDeg = obj_Air.CalcDegreePanchang(1, azj);
-                MonDeg = obj_Air.CalcDegreePanchang(2, azj);
+                sunRiseTime = obj_Air.Days(piday, Tmp);
+                weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
+                sunRiseTime = obj_Air.SunRise(sunRiseTime);
+                SunDeg = obj_Air.CalcDegreePanchang(1, sunRiseTime);
+                MonDeg = obj_Air.CalcDegreePanchang(2, sunRiseTime);
                 // Index 0..59. For example, an elongation of 100 degrees gives 16.
                 karana = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 6.0);
 
                 tTyp = 3;
                 sTyp = 6;
                 track = Astronomy.akx(karana + 1, 60.0);
-                deg1 = CalculateTransit(azj, track * 6, 3, 1);
+                deg1 = CalculateTransit(sunRiseTime, track * 6, 3, 1);
                 deg2 = ToLocalHour(ref deg1);
                 i = karana;
                 x = 0;
@@ -490,11 +490,11 @@ namespace DallaRa
                 {
                     if (x == 0)
                     {
-                        azk = obj_Air.SunRise(azj + 1.5);
+                        nextSunRiseTime = obj_Air.SunRise(sunRiseTime + 1.5);
                     }
 
                     pDayArr[cnt][0] = (short)piday.Day;
-                    pDayArr[cnt][1] = bap;
+                    pDayArr[cnt][1] = weekDay;
                     // An index of 0 from the wrap means slice 60.
                     if (i == 0) i = 60;
                     pDayArr[cnt][2] = i;
@@ -507,17 +507,17 @@ namespace DallaRa
                         i = (short)((i - 1) % 7);
                     pDayArr[cnt][3] = i;
 
-                    if ((deg1) < azk)
+                    if ((deg1) < nextSunRiseTime)
                     {
                         AddDayToEnding(ref deg2);
                         pEnding[cnt] = deg2;
 
-                        azj = deg1;
+                        sunRiseTime = deg1;
                         i = (short)track;
                         track = Astronomy.akx(track + 1, 60.0);
-                        deg1 = CalculateTransit(azj, track * sTyp, tTyp, 1);
+                        deg1 = CalculateTransit(sunRiseTime, track * sTyp, tTyp, 1);
                         deg2 = ToLocalHour(ref deg1);
-                        if (deg1 < azk)
+                        if (deg1 < nextSunRiseTime)
                             x = 1;
                         else
                             x = 0;
@@ -532,8 +532,8 @@ namespace DallaRa
                     {
                         piday = obj_Air.akx(piday, 1);
                         TrDaysToAdd++;
-                        bap = (short)((bap + 1) % 7);
-                        azj = azk;
+                        weekDay = (short)((weekDay + 1) % 7);
+                        sunRiseTime = nextSunRiseTime;
                     }
                 }
             }
@@ -579,18 +579,18 @@ namespace DallaRa
                 Tmp.Second = 0;
 
                 GlobalFunction.Lmt1 = 10964;
-                azj = obj_Air.Days(piday, Tmp);
-                azj = obj_Air.SunRise(azj);
-                SunDeg = obj_Air.CalcDegreePanchang(1, azj);
-                MonDeg = obj_Air.CalcDegreePanchang(2, azj);
+                sunRiseTime = obj_Air.Days(piday, Tmp);
+                sunRiseTime = obj_Air.SunRise(sunRiseTime);
+                SunDeg = obj_Air.CalcDegreePanchang(1, sunRiseTime);
+                MonDeg = obj_Air.CalcDegreePanchang(2, sunRiseTime);
                 // Moon sign 0..11 at sunrise.
-                baj = (short)Math.Floor(MonDeg / 30.0);
-                bap = (short)Astronomy.akx(azj + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
+                moonRasi = (short)Math.Floor(MonDeg / 30.0);
+                weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
                 sTyp = 30;
                 tTyp = 2;
-                i = (short)baj;
-                track = Astronomy.akx(baj + 1, 12.0);
-                deg1 = CalculateTransit(azj, track * 30, 2, 1);
+                i = (short)moonRasi;
+                track = Astronomy.akx(moonRasi + 1, 12.0);
+                deg1 = CalculateTransit(sunRiseTime, track * 30, 2, 1);
                 deg2 = ToLocalHour(ref deg1);
                 x = 0;
                 cnt = 0;
@@ -599,11 +599,11 @@ namespace DallaRa
                 {
                     if (x == 0)
                     {
-                        azk = obj_Air.SunRise(azj + 1.5);
+                        nextSunRiseTime = obj_Air.SunRise(sunRiseTime + 1.5);
                     }
                     pDayArr[cnt][0] = (short)piday.Day;
-                    pDayArr[cnt][1] = bap;
-                    if ((deg1) < azk)
+                    pDayArr[cnt][1] = weekDay;
+                    if ((deg1) < nextSunRiseTime)
                     {
                         // The sign is bumped only on a day the boundary falls, and wraps 11 to 0.
                         i = (short)((i + 1) % 12);
@@ -611,16 +611,16 @@ namespace DallaRa
                     pDayArr[cnt][2] = (short)(i + 1);
                     pDayArr[cnt][3] = i;
 
-                    if ((deg1) < azk)
+                    if ((deg1) < nextSunRiseTime)
                     {
                         AddDayToEnding(ref deg2);
                         pEnding[cnt] = deg2;
-                        azj = deg1;
+                        sunRiseTime = deg1;
                         i = (short)track;
                         track = Astronomy.akx(track + 1, 12.0);
-                        deg1 = CalculateTransit(azj, track * sTyp, tTyp, 1);
+                        deg1 = CalculateTransit(sunRiseTime, track * sTyp, tTyp, 1);
                         deg2 = ToLocalHour(ref deg1);
-                        if (deg1 < azk)
+                        if (deg1 < nextSunRiseTime)
                             x = 1;
                         else
                             x = 0;
@@ -635,8 +635,8 @@ namespace DallaRa
                     {
                         piday = obj_Air.akx(piday, 1);
                         TrDaysToAdd++;
-                        bap = (short)((bap + 1) % 7);
-                        azj = azk;
+                        weekDay = (short)((weekDay + 1) % 7);
+                        sunRiseTime = nextSunRiseTime;
                     }
                 }
             }
@@ -679,8 +679,8 @@ namespace DallaRa
 
                 cur = obj_Air.Days(piday, Tmp);
 
-                azj = obj_Air.SunRise(cur);
-                SunDeg = obj_Air.CalcDegreePanchang(1, azj);
+                sunRiseTime = obj_Air.SunRise(cur);
+                SunDeg = obj_Air.CalcDegreePanchang(1, sunRiseTime);
                 if (OptNo == 1)
                 {
                     deg1 = (int)Math.Floor(SunDeg / 30);
@@ -700,10 +700,10 @@ namespace DallaRa
                     // from the previous entry instant.
                     deg1 = (int)Astronomy.akx(deg1 + 1, (double)tTyp);
                     cur = CalculateTransit(cur, deg1 * sTyp, 1, 1);
-                    azj = obj_Air.SunRise(cur);
+                    sunRiseTime = obj_Air.SunRise(cur);
                     // The hour of entry, counted from the clock time of the sunrise before it. It
                     // can exceed 24, and d/24 full days are taken off to name the civil date.
-                    d = obj_Air.TimeNum(azj) + ((cur - azj) * 24);
+                    d = obj_Air.TimeNum(sunRiseTime) + ((cur - sunRiseTime) * 24);
                     dd = d / 24;
                     piday.NumToDateType(cur - Math.Floor(dd));
                     pDayArr[cnt][0] = (short)(deg1 + 1);

@@ -240,10 +240,10 @@ namespace DallaRa
 
                 // dZone / 360 turns the zone into a fraction of a day before the weekday is taken.
                 // For example, 82.5 gives 0.229.
-                bap = (short)Astronomy.akx(tjd1 + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (short)Astronomy.akx(tjd1 + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 
                 pDayArr.Add(ind, piday.Day);
-                pDay.Add(ind, bap);
+                pDay.Add(ind, weekDay);
 
                 // Each row gets fresh arrays so the rows stored earlier are not overwritten. Size
                 // is 13 because index 0 is unused and planets run 1..12.
@@ -397,10 +397,10 @@ namespace DallaRa
 
                 pAyanDeg.Add(ind, AyanDeg); 
 
-                bap = (short)Astronomy.akx(tjd1 + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (short)Astronomy.akx(tjd1 + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 
                 pDayArr.Add(ind, piday.Day);
-                pDay.Add(ind, bap);
+                pDay.Add(ind, weekDay);
 
                 fPValue = new double[13];
                 pRashiStr = new int[13];
@@ -513,85 +513,85 @@ namespace DallaRa
 
             for (ind = 0; ind < arrsize; ind++)
             {
-                // bap here still holds the weekday of the previous row, which was set near the end
+                // weekDay here still holds the weekday of the previous row, which was set near the end
                 // of the loop body.
-                if (piday.Year > startYear && bap == 6)
+                if (piday.Year > startYear && weekDay == 6)
                     break;
 
                 jd = Astro.Days(piday, dtme);
-                azj = Astro.SunRise(jd);
-                sunriseTime = azj;
+                sunRiseTime = Astro.SunRise(jd);
+                sunriseTime = sunRiseTime;
                 // The search starts 1.5 days after this sunrise so that it finds the next day's
                 // sunrise. Every ending time is compared against it.
-                azk = Astro.SunRise(azj + 1.5d);
-                sunset = Astro.SunSet(azj);
+                nextSunRiseTime = Astro.SunRise(sunRiseTime + 1.5d);
+                sunset = Astro.SunSet(sunRiseTime);
                 Astro.TimeNum(sunset);
                 Astro.TimeNum(sunriseTime);
-                SunDeg = Astro.CalcDegreePanchang(1, azj);
-                MonDeg = Astro.CalcDegreePanchang(2, azj);
+                SunDeg = Astro.CalcDegreePanchang(1, sunRiseTime);
+                MonDeg = Astro.CalcDegreePanchang(2, sunRiseTime);
 
                 // Each lunar day spans 12°, giving 0..29. For example, moon − sun = 100° gives 8,
-                // which is day 9 of the first half (ban 1).
+                // which is day 9 of the first half (paksha 1).
                 tithi = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 12d);
-                azr = (short)((tithi % 15) + 1);
+                sunriseTithi = (short)((tithi % 15) + 1);
 
-                bam = CalculateRashi(ref tithiStartTime, MonDeg, SunDeg, azj);
+                adhikMasaFlag = CalculateRashi(ref tithiStartTime, MonDeg, SunDeg, sunRiseTime);
 
-                ban = (short)Math.Floor(tithi / 15d);
+                paksha = (short)Math.Floor(tithi / 15d);
                 // The month number is shifted by one, reduced to 0..11, and then made one-based.
-                bao = (short)((tithiStartTime + 1) % 12);
-                bao++;
-                ban++;
+                masa = (short)((tithiStartTime + 1) % 12);
+                masa++;
+                paksha++;
 
-                bai = bah - 135;
-                bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
-                bau = CalculateDayIndex(jd);
+                shakaYear = samvatYear - 135;
+                weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                spareInt4 = CalculateDayIndex(jd);
 
-                Maharr.Add(gCounter, bao - 1);
-                pAdhik.Add(gCounter, bam);
-                tithiarr.Add(gCounter, azr);
+                Maharr.Add(gCounter, masa - 1);
+                pAdhik.Add(gCounter, adhikMasaFlag);
+                tithiarr.Add(gCounter, sunriseTithi);
                 pDayArr.Add(gCounter, piday);
 
-                bab = azj;
+                tithiEndTime = sunRiseTime;
                 // The next lunar day boundary lies at (tithi + 1) × 12°, taken within 30 steps.
                 htlDeg = Astronomy.akx((double)(tithi + 1), 30d);
-                tithiStartTime = CalculateTransit(bab, htlDeg * 12, 3, 1);
-                bab = CalculateRashiFirstTime(ref tithiStartTime);
+                tithiStartTime = CalculateTransit(tithiEndTime, htlDeg * 12, 3, 1);
+                tithiEndTime = CalculateRashiFirstTime(ref tithiStartTime);
 
-                Paksharr.Add(gCounter, ban - 1);
-                prevTithi = ban;
+                Paksharr.Add(gCounter, paksha - 1);
+                prevTithi = paksha;
                 // Steps through each lunar day boundary that falls before the next sunrise. The
                 // month and adhik values are recomputed only when the half changes.
-                while (tithiStartTime < azk)
+                while (tithiStartTime < nextSunRiseTime)
                 {
-                    AdjustEndingTime(ref bab);
-                    azj = tithiStartTime;
+                    AdjustEndingTime(ref tithiEndTime);
+                    sunRiseTime = tithiStartTime;
 
                     currtithi = htlDeg;
                     htlDeg = Astronomy.akx(htlDeg + 1, 30d);
-                    tithiStartTime = CalculateTransit(azj, htlDeg * 12, 3, 1);
-                    bab = CalculateRashiFirstTime(ref tithiStartTime);
+                    tithiStartTime = CalculateTransit(sunRiseTime, htlDeg * 12, 3, 1);
+                    tithiEndTime = CalculateRashiFirstTime(ref tithiStartTime);
 
-                    if (!(tithiStartTime < azk))
+                    if (!(tithiStartTime < nextSunRiseTime))
                         break;
 
-                    azr = (short)(currtithi % 15 + 1);
-                    ban = (short)Math.Floor(currtithi / 15);
-                    ban++;
+                    sunriseTithi = (short)(currtithi % 15 + 1);
+                    paksha = (short)Math.Floor(currtithi / 15);
+                    paksha++;
 
-                    if (prevTithi != ban)
+                    if (prevTithi != paksha)
                     {
                         sunDeg = Astro.CalcDegreePanchang(1, tithiStartTime);
                         monDeg = Astro.CalcDegreePanchang(2, tithiStartTime);
-                        bam = CalculateRashi(ref tiKS, monDeg, sunDeg, azk);
+                        adhikMasaFlag = CalculateRashi(ref tiKS, monDeg, sunDeg, nextSunRiseTime);
                     }
-                    prevTithi = ban;
+                    prevTithi = paksha;
                 }
 
-                // The moon's position is taken at the birth time, not at sunrise. bap is also
+                // The moon's position is taken at the birth time, not at sunrise. weekDay is also
                 // refreshed here, and the next pass tests it.
                 jd = Astro.Days(piday, GlobalFunction.ActiveSet.TOB);
-                bap = (short)Astronomy.akx(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (short)Astronomy.akx(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 moonDeg = Astro.akx(2, jd, ref asclong);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                     moonDeg = moonDeg + Astro.aky(jd) + Astro.akz(jd) - Astro.akx(jd, GlobalFunction.OptAyanamsaIndex);
@@ -697,14 +697,14 @@ namespace DallaRa
                 for (ind = 0; ind < arrsize; ind++)
                 {
                     jd = Astro.Days(piday, dtme);
-                    azj = Astro.SunRise(jd);
-                    sunriseTime = azj;
-                    azk = Astro.SunRise(azj + 1.5d);
-                    sunset = Astro.SunSet(azj);
+                    sunRiseTime = Astro.SunRise(jd);
+                    sunriseTime = sunRiseTime;
+                    nextSunRiseTime = Astro.SunRise(sunRiseTime + 1.5d);
+                    sunset = Astro.SunSet(sunRiseTime);
                     Astro.TimeNum(sunset);
                     Astro.TimeNum(sunriseTime);
-                    SunDeg = Astro.CalcDegreePanchang(1, azj);
-                    MonDeg = Astro.CalcDegreePanchang(2, azj);
+                    SunDeg = Astro.CalcDegreePanchang(1, sunRiseTime);
+                    MonDeg = Astro.CalcDegreePanchang(2, sunRiseTime);
 
                     tithi = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 12d);
                     // A star spans 40/3°, so multiplying by 3/40 gives 0..26. For example, 100°
@@ -718,14 +718,14 @@ namespace DallaRa
                     // afterwards. For example, k = 8 gives 1.
                     vyakaranStart = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 6d);
 
-                    azr = (short)((tithi % 15) + 1);
-                    azs = (short)Astronomy.akx((double)(naktrampeStartRashi + 1), 27d);
-                    if (azs == 0)
+                    sunriseTithi = (short)((tithi % 15) + 1);
+                    sunriseNakshatra = (short)Astronomy.akx((double)(naktrampeStartRashi + 1), 27d);
+                    if (sunriseNakshatra == 0)
                     {
-                        azs = 27;
+                        sunriseNakshatra = 27;
                     }
-                    azt = (short)(yogaStart + 1);
-                    baj = (short)Math.Floor(MonDeg / 30d) + 1;
+                    sunriseYoga = (short)(yogaStart + 1);
+                    moonRasi = (short)Math.Floor(MonDeg / 30d) + 1;
                     if (vyakaranStart == 0)
                     {
                         vyakaranStart = 10;
@@ -736,10 +736,10 @@ namespace DallaRa
                     }
                     else
                         vyakaranStart = (short)((vyakaranStart - 1) % 7);
-                    azu = (short)(vyakaranStart + 1);
+                    sunriseKarana = (short)(vyakaranStart + 1);
 
                     // The same mapping is applied to the following karana (k + 1, wrapped at 60)
-                    // for azv.
+                    // for nextKarana.
                     vyakaranStart = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 6d);
                     vyakaranStart = (short)((vyakaranStart + 1) % 60);
                     if (vyakaranStart == 0)
@@ -752,76 +752,76 @@ namespace DallaRa
                     }
                     else
                         vyakaranStart = (short)((vyakaranStart - 1) % 7);
-                    azv = (short)(vyakaranStart + 1);
+                    nextKarana = (short)(vyakaranStart + 1);
                     // vyakaranStart is reset to the raw 0..59 value, because the karana ending
                     // search below starts from it.
                     vyakaranStart = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 6d);
 
-                    bam = CalculateRashi(ref transitTime, MonDeg, SunDeg, azj);
+                    adhikMasaFlag = CalculateRashi(ref transitTime, MonDeg, SunDeg, sunRiseTime);
 
-                    ban = (short)Math.Floor(tithi / 15d);
-                    bao = (short)((transitTime + 1) % 12);
-                    bao++;
-                    ban++;
+                    paksha = (short)Math.Floor(tithi / 15d);
+                    masa = (short)((transitTime + 1) % 12);
+                    masa++;
+                    paksha++;
 
-                    bai = bah - 135;
+                    shakaYear = samvatYear - 135;
                     transitTime = 0;
-                    SunDeg = Astro.CalcDegreePanchang(1, azj);
-                    MonDeg = Astro.CalcDegreePanchang(2, azj);
+                    SunDeg = Astro.CalcDegreePanchang(1, sunRiseTime);
+                    MonDeg = Astro.CalcDegreePanchang(2, sunRiseTime);
                     // transitTime is cleared before this call so the karna month is not derived
                     // from the previous value.
-                    karnaAdhik = CalculateKarnaRashi(ref transitTime, MonDeg, SunDeg, azj);
+                    karnaAdhik = CalculateKarnaRashi(ref transitTime, MonDeg, SunDeg, sunRiseTime);
 
                     karnaMonth = (short)((transitTime + 1) % 12);
                     karnaMonth++;
 
-                    SunDeg = Astro.CalcDegreePanchang(1, azj);
-                    MonDeg = Astro.CalcDegreePanchang(2, azj);
-                    bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                    SunDeg = Astro.CalcDegreePanchang(1, sunRiseTime);
+                    MonDeg = Astro.CalcDegreePanchang(2, sunRiseTime);
+                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 
 
-                    pChMah.Add(gCounter, bao - 1);
-                    pAdhik.Add(gCounter, bam);
-                    pTithi.Add(gCounter, azr);
+                    pChMah.Add(gCounter, masa - 1);
+                    pAdhik.Add(gCounter, adhikMasaFlag);
+                    pTithi.Add(gCounter, sunriseTithi);
                     pDayArr.Add(gCounter, piday.Day);
-                    pDay.Add(gCounter, bap);
+                    pDay.Add(gCounter, weekDay);
 
                     pKMah.Add(gCounter, karnaMonth - 1);
                     pKAdhik.Add(gCounter, karnaAdhik);
 
-                    bab = azj;
-                    azy = azj;
-                    azx = azj;
-                    azz = azj;
+                    tithiEndTime = sunRiseTime;
+                    nakshatraEndTime = sunRiseTime;
+                    yogaEndTime = sunRiseTime;
+                    karanaEndTime = sunRiseTime;
 
-                    // azw is set just before sunrise.
-                    azw = azj - 0.00001;
+                    // rasiEndTime is set just before sunrise.
+                    rasiEndTime = sunRiseTime - 0.00001;
 
                     double sunAyanDeg = Astronomy.akx(Astro.CalcDegreePanchang(1, jd) + GlobalFunction.ActiveSet.Dayan, 360d);
                     htlDeg = Astronomy.akx((double)(tithi + 1), 30d);
-                    transitTime = CalculateTransit(bab, htlDeg * 12, 3, 1);
-                    bab = CalculateRashiFirstTime(ref transitTime);
+                    transitTime = CalculateTransit(tithiEndTime, htlDeg * 12, 3, 1);
+                    tithiEndTime = CalculateRashiFirstTime(ref transitTime);
 
-                    pPaksh.Add(gCounter, (ban - 1));
-                    prevTithi = ban;
-                    chMah = (short)(bao - 1);
+                    pPaksh.Add(gCounter, (paksha - 1));
+                    prevTithi = paksha;
+                    chMah = (short)(masa - 1);
                     kMah = (short)(karnaMonth - 1);
                     startCounter = gCounter;
                     passedNextSunrise = false;
                     // The ending time is stored under the current row. Each further boundary
                     // before the next sunrise opens a new row.
-                    while (transitTime < azk)
+                    while (transitTime < nextSunRiseTime)
                     {
-                        AdjustEndingTime(ref bab);
-                        pTithiEnding.Add(gCounter, bab);
+                        AdjustEndingTime(ref tithiEndTime);
+                        pTithiEnding.Add(gCounter, tithiEndTime);
 
-                        azj = transitTime;
+                        sunRiseTime = transitTime;
                         currtithi = htlDeg;
                         htlDeg = Astronomy.akx(htlDeg + 1, 30d);
-                        transitTime = CalculateTransit(azj, htlDeg * 12, 3, 1);
-                        bab = CalculateRashiFirstTime(ref transitTime);
+                        transitTime = CalculateTransit(sunRiseTime, htlDeg * 12, 3, 1);
+                        tithiEndTime = CalculateRashiFirstTime(ref transitTime);
 
-                        if (!(transitTime < azk))
+                        if (!(transitTime < nextSunRiseTime))
                         {
                             passedNextSunrise = true;
                             break;
@@ -834,50 +834,50 @@ namespace DallaRa
                         if (!pDayArr.Contains(gCounter))
                         {
                             pDayArr.Add(gCounter, piday.Day);
-                            pDay.Add(gCounter, bap);
+                            pDay.Add(gCounter, weekDay);
                         }
 
                         tithiNo = (short)(currtithi % 15 + 1);
-                        ban = (short)Math.Floor(currtithi / 15);
-                        ban++;
+                        paksha = (short)Math.Floor(currtithi / 15);
+                        paksha++;
 
                         pTithi.Add(gCounter, tithiNo);
-                        pPaksh.Add(gCounter, (ban - 1));
+                        pPaksh.Add(gCounter, (paksha - 1));
 
                         // When the half changes, the month advances: for the chandra count after
                         // the dark half, and for the karna count after the bright half.
-                        if (prevTithi == ban)
+                        if (prevTithi == paksha)
                         {
-                            chMah = (short)(bao - 1);
+                            chMah = (short)(masa - 1);
                             kMah = (short)(karnaMonth - 1);
                         }
                         else
                         {
-                            if (ban == 1)
+                            if (paksha == 1)
                             {
-                                chMah = (short)(bao - 1);
+                                chMah = (short)(masa - 1);
                                 kMah = (short)(karnaMonth % 12);
                             }
                             else
                             {
-                                chMah = (short)(bao % 12);
+                                chMah = (short)(masa % 12);
                                 kMah = (short)(karnaMonth - 1);
                             }
 
                             sunDeg = Astro.CalcDegreePanchang(1, transitTime);
                             monDeg = Astro.CalcDegreePanchang(2, transitTime);
-                            bam = CalculateRashi(ref tiKS, monDeg, sunDeg, azk);
+                            adhikMasaFlag = CalculateRashi(ref tiKS, monDeg, sunDeg, nextSunRiseTime);
 
                             tiKS = 0;
                             sunDeg = Astro.CalcDegreePanchang(1, transitTime);
                             monDeg = Astro.CalcDegreePanchang(2, transitTime);
-                            karnaAdhik = CalculateRashi(ref tiKS, monDeg, sunDeg, azk);
+                            karnaAdhik = CalculateRashi(ref tiKS, monDeg, sunDeg, nextSunRiseTime);
                         }
                         pChMah.Add(gCounter, chMah);
-                        pAdhik.Add(gCounter, bam);
+                        pAdhik.Add(gCounter, adhikMasaFlag);
                         pKMah.Add(gCounter, kMah);
                         pKAdhik.Add(gCounter, karnaAdhik);
-                        prevTithi = ban;
+                        prevTithi = paksha;
                     }
                     // 0 marks an element that lasts past the next sunrise.
                     if (!passedNextSunrise)
@@ -886,29 +886,29 @@ namespace DallaRa
                     // karana endings line up with the rows already made.
                     gCounter = startCounter;
 
-                    pNakshatra.Add(gCounter, azs - 1);
+                    pNakshatra.Add(gCounter, sunriseNakshatra - 1);
                     htlDeg = Astronomy.akx((double)(naktrampeStartRashi + 1), 27d);
-                    transitTime = CalculateTransit(azy, htlDeg * 40d / 3d, 2, 1);
-                    azy = CalculateRashiFirstTime(ref transitTime);
+                    transitTime = CalculateTransit(nakshatraEndTime, htlDeg * 40d / 3d, 2, 1);
+                    nakshatraEndTime = CalculateRashiFirstTime(ref transitTime);
 
                     startCounter = gCounter;
                     passedNextSunrise = false;
-                    while (transitTime < azk)
+                    while (transitTime < nextSunRiseTime)
                     {
-                        AdjustEndingTime(ref azy);
-                        pNEnding.Add(gCounter, azy);
+                        AdjustEndingTime(ref nakshatraEndTime);
+                        pNEnding.Add(gCounter, nakshatraEndTime);
 
-                        azj = transitTime;
+                        sunRiseTime = transitTime;
                         htlDeg = Astronomy.akx(htlDeg + 1, 27d);
-                        azs = (short)htlDeg;
-                        if (azs == 0)
+                        sunriseNakshatra = (short)htlDeg;
+                        if (sunriseNakshatra == 0)
                         {
-                            azs = 27;
+                            sunriseNakshatra = 27;
                         }
-                        transitTime = CalculateTransit(azj, htlDeg * 40d / 3d, 2, 1);
-                        azy = CalculateRashiFirstTime(ref transitTime);
+                        transitTime = CalculateTransit(sunRiseTime, htlDeg * 40d / 3d, 2, 1);
+                        nakshatraEndTime = CalculateRashiFirstTime(ref transitTime);
 
-                        if (!(transitTime < azk))
+                        if (!(transitTime < nextSunRiseTime))
                         {
                             passedNextSunrise = true;
                             break;
@@ -919,38 +919,38 @@ namespace DallaRa
                         if (!pDayArr.Contains(gCounter))
                         {
                             pDayArr.Add(gCounter, piday.Day);
-                            pDay.Add(gCounter, bap);
+                            pDay.Add(gCounter, weekDay);
                         }
 
-                        pNakshatra.Add(gCounter, azs - 1);
+                        pNakshatra.Add(gCounter, sunriseNakshatra - 1);
                     }
                     if (!passedNextSunrise)
                         pNEnding.Add(gCounter, 0);
                     gCounter = startCounter;
 
                     htlDeg = Astronomy.akx((double)(yogaStart + 1), 27d);
-                    transitTime = CalculateTransit(azx, htlDeg * 40d / 3d, 4, 1);
-                    azx = CalculateRashiFirstTime(ref transitTime);
-                    azt = (short)htlDeg;
-                    if (azt == 0)
+                    transitTime = CalculateTransit(yogaEndTime, htlDeg * 40d / 3d, 4, 1);
+                    yogaEndTime = CalculateRashiFirstTime(ref transitTime);
+                    sunriseYoga = (short)htlDeg;
+                    if (sunriseYoga == 0)
                     {
-                        azt = 27;
+                        sunriseYoga = 27;
                     }
-                    pYoga.Add(gCounter, azt - 1);
+                    pYoga.Add(gCounter, sunriseYoga - 1);
 
                     startCounter = gCounter;
                     passedNextSunrise = false;
-                    while (transitTime < azk)
+                    while (transitTime < nextSunRiseTime)
                     {
-                        AdjustEndingTime(ref azx);
-                        pYEnding.Add(gCounter, azx);
+                        AdjustEndingTime(ref yogaEndTime);
+                        pYEnding.Add(gCounter, yogaEndTime);
 
-                        azj = transitTime;
+                        sunRiseTime = transitTime;
                         htlDeg = Astronomy.akx(htlDeg + 1, 27d);
-                        transitTime = CalculateTransit(azj, htlDeg * 40d / 3d, 4, 1);
-                        azx = CalculateRashiFirstTime(ref transitTime);
+                        transitTime = CalculateTransit(sunRiseTime, htlDeg * 40d / 3d, 4, 1);
+                        yogaEndTime = CalculateRashiFirstTime(ref transitTime);
 
-                        if (!(transitTime < azk))
+                        if (!(transitTime < nextSunRiseTime))
                         {
                             passedNextSunrise = true;
                             break;
@@ -961,15 +961,15 @@ namespace DallaRa
                         if (!pDayArr.Contains(gCounter))
                         {
                             pDayArr.Add(gCounter, piday.Day);
-                            pDay.Add(gCounter, bap);
+                            pDay.Add(gCounter, weekDay);
                         }
 
-                        azt = (short)htlDeg;
-                        if (azt == 0)
+                        sunriseYoga = (short)htlDeg;
+                        if (sunriseYoga == 0)
                         {
-                            azt = 27;
+                            sunriseYoga = 27;
                         }
-                        pYoga.Add(gCounter, azt - 1);
+                        pYoga.Add(gCounter, sunriseYoga - 1);
                     }
                     if (!passedNextSunrise)
                         pYEnding.Add(gCounter, 0);
@@ -978,17 +978,17 @@ namespace DallaRa
                     // Only the first karana ending is recorded. A value already set for this row
                     // is overwritten instead of added again.
                     htlDeg = Astronomy.akx((double)(vyakaranStart + 1), 60d);
-                    transitTime = CalculateTransit(azz, htlDeg * 6, 3, 1);
-                    azz = CalculateRashiFirstTime(ref transitTime);
-                    pKaran.Add(gCounter, azu - 1);
-                    if (transitTime < azk)
+                    transitTime = CalculateTransit(karanaEndTime, htlDeg * 6, 3, 1);
+                    karanaEndTime = CalculateRashiFirstTime(ref transitTime);
+                    pKaran.Add(gCounter, sunriseKarana - 1);
+                    if (transitTime < nextSunRiseTime)
                     {
-                        AdjustEndingTime(ref azz);
+                        AdjustEndingTime(ref karanaEndTime);
 
                         if (!pKEnding.Contains(gCounter))
-                            pKEnding.Add(gCounter, azz);
+                            pKEnding.Add(gCounter, karanaEndTime);
                         else
-                            pKEnding[gCounter] = azz;
+                            pKEnding[gCounter] = karanaEndTime;
                     }
                     else
                     {

@@ -59,9 +59,9 @@ namespace DallaRa
                 JD = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
                 // Weekday index from the Julian day, shifted by the zone (dZone / 360 days) and
                 // reduced modulo 7.
-                bap = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 pDayArr.Add(k, piday.DateToStr());
-                pDay.Add(k, bap);
+                pDay.Add(k, weekDay);
                 double[] degs = null;
                 degs = new double[12];
                 for (int i = 0; i < 12; i++)
@@ -77,7 +77,7 @@ namespace DallaRa
         }
         /// <summary>
         /// Single-day version of the report above: only the twelve rising-sign degrees for piday,
-        /// with the weekday stored in bap as a side effect.
+        /// with the weekday stored in weekDay as a side effect.
         /// </summary>
         public void CallAscEnding1ReportForCity(DtType piday, out double[] pAscDeg)
         {
@@ -92,7 +92,7 @@ namespace DallaRa
             bool _akz = GlobalFunction.OptCalculationMode;
             GlobalFunction.OptCalculationMode = true;
             JD = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
-            bap = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+            weekDay = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
             for (int i = 0; i < 12; i++)
             {
                 pAscDeg[i] = calc.akx(piday, (ushort)(i + 1));
@@ -151,47 +151,47 @@ namespace DallaRa
             {
                 // The loop stops at the first date in the following year whose weekday index is 6
                 // from the last day handled, so the table covers a full year plus up to a week.
-                if (piday.Year > startyear && bap == 6)
+                if (piday.Year > startyear && weekDay == 6)
                 {
                     break;
                 }
                 jd = calc.Days(piday, SetSunRiseTob);
-                azj = calc.SunRise(jd);
-                dsunrise = azj;
-                // azk is the next sunrise, searched from about 1.5 days after this sunrise; tithis
+                sunRiseTime = calc.SunRise(jd);
+                dsunrise = sunRiseTime;
+                // nextSunRiseTime is the next sunrise, searched from about 1.5 days after this sunrise; tithis
                 // are followed only until it.
-                azk = calc.SunRise(azj + 1.5d);
-                sunsettemp = calc.SunSet(azj);
-                RiseString = calc.TimeNum(sunsettemp);
-                SetString = calc.TimeNum(dsunrise);
+                nextSunRiseTime = calc.SunRise(sunRiseTime + 1.5d);
+                sunsettemp = calc.SunSet(sunRiseTime);
+                RiseString = calc.TimeNum(sunsettemp).ToString();
+                SetString = calc.TimeNum(dsunrise).ToString();
                 // Tithi index = Moon-Sun elongation in 0..360 divided into 12-degree steps, giving
                 // 0..29; it uses MonDeg and SunDeg as left by earlier calls.
                 tithii = (Int16)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg,360.0d)/12.0d);
-                bap = (Int16)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0d - 1.0d, 7.0d);
+                weekDay = (Int16)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0d - 1.0d, 7.0d);
                 ByWeek(piday);
                 pDayArr.Add(count, piday);
-                bab = azj;
+                tithiEndTime = sunRiseTime;
                 // Starts with the following tithi, wrapped modulo 30.
                 tti = (int)Astronomy.akx((tithii + 1.0), 30.0);
-                starts = CalculateTransit(bab, (tti) * 12, 3, 1);
-                bab = BdltoDou(ref starts);
+                starts = CalculateTransit(tithiEndTime, (tti) * 12, 3, 1);
+                tithiEndTime = BdltoDou(ref starts);
                 // Walks tithi ends from sunrise up to the next sunrise, so a day with more than
                 // one tithi change still ends on the last tithi in it.
-                while (starts < azk)
+                while (starts < nextSunRiseTime)
                 {
-                    AscdeltoDou(ref bab);
-                    azj = starts;
+                    AscdeltoDou(ref tithiEndTime);
+                    sunRiseTime = starts;
                     DSSMSS = tti;
                     tti = (int)Astronomy.akx((tti + 1), 30);
-                    starts = CalculateTransit(azj, tti * 12, 3, 1);
-                    bab = BdltoDou(ref starts);
-                    if (starts >= azk)
+                    starts = CalculateTransit(sunRiseTime, tti * 12, 3, 1);
+                    tithiEndTime = BdltoDou(ref starts);
+                    if (starts >= nextSunRiseTime)
                         break;
-                    // azr holds the paksha-day 1..15 of the tithi that ended.
-                    azr = (Int16)((DSSMSS % 15) + 1);
+                    // sunriseTithi holds the paksha-day 1..15 of the tithi that ended.
+                    sunriseTithi = (Int16)((DSSMSS % 15) + 1);
                 }
                 jd = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
-                bap = (Int16)Astronomy.akx(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (Int16)Astronomy.akx(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 // Body 2 is taken as the Moon here; with a chosen ayanamsa the default one (aky +
                 // akz) is swapped for it.
                 angam = calc.akx((byte)2, jd, ref enmArr);
@@ -204,10 +204,10 @@ namespace DallaRa
                 angam = Astronomy.akx(angam, 30.0d);
                 pRashiArr.Add(count, tc);
                 pPlanetDegArr.Add(count, angam);
-                // bau and bat are the national day and month set by ByWeek for this date; the
+                // spareInt4 and spareInt3 are the national day and month set by ByWeek for this date; the
                 // month is stored 0-based.
-                tithiarr.Add(count, bau);
-                Maharr.Add(count, bat - 1);
+                tithiarr.Add(count, spareInt4);
+                Maharr.Add(count, spareInt3 - 1);
                 piday = calc.akx(piday, 1);
                 count++;
             }
@@ -270,19 +270,19 @@ namespace DallaRa
             int _ny_b = 0;
             for (j = 0; j < days; j++)
             {
-                if (piday.Year > startyear && bap == 6)
+                if (piday.Year > startyear && weekDay == 6)
                 {
                     break;
                 }
                 jd = calc.Days(piday, SetSunRiseTob);
-                azj = calc.SunRise(jd);
-                dsunrise = azj;
-                azk = calc.SunRise(azj + 1.5d);
-                sunsettemp = calc.SunSet(azj);
-                RiseString = calc.TimeNum(sunsettemp);
-                SetString = calc.TimeNum(dsunrise);
+                sunRiseTime = calc.SunRise(jd);
+                dsunrise = sunRiseTime;
+                nextSunRiseTime = calc.SunRise(sunRiseTime + 1.5d);
+                sunsettemp = calc.SunSet(sunRiseTime);
+                RiseString = calc.TimeNum(sunsettemp).ToString();
+                SetString = calc.TimeNum(dsunrise).ToString();
                 tithii = (Int16)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0d) / 12.0d);
-                bap = (Int16)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0d - 1.0d, 7.0d);
+                weekDay = (Int16)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0d - 1.0d, 7.0d);
                 // Mode 5 makes CallAfterCalanderChange work with the Nepal location; mode 0 is
                 // then set before ByWeek, and the mode saved at the start comes back only after
                 // the loop.
@@ -293,24 +293,24 @@ namespace DallaRa
                 GlobalFunction.OptCalanderMode = 0;
                 ByWeek(piday);
                 pDayArr.Add(count, piday);
-                bab = azj;
+                tithiEndTime = sunRiseTime;
                 tti = (int)Astronomy.akx((tithii + 1.0), 30.0);
-                starts = CalculateTransit(bab, (tti) * 12, 3, 1);
-                bab = BdltoDou(ref starts);
-                while (starts < azk)
+                starts = CalculateTransit(tithiEndTime, (tti) * 12, 3, 1);
+                tithiEndTime = BdltoDou(ref starts);
+                while (starts < nextSunRiseTime)
                 {
-                    AscdeltoDou(ref bab);
-                    azj = starts;
+                    AscdeltoDou(ref tithiEndTime);
+                    sunRiseTime = starts;
                     DSSMSS = tti;
                     tti = (int)Astronomy.akx((tti + 1), 30);
-                    starts = CalculateTransit(azj, tti * 12, 3, 1);
-                    bab = BdltoDou(ref starts);
-                    if (starts >= azk)
+                    starts = CalculateTransit(sunRiseTime, tti * 12, 3, 1);
+                    tithiEndTime = BdltoDou(ref starts);
+                    if (starts >= nextSunRiseTime)
                         break;
-                    azr = (Int16)((DSSMSS % 15) + 1);
+                    sunriseTithi = (Int16)((DSSMSS % 15) + 1);
                 }
                 jd = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
-                bap = (Int16)Astronomy.akx(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (Int16)Astronomy.akx(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 angam = calc.akx((byte)2, jd, ref enmArr);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
@@ -320,8 +320,8 @@ namespace DallaRa
                 angam = Astronomy.akx(angam, 30.0d);
                 pRashiArr.Add(count, tc);
                 pPlanetDegArr.Add(count, angam);
-                tithiarr.Add(count, bau);
-                Maharr.Add(count, bat - 1);
+                tithiarr.Add(count, spareInt4);
+                Maharr.Add(count, spareInt3 - 1);
                 NepaliTithi.Add(count, _ny_y);
                 NepaliMah.Add(count, _samvat - 1);
                 piday = calc.akx(piday, 1);
@@ -406,9 +406,9 @@ namespace DallaRa
                 Paksharr[j] = _paksha.ToString();
                 dtarr[j] = new DateTime(piday.Year, piday.Month, piday.Day);
                 JD = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
-                bap = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 pDayArr.Add(j, piday.Day);
-                pDay.Add(j, bap);
+                pDay.Add(j, weekDay);
                 degs = null;
                 degs = new double[13];
                 tithi = null;
@@ -543,9 +543,9 @@ namespace DallaRa
                     ayadeg = calc.aky(JD) + calc.akz(JD);
                 }
                 pAyanDeg.Add(j, ayadeg);
-                bap = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 pDayArr.Add(j, piday.Day);
-                pDay.Add(j, bap);
+                pDay.Add(j, weekDay);
                 degs = null;
                 degs = new double[13];
                 tithi = null;
@@ -792,21 +792,21 @@ namespace DallaRa
             {
                 DrikSGU(piday, temp);
                 // For the Drik path, months below 8 count in the next Samvat and Saka year.
-                if (bat < 8)
+                if (spareInt3 < 8)
                 {
-                    baw++;
-                    bav++;
+                    spareInt6++;
+                    spareInt5++;
                 }
             }
 
             GlobalFunction.ActiveSet = null;
             GlobalFunction.ActiveSet = AstroSetTmp;
-            pCalendarPaksh = baz;
-            pCalendarTithi = bau;
-            pCalendarSamvat = baw;
-            pCalendarSaka = bav;
-            pCalendarMah = bat;
-            pCalendarAdhik = bay;
+            pCalendarPaksh = spareInt9;
+            pCalendarTithi = spareInt4;
+            pCalendarSamvat = spareInt6;
+            pCalendarSaka = spareInt5;
+            pCalendarMah = spareInt3;
+            pCalendarAdhik = spareInt8;
 
         }
         /// <summary>
@@ -834,13 +834,13 @@ namespace DallaRa
             else
             {
                 DrikSGU(piday, temp);
-                if (bat < 8)
+                if (spareInt3 < 8)
                 {
-                    baw++;
-                    bav++;
+                    spareInt6++;
+                    spareInt5++;
                 }
             }
-            pCalendarSamvat = baw;
+            pCalendarSamvat = spareInt6;
         }
         void ByWeek(DtType d)
         {
@@ -851,32 +851,32 @@ namespace DallaRa
                 {
                     nd[0] = nd[0] - 1;
                 }
-                bat = (d.Month + 9) % 12;
-                if (d.Day >= nd[bat])
+                spareInt3 = (d.Month + 9) % 12;
+                if (d.Day >= nd[spareInt3])
                 {
-                    bau = d.Day - nd[bat] + 1;
-                    bat++;
+                    spareInt4 = d.Day - nd[spareInt3] + 1;
+                    spareInt3++;
                 }
                 else
                 {
                     GlobalFunction.CalcMonthDays(Math.Abs(d.Year));
-                    bau = d.Day + GlobalFunction.MonthDays[((d.Month + 10) % 12) + 1] - nd[((d.Month + 8) % 12)] + 1;
-                    bat = ((bat + 11) % (12)) + 1;
+                    spareInt4 = d.Day + GlobalFunction.MonthDays[((d.Month + 10) % 12) + 1] - nd[((d.Month + 8) % 12)] + 1;
+                    spareInt3 = ((spareInt3 + 11) % (12)) + 1;
                 }
-                baw = d.Year + 57;
-                if (bat > 6 && d.Month < 6)
+                spareInt6 = d.Year + 57;
+                if (spareInt3 > 6 && d.Month < 6)
                 {
-                    baw--;
+                    spareInt6--;
                 }
-                bav = baw - 135;
-                bax = 30;
-                if (bat < 7)
+                spareInt5 = spareInt6 - 135;
+                spareInt7 = 30;
+                if (spareInt3 < 7)
                 {
-                    bax = 31;
+                    spareInt7 = 31;
                 }
-                if (!GlobalFunction.LeapYear(Math.Abs(d.Year)) && bat == 1)
+                if (!GlobalFunction.LeapYear(Math.Abs(d.Year)) && spareInt3 == 1)
                 {
-                    bax = 30;
+                    spareInt7 = 30;
                 }
             }
             catch (Exception ex)

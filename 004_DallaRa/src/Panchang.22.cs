@@ -41,10 +41,10 @@ namespace DallaRa
                 }
                 double jdnexTt = jdnext;
                 SunDeg = ast.CalcDegree(1, jdnexTt);
-                bba = Math.Floor(SunDeg / 30);
+                spareDouble1 = Math.Floor(SunDeg / 30);
 
                 double tday;
-                double diff = SunDeg - bba * 30;
+                double diff = SunDeg - spareDouble1 * 30;
                 for (int j = 1; j <= 10; j++)
                 {
                     // Secant-style step: an offset of diff degrees is turned into days at
@@ -52,7 +52,7 @@ namespace DallaRa
                     // 1.0146 days.
                     jdnexTt = jdnexTt - diff * 365.25 / 360;
                     SunDeg = ast.CalcDegree(1, jdnexTt);
-                    diff = SunDeg - bba * 30;
+                    diff = SunDeg - spareDouble1 * 30;
                     // Wraps the error into -180..180 so a sign boundary crossing 0/360 does not
                     // produce a step of nearly a year.
                     if (diff > 180)
@@ -119,69 +119,69 @@ namespace DallaRa
                 diff = jdnext - jdnexTt;
                 diff = diff + 0.5 + flagInt;
                 // Example: reference 10.2 days after the adjusted entry gives floor(10.7) = 10.
-                bau = Convert.ToInt32(Math.Floor(diff));
+                spareInt4 = Convert.ToInt32(Math.Floor(diff));
                 
                 //if tithi day or weekday is zero then put it as one
-                if (bau == 0) // !!! DO NOT CHANGE IT WILL AFFECT FIRST DAY OF KARAN, YOGA
-                    bau = 1;
+                if (spareInt4 == 0) // !!! DO NOT CHANGE IT WILL AFFECT FIRST DAY OF KARAN, YOGA
+                    spareInt4 = 1;
 
                 // Era year is taken as Gregorian year + 57 and is then lowered by one for months
                 // that belong to the previous era year.
-                baw = d.Year + 57;
+                spareInt6 = d.Year + 57;
 
                 if (GlobalFunction.OptCalanderMode == 3 || GlobalFunction.OptCalanderMode == 4)
                 {
                     // Tamil and Telugu number the month from the current sign; the other modes use
                     // the next sign, so there month 1 falls back one era year.
-                    bat = Convert.ToInt32(Astronomy.getdegval(bba, 12) + 1);  
+                    spareInt3 = Convert.ToInt32(Astronomy.getdegval(spareDouble1, 12) + 1);  
                 }
                 else
                 {
-                    bat = Convert.ToInt32(Astronomy.getdegval(bba + 1, 12) + 1);
-                    if (bat == 1)
+                    spareInt3 = Convert.ToInt32(Astronomy.getdegval(spareDouble1 + 1, 12) + 1);
+                    if (spareInt3 == 1)
                     {
-                        baw = baw - 1;
+                        spareInt6 = spareInt6 - 1;
                     }
                 }
 
                 // Before June, a month number above 6 still belongs to the era year that started
                 // the previous spring.
-                if (d.Month < 6 && bat > 6)
+                if (d.Month < 6 && spareInt3 > 6)
                 {
-                    baw = baw - 1;
+                    spareInt6 = spareInt6 - 1;
                 }
 
                 if (GlobalFunction.OptCalanderMode == 4)
                 {
                     // Second year count per mode: Telugu subtracts 881 (and one more for months 1
                     // to 4), Gujarati subtracts 650, the rest subtract 135.
-                    bav = baw - 881;
-                    if (bat < 5)
+                    spareInt5 = spareInt6 - 881;
+                    if (spareInt3 < 5)
                     {
-                        bav = bav - 1;
+                        spareInt5 = spareInt5 - 1;
                     }
                 }
                 else if (GlobalFunction.OptCalanderMode == 2)
                 {
-                    bav = baw - 650;
+                    spareInt5 = spareInt6 - 650;
                 }
                 else
                 {
-                    bav = baw - 135;
+                    spareInt5 = spareInt6 - 135;
                 }
 
                 jdnext = jdnexTt;
 
                 // Aims at the next sign boundary; the +31 makes sure the target is the boundary
                 // after the current entry even when SunDeg sits just past it.
-                bba = Math.Floor((SunDeg + 31) / 30);
+                spareDouble1 = Math.Floor((SunDeg + 31) / 30);
 
-                diff = SunDeg - bba * 30;
+                diff = SunDeg - spareDouble1 * 30;
                 for (int j = 1; j <= 10; j++)
                 {
                     jdnexTt = jdnexTt - diff * 365.25 / 360;
                     SunDeg = ast.CalcDegree(1, jdnexTt);
-                    diff = SunDeg - bba * 30;
+                    diff = SunDeg - spareDouble1 * 30;
                     if (diff > 180)
                     {
                         diff = 360 - diff;
@@ -240,7 +240,7 @@ namespace DallaRa
 
                 // Length of the solar month in whole days, from this month's entry to the next,
                 // rounded to the nearest day.
-                bax = (int)(jdnexTt - jdnext + 0.5);
+                spareInt7 = (int)(jdnexTt - jdnext + 0.5);
             }
             catch (Exception)
             {
@@ -250,22 +250,22 @@ namespace DallaRa
 
         /// <summary>
         /// Variant of the lunar calculation: advances both year counts for months 1 to 7 and, in
-        /// the second fortnight (baz 2), moves the month on by one, wrapping 12 to 1.
+        /// the second fortnight (spareInt9 2), moves the month on by one, wrapping 12 to 1.
         /// </summary>
         private void BGetMPK(DtType d, TmType n)
         {
             try
             {
                 GetTimeDetails(d, n);
-                if (bat < 8)
+                if (spareInt3 < 8)
                 {
-                    baw = baw + 1;
-                    bav = bav + 1;
+                    spareInt6 = spareInt6 + 1;
+                    spareInt5 = spareInt5 + 1;
                 }
 
-                if (baz == 2)
+                if (spareInt9 == 2)
                 { 
-                    bat = (bat % 12) + 1;
+                    spareInt3 = (spareInt3 % 12) + 1;
                 }
             }
             catch (Exception)
@@ -275,7 +275,7 @@ namespace DallaRa
         }
 
         /// <summary>
-        /// Lunar version: finds the tithi at sunrise, flags skipped or repeated tithis in bbb,
+        /// Lunar version: finds the tithi at sunrise, flags skipped or repeated tithis in spareInt10,
         /// locates the preceding new moon and derives month, fortnight, day and years from it.
         /// </summary>
         private void GetTimeDetails(DtType d, TmType n)
@@ -288,41 +288,41 @@ namespace DallaRa
 
                 DtType dtn = d;
 
-                bbb = 0;
+                spareInt10 = 0;
 
                 double tday = ast.Days(d, n);
                 jdn1 = ast.SunRise(tday);
 
                 // Moon minus Sun elongation in 0..360; divided by 12 it gives the tithi index, 0
                 // to 29, with the fraction showing how far into the tithi sunrise falls.
-                bba = Astronomy.getdegval(ast.CalcDegree(2, jdn1) - ast.CalcDegree(1, jdn1), 360); 
+                spareDouble1 = Astronomy.getdegval(ast.CalcDegree(2, jdn1) - ast.CalcDegree(1, jdn1), 360); 
                 jdnMid = jdn1;
 
-                bba = bba / 12;
-                bau = Convert.ToInt32(Math.Floor(bba));
+                spareDouble1 = spareDouble1 / 12;
+                spareInt4 = Convert.ToInt32(Math.Floor(spareDouble1));
 
                 // Near the start of a tithi, the same tithi index at the next sunrise means it
-                // spans two sunrises (bbb = 1).
-                if (bba - bau < 0.2)
+                // spans two sunrises (spareInt10 = 1).
+                if (spareDouble1 - spareInt4 < 0.2)
                 {
                     jdn1s = ast.SunRise(tday + 1);
                     ddd = Astronomy.getdegval(
                         ast.CalcDegree(2, jdn1s) - ast.CalcDegree(1, jdn1s), 360) / 12;
                     sh = Convert.ToInt32(Math.Floor(ddd));
-                    if (bau == sh)
+                    if (spareInt4 == sh)
                     {
-                        bbb = 1;
+                        spareInt10 = 1;
                     }
                 }
-                else if (bba - bau > 0.8)
+                else if (spareDouble1 - spareInt4 > 0.8)
                 {
                     jdn1s = ast.SunRise(tday - 1);
                     ddd = Astronomy.getdegval(
                         ast.CalcDegree(2, jdn1s) - ast.CalcDegree(1, jdn1s), 360) / 12;
                     sh = Convert.ToInt32(Math.Floor(ddd));
-                    if (bau == sh)
+                    if (spareInt4 == sh)
                     {
-                        bbb = 2;
+                        spareInt10 = 2;
                     }
                     else
                     {
@@ -330,9 +330,9 @@ namespace DallaRa
                         ddd = Astronomy.getdegval(
                             ast.CalcDegree(2, jdn1s) - ast.CalcDegree(1, jdn1s), 360) / 12;
                         sh = Convert.ToInt32(Math.Floor(ddd));
-                        if (bau == Astronomy.getdegval(sh - 2, 30))
+                        if (spareInt4 == Astronomy.getdegval(sh - 2, 30))
                         {
-                            bbb = 3;
+                            spareInt10 = 3;
                             jdnMid = jdnMid + 0.5;
                             ddd = Astronomy.getdegval(
                                 ast.CalcDegree(2, jdnMid) - ast.CalcDegree(1, jdnMid), 360);
@@ -342,22 +342,22 @@ namespace DallaRa
 
                 // Back to degrees of elongation so the new-moon search below starts from the true
                 // offset.
-                bba = bba * 12;
+                spareDouble1 = spareDouble1 * 12;
                 // Mode 6 searches forward to the next new moon instead of back, by making the
                 // offset negative in the second half of the cycle.
-                if (GlobalFunction.OptCalanderMode == 6 && bba >= 180)
+                if (GlobalFunction.OptCalanderMode == 6 && spareDouble1 >= 180)
                 {
-                    bba = bba - 360;
+                    spareDouble1 = spareDouble1 - 360;
                 }
 
-                // After this call jdn1 is the new-moon moment and bba holds the Sun's longitude at
+                // After this call jdn1 is the new-moon moment and spareDouble1 holds the Sun's longitude at
                 // it.
-                GetMPK(ref jdn1, ref bba); 
+                GetMPK(ref jdn1, ref spareDouble1); 
                 dtn.NumToDateType(jdn1);
-                degInRasi = Astronomy.getdegval(bba, 30);
-                bba = Math.Floor(bba / 30);
+                degInRasi = Astronomy.getdegval(spareDouble1, 30);
+                spareDouble1 = Math.Floor(spareDouble1 / 30);
 
-                bay = 0;
+                spareInt8 = 0;
                 // A new moon within 3 degrees of a sign boundary is checked against the
                 // neighbouring new moon; both in the same sign mark an adhika or kshaya case in
                 // bay (1 or 2, plus 3 for the extra check in modes 6 and 7).
@@ -368,7 +368,7 @@ namespace DallaRa
                     GetMPK(ref jdn1, ref asd);
                     if (Astronomy.getdegval(asd, 30) > 27)
                     {
-                        bay = 1;
+                        spareInt8 = 1;
                     }
                     if (GlobalFunction.OptCalanderMode == 6)
                     {
@@ -377,7 +377,7 @@ namespace DallaRa
                         GetMPK(ref jdn1, ref asd);
                         if (Astronomy.getdegval(asd, 30) > 27)
                         {
-                            bay = bay + 3;
+                            spareInt8 = spareInt8 + 3;
                         }
                     }
                 }
@@ -388,7 +388,7 @@ namespace DallaRa
                     GetMPK(ref jdn1, ref asd);
                     if (Astronomy.getdegval(asd, 30) < 3)
                     {
-                        bay = 2;
+                        spareInt8 = 2;
                     }
                     if (GlobalFunction.OptCalanderMode == 7)
                     {
@@ -397,38 +397,38 @@ namespace DallaRa
                         GetMPK(ref jdn1, ref asd);
                         if (Astronomy.getdegval(asd, 30) < 3)
                         {
-                            bay = bay + 3;
+                            spareInt8 = spareInt8 + 3;
                         }
                     }
                 }
 
                 // Tithi index 0 to 29 split into fortnight (0 or 1) and day 1 to 15; example:
-                // index 17 gives baz 1, bau 3.
-                baz = Convert.ToInt32(Math.Floor(bau / 15d));
-                bau = bau - baz * 15 + 1;
+                // index 17 gives spareInt9 1, spareInt4 3.
+                spareInt9 = Convert.ToInt32(Math.Floor(spareInt4 / 15d));
+                spareInt4 = spareInt4 - spareInt9 * 15 + 1;
 
-                if (GlobalFunction.OptCalanderMode == 6 && baz == 1)
+                if (GlobalFunction.OptCalanderMode == 6 && spareInt9 == 1)
                 {
                     // Mode 6 in the second fortnight uses the new moon's own sign for the month
                     // number; the other cases use the following sign.
-                    bat = (int)bba % 12;
+                    spareInt3 = (int)spareDouble1 % 12;
                 }
                 else
                 {
-                    bat = ((int)bba + 1) % 12;
+                    spareInt3 = ((int)spareDouble1 + 1) % 12;
                 }
 
                 // Year + 56, plus one for months 7 to 11 late in the year, is the same value as
                 // year + 57 minus one elsewhere.
-                baw = d.Year + 56;
+                spareInt6 = d.Year + 56;
 
-                if (bat > 6 && d.Month > 6)
+                if (spareInt3 > 6 && d.Month > 6)
                 {
-                    baw = baw + 1;  // Next yr
+                    spareInt6 = spareInt6 + 1;  // Next yr
                 }
-                bat = bat + 1;
-                baz = baz + 1;
-                bav = baw - 135;
+                spareInt3 = spareInt3 + 1;
+                spareInt9 = spareInt9 + 1;
+                spareInt5 = spareInt6 - 135;
             }
             catch (Exception)
             {
@@ -615,12 +615,12 @@ namespace DallaRa
 
             try
             {
-                byte wd = bbe;
-                byte wdb = bbf;
-                byte prb = bbg;
-                byte pra = bbc;
-                byte ktno = bbh;
-                byte kno = bbi;
+                byte wd = spareByte3;
+                byte wdb = spareByte4;
+                byte prb = spareByte5;
+                byte pra = spareByte1;
+                byte ktno = spareByte6;
+                byte kno = spareByte7;
                 bbt = 0;
                 bbr = 0;
                 bbp = 0;
@@ -798,29 +798,29 @@ namespace DallaRa
                 // detil holds at least seven comma-separated byte values in a fixed order; fewer,
                 // or values outside 0..255, throw here.
                 strType = str.Split(delimiterChars);
-                bbh = Convert.ToByte(strType[0]);
-                bbi = Convert.ToByte(strType[1]);
-                bbf = Convert.ToByte(strType[2]);
+                spareByte6 = Convert.ToByte(strType[0]);
+                spareByte7 = Convert.ToByte(strType[1]);
+                spareByte4 = Convert.ToByte(strType[2]);
                 // Example: a value of 9 in the third field gives Weekday 9/2 + 1 = 5.
-                bbc = Convert.ToByte((bbf / 2) + 1);
-                bbe = Convert.ToByte(strType[3]);
+                spareByte1 = Convert.ToByte((spareByte4 / 2) + 1);
+                spareByte3 = Convert.ToByte(strType[3]);
                 pw = Convert.ToByte(strType[4]);
-                bbg = Convert.ToByte(strType[5]);
-                bbj = Convert.ToByte(strType[6]);
-                bbd = pw;
+                spareByte5 = Convert.ToByte(strType[5]);
+                spareByte8 = Convert.ToByte(strType[6]);
+                spareByte2 = pw;
 
                 dr1 = DTBinaryFile.NewRow();
                 dr1["ID"] = j;
                 dr1["jdrisenew"] = pjd;
-                dr1["masaka"] = bbd;
-                dr1["Weekday"] = bbc;
+                dr1["masaka"] = spareByte2;
+                dr1["Weekday"] = spareByte1;
                 dr1["WeekdayNumeric"] = weekdate;
-                dr1["RiseRasiBeg"] = bbh;
-                dr1["RiseNakshat"] = bbi;
-                dr1["TimeNakshat"] = bbg;
-                dr1["mphaseno"] = bbe;
-                dr1["TimeRasiPra"] = bbf;
-                dr1["RiseRasiPra"] = bbj;
+                dr1["RiseRasiBeg"] = spareByte6;
+                dr1["RiseNakshat"] = spareByte7;
+                dr1["TimeNakshat"] = spareByte5;
+                dr1["mphaseno"] = spareByte3;
+                dr1["TimeRasiPra"] = spareByte4;
+                dr1["RiseRasiPra"] = spareByte8;
                 exists = false;
                 // A row is skipped when an earlier row matches it in every field except ID,
                 // mphaseno and TimeRasiPra.

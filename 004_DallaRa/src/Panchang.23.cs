@@ -134,10 +134,10 @@ namespace DallaRa
 
                     if (FIndex == 1)
                     {
-                        // The second variant is used when bcs of the saved Karan value bbf equals
-                        // 6. bbf is set in GetDateDetails, so that method must run before this
+                        // The second variant is used when bcs of the saved Karan value spareByte4 equals
+                        // 6. spareByte4 is set in GetDateDetails, so that method must run before this
                         // branch is reached.
-                        if (bcs(bbf) != 6)
+                        if (bcs(spareByte4) != 6)
                         {
                             strRet = strOut.Substring(0, strOut.IndexOf(q.ahw(340662298)));
                             strRet = strRet.Replace(q.ahw(340662285), strVal1);
@@ -408,7 +408,7 @@ namespace DallaRa
 
         /// <summary>
         /// Converts a day value to hours and minutes text. As a side effect it stores the next
-        /// day's sunrise in azk. Returns an empty string on any failure.
+        /// day's sunrise in nextSunRiseTime. Returns an empty string on any failure.
         /// </summary>
         public string TimeStr(double Days, byte indexNo)
         {
@@ -428,7 +428,7 @@ namespace DallaRa
                     m = ast.SunRise(Days - 0.5);
 
                 //jd for next day sunrise 
-                azk = ast.SunRise(m + 1.5);
+                nextSunRiseTime = ast.SunRise(m + 1.5);
 
                 bcr(ref r);
                 double alf = Math.Floor(r);
@@ -492,32 +492,32 @@ namespace DallaRa
                 if (bcc > bck.N1TD.Date)
                     bck.ReadForward((short)1);
 
-                bbk = bck.N1TD.Date;
-                double ue = bbk;
+                spareDouble2 = bck.N1TD.Date;
+                double ue = spareDouble2;
 
                 // Extract Tithi
-                bbc = (byte)((bck.N1TD.Karan / 2) + 1);
+                spareByte1 = (byte)((bck.N1TD.Karan / 2) + 1);
 
                 // Extract Yoga
-                bbe = bck.N1TD.Yoga;
+                spareByte3 = bck.N1TD.Yoga;
 
                 // Save Karan for use afterwards
-                bbf = bck.N1TD.Karan;
+                spareByte4 = bck.N1TD.Karan;
 
                 //Mah
                 if (bck.N1TD.Mah < 12)
-                    bbd = bck.N1TD.Mah;
+                    spareByte2 = bck.N1TD.Mah;
                 else if (bck.N1TD.Mah < 24)
-                    bbd = (byte)((int)bck.N1TD.Mah - 12);
+                    spareByte2 = (byte)((int)bck.N1TD.Mah - 12);
                 else
-                    bbd = (byte)((int)bck.N1TD.Mah - 24);
+                    spareByte2 = (byte)((int)bck.N1TD.Mah - 24);
 
                 // Extract Eclipse
-                bbg = bck.N1TD.Eclipse;
+                spareByte5 = bck.N1TD.Eclipse;
 
                 // Extract Sun Moon naksatram
-                bbh = bck.N1TD.SunRasiNx;
-                bbi = bck.N1TD.MonRasiNx;
+                spareByte6 = bck.N1TD.SunRasiNx;
+                spareByte7 = bck.N1TD.MonRasiNx;
 
                 var currentRecord = bck.CurrRec;
 

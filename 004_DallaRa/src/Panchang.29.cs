@@ -42,16 +42,16 @@ namespace DallaRa
             // Tr360 is cleared on the shared active set before the search so an earlier run cannot
             // carry into this one.
             GlobalFunction.ActiveSet.Tr360 = 0;
-            bba = CalculateAscTime(TrDays, TrDegree, direction);
+            spareDouble1 = CalculateAscTime(TrDays, TrDegree, direction);
 
             Astronomy astro = new Astronomy();
-            // MonDeg is taken from body 2 at the found instant bba, so it reflects the moment of
+            // MonDeg is taken from body 2 at the found instant spareDouble1, so it reflects the moment of
             // transit, not the input date.
-            MonDeg = astro.CalcDegree(2, bba);
+            MonDeg = astro.CalcDegree(2, spareDouble1);
             tDOB = new DtType();
-            tDOB.NumToDateType(bba);
-            // TEnding is the time-of-day part of bba, while tDOB carries the date part.
-            TEnding = astro.TimeNum(bba);
+            tDOB.NumToDateType(spareDouble1);
+            // TEnding is the time-of-day part of spareDouble1, while tDOB carries the date part.
+            TEnding = astro.TimeNum(spareDouble1);
         }
 
         /// <summary>
@@ -120,14 +120,14 @@ namespace DallaRa
             // Fills tithiStart and tithiEnd as time strings that are parsed further down.
             astro.akx(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, GlobalFunction.ActiveSet.DOB, ref tithiStart, ref tithiEnd);
 
-            // bap indexes kdr, which has eight entries, so bap must lie in 0..7. Each day eighth
+            // weekDay indexes kdr, which has eight entries, so weekDay must lie in 0..7. Each day eighth
             // is dayLength/8 past sunrise.
-            rt = (dayLength / 8.0 * kdr[bap]) + astro.TimeNum(sunRise);
+            rt = (dayLength / 8.0 * kdr[weekDay]) + astro.TimeNum(sunRise);
             rt1 = dayLength / 8.0;
-            ert = dayLength / 8.0 * (7 - bap) + astro.TimeNum(sunRise);
+            ert = dayLength / 8.0 * (7 - weekDay) + astro.TimeNum(sunRise);
             rt1 = dayLength / 8.0;
             // rt is overwritten here, and none of rt, rt1 or ert goes into the result.
-            rt = dayLength / 8.0 * ((12 - bap) % 7) + astro.TimeNum(sunRise);
+            rt = dayLength / 8.0 * ((12 - weekDay) % 7) + astro.TimeNum(sunRise);
             rt1 = dayLength / 8.0;
 
             sunRiseDegree = astro.CalcDegreePanchang(1, sunRise);

@@ -367,16 +367,16 @@ namespace DallaRa
 						}
 					}
 					KaliPakshaIndex = (short)Math.Floor(tithiIndex / 15.0);
-					bar = (short)((value + 1.0) % 12.0);
+					spareShort2 = (short)((value + 1.0) % 12.0);
 					month = (short)piday.Month;
 					KaliYear = piday.Year + 56;
-					// bar is still 0..11 here. The year steps up only for months 7..12 combined
-					// with bar 7..11.
-					if (month > 6 && bar > 6)
+					// spareShort2 is still 0..11 here. The year steps up only for months 7..12 combined
+					// with spareShort2 7..11.
+					if (month > 6 && spareShort2 > 6)
 					{
 						KaliYear += 1;
 					}
-					bar += 1;
+					spareShort2 += 1;
 					KaliPakshaIndex += 1;
 					KaliSakaYear = KaliYear - 135;
 					WeekDay = (short)Astronomy.akx((SunriseTime + ((double)GlobalFunction.ActiveSet.dZone/360d)) - 1.0, 7.0);
@@ -385,7 +385,7 @@ namespace DallaRa
 					pChMah.Add(row, ChandraMonthIndex - 1);
 					pKSamvat.Add(row, KaliYear);
 					pKSaka.Add(row, KaliSakaYear);
-					pKMah.Add(row, bar - 1);
+					pKMah.Add(row, spareShort2 - 1);
 					pTithi.Add(row, TithiNumber);
 					pDayArr.Add(row, piday.Day);
 					pSunRise.Add(row, sunRise);
@@ -720,14 +720,14 @@ namespace DallaRa
 						}
 					}
 					KaliPakshaIndex = (short)Math.Floor(tithiIndex / 15.0);
-					bar = (short)((value + 1.0) % 12.0);
+					spareShort2 = (short)((value + 1.0) % 12.0);
 					month = (short)piday.Month;
 					KaliYear = piday.Year + 56;
-					if (month > 6 && bar > 6)
+					if (month > 6 && spareShort2 > 6)
 					{
 						KaliYear += 1;
 					}
-					bar += 1;
+					spareShort2 += 1;
 					KaliPakshaIndex += 1;
 					KaliSakaYear = KaliYear - 135;
 					WeekDay = (short)Astronomy.akx((SunriseTime + ((double)GlobalFunction.ActiveSet.dZone/360d)) - 1.0, 7.0);
@@ -736,7 +736,7 @@ namespace DallaRa
 					pChMah.Add(row, ChandraMonthIndex - 1);
 					pKSamvat.Add(row, KaliYear);
 					pKSaka.Add(row, KaliSakaYear);
-					pKMah.Add(row, bar - 1);
+					pKMah.Add(row, spareShort2 - 1);
 					pTithi.Add(row, TithiNumber);
 					pDayArr.Add(row, piday.Day);
 					pSunRise.Add(row, sunRise);

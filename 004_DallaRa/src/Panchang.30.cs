@@ -135,7 +135,7 @@ namespace DallaRa
             int Vik1 = 0;
             int CalMode = 0;
             string[] sCalender = { "विक्रमी संवत१२६६ ई.स.२००९", "विक्रमी संवत१३३१ चक्रधर शके१८९६", "विक्रमी संवत१३३५ कोहलाचल पंचांग शके १८८२ विरोधी", "शालीवाहनविरहित शके १९३१ कार्तिकादि  रौद्र संवत्सर", "शालीवाहन विरहित शके १९३१ चैत्रादि रौद्र संवत्सर", "संवत्  १६६७   पिंगल संवत्सर  (दिनांक १६ एप्रिल२०१० ते १४ एप्रिल२०११)", "विक्रमी संवत २०६६, शके १९३१, जुलियन राशी बदल इ.स.२००९", "पंचांग" };
-            // Any failure in this block, such as a bad table column or an empty table, leaves the
+            // Any failure in this block, such as a nakshatraEndGhati table column or an empty table, leaves the
             // method returning the single-entry fallback array.
             try
             {

@@ -177,7 +177,7 @@ namespace DallaRa
 
                 // An endStep of 2 makes the span run to the end of the mansion after nak1 instead
                 // of the end of nak1 itself.
-                int endStep = (bap == 0 && nak1 == 11) || (bap == 1 && nak1 == 3) || (bap == 3 && (nak1 == 2 || nak1 == 3)) || (bap == 4 && (nak1 == 6 || nak1 == 26)) || (bap == 5 && nak1 == 26) ? 2 : 1;
+                int endStep = (weekDay == 0 && nak1 == 11) || (weekDay == 1 && nak1 == 3) || (weekDay == 3 && (nak1 == 2 || nak1 == 3)) || (weekDay == 4 && (nak1 == 6 || nak1 == 26)) || (weekDay == 5 && nak1 == 26) ? 2 : 1;
                 // The outer arrays are indexed by ypd from line 138 and must hold seven entries. A
                 // null entry means nothing is listed for that day.
                 FindNakshatraSpan(

@@ -58,10 +58,10 @@ namespace DallaRa
                 // the -1 aligns the count so mod 7 gives the weekday code stored in pDay.
                 double dayNum1=dayNum+(GlobalFunction.ActiveSet.dZone/360d) - 1;
 
-                bap = (short)Astronomy.akx(dayNum1, 7d);
+                weekDay = (short)Astronomy.akx(dayNum1, 7d);
 
                 pDayArr.Add(d, piday.Day);
-                pDay.Add(d, bap);
+                pDay.Add(d, weekDay);
 
                 double[] degs = new double[13];
                 int[] rashis = new int[13];
@@ -173,10 +173,10 @@ namespace DallaRa
                 dayNum = csAstrology.Days(piday, GlobalFunction.ActiveSet.TOB);
                 double dayNum1 = dayNum + (GlobalFunction.ActiveSet.dZone / 360d) - 1;
 
-                bap = (short)Astronomy.akx(dayNum1, 7d);
+                weekDay = (short)Astronomy.akx(dayNum1, 7d);
 
                 pDayArr.Add(d, piday.Day);
-                pDay.Add(d, bap);
+                pDay.Add(d, weekDay);
 
                 double[] degs = new double[13];
                 byte[] rashis = new byte[13];
@@ -303,10 +303,10 @@ namespace DallaRa
                 dayNum = csAstrology.Days(piday, GlobalFunction.ActiveSet.TOB);
                 double dayNum1 = dayNum + (GlobalFunction.ActiveSet.dZone / 360d) - 1;
 
-                bap = (short)Astronomy.akx(dayNum1, 7d);
+                weekDay = (short)Astronomy.akx(dayNum1, 7d);
 
                 pDayArr.Add(d, piday.Day);
-                pDay.Add(d, bap);
+                pDay.Add(d, weekDay);
 
                 double[] degs = new double[13];
                 byte[] rashis = new byte[13];
@@ -833,24 +833,24 @@ namespace DallaRa
                     dayNum = csAstrology.Days(piday, TOB);
 
                     SunRise = csAstrology.SunRise(dayNum);
-                    azj = SunRise;
+                    sunRiseTime = SunRise;
                     // Next day's sunrise, found from 1.5 days past today's, sets the end of
                     // today's window for tithi changes.
-                    double dayNumEnd = csAstrology.SunRise(azj + 1.5);
+                    double dayNumEnd = csAstrology.SunRise(sunRiseTime + 1.5);
 
-                    SunSet = csAstrology.SunSet(azj);
-                    azk = dayNumEnd;
+                    SunSet = csAstrology.SunSet(sunRiseTime);
+                    nextSunRiseTime = dayNumEnd;
                     csAstrology.TimeNum(SunSet);
                     csAstrology.TimeNum(SunRise);
 
-                    SunDeg = csAstrology.CalcDegreePanchang(1, azj);
-                    MonDeg = csAstrology.CalcDegreePanchang(2, azj);
+                    SunDeg = csAstrology.CalcDegreePanchang(1, sunRiseTime);
+                    MonDeg = csAstrology.CalcDegreePanchang(2, sunRiseTime);
 
                     // Each tithi spans 12 degrees of Moon-minus-Sun elongation, so the index runs
                     // 0..29, e.g. 100 degrees gives 8.
                     short tithiIdx = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 12d);
                     // Day within the fortnight 1..15, e.g. index 20 gives 6.
-                    azr = (short)(tithiIdx % 15 + 1);
+                    sunriseTithi = (short)(tithiIdx % 15 + 1);
 
                     #region All In One Tithi Allocating
                     double t0, dif, tmp, t3=0, t4;
@@ -873,11 +873,11 @@ namespace DallaRa
                     }
                     
                     tmp = (Math.Floor(SunDeg / 30d));   // Sign this Sun is in.
-                    bam = 0;
+                    adhikMasaFlag = 0;
                     t3 = Astronomy.akx(SunDeg,30d);
 
                     // If the Sun is in the last 3 degrees of a sign, the next new moon is
-                    // searched; the same sign at both new moons sets bam to 1.
+                    // searched; the same sign at both new moons sets adhikMasaFlag to 1.
                     if (t3 > 27)
                     {
                         dif = 360;
@@ -894,55 +894,55 @@ namespace DallaRa
                         }
 
                         t4 = (Math.Floor(SunDeg / 30d));
-                         if(tmp==t4)bam = 1;
+                         if(tmp==t4)adhikMasaFlag = 1;
                     }
 
                     #endregion
 
                     // Fortnight 0 or 1: elongation index 0..14 is the first half, 15..29 the
                     // second.
-                    ban = (short)Math.Floor(tithiIdx / 15d);
-                    bao = (short)((tmp + 1) % 12);
-                    CallForSamvat(piday, out bah);
+                    paksha = (short)Math.Floor(tithiIdx / 15d);
+                    masa = (short)((tmp + 1) % 12);
+                    CallForSamvat(piday, out samvatYear);
 
-                    bao = (short)(bao + 1);
-                    ban = (short)(ban + 1);
+                    masa = (short)(masa + 1);
+                    paksha = (short)(paksha + 1);
                     // The era year is the Samvat year from CallForSamvat minus 135.
-                    bai = Convert.ToInt32(bah - 135);
+                    shakaYear = Convert.ToInt32(samvatYear - 135);
 
-                    bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 
-                    pChMah.Add(knt, bao - 1);
-                    pTithi.Add(knt, azr);
+                    pChMah.Add(knt, masa - 1);
+                    pTithi.Add(knt, sunriseTithi);
                     pDayArr.Add(knt, piday.Day);
-                    pDay.Add(knt, bap);				 
+                    pDay.Add(knt, weekDay);				 
 					 
-                    bab = azj;
+                    tithiEndTime = sunRiseTime;
                     // The next tithi boundary at (index+1)*12 degrees, wrapped to 30 slots so
                     // index 29 rolls over to boundary 0.
                     double Num1 = Astronomy.akx((double)(tithiIdx + 1), 30d);
-                    double timenext = CalculateTransit(bab, Num1 * 12, 3, 1);
+                    double timenext = CalculateTransit(tithiEndTime, Num1 * 12, 3, 1);
 
-                    bab = ccd(ref timenext);
+                    tithiEndTime = ccd(ref timenext);
 
-                    pPaksh.Add(knt, ban - 1);
+                    pPaksh.Add(knt, paksha - 1);
                     mBak = knt;
 
                     bool endingSet = false;
                     // Each boundary that falls before next sunrise ends a tithi this day; an extra
                     // row is opened only when the next boundary is also before sunrise.
-                    while (timenext < azk)
+                    while (timenext < nextSunRiseTime)
                     {
-                        bcr(ref bab);
-                        pTithiEnding.Add(knt, bab);
+                        bcr(ref tithiEndTime);
+                        pTithiEnding.Add(knt, tithiEndTime);
                         endingSet = true;
 
-                        azj = timenext;
+                        sunRiseTime = timenext;
                         tmp = Num1;
                         Num1 = Astronomy.akx((Num1 + 1), 30d);
-                        timenext = CalculateTransit(azj, Num1 * 12, 3, 1);
-                        bab = ccd(ref timenext);
-                        if (timenext < azk)
+                        timenext = CalculateTransit(sunRiseTime, Num1 * 12, 3, 1);
+                        tithiEndTime = ccd(ref timenext);
+                        if (timenext < nextSunRiseTime)
                         {
                             m = knt + 1;
                             knt++;
@@ -950,13 +950,13 @@ namespace DallaRa
                             if (!pDayArr.Contains(knt))
                             {
                                 pDayArr.Add(knt, piday.Day);
-                                pDay.Add(knt, bap);
+                                pDay.Add(knt, weekDay);
                             }
                             double tithiNo = (short)(tmp % 15d + 1d);
-                            ban = (short)Math.Floor(tmp / 15);
-                            ban = (short)(ban + 1);
+                            paksha = (short)Math.Floor(tmp / 15);
+                            paksha = (short)(paksha + 1);
                             pTithi.Add(knt, tithiNo);
-                            pPaksh.Add(knt, ban - 1);
+                            pPaksh.Add(knt, paksha - 1);
                         }						
                     }
 

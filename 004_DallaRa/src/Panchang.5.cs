@@ -43,55 +43,55 @@ namespace DallaRa
                 int remainingDays = daysInMonth - piday.Day + 1;
                 for (dayCount = 0; dayCount < remainingDays; dayCount++)
                 {
-                    // Sunrise is searched from local noon of the day. Searching from SunRise(azj +
+                    // Sunrise is searched from local noon of the day. Searching from SunRise(sunRiseTime +
                     // 1.5) gives the next sunrise, so every event is kept inside the window from
                     // this sunrise to the next one.
                     julianDay = astro.Days(piday, noon);
-                    azj = astro.SunRise(julianDay);
-                    sunRise = azj;
-                    azk = astro.SunRise(azj + 1.5);
-                    sunSet = astro.SunSet(azj);
+                    sunRiseTime = astro.SunRise(julianDay);
+                    sunRise = sunRiseTime;
+                    nextSunRiseTime = astro.SunRise(sunRiseTime + 1.5);
+                    sunSet = astro.SunSet(sunRiseTime);
                     astro.TimeNum(sunSet);
                     astro.TimeNum(sunRise);
 
-                    SunDeg = astro.CalcDegreePanchang(1, azj);
-                    MonDeg = astro.CalcDegreePanchang(2, azj);
+                    SunDeg = astro.CalcDegreePanchang(1, sunRiseTime);
+                    MonDeg = astro.CalcDegreePanchang(2, sunRiseTime);
                     // Nakshatra number: each of the 27 spans is 360/27 = 13.333 degrees, so
                     // multiplying by 3/40 maps the longitude to 0..26. At MonDeg 100 it is
                     // floor(100*3/40) = floor(7.5) = 7.
                     nakshatraIndex = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3 / 40);
-                    azs = (short)Astronomy.akx(nakshatraIndex + 1, 27);
-                    if (azs == 0) azs = 27;
+                    sunriseNakshatra = (short)Astronomy.akx(nakshatraIndex + 1, 27);
+                    if (sunriseNakshatra == 0) sunriseNakshatra = 27;
                     // Weekday counted from the sunrise Julian day shifted by the time zone;
                     // dZone/360 turns degrees of longitude into a fraction of a day.
-                    bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
+                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
 
                     // Rows share one index across all tables. The first row of a day always holds
                     // the value at sunrise; every later transit before the next sunrise adds a
                     // row.
                     pDayArr.Add(row, piday.Day);
-                    pDay.Add(row, bap);
-                    azy = azj;
-                    pNakshatra.Add(row, azs - 1);
+                    pDay.Add(row, weekDay);
+                    nakshatraEndTime = sunRiseTime;
+                    pNakshatra.Add(row, sunriseNakshatra - 1);
                     // The next nakshatra start is (index+1)*40/3 degrees. It wraps at 27, so after
                     // index 26 the search target is 0 degrees.
                     nextNakshatra = Astronomy.akx(nakshatraIndex + 1, 27);
-                    transit = CalculateTransit(azy, nextNakshatra * 40 / 3, 2, 1);
-                    azy = ccd(ref transit);
+                    transit = CalculateTransit(nakshatraEndTime, nextNakshatra * 40 / 3, 2, 1);
+                    nakshatraEndTime = ccd(ref transit);
                     dayStartRow = row;
-                    while (transit < azk)
+                    while (transit < nextSunRiseTime)
                     {
-                        bcr(ref azy);
-                        pNEnding.Add(row, azy);
-                        azj = transit;
+                        bcr(ref nakshatraEndTime);
+                        pNEnding.Add(row, nakshatraEndTime);
+                        sunRiseTime = transit;
                         nextNakshatra = Astronomy.akx(nextNakshatra + 1, 27);
-                        azs = (short)nextNakshatra;
-                        if (azs == 0) azs = 27;
-                        transit = CalculateTransit(azj, nextNakshatra * 40 / 3, 2, 1);
-                        azy = ccd(ref transit);
+                        sunriseNakshatra = (short)nextNakshatra;
+                        if (sunriseNakshatra == 0) sunriseNakshatra = 27;
+                        transit = CalculateTransit(sunRiseTime, nextNakshatra * 40 / 3, 2, 1);
+                        nakshatraEndTime = ccd(ref transit);
                         // A transit at or after the next sunrise belongs to the following day, so
                         // no row is opened for it and its ending time is left to that day.
-                        if (transit >= azk) break;
+                        if (transit >= nextSunRiseTime) break;
                         nextRow = row + 1;
                         row++;
 
@@ -100,10 +100,10 @@ namespace DallaRa
                         if (!pDayArr.Contains(row))
                         {
                             pDayArr.Add(row, piday.Day);
-                            pDay.Add(row, bap);
+                            pDay.Add(row, weekDay);
                         }
                         
-                        pNakshatra.Add(row, azs - 1);
+                        pNakshatra.Add(row, sunriseNakshatra - 1);
                         
                         
                     } if (!pNEnding.Contains(row)) pNEnding.Add(row, 0);
@@ -154,52 +154,52 @@ namespace DallaRa
                 for(dayCount =0;dayCount < remainingDays;dayCount ++)
                 {
                     julianDay = astro.Days(piday,noon);
-                    azj = astro.SunRise(julianDay);
-                    sunRise = azj;azk = astro.SunRise(azj+ 1.5);
-                    sunSet = astro.SunSet(azj);
+                    sunRiseTime = astro.SunRise(julianDay);
+                    sunRise = sunRiseTime;nextSunRiseTime = astro.SunRise(sunRiseTime+ 1.5);
+                    sunSet = astro.SunSet(sunRiseTime);
                     astro.TimeNum(sunSet);astro.TimeNum(sunRise);
 
-                    SunDeg = astro.CalcDegreePanchang(1,azj);
-                    MonDeg = astro.CalcDegreePanchang(2,azj);
+                    SunDeg = astro.CalcDegreePanchang(1,sunRiseTime);
+                    MonDeg = astro.CalcDegreePanchang(2,sunRiseTime);
                     // Yoga uses the sum of sun and moon longitudes, wrapped to 0..360 and split
                     // into 27 spans of 40/3 degrees. At a sum of 370 it wraps to 10 and gives
                     // index 0.
                     yogaIndex = (short)Math.Floor(Astronomy.akx((MonDeg + SunDeg),360 )*3/40);
-                    azt = (short)(yogaIndex + 1);
-                    bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone/360 - 1,7);
+                    sunriseYoga = (short)(yogaIndex + 1);
+                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone/360 - 1,7);
 
-                    pDayArr.Add(row,piday.Day);pDay.Add(row,bap);
+                    pDayArr.Add(row,piday.Day);pDay.Add(row,weekDay);
                     
-                    azx = azj;
+                    yogaEndTime = sunRiseTime;
                     nextYoga = Astronomy.akx(yogaIndex + 1,27);
-                    transit = CalculateTransit(azx,nextYoga * 40 / 3,4,1);azx = ccd(ref transit);
+                    transit = CalculateTransit(yogaEndTime,nextYoga * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
 
-                    azt = (short)nextYoga;
-                    if(azt ==0)azt = 27;
-                    pYoga.Add(row,azt - 1);
+                    sunriseYoga = (short)nextYoga;
+                    if(sunriseYoga ==0)sunriseYoga = 27;
+                    pYoga.Add(row,sunriseYoga - 1);
                     
 
                     dayStartRow = row;
-                    while(transit < azk)
+                    while(transit < nextSunRiseTime)
                     {
-                        bcr(ref azx);
-                        pYEnding.Add(row,azx);
-                        azj = transit;
+                        bcr(ref yogaEndTime);
+                        pYEnding.Add(row,yogaEndTime);
+                        sunRiseTime = transit;
                         nextYoga = Astronomy.akx(nextYoga + 1,27);
-                        transit = CalculateTransit(azj,nextYoga * 40 / 3,4,1);azx = ccd(ref transit);
-                        if(transit >= azk)break;
+                        transit = CalculateTransit(sunRiseTime,nextYoga * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
+                        if(transit >= nextSunRiseTime)break;
                         
                         
                         nextRow = row + 1;row  ++;
 
                         if(!pDayArr.Contains(row))
                         {
-                            pDayArr.Add(row,piday.Day);pDay.Add(row,bap);
+                            pDayArr.Add(row,piday.Day);pDay.Add(row,weekDay);
                             
                         }
-                        azt = (short)nextYoga;
-                        if(azt ==0)azt = 27;
-                        pYoga.Add(row,azt - 1);
+                        sunriseYoga = (short)nextYoga;
+                        if(sunriseYoga ==0)sunriseYoga = 27;
+                        pYoga.Add(row,sunriseYoga - 1);
                     }if(!pYEnding.Contains(row))pYEnding.Add(row,0);
                     row = dayStartRow;  
                     piday = astro.akx(piday,1);
@@ -242,13 +242,13 @@ namespace DallaRa
                 for(dayCount =0;dayCount < remainingDays;dayCount ++)
                 {
                     julianDay = astro.Days(piday,noon);
-                    azj = astro.SunRise(julianDay);
-                    sunRise = azj;azk = astro.SunRise(azj+ 1.5);
-                    sunSet = astro.SunSet(azj);
+                    sunRiseTime = astro.SunRise(julianDay);
+                    sunRise = sunRiseTime;nextSunRiseTime = astro.SunRise(sunRiseTime+ 1.5);
+                    sunSet = astro.SunSet(sunRiseTime);
                     astro.TimeNum(sunSet);astro.TimeNum(sunRise);
 
-                    SunDeg = astro.CalcDegreePanchang(1,azj);
-                    MonDeg = astro.CalcDegreePanchang(2,azj);
+                    SunDeg = astro.CalcDegreePanchang(1,sunRiseTime);
+                    MonDeg = astro.CalcDegreePanchang(2,sunRiseTime);
 
                     // Karan number: the sun-to-moon elongation is split into 60 half lunar days of
                     // 6 degrees each. At an elongation of 13 degrees the index is 2.
@@ -257,7 +257,7 @@ namespace DallaRa
                     pKaranNo.Add(row,karanIndex);
 
                     // Karan names repeat: index 60 maps to 10, 57..59 map to 7..9, and every other
-                    // index cycles through 0..6. At index 23 it is (23-1) % 7 = 1, so azu becomes
+                    // index cycles through 0..6. At index 23 it is (23-1) % 7 = 1, so sunriseKarana becomes
                     // 2.
                     if(karanIndex == 60)
                         karanIndex = 10;
@@ -265,40 +265,40 @@ namespace DallaRa
                         karanIndex -= 50;
                     else
                         karanIndex = (short) ((karanIndex - 1) % 7);
-                    azu = (short)(karanIndex + 1);
+                    sunriseKarana = (short)(karanIndex + 1);
 
                     // karanIndex was overwritten by the name mapping above, so the raw 0..59 index
                     // is computed again before the next boundary is searched for.
                     karanIndex = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg),360 )/6);
-                    bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone/360 - 1,7);
+                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone/360 - 1,7);
 
-                    pDayArr.Add(row,piday.Day);pDay.Add(row,bap);
+                    pDayArr.Add(row,piday.Day);pDay.Add(row,weekDay);
 
                     nextKaran = Astronomy.akx(karanIndex + 1,60);
-                    transit = CalculateTransit(azj,nextKaran * 6, 3,1);
-                    azz = ccd(ref transit);
+                    transit = CalculateTransit(sunRiseTime,nextKaran * 6, 3,1);
+                    karanaEndTime = ccd(ref transit);
                     
-                    pKaran.Add(row,azu - 1);
+                    pKaran.Add(row,sunriseKarana - 1);
                     
                     dayStartRow = row;
-                    while(transit < azk)
+                    while(transit < nextSunRiseTime)
                     {
-                        bcr(ref azz);
+                        bcr(ref karanaEndTime);
                         // The ending time may already exist for this row, so it is overwritten
                         // instead of added.
                         if(!(pKEnding.Contains(row)))
-                            pKEnding.Add(row,azz);
+                            pKEnding.Add(row,karanaEndTime);
                         else
-                            pKEnding[row] = azz;
-                        azj = transit;karanIndex = (short)nextKaran;
+                            pKEnding[row] = karanaEndTime;
+                        sunRiseTime = transit;karanIndex = (short)nextKaran;
                         nextKaran = Astronomy.akx(nextKaran + 1,60);
-                        transit = CalculateTransit(azj,nextKaran * 6,3,1);azz = ccd(ref transit);
-                        if(transit >= azk)break;
+                        transit = CalculateTransit(sunRiseTime,nextKaran * 6,3,1);karanaEndTime = ccd(ref transit);
+                        if(transit >= nextSunRiseTime)break;
                         nextRow = row + 1;
                         row ++;
                         if(!pDayArr.Contains(row))
                         {
-                            pDayArr.Add(row,piday.Day);pDay.Add(row,bap);
+                            pDayArr.Add(row,piday.Day);pDay.Add(row,weekDay);
                         }
                         if(karanIndex == 0)karanIndex = 60;
                         pKaranNo.Add(row,karanIndex);
@@ -309,8 +309,8 @@ namespace DallaRa
                         else
                             karanIndex = (short) ((karanIndex - 1)% 7);
                         
-                        azu = (short) (karanIndex + 1);
-                        pKaran.Add(row,azu -1);
+                        sunriseKarana = (short) (karanIndex + 1);
+                        pKaran.Add(row,sunriseKarana -1);
                        
                     }if(!pKEnding.Contains(row))pKEnding.Add(row,0);
                     row = dayStartRow;  
@@ -352,58 +352,58 @@ namespace DallaRa
                 for(dayCount = 0;dayCount < remainingDays;dayCount ++)
                 {
                     julianDay = astro.Days(piday,noon);
-                    azj = astro.SunRise(julianDay);
-                    sunRise = azj;azk = astro.SunRise(azj+ 1.5);
-                    sunSet = astro.SunSet(azj);
+                    sunRiseTime = astro.SunRise(julianDay);
+                    sunRise = sunRiseTime;nextSunRiseTime = astro.SunRise(sunRiseTime+ 1.5);
+                    sunSet = astro.SunSet(sunRiseTime);
                     astro.TimeNum(sunSet);astro.TimeNum(sunRise);
 
-                    SunDeg = astro.CalcDegreePanchang(1,azj);
-                    MonDeg = astro.CalcDegreePanchang(2,azj);
+                    SunDeg = astro.CalcDegreePanchang(1,sunRiseTime);
+                    MonDeg = astro.CalcDegreePanchang(2,sunRiseTime);
                     
-                    baj = (short)(Math.Floor(MonDeg / 30) + 1);
-                    bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
+                    moonRasi = (short)(Math.Floor(MonDeg / 30) + 1);
+                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
 
                     pDayArr.Add(row,piday.Day);
-                    pDay.Add(row,bap);
+                    pDay.Add(row,weekDay);
 
                     // The search starts a moment before sunrise so that a sign change exactly at
                     // sunrise is still found.
-                    azw = azj - .00001;
-                    nextRashi = Astronomy.akx(baj,12);
-                    transit = CalculateTransit(azw,nextRashi * 30,2,1);azw = ccd(ref transit);
+                    rasiEndTime = sunRiseTime - .00001;
+                    nextRashi = Astronomy.akx(moonRasi,12);
+                    transit = CalculateTransit(rasiEndTime,nextRashi * 30,2,1);rasiEndTime = ccd(ref transit);
 
                     int rashi = 0;
                     // If the moon changes sign before the next sunrise, the row shows the sign it
-                    // is leaving. Otherwise it shows baj-1, the sign it is currently in, counting
+                    // is leaving. Otherwise it shows moonRasi-1, the sign it is currently in, counting
                     // from 0.
-                    if (transit < azk)
-                        rashi = baj % 12;
+                    if (transit < nextSunRiseTime)
+                        rashi = moonRasi % 12;
                     else
-                        rashi = baj - 1;
+                        rashi = moonRasi - 1;
                     pRashi.Add(row, rashi);
 
                     dayStartRow = row;
-                    while(transit < azk)
+                    while(transit < nextSunRiseTime)
                     {
-                        bcr(ref azw);
-                        pREnding.Add(row,azw);
-                        azj = transit;baj = (short)nextRashi;
+                        bcr(ref rasiEndTime);
+                        pREnding.Add(row,rasiEndTime);
+                        sunRiseTime = transit;moonRasi = (short)nextRashi;
                         nextRashi = Astronomy.akx(nextRashi + 1,12);
-                        transit = CalculateTransit(azj,nextRashi * 30,2,1);azw = ccd(ref transit);
-                        if(transit >= azk)break;
+                        transit = CalculateTransit(sunRiseTime,nextRashi * 30,2,1);rasiEndTime = ccd(ref transit);
+                        if(transit >= nextSunRiseTime)break;
                         
                         nextRow = row + 1;
                         row ++;
                         
                         if(!pDayArr.Contains(row))
                         {
-                            pDayArr.Add(row,piday.Day);pDay.Add(row,bap);
+                            pDayArr.Add(row,piday.Day);pDay.Add(row,weekDay);
                         }
 
-                        if (transit < azk)
-                            rashi = baj % 12;
+                        if (transit < nextSunRiseTime)
+                            rashi = moonRasi % 12;
                         else
-                            rashi = baj - 1;
+                            rashi = moonRasi - 1;
                         pRashi.Add(row,rashi);
                         
                     }if(!pREnding.Contains(row))pREnding.Add(row,0);
@@ -502,13 +502,13 @@ namespace DallaRa
 				for(dayCount = 0;dayCount < remainingDays;dayCount++)
 				{
 					julianDay = astro.Days(piday,noon);
-					azj = astro.SunRise(julianDay);
-					sunRise = azj;
-					azk = astro.SunRise(azj + 1.5);
-					sunSet = astro.SunSet(azj);
+					sunRiseTime = astro.SunRise(julianDay);
+					sunRise = sunRiseTime;
+					nextSunRiseTime = astro.SunRise(sunRiseTime + 1.5);
+					sunSet = astro.SunSet(sunRiseTime);
 					dayDuration = astro.TimeNum(sunSet) - astro.TimeNum(sunRise);
-					SunDeg = astro.CalcDegreePanchang(1,azj);
-					MonDeg = astro.CalcDegreePanchang(2 ,azj);
+					SunDeg = astro.CalcDegreePanchang(1,sunRiseTime);
+					MonDeg = astro.CalcDegreePanchang(2 ,sunRiseTime);
 					// Tithi is the elongation split into 30 lunar days of 12 degrees each. At 200
 					// degrees it is floor(200/12) = 16, which is day 2 (16 % 15 + 1) of the second
 					// fortnight.
@@ -516,14 +516,14 @@ namespace DallaRa
 					nakshatraIndex = (short)Math.Floor(Astronomy.akx(MonDeg,360)*3/40);
 					yogaIndex = (short)Math.Floor(Astronomy.akx((MonDeg + SunDeg),360)*3/40);
 					karanIndex = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg),360)/6);
-					azr = (short)(tithiIndex % 15 + 1);
-					azs = (short)Astronomy.akx(nakshatraIndex + 1,27);
-					if(azs ==0)
-                        azs = 27;
+					sunriseTithi = (short)(tithiIndex % 15 + 1);
+					sunriseNakshatra = (short)Astronomy.akx(nakshatraIndex + 1,27);
+					if(sunriseNakshatra ==0)
+                        sunriseNakshatra = 27;
 
-                    azt = (short)(yogaIndex + 1);
+                    sunriseYoga = (short)(yogaIndex + 1);
 
-                    baj = (short)(Math.Floor(MonDeg / 30) + 1);
+                    moonRasi = (short)(Math.Floor(MonDeg / 30) + 1);
 					// Unlike CallKaranReport, the raw index 0 is not first turned into 60 here, so
 					// it maps straight to 10.
 					if(karanIndex == 0)
@@ -532,9 +532,9 @@ namespace DallaRa
                         karanIndex -= 50;
                     else
                         karanIndex = (short) ((karanIndex - 1) % 7);
-					azu = (short)(karanIndex + 1);
+					sunriseKarana = (short)(karanIndex + 1);
                     karanIndex = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg),360 )/6);
-                    // azv is the karan that follows the sunrise karan, taken from the next raw
+                    // nextKarana is the karan that follows the sunrise karan, taken from the next raw
                     // index. Raw 59 wraps to 0, which maps to 10.
                     karanIndex = (short) ((karanIndex + 1) % 60);
                     if(karanIndex == 0)
@@ -543,22 +543,22 @@ namespace DallaRa
                         karanIndex -= 50;
                     else
                         karanIndex = (short) ((karanIndex - 1) % 7);
-                    azv = (short)(karanIndex + 1);
+                    nextKarana = (short)(karanIndex + 1);
                     // karanIndex is reset to the raw 0..59 value because the karan boundary search
                     // below needs it.
                     karanIndex = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg),360 )/6);
-                    // bcr fills masa (the lunar month) and returns the leap-month flag. bao is
-                    // masa+1 wrapped to 0..11 and then raised to 1..12; the tables store bao-1.
-                    bam = bcr(ref masa,MonDeg,SunDeg,azj);
-                    ban = (short)Math.Floor(tithiIndex / 15.0);
-                    bao = (short)((masa+1.0) % 12);
+                    // bcr fills masa (the lunar month) and returns the leap-month flag. masa is
+                    // masa+1 wrapped to 0..11 and then raised to 1..12; the tables store masa-1.
+                    adhikMasaFlag = bcr(ref masa,MonDeg,SunDeg,sunRiseTime);
+                    paksha = (short)Math.Floor(tithiIndex / 15.0);
+                    masa = (short)((masa+1.0) % 12);
 
                     int samvat = 0;
                     CallForSamvat(piday,out samvat);
-                    bao++;ban ++;
+                    masa++;paksha ++;
                     // Saka year is derived from the Samvat year. For Samvat 2080 it is 1945.
-                    bai = samvat - 135;
-                    bap = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone/360 - 1,7);
+                    shakaYear = samvat - 135;
+                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone/360 - 1,7);
                     
 					// The same table holds either a regional solar date or, in Jain mode, a tithi
 					// taken 2.4 hours after sunrise.
@@ -569,7 +569,7 @@ namespace DallaRa
 					}
                     else
                     {
-                        jainTime = azj + Convert.ToDouble(2.4000000000000004) / 24;
+                        jainTime = sunRiseTime + Convert.ToDouble(2.4000000000000004) / 24;
                         // SunDeg and MonDeg are overwritten with values for the later time.
                         // Everything that depends on the sunrise values is already computed above.
                         SunDeg = astro.CalcDegreePanchang(1, jainTime);
@@ -580,213 +580,213 @@ namespace DallaRa
                     }
 
                     pChSamvat.Add(row, samvat);
-                    pChSaka.Add(row, bai);
-                    pChMah.Add(row, bao - 1);
-                    pAdhik.Add(row, bam);
-                    pTithi.Add(row, azr);
+                    pChSaka.Add(row, shakaYear);
+                    pChMah.Add(row, masa - 1);
+                    pAdhik.Add(row, adhikMasaFlag);
+                    pTithi.Add(row, sunriseTithi);
                     pDayArr.Add(row, piday.Day);
                     pSunRise.Add(row, sunRise);
                     pSunSet.Add(row, sunSet);
-                    pDay.Add(row, bap);
+                    pDay.Add(row, weekDay);
                     pDayDuration.Add(row, dayDuration);
 
                     astro.akx(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref moonRise, ref moonSet);
                     pMoonRise.Add(row, moonRise);
                     pMoonSet.Add(row, moonSet);
 					
-					bab = azj;
-					// Each element keeps its own cursor that starts at sunrise, because azj is
+					tithiEndTime = sunRiseTime;
+					// Each element keeps its own cursor that starts at sunrise, because sunRiseTime is
 					// moved forward by every transit loop.
-					azy = azj;azx = azj;azz = azj;
-					azw = azj - .00001;
+					nakshatraEndTime = sunRiseTime;yogaEndTime = sunRiseTime;karanaEndTime = sunRiseTime;
+					rasiEndTime = sunRiseTime - .00001;
 					next = Astronomy.akx(tithiIndex + 1,30);
-					transit = CalculateTransit(bab,next * 12,3,1);bab = ccd(ref transit);
-                    pPaksh.Add(row, (ban - 1));
-					currentPaksh = ban;
-                    currentMonth = (short)(bao - 1);
+					transit = CalculateTransit(tithiEndTime,next * 12,3,1);tithiEndTime = ccd(ref transit);
+                    pPaksh.Add(row, (paksha - 1));
+					currentPaksh = paksha;
+                    currentMonth = (short)(masa - 1);
                     dayStartRow = row;
-					while(transit < azk)
+					while(transit < nextSunRiseTime)
 					{
-						bcr(ref bab);
-						pTithiEnding.Add(row,bab);
-						azj = transit;
+						bcr(ref tithiEndTime);
+						pTithiEnding.Add(row,tithiEndTime);
+						sunRiseTime = transit;
 						previousTithi = next;
 						next = Astronomy.akx(next + 1,30);
-						transit = CalculateTransit(azj,next * 12,3,1);bab = ccd(ref transit);
-						if(transit >= azk)
+						transit = CalculateTransit(sunRiseTime,next * 12,3,1);tithiEndTime = ccd(ref transit);
+						if(transit >= nextSunRiseTime)
                             break;
 						nextRow = row + 1;
 						row ++;
                         
                         if(!pDayArr.Contains(row))
 						{
-							pDayArr.Add(row,piday.Day);pDay.Add(row,bap);
+							pDayArr.Add(row,piday.Day);pDay.Add(row,weekDay);
 						}
 						
 						tithiNumber = (short)(previousTithi % 15 + 1);
-                        ban = (short)Math.Floor(previousTithi / 15);
+                        paksha = (short)Math.Floor(previousTithi / 15);
 
-                        ban ++;
+                        paksha ++;
 
                         pTithi.Add(row, tithiNumber);
-                        pPaksh.Add(row, (ban - 1));
+                        pPaksh.Add(row, (paksha - 1));
 					    // The lunar month can change only when the fortnight changes. In that case
 					    // the month is recomputed at the transit time.
-					    if(currentPaksh == ban)
-                            currentMonth = (short)(bao - 1);
+					    if(currentPaksh == paksha)
+                            currentMonth = (short)(masa - 1);
 					    else
 					    {
                             transitSunDeg = astro.CalcDegreePanchang(1, transit);
 					        transitMonDeg = astro.CalcDegreePanchang(2,transit);
-					        bam = bcr(ref transitMasa,transitMonDeg,transitSunDeg,azk);
+					        adhikMasaFlag = bcr(ref transitMasa,transitMonDeg,transitSunDeg,nextSunRiseTime);
 					        currentMonth = (short)((transitMasa+1) % 12);
 					    }
                         pChMah.Add(row, currentMonth);
-                        pAdhik.Add(row, bam);
+                        pAdhik.Add(row, adhikMasaFlag);
 						
-						currentPaksh = ban;
+						currentPaksh = paksha;
 					}if(!pTithiEnding.Contains(row))pTithiEnding.Add(row,0);
 
 					// Nakshatra, yoga, karan and sign rows start again at this day's first row and
 					// fill the same rows the tithi loop used, adding rows only where they have
 					// more transits.
 					row = dayStartRow;
-					pNakshatra.Add(row,azs - 1);
+					pNakshatra.Add(row,sunriseNakshatra - 1);
 
 					next = Astronomy.akx(nakshatraIndex + 1,27);
 					
-					transit = CalculateTransit(azy,next * 40 / 3,2,1);azy = ccd(ref transit);
+					transit = CalculateTransit(nakshatraEndTime,next * 40 / 3,2,1);nakshatraEndTime = ccd(ref transit);
 					dayStartRow = row;
-					while(transit < azk)
+					while(transit < nextSunRiseTime)
 					{
-						bcr(ref azy);
-						pNEnding.Add(row,azy);
-						azj = transit;
+						bcr(ref nakshatraEndTime);
+						pNEnding.Add(row,nakshatraEndTime);
+						sunRiseTime = transit;
 						next = Astronomy.akx(next + 1,27);
-						azs = (short)next;
-						if(azs ==0)azs = 27;
-						transit = CalculateTransit(azj,next * 40 / 3,2,1);azy = ccd(ref transit);
-						if(transit >= azk)break;
+						sunriseNakshatra = (short)next;
+						if(sunriseNakshatra ==0)sunriseNakshatra = 27;
+						transit = CalculateTransit(sunRiseTime,next * 40 / 3,2,1);nakshatraEndTime = ccd(ref transit);
+						if(transit >= nextSunRiseTime)break;
 						nextRow = row + 1;
 						row ++;
 						if(!pDayArr.Contains(row))
 						{
-							pDayArr.Add(row,piday.Day);pDay.Add(row,bap);
+							pDayArr.Add(row,piday.Day);pDay.Add(row,weekDay);
 							// Rows first created by a later element also get the fortnight, month
 							// and leap flag, so every table has a value for every row.
-							pPaksh.Add(row,(ban-1));pChMah.Add(row,currentMonth);pAdhik.Add(row,bam);
+							pPaksh.Add(row,(paksha-1));pChMah.Add(row,currentMonth);pAdhik.Add(row,adhikMasaFlag);
 						}
-						pNakshatra.Add(row,azs - 1);
+						pNakshatra.Add(row,sunriseNakshatra - 1);
 						
 					}if(!pNEnding.Contains(row))pNEnding.Add(row,0);
 
 					row = dayStartRow;
 					next = Astronomy.akx(yogaIndex + 1,27);
 					
-					transit = CalculateTransit(azx,next * 40 / 3,4,1);azx = ccd(ref transit);
+					transit = CalculateTransit(yogaEndTime,next * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
 					
 						
-					azt = (short)next;
-					if(azt ==0)azt = 27;
-					pYoga.Add(row,azt - 1);
+					sunriseYoga = (short)next;
+					if(sunriseYoga ==0)sunriseYoga = 27;
+					pYoga.Add(row,sunriseYoga - 1);
 					
 					dayStartRow = row;
-					while(transit < azk)
+					while(transit < nextSunRiseTime)
 					{
-						bcr(ref azx);
-						pYEnding.Add(row,azx);
-						azj = transit;
+						bcr(ref yogaEndTime);
+						pYEnding.Add(row,yogaEndTime);
+						sunRiseTime = transit;
 						next = Astronomy.akx(next + 1,27);
-						transit = CalculateTransit(azj,next * 40 / 3,4,1);azx = ccd(ref transit);
-						if(transit >= azk)break;
+						transit = CalculateTransit(sunRiseTime,next * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
+						if(transit >= nextSunRiseTime)break;
 						nextRow = row + 1;
 						row ++;
 						if(!pDayArr.Contains(row))
 						{
-							pDayArr.Add(row,piday.Day);pDay.Add(row,bap);
-							pPaksh.Add(row,(ban-1));pChMah.Add(row,currentMonth);pAdhik.Add(row,bam);
+							pDayArr.Add(row,piday.Day);pDay.Add(row,weekDay);
+							pPaksh.Add(row,(paksha-1));pChMah.Add(row,currentMonth);pAdhik.Add(row,adhikMasaFlag);
 						}
-						azt = (short)next;
-						if(azt ==0)azt = 27;
-						pYoga.Add(row,azt - 1);
+						sunriseYoga = (short)next;
+						if(sunriseYoga ==0)sunriseYoga = 27;
+						pYoga.Add(row,sunriseYoga - 1);
 						
 					}if(!pYEnding.Contains(row))pYEnding.Add(row,0);
 					row = dayStartRow;
 					next = Astronomy.akx(karanIndex + 1,60);
-					transit = CalculateTransit(azz,next * 6,3,1);azz = ccd(ref transit);
+					transit = CalculateTransit(karanaEndTime,next * 6,3,1);karanaEndTime = ccd(ref transit);
 					// The first karan change gets only one ending time here. A second karan and
 					// any later ones go to pKaran2/pKEnding2.
-					pKaran.Add(row,azu - 1);
-					if(transit < azk)
+					pKaran.Add(row,sunriseKarana - 1);
+					if(transit < nextSunRiseTime)
 					{
-						bcr(ref azz);
-						pKEnding.Add(row,azz);
+						bcr(ref karanaEndTime);
+						pKEnding.Add(row,karanaEndTime);
 					}
 					else
 					{
 						pKEnding.Add(row,0);
 					}
                     dayStartRow = row;
-                    pKaran2.Add(row, azv - 1);
+                    pKaran2.Add(row, nextKarana - 1);
                     // The second karan search always starts from the first transit, even when that
                     // transit falls after the next sunrise.
-                    azj = transit;
-					azv = (short)next;
-                    if(azv ==0)azv = 10;
-                    else if (azv > 56) azv  -=50 ;
-                    else azv = (short)((azv - 1) % 7);
+                    sunRiseTime = transit;
+					nextKarana = (short)next;
+                    if(nextKarana ==0)nextKarana = 10;
+                    else if (nextKarana > 56) nextKarana  -=50 ;
+                    else nextKarana = (short)((nextKarana - 1) % 7);
                     
-                    azu = (short)(azv + 1);
+                    sunriseKarana = (short)(nextKarana + 1);
 					next = Astronomy.akx(next + 1,60);
-					transit = CalculateTransit(azj,next * 6,3,1);azz = ccd(ref transit);
+					transit = CalculateTransit(sunRiseTime,next * 6,3,1);karanaEndTime = ccd(ref transit);
 					dayStartRow = row;
-					while(transit < azk)
+					while(transit < nextSunRiseTime)
 					{
-						bcr(ref azz);
+						bcr(ref karanaEndTime);
 						// The ending time may already exist for this row, so it is overwritten
 						// instead of added twice.
 						if (pKEnding2.Contains(row))
-						pKEnding2[row] = azz;
+						pKEnding2[row] = karanaEndTime;
                         else
-                            pKEnding2.Add(row, azz);
-						azj = transit;
-						azv = (short)next;
-						if(azv ==0)azv = 10;
-						else if (azv > 56) azv  -=50 ;
-						else azv = (short)((azv - 1) % 7);
+                            pKEnding2.Add(row, karanaEndTime);
+						sunRiseTime = transit;
+						nextKarana = (short)next;
+						if(nextKarana ==0)nextKarana = 10;
+						else if (nextKarana > 56) nextKarana  -=50 ;
+						else nextKarana = (short)((nextKarana - 1) % 7);
 						
-						azu = (short)(azv + 1);
+						sunriseKarana = (short)(nextKarana + 1);
 						next = Astronomy.akx(next + 1,60);
-						transit = CalculateTransit(azj,next * 6,3,1);azz = ccd(ref transit);
-						if(transit >= azk)break;
+						transit = CalculateTransit(sunRiseTime,next * 6,3,1);karanaEndTime = ccd(ref transit);
+						if(transit >= nextSunRiseTime)break;
 						nextRow = row + 1;
 						row ++;
 						if(!pDayArr.Contains(row))
 						{
-							pDayArr.Add(row,piday.Day);pDay.Add(row,bap);
-							pPaksh.Add(row,(ban-1));pChMah.Add(row,currentMonth);pAdhik.Add(row,bam);
+							pDayArr.Add(row,piday.Day);pDay.Add(row,weekDay);
+							pPaksh.Add(row,(paksha-1));pChMah.Add(row,currentMonth);pAdhik.Add(row,adhikMasaFlag);
 						}
-						pKaran2.Add(row,azu - 1);
-						pKEnding2.Add(row,azz);
+						pKaran2.Add(row,sunriseKarana - 1);
+						pKEnding2.Add(row,karanaEndTime);
 					}if(!pKEnding2.Contains(row))pKEnding2.Add(row,0);
                     
 					row = dayStartRow;
-					next = Astronomy.akx(baj,12);
-					transit = CalculateTransit(azw,next * 30,2,1);azw = ccd(ref transit);
+					next = Astronomy.akx(moonRasi,12);
+					transit = CalculateTransit(rasiEndTime,next * 30,2,1);rasiEndTime = ccd(ref transit);
 
                     int rashi = 0;
-                    if (transit < azk)
-                        rashi = baj % 12;
+                    if (transit < nextSunRiseTime)
+                        rashi = moonRasi % 12;
                     else
-                        rashi = baj - 1;
+                        rashi = moonRasi - 1;
                     pRashi.Add(row, rashi);
 
                     // Only one sign change per day is recorded here, unlike CallRasiReport, which
                     // loops over every change.
-                    if (transit < azk)
+                    if (transit < nextSunRiseTime)
                     {
-                        bcr(ref azw);
-                        pREnding.Add(row,azw);
+                        bcr(ref rasiEndTime);
+                        pREnding.Add(row,rasiEndTime);
                     }
                     else
                         pREnding.Add(row,0);

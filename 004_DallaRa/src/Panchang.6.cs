@@ -70,15 +70,15 @@ namespace DallaRa
                 {
                     M_JD = calc.Days(piday, tt);
 
-                    azj = calc.SunRise(M_JD);
-                    ldTime = azj;
-                    azk = calc.SunRise(azj + 1.5);
+                    sunRiseTime = calc.SunRise(M_JD);
+                    ldTime = sunRiseTime;
+                    nextSunRiseTime = calc.SunRise(sunRiseTime + 1.5);
 
-                    SunSet2 = calc.SunSet(azj);
+                    SunSet2 = calc.SunSet(sunRiseTime);
                     dt = calc.TimeNum(SunSet2) - calc.TimeNum(ldTime);
 
-                    SunDeg = calc.CalcDegreePanchang(1, azj);
-                    MonDeg = calc.CalcDegreePanchang(2, azj);
+                    SunDeg = calc.CalcDegreePanchang(1, sunRiseTime);
+                    MonDeg = calc.CalcDegreePanchang(2, sunRiseTime);
 
                     // Each lunar day spans 12 degrees of Moon-minus-Sun elongation, so pTithi1
                     // runs 0..29; e.g. an elongation of 100 degrees gives floor(100/12) = 8.
@@ -94,10 +94,10 @@ namespace DallaRa
                     temp = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 6);
 
                     // tithi 1-15
-                    azr = (short)(pTithi1 % 15 + 1);
+                    sunriseTithi = (short)(pTithi1 % 15 + 1);
 
                     // nakshatra 1- 27
-                    azs = (short)Astronomy.akx((Nak + 1), 27);
+                    sunriseNakshatra = (short)Astronomy.akx((Nak + 1), 27);
                     // oNakshatra counts on a 28-mansion scale: indices above 20 move up by one to
                     // leave slot 21 free for the extra mansion inserted below.
                     oNakshatra = Nak;
@@ -115,24 +115,24 @@ namespace DallaRa
                     }
                     // akx(n, 27) returns 0 at the wrap point, and the 1-based mansion number is 27
                     // there.
-                    if (azs == 0)
+                    if (sunriseNakshatra == 0)
                     {
-                        azs = 27;
+                        sunriseNakshatra = 27;
                     }
 
                     // yoga 1-27
-                    azt = (short)(Chaog + 1);
+                    sunriseYoga = (short)(Chaog + 1);
 
                     // rashis
-                    baj = (short)Math.Floor(MonDeg / 30);
+                    moonRasi = (short)Math.Floor(MonDeg / 30);
                     // Signs are reported 1-based here, so 0..29.99 degrees gives sign 1.
-                    baj += 1;
+                    moonRasi += 1;
 
                     // karan
                     if (temp == 0) { temp = 10; }
                     else if (temp > 56) { temp = (short)(temp - 50); }
                     else { temp = (short)((temp - 1) % 7); }
-                    azu = (short)(temp + 1);
+                    sunriseKarana = (short)(temp + 1);
 
                     // The second karana of the day is the slot after the sunrise slot; wrapping at
                     // 60 sends slot 59+1 to 0, the first fixed karana.
@@ -141,55 +141,55 @@ namespace DallaRa
                     if (temp == 0) { temp = 10; }
                     else if (temp > 56) { temp = (short)(temp - 50); }
                     else { temp = (short)((temp - 1) % 7); }
-                    azv = (short)(temp + 1);
+                    nextKarana = (short)(temp + 1);
 
                     // temp is reset to the raw slot because the karana transit search below starts
                     // from the next slot after it.
                     temp = (short)Math.Floor((Astronomy.akx(MonDeg - SunDeg, 360)) / 6);
                     // Fills jd with the lunar-month index from the elongation and returns the
                     // leap-month flag; jd is overwritten again by the transit searches.
-                    bam = bcr(ref jd, MonDeg, SunDeg, azj);
-                    ban = (short)Math.Floor(pTithi1 / (double)15);
+                    adhikMasaFlag = bcr(ref jd, MonDeg, SunDeg, sunRiseTime);
+                    paksha = (short)Math.Floor(pTithi1 / (double)15);
                     // Month index is shifted by one and wrapped into 0..11 before the 1-based
                     // increment below.
-                    bao = (short)((jd + 1) % 12);
-                    CallForSamvat(piday, out bah);
+                    masa = (short)((jd + 1) % 12);
+                    CallForSamvat(piday, out samvatYear);
 
-                    bao++;
-                    ban++;
+                    masa++;
+                    paksha++;
 
                     // The second era year is a fixed 135 years behind the first.
-                    bai = bah - 135;
+                    shakaYear = samvatYear - 135;
 
                     // Weekday index 0..6 from the sunrise day number, shifted by the time-zone
                     // fraction of a day so it follows local time.
-                    bap = (short)(Astronomy.akx(azj + (GlobalFunction.ActiveSet.dZone / 360d) - 1, 7));
+                    weekDay = (short)(Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360d) - 1, 7));
                     // Day-specific yoga on the 28-mansion scale: the mansion stepped back four
                     // places per weekday, wrapped into 0..27.
-                    oChaog = (short)(Astronomy.akx(oNakshatra - (bap * 4), 28));
+                    oChaog = (short)(Astronomy.akx(oNakshatra - (weekDay * 4), 28));
                     pJainYoga.Add(rec, oChaog);
-                    bau = bcr(M_JD);
-                    pPunjabiTithi.Add(rec, bau);
+                    spareInt4 = bcr(M_JD);
+                    pPunjabiTithi.Add(rec, spareInt4);
 
                     // The alternate lunar day is taken 2.4 hours (0.1 day) after sunrise, so it
                     // can differ from the sunrise lunar day.
-                    tm2 = azj + (Convert.ToDouble(2.4000000000000004) / 24d);
+                    tm2 = sunRiseTime + (Convert.ToDouble(2.4000000000000004) / 24d);
                     SunDeg = calc.CalcDegreePanchang(1, tm2);
                     MonDeg = calc.CalcDegreePanchang(2, tm2);
                     tithi3 = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 12);
                     tithi4 = (short)(tithi3 % 15 + 1);
                     pJainTithi.Add(rec, tithi4);
 
-                    pChSamvat.Add(rec, bah);
-                    pChSaka.Add(rec, bai);
-                    pChMah.Add(rec, (bao - 1));
-                    pAdhik.Add(rec, bam);
+                    pChSamvat.Add(rec, samvatYear);
+                    pChSaka.Add(rec, shakaYear);
+                    pChMah.Add(rec, (masa - 1));
+                    pAdhik.Add(rec, adhikMasaFlag);
 
-                    pTithi.Add(rec, azr);
+                    pTithi.Add(rec, sunriseTithi);
                     pDayArr.Add(rec, piday.Day);
                     pSunRise.Add(rec, ldTime);
                     pSunSet.Add(rec, SunSet2);
-                    pDay.Add(rec, bap);
+                    pDay.Add(rec, weekDay);
                     pDayDuration.Add(rec, dt);
 
                     calc.akx(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref txt1, ref txt2);
@@ -199,42 +199,42 @@ namespace DallaRa
 
                     // Each element's transit search starts from sunrise with its own cursor, so
                     // the four searches below run independently.
-                    bab = azj;
-                    azy = azj;
-                    azx = azj;
-                    azz = azj;
+                    tithiEndTime = sunRiseTime;
+                    nakshatraEndTime = sunRiseTime;
+                    yogaEndTime = sunRiseTime;
+                    karanaEndTime = sunRiseTime;
                     // The sign search starts just before sunrise so that an entry exactly at
                     // sunrise is still found.
-                    azw = azj - 0.00001;
+                    rasiEndTime = sunRiseTime - 0.00001;
                     // The next lunar day boundary lies at (index+1)*12 degrees of elongation,
                     // wrapped at 30 so the last boundary is 0 degrees.
                     tynext = Astronomy.akx(pTithi1 + 1, 30);
-                    jd = CalculateTransit(bab, tynext * 12, 3, 1);
-                    bab = ccd(ref jd);
+                    jd = CalculateTransit(tithiEndTime, tynext * 12, 3, 1);
+                    tithiEndTime = ccd(ref jd);
 
-                    pPaksh.Add(rec, ban - 1);
-                    oPaksh = ban;
-                    chMah = (short)(bao - 1);
+                    pPaksh.Add(rec, paksha - 1);
+                    oPaksh = paksha;
+                    chMah = (short)(masa - 1);
                     recOld = rec;
                     // Zero in an ending table means the element lasts past the next sunrise.
-                    if (jd >= azk)
+                    if (jd >= nextSunRiseTime)
                     {
                         pTithiEnding.Add(rec, 0);
                     }
-                    // azk is the next sunrise, so every boundary found before it splits the day
-                    // into an extra row; azk itself is never changed by these loops.
-                    while (jd < azk)
+                    // nextSunRiseTime is the next sunrise, so every boundary found before it splits the day
+                    // into an extra row; nextSunRiseTime itself is never changed by these loops.
+                    while (jd < nextSunRiseTime)
                     {
-                        bcr(ref bab);
-                        pTithiEnding.Add(rec, bab);
-                        azj = jd;
+                        bcr(ref tithiEndTime);
+                        pTithiEnding.Add(rec, tithiEndTime);
+                        sunRiseTime = jd;
                         jdt = tynext;
                         tynext = Astronomy.akx(tynext + 1, 30);
-                        jd = CalculateTransit(azj, tynext * 12, 3, 1);
-                        bab = ccd(ref jd);
+                        jd = CalculateTransit(sunRiseTime, tynext * 12, 3, 1);
+                        tithiEndTime = ccd(ref jd);
                         // Only a boundary that still falls before the next sunrise opens a new
                         // row; a later one ends the loop.
-                        if (jd < azk)
+                        if (jd < nextSunRiseTime)
                         {
                             rec2 = rec + 1;
                             rec += 1;
@@ -244,61 +244,61 @@ namespace DallaRa
                             if (!pDayArr.Contains(rec))
                             {
                                 pDayArr.Add(rec, piday.Day);
-                                pDay.Add(rec, bap);
+                                pDay.Add(rec, weekDay);
                             }
 
                             double tt2 = (short)((jdt % 15) + 1);
-                            ban = (short)Math.Floor(jdt / 15d);
-                            ban += 1;
+                            paksha = (short)Math.Floor(jdt / 15d);
+                            paksha += 1;
 
                             pTithi.Add(rec, tt2);
-                            pPaksh.Add(rec, ban - 1);
+                            pPaksh.Add(rec, paksha - 1);
                             // A change of fortnight inside the day may also change the lunar
                             // month, so month and leap flag are worked out again at the boundary.
-                            if (oPaksh == ban)
+                            if (oPaksh == paksha)
                             {
-                                chMah = (short)(bao - 1);
+                                chMah = (short)(masa - 1);
                             }
                             else
                             {
                                 Sun1 = calc.CalcDegreePanchang(1, jd);
                                 Moon1 = calc.CalcDegreePanchang(2, jd);
-                                bam = bcr(ref alt, Moon1, Sun1, azk);
+                                adhikMasaFlag = bcr(ref alt, Moon1, Sun1, nextSunRiseTime);
                                 chMah = (short)((alt + 1) % 12);
                             }
                             pChMah.Add(rec, chMah);
-                            pAdhik.Add(rec, bam);
-                            oPaksh = ban;
+                            pAdhik.Add(rec, adhikMasaFlag);
+                            oPaksh = paksha;
                         }
                     }
 
                     // Each element writes its rows from the day's first row, so rec is rewound
                     // before every loop; rec2 keeps the highest row reached.
                     rec = recOld;
-                    pNakshatra.Add(rec, (azs - 1));
+                    pNakshatra.Add(rec, (sunriseNakshatra - 1));
                     jdt = Astronomy.akx(Nak + 1, 27);
                     // The mode argument picks what CalculateTransit follows: 3 for elongation, 2
                     // for Moon longitude, 4 for the Sun-plus-Moon sum.
-                    jd = CalculateTransit(azy, jdt * 40 / (double)3, 2, 1);
-                    azy = ccd(ref jd);
-                    if (jd >= azk)
+                    jd = CalculateTransit(nakshatraEndTime, jdt * 40 / (double)3, 2, 1);
+                    nakshatraEndTime = ccd(ref jd);
+                    if (jd >= nextSunRiseTime)
                     {
                         pNEnding.Add(rec, 0);
                     }
-                    while (jd < azk)
+                    while (jd < nextSunRiseTime)
                     {
-                        bcr(ref azy);
-                        pNEnding.Add(rec, azy);
-                        azj = jd;
+                        bcr(ref nakshatraEndTime);
+                        pNEnding.Add(rec, nakshatraEndTime);
+                        sunRiseTime = jd;
                         jdt = Astronomy.akx(jdt + 1, 27);
-                        azs = (short)jdt;
-                        if (azs == 0)
+                        sunriseNakshatra = (short)jdt;
+                        if (sunriseNakshatra == 0)
                         {
-                            azs = 27;
+                            sunriseNakshatra = 27;
                         }
-                        jd = CalculateTransit(azj, jdt * 40 / (double)3, 2, 1);
-                        azy = ccd(ref jd);
-                        if (jd < azk)
+                        jd = CalculateTransit(sunRiseTime, jdt * 40 / (double)3, 2, 1);
+                        nakshatraEndTime = ccd(ref jd);
+                        if (jd < nextSunRiseTime)
                         {
                             rec2 = rec + 1;
                             rec += 1;
@@ -308,157 +308,157 @@ namespace DallaRa
                             if (!pDayArr.Contains(rec))
                             {
                                 pDayArr.Add(rec, piday.Day);
-                                pDay.Add(rec, bap);
-                                pPaksh.Add(rec, ban - 1);
+                                pDay.Add(rec, weekDay);
+                                pPaksh.Add(rec, paksha - 1);
                                 pChMah.Add(rec, chMah);
-                                pAdhik.Add(rec, bam);
+                                pAdhik.Add(rec, adhikMasaFlag);
                             }
 
-                            pNakshatra.Add(rec, azs - 1);
+                            pNakshatra.Add(rec, sunriseNakshatra - 1);
                         }
                     }
 
                     rec = recOld;
                     jdt = Astronomy.akx(Chaog + 1, 27);
-                    jd = CalculateTransit(azx, jdt * 40 / (double)3, 4, 1);
-                    azx = ccd(ref jd);
-                    azt = (short)(jdt);
-                    if (azt == 0) { azt = 27; }
+                    jd = CalculateTransit(yogaEndTime, jdt * 40 / (double)3, 4, 1);
+                    yogaEndTime = ccd(ref jd);
+                    sunriseYoga = (short)(jdt);
+                    if (sunriseYoga == 0) { sunriseYoga = 27; }
 
-                    pYoga.Add(rec, azt - 1);
-                    if (jd >= azk)
+                    pYoga.Add(rec, sunriseYoga - 1);
+                    if (jd >= nextSunRiseTime)
                     {
                         pYEnding.Add(rec, 0);
                     }
-                    while (jd < azk)
+                    while (jd < nextSunRiseTime)
                     {
-                        bcr(ref azx);
-                        pYEnding.Add(rec, azx);
-                        azj = jd;
+                        bcr(ref yogaEndTime);
+                        pYEnding.Add(rec, yogaEndTime);
+                        sunRiseTime = jd;
                         jdt = Astronomy.akx(jdt + 1, 27);
-                        jd = CalculateTransit(azj, jdt * 40 / (double)3, 4, 1);
-                        azx = ccd(ref jd);
-                        if (jd < azk)
+                        jd = CalculateTransit(sunRiseTime, jdt * 40 / (double)3, 4, 1);
+                        yogaEndTime = ccd(ref jd);
+                        if (jd < nextSunRiseTime)
                         {
                             rec2 = rec + 1;
                             rec += 1;
                             if (!pDayArr.Contains(rec))
                             {
                                 pDayArr.Add(rec, piday.Day);
-                                pDay.Add(rec, bap);
-                                pPaksh.Add(rec, ban - 1);
+                                pDay.Add(rec, weekDay);
+                                pPaksh.Add(rec, paksha - 1);
                                 pChMah.Add(rec, chMah);
-                                pAdhik.Add(rec, bam);
+                                pAdhik.Add(rec, adhikMasaFlag);
                             }
 
-                            azt = (short)(jdt);
-                            if (azt == 0) { azt = 27; }
+                            sunriseYoga = (short)(jdt);
+                            if (sunriseYoga == 0) { sunriseYoga = 27; }
 
-                            pYoga.Add(rec, azt - 1);
+                            pYoga.Add(rec, sunriseYoga - 1);
                         }
                     }
 
                     rec = recOld;
                     // Karana boundaries are every 6 degrees of elongation, 60 per cycle.
                     jdt = Astronomy.akx(temp + 1, 60);
-                    jd = CalculateTransit(azz, jdt * 6, 3, 1);
-                    azz = ccd(ref jd);
+                    jd = CalculateTransit(karanaEndTime, jdt * 6, 3, 1);
+                    karanaEndTime = ccd(ref jd);
 
                     // The first karana gets only one ending time; any later changes in the day go
                     // into the second karana tables.
-                    pKaran.Add(rec, azu - 1);
-                    if (jd < azk)
+                    pKaran.Add(rec, sunriseKarana - 1);
+                    if (jd < nextSunRiseTime)
                     {
-                        bcr(ref azz);
-                        pKEnding.Add(rec, azz);
+                        bcr(ref karanaEndTime);
+                        pKEnding.Add(rec, karanaEndTime);
                     }
                     else
                     {
                         pKEnding.Add(rec, 0);
                     }
 
-                    pKaran2.Add(rec, azv - 1);
-                    azj = jd;
-                    azv = (short)jdt;
-                    if (azv == 0) { azv = 10; }
-                    else if (azv > 56) { azv = (short)(azv - 50); }
-                    else { azv = (short)((azv - 1) % 7); }
-                    azu = (short)(azv + 1);
+                    pKaran2.Add(rec, nextKarana - 1);
+                    sunRiseTime = jd;
+                    nextKarana = (short)jdt;
+                    if (nextKarana == 0) { nextKarana = 10; }
+                    else if (nextKarana > 56) { nextKarana = (short)(nextKarana - 50); }
+                    else { nextKarana = (short)((nextKarana - 1) % 7); }
+                    sunriseKarana = (short)(nextKarana + 1);
 
                     jdt = Astronomy.akx(jdt + 1, 60);
-                    jd = CalculateTransit(azj, jdt * 6, 3, 1);
-                    azz = ccd(ref jd);
+                    jd = CalculateTransit(sunRiseTime, jdt * 6, 3, 1);
+                    karanaEndTime = ccd(ref jd);
 
-                    if (jd >= azk)
+                    if (jd >= nextSunRiseTime)
                     {
                         pKEnding2.Add(rec, 0);
                     }
-                    while (jd < azk)
+                    while (jd < nextSunRiseTime)
                     {
-                        bcr(ref azz);
+                        bcr(ref karanaEndTime);
                         // The second karana ending for the first row is replaced, not added to,
                         // because Hashtable.Add would throw on a repeated key.
                         if (pKEnding2.Contains(rec))
                         {
-                            pKEnding2[rec] = azz;
+                            pKEnding2[rec] = karanaEndTime;
                         }
                         else
                         {
-                            pKEnding2.Add(rec, azz);
+                            pKEnding2.Add(rec, karanaEndTime);
                         }
 
-                        azj = jd;
-                        azv = (short)jdt;
-                        if (azv == 0) { azv = 10; }
-                        else if (azv > 56) { azv = (short)(azv - 50); }
-                        else { azv = (short)((azv - 1) % 7); }
-                        azu = (short)(azv + 1);
+                        sunRiseTime = jd;
+                        nextKarana = (short)jdt;
+                        if (nextKarana == 0) { nextKarana = 10; }
+                        else if (nextKarana > 56) { nextKarana = (short)(nextKarana - 50); }
+                        else { nextKarana = (short)((nextKarana - 1) % 7); }
+                        sunriseKarana = (short)(nextKarana + 1);
 
                         jdt = Astronomy.akx(jdt + 1, 60);
-                        jd = CalculateTransit(azj, jdt * 6, 3, 1);
-                        azz = ccd(ref jd);
-                        if (jd < azk)
+                        jd = CalculateTransit(sunRiseTime, jdt * 6, 3, 1);
+                        karanaEndTime = ccd(ref jd);
+                        if (jd < nextSunRiseTime)
                         {
                             rec2 = rec + 1;
                             rec += 1;
                             if (!pDayArr.Contains(rec))
                             {
                                 pDayArr.Add(rec, piday.Day);
-                                pDay.Add(rec, bap);
-                                pPaksh.Add(rec, ban - 1);
+                                pDay.Add(rec, weekDay);
+                                pPaksh.Add(rec, paksha - 1);
                                 pChMah.Add(rec, chMah);
-                                pAdhik.Add(rec, bam);
+                                pAdhik.Add(rec, adhikMasaFlag);
                             }
 
-                            pKaran2.Add(rec, azu - 1);
-                            pKEnding2.Add(rec, azz);
+                            pKaran2.Add(rec, sunriseKarana - 1);
+                            pKEnding2.Add(rec, karanaEndTime);
                         }
                     }
 
                     rec = recOld;
-                    jdt = Astronomy.akx(baj, 12);
-                    // Sign entry is searched at the next 30-degree multiple of Moon longitude; baj
-                    // is 1-based, so akx(baj, 12) * 30 is the start of the next sign.
-                    jd = CalculateTransit(azw, jdt * 30, 2, 1);
-                    azw = ccd(ref jd);
+                    jdt = Astronomy.akx(moonRasi, 12);
+                    // Sign entry is searched at the next 30-degree multiple of Moon longitude; moonRasi
+                    // is 1-based, so akx(moonRasi, 12) * 30 is the start of the next sign.
+                    jd = CalculateTransit(rasiEndTime, jdt * 30, 2, 1);
+                    rasiEndTime = ccd(ref jd);
 
                     int rashi = 0;
                     // If the Moon changes sign before the next sunrise, the row shows the new
                     // 0-based sign; otherwise it shows the current one.
-                    if (jd < azk)
+                    if (jd < nextSunRiseTime)
                     {
-                        rashi = baj % 12;
+                        rashi = moonRasi % 12;
                     }
                     else
                     {
-                        rashi = baj - 1;
+                        rashi = moonRasi - 1;
                     }
                     pRashi.Add(rec, rashi);
 
-                    if (jd < azk)
+                    if (jd < nextSunRiseTime)
                     {
-                        bcr(ref azw);
-                        pREnding.Add(rec, azw);
+                        bcr(ref rasiEndTime);
+                        pREnding.Add(rec, rasiEndTime);
                     }
                     else
                     {
@@ -501,7 +501,7 @@ namespace DallaRa
             bcr(ref ding, ref d);
             t = Astronomy.akx(d, 30);
             d = Math.Floor(d / 30);
-            bam = 0;
+            adhikMasaFlag = 0;
             double di;
             // Within 3 degrees of a month boundary, nearby conjunctions are checked to see whether
             // two fall in the same solar month.
@@ -512,7 +512,7 @@ namespace DallaRa
                 bcr(ref ding, ref next);
                 if (Astronomy.akx(next, 30) > 27)
                 {
-                    bam = 1;
+                    adhikMasaFlag = 1;
                 }
                 ding = di;
 
@@ -520,7 +520,7 @@ namespace DallaRa
                 bcr(ref ding, ref next);
                 if (Astronomy.akx(next, 30) > 27)
                 {
-                    bam += 3;
+                    adhikMasaFlag += 3;
                 }
             }
             else if (t > 27)
@@ -530,10 +530,10 @@ namespace DallaRa
                 bcr(ref ding, ref next);
                 if (Astronomy.akx(next, 30) < 3)
                 {
-                    bam = 2;
+                    adhikMasaFlag = 2;
                 }
             }
-            return bam;
+            return adhikMasaFlag;
         }
         /// <summary>
         /// Same check as bcr but with different flag values and look-back order for the near-end

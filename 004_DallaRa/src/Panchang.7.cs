@@ -715,18 +715,18 @@ public partial class Panchang
 			{
 				// The day is taken at noon so that SunRise returns that civil day's sunrise.
 				dayNum = astro.Days(piday, varTime);
-				this.azj = astro.SunRise(dayNum);
-				sunrise = this.azj;
+				this.sunRiseTime = astro.SunRise(dayNum);
+				sunrise = this.sunRiseTime;
 				// Weekday at sunrise, shifted by the zone in degrees of longitude (360 degrees per
 				// day) and wrapped to 0..6.
-				this.bap = (short)Astronomy.akx(this.azj + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+				this.weekDay = (short)Astronomy.akx(this.sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 				// Only weekdays 0, 2 and 6 are examined. The other days are skipped entirely.
-				if (this.bap == 0 || this.bap == 2 || this.bap == 6)
+				if (this.weekDay == 0 || this.weekDay == 2 || this.weekDay == 6)
 				{
 					// Sampling 1.5 days after today's sunrise gives the next sunrise, which bounds
 					// the day.
-					this.azk = astro.SunRise(this.azj + 1.5);
-					this.MonDeg = astro.CalcDegreePanchang(2, this.azj);
+					this.nextSunRiseTime = astro.SunRise(this.sunRiseTime + 1.5);
+					this.MonDeg = astro.CalcDegreePanchang(2, this.sunRiseTime);
 					// Each nakshatra spans 40/3 degrees. For example, a Moon at 100 degrees gives
 					// 100*3/40 = 7.5, which floors to 7.
 					startNakshatra = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360d) * 3d / 40d);
@@ -738,9 +738,9 @@ public partial class Panchang
 						// If the nakshatra holds at sunrise, the yoga ends at its exit or at the
 						// next sunrise, whichever comes first.
 						transit = this.CalculateTransit(sunrise, (startNakshatra + 1) * 40f / 3f, 2, 1);
-						if (transit > this.azk)
+						if (transit > this.nextSunRiseTime)
 						{
-							yogaEnd = this.azk;
+							yogaEnd = this.nextSunRiseTime;
 						}
 						else
 						{
@@ -749,11 +749,11 @@ public partial class Panchang
 					}
 					else
 					{
-						this.MonDeg = astro.CalcDegreePanchang(2, this.azk);
+						this.MonDeg = astro.CalcDegreePanchang(2, this.nextSunRiseTime);
 						endNakshatra = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360d) * 3d / 40d);
 						if (endNakshatra == 4 || endNakshatra == 13 || endNakshatra == 22)
 						{
-							yogaEnd = this.azk;
+							yogaEnd = this.nextSunRiseTime;
 							transit = this.CalculateTransit(sunrise, endNakshatra * 40f / 3f, 2, 1);
 							yogaStart = transit;
 						}
@@ -829,7 +829,7 @@ public partial class Panchang
 						pDayArr.Add(count, piday);
 						yogaStart = (yogaStart - sunrise) * 24.0 + sunriseHour;
 						pYStart.Add(count, yogaStart);
-						pYStartDay.Add(count, this.bap);
+						pYStartDay.Add(count, this.weekDay);
 						count++;
 					}
 					if (yogaEnd > 0d)
@@ -837,15 +837,15 @@ public partial class Panchang
 						pDayArr.Add(count, piday);
 						yogaEnd = (yogaEnd - sunrise) * 24.0 + sunriseHour;
 						pYEnding.Add(count, yogaEnd);
-						pYEndingDay.Add(count, this.bap);
+						pYEndingDay.Add(count, this.weekDay);
 						count++;
 					}
 				}
 				piday = astro.akx(piday, 1);
 				// The next sunrise is carried forward, and the weekday advances by one, wrapping
 				// after 6.
-				this.azj = this.azk;
-				this.bap = (short)((this.bap + 1) % 7);
+				this.sunRiseTime = this.nextSunRiseTime;
+				this.weekDay = (short)((this.weekDay + 1) % 7);
 			}
 		}
 		catch (Exception)
@@ -894,13 +894,13 @@ public partial class Panchang
 			for (dayIndex = 0; dayIndex < totalDays; dayIndex++)
 			{
 				dayNum = astro.Days(piday, varTime);
-				this.azj = astro.SunRise(dayNum);
-				sunrise = this.azj;
-				this.bap = (short)Astronomy.akx(this.azj + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
-				if (this.bap == 0 || this.bap == 2 || this.bap == 6)
+				this.sunRiseTime = astro.SunRise(dayNum);
+				sunrise = this.sunRiseTime;
+				this.weekDay = (short)Astronomy.akx(this.sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+				if (this.weekDay == 0 || this.weekDay == 2 || this.weekDay == 6)
 				{
-					this.azk = astro.SunRise(this.azj + 1.5);
-					this.MonDeg = astro.CalcDegreePanchang(2, this.azj);
+					this.nextSunRiseTime = astro.SunRise(this.sunRiseTime + 1.5);
+					this.MonDeg = astro.CalcDegreePanchang(2, this.sunRiseTime);
 					startNakshatra = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360d) * 3d / 40d);
 					yogaEnd = 0d;
 					yogaStart = 0d;
@@ -908,9 +908,9 @@ public partial class Panchang
 					{
 						yogaStart = sunrise;
 						transit = this.CalculateTransit(sunrise, (startNakshatra + 1) * 40f / 3f, 2, 1);
-						if (transit > this.azk)
+						if (transit > this.nextSunRiseTime)
 						{
-							yogaEnd = this.azk;
+							yogaEnd = this.nextSunRiseTime;
 						}
 						else
 						{
@@ -919,11 +919,11 @@ public partial class Panchang
 					}
 					else
 					{
-						this.MonDeg = astro.CalcDegreePanchang(2, this.azk);
+						this.MonDeg = astro.CalcDegreePanchang(2, this.nextSunRiseTime);
 						endNakshatra = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360d) * 3d / 40d);
 						if (endNakshatra == 2 || endNakshatra == 6 || endNakshatra == 11 || endNakshatra == 15 || endNakshatra == 20 || endNakshatra == 24)
 						{
-							yogaEnd = this.azk;
+							yogaEnd = this.nextSunRiseTime;
 							transit = this.CalculateTransit(sunrise, endNakshatra * 40f / 3f, 2, 1);
 							yogaStart = transit;
 						}
@@ -991,7 +991,7 @@ public partial class Panchang
 						pDayArr.Add(count, piday);
 						yogaStart = (yogaStart - sunrise) * 24.0 + sunriseHour;
 						pYStart.Add(count, yogaStart);
-						pYStartDay.Add(count, this.bap);
+						pYStartDay.Add(count, this.weekDay);
 						count++;
 					}
 					if (yogaEnd > 0d)
@@ -999,13 +999,13 @@ public partial class Panchang
 						pDayArr.Add(count, piday);
 						yogaEnd = (yogaEnd - sunrise) * 24.0 + sunriseHour;
 						pYEnding.Add(count, yogaEnd);
-						pYEndingDay.Add(count, this.bap);
+						pYEndingDay.Add(count, this.weekDay);
 						count++;
 					}
 				}
 				piday = astro.akx(piday, 1);
-				this.azj = this.azk;
-				this.bap = (short)((this.bap + 1) % 7);
+				this.sunRiseTime = this.nextSunRiseTime;
+				this.weekDay = (short)((this.weekDay + 1) % 7);
 			}
 		}
 		catch (Exception)
@@ -1049,54 +1049,54 @@ public partial class Panchang
 			for (dayIndex = 0; dayIndex < totalDays; dayIndex++)
 			{
 				dayNum = astro.Days(piday, varTime);
-				this.azj = astro.SunRise(dayNum);
-				this.azk = astro.SunRise(this.azj + 1.5);
-				weekDay = (short)Astronomy.akx(this.azj + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
-				this.SunDeg = astro.CalcDegreePanchang(1, this.azj);
-				this.MonDeg = astro.CalcDegreePanchang(2, this.azj);
+				this.sunRiseTime = astro.SunRise(dayNum);
+				this.nextSunRiseTime = astro.SunRise(this.sunRiseTime + 1.5);
+				weekDay = (short)Astronomy.akx(this.sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+				this.SunDeg = astro.CalcDegreePanchang(1, this.sunRiseTime);
+				this.MonDeg = astro.CalcDegreePanchang(2, this.sunRiseTime);
 				nakshatra = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360d) * 3d / 40d);
-				// azs keeps nakshatra numbers 1..27, with 0 mapped to 27. The tests below use
+				// sunriseNakshatra keeps nakshatra numbers 1..27, with 0 mapped to 27. The tests below use
 				// 0-based nextNakshatra instead.
-				this.azs = (short)Astronomy.akx((double)(nakshatra + 1), 27d);
-				if (this.azs == 0)
+				this.sunriseNakshatra = (short)Astronomy.akx((double)(nakshatra + 1), 27d);
+				if (this.sunriseNakshatra == 0)
 				{
-					this.azs = 27;
+					this.sunriseNakshatra = 27;
 				}
-				DallaRa.Panchang.azy = this.azj;
+				DallaRa.Panchang.nakshatraEndTime = this.sunRiseTime;
 				nextNakshatra = Astronomy.akx((double)(nakshatra + 1), 27d);
-				nextTransit = this.CalculateTransit(DallaRa.Panchang.azy, nextNakshatra * 40d / 3d, 2, 1);
-				// azy is converted to a clock time here and again at each step, and it is replaced
+				nextTransit = this.CalculateTransit(DallaRa.Panchang.nakshatraEndTime, nextNakshatra * 40d / 3d, 2, 1);
+				// nakshatraEndTime is converted to a clock time here and again at each step, and it is replaced
 				// by the raw transit day before each next search.
-				DallaRa.Panchang.azy = this.ccd(ref nextTransit);
-				while (nextTransit < this.azk)
+				DallaRa.Panchang.nakshatraEndTime = this.ccd(ref nextTransit);
+				while (nextTransit < this.nextSunRiseTime)
 				{
-					this.bcr(ref DallaRa.Panchang.azy);
+					this.bcr(ref DallaRa.Panchang.nakshatraEndTime);
 					if (nextNakshatra == 26d || nextNakshatra == 8d || nextNakshatra == 17d)
 					{
 						pDayArr.Add(count, piday);
-						pYStart.Add(count, DallaRa.Panchang.azy);
+						pYStart.Add(count, DallaRa.Panchang.nakshatraEndTime);
 						pYStartDay.Add(count, weekDay);
 						count++;
 					}
 					if (nextNakshatra == 1d || nextNakshatra == 10d || nextNakshatra == 19d)
 					{
 						pDayArr.Add(count, piday);
-						pYEnding.Add(count, DallaRa.Panchang.azy);
+						pYEnding.Add(count, DallaRa.Panchang.nakshatraEndTime);
 						pYEndingDay.Add(count, weekDay);
 						count++;
 					}
-					DallaRa.Panchang.azy = nextTransit;
+					DallaRa.Panchang.nakshatraEndTime = nextTransit;
 					nextNakshatra = Astronomy.akx(nextNakshatra + 1d, 27d);
-					this.azs = (short)nextNakshatra;
-					if (this.azs == 0)
+					this.sunriseNakshatra = (short)nextNakshatra;
+					if (this.sunriseNakshatra == 0)
 					{
-						this.azs = 27;
+						this.sunriseNakshatra = 27;
 					}
-					nextTransit = this.CalculateTransit(DallaRa.Panchang.azy, nextNakshatra * 40d / 3d, 2, 1);
-					DallaRa.Panchang.azy = this.ccd(ref nextTransit);
+					nextTransit = this.CalculateTransit(DallaRa.Panchang.nakshatraEndTime, nextNakshatra * 40d / 3d, 2, 1);
+					DallaRa.Panchang.nakshatraEndTime = this.ccd(ref nextTransit);
 				}
 				piday = astro.akx(piday, 1);
-				this.azj = this.azk;
+				this.sunRiseTime = this.nextSunRiseTime;
 				count++;
 			}
 		}

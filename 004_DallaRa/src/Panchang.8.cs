@@ -57,56 +57,56 @@ namespace DallaRa
                 for (i = 0; i < gCnt; i++)
                 {
                     // Sunrise is recomputed from piday on every pass, so the value carried into
-                    // azj at the end of the loop is overwritten here.
+                    // sunRiseTime at the end of the loop is overwritten here.
                     jday = objAstron.Days(piday, oTime);
-                    azj = objAstron.SunRise(jday);  // Calculating Sunrise
+                    sunRiseTime = objAstron.SunRise(jday);  // Calculating Sunrise
 
                     // A sunrise search from 1.5 days after this sunrise finds the following
                     // sunrise, which closes this day's window.
-                    azk = objAstron.SunRise(azj + 1.5);
+                    nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
 					//Calculate Day
-					day = (short)(Astronomy.akx(azj + (GlobalFunction.ActiveSet.dZone) / 360.0 - 1, 7));
-					SunDeg = objAstron.CalcDegreePanchang(1, azj);
-					MonDeg = objAstron.CalcDegreePanchang(2, azj);
+					day = (short)(Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone) / 360.0 - 1, 7));
+					SunDeg = objAstron.CalcDegreePanchang(1, sunRiseTime);
+					MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
 					// Sign number 1..12, with 30 degrees per sign. Example: a Moon at 305 degrees
 					// gives floor(10.17) + 1 = 11.
-					baj = System.Convert.ToInt16(System.Math.Floor(MonDeg / 30.0) + 1);
+					moonRasi = System.Convert.ToInt16(System.Math.Floor(MonDeg / 30.0) + 1);
 					// The search starts just before sunrise, so a sign change that falls exactly
 					// at sunrise is still found.
-					azw = azj - 0.00001;
+					rasiEndTime = sunRiseTime - 0.00001;
 					// Reduces the sign number modulo 12. Multiplied by 30, this is the degree at
 					// which the current sign ends: sign 10 ends at 300 and sign 12 ends at 360,
 					// which wraps to 0.
-					ffff = Astronomy.akx(baj, 12);
-                    JDateTime = CalculateTransit(azw, ffff * 30, 2, 1);
-					azw = ccd(ref JDateTime);
-					MonDeg = objAstron.CalcDegreePanchang(2, azk);
+					ffff = Astronomy.akx(moonRasi, 12);
+                    JDateTime = CalculateTransit(rasiEndTime, ffff * 30, 2, 1);
+					rasiEndTime = ccd(ref JDateTime);
+					MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
 					short majDays = System.Convert.ToInt16(System.Math.Floor(MonDeg / 30.0) + 1);
 					// The sign is 10 at this sunrise and 11 at the next one, so the entry into
 					// sign 11 falls within this day. That moment is recorded as the start.
-					if (baj == 10 && majDays == 11)
+					if (moonRasi == 10 && majDays == 11)
 					{
-						bcr(ref azw);
+						bcr(ref rasiEndTime);
                         pDayArr.Add(cntDays,piday);
-                        pYStart.Add(cntDays,azw);
+                        pYStart.Add(cntDays,rasiEndTime);
                         pYStartDay.Add(cntDays,day);
 						cntDays++;
 					}
 					// The sign is 12 at this sunrise and 1 at the next one, so the exit into sign
 					// 1 falls within this day. That moment is recorded as the end.
-					if (baj == 12 && majDays == 1)
+					if (moonRasi == 12 && majDays == 1)
 					{
-						bcr(ref azw);
+						bcr(ref rasiEndTime);
                         pDayArr.Add(cntDays, piday);
-                        pYEnding.Add(cntDays, azw);
+                        pYEnding.Add(cntDays, rasiEndTime);
                         pYEndingDay.Add(cntDays, day);
                         cntDays++;
 					}
                     // Moves on to the next calendar day. The counter then advances once more, so
                     // the day-record keys are spaced apart even when nothing was found.
                     piday = objAstron.akx(piday, 1);
-                    azj = azk;
+                    sunRiseTime = nextSunRiseTime;
 					cntDays++;
 
 				}
@@ -159,14 +159,14 @@ namespace DallaRa
                 for (i = 0; i < gCnt; i++)
                 {
                     jday = objAstron.Days(piday, oTime);
-                    azj = objAstron.SunRise(jday);	// Calculating Sunrise
+                    sunRiseTime = objAstron.SunRise(jday);	// Calculating Sunrise
 
-                    azk = objAstron.SunRise(azj + 1.5);
+                    nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
 					//Calculate Day
-					day = (short)(Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
-					SunDeg = objAstron.CalcDegreePanchang(1, azj);
-					MonDeg = objAstron.CalcDegreePanchang(2, azj);
+					day = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
+					SunDeg = objAstron.CalcDegreePanchang(1, sunRiseTime);
+					MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
 					// Step number 0..59: the Moon-Sun angle reduced to 0..360 and divided into
 					// 6-degree parts.
 					intDayOfWeek = System.Convert.ToInt16(System.Math.Floor((Astronomy.akx(MonDeg - SunDeg, 360.0) ) / 6.0));
@@ -188,8 +188,8 @@ namespace DallaRa
 					{
 						intDayOfWeek = (short) ((intDayOfWeek - 1) % 7);
 					}
-					// azu holds the cycle position in the range 1..10 for the current step.
-					azu = (short) (intDayOfWeek + 1);
+					// sunriseKarana holds the cycle position in the range 1..10 for the current step.
+					sunriseKarana = (short) (intDayOfWeek + 1);
 
 					// The step number is recomputed from the raw angle, because the mapping above
 					// overwrote it.
@@ -197,27 +197,27 @@ namespace DallaRa
 					// The next step boundary, reduced modulo 60. Example: step 59 gives 60 mod 60
 					// = 0, so the search targets 0 degrees.
 					d3 = Astronomy.akx((intDayOfWeek+1), 60);
-					JDateTime = CalculateTransit(azj, d3 * 6, 3, 1);
-					azz = ccd(ref JDateTime);
+					JDateTime = CalculateTransit(sunRiseTime, d3 * 6, 3, 1);
+					karanaEndTime = ccd(ref JDateTime);
 					// Walks through every step boundary that falls before the next sunrise. A day
 					// can contain more than one.
-					while (JDateTime < azk)
+					while (JDateTime < nextSunRiseTime)
 					{
-						bcr(ref azz);
+						bcr(ref karanaEndTime);
 						// The d3 > 5 test keeps the first steps of the cycle from being recorded,
 						// even where the modulo test would match.
 						if ((d3 % 7) == 0 && d3 > 5)
 						{
                             // This uses the indexer rather than Add, so the same key is
                             // overwritten instead of throwing an exception.
-                            pYStart[cntDays] = azz;
+                            pYStart[cntDays] = karanaEndTime;
                             pDayArr.Add(cntDays, piday);
                             pYStartDay.Add(cntDays, day);
                             cntDays++;
 						}
 						else if ((d3 % 7) == 1 && d3 > 5)
 						{
-                            pYEnding.Add(cntDays, azz);
+                            pYEnding.Add(cntDays, karanaEndTime);
                             pDayArr.Add(cntDays, piday);
                             pYEndingDay.Add(cntDays, day);
                             cntDays++;
@@ -225,12 +225,12 @@ namespace DallaRa
 
 						// The next search starts at the boundary just found, so the same boundary
 						// is not found again.
-						azj = JDateTime;
+						sunRiseTime = JDateTime;
 						intDayOfWeek = System.Convert.ToInt16(d3);
 						d3 = Astronomy.akx(d3 + 1, 60);
-						JDateTime = CalculateTransit(azj, d3 * 6, 3, 1);
-						azz = ccd(ref JDateTime);
-						if (JDateTime < azk)
+						JDateTime = CalculateTransit(sunRiseTime, d3 * 6, 3, 1);
+						karanaEndTime = ccd(ref JDateTime);
+						if (JDateTime < nextSunRiseTime)
 						{
 							if (intDayOfWeek == 0)
 							{
@@ -248,7 +248,7 @@ namespace DallaRa
 							{
 								intDayOfWeek = (short) ((intDayOfWeek - 1) % 7);
 							}
-							azu = (short) (intDayOfWeek + 1);
+							sunriseKarana = (short) (intDayOfWeek + 1);
 						}
 						else
 						{
@@ -307,13 +307,13 @@ namespace DallaRa
                 for (i = 0; i < gCnt; i++)
                 {
                     jday = objAstron.Days(piday, oTime);
-                    azj = objAstron.SunRise(jday);	// Calculating Sunrise
-                    // bap is computed here only for the first day. After that it is advanced by
+                    sunRiseTime = objAstron.SunRise(jday);	// Calculating Sunrise
+                    // weekDay is computed here only for the first day. After that it is advanced by
                     // one, mod 7, at the end of each pass rather than recomputed.
-                    bap = (short)(Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
-                    azk = objAstron.SunRise(azj + 1.5);
+                    weekDay = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
+                    nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
-                    MonDeg = objAstron.CalcDegreePanchang(2, azj);
+                    MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
                     // Mansion index 0..26, with each mansion spanning 40/3 = 13.33 degrees.
                     // Example: 100 degrees * 3 / 40 = 7.5, which floors to 7.
                     intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
@@ -323,42 +323,42 @@ namespace DallaRa
                     // The match tests whether the mansion already running at sunrise pairs with
                     // the weekday. Several pairs appear more than once in the list, and the
                     // repeats do not change the result.
-                    if ((bap == 0 && (intNakshatra == 12 || intNakshatra == 18)) ||
-                        (bap == 1 && (intNakshatra == 21 || intNakshatra == 3 || intNakshatra == 4 || intNakshatra == 7 || intNakshatra == 16)) ||
-                        (bap == 2 && (intNakshatra == 0 || intNakshatra == 25 || intNakshatra == 2 || intNakshatra == 8)) ||
-                        (bap == 3 && (intNakshatra == 3 || intNakshatra == 16 || intNakshatra == 12 || intNakshatra == 2 || intNakshatra == 4)) ||
-                        (bap == 4 && (intNakshatra == 26 || intNakshatra == 16 || intNakshatra == 0 || intNakshatra == 6 || intNakshatra == 7)) || 
-                        (bap == 5 && (intNakshatra == 26 || intNakshatra == 16 || intNakshatra == 0 || intNakshatra == 6 || intNakshatra == 21)) || 
-                        (bap == 6 && (intNakshatra == 21 || intNakshatra == 3 || intNakshatra == 14)) || 
-                        (bap == 0 && (intNakshatra == 11 || intNakshatra == 20 || intNakshatra == 25 || intNakshatra == 7 || intNakshatra == 0)) || 
-                         (bap == 1 && (intNakshatra == 4 || intNakshatra == 7)) || 
-                         (bap == 2 && (intNakshatra == 2)) || 
-                         (bap == 4 && (intNakshatra == 7)) || 
-                         (bap == 5 && (intNakshatra == 21)))
+                    if ((weekDay == 0 && (intNakshatra == 12 || intNakshatra == 18)) ||
+                        (weekDay == 1 && (intNakshatra == 21 || intNakshatra == 3 || intNakshatra == 4 || intNakshatra == 7 || intNakshatra == 16)) ||
+                        (weekDay == 2 && (intNakshatra == 0 || intNakshatra == 25 || intNakshatra == 2 || intNakshatra == 8)) ||
+                        (weekDay == 3 && (intNakshatra == 3 || intNakshatra == 16 || intNakshatra == 12 || intNakshatra == 2 || intNakshatra == 4)) ||
+                        (weekDay == 4 && (intNakshatra == 26 || intNakshatra == 16 || intNakshatra == 0 || intNakshatra == 6 || intNakshatra == 7)) || 
+                        (weekDay == 5 && (intNakshatra == 26 || intNakshatra == 16 || intNakshatra == 0 || intNakshatra == 6 || intNakshatra == 21)) || 
+                        (weekDay == 6 && (intNakshatra == 21 || intNakshatra == 3 || intNakshatra == 14)) || 
+                        (weekDay == 0 && (intNakshatra == 11 || intNakshatra == 20 || intNakshatra == 25 || intNakshatra == 7 || intNakshatra == 0)) || 
+                         (weekDay == 1 && (intNakshatra == 4 || intNakshatra == 7)) || 
+                         (weekDay == 2 && (intNakshatra == 2)) || 
+                         (weekDay == 4 && (intNakshatra == 7)) || 
+                         (weekDay == 5 && (intNakshatra == 21)))
                     {
-                        d2 = azj;
+                        d2 = sunRiseTime;
                         // For these pairs the next mansion also qualifies, so the window runs to
                         // the end of the mansion after this one.
-                        twoNakshatras = (bap == 0 && intNakshatra == 11) ||
-                             (bap == 1 && intNakshatra == 3) ||
-                             (bap == 3 && (intNakshatra == 2 || intNakshatra == 3)) ||
-                             (bap == 4 && (intNakshatra == 6 || intNakshatra == 26)) ||
-                             (bap == 5 && intNakshatra == 26);
+                        twoNakshatras = (weekDay == 0 && intNakshatra == 11) ||
+                             (weekDay == 1 && intNakshatra == 3) ||
+                             (weekDay == 3 && (intNakshatra == 2 || intNakshatra == 3)) ||
+                             (weekDay == 4 && (intNakshatra == 6 || intNakshatra == 26)) ||
+                             (weekDay == 5 && intNakshatra == 26);
                         if (twoNakshatras)
                         {
                             // Mansion k ends at (k+1)*40/3 degrees. Skipping ahead two mansions
                             // takes the end of k+1.
-                            d3 = CalculateTransit(azj, (intNakshatra + 2) * 40.0f / 3, 2, 1);
+                            d3 = CalculateTransit(sunRiseTime, (intNakshatra + 2) * 40.0f / 3, 2, 1);
                         }
                         else
                         {
-                            d3 = CalculateTransit(azj, (intNakshatra + 1) * 40.0f / 3, 2, 1);
+                            d3 = CalculateTransit(sunRiseTime, (intNakshatra + 1) * 40.0f / 3, 2, 1);
                         }
                         // The end is clipped to the next sunrise, so the window never spills past
                         // the day.
-                        if (d3 > azk)
+                        if (d3 > nextSunRiseTime)
                         {
-                            d1 = azk;
+                            d1 = nextSunRiseTime;
                         }
                         else
                         {
@@ -369,38 +369,38 @@ namespace DallaRa
                         // mansion's entry up to the next sunrise.
                         if (!twoNakshatras)
                         {
-                            MonDeg = objAstron.CalcDegreePanchang(2, azk);
+                            MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
                             intNakshatra2 = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
-                            if ((bap == 0 && (intNakshatra2 == 12 || intNakshatra2 == 18 || intNakshatra2 == 11 || intNakshatra2 == 20 || intNakshatra2 == 25 || intNakshatra2 == 7 || intNakshatra2 == 0)) ||
-                                (bap == 1 && (intNakshatra2 == 21 || intNakshatra2 == 3 || intNakshatra2 == 4 || intNakshatra2 == 7 || intNakshatra2 == 16)) ||
-                                (bap == 2 && (intNakshatra2 == 0 || intNakshatra2 == 25 || intNakshatra2 == 2 || intNakshatra2 == 8)) ||
-                                (bap == 3 && (intNakshatra2 == 3 || intNakshatra2 == 16 || intNakshatra2 == 12 || intNakshatra2 == 2 || intNakshatra2 == 4)) ||
-                                (bap == 4 && (intNakshatra2 == 26 || intNakshatra2 == 16 || intNakshatra2 == 0 || intNakshatra2 == 6 || intNakshatra2 == 7)) ||
-                                (bap == 5 && (intNakshatra2 == 26 || intNakshatra2 == 16 || intNakshatra2 == 0 || intNakshatra2 == 6 || intNakshatra2 == 21)) ||
-                                (bap == 6 && (intNakshatra2 == 21 || intNakshatra2 == 3 || intNakshatra2 == 14)))
+                            if ((weekDay == 0 && (intNakshatra2 == 12 || intNakshatra2 == 18 || intNakshatra2 == 11 || intNakshatra2 == 20 || intNakshatra2 == 25 || intNakshatra2 == 7 || intNakshatra2 == 0)) ||
+                                (weekDay == 1 && (intNakshatra2 == 21 || intNakshatra2 == 3 || intNakshatra2 == 4 || intNakshatra2 == 7 || intNakshatra2 == 16)) ||
+                                (weekDay == 2 && (intNakshatra2 == 0 || intNakshatra2 == 25 || intNakshatra2 == 2 || intNakshatra2 == 8)) ||
+                                (weekDay == 3 && (intNakshatra2 == 3 || intNakshatra2 == 16 || intNakshatra2 == 12 || intNakshatra2 == 2 || intNakshatra2 == 4)) ||
+                                (weekDay == 4 && (intNakshatra2 == 26 || intNakshatra2 == 16 || intNakshatra2 == 0 || intNakshatra2 == 6 || intNakshatra2 == 7)) ||
+                                (weekDay == 5 && (intNakshatra2 == 26 || intNakshatra2 == 16 || intNakshatra2 == 0 || intNakshatra2 == 6 || intNakshatra2 == 21)) ||
+                                (weekDay == 6 && (intNakshatra2 == 21 || intNakshatra2 == 3 || intNakshatra2 == 14)))
                             {
-                                JulianDT2 = ccd(ref azj);
+                                JulianDT2 = ccd(ref sunRiseTime);
                                 if (d2 > 0)
                                 {
                                     pDayArr.Add(cntDays, piday);
                                     // Converts the Julian-day offset from sunrise into hours and
                                     // adds it to the sunrise value returned by ccd. Example: 0.25
                                     // days after sunrise gives 6 hours plus the converted sunrise.
-                                    d2 = (d2 - azj) *24+ JulianDT2;
+                                    d2 = (d2 - sunRiseTime) *24+ JulianDT2;
                                     pYStart.Add(cntDays, d2);
-                                    pYStartDay.Add(cntDays, bap);
+                                    pYStartDay.Add(cntDays, weekDay);
                                     cntDays++;
                                 }
                                 if (d1 > 0)
                                 {
                                     pDayArr.Add(cntDays, piday);
-                                    d1 = (d1 - azj) *24 + JulianDT2;
+                                    d1 = (d1 - sunRiseTime) *24 + JulianDT2;
                                     pYEnding.Add(cntDays, d1);
-                                    pYEndingDay.Add(cntDays, bap);
+                                    pYEndingDay.Add(cntDays, weekDay);
                                     cntDays++;
                                 }
-                                d1 = azk;
-                                d3 = CalculateTransit(azj, intNakshatra2 * 40.0f / 3, 2, 1);
+                                d1 = nextSunRiseTime;
+                                d3 = CalculateTransit(sunRiseTime, intNakshatra2 * 40.0f / 3, 2, 1);
                                 d2 = d3;
                             }
                         }
@@ -410,25 +410,25 @@ namespace DallaRa
                         // No match at sunrise, so the mansion at the next sunrise is checked
                         // instead. A match means the window runs from that mansion's entry until
                         // the next sunrise.
-                        MonDeg = objAstron.CalcDegreePanchang(2, azk);
+                        MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
                         short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
-                        if ((bap == 0 && intNakshatra1 == 12) ||
-                            (bap == 1 && intNakshatra1 == 4) ||
-                            (bap == 2 && intNakshatra1 == 0) ||
-                            (bap == 3 && intNakshatra1 == 16) ||
-                            (bap == 4 && intNakshatra1 == 7) ||
-                            (bap == 5 && intNakshatra1 == 26) ||
-                            (bap == 6 && intNakshatra1 == 3) || 
-                             (bap == 0 && (intNakshatra1 == 12 || intNakshatra1 == 18 || intNakshatra1 == 11 || intNakshatra1 == 20 || intNakshatra1 == 25 || intNakshatra1 == 7 || intNakshatra1 == 0)) || 
-                            (bap == 1 && (intNakshatra1 == 21 || intNakshatra1 == 3 || intNakshatra1 == 4 || intNakshatra1 == 7 || intNakshatra1 == 16)) || 
-                            (bap == 2 && (intNakshatra1 == 0 || intNakshatra1 == 25 || intNakshatra1 == 2 || intNakshatra1 == 8)) || 
-                            (bap == 3 && (intNakshatra1 == 3 || intNakshatra1 == 16 || intNakshatra1 == 12 || intNakshatra1 == 2 || intNakshatra1 == 4)) || 
-                            (bap == 4 && (intNakshatra1 == 26 || intNakshatra1 == 16 || intNakshatra1 == 0 || intNakshatra1 == 6 || intNakshatra1 == 7)) || 
-                            (bap == 5 && (intNakshatra1 == 26 || intNakshatra1 == 16 || intNakshatra1 == 0 || intNakshatra1 == 6 || intNakshatra1 == 21)) || 
-                            (bap == 6 && (intNakshatra1 == 21 || intNakshatra1 == 3 || intNakshatra1 == 14)) )
+                        if ((weekDay == 0 && intNakshatra1 == 12) ||
+                            (weekDay == 1 && intNakshatra1 == 4) ||
+                            (weekDay == 2 && intNakshatra1 == 0) ||
+                            (weekDay == 3 && intNakshatra1 == 16) ||
+                            (weekDay == 4 && intNakshatra1 == 7) ||
+                            (weekDay == 5 && intNakshatra1 == 26) ||
+                            (weekDay == 6 && intNakshatra1 == 3) || 
+                             (weekDay == 0 && (intNakshatra1 == 12 || intNakshatra1 == 18 || intNakshatra1 == 11 || intNakshatra1 == 20 || intNakshatra1 == 25 || intNakshatra1 == 7 || intNakshatra1 == 0)) || 
+                            (weekDay == 1 && (intNakshatra1 == 21 || intNakshatra1 == 3 || intNakshatra1 == 4 || intNakshatra1 == 7 || intNakshatra1 == 16)) || 
+                            (weekDay == 2 && (intNakshatra1 == 0 || intNakshatra1 == 25 || intNakshatra1 == 2 || intNakshatra1 == 8)) || 
+                            (weekDay == 3 && (intNakshatra1 == 3 || intNakshatra1 == 16 || intNakshatra1 == 12 || intNakshatra1 == 2 || intNakshatra1 == 4)) || 
+                            (weekDay == 4 && (intNakshatra1 == 26 || intNakshatra1 == 16 || intNakshatra1 == 0 || intNakshatra1 == 6 || intNakshatra1 == 7)) || 
+                            (weekDay == 5 && (intNakshatra1 == 26 || intNakshatra1 == 16 || intNakshatra1 == 0 || intNakshatra1 == 6 || intNakshatra1 == 21)) || 
+                            (weekDay == 6 && (intNakshatra1 == 21 || intNakshatra1 == 3 || intNakshatra1 == 14)) )
                         {
-                            d1 = azk;
-                            d2 = CalculateTransit(azj, intNakshatra1 * 40.0f / 3, 2, 1);
+                            d1 = nextSunRiseTime;
+                            d2 = CalculateTransit(sunRiseTime, intNakshatra1 * 40.0f / 3, 2, 1);
                         }
                         else
                         {
@@ -437,23 +437,23 @@ namespace DallaRa
                             // example from 26 to 1.
                             if ((intNakshatra1-intNakshatra+27)%27 == 2)
                             {
-                                if ((bap == 0 && (intNakshatra1 == 13 || intNakshatra1 == 19)) ||
-                                    (bap == 1 && (intNakshatra1 == 5 || intNakshatra1 == 4 || intNakshatra1 == 22 || intNakshatra1 == 8 || intNakshatra1 == 17)) ||
-                                    (bap == 2 && (intNakshatra1 == 1 || intNakshatra1 == 26 || intNakshatra1 == 9 || intNakshatra1 == 3)) ||
-                                    (bap == 3 && (intNakshatra1 == 3 || intNakshatra1 == 4 || intNakshatra1 == 17 || intNakshatra1 == 5 || intNakshatra1 == 13)) ||
-                                    (bap == 4 && (intNakshatra1 == 8 || intNakshatra1 == 17 || intNakshatra1 == 7 || intNakshatra1 == 0 || intNakshatra1 == 1)) ||
-                                    (bap == 5 && (intNakshatra1 == 0 || intNakshatra1 == 17 || intNakshatra1 == 7 || intNakshatra1 == 1 || intNakshatra1 == 22)) ||
-                                    (bap == 6 && (intNakshatra1 == 15 || intNakshatra1 == 22 || intNakshatra1 == 4)) ||
-                                     (bap == 0 && (intNakshatra1 == 12 || intNakshatra1 == 21 || intNakshatra1 == 26 || intNakshatra1 == 8 || intNakshatra1 == 1)) ||
-                                    (bap == 4 && (intNakshatra1 == 0 || intNakshatra1 == 17 || intNakshatra1 == 1 || intNakshatra1 == 7 || intNakshatra1 == 8))
+                                if ((weekDay == 0 && (intNakshatra1 == 13 || intNakshatra1 == 19)) ||
+                                    (weekDay == 1 && (intNakshatra1 == 5 || intNakshatra1 == 4 || intNakshatra1 == 22 || intNakshatra1 == 8 || intNakshatra1 == 17)) ||
+                                    (weekDay == 2 && (intNakshatra1 == 1 || intNakshatra1 == 26 || intNakshatra1 == 9 || intNakshatra1 == 3)) ||
+                                    (weekDay == 3 && (intNakshatra1 == 3 || intNakshatra1 == 4 || intNakshatra1 == 17 || intNakshatra1 == 5 || intNakshatra1 == 13)) ||
+                                    (weekDay == 4 && (intNakshatra1 == 8 || intNakshatra1 == 17 || intNakshatra1 == 7 || intNakshatra1 == 0 || intNakshatra1 == 1)) ||
+                                    (weekDay == 5 && (intNakshatra1 == 0 || intNakshatra1 == 17 || intNakshatra1 == 7 || intNakshatra1 == 1 || intNakshatra1 == 22)) ||
+                                    (weekDay == 6 && (intNakshatra1 == 15 || intNakshatra1 == 22 || intNakshatra1 == 4)) ||
+                                     (weekDay == 0 && (intNakshatra1 == 12 || intNakshatra1 == 21 || intNakshatra1 == 26 || intNakshatra1 == 8 || intNakshatra1 == 1)) ||
+                                    (weekDay == 4 && (intNakshatra1 == 0 || intNakshatra1 == 17 || intNakshatra1 == 1 || intNakshatra1 == 7 || intNakshatra1 == 8))
                                     )
                                 {
                                     // The window runs from the end of the sunrise mansion to the
                                     // start of the mansion at the next sunrise, which is the span
                                     // of the mansion in between.
-                                    d1 = CalculateTransit(azj, ((intNakshatra + 1) * 40.0f / 3), 2, 1);
+                                    d1 = CalculateTransit(sunRiseTime, ((intNakshatra + 1) * 40.0f / 3), 2, 1);
                                     d2 = d1;
-                                    d1 = CalculateTransit(azj, (intNakshatra1 % 27) * 40.0f / 3, 2, 1);
+                                    d1 = CalculateTransit(sunRiseTime, (intNakshatra1 % 27) * 40.0f / 3, 2, 1);
                                 }
                                 else
                                 {
@@ -474,29 +474,29 @@ namespace DallaRa
                         d2 = 0;
                         d1 = 0;
                     }
-                    JulianDT2 = ccd(ref azj);
+                    JulianDT2 = ccd(ref sunRiseTime);
                     if (d2 > 0)
                     {
                         pDayArr.Add(cntDays, piday);
-                        d2 = (d2 - azj) *24+ JulianDT2;
+                        d2 = (d2 - sunRiseTime) *24+ JulianDT2;
                         pYStart.Add(cntDays, d2);
-                        pYStartDay.Add(cntDays, bap);
+                        pYStartDay.Add(cntDays, weekDay);
                         cntDays++;
                     }
                     if (d1 > 0)
                     {
                         pDayArr.Add(cntDays, piday);
-                        d1 = (d1 - azj) *24 + JulianDT2;
+                        d1 = (d1 - sunRiseTime) *24 + JulianDT2;
                         pYEnding.Add(cntDays, d1);
-                        pYEndingDay.Add(cntDays, bap);
+                        pYEndingDay.Add(cntDays, weekDay);
                         cntDays++;
                     }
 
-                    // azj is handed on as the next day's start, but it is recomputed from piday at
+                    // sunRiseTime is handed on as the next day's start, but it is recomputed from piday at
                     // the top of the loop.
                     piday = objAstron.akx(piday, 1);
-                    azj = azk;
-                    bap = System.Convert.ToInt16((bap + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
+                    weekDay = System.Convert.ToInt16((weekDay + 1) % 7);
 
 				}
 			}
@@ -551,29 +551,29 @@ namespace DallaRa
                         // sunrise, it is running at the next sunrise, or it starts and ends
                         // entirely within the day.
                         jday = objAstron.Days(piday, oTime);
-                        azj = objAstron.SunRise(jday);	// Calculating Sunrise
-                        bap = (short)(Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
-                        azk = objAstron.SunRise(azj + 1.5);
+                        sunRiseTime = objAstron.SunRise(jday);	// Calculating Sunrise
+                        weekDay = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
+                        nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
-                        MonDeg = objAstron.CalcDegreePanchang(2, azj);
+                        MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
                         intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
 
                         d1 = 0;
                         d2 = 0;
-                        if ((bap == 0 && intNakshatra == 12)
-                            || (bap == 1 && intNakshatra == 4)
-                            || (bap == 2 && intNakshatra == 0)
-                            || (bap == 3 && intNakshatra == 16)
-                            || (bap == 4 && intNakshatra == 7)
-                            || (bap == 5 && intNakshatra == 26)
-                            || (bap == 6 && intNakshatra == 3)
+                        if ((weekDay == 0 && intNakshatra == 12)
+                            || (weekDay == 1 && intNakshatra == 4)
+                            || (weekDay == 2 && intNakshatra == 0)
+                            || (weekDay == 3 && intNakshatra == 16)
+                            || (weekDay == 4 && intNakshatra == 7)
+                            || (weekDay == 5 && intNakshatra == 26)
+                            || (weekDay == 6 && intNakshatra == 3)
                             )
                         {
-                            d2 = azj;
-                            d3 = CalculateTransit(azj, (intNakshatra + 1) * 40.0f / 3, 2, 1);
-                            if (d3 > azk)
+                            d2 = sunRiseTime;
+                            d3 = CalculateTransit(sunRiseTime, (intNakshatra + 1) * 40.0f / 3, 2, 1);
+                            if (d3 > nextSunRiseTime)
                             {
-                                d1 = azk;
+                                d1 = nextSunRiseTime;
                             }
                             else
                             {
@@ -582,19 +582,19 @@ namespace DallaRa
                         }
                         else
                         {
-                            MonDeg = objAstron.CalcDegreePanchang(2, azk);
+                            MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
                             short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
-                            if ((bap == 0 && intNakshatra1 == 12)
-                                || (bap == 1 && intNakshatra1 == 4)
-                                || (bap == 2 && intNakshatra1 == 0)
-                                || (bap == 3 && intNakshatra1 == 16)
-                                || (bap == 4 && intNakshatra1 == 7)
-                                || (bap == 5 && intNakshatra1 == 26)
-                                || (bap == 6 && intNakshatra1 == 3)
+                            if ((weekDay == 0 && intNakshatra1 == 12)
+                                || (weekDay == 1 && intNakshatra1 == 4)
+                                || (weekDay == 2 && intNakshatra1 == 0)
+                                || (weekDay == 3 && intNakshatra1 == 16)
+                                || (weekDay == 4 && intNakshatra1 == 7)
+                                || (weekDay == 5 && intNakshatra1 == 26)
+                                || (weekDay == 6 && intNakshatra1 == 3)
                                 )
                             {
-                                d1 = azk;
-                                d2 = CalculateTransit(azj, (intNakshatra1) * 40.0f / 3, 2, 1);
+                                d1 = nextSunRiseTime;
+                                d2 = CalculateTransit(sunRiseTime, (intNakshatra1) * 40.0f / 3, 2, 1);
                             }
                             else
                             {
@@ -603,18 +603,18 @@ namespace DallaRa
                                 // weekday 0 with mansion 12 qualifying becomes 13.
                                 if ((intNakshatra1 - intNakshatra + 27) % 27 == 2)
                                 {
-                                    if ((bap == 0 && intNakshatra1 == 13)
-                                        || (bap == 1 && intNakshatra1 == 5)
-                                        || (bap == 2 && intNakshatra1 == 1)
-                                        || (bap == 3 && intNakshatra1 == 17)
-                                        || (bap == 4 && intNakshatra1 == 8)
-                                        || (bap == 5 && intNakshatra1 == 0)
-                                        || (bap == 6 && intNakshatra1 == 4)
+                                    if ((weekDay == 0 && intNakshatra1 == 13)
+                                        || (weekDay == 1 && intNakshatra1 == 5)
+                                        || (weekDay == 2 && intNakshatra1 == 1)
+                                        || (weekDay == 3 && intNakshatra1 == 17)
+                                        || (weekDay == 4 && intNakshatra1 == 8)
+                                        || (weekDay == 5 && intNakshatra1 == 0)
+                                        || (weekDay == 6 && intNakshatra1 == 4)
                                         )
                                     {
-                                        d1 = CalculateTransit(azj,  (intNakshatra + 1) * 40.0f / 3, 2, 1);
+                                        d1 = CalculateTransit(sunRiseTime,  (intNakshatra + 1) * 40.0f / 3, 2, 1);
                                         d2 = d1;
-                                        d1 = CalculateTransit(azj, (intNakshatra1 % 27) * 40.0f / 3, 2, 1);
+                                        d1 = CalculateTransit(sunRiseTime, (intNakshatra1 % 27) * 40.0f / 3, 2, 1);
                                     }
                                     else
                                     {
@@ -630,29 +630,29 @@ namespace DallaRa
                             }
                         }
 
-                        JulianDT2 = ccd(ref azj);
+                        JulianDT2 = ccd(ref sunRiseTime);
 
 
                         if (d2 > 0)
                         {
                             pDayArr.Add(cntDays, piday);
-                            d2 = (d2 - azj) *24+ JulianDT2;
+                            d2 = (d2 - sunRiseTime) *24+ JulianDT2;
                             pYStart.Add(cntDays, d2);
-                            pYStartDay.Add(cntDays, bap);
+                            pYStartDay.Add(cntDays, weekDay);
                             cntDays++;
                         }
                         if (d1 > 0)
                         {
                             pDayArr.Add(cntDays, piday);
-                            d1 = (d1 - azj) *24+ JulianDT2;
+                            d1 = (d1 - sunRiseTime) *24+ JulianDT2;
                             pYEnding.Add(cntDays, d1);
-                            pYEndingDay.Add(cntDays, bap);
+                            pYEndingDay.Add(cntDays, weekDay);
                             cntDays++;
                         }
 
                         piday = objAstron.akx(piday, 1);
-                        azj = azk;
-                        bap = System.Convert.ToInt16((bap + 1) % 7);
+                        sunRiseTime = nextSunRiseTime;
+                        weekDay = System.Convert.ToInt16((weekDay + 1) % 7);
 
 				}
 			}
@@ -700,29 +700,29 @@ namespace DallaRa
                 for (i = 0; i < gCnt; i++)
                 {
                         jday = objAstron.Days(piday, oTime);
-                        azj = objAstron.SunRise(jday);	// Calculating Sunrise
-                        bap = (short)(Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
-                        azk = objAstron.SunRise(azj + 1.5);
+                        sunRiseTime = objAstron.SunRise(jday);	// Calculating Sunrise
+                        weekDay = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
+                        nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
-                        MonDeg = objAstron.CalcDegreePanchang(2, azj);
+                        MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
                         intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
 
                         d1 = 0;
                         d2 = 0;
-                        if ((bap == 0 && intNakshatra == 18)
-                            || (bap == 1 && intNakshatra == 21)
-                            || (bap == 2 && intNakshatra == 25)
-                            || (bap == 3 && intNakshatra == 2)
-                            || (bap == 4 && intNakshatra == 6)
-                            || (bap == 5 && intNakshatra == 10)
-                            || (bap == 6 && intNakshatra == 14)
+                        if ((weekDay == 0 && intNakshatra == 18)
+                            || (weekDay == 1 && intNakshatra == 21)
+                            || (weekDay == 2 && intNakshatra == 25)
+                            || (weekDay == 3 && intNakshatra == 2)
+                            || (weekDay == 4 && intNakshatra == 6)
+                            || (weekDay == 5 && intNakshatra == 10)
+                            || (weekDay == 6 && intNakshatra == 14)
                             )
                         {
-                            d2 = azj;
-                            d3 = CalculateTransit(azj, (intNakshatra + 1) * 40.0f / 3, 2, 1);
-                            if (d3 > azk)
+                            d2 = sunRiseTime;
+                            d3 = CalculateTransit(sunRiseTime, (intNakshatra + 1) * 40.0f / 3, 2, 1);
+                            if (d3 > nextSunRiseTime)
                             {
-                                d1 = azk;
+                                d1 = nextSunRiseTime;
                             }
                             else
                             {
@@ -731,19 +731,19 @@ namespace DallaRa
                         }
                         else
                         {
-                            MonDeg = objAstron.CalcDegreePanchang(2, azk);
+                            MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
                             short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
-                            if ((bap == 0 && intNakshatra1 == 18)
-                                || (bap == 1 && intNakshatra1 == 21)
-                                || (bap == 2 && intNakshatra1 == 25)
-                                || (bap == 3 && intNakshatra1 == 2)
-                                || (bap == 4 && intNakshatra1 == 6)
-                                || (bap == 5 && intNakshatra1 == 10)
-                                || (bap == 6 && intNakshatra1 == 14)
+                            if ((weekDay == 0 && intNakshatra1 == 18)
+                                || (weekDay == 1 && intNakshatra1 == 21)
+                                || (weekDay == 2 && intNakshatra1 == 25)
+                                || (weekDay == 3 && intNakshatra1 == 2)
+                                || (weekDay == 4 && intNakshatra1 == 6)
+                                || (weekDay == 5 && intNakshatra1 == 10)
+                                || (weekDay == 6 && intNakshatra1 == 14)
                                 )
                             {
-                                d1 = azk;
-                                d2 = CalculateTransit(azj, (intNakshatra1) * 40.0f / 3, 2, 1);
+                                d1 = nextSunRiseTime;
+                                d2 = CalculateTransit(sunRiseTime, (intNakshatra1) * 40.0f / 3, 2, 1);
                             }
                             else
                             {
@@ -752,18 +752,18 @@ namespace DallaRa
                                     // Each value in this list is the qualifying mansion for that
                                     // weekday plus one. That identifies the mansion skipped over
                                     // within the day.
-                                    if ((bap == 0 && intNakshatra1 == 19)
-                                        || (bap == 1 && intNakshatra1 == 22)
-                                        || (bap == 2 && intNakshatra1 == 26)
-                                        || (bap == 3 && intNakshatra1 == 3)
-                                        || (bap == 4 && intNakshatra1 == 7)
-                                        || (bap == 5 && intNakshatra1 == 11)
-                                        || (bap == 6 && intNakshatra1 == 15)
+                                    if ((weekDay == 0 && intNakshatra1 == 19)
+                                        || (weekDay == 1 && intNakshatra1 == 22)
+                                        || (weekDay == 2 && intNakshatra1 == 26)
+                                        || (weekDay == 3 && intNakshatra1 == 3)
+                                        || (weekDay == 4 && intNakshatra1 == 7)
+                                        || (weekDay == 5 && intNakshatra1 == 11)
+                                        || (weekDay == 6 && intNakshatra1 == 15)
                                         )
                                     {
-                                        d1 = CalculateTransit(azj,  (intNakshatra + 1) * 40.0f / 3, 2, 1);
+                                        d1 = CalculateTransit(sunRiseTime,  (intNakshatra + 1) * 40.0f / 3, 2, 1);
                                         d2 = d1;
-                                        d1 = CalculateTransit(azj, (intNakshatra1 % 27) * 40.0f / 3, 2, 1);
+                                        d1 = CalculateTransit(sunRiseTime, (intNakshatra1 % 27) * 40.0f / 3, 2, 1);
                                     }
                                     else
                                     {
@@ -779,29 +779,29 @@ namespace DallaRa
                             }
                         }
 
-                        JulianDT2 = ccd(ref azj);
+                        JulianDT2 = ccd(ref sunRiseTime);
 
 
                         if (d2 > 0)
                         {
                             pDayArr.Add(cntDays, piday);
-                            d2 = (d2 - azj)*24 + JulianDT2;
+                            d2 = (d2 - sunRiseTime)*24 + JulianDT2;
                             pYStart.Add(cntDays, d2);
-                            pYStartDay.Add(cntDays, bap);
+                            pYStartDay.Add(cntDays, weekDay);
                             cntDays++;
                         }
                         if (d1 > 0)
                         {
                             pDayArr.Add(cntDays, piday);
-                            d1 = (d1 - azj)*24 + JulianDT2;
+                            d1 = (d1 - sunRiseTime)*24 + JulianDT2;
                             pYEnding.Add(cntDays, d1);
-                            pYEndingDay.Add(cntDays, bap);
+                            pYEndingDay.Add(cntDays, weekDay);
                             cntDays++;
                         }
 
                         piday = objAstron.akx(piday, 1);
-                        azj = azk;
-                        bap = System.Convert.ToInt16((bap + 1) % 7);
+                        sunRiseTime = nextSunRiseTime;
+                        weekDay = System.Convert.ToInt16((weekDay + 1) % 7);
 
 				}
 			}
@@ -848,30 +848,30 @@ namespace DallaRa
                 for (i = 0; i < gCnt; i++)
                 {
                         jday = objAstron.Days(piday, oTime);
-                        azj = objAstron.SunRise(jday);	// Calculating Sunrise
-                        bap = (short)(Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
-                        azk = objAstron.SunRise(azj + 1.5);
+                        sunRiseTime = objAstron.SunRise(jday);	// Calculating Sunrise
+                        weekDay = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
+                        nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
-                        MonDeg = objAstron.CalcDegreePanchang(2, azj);
+                        MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
                         intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
 
                         d1 = 0;
                         d2 = 0;
-                        if ((bap == 0 && intNakshatra == 26)
-                            || (bap == 1 && intNakshatra == 12)
-                            || (bap == 2 && intNakshatra == 7)
-                            || (bap == 3 && intNakshatra == 3)
-                            || (bap == 4 && intNakshatra == 14)
-                            || (bap == 5 && intNakshatra == 11)
-                            || (bap == 6 && intNakshatra == 18)
+                        if ((weekDay == 0 && intNakshatra == 26)
+                            || (weekDay == 1 && intNakshatra == 12)
+                            || (weekDay == 2 && intNakshatra == 7)
+                            || (weekDay == 3 && intNakshatra == 3)
+                            || (weekDay == 4 && intNakshatra == 14)
+                            || (weekDay == 5 && intNakshatra == 11)
+                            || (weekDay == 6 && intNakshatra == 18)
                             )
                         {
-                            d2 = azj;
+                            d2 = sunRiseTime;
 
-                            d3 = CalculateTransit(azj, (intNakshatra + 1) * 40.0f / 3, 2, 1);
-                            if (d3 > azk)
+                            d3 = CalculateTransit(sunRiseTime, (intNakshatra + 1) * 40.0f / 3, 2, 1);
+                            if (d3 > nextSunRiseTime)
                             {
-                                d1 = azk;
+                                d1 = nextSunRiseTime;
                             }
                             else
                             {
@@ -880,19 +880,19 @@ namespace DallaRa
                         }
                         else
                         {
-                            MonDeg = objAstron.CalcDegreePanchang(2, azk);
+                            MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
                             short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
-                            if ((bap == 0 && intNakshatra1 == 26)
-                                || (bap == 1 && intNakshatra1 == 12)
-                                || (bap == 2 && intNakshatra1 == 7)
-                                || (bap == 3 && intNakshatra1 == 3)
-                                || (bap == 4 && intNakshatra1 == 14)
-                                || (bap == 5 && intNakshatra1 == 11)
-                                || (bap == 6 && intNakshatra1 == 18)
+                            if ((weekDay == 0 && intNakshatra1 == 26)
+                                || (weekDay == 1 && intNakshatra1 == 12)
+                                || (weekDay == 2 && intNakshatra1 == 7)
+                                || (weekDay == 3 && intNakshatra1 == 3)
+                                || (weekDay == 4 && intNakshatra1 == 14)
+                                || (weekDay == 5 && intNakshatra1 == 11)
+                                || (weekDay == 6 && intNakshatra1 == 18)
                                 )
                             {
-                                d1 = azk;
-                                d2 = CalculateTransit(azj, (intNakshatra1) * 40.0f / 3, 2, 1);
+                                d1 = nextSunRiseTime;
+                                d2 = CalculateTransit(sunRiseTime, (intNakshatra1) * 40.0f / 3, 2, 1);
                             }
                             else
                             {
@@ -900,18 +900,18 @@ namespace DallaRa
                                 {
                                     // Each value here is the qualifying mansion plus one, wrapping
                                     // 26 to 0 for weekday 0.
-                                    if ((bap == 0 && intNakshatra1 == 0)
-                                        || (bap == 1 && intNakshatra1 == 13)
-                                        || (bap == 2 && intNakshatra1 == 8)
-                                        || (bap == 3 && intNakshatra1 == 4)
-                                        || (bap == 4 && intNakshatra1 == 15)
-                                        || (bap == 5 && intNakshatra1 == 12)
-                                        || (bap == 6 && intNakshatra1 == 19)
+                                    if ((weekDay == 0 && intNakshatra1 == 0)
+                                        || (weekDay == 1 && intNakshatra1 == 13)
+                                        || (weekDay == 2 && intNakshatra1 == 8)
+                                        || (weekDay == 3 && intNakshatra1 == 4)
+                                        || (weekDay == 4 && intNakshatra1 == 15)
+                                        || (weekDay == 5 && intNakshatra1 == 12)
+                                        || (weekDay == 6 && intNakshatra1 == 19)
                                         )
                                     {
-                                        d1 = CalculateTransit(azj, (intNakshatra + 1) * 40.0f / 3, 2, 1);
+                                        d1 = CalculateTransit(sunRiseTime, (intNakshatra + 1) * 40.0f / 3, 2, 1);
                                         d2 = d1;
-                                        d1 = CalculateTransit(azj, (intNakshatra1 % 27) * 40.0f / 3, 2, 1);
+                                        d1 = CalculateTransit(sunRiseTime, (intNakshatra1 % 27) * 40.0f / 3, 2, 1);
                                     }
                                     else
                                     {
@@ -926,27 +926,27 @@ namespace DallaRa
                                 }
                             }
                         }
-                        JulianDT2 = ccd(ref azj);
+                        JulianDT2 = ccd(ref sunRiseTime);
                         if (d2 > 0)
                         {
                             pDayArr.Add(cntDays, piday);
-                            d2 = (d2 - azj)*24+ JulianDT2;
+                            d2 = (d2 - sunRiseTime)*24+ JulianDT2;
                             pYStart.Add(cntDays, d2);
-                            pYStartDay.Add(cntDays, bap);
+                            pYStartDay.Add(cntDays, weekDay);
                             cntDays++;
                         }
                         if (d1 > 0)
                         {
                             pDayArr.Add(cntDays, piday);
-                            d1 = (d1 - azj)*24+ JulianDT2;
+                            d1 = (d1 - sunRiseTime)*24+ JulianDT2;
                             pYEnding.Add(cntDays, d1);
-                            pYEndingDay.Add(cntDays, bap);
+                            pYEndingDay.Add(cntDays, weekDay);
                             cntDays++;
                         }
 
                         piday = objAstron.akx(piday, 1);
-                        azj = azk;
-                        bap = System.Convert.ToInt16((bap + 1) % 7);
+                        sunRiseTime = nextSunRiseTime;
+                        weekDay = System.Convert.ToInt16((weekDay + 1) % 7);
 
 
 

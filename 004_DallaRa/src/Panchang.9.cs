@@ -60,19 +60,19 @@ namespace DallaRa
                 for (j = 0; j < diffDays; j++)
                 {
                     day = objAstronomy.Days(piday, piTime);
-                    azj = objAstronomy.SunRise(day);
-                    sunRise = azj;
-                    // Weekday index 0..6 taken from the sunrise moment shifted by the zone; bap
+                    sunRiseTime = objAstronomy.SunRise(day);
+                    sunRise = sunRiseTime;
+                    // Weekday index 0..6 taken from the sunrise moment shifted by the zone; weekDay
                     // keeps the same value and is stored with each entry.
-                    result = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
-                    bap = (short)result;
+                    result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                    weekDay = (short)result;
                     if (result == 0)
                     {
                         // Sunrise of the following day, found by searching from a day and a half
                         // after today's sunrise; it caps any period that runs past the end of the
                         // day.
-                        azk = objAstronomy.SunRise(azj + 1.5);
-                        this.MonDeg = objAstronomy.CalcDegreePanchang(2, azj);
+                        nextSunRiseTime = objAstronomy.SunRise(sunRiseTime + 1.5);
+                        this.MonDeg = objAstronomy.CalcDegreePanchang(2, sunRiseTime);
                         // Nakshatra index 0..26 from the Moon's longitude: each nakshatra spans
                         // 40/3 = 13.333 degrees, so 100 degrees gives floor(7.5) = 7.
                         x = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360.0) * 3.0 / 40.0);
@@ -87,21 +87,21 @@ namespace DallaRa
                             yline2En = CalculateTransit(sunRise, (x + 1) * 40.0f / 3.0f, 2, 1);
                             // An exit after the next sunrise belongs to the next day, so the end
                             // is clamped to that sunrise.
-                            if (yline2En > azk)
+                            if (yline2En > nextSunRiseTime)
                             {
-                                yline2En = azk;
+                                yline2En = nextSunRiseTime;
                             }
                         }
                         else
                         {
-                            this.MonDeg = objAstronomy.CalcDegreePanchang(2, azk);
+                            this.MonDeg = objAstronomy.CalcDegreePanchang(2, nextSunRiseTime);
                             y = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360.0) * 3.0 / 40.0);
                             // The Moon enters nakshatra 7 during the day and is still in it at the
                             // next sunrise, so the period runs from the entry at 7 * 40/3 = 93.33
                             // degrees to the next sunrise.
                             if (y == 7)
                             {
-                                yline2En = azk;
+                                yline2En = nextSunRiseTime;
                                 yline1St = CalculateTransit(sunRise, y * 40.0f / 3.0f, 2, 1);
                             }
                             else if ((y - x + 27) % 27 == 2 && y == 8)
@@ -127,7 +127,7 @@ namespace DallaRa
                             // after sunrise becomes 6 hours + SetTime.
                             yline1St = (yline1St - sunRise) * 24.0 + SetTime;
                             pYStart.Add(yline1Jj, yline1St);
-                            pYStartDay.Add(yline1Jj, bap);
+                            pYStartDay.Add(yline1Jj, weekDay);
                             yline1Jj++;
                         }
                         if (yline2En > 0.0)
@@ -135,7 +135,7 @@ namespace DallaRa
                             pDayArr.Add(yline1Jj, piday);
                             yline2En = (yline2En - sunRise) * 24.0 + SetTime;
                             pYEnding.Add(yline1Jj, yline2En);
-                            pYEndingDay.Add(yline1Jj, bap);
+                            pYEndingDay.Add(yline1Jj, weekDay);
                             yline1Jj++;
                         }
                     }
@@ -143,8 +143,8 @@ namespace DallaRa
                     // Moves on to the next date and advances the weekday index modulo 7 in step
                     // with it.
                     piday = objAstronomy.akx(piday, 1);
-                    azj = azk;
-                    bap = (short)((bap + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
+                    weekDay = (short)((weekDay + 1) % 7);
 
                 }
             }
@@ -196,16 +196,16 @@ namespace DallaRa
                 for (j = 0; j < diffDays; j++)
                 {
                     day = objAstronomy.Days(piday, piTime);
-                    azj = objAstronomy.SunRise(day);
-                    sunRise = azj;
-                    result = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
-                    bap = (short)result;
+                    sunRiseTime = objAstronomy.SunRise(day);
+                    sunRise = sunRiseTime;
+                    result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                    weekDay = (short)result;
                     // Only days with weekday index 4 are examined. On other days only the date and
                     // weekday are advanced.
                     if (result == 4)
                 {
-                  azk = objAstronomy.SunRise (azj+1.5);
-                  MonDeg= objAstronomy.CalcDegreePanchang(2, azj);
+                  nextSunRiseTime = objAstronomy.SunRise (sunRiseTime+1.5);
+                  MonDeg= objAstronomy.CalcDegreePanchang(2, sunRiseTime);
                   x = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
                   yline1St = 0;
                   yline2En = 0;
@@ -213,18 +213,18 @@ namespace DallaRa
                   {
                     yline1St = sunRise;
                     yline2En = CalculateTransit(sunRise, (x + 1) * 40.0f / 3.0f, 2, 1);
-                    if (yline2En > azk)
+                    if (yline2En > nextSunRiseTime)
                     {
-                      yline2En = azk;
+                      yline2En = nextSunRiseTime;
                     }
                   }
                   else
                   {
-                    MonDeg = objAstronomy.CalcDegreePanchang(2, azk);
+                    MonDeg = objAstronomy.CalcDegreePanchang(2, nextSunRiseTime);
                     y = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
                     if (y == 7)
                     {
-                      yline2En = azk;
+                      yline2En = nextSunRiseTime;
                       yline1St = CalculateTransit(sunRise, y * 40.0f / 3.0f, 2, 1);
                     }
                     else
@@ -251,7 +251,7 @@ namespace DallaRa
                     // clock value SetTime.
                     yline1St = (yline1St - sunRise) * 24.0 + SetTime;
                     pYStart.Add (yline1Jj, yline1St);
-                    pYStartDay.Add (yline1Jj, bap);
+                    pYStartDay.Add (yline1Jj, weekDay);
                     yline1Jj++;
                   }
                   if (yline2En > 0.0)
@@ -259,14 +259,14 @@ namespace DallaRa
                     pDayArr.Add (yline1Jj, piday);
                     yline2En = (yline2En - sunRise) * 24.0 + SetTime;
                     pYEnding.Add (yline1Jj, yline2En);
-                    pYEndingDay.Add (yline1Jj, bap);
+                    pYEndingDay.Add (yline1Jj, weekDay);
                     yline1Jj++;
                   }
                 }
 
                     piday = objAstronomy.akx(piday, 1);
-                    azj = azk;
-                    bap = (short)((bap + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
+                    weekDay = (short)((weekDay + 1) % 7);
 
                 }
             }
@@ -320,12 +320,12 @@ namespace DallaRa
                 for (j = 0; j < diffDays; j++)
                 {
                     day = objAstronomy.Days(piday, piTime);
-                    azj = objAstronomy.SunRise(day);
-                    sunRise = azj;
-                    result = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
-                    bap = (short)result;
-                  azk = objAstronomy.SunRise (azj+1.5);
-                  MonDeg= objAstronomy.CalcDegreePanchang(2, azj);
+                    sunRiseTime = objAstronomy.SunRise(day);
+                    sunRise = sunRiseTime;
+                    result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                    weekDay = (short)result;
+                  nextSunRiseTime = objAstronomy.SunRise (sunRiseTime+1.5);
+                  MonDeg= objAstronomy.CalcDegreePanchang(2, sunRiseTime);
                   x = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
                   yline1St = 0;
                   yline2En = 0;
@@ -337,21 +337,21 @@ namespace DallaRa
                   {
                     yline1St = sunRise;
                     yline2En = CalculateTransit(sunRise, (x + 1) * 40.0f / 3.0f, 2, 1);
-                    if (yline2En > azk)
+                    if (yline2En > nextSunRiseTime)
                     {
-                      yline2En = azk;
+                      yline2En = nextSunRiseTime;
                     }
                   }
                   else
                   {
-                    MonDeg = objAstronomy.CalcDegreePanchang(2, azk);
+                    MonDeg = objAstronomy.CalcDegreePanchang(2, nextSunRiseTime);
                     y = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
                     // The paired nakshatra begins during the day and is still in force at the next
                     // sunrise.
                     if ((result == 0 && y == 1) || (result == 1 && y == 5) || (result == 2 && y == 9) ||
                         (result == 3 && y == 13) | (result == 4 && y == 17) || (result == 6 && y == 24))
                     {
-                      yline2En = azk;
+                      yline2En = nextSunRiseTime;
                       yline1St = CalculateTransit(sunRise, y * 40.0f / 3.0f, 2, 1);
                     }
                     else
@@ -378,7 +378,7 @@ namespace DallaRa
                     pDayArr.Add (yline1Jj, piday);
                     yline1St = (yline1St - sunRise) * 24.0 + SetTime;
                     pYStart.Add (yline1Jj, yline1St);
-                    pYStartDay.Add (yline1Jj, bap);
+                    pYStartDay.Add (yline1Jj, weekDay);
                     yline1Jj++;
                   }
                   if (yline2En > 0.0)
@@ -386,13 +386,13 @@ namespace DallaRa
                     pDayArr.Add (yline1Jj, piday);
                     yline2En = (yline2En - sunRise) * 24.0 + SetTime;
                     pYEnding.Add (yline1Jj, yline2En);
-                    pYEndingDay.Add (yline1Jj, bap);
+                    pYEndingDay.Add (yline1Jj, weekDay);
                     yline1Jj++;
                   }
 
                     piday = objAstronomy.akx(piday, 1);
-                    azj = azk;
-                    bap = (short)((bap + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
+                    weekDay = (short)((weekDay + 1) % 7);
 
                 }
             }
@@ -444,12 +444,12 @@ namespace DallaRa
                 for (j = 0; j < diffDays; j++)
                 {
                     day = objAstronomy.Days(piday, piTime);
-                    azj = objAstronomy.SunRise(day);
-                    sunRise = azj;
-                    result = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
-                    bap = (short)result;
-                  azk = objAstronomy.SunRise (azj+1.5);
-                  MonDeg= objAstronomy.CalcDegreePanchang(2, azj);
+                    sunRiseTime = objAstronomy.SunRise(day);
+                    sunRise = sunRiseTime;
+                    result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                    weekDay = (short)result;
+                  nextSunRiseTime = objAstronomy.SunRise (sunRiseTime+1.5);
+                  MonDeg= objAstronomy.CalcDegreePanchang(2, sunRiseTime);
                   x = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
                   yline1St = 0;
                   yline2En = 0;
@@ -458,19 +458,19 @@ namespace DallaRa
                   {
                     yline1St = sunRise;
                     yline2En = CalculateTransit(sunRise, (x + 1) * 40.0f / 3.0f, 2, 1);
-                    if (yline2En > azk)
+                    if (yline2En > nextSunRiseTime)
                     {
-                      yline2En = azk;
+                      yline2En = nextSunRiseTime;
                     }
                   }
                   else
                   {
-                    MonDeg = objAstronomy.CalcDegreePanchang(2, azk);
+                    MonDeg = objAstronomy.CalcDegreePanchang(2, nextSunRiseTime);
                     y = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
                     if ((result == 0 && y == 9) || (result == 1 && y == 15) || (result == 2 && y == 5) ||
                         (result == 3 && y == 18) | (result == 4 && y == 2) | (result == 5 && y == 3) | (result == 6 && y == 12))
                     {
-                      yline2En = azk;
+                      yline2En = nextSunRiseTime;
                       yline1St = CalculateTransit(sunRise, y * 40.0f / 3.0f, 2, 1);
                     }
                     else
@@ -498,7 +498,7 @@ namespace DallaRa
                     pDayArr.Add (yline1Jj, piday);
                     yline1St = (yline1St - sunRise) * 24.0 + SetTime;
                     pYStart.Add (yline1Jj, yline1St);
-                    pYStartDay.Add (yline1Jj, bap);
+                    pYStartDay.Add (yline1Jj, weekDay);
                     yline1Jj++;
                   }
                   if (yline2En > 0.0)
@@ -506,12 +506,12 @@ namespace DallaRa
                     pDayArr.Add (yline1Jj, piday);
                     yline2En = (yline2En - sunRise) * 24.0 + SetTime;
                     pYEnding.Add (yline1Jj, yline2En);
-                    pYEndingDay.Add (yline1Jj, bap);
+                    pYEndingDay.Add (yline1Jj, weekDay);
                     yline1Jj++;
                   }
                     piday = objAstronomy.akx(piday, 1);
-                    azj = azk;
-                    bap = (short)((bap + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
+                    weekDay = (short)((weekDay + 1) % 7);
 
                 }
             }
@@ -570,15 +570,15 @@ namespace DallaRa
             for (j = 0; j < diffDays; j++)
             {
                 day = objAstronomy.Days(piday, piTime);
-                azj = objAstronomy.SunRise(day);
-                sunRise = azj;
-                result = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
-                bap = (short)result;
-                azk = objAstronomy.SunRise(azj + 3.0/2.0); //sunrise on next day
+                sunRiseTime = objAstronomy.SunRise(day);
+                sunRise = sunRiseTime;
+                result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                weekDay = (short)result;
+                nextSunRiseTime = objAstronomy.SunRise(sunRiseTime + 3.0/2.0); //sunrise on next day
                 // The Sun's and Moon's longitudes are both taken at sunrise, because the tithi
                 // depends on their difference.
-                SunDeg= objAstronomy.CalcDegreePanchang(1, azj);//sunsrise
-                MonDeg = objAstronomy.CalcDegreePanchang(2, azj);
+                SunDeg= objAstronomy.CalcDegreePanchang(1, sunRiseTime);//sunsrise
+                MonDeg = objAstronomy.CalcDegreePanchang(2, sunRiseTime);
                 yline2En = 0.0;
 	                  yline1St = 0.0;
 
@@ -605,15 +605,15 @@ namespace DallaRa
                       // The end target rebuilds the full elongation of the next tithi boundary:
                       // with x = 1 and y = 1 it is (1 + 1 + 15) * 12 = 204 degrees.
                       yline2En = CalculateTransit(yline1St, (x + 1 + y * 15) * 12, 3, 1);
-                      if (yline2En > azk)
+                      if (yline2En > nextSunRiseTime)
                       {
-                          yline2En = azk;
+                          yline2En = nextSunRiseTime;
                       }
                   }
                   else
                   {
-                      SunDeg = objAstronomy.CalcDegreePanchang(1, azk);
-                      MonDeg = objAstronomy.CalcDegreePanchang(2, azk);
+                      SunDeg = objAstronomy.CalcDegreePanchang(1, nextSunRiseTime);
+                      MonDeg = objAstronomy.CalcDegreePanchang(2, nextSunRiseTime);
 
                     // The tithi at the next sunrise, split into a half (cn) and a position within
                     // that half (z) in the same way.
@@ -637,7 +637,7 @@ namespace DallaRa
                         {
                             yline1St = yline2En;
                         }
-                        yline2En = azk;
+                        yline2En = nextSunRiseTime;
                     }
                     else if (z - x == 2)
                     {
@@ -677,7 +677,7 @@ namespace DallaRa
                   pDayArr.Add (yline1Jj, piday);
                   yline1St = (yline1St - sunRise) * 24.0 + SetTime;
                   pYStart.Add (yline1Jj, yline1St);
-                  pYStartDay.Add (yline1Jj, bap);
+                  pYStartDay.Add (yline1Jj, weekDay);
                   yline1Jj++;
                 }
                 if (yline2En > 0.0)
@@ -685,13 +685,13 @@ namespace DallaRa
                   pDayArr.Add (yline1Jj, piday);
                   yline2En = (yline2En - sunRise) * 24.0 + SetTime;
                   pYEnding.Add (yline1Jj, yline2En);
-                  pYEndingDay.Add (yline1Jj, bap);
+                  pYEndingDay.Add (yline1Jj, weekDay);
                   yline1Jj++;
                 }
 
                 piday = objAstronomy.akx(piday, 1);
-                azj = azk;
-                bap = (short)((bap + 1) % 7);
+                sunRiseTime = nextSunRiseTime;
+                weekDay = (short)((weekDay + 1) % 7);
 
             }
             }
@@ -749,13 +749,13 @@ namespace DallaRa
                 for (j = 0; j < diffDays; j++)
                 {
                     day = objAstronomy.Days(piday, piTime);
-                    azj = objAstronomy.SunRise(day);
-                    sunRise = azj;
-                    result = (short)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
-                    bap = (short)result;
-                    azk = objAstronomy.SunRise(azj + 3.0 / 2.0); //sunrise on next day
-                    SunDeg = objAstronomy.CalcDegreePanchang(1, azj);//sunsrise
-                    MonDeg = objAstronomy.CalcDegreePanchang(2, azj);
+                    sunRiseTime = objAstronomy.SunRise(day);
+                    sunRise = sunRiseTime;
+                    result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                    weekDay = (short)result;
+                    nextSunRiseTime = objAstronomy.SunRise(sunRiseTime + 3.0 / 2.0); //sunrise on next day
+                    SunDeg = objAstronomy.CalcDegreePanchang(1, sunRiseTime);//sunsrise
+                    MonDeg = objAstronomy.CalcDegreePanchang(2, sunRiseTime);
                     yline2En = 0.0;
                     yline1St = 0.0;
 
@@ -780,15 +780,15 @@ namespace DallaRa
                         // The period ends at the next tithi boundary, (x + 1 + y * 15) * 12
                         // degrees of elongation, or at the next sunrise if that comes first.
                         yline2En = CalculateTransit(yline1St, (x + 1 + y * 15) * 12, 3, 1);
-                        if (yline2En > azk)
+                        if (yline2En > nextSunRiseTime)
                         {
-                            yline2En = azk;
+                            yline2En = nextSunRiseTime;
                         }
                     }
                     else
                     {
-                        SunDeg = objAstronomy.CalcDegreePanchang(1, azk);
-                        MonDeg = objAstronomy.CalcDegreePanchang(2, azk);
+                        SunDeg = objAstronomy.CalcDegreePanchang(1, nextSunRiseTime);
+                        MonDeg = objAstronomy.CalcDegreePanchang(2, nextSunRiseTime);
                         z = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) /12.0);
                         cn = (short)(z / 15);
                         z = (short)(z %15);
@@ -808,7 +808,7 @@ namespace DallaRa
                             {
                                 yline1St = yline2En;
                             }
-                            yline2En = azk;
+                            yline2En = nextSunRiseTime;
                         }
                         else if (z - x == 2)
                         {
@@ -847,7 +847,7 @@ namespace DallaRa
                         pDayArr.Add(yline1Jj, piday);
                         yline1St = (yline1St - sunRise) * 24.0 + SetTime;
                         pYStart.Add(yline1Jj, yline1St);
-                        pYStartDay.Add(yline1Jj, bap);
+                        pYStartDay.Add(yline1Jj, weekDay);
                         yline1Jj++;
                     }
                     if (yline2En > 0.0)
@@ -855,13 +855,13 @@ namespace DallaRa
                         pDayArr.Add(yline1Jj, piday);
                         yline2En = (yline2En - sunRise) * 24.0 + SetTime;
                         pYEnding.Add(yline1Jj, yline2En);
-                        pYEndingDay.Add(yline1Jj, bap);
+                        pYEndingDay.Add(yline1Jj, weekDay);
                         yline1Jj++;
                     }
 
                     piday = objAstronomy.akx(piday, 1);
-                    azj = azk;
-                    bap = (short)((bap + 1) % 7);
+                    sunRiseTime = nextSunRiseTime;
+                    weekDay = (short)((weekDay + 1) % 7);
 
                 }
             }

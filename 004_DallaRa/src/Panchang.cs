@@ -1,5 +1,4 @@
 using DallaRa.bBinaryData;
-using DallaRa.bLibrary.bOptions;
 using System;
 using System.Data;
 

@@ -29,9 +29,9 @@ namespace DallaRa
 
 		#region Lunar Month
 		/// <summary>
-		/// Sets the month to pCalendarMah and adjusts baw and bay from the values TmToSun leaves
+		/// Sets the month to pCalendarMah and adjusts spareInt6 and spareInt8 from the values TmToSun leaves
 		/// for piday, then runs the same search as the one-argument overload. pNextMonth 0 lets
-		/// month 1 step baw back.
+		/// month 1 step spareInt6 back.
 		/// </summary>
 		public DtType CalendarLunarToGregorian(DtType piday, int pCalendarMah, int pNextMonth)
 		{
@@ -46,43 +46,43 @@ namespace DallaRa
 				tTimeZone.Hour = 12;
 				tTimeZone.Minute = 0;
 				tTimeZone.Second = 0;
-				// TmToSun must run first; the tests below read the bat, baz, bay and baw values it
+				// TmToSun must run first; the tests below read the spareInt3, spareInt9, spareInt8 and spareInt6 values it
 				// leaves.
 				TmToSun(piday, tTimeZone);
 
-				if(bat == 1 && baz == 2 && bay == 0 && pCalendarMah > 1)
-					baw++;
-				else if(pCalendarMah == 1 && bat > 1 && pNextMonth == 0)
-					baw--;
+				if(spareInt3 == 1 && spareInt9 == 2 && spareInt8 == 0 && pCalendarMah > 1)
+					spareInt6++;
+				else if(pCalendarMah == 1 && spareInt3 > 1 && pNextMonth == 0)
+					spareInt6--;
 
-				if(bat != pCalendarMah && bay > 1)
-					bay = 0;
+				if(spareInt3 != pCalendarMah && spareInt8 > 1)
+					spareInt8 = 0;
 	
-				bat = pCalendarMah;
+				spareInt3 = pCalendarMah;
 
 				//Find day of Lunar new month				
 				if(GlobalFunction.OptCalanderMode == 6)
 				{
 					// First estimate of the day count for the target month, which the loops below
-					// refine. Each unit of baw adds one sidereal-length year of 365.2564 days, so
-					// baw 2058 starts 365.2564 days later than baw 2057.
-					x = (baw - 2057) * 365.2564 + 104 + 30.5 * Astronomy.akx(bat - 2, 12); 
-					// In mode 6, month 1 with baz 1 falls in the previous solar year, so the
+					// refine. Each unit of spareInt6 adds one sidereal-length year of 365.2564 days, so
+					// spareInt6 2058 starts 365.2564 days later than spareInt6 2057.
+					x = (spareInt6 - 2057) * 365.2564 + 104 + 30.5 * Astronomy.akx(spareInt3 - 2, 12); 
+					// In mode 6, month 1 with spareInt9 1 falls in the previous solar year, so the
 					// estimate steps back one year.
-					if (bat == 1 && baz == 1)
+					if (spareInt3 == 1 && spareInt9 == 1)
 						x -= 365.256;
 				}
 				else
 				{
-					x = (baw - 2057) * 365.2564 + 290 + 30.5 * Astronomy.akx(bat - 8, 12); 
+					x = (spareInt6 - 2057) * 365.2564 + 290 + 30.5 * Astronomy.akx(spareInt3 - 8, 12); 
 				}
 
-				bba = Astronomy.akx(bat - 2, 12) * 30;
+				spareDouble1 = Astronomy.akx(spareInt3 - 2, 12) * 30;
 
 				/* compute the time to a dergee of error of 0.0001 */
 				SunDeg = AstrologicalTools.CalcDegree(1,x);
-				// y is how far the Sun is from the target longitude bba, in degrees.
-				y = SunDeg - bba;
+				// y is how far the Sun is from the target longitude spareDouble1, in degrees.
+				y = SunDeg - spareDouble1;
 
 				for (int i=1; i<=10; i++)
 				{
@@ -92,7 +92,7 @@ namespace DallaRa
 					x -= z;
 
 					SunDeg = AstrologicalTools.CalcDegree(1,x);
-					y = SunDeg - bba;
+					y = SunDeg - spareDouble1;
 
 					// Keeps the error on the short way round the circle, so a step never jumps
 					// almost a full year.
@@ -117,11 +117,11 @@ namespace DallaRa
 				// Keeps the first solar crossing; the lunar search at the end always starts from
 				// it, not from the later crossing found next.
 				pBoardDay1 = x;
-				// The later crossing is tested only while bay is 0 and the elongation is under 30
-				// degrees. The test can set bay to 1.
-				if(bay == 0 && pBoardDay < 30)
+				// The later crossing is tested only while spareInt8 is 0 and the elongation is under 30
+				// degrees. The test can set spareInt8 to 1.
+				if(spareInt8 == 0 && pBoardDay < 30)
 				{
-					bba = Astronomy.akx(bba + 30, 360);
+					spareDouble1 = Astronomy.akx(spareDouble1 + 30, 360);
 
 					/* compute the time to a dergee of error of 0.0001 */
 					y = -30;
@@ -132,7 +132,7 @@ namespace DallaRa
 						x -= z;
 						
 						SunDeg = AstrologicalTools.CalcDegree(1,x);
-						y = SunDeg - bba;
+						y = SunDeg - spareDouble1;
 
 						if(y > 180)
 							y = 360 - y;
@@ -148,23 +148,23 @@ namespace DallaRa
 					MonDeg = AstrologicalTools.CalcDegree(2,x);
 					y = Astronomy.akx(MonDeg - SunDeg, 360); // current angle
 
-					// An elongation under 60 degrees at the next crossing sets bay to 1; the later
-					// target-angle logic reads bay.
+					// An elongation under 60 degrees at the next crossing sets spareInt8 to 1; the later
+					// target-angle logic reads spareInt8.
 					if(y < 60)
-						bay = 1;
+						spareInt8 = 1;
 				}
 
-				// Target elongation: 12 degrees per step of bau, plus or minus 180 for baz 2. Mode
-				// 6 subtracts the half, other modes add it. Example, outside mode 6: bau 3, baz 2
+				// Target elongation: 12 degrees per step of spareInt4, plus or minus 180 for spareInt9 2. Mode
+				// 6 subtracts the half, other modes add it. Example, outside mode 6: spareInt4 3, spareInt9 2
 				// gives 24 + 180 = 204 degrees.
 				if(GlobalFunction.OptCalanderMode == 6)
-					bba = (bau - 1) * 12 - (baz - 1) * 180;
+					spareDouble1 = (spareInt4 - 1) * 12 - (spareInt9 - 1) * 180;
 				else
-					bba = (bau - 1) * 12 + (baz - 1) * 180;
-				y = pBoardDay - bba - 360;
+					spareDouble1 = (spareInt4 - 1) * 12 + (spareInt9 - 1) * 180;
+				y = pBoardDay - spareDouble1 - 360;
 
-				// bay 2 moves the lunar target one more full cycle back.
-				if (bay == 2)
+				// spareInt8 2 moves the lunar target one more full cycle back.
+				if (spareInt8 == 2)
 					y -= 360;
 				x = pBoardDay1;
 				/* compute the time to a dergee of error of 0.0001 */
@@ -177,7 +177,7 @@ namespace DallaRa
 
 					SunDeg = AstrologicalTools.CalcDegree(1,x);
 					MonDeg = AstrologicalTools.CalcDegree(2,x);
-					y = -Astronomy.akx(SunDeg - MonDeg, 360) - bba;
+					y = -Astronomy.akx(SunDeg - MonDeg, 360) - spareDouble1;
 
 					if(y > 180)
 						y = 360 - y;
@@ -206,7 +206,7 @@ namespace DallaRa
 		}
 
 		/// <summary>
-		/// Uses the current values of bat, baw, baz, bau and bay, so callers must set them first.
+		/// Uses the current values of spareInt3, spareInt6, spareInt9, spareInt4 and spareInt8, so callers must set them first.
 		/// Month values 0 or 13 are wrapped once into 1..12.
 		/// </summary>
 		public DtType CalendarLunarToGregorian(int pCalendarMah)
@@ -218,28 +218,28 @@ namespace DallaRa
 
 				Astronomy AstrologicalTools = new Astronomy();
 
-				if(bat < 1)
-					bat += 12;
-				else if(bat > 12)
-					bat -= 12;
+				if(spareInt3 < 1)
+					spareInt3 += 12;
+				else if(spareInt3 > 12)
+					spareInt3 -= 12;
 
 				//Find day of Lunar new month				
 				if(GlobalFunction.OptCalanderMode == 6)
 				{
-					x = (baw - 2057) * 365.2564 + 104 + 30.5 * Astronomy.akx(bat - 2, 12); 
-					if (bat == 1 && baz == 1)
+					x = (spareInt6 - 2057) * 365.2564 + 104 + 30.5 * Astronomy.akx(spareInt3 - 2, 12); 
+					if (spareInt3 == 1 && spareInt9 == 1)
 						x -= 365.256;
 				}
 				else
 				{
-					x = (baw - 2057) * 365.2564 + 290 + 30.5 * Astronomy.akx(bat - 8, 12); 
+					x = (spareInt6 - 2057) * 365.2564 + 290 + 30.5 * Astronomy.akx(spareInt3 - 8, 12); 
 				}
 
-				bba = Astronomy.akx(bat - 2, 12) * 30;
+				spareDouble1 = Astronomy.akx(spareInt3 - 2, 12) * 30;
 
 				/* compute the time to a dergee of error of 0.0001 */
 				SunDeg = AstrologicalTools.CalcDegree(1,x);
-				y = SunDeg - bba;
+				y = SunDeg - spareDouble1;
 
 				for (int i=1; i<=10; i++)
 				{
@@ -247,7 +247,7 @@ namespace DallaRa
 					x -= z;
 
 					SunDeg = AstrologicalTools.CalcDegree(1,x);
-					y = SunDeg - bba;
+					y = SunDeg - spareDouble1;
 
 					if(y > 180)
 						y = 360 - y;
@@ -264,9 +264,9 @@ namespace DallaRa
 				MonDeg = AstrologicalTools.CalcDegree(2,x);
 				pBoardDay = Astronomy.akx(MonDeg - SunDeg, 360); // current angle
 				pBoardDay1 = x;
-				if(bay == 0 && pBoardDay < 30)
+				if(spareInt8 == 0 && pBoardDay < 30)
 				{
-					bba = Astronomy.akx(bba + 30, 360);
+					spareDouble1 = Astronomy.akx(spareDouble1 + 30, 360);
 
 					/* compute the time to a dergee of error of 0.0001 */
 					y = -30;
@@ -277,7 +277,7 @@ namespace DallaRa
 						x -= z;
 						
 						SunDeg = AstrologicalTools.CalcDegree(1,x);
-						y = SunDeg - bba;
+						y = SunDeg - spareDouble1;
 
 						if(y > 180)
 							y = 360 - y;
@@ -294,16 +294,16 @@ namespace DallaRa
 					y = Astronomy.akx(MonDeg - SunDeg, 360); // current angle
 
 					if(y < 60)
-						bay = 1;
+						spareInt8 = 1;
 				}
 
 				if(GlobalFunction.OptCalanderMode == 6)
-					bba = (bau - 1) * 12 - (baz - 1) * 180;
+					spareDouble1 = (spareInt4 - 1) * 12 - (spareInt9 - 1) * 180;
 				else
-					bba = (bau - 1) * 12 + (baz - 1) * 180;
-				y = pBoardDay - bba - 360;
+					spareDouble1 = (spareInt4 - 1) * 12 + (spareInt9 - 1) * 180;
+				y = pBoardDay - spareDouble1 - 360;
 
-				if (bay == 2)
+				if (spareInt8 == 2)
 					y -= 360;
 				x = pBoardDay1;
 				/* compute the time to a dergee of error of 0.0001 */
@@ -314,7 +314,7 @@ namespace DallaRa
 
 					SunDeg = AstrologicalTools.CalcDegree(1,x);
 					MonDeg = AstrologicalTools.CalcDegree(2,x);
-					y = -Astronomy.akx(SunDeg - MonDeg, 360) - bba;
+					y = -Astronomy.akx(SunDeg - MonDeg, 360) - spareDouble1;
 
 					if(y > 180)
 						y = 360 - y;
@@ -353,28 +353,28 @@ namespace DallaRa
 
 				Astronomy AstrologicalTools = new Astronomy();
 
-				if(bat < 1)
-					bat += 12;
-				else if(bat > 12)
-					bat -= 12;
+				if(spareInt3 < 1)
+					spareInt3 += 12;
+				else if(spareInt3 > 12)
+					spareInt3 -= 12;
 
 				//Find day of Lunar new month				
 				if(GlobalFunction.OptCalanderMode == 6)
 				{
-					x = (baw - 2057) * 365.2564 + 104 + 30.5 * Astronomy.akx(bat - 2, 12); 
-					if (bat == 1 && baz == 1)
+					x = (spareInt6 - 2057) * 365.2564 + 104 + 30.5 * Astronomy.akx(spareInt3 - 2, 12); 
+					if (spareInt3 == 1 && spareInt9 == 1)
 						x -= 365.256;
 				}
 				else
 				{
-					x = (baw - 2057) * 365.2564 + 290 + 30.5 * Astronomy.akx(bat - 8, 12); 
+					x = (spareInt6 - 2057) * 365.2564 + 290 + 30.5 * Astronomy.akx(spareInt3 - 8, 12); 
 				}
 
-				bba = Astronomy.akx(bat - 2, 12) * 30;
+				spareDouble1 = Astronomy.akx(spareInt3 - 2, 12) * 30;
 
 				/* compute the time to a dergee of error of 0.0001 */
 				SunDeg = AstrologicalTools.CalcDegree(1,x);
-				y = SunDeg - bba;
+				y = SunDeg - spareDouble1;
 
 				for (int i=1; i<=10; i++)
 				{
@@ -382,7 +382,7 @@ namespace DallaRa
 					x -= z;
 
 					SunDeg = AstrologicalTools.CalcDegree(1,x);
-					y = SunDeg - bba;
+					y = SunDeg - spareDouble1;
 
 					if(y > 180)
 						y = 360 - y;
@@ -399,9 +399,9 @@ namespace DallaRa
 				MonDeg = AstrologicalTools.CalcDegree(2,x);
 				pBoardDay = Astronomy.akx(MonDeg - SunDeg, 360); // current angle
 				pBoardDay1 = x;
-				if(bay == 0 && pBoardDay < 30)
+				if(spareInt8 == 0 && pBoardDay < 30)
 				{
-					bba = Astronomy.akx(bba + 30, 360);
+					spareDouble1 = Astronomy.akx(spareDouble1 + 30, 360);
 
 					/* compute the time to a dergee of error of 0.0001 */
 					y = -30;
@@ -412,7 +412,7 @@ namespace DallaRa
 						x -= z;
 						
 						SunDeg = AstrologicalTools.CalcDegree(1,x);
-						y = SunDeg - bba;
+						y = SunDeg - spareDouble1;
 
 						if(y > 180)
 							y = 360 - y;
@@ -429,16 +429,16 @@ namespace DallaRa
 					y = Astronomy.akx(MonDeg - SunDeg, 360); // current angle
 
 					if(y < 60)
-						bay = 1;
+						spareInt8 = 1;
 				}
 
 				if(GlobalFunction.OptCalanderMode == 6)
-					bba = (bau - 1) * 12 - (baz - 1) * 180;
+					spareDouble1 = (spareInt4 - 1) * 12 - (spareInt9 - 1) * 180;
 				else
-					bba = (bau - 1) * 12 + (baz - 1) * 180;
-				y = pBoardDay - bba - 360;
+					spareDouble1 = (spareInt4 - 1) * 12 + (spareInt9 - 1) * 180;
+				y = pBoardDay - spareDouble1 - 360;
 
-				if (bay == 2)
+				if (spareInt8 == 2)
 					y -= 360;
 				x = pBoardDay1;
 				/* compute the time to a dergee of error of 0.0001 */
@@ -449,7 +449,7 @@ namespace DallaRa
 
 					SunDeg = AstrologicalTools.CalcDegree(1,x);
 					MonDeg = AstrologicalTools.CalcDegree(2,x);
-					y = -Astronomy.akx(SunDeg - MonDeg, 360) - bba;
+					y = -Astronomy.akx(SunDeg - MonDeg, 360) - spareDouble1;
 
 					if(y > 180)
 						y = 360 - y;
@@ -554,15 +554,15 @@ namespace DallaRa
 				int tempMah = 0;
 				int tempSaka = 0;
 				GetSamvat(piday, out tempMah, out tempSaka);
-				bav = tempSaka;
-				baw = tempMah;
-				bau = 1;
-				baz = 2;
-				// bat must be set last; CalendarLunarToGregorian(int) reads all of these fields.
-				bat = pCalendarMah;
+				spareInt5 = tempSaka;
+				spareInt6 = tempMah;
+				spareInt4 = 1;
+				spareInt9 = 2;
+				// spareInt3 must be set last; CalendarLunarToGregorian(int) reads all of these fields.
+				spareInt3 = pCalendarMah;
 
 				// Now Find Start Day
-				onDayMon = CalendarLunarToGregorian(bat);
+				onDayMon = CalendarLunarToGregorian(spareInt3);
 				onStartDate = new DateTime(onDayMon.Year,onDayMon.Month,onDayMon.Day);
 				onDayMon.Day = onStartDate.Day;
 				onDayMon.Month = onStartDate.Month;
@@ -580,15 +580,15 @@ namespace DallaRa
 				tempSaka = 0;
 
 				GetSamvat(onDayMon, out tempMah, out tempSaka);
-				bav = tempSaka;
-				baw = tempMah;
-				bau = 1;
-				baz = 2;
+				spareInt5 = tempSaka;
+				spareInt6 = tempMah;
+				spareInt4 = 1;
+				spareInt9 = 2;
 				// Month 13 is accepted here; the overload wraps it to 1.
-				bat = pCalendarMah+1;
+				spareInt3 = pCalendarMah+1;
 
 				// Get Next Date
-				onDayMon = CalendarLunarToGregorian(bat);
+				onDayMon = CalendarLunarToGregorian(spareInt3);
 				chkEndDate = new DateTime(onDayMon.Year,onDayMon.Month,onDayMon.Day);
 				// The day before next month's start is the last day of this month.
 				chkEndDate = chkEndDate.AddDays(-1);
@@ -597,39 +597,39 @@ namespace DallaRa
 				onDayMon.Year = chkEndDate.Year;			
 				// Now find End Day
 				TmToSun(onDayMon, tmTimeZone);
-				onDayMon = CalendarLunarToGregorian(onDayMon,bat,0);
+				onDayMon = CalendarLunarToGregorian(onDayMon,spareInt3,0);
 
-				int chkFest = bau;
-				if(bau==15)
+				int chkFest = spareInt4;
+				if(spareInt4==15)
 				{
 					chkEndDate = new DateTime(onDayMon.Year,onDayMon.Month,onDayMon.Day);
 				}
 				else
 				{
-					// chkFest is the number of tithis left up to 15. bba below is a tithi offset
+					// chkFest is the number of tithis left up to 15. spareDouble1 below is a tithi offset
 					// folded into -7..7, so the day shift runs both ways. Example: an offset of 9
 					// becomes -6.
-					chkFest = 15-bau;
+					chkFest = 15-spareInt4;
 					//Find Date and do finetune
 					onDays=astro.Days(onDayMon,tmTimeZone);
 					onDaySunRise=astro.SunRise(onDays+chkFest);
-                    bba = (int)(Astronomy.akx(astro.moon1(onDaySunRise) - astro.earth(onDaySunRise), 360) / 12);
-                    bba = Astronomy.akx(bau - 1 + chkFest - bba, 15);
-					if(bba>7)
-						bba-=15;
+                    spareDouble1 = (int)(Astronomy.akx(astro.moon1(onDaySunRise) - astro.earth(onDaySunRise), 360) / 12);
+                    spareDouble1 = Astronomy.akx(spareInt4 - 1 + chkFest - spareDouble1, 15);
+					if(spareDouble1>7)
+						spareDouble1-=15;
 
-					onDayMon.Day = onDayMon.Day + (chkFest + (int)bba);
+					onDayMon.Day = onDayMon.Day + (chkFest + (int)spareDouble1);
 
 					// An offset of exactly 1 is checked again at the new date, and pulled back a
 					// day if the tithi there is still off.
-					if(bba==1)
+					if(spareDouble1==1)
 					{
 						//Find Date and do finetune
 						onDays=astro.Days(onDayMon,tmTimeZone);
 						onDaySunRise=astro.SunRise(onDays);
-                        bba = (int)(Astronomy.akx(astro.moon1(onDaySunRise) - astro.earth(onDaySunRise), 360) / 12);
-                        bba = Astronomy.akx(bau - 1 + chkFest - bba, 15);
-						if(bba>0)
+                        spareDouble1 = (int)(Astronomy.akx(astro.moon1(onDaySunRise) - astro.earth(onDaySunRise), 360) / 12);
+                        spareDouble1 = Astronomy.akx(spareInt4 - 1 + chkFest - spareDouble1, 15);
+						if(spareDouble1>0)
 							onDayMon.Day -= 1;
 					}
 					// Adding chkFest to Day can pass the month end; NormalDate carries it into the
@@ -678,8 +678,8 @@ namespace DallaRa
 		}
 
 		/// <summary>
-		/// Festivals for samvat pSamvat, from month 1 with baz 1 and bau 1 through month 1 with baz
-		/// 2 and bau 15. Returns 0 outside the table range or on any error.
+		/// Festivals for samvat pSamvat, from month 1 with spareInt9 1 and spareInt4 1 through month 1 with spareInt9
+		/// 2 and spareInt4 15. Returns 0 outside the table range or on any error.
 		/// </summary>
 		public int PanchangSamvatWise(string PanchangFestivals, out Hashtable strFestival, out Hashtable strDate, 
             out Hashtable strFestivalEventVal, out Hashtable strFestivalType, out Hashtable strFestivalVaar, 
@@ -723,15 +723,15 @@ namespace DallaRa
 				// Recalculation on actual date and samvat
 				GlobalFunction.Lmt = 12964;
 				GlobalFunction.Lmt1 = GlobalFunction.Lmt - 2000;
-				baw = pSamvat;
+				spareInt6 = pSamvat;
 
 				// Attempt to find 1st chaitra Krishna Pratipad 
-				baz = 1;
-				bat = 1; 
-				bau = 1;
+				spareInt9 = 1;
+				spareInt3 = 1; 
+				spareInt4 = 1;
 
 				// Now Find Start Day
-				onDayMon = CalendarLunarToGregorian(bat);
+				onDayMon = CalendarLunarToGregorian(spareInt3);
 				// The computed date may need normalising before it becomes a DateTime.
 				GlobalFunction.NormalDate(ref onDayMon.Day,ref onDayMon.Month,ref onDayMon.Year);
 				double onDaySunRise=astro.SunRise(astro.Days(onDayMon,tmTimeZone));
@@ -752,11 +752,11 @@ namespace DallaRa
 				onStartDate = new DateTime(onDayMon.Year,onDayMon.Month,onDayMon.Day);
 
 				// Attempt to find Krushna Chaitra Amavasya for Next Year
-				baz = 2;
-				bau = 15;
+				spareInt9 = 2;
+				spareInt4 = 15;
 
 				// Now Find End Day
-				onDayMon = CalendarLunarToGregorian(bat);
+				onDayMon = CalendarLunarToGregorian(spareInt3);
 				GlobalFunction.NormalDate(ref onDayMon.Day,ref onDayMon.Month,ref onDayMon.Year);
 				onEndDate = new DateTime(onDayMon.Year,onDayMon.Month,onDayMon.Day);
 
@@ -982,8 +982,8 @@ namespace DallaRa
 
         /// <summary>
         /// Scans table rows from the sunrise of piday to that of pEndDate in METDAYS order. It
-        /// stops at the first row whose tithi, bbf / 2 + 1, equals pTithi, and returns bbd from
-        /// that row. Example: bbf 5 gives tithi 3. With no match, the value comes from the last row
+        /// stops at the first row whose tithi, spareByte4 / 2 + 1, equals pTithi, and returns spareByte2 from
+        /// that row. Example: spareByte4 5 gives tithi 3. With no match, the value comes from the last row
         /// read.
         /// </summary>
         public int GetMahOnTithi(DtType piday, DtType pEndDate, int pTithi)
@@ -1046,19 +1046,19 @@ namespace DallaRa
                 // Each row's value is comma-separated; at least seven fields are read, and fewer
                 // throw.
                 metaachit = dbTable.Rows[j][clmMetroSavreDhac].ToString().Split(',');
-                bbh = Convert.ToByte(metaachit[0]);
-                bbi = Convert.ToByte(metaachit[1]);
-                bbf = Convert.ToByte(metaachit[2]);
-                bbc = Convert.ToByte(((bbf) / 2) + 1);
-                bbe = Convert.ToByte(metaachit[3]);
+                spareByte6 = Convert.ToByte(metaachit[0]);
+                spareByte7 = Convert.ToByte(metaachit[1]);
+                spareByte4 = Convert.ToByte(metaachit[2]);
+                spareByte1 = Convert.ToByte(((spareByte4) / 2) + 1);
+                spareByte3 = Convert.ToByte(metaachit[3]);
                 bMah = Convert.ToByte(metaachit[4]);
-                bbg = Convert.ToByte(metaachit[5]);
-                bbj = Convert.ToByte(metaachit[6]);
-                bbd = bMah;
-                if (bbc == pTithi)
+                spareByte5 = Convert.ToByte(metaachit[5]);
+                spareByte8 = Convert.ToByte(metaachit[6]);
+                spareByte2 = bMah;
+                if (spareByte1 == pTithi)
                     break;
 			}
-            return bbd;
+            return spareByte2;
         }
 	}
 }

@@ -562,7 +562,7 @@ namespace DallaRa
                     else if (diff < -180) diff = diff + 360;
                     if (Math.Abs(diff) < 0.0001) i = 99;
                 }
-                bag = 1;
+                transitRestartFlag = 1;
                 return dayNum;
             }
             catch (Exception)
@@ -690,7 +690,7 @@ namespace DallaRa
         }
         /// <summary>
         /// Builds the panchang from piday to the end of the month. Tables share a row key. When a
-        /// tithi, nakshatra or yoga ends before the next sunrise (azk), an extra row is added. The
+        /// tithi, nakshatra or yoga ends before the next sunrise (nextSunRiseTime), an extra row is added. The
         /// method returns the number of rows.
         /// </summary>
         public int CallPanchangReport(DtType piday, out Hashtable pDayArr, out Hashtable pDay, out Hashtable pSunRise,
@@ -748,25 +748,25 @@ namespace DallaRa
                 {
                     dayNum = astro.Days(piday, oTime);
 
-                    azj = astro.SunRise(dayNum);
-                    sunRise = azj;
-                    // azk is the next day's sunrise, found by searching 1.5 days ahead. It marks
+                    sunRiseTime = astro.SunRise(dayNum);
+                    sunRise = sunRiseTime;
+                    // nextSunRiseTime is the next day's sunrise, found by searching 1.5 days ahead. It marks
                     // the end of this day's window.
-                    azk = astro.SunRise(azj + 1.5);
+                    nextSunRiseTime = astro.SunRise(sunRiseTime + 1.5);
 
-                    sunSet = astro.SunSet(azj);
+                    sunSet = astro.SunSet(sunRiseTime);
                     dayLength = astro.TimeNum(sunSet) - astro.TimeNum(sunRise);
-                    SunDeg = astro.CalcDegreePanchang(1, azj);
-                    MonDeg = astro.CalcDegreePanchang(2, azj);
+                    SunDeg = astro.CalcDegreePanchang(1, sunRiseTime);
+                    MonDeg = astro.CalcDegreePanchang(2, sunRiseTime);
 
                     tithiIdx = (Int16)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360) / 12);
                     nakIdx = (Int16)Math.Floor(Astronomy.akx(MonDeg, 360) * 3 / 40);
                     yogaIdx = (Int16)Math.Floor(Astronomy.akx(MonDeg + SunDeg, 360) * 3 / 40);
                     karanIdx = (Int16)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360) / 6);
-                    azr = (Int16)((tithiIdx % 15) + 1);
-                    azs = (Int16)((nakIdx + 1) % 27); if (azs == 0) azs = 27;
-                    azt = (Int16)(yogaIdx + 1);
-                    baj = (Int16)Math.Floor(MonDeg / 30) + 1;
+                    sunriseTithi = (Int16)((tithiIdx % 15) + 1);
+                    sunriseNakshatra = (Int16)((nakIdx + 1) % 27); if (sunriseNakshatra == 0) sunriseNakshatra = 27;
+                    sunriseYoga = (Int16)(yogaIdx + 1);
+                    moonRasi = (Int16)Math.Floor(MonDeg / 30) + 1;
 
                     // Karana mapping: slot 0 becomes 10, slots above 56 map to 7 through 10, and
                     // the rest cycle through 0 to 6. The next calculation repeats this for the
@@ -774,19 +774,19 @@ namespace DallaRa
                     if (karanIdx == 0) karanIdx = 10;
                     else if (karanIdx > 56) karanIdx = (Int16)(karanIdx - 50);
                     else karanIdx = (Int16)((karanIdx - 1) % 7);
-                    azu = (Int16)(karanIdx + 1);
+                    sunriseKarana = (Int16)(karanIdx + 1);
                     karanIdx = (Int16)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360) / 6);
                     karanIdx = (Int16)((karanIdx + 1) % 60);
                     if (karanIdx == 0) karanIdx = 10;
                     else if (karanIdx > 56) karanIdx = (Int16)(karanIdx - 50);
                     else karanIdx = (Int16)((karanIdx - 1) % 7);
-                    azv = (Int16)(karanIdx + 1);
+                    nextKarana = (Int16)(karanIdx + 1);
 
                     karanIdx = (Int16)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360) / 6);
                     gap = Astronomy.akx(MonDeg - SunDeg, 360);
                     if (gap > 180)
                         gap = gap - 360;
-                    newMoonDay = azj;
+                    newMoonDay = sunRiseTime;
 
                     // Steps back to the new moon by moving the Sun-Moon gap at 29.5 days per 360
                     // degrees.
@@ -806,12 +806,12 @@ namespace DallaRa
                     }
 
                     sunSign = Math.Floor(SunDeg / 30);
-                    bam = 0;
+                    adhikMasaFlag = 0;
 
                     signOffset = (SunDeg) - (sunSign * 30);
 
                     // A new moon within the last 3 degrees of a sign is checked against the next
-                    // new moon. If both fall in the same sign, bam is set.
+                    // new moon. If both fall in the same sign, adhikMasaFlag is set.
                     if (signOffset > 27)
                     {
                         target = 360;
@@ -832,50 +832,50 @@ namespace DallaRa
 
                         target = Math.Floor(SunDeg / 30);
                         if (sunSign == target)
-                            bam = 1;
+                            adhikMasaFlag = 1;
                     }
 
-                    ban = (Int16)Math.Floor(tithiIdx / 15D);
-                    bao = (Int16)((sunSign + 1) % 12);
+                    paksha = (Int16)Math.Floor(tithiIdx / 15D);
+                    masa = (Int16)((sunSign + 1) % 12);
 
-                    CallForSamvat(piday, out bah);
-                    bao = (Int16)(bao + 1);
-                    ban = (Int16)(ban + 1);
-                    bai = bah - 135;
-                    bap = (Int16)Astronomy.akx(azj + GlobalFunction.ActiveSet.dZone / 360D - 1, 7);
+                    CallForSamvat(piday, out samvatYear);
+                    masa = (Int16)(masa + 1);
+                    paksha = (Int16)(paksha + 1);
+                    shakaYear = samvatYear - 135;
+                    weekDay = (Int16)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360D - 1, 7);
 
-                    pTithi.Add(_cnt, azr);
+                    pTithi.Add(_cnt, sunriseTithi);
                     pDayArr.Add(_cnt, piday.Day);
                     pSunRise.Add(_cnt, sunRise);
                     pSunSet.Add(_cnt, sunSet);
-                    pDay.Add(_cnt, bap);
+                    pDay.Add(_cnt, weekDay);
                     pDayDuration.Add(_cnt, dayLength);
 
-                    bab = azj; azy = azj; azx = azj; azz = azj; azw = azj - 0.00001;
+                    tithiEndTime = sunRiseTime; nakshatraEndTime = sunRiseTime; yogaEndTime = sunRiseTime; karanaEndTime = sunRiseTime; rasiEndTime = sunRiseTime - 0.00001;
 
                     target = Astronomy.akx((double)(tithiIdx + 1), 30);
-                    endTime = CalculateTransit(bab, target * 12, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
+                    endTime = CalculateTransit(tithiEndTime, target * 12, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
 
-                    bab = ccd(ref endTime);
-                    pPaksh.Add(_cnt, ban - 1);
+                    tithiEndTime = ccd(ref endTime);
+                    pPaksh.Add(_cnt, paksha - 1);
                     // _bkt holds the first row of this day. The nakshatra, yoga and karana tables
                     // restart from it.
                     _bkt = _cnt;
 
                     // Each tithi that ends before the next sunrise adds an ending, and a new row
                     // when more follow.
-                    while (endTime < azk)
+                    while (endTime < nextSunRiseTime)
                     {
-                        bcr(ref bab);
-                        pTithiEnding.Add(_cnt, bab);
-                        azj = endTime;
+                        bcr(ref tithiEndTime);
+                        pTithiEnding.Add(_cnt, tithiEndTime);
+                        sunRiseTime = endTime;
                         prevTithi = target;
 
                         target = Astronomy.akx(target + 1, 30);
-                        endTime = CalculateTransit(azj, target * 12, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
-                        bab = ccd(ref endTime);
+                        endTime = CalculateTransit(sunRiseTime, target * 12, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
+                        tithiEndTime = ccd(ref endTime);
 
-                        if (endTime < azk)
+                        if (endTime < nextSunRiseTime)
                         {
                             _init = _cnt + 1;
                             _cnt = _cnt + 1;
@@ -883,13 +883,13 @@ namespace DallaRa
                             if (!pDayArr.Contains(_cnt))
                             {
                                 pDayArr.Add(_cnt, piday.Day);
-                                pDay.Add(_cnt, bap);
+                                pDay.Add(_cnt, weekDay);
                             }
                             tithiNo = (Int16)(prevTithi % 15 + 1);
-                            ban = (Int16)Math.Floor(prevTithi / 15);
-                            ban = (Int16)(ban + 1);
+                            paksha = (Int16)Math.Floor(prevTithi / 15);
+                            paksha = (Int16)(paksha + 1);
                             pTithi.Add(_cnt, tithiNo);
-                            pPaksh.Add(_cnt, ban - 1);
+                            pPaksh.Add(_cnt, paksha - 1);
                         }
                     }
 
@@ -898,23 +898,23 @@ namespace DallaRa
                         pTithiEnding.Add(_cnt, 0);
 
                     _cnt = _bkt;
-                    pNakshatra.Add(_cnt, azs - 1);
+                    pNakshatra.Add(_cnt, sunriseNakshatra - 1);
                     target = Astronomy.akx((double)(nakIdx + 1), 27);
-                    endTime = CalculateTransit(azy, target * 40 / 3, (int)Body.Nakshatra, (int)Directions.ANY_DIRECTION);
-                    azy = ccd(ref endTime);
-                    while (endTime < azk)
+                    endTime = CalculateTransit(nakshatraEndTime, target * 40 / 3, (int)Body.Nakshatra, (int)Directions.ANY_DIRECTION);
+                    nakshatraEndTime = ccd(ref endTime);
+                    while (endTime < nextSunRiseTime)
                     {
-                        bcr(ref azy);
-                        pNEnding.Add(_cnt, azy);
+                        bcr(ref nakshatraEndTime);
+                        pNEnding.Add(_cnt, nakshatraEndTime);
 
-                        azj = endTime;
+                        sunRiseTime = endTime;
 
                         target = Astronomy.akx(target + 1, 27);
-                        azs = (Int16)target;
-                        if (azs == 0) azs = 27;
-                        endTime = CalculateTransit(azj, target * 40 / 3, 2, 1);
-                        azy = ccd(ref endTime);
-                        if (endTime < azk)
+                        sunriseNakshatra = (Int16)target;
+                        if (sunriseNakshatra == 0) sunriseNakshatra = 27;
+                        endTime = CalculateTransit(sunRiseTime, target * 40 / 3, 2, 1);
+                        nakshatraEndTime = ccd(ref endTime);
+                        if (endTime < nextSunRiseTime)
                         {
                             _init = _cnt + 1;
 
@@ -923,9 +923,9 @@ namespace DallaRa
                             if (!pDayArr.Contains(_cnt))
                             {
                                 pDayArr.Add(_cnt, piday.Day);
-                                pDay.Add(_cnt, bap);
+                                pDay.Add(_cnt, weekDay);
                             }
-                            pNakshatra.Add(_cnt, (Int32)(azs - 1));
+                            pNakshatra.Add(_cnt, (Int32)(sunriseNakshatra - 1));
                         }
                     }
                     if (!pNEnding.Contains(_cnt))
@@ -935,35 +935,35 @@ namespace DallaRa
 
                     target = Astronomy.akx(((yogaIdx + 1)), 27);
 
-                    endTime = CalculateTransit(azx, target * 40D / 3D, (int)Body.SunMoon, (int)Directions.ANY_DIRECTION);
-                    azx = ccd(ref endTime);
-                    azt = (Int16)(target);
-                    if (azt == 0) azt = 27;
-                    pYoga.Add(_cnt, azt - 1);
+                    endTime = CalculateTransit(yogaEndTime, target * 40D / 3D, (int)Body.SunMoon, (int)Directions.ANY_DIRECTION);
+                    yogaEndTime = ccd(ref endTime);
+                    sunriseYoga = (Int16)(target);
+                    if (sunriseYoga == 0) sunriseYoga = 27;
+                    pYoga.Add(_cnt, sunriseYoga - 1);
 
-                    while (endTime < azk)
+                    while (endTime < nextSunRiseTime)
                     {
-                        bcr(ref azx);
-                        pYEnding.Add(_cnt, azx);
-                        azj = endTime;
+                        bcr(ref yogaEndTime);
+                        pYEnding.Add(_cnt, yogaEndTime);
+                        sunRiseTime = endTime;
                         target = Astronomy.akx(target + 1, 27);
 
-                        endTime = CalculateTransit(azj, target * 40D / 3D, (int)Body.SunMoon, (int)Directions.ANY_DIRECTION);
-                        azx = ccd(ref endTime);
+                        endTime = CalculateTransit(sunRiseTime, target * 40D / 3D, (int)Body.SunMoon, (int)Directions.ANY_DIRECTION);
+                        yogaEndTime = ccd(ref endTime);
 
-                        if (endTime < azk)
+                        if (endTime < nextSunRiseTime)
                         {
                             _init = _cnt + 1;
                             _cnt = _cnt + 1;
                             if (!pDayArr.Contains(_cnt))
                             {
                                 pDayArr.Add((int)_cnt, piday.Day);
-                                pDay.Add(_cnt, bap);
+                                pDay.Add(_cnt, weekDay);
                             }
 
-                            azt = (Int16)(target);
-                            if (azt == 0) azt = 27;
-                            pYoga.Add(_cnt, azt - 1);
+                            sunriseYoga = (Int16)(target);
+                            if (sunriseYoga == 0) sunriseYoga = 27;
+                            pYoga.Add(_cnt, sunriseYoga - 1);
                         }
                     }
                     if (!pYEnding.Contains(_cnt))
@@ -972,39 +972,39 @@ namespace DallaRa
                     _cnt = _bkt;
                     target = Astronomy.akx((karanIdx + 1), 60);
 
-                    endTime = CalculateTransit(azz, target * 6.0, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
-                    azz = ccd(ref endTime);
+                    endTime = CalculateTransit(karanaEndTime, target * 6.0, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
+                    karanaEndTime = ccd(ref endTime);
 
-                    pKaran.Add(_cnt, (azu - 1));
+                    pKaran.Add(_cnt, (sunriseKarana - 1));
 
-                    if (endTime < azk)
+                    if (endTime < nextSunRiseTime)
                     {
-                        bcr(ref azz);
+                        bcr(ref karanaEndTime);
                         if (!pKEnding.Contains(_cnt))
-                            pKEnding.Add(_cnt, azz);
+                            pKEnding.Add(_cnt, karanaEndTime);
                         else
-                            pKEnding[_cnt] = azz;
+                            pKEnding[_cnt] = karanaEndTime;
                     }
                     else
                     {
                         pKEnding.Add(_cnt, 0);
                     }
 
-                    target = Astronomy.akx(baj, 12);
-                    endTime = CalculateTransit(azw, target * 30, (int)Body.Nakshatra, (int)Directions.ANY_DIRECTION);
-                    azw = ccd(ref endTime);
+                    target = Astronomy.akx(moonRasi, 12);
+                    endTime = CalculateTransit(rasiEndTime, target * 30, (int)Body.Nakshatra, (int)Directions.ANY_DIRECTION);
+                    rasiEndTime = ccd(ref endTime);
 
                     Int32 cntR = 0;
-                    if (endTime < azk)
-                        cntR = (Int32)(baj % 12);
+                    if (endTime < nextSunRiseTime)
+                        cntR = (Int32)(moonRasi % 12);
                     else
-                        cntR = (Int32)(baj - 1);
+                        cntR = (Int32)(moonRasi - 1);
 
                     pRashi.Add(_cnt, cntR);
-                    if (endTime < azk)
+                    if (endTime < nextSunRiseTime)
                     {
-                        bcr(ref azw);
-                        pREnding.Add(_cnt, azw);
+                        bcr(ref rasiEndTime);
+                        pREnding.Add(_cnt, rasiEndTime);
                     }
                     else
                     {

@@ -7,16 +7,6 @@ namespace DallaRa
     public partial class ResearchFormula
     {
         /// <summary>
-        /// Wraps a table name as a double-quoted SQLite identifier and doubles any embedded quote,
-        /// so the name cannot end the identifier early. For example, ab"c becomes "ab""c". A null
-        /// name becomes the empty quoted identifier "".
-        /// </summary>
-        private static string QuoteTableName(string name)
-        {
-            return "\"" + (name ?? string.Empty).Replace("\"", "\"\"") + "\"";
-        }
-
-        /// <summary>
         /// Reads every formula row of TableName and, for each one, its condition rows from
         /// TableName + "_Condition". Each condition is decoded into a weight array inside
         /// _formulaTable, which is replaced with a new instance first. Returns the formula rows.

@@ -11,8 +11,13 @@ namespace DrariVo
 	/// <summary>
 	/// Interaction logic for ActvationImodePaid.xaml
 	/// </summary>
-	public class ActvationImodePaid : UserControl, System.Windows.Markup.IComponentConnector
+	public partial class ActvationImodePaid : UserControl
 	{
+		public ActvationImodePaid()
+		{
+			InitializeComponent();
+		}
+
 		private void GetOtp_Click(object sender, RoutedEventArgs e)
 		{
 			string machineCode = cm.bbf();
@@ -71,7 +76,7 @@ namespace DrariVo
 				case 9:
 					{
 						ag.abm = "Hindi";
-						languageResources = ag.afp("Hindi");
+						languageResources = Globals.GetResourceManager("Hindi");
 						languageFont = new FontFamily("LeoPalmHindi01K010");
 						languageFontSize = 10;
 						break;
@@ -79,7 +84,7 @@ namespace DrariVo
 				default:
 					{
 						ag.abm = "English";
-						languageResources = ag.afp("English");
+						languageResources = Globals.GetResourceManager("English");
 						languageFont = new FontFamily("LeopalmEng01");
 						languageFontSize = 8;
 						break;
@@ -129,41 +134,6 @@ namespace DrariVo
 		private bool resourcesLoaded;
 		private string separator;
 
-		internal System.Windows.Controls.Button logoButton;
-		internal System.Windows.Controls.Button skipButton;
-		internal System.Windows.Controls.Grid formGrid;
-		internal System.Windows.Controls.Label titleLabel;
-		internal System.Windows.Controls.Label subtitleLabel;
-		internal System.Windows.Controls.Label field1Label;
-		internal System.Windows.Controls.TextBox field1TextBox;
-		internal System.Windows.Controls.Label field2Label;
-		internal System.Windows.Controls.TextBox field2TextBox;
-		internal System.Windows.Controls.Label field3Label;
-		internal System.Windows.Controls.TextBox field3TextBox;
-		internal System.Windows.Controls.Label field4Label;
-		internal System.Windows.Controls.TextBox field4TextBox;
-		internal System.Windows.Controls.Label field5Label;
-		internal System.Windows.Controls.TextBox field5TextBox;
-		internal System.Windows.Controls.Label field6Label;
-		internal System.Windows.Controls.TextBox field6TextBox;
-		internal System.Windows.Controls.Label field7Label;
-		internal System.Windows.Controls.TextBox field7TextBox;
-		internal System.Windows.Controls.Label field8Label;
-		internal System.Windows.Controls.TextBox field8TextBox;
-		internal System.Windows.Controls.Label field9Label;
-		internal System.Windows.Controls.TextBox field9TextBox;
-		internal System.Windows.Controls.Label field10Label;
-		internal System.Windows.Controls.TextBox field10TextBox;
-		internal System.Windows.Controls.Label noteLabel;
-		internal System.Windows.Controls.Label infoLabel;
-		internal System.Windows.Controls.Label otpLabel;
-		internal System.Windows.Controls.TextBox otpTextBox;
-		internal System.Windows.Controls.Button getOtpButton;
-		internal System.Windows.Controls.Label otpHintLabel;
-		internal System.Windows.Controls.Label otpStatusLabel;
-		internal System.Windows.Controls.Button resendOtpButton;
-		internal System.Windows.Controls.Button backButton;
-		internal System.Windows.Controls.Button activateButton;
 
 		private void Skip_Click(object sender, RoutedEventArgs e)
 		{
@@ -400,140 +370,7 @@ namespace DrariVo
 				}
 			}
 		}
-		bool contentLoaded;
 
-		[System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0"), System.Diagnostics.DebuggerNonUserCodeAttribute()]
-		public void InitializeComponent()
-		{
-			if (contentLoaded)
-			{
-				return;
-			}
-			contentLoaded = true;
-			System.Uri resourceLocater = new System.Uri("/DrariVo;component/actvationimodepaid.xaml", System.UriKind.Relative);
-			System.Windows.Application.LoadComponent(this, resourceLocater);
-		}
 
-		[System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0"), System.Diagnostics.DebuggerNonUserCodeAttribute(), System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-				case 1:
-					((DrariVo.ActvationImodePaid)(target)).Loaded += new System.Windows.RoutedEventHandler(this.UserControl_Loaded);
-					return;
-				case 2:
-					this.logoButton = ((System.Windows.Controls.Button)(target));
-					return;
-				case 3:
-					this.skipButton = ((System.Windows.Controls.Button)(target));
-					this.skipButton.Click += new System.Windows.RoutedEventHandler(this.Skip_Click);
-					return;
-				case 4:
-					this.formGrid = ((System.Windows.Controls.Grid)(target));
-					return;
-				case 5:
-					this.titleLabel = ((System.Windows.Controls.Label)(target));
-					return;
-				case 6:
-					this.subtitleLabel = ((System.Windows.Controls.Label)(target));
-					return;
-				case 7:
-					this.field1Label = ((System.Windows.Controls.Label)(target));
-					return;
-				case 8:
-					this.field1TextBox = ((System.Windows.Controls.TextBox)(target));
-					return;
-				case 9:
-					this.field2Label = ((System.Windows.Controls.Label)(target));
-					return;
-				case 10:
-					this.field2TextBox = ((System.Windows.Controls.TextBox)(target));
-					return;
-				case 11:
-					this.field3Label = ((System.Windows.Controls.Label)(target));
-					return;
-				case 12:
-					this.field3TextBox = ((System.Windows.Controls.TextBox)(target));
-					return;
-				case 13:
-					this.field4Label = ((System.Windows.Controls.Label)(target));
-					return;
-				case 14:
-					this.field4TextBox = ((System.Windows.Controls.TextBox)(target));
-					return;
-				case 15:
-					this.field5Label = ((System.Windows.Controls.Label)(target));
-					return;
-				case 16:
-					this.field5TextBox = ((System.Windows.Controls.TextBox)(target));
-					return;
-				case 17:
-					this.field6Label = ((System.Windows.Controls.Label)(target));
-					return;
-				case 18:
-					this.field6TextBox = ((System.Windows.Controls.TextBox)(target));
-					return;
-				case 19:
-					this.field7Label = ((System.Windows.Controls.Label)(target));
-					return;
-				case 20:
-					this.field7TextBox = ((System.Windows.Controls.TextBox)(target));
-					return;
-				case 21:
-					this.field8Label = ((System.Windows.Controls.Label)(target));
-					return;
-				case 22:
-					this.field8TextBox = ((System.Windows.Controls.TextBox)(target));
-					return;
-				case 23:
-					this.field9Label = ((System.Windows.Controls.Label)(target));
-					return;
-				case 24:
-					this.field9TextBox = ((System.Windows.Controls.TextBox)(target));
-					return;
-				case 25:
-					this.field10Label = ((System.Windows.Controls.Label)(target));
-					return;
-				case 26:
-					this.field10TextBox = ((System.Windows.Controls.TextBox)(target));
-					return;
-				case 27:
-					this.noteLabel = ((System.Windows.Controls.Label)(target));
-					return;
-				case 28:
-					this.infoLabel = ((System.Windows.Controls.Label)(target));
-					return;
-				case 29:
-					this.otpLabel = ((System.Windows.Controls.Label)(target));
-					return;
-				case 30:
-					this.otpTextBox = ((System.Windows.Controls.TextBox)(target));
-					return;
-				case 31:
-					this.getOtpButton = ((System.Windows.Controls.Button)(target));
-					this.getOtpButton.Click += new System.Windows.RoutedEventHandler(this.GetOtp_Click);
-					return;
-				case 32:
-					this.otpHintLabel = ((System.Windows.Controls.Label)(target));
-					return;
-				case 33:
-					this.otpStatusLabel = ((System.Windows.Controls.Label)(target));
-					return;
-				case 34:
-					this.resendOtpButton = ((System.Windows.Controls.Button)(target));
-					this.resendOtpButton.Click += new System.Windows.RoutedEventHandler(this.ResendOtp_Click);
-					return;
-				case 35:
-					this.backButton = ((System.Windows.Controls.Button)(target));
-					this.backButton.Click += new System.Windows.RoutedEventHandler(this.Back_Click);
-					return;
-				case 36:
-					this.activateButton = ((System.Windows.Controls.Button)(target));
-					this.activateButton.Click += new System.Windows.RoutedEventHandler(this.Activate_Click);
-					return;
-			}
-			this.contentLoaded = true;
-		}
 	}
 }

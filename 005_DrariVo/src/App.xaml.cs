@@ -18,8 +18,8 @@ namespace DrariVo
 		{
 		    try
 		    {
-                bi.aub("DrariVo.System.Data.SQLite.dll", "System.Data.SQLite.dll");
-			    AppDomain.CurrentDomain.AssemblyResolve += (sender, args) => bi.auc(args.Name);
+                EmbeddedAssemblyLoader.Load("DrariVo.System.Data.SQLite.dll", "System.Data.SQLite.dll");
+			    AppDomain.CurrentDomain.AssemblyResolve += (sender, args) => EmbeddedAssemblyLoader.Get(args.Name);
 		    }
 		    catch (Exception ex)
 		    {

@@ -82,5 +82,10 @@ namespace DrariVo
             }
         }
         #endregion Private Methods
+
+        protected override Freezable CreateInstanceCore()
+        {
+            return new CommandReference();
+        }
     }
 }

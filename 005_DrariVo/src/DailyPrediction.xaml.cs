@@ -12,7 +12,7 @@ namespace DrariVo
         #region Fields
 
         private FontFamily tempFontFamilyPL = new FontFamily("LeoPalmEng01");
-        private LanguageFont languageFont;
+        private l languageFont;
         private DailyRashiDetails rashiDetails;
         private ResourceManager resourceManager;
         /// <summary>
@@ -48,24 +48,24 @@ namespace DrariVo
             if (rashiDetails == null) rashiDetails = new DailyRashiDetails();
             if (displayMode == 0)
             {
-                rashiDetails.IsLoaded = false;
+                rashiDetails._IsClosed = false;
                 // RDS is emptied before the control is added again, because a WPF element already
                 // in a panel cannot be added a second time.
                 RDS.Children.Clear();
-                rashiDetails.LanguageId = languageId;
-                rashiDetails.LoadResources();
-                rashiDetails.ShowPrediction(tmpNaksVal);
+                rashiDetails.providerId = languageId;
+                rashiDetails.SetStartValue();
+                rashiDetails.SetRasiindex(tmpNaksVal);
                 RDS.Children.Add(rashiDetails);
             }
             else
             {
                 // The control stays in RDS, so it is only refreshed when it has not been loaded
                 // yet.
-                if (rashiDetails.IsLoaded == false)
+                if (rashiDetails._IsClosed == false)
                 {
-                    rashiDetails.LanguageId = languageId;
-                    rashiDetails.LoadResources();
-                    rashiDetails.ShowPrediction(tmpNaksVal);
+                    rashiDetails.providerId = languageId;
+                    rashiDetails.SetStartValue();
+                    rashiDetails.SetRasiindex(tmpNaksVal);
                 }
             }
         }
@@ -76,12 +76,12 @@ namespace DrariVo
         /// </summary>
         internal void LooadData()
         {
-            Globals.LoadLanguageResources(ref languageId, ref resourceManager, ref tempFontFamilyPL, ref fontSize);
+            ag.aez(ref languageId, ref resourceManager, ref tempFontFamilyPL, ref fontSize);
             // Single quotes are doubled so the value stays inside the SQL literal, e.g. O'X
             // becomes O''X. A null language adds nothing to the text.
-            Globals.FontNames = Globals.ExecuteQuery("Select schname from fontmaster where schlang='" + (Globals.CurrentLanguage == null ? null : Globals.CurrentLanguage.ToString().Replace("'", "''")) + "' and schselect>=1");
-            Globals.ApplyFontSettings();
-            languageFont = Globals.GetLanguageFont();
+            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + (ag.abm == null ? null : ag.abm.Replace("'", "''")) + "' and schselect>=1");
+            ag.afd();
+            languageFont = ag.afe();
             SetLabelFonts();
             SetLabelColors();
             SetLabelTexts();
@@ -115,78 +115,78 @@ namespace DrariVo
 
         private void SetLabelFonts()
         {
-            Naks.FontFamily = languageFont.FontFamily;
+            Naks.FontFamily = languageFont.iz;
             // The heading uses a fixed size of 14, whatever the language font size is.
             Naks.FontSize = 14;
 
-            ReportCompulsory.FontFamily = languageFont.FontFamily;
-            ReportCompulsory.FontSize = languageFont.FontSize;
-            ReportOptional.FontFamily = languageFont.FontFamily;
-            ReportOptional.FontSize = languageFont.FontSize;
-            CitizenCharter.FontFamily = languageFont.FontFamily;
-            CitizenCharter.FontSize = languageFont.FontSize;
-            FindLandlordName.FontFamily = languageFont.FontFamily;
-            FindLandlordName.FontSize = languageFont.FontSize;
-            LandlordNameInFMB.FontFamily = languageFont.FontFamily;
-            LandlordNameInFMB.FontSize = languageFont.FontSize;
-            FilterByCropandSchemeinOptional.FontFamily = languageFont.FontFamily;
-            FilterByCropandSchemeinOptional.FontSize = languageFont.FontSize;
-            AddOptionalComponents.FontFamily = languageFont.FontFamily;
-            AddOptionalComponents.FontSize = languageFont.FontSize;
-            ServeApplication.FontFamily = languageFont.FontFamily;
-            ServeApplication.FontSize = languageFont.FontSize;
-            OffLineLandRecord.FontFamily = languageFont.FontFamily;
-            OffLineLandRecord.FontSize = languageFont.FontSize;
-            PublicOffLineSearch.FontFamily = languageFont.FontFamily;
-            PublicOffLineSearch.FontSize = languageFont.FontSize;
-            ObjectionSuggestion.FontFamily = languageFont.FontFamily;
-            ObjectionSuggestion.FontSize = languageFont.FontSize;
-            EPASS.FontFamily = languageFont.FontFamily;
-            EPASS.FontSize = languageFont.FontSize;
+            ReportCompulsory.FontFamily = languageFont.iz;
+            ReportCompulsory.FontSize = languageFont.ja;
+            ReportOptional.FontFamily = languageFont.iz;
+            ReportOptional.FontSize = languageFont.ja;
+            CitizenCharter.FontFamily = languageFont.iz;
+            CitizenCharter.FontSize = languageFont.ja;
+            FindLandlordName.FontFamily = languageFont.iz;
+            FindLandlordName.FontSize = languageFont.ja;
+            LandlordNameInFMB.FontFamily = languageFont.iz;
+            LandlordNameInFMB.FontSize = languageFont.ja;
+            FilterByCropandSchemeinOptional.FontFamily = languageFont.iz;
+            FilterByCropandSchemeinOptional.FontSize = languageFont.ja;
+            AddOptionalComponents.FontFamily = languageFont.iz;
+            AddOptionalComponents.FontSize = languageFont.ja;
+            ServeApplication.FontFamily = languageFont.iz;
+            ServeApplication.FontSize = languageFont.ja;
+            OffLineLandRecord.FontFamily = languageFont.iz;
+            OffLineLandRecord.FontSize = languageFont.ja;
+            PublicOffLineSearch.FontFamily = languageFont.iz;
+            PublicOffLineSearch.FontSize = languageFont.ja;
+            ObjectionSuggestion.FontFamily = languageFont.iz;
+            ObjectionSuggestion.FontSize = languageFont.ja;
+            EPASS.FontFamily = languageFont.iz;
+            EPASS.FontSize = languageFont.ja;
         }
         private void SetLabelColors()
         {
             // The theme is read again from ThemeId on every load and stored in
             // Globals.CurrentTheme.
-            Globals.CurrentTheme = Globals.GetTheme(Globals.ThemeId);
-            Naks.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            Naks.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            ag.abr = ag.afb(ag.abq);
+            Naks.Foreground = new SolidColorBrush(ag.abr.gt);
+            Naks.Background = new SolidColorBrush(ag.abr.gs);
 
-            ReportCompulsory.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            ReportCompulsory.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            ReportCompulsory.Foreground = new SolidColorBrush(ag.abr.gt);
+            ReportCompulsory.Background = new SolidColorBrush(ag.abr.gs);
 
-            ReportOptional.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            ReportOptional.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            ReportOptional.Foreground = new SolidColorBrush(ag.abr.gt);
+            ReportOptional.Background = new SolidColorBrush(ag.abr.gs);
 
-            CitizenCharter.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            CitizenCharter.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            CitizenCharter.Foreground = new SolidColorBrush(ag.abr.gt);
+            CitizenCharter.Background = new SolidColorBrush(ag.abr.gs);
 
-            FindLandlordName.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            FindLandlordName.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            FindLandlordName.Foreground = new SolidColorBrush(ag.abr.gt);
+            FindLandlordName.Background = new SolidColorBrush(ag.abr.gs);
 
-            LandlordNameInFMB.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            LandlordNameInFMB.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            LandlordNameInFMB.Foreground = new SolidColorBrush(ag.abr.gt);
+            LandlordNameInFMB.Background = new SolidColorBrush(ag.abr.gs);
 
-            FilterByCropandSchemeinOptional.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            FilterByCropandSchemeinOptional.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            FilterByCropandSchemeinOptional.Foreground = new SolidColorBrush(ag.abr.gt);
+            FilterByCropandSchemeinOptional.Background = new SolidColorBrush(ag.abr.gs);
 
-            AddOptionalComponents.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            AddOptionalComponents.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            AddOptionalComponents.Foreground = new SolidColorBrush(ag.abr.gt);
+            AddOptionalComponents.Background = new SolidColorBrush(ag.abr.gs);
 
-            ServeApplication.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            ServeApplication.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            ServeApplication.Foreground = new SolidColorBrush(ag.abr.gt);
+            ServeApplication.Background = new SolidColorBrush(ag.abr.gs);
 
-            OffLineLandRecord.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            OffLineLandRecord.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            OffLineLandRecord.Foreground = new SolidColorBrush(ag.abr.gt);
+            OffLineLandRecord.Background = new SolidColorBrush(ag.abr.gs);
 
-            PublicOffLineSearch.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            PublicOffLineSearch.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            PublicOffLineSearch.Foreground = new SolidColorBrush(ag.abr.gt);
+            PublicOffLineSearch.Background = new SolidColorBrush(ag.abr.gs);
 
-            ObjectionSuggestion.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            ObjectionSuggestion.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            ObjectionSuggestion.Foreground = new SolidColorBrush(ag.abr.gt);
+            ObjectionSuggestion.Background = new SolidColorBrush(ag.abr.gs);
 
-            EPASS.Foreground = new SolidColorBrush(Globals.CurrentTheme.ForeColor);
-            EPASS.Background = new SolidColorBrush(Globals.CurrentTheme.BackColor);
+            EPASS.Foreground = new SolidColorBrush(ag.abr.gt);
+            EPASS.Background = new SolidColorBrush(ag.abr.gs);
         }
 
         private void rsClick(object sender, MouseButtonEventArgs e)

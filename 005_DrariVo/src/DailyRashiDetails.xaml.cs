@@ -13,10 +13,15 @@ namespace DrariVo
 {
 	public sealed partial class DailyRashiDetails : UserControl, IComponentConnector
 	{
-		string[] arrengStatus = Global.arrStatusEng;
+		public DailyRashiDetails()
+		{
+			InitializeComponent();
+		}
+
+		string[] arrengStatus = ag.arrStatusEng;
 
 		internal bool _IsClosed;
-		private LanguageFont languageFont;
+		private l languageFont;
 
 		private ResourceManager resMan;
 
@@ -37,7 +42,7 @@ namespace DrariVo
 
 		private void Control_Loaded(Object sender, System.Windows.RoutedEventArgs e)
 		{
-			Background = Global.rpBGColor;
+			Background = ag.aei;
 		}
 
 		public int GetRasiindex()
@@ -131,7 +136,7 @@ namespace DrariVo
 
 				Panchang panchangTemp;
 				panchangTemp = new Panchang();
-				int caseNo = panchangTemp.CallNextRasiNakshatraDailyPrediction(setClassTemp.DOB, ref chalaNo);
+				int caseNo = panchangTemp.CallNextRasiNakshatraDailyPrediction(setClassTemp.DOB, out chalaNo);
 
 				GlobalFunction.ActiveSet = null;
 				// Counts houses from the chosen sign (counted as house 1) forward to sign chalaNo
@@ -156,13 +161,13 @@ namespace DrariVo
 						}
 					}
 				}
-				GlobalFunction.GetConnectionForTable("dailypredictiontext", Global.lang);
+				GlobalFunction.GetConnectionForTable("dailypredictiontext", ag.abm);
 				// caseNo is zero-based, but the cases column starts at 1.
 				string btQuery = "select [Prediction] from dailypredictiontext where cases=" + (caseNo + 1) + " and houseno=" + tvHouseNo;
-				object rePrediction = DBModule.GetExecuteScalar(btQuery, "Leo" + Global.lang, true);
+				object rePrediction = DBModule.GetExecuteScalar(btQuery, "Leo" + ag.abm, true);
 				string doPrediction = "";
 				//'Encoding information
-				DataTable dtEncodeFlag = DBModule.GetDataTable("Select * from dailypredictiontext_Header", "Leo" + Global.lang, true);
+				DataTable dtEncodeFlag = DBModule.GetDataTable("Select * from dailypredictiontext_Header", "Leo" + ag.abm, true);
 				// A missing row shows an empty prediction.
 				if (!(rePrediction == null))
 				{
@@ -201,11 +206,11 @@ namespace DrariVo
 				//'End of Encoding information
 				if (GlobalFunction.PredictionFontFamily == 1)
 				{
-					tbPrediction.FontFamily = languageFont.hnFontFamilyEng;
+					tbPrediction.FontFamily = languageFont.jx;
 				}
 				else if (GlobalFunction.PredictionFontFamily == 2)
 				{
-					tbPrediction.FontFamily = languageFont.hnFontFamilyHin;
+					tbPrediction.FontFamily = languageFont.km;
 				}
 
 
@@ -251,29 +256,29 @@ namespace DrariVo
 
 		internal void SetStartValue()
 		{
-			Background = Global.rpBGColor;
-			Global.getLanguageType(ref  providerId, ref  resMan, ref  languageFontFamily, ref  rm);
+			Background = ag.aei;
+			ag.aez(ref  providerId, ref  resMan, ref  languageFontFamily, ref  rm);
 			// Single quotes are doubled so the language code stays inside the SQL literal.
-			Global.selectedFontName = Global.GetSingleValue("Select schname from fontmaster where schlang='" + (Global.lang ?? "").Replace("'", "''") + "' and schselect>=1");
-			Global.getAllData();
-			languageFont = Global.GetLanguageFont();
+			ag.abp = ag.afg("Select schname from fontmaster where schlang='" + (ag.abm ?? "").Replace("'", "''") + "' and schselect>=1");
+			ag.afe();
+			languageFont = ag.afe();
 
-			kgMonthName.FontFamily = languageFont.headerFontFamily;
-			kgRashiNm.FontFamily = languageFont.labelFontFamily;
-			kgRashiNm.FontSize = languageFont.labelFontSize;
-			kgDateDay.FontFamily = languageFont.labelFontFamily;
-			kgDateDay.FontSize = languageFont.labelFontSize;
+			kgMonthName.FontFamily = languageFont.it;
+			kgRashiNm.FontFamily = languageFont.iz;
+			kgRashiNm.FontSize = languageFont.ja;
+			kgDateDay.FontFamily = languageFont.iz;
+			kgDateDay.FontSize = languageFont.ja;
 
-			bttim.FontFamily = languageFont.buttonFontFamily;
-			bttim.FontSize = languageFont.buttonFontSize;
+			bttim.FontFamily = languageFont.kj;
+			bttim.FontSize = languageFont.kk;
 
-			btPrev.FontFamily = languageFont.buttonFontFamily;
-			btPrev.FontSize = languageFont.buttonFontSize;
+			btPrev.FontFamily = languageFont.kj;
+			btPrev.FontSize = languageFont.kk;
 
-			btNext.FontFamily = languageFont.buttonFontFamily;
-			btNext.FontSize = languageFont.buttonFontSize;
+			btNext.FontFamily = languageFont.kj;
+			btNext.FontSize = languageFont.kk;
 
-			btnClose.FontSize = languageFont.buttonFontSize;
+			btnClose.FontSize = languageFont.kk;
 			setColor();
 			btShow();
 		}
@@ -294,24 +299,24 @@ namespace DrariVo
 
 		private void setColor()
 		{
-			Global.settings = Global.GetSettings(Global.colorSchemeCode);
-			kgMonthName.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
-			kgMonthName.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
-			kgRashiNm.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
-			kgRashiNm.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
-			kgDateDay.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
-			kgDateDay.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
-			tbPrediction.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.TextBoxFontColor);
-			tbPrediction.Background = new System.Windows.Media.SolidColorBrush(Global.settings.TextBoxBackColor);
+			ag.abr = ag.afb(ag.abq);
+			kgMonthName.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+			kgMonthName.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+			kgRashiNm.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+			kgRashiNm.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+			kgDateDay.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+			kgDateDay.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+			tbPrediction.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.hf);
+			tbPrediction.Background = new System.Windows.Media.SolidColorBrush(ag.abr.he);
 
-			btPrev.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
-			btPrev.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
-			btNext.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
-			btNext.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
-			bttim.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
-			bttim.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
-			btnClose.Foreground = new System.Windows.Media.SolidColorBrush(Global.settings.LabelFontColor);
-			btnClose.Background = new System.Windows.Media.SolidColorBrush(Global.settings.LabelBackColor);
+			btPrev.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+			btPrev.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+			btNext.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+			btNext.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+			bttim.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+			bttim.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+			btnClose.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+			btnClose.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
 		}
 
 		private void dpDate_CalendarOpened(object sender, RoutedEventArgs e)
@@ -361,10 +366,10 @@ namespace DrariVo
 			{
 				sbPrediction.Append(tbPrediction.Text);
 				// An existing file of the same name is overwritten. The text is written as UTF-16.
-				swPrediction = new StreamWriter(Global.appPath + "\\DataBase\\" + fileName + ".txt", false, Encoding.Unicode);
+				swPrediction = new StreamWriter(ag.abv + "\\DataBase\\" + fileName + ".txt", false, Encoding.Unicode);
 				swPrediction.WriteLine(sbPrediction);
 				swPrediction.Close();
-				MessageBox.Show(Global.appPath + "\\DataBase\\" + fileName + ".txt file is completed!!!!");
+				MessageBox.Show(ag.abv + "\\DataBase\\" + fileName + ".txt file is completed!!!!");
 			}
 		}
 

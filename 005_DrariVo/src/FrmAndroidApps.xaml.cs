@@ -7,6 +7,11 @@ namespace DrariVo
 {
     public sealed partial class FrmAndroidApps : UserControl
     {
+        public FrmAndroidApps()
+        {
+            InitializeComponent();
+        }
+
         public byte lngcod;// English=0,Hindi=1
         public string url;
         private System.Resources.ResourceManager rm;
@@ -17,8 +22,8 @@ namespace DrariVo
         private void btnInfo_Click(System.Object Sender, System.Windows.RoutedEventArgs e)
         {
             MyMessageBox ms = new MyMessageBox();
-            ms.lngcod = lngcod;
-            ms.strmsg = rm.GetString("infoBio");
+            ms.lang = lngcod;
+            ms.SetTextBoxText(rm.GetString("infoBio"));
             ms.ShowDialog();
         }
 

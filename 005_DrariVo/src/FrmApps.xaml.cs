@@ -28,7 +28,7 @@ namespace DrariVo {
         YearlyPrediction yearlyPredictionWindow;
         public FrmApps() {
             this.InitializeComponent();
-            this.Background = localisation.ApplicationDesign;
+            this.Background = ag.aei;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e) {
@@ -42,27 +42,27 @@ namespace DrariVo {
             try {
                 // This must run first: it fills LanguageCode, rm, LanguageFont and TextTypeSpeed
                 // by reference, and CheckLanguageSetting reads rm and LanguageFont.
-                localisation.TranslationApplications(ref this.LanguageCode, ref this.rm, ref this.LanguageFont, ref this.TextTypeSpeed);
+                ag.aez(ref this.LanguageCode, ref this.rm, ref this.LanguageFont, ref this.TextTypeSpeed);
                 // Single quotes in the language name are doubled so it stays inside the SQL string
                 // literal. Only font rows with schselect of 1 or more are considered.
-                string strFontName = localisation.GetFontName("Select schname from fontmaster where schlang='" + ("" + localisation.Language_in_Use).Replace("'", "''") + "' and schselect>=1");
-                localisation.FontName = strFontName;
-                localisation.GetLocalDB();
-                localisation.GetFonts();
+                string strFontName = ag.afg("Select schname from fontmaster where schlang='" + ("" + ag.abm).Replace("'", "''") + "' and schselect>=1");
+                ag.abp = strFontName;
+                ag.afd();
+                ag.afe();
                 CheckLanguageSetting();
                 // Page_Name reopens the last view: 1 daily, 2 love calculator, 3 biorhythm, 4
                 // weekly, 5 monthly, 6 yearly. Any other value leaves only the tiles shown.
-                if (localisation.Page_Name == 1) { 
+                if (ag.Page_Name == 1) { 
                     this.DailyPredictionClick();
-                } else if (localisation.Page_Name == 2) {
+                } else if (ag.Page_Name == 2) {
                     this.LoveCalDetails(null, null);
-                } else if (localisation.Page_Name == 3) {
+                } else if (ag.Page_Name == 3) {
                     this.BioClick(null, null);
-                } else if (localisation.Page_Name == 4) {
+                } else if (ag.Page_Name == 4) {
                     this.WeeklyPredictionClick();
-                } else if (localisation.Page_Name == 5) {
+                } else if (ag.Page_Name == 5) {
                     this.MonthlyPredictionClick();
-                } else if (localisation.Page_Name == 6) {
+                } else if (ag.Page_Name == 6) {
                     this.YearlyPredictionClick();
                 }
             } catch (Exception ex) {
@@ -139,40 +139,38 @@ namespace DrariVo {
                 lblYouTubeChannel.FontSize = this.FontSize;
                 lblYouTubeChannel.FontFamily = this.LanguageFont;
 
-                // The colour set chosen by ChangeColorCode is also stored in localisation.XmlRead,
-                // not only applied here.
-                XmlFileRead xmlRd = localisation.ReadXmlFile(localisation.ChangeColorCode);
-                localisation.XmlRead = xmlRd;
-                lbldaily.Foreground = new SolidColorBrush(xmlRd.FillColor);
-                lblweekly.Foreground = new SolidColorBrush(xmlRd.FillColor);
-                lblmonthly.Foreground = new SolidColorBrush(xmlRd.FillColor);
-                lblyearly.Foreground = new SolidColorBrush(xmlRd.FillColor);
-                lblLCDetails.Foreground = new SolidColorBrush(xmlRd.FillColor);
-                lblHCDetails.Foreground = new SolidColorBrush(xmlRd.FillColor);
-                lbldaily.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblweekly.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblmonthly.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblyearly.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                grdDaily.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                grdWeekly.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                grdMonthly.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                grdYearly.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblLCDetails.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                grdLCDetails.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblHCDetails.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                grdHCDetails.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblAndroidApps.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblAndroidApps.Foreground = new SolidColorBrush(xmlRd.FillColor);
-                grdAndroidApps.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblIPhoneApps.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblIPhoneApps.Foreground = new SolidColorBrush(xmlRd.FillColor);
-                grdIPhoneApps.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblPrice.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblPrice.Foreground = new SolidColorBrush(xmlRd.FillColor);
-                grdPrice.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblYouTubeChannel.Background = new SolidColorBrush(xmlRd.BackgroundColor);
-                lblYouTubeChannel.Foreground = new SolidColorBrush(xmlRd.FillColor);
-                grdYoutubeChannel.Background = new SolidColorBrush(xmlRd.BackgroundColor);
+                // The colour set chosen by ag.abq is also stored in ag.abr, not only applied here.
+                l xmlRd = ag.abr = ag.afb(ag.abq);
+                lbldaily.Foreground = new SolidColorBrush(xmlRd.gt);
+                lblweekly.Foreground = new SolidColorBrush(xmlRd.gt);
+                lblmonthly.Foreground = new SolidColorBrush(xmlRd.gt);
+                lblyearly.Foreground = new SolidColorBrush(xmlRd.gt);
+                lblLCDetails.Foreground = new SolidColorBrush(xmlRd.gt);
+                lblHCDetails.Foreground = new SolidColorBrush(xmlRd.gt);
+                lbldaily.Background = new SolidColorBrush(xmlRd.gs);
+                lblweekly.Background = new SolidColorBrush(xmlRd.gs);
+                lblmonthly.Background = new SolidColorBrush(xmlRd.gs);
+                lblyearly.Background = new SolidColorBrush(xmlRd.gs);
+                grdDaily.Background = new SolidColorBrush(xmlRd.gs);
+                grdWeekly.Background = new SolidColorBrush(xmlRd.gs);
+                grdMonthly.Background = new SolidColorBrush(xmlRd.gs);
+                grdYearly.Background = new SolidColorBrush(xmlRd.gs);
+                lblLCDetails.Background = new SolidColorBrush(xmlRd.gs);
+                grdLCDetails.Background = new SolidColorBrush(xmlRd.gs);
+                lblHCDetails.Background = new SolidColorBrush(xmlRd.gs);
+                grdHCDetails.Background = new SolidColorBrush(xmlRd.gs);
+                lblAndroidApps.Background = new SolidColorBrush(xmlRd.gs);
+                lblAndroidApps.Foreground = new SolidColorBrush(xmlRd.gt);
+                grdAndroidApps.Background = new SolidColorBrush(xmlRd.gs);
+                lblIPhoneApps.Background = new SolidColorBrush(xmlRd.gs);
+                lblIPhoneApps.Foreground = new SolidColorBrush(xmlRd.gt);
+                grdIPhoneApps.Background = new SolidColorBrush(xmlRd.gs);
+                lblPrice.Background = new SolidColorBrush(xmlRd.gs);
+                lblPrice.Foreground = new SolidColorBrush(xmlRd.gt);
+                grdPrice.Background = new SolidColorBrush(xmlRd.gs);
+                lblYouTubeChannel.Background = new SolidColorBrush(xmlRd.gs);
+                lblYouTubeChannel.Foreground = new SolidColorBrush(xmlRd.gt);
+                grdYoutubeChannel.Background = new SolidColorBrush(xmlRd.gs);
             } catch (Exception ex) {
                 MessageBox.Show(ex.Message + " " + new StackFrame().GetMethod().Name);
             }
@@ -226,7 +224,7 @@ namespace DrariVo {
         private void DailyPredictionClick() {
             // Page_Name is recorded before the view is built, so a failure during the build still
             // leaves this page selected for the next load.
-            localisation.Page_Name = 1;
+            ag.Page_Name = 1;
             // Flag 0 replaces whatever maingrid holds with a new view. A nonzero flag refreshes
             // the held view in place and leaves maingrid untouched.
             if (this.LanguageChangeFlag == 0) {
@@ -253,7 +251,7 @@ namespace DrariVo {
         /// Weeklies the prediction click.
         /// </summary>
         private void WeeklyPredictionClick() {
-            localisation.Page_Name = 4;
+            ag.Page_Name = 4;
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.weeklyPredictionWindow = new WeeklyPrediction();
@@ -276,7 +274,7 @@ namespace DrariVo {
         /// Monthlies the prediction click.
         /// </summary>
         private void MonthlyPredictionClick() {
-            localisation.Page_Name = 5;
+            ag.Page_Name = 5;
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.monthlyPredictionWindow = new MonthlyPrediction();
@@ -300,7 +298,7 @@ namespace DrariVo {
         /// Yearlies the prediction click.
         /// </summary>
         private void YearlyPredictionClick() {
-            localisation.Page_Name = 6;
+            ag.Page_Name = 6;
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.yearlyPredictionWindow = new YearlyPrediction();
@@ -328,11 +326,11 @@ namespace DrariVo {
         private void LoveCalDetails(object sender, MouseButtonEventArgs e) {
             // The love calculator and biorhythm views ignore LanguageChangeFlag and are always
             // rebuilt.
-            localisation.Page_Name = 2;
+            ag.Page_Name = 2;
             maingrid.Children.Clear();
             LoveCalculatorDetails loveCalculator = new LoveCalculatorDetails();
-            loveCalculator.LanguageCode = this.LanguageCode;
-            loveCalculator.Application_Load();
+            loveCalculator.engreg = this.LanguageCode;
+            loveCalculator.InitializeComp();
             maingrid.Children.Add(loveCalculator);
         }
 
@@ -342,7 +340,7 @@ namespace DrariVo {
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="MouseButtonEventArgs" /> instance containing the event data.</param>
         private void BioClick(object sender, MouseButtonEventArgs e) {
-            localisation.Page_Name = 3;
+            ag.Page_Name = 3;
             maingrid.Children.Clear();
             FrmBio frmbio = new FrmBio();
             frmbio.LanguageCode = this.LanguageCode;
@@ -482,9 +480,9 @@ namespace DrariVo {
 
         private void InformationBox(object sender, RoutedEventArgs e) {
             MyMessageBox objMsbox = new MyMessageBox();
-            objMsbox.LanguageCode = this.LanguageCode;
+            objMsbox.lang = this.LanguageCode;
             // The text comes from the "infoBio" resource, so rm must already be set by a load.
-            objMsbox.SetBodyValue(rm.GetString("infoBio"));
+            objMsbox.SetTextBoxText(rm.GetString("infoBio"));
             objMsbox.ShowDialog();
         }
 

@@ -14,6 +14,11 @@ namespace DrariVo
 {
     public partial class FrmBio : UserControl
     {
+        public FrmBio()
+        {
+            InitializeComponent();
+        }
+
         public Byte LanguageCode;
         private ResourceManager resManager;
         private FontFamily eFontFamily;
@@ -43,8 +48,8 @@ namespace DrariVo
         private void btnInfo_Click(Object sender, RoutedEventArgs e)
         {
             MyMessageBox MsgBox = new MyMessageBox();
-            MsgBox.LanguageCode = LanguageCode;
-            MsgBox.info(resManager.GetString("infoBio"));
+            MsgBox.lang = LanguageCode;
+            MsgBox.SetTextBoxText(resManager.GetString("infoBio"));
             MsgBox.ShowDialog();
         }
 
@@ -177,8 +182,8 @@ namespace DrariVo
                     case 8:
                     case 9:
                         String lang = "Hindi";
-                        Common.lang = lang;
-                        this.resManager = Common.getResourceManager(lang);
+                        ag.abm = lang;
+                        this.resManager = Globals.GetResourceManager(lang);
                         this.eFontFamily = new FontFamily("QualeRixHindi01K010");
                         this.eFontSize = 18;
                         // Codes 1 to 9 collapse to 1 and all others to 0, because frlang only has
@@ -186,16 +191,16 @@ namespace DrariVo
                         LanguageCode = 1;
                         break;
                     default:
-                        Common.lang = "English";
-                        resManager = Common.getResourceManager("English");
+                        ag.abm = "English";
+                        resManager = Globals.GetResourceManager("English");
                         this.eFontFamily = new FontFamily("QualerixEng01");
                         this.eFontSize = 12;
                         LanguageCode = 0;
                         break;
                 }
-                Common.fontname = Common.getFirstRowValue("Select schname from fontmaster where schlang='" + Common.lang + "' and schselect>=1");
-                Common.sqlConnection();
-                Common.dmyFormat();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
                 frlang();
             }
             catch (Exception ex)
@@ -275,41 +280,41 @@ namespace DrariVo
         /// </summary>
         void FrmBioStrip()
         {
-            Common.LCTheme = Common.GetTheme(Common.LCThemeCode);
-            this.lblDOB.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            this.bdr.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            this.brdrBigBdrMain.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            this.brdrBigBdrMiddle.Background = new SolidColorBrush(Common.LCTheme.Middlecolor);
-            this.brdrTop2.Background = new SolidColorBrush(Common.LCTheme.Middlecolor);
-            grpNow.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            grpNow.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            grpNow.BorderBrush = new SolidColorBrush(Common.LCTheme.Backcolor);
-            btnNow.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            btnNow.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            grpM.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            grpM.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            grpM.BorderBrush = new SolidColorBrush(Common.LCTheme.Backcolor);
-            btnLM.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            btnLM.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            btnRM.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            btnLM.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            btnLM.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            btnRM.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            grpY.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            grpY.BorderBrush = new SolidColorBrush(Common.LCTheme.Backcolor);
-            btnLY.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            btnRY.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            grpY.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            btnLY.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            btnRY.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            grp10Y.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            grp10Y.BorderBrush = new SolidColorBrush(Common.LCTheme.Backcolor);
-            btnL10Y.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            btnR10Y.Foreground = new SolidColorBrush(Common.LCTheme.Forecolor);
-            grp10Y.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            btnL10Y.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            btnR10Y.Background = new SolidColorBrush(Common.LCTheme.Backcolor);
-            grdInfograph.Background = new SolidColorBrush(Common.LCTheme.Middlecolor);
+            ag.abr = ag.afb(ag.abq);
+            this.lblDOB.Foreground = new SolidColorBrush(ag.abr.gt);
+            this.bdr.Background = new SolidColorBrush(ag.abr.gs);
+            this.brdrBigBdrMain.Background = new SolidColorBrush(ag.abr.gs);
+            this.brdrBigBdrMiddle.Background = new SolidColorBrush(ag.abr.gs);
+            this.brdrTop2.Background = new SolidColorBrush(ag.abr.gs);
+            grpNow.Foreground = new SolidColorBrush(ag.abr.gt);
+            grpNow.Background = new SolidColorBrush(ag.abr.gs);
+            grpNow.BorderBrush = new SolidColorBrush(ag.abr.gs);
+            btnNow.Foreground = new SolidColorBrush(ag.abr.gt);
+            btnNow.Background = new SolidColorBrush(ag.abr.gs);
+            grpM.Foreground = new SolidColorBrush(ag.abr.gt);
+            grpM.Background = new SolidColorBrush(ag.abr.gs);
+            grpM.BorderBrush = new SolidColorBrush(ag.abr.gs);
+            btnLM.Foreground = new SolidColorBrush(ag.abr.gt);
+            btnLM.Foreground = new SolidColorBrush(ag.abr.gt);
+            btnRM.Foreground = new SolidColorBrush(ag.abr.gt);
+            btnLM.Background = new SolidColorBrush(ag.abr.gs);
+            btnLM.Background = new SolidColorBrush(ag.abr.gs);
+            btnRM.Background = new SolidColorBrush(ag.abr.gs);
+            grpY.Foreground = new SolidColorBrush(ag.abr.gt);
+            grpY.BorderBrush = new SolidColorBrush(ag.abr.gs);
+            btnLY.Foreground = new SolidColorBrush(ag.abr.gt);
+            btnRY.Foreground = new SolidColorBrush(ag.abr.gt);
+            grpY.Background = new SolidColorBrush(ag.abr.gs);
+            btnLY.Background = new SolidColorBrush(ag.abr.gs);
+            btnRY.Background = new SolidColorBrush(ag.abr.gs);
+            grp10Y.Foreground = new SolidColorBrush(ag.abr.gt);
+            grp10Y.BorderBrush = new SolidColorBrush(ag.abr.gs);
+            btnL10Y.Foreground = new SolidColorBrush(ag.abr.gt);
+            btnR10Y.Foreground = new SolidColorBrush(ag.abr.gt);
+            grp10Y.Background = new SolidColorBrush(ag.abr.gs);
+            btnL10Y.Background = new SolidColorBrush(ag.abr.gs);
+            btnR10Y.Background = new SolidColorBrush(ag.abr.gs);
+            grdInfograph.Background = new SolidColorBrush(ag.abr.gs);
         }
         void FrmBioFont()
         {

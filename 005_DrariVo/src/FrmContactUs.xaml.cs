@@ -25,11 +25,11 @@ namespace DrariVo
 
         private void Hyperlink_RequestNavigate_1(object sender, RequestNavigateEventArgs e)
         {
-            // Opens a composer only while MainWindow's MainPanel holds none, so repeated clicks
+            // Opens a composer only while MainWindow's stackUserControl holds none, so repeated clicks
             // don't stack them. The new one is added to the nearest Grid ancestor of this page.
-            if (UIHelper.FindAncestor<MainWindow>(this).MainPanel.Children.OfType<Email_Composer>().Count() < 1)
+            if (SearchVisualTree.FindElement<MainWindow>(this).stackUserControl.Children.OfType<Email_Composer>().Count() < 1)
             {
-                UIElementCollection children = UIHelper.FindAncestor<Grid>(this).Children;
+                UIElementCollection children = SearchVisualTree.FindElement<Grid>(this).Children;
                 Email_Composer composer = new Email_Composer();
                 // The composer takes over this page's language code.
                 composer.LanguageCode = LanguageCode;

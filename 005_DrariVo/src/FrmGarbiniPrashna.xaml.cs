@@ -22,13 +22,13 @@ namespace DrariVo
         public FrmGarbiniPrashna()
         {
             InitializeComponent();
-            Background = Globals.BackgroundBrush;
+            Background = ag.aei;
         }
 
         /// <summary>
         /// Every Indian-language code maps to the Hindi texts and font, and anything else maps to
         /// English. LanguageCode is then overwritten, so the help dialog only ever receives Hindi
-        /// or English. Globals.LanguageName is shared, so this also switches the application-wide
+        /// or English. ag.abm is shared, so this also switches the application-wide
         /// font list.
         /// </summary>
         internal void LanguageComp()
@@ -47,7 +47,7 @@ namespace DrariVo
                     case (byte)EnumLanguage.Panjabi:
                     case (byte)EnumLanguage.Bengali:
                         {
-                            Globals.LanguageName = "Hindi";
+                            ag.abm = "Hindi";
                             rmLeophilos = Globals.GetResourceManager("Hindi");
                             myeng = new FontFamily("LeoPalmHindi01K010");
                             // FSs is the base size, and the header is drawn at 1.5 times it (18
@@ -59,7 +59,7 @@ namespace DrariVo
 
                     default:
                         {
-                            Globals.LanguageName = "English";
+                            ag.abm = "English";
                             rmLeophilos = Globals.GetResourceManager("English");
                             myeng = new FontFamily("LeopalmEng01");
                             FSs = 12;
@@ -68,9 +68,9 @@ namespace DrariVo
                         break;
                 }
 
-                Globals.FontNames = Globals.ExecuteQuery("Select schname from fontmaster where schlang='" + Globals.LanguageName + "' and schselect>=1");
-                Globals.LoadFonts();
-                Globals.ApplyFonts();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afe();
+                ag.afe();
                 ConvertLang35();
             }
             catch (Exception ex)
@@ -89,12 +89,12 @@ namespace DrariVo
                 _SelectedPlanet.ClearValue(Control.BackgroundProperty);
                 _SelectedPlanet.Foreground = Brushes.Black;
                 // Entry 16 of the separator-delimited Modules list is this screen's title.
-                lblHeader.Content = rmLeophilos.GetString("Modules").Split(Globals.Separator)[16];
+                lblHeader.Content = rmLeophilos.GetString("Modules").Split(ag.aeh)[16];
                 txtbiniSwaladi.Text = rmLeophilos.GetString("headGarbhini");
                 // Labels are assigned by child order, not by Tag. The list needs at least as many
                 // entries as grdPlanets has buttons; a shorter list throws here and leaves the
                 // remaining buttons unlabelled.
-                string[] planets = rmLeophilos.GetString("planetsGarbhini").Split(Globals.Separator);
+                string[] planets = rmLeophilos.GetString("planetsGarbhini").Split(ag.aeh);
                 for (int i = 0; i < grdPlanets.Children.Count; i++)
                 {
                     Button planet = (Button)grdPlanets.Children[i];
@@ -146,8 +146,8 @@ namespace DrariVo
         private void btnInfoGarbini_Click(object sender, RoutedEventArgs e)
         {
             MyMessageBox avi = new MyMessageBox();
-            avi.LanguageCode = LanguageCode;
-            avi.SetMessage(rmLeophilos.GetString("infoGarbhini"));
+            avi.lang = LanguageCode;
+            avi.SetTextBoxText(rmLeophilos.GetString("infoGarbhini"));
             avi.ShowDialog();
         }
 

@@ -576,7 +576,7 @@ namespace DrariVo
                 {
                     case 2:
                         Variables.programLanguage = "Gujarati";
-                        rm = Variables.GetResourceManager("Gujarati");
+                        rm = Globals.GetResourceManager("Gujarati");
                         this.fontFamily = new FontFamily(Enum.Fonts.LeoPalmGuj.ToString());
                         this.fontSize = 18;
                         break;
@@ -589,14 +589,14 @@ namespace DrariVo
                     case 8:
                     case 9:
                         Variables.programLanguage = "Hindi";
-                        rm = Variables.GetResourceManager("Hindi");
+                        rm = Globals.GetResourceManager("Hindi");
                         fontFamily = new System.Windows.Media.FontFamily(Enum.Fonts.LeoPalmHindi01K010.ToString());
                         fontSize = 18;
                         lCode = (byte)1;
                         break;
                     default:
                         Variables.programLanguage = "English";
-                        rm = Variables.GetResourceManager("English");
+                        rm = Globals.GetResourceManager("English");
                         fontFamily = new System.Windows.Media.FontFamily(Enum.Fonts.LeopalmEng01.ToString());
                         fontSize = 12;
                         lCode = (byte)0;

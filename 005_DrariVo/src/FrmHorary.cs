@@ -7,6 +7,11 @@ using System.Windows.Media;
 
 namespace DrariVo {
     public partial class FrmHorary : UserControl {
+        public FrmHorary()
+        {
+            InitializeComponent();
+        }
+
         public byte LanguageCode;
 
         // resource manager object for all strings   
@@ -23,14 +28,14 @@ namespace DrariVo {
         private void UserControl_Loaded(object sender, RoutedEventArgs e) {
             // set button style
             SetButtonStyle();
-            this.Background = FrmLogin.PanelWallpaper;
+            this.Background = ag.aei;
         }
 
         private void Button_Click(object sender, RoutedEventArgs e) {
             MyMessageBox win2 = new MyMessageBox {
-                                                     LanguageCode = this.LanguageCode
+                                                     lang = this.LanguageCode
                                                  };
-            win2.ChangeMbText(ResText.GetString("infoLeoQuery"));
+            win2.SetTextBoxText(ResText.GetString("infoLeoQuery"));
             win2.ShowDialog();
         }
 
@@ -61,23 +66,23 @@ namespace DrariVo {
                         // This is shared state on FrmLogin, so the choice made here also applies
                         // to any other screen that reads it. It must be set before the query
                         // below, which embeds it.
-                        FrmLogin.LanguageToUse = "Hindi";
-                        ResText = FrmLogin.ResourceSetter("Hindi");
+                        ag.abm = "Hindi";
+                        ResText = Globals.GetResourceManager("Hindi");
                         LeoFont = new FontFamily("LeoPalmHindi01K010");
                         this.fs = 18;
                         break;
                     default:
-                        FrmLogin.LanguageToUse = "English";
-                        ResText = FrmLogin.ResourceSetter("English");
+                        ag.abm = "English";
+                        ResText = Globals.GetResourceManager("English");
                         LeoFont = new FontFamily("LeopalmEng01");
                         this.fs = 12;
                         break;
                 }
 
                 // load fonts & unicodes into memory
-                FrmLogin.sqlComm = FrmLogin.CreateCommand("Select schname from fontmaster where schlang='" + FrmLogin.LanguageToUse + "' and schselect>=1");
-                FrmLogin.FillFontArray();
-                FrmLogin.FillUnicodeArray();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
                 // This runs last because it reads ResText, which is assigned in the switch above.
                 SetFontToAll();
             }
@@ -91,7 +96,7 @@ namespace DrariVo {
         private void SetFontToAll() {
             try {
                 string strComma = ResText.GetString("Comma");
-                string[] resulta = ResText.GetString("Modules").Split(new char[] { FrmLogin.charToUse });
+                string[] resulta = ResText.GetString("Modules").Split(new char[] { ag.aeh });
 
                 // menu labels and their tooltips are from 1 to 19
                 Label[] menuLabels = {
@@ -141,45 +146,45 @@ namespace DrariVo {
         private void SetFontStyle() {
             try {
                 // set content font
-                LVMenu1.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu1.FontFamily = ag.abr.iz;
                 LVMenu1.FontSize = this.fs;
-                LVMenu2.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu2.FontFamily = ag.abr.iz;
                 LVMenu2.FontSize = this.fs;
-                LVMenu3.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu3.FontFamily = ag.abr.iz;
                 LVMenu3.FontSize = this.fs;
-                LVMenu4.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu4.FontFamily = ag.abr.iz;
                 LVMenu4.FontSize = this.fs;
-                LVMenu5.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu5.FontFamily = ag.abr.iz;
                 LVMenu5.FontSize = this.fs;
-                LVMenu6.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu6.FontFamily = ag.abr.iz;
                 LVMenu6.FontSize = this.fs;
-                LVMenu7.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu7.FontFamily = ag.abr.iz;
                 LVMenu7.FontSize = this.fs;
-                LVMenu8.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu8.FontFamily = ag.abr.iz;
                 LVMenu8.FontSize = this.fs;
-                LVMenu9.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu9.FontFamily = ag.abr.iz;
                 LVMenu9.FontSize = this.fs;
-                LVMenu10.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu10.FontFamily = ag.abr.iz;
                 LVMenu10.FontSize = this.fs;
-                LVMenu11.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu11.FontFamily = ag.abr.iz;
                 LVMenu11.FontSize = this.fs;
-                LVMenu12.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu12.FontFamily = ag.abr.iz;
                 LVMenu12.FontSize = this.fs;
-                LVMenu13.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu13.FontFamily = ag.abr.iz;
                 LVMenu13.FontSize = this.fs;
-                LVMenu14.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu14.FontFamily = ag.abr.iz;
                 LVMenu14.FontSize = this.fs;
-                LVMenu15.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu15.FontFamily = ag.abr.iz;
                 LVMenu15.FontSize = this.fs;
-                LVMenu16.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu16.FontFamily = ag.abr.iz;
                 LVMenu16.FontSize = this.fs;
-                LVMenu17.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu17.FontFamily = ag.abr.iz;
                 LVMenu17.FontSize = this.fs;
-                LVMenu18.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu18.FontFamily = ag.abr.iz;
                 LVMenu18.FontSize = this.fs;
-                LVMenu19.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu19.FontFamily = ag.abr.iz;
                 LVMenu19.FontSize = this.fs;
-                LVMenu20.FontFamily = FrmLogin.cfn.FontName;
+                LVMenu20.FontFamily = ag.abr.iz;
                 LVMenu20.FontSize = this.fs;
             }
             catch (Exception ex) {

@@ -30,8 +30,8 @@ namespace DrariVo
         private void btnMaha_Click(object sender, RoutedEventArgs e)
         {
             MyMessageBox mb = new MyMessageBox();
-            mb.LanguageCode = LanguageCode;
-            mb.TextField(rm.GetString("infoNak"));
+            mb.lang = LanguageCode;
+            mb.SetTextBoxText(rm.GetString("infoNak"));
             mb.ShowDialog();
         }
 
@@ -54,9 +54,9 @@ namespace DrariVo
             btnClicked.Foreground = Brushes.Black;
             bt.Background = Brushes.Red;
             bt.Foreground = Brushes.White;
-            // Tags 0 to 27 index the ag.CS-split "Nakshatra" text, so that text needs at least 28
+            // Tags 0 to 27 index the ag.aeh-split "Nakshatra" text, so that text needs at least 28
             // entries.
-            txtBlock.Text = rm.GetString("Nakshatra").Split(ag.CS)[Convert.ToInt32(bt.Tag.ToString())];
+            txtBlock.Text = rm.GetString("Nakshatra").Split(ag.aeh)[Convert.ToInt32(bt.Tag.ToString())];
             btnClicked = null;
             btnClicked = bt;
         }
@@ -80,15 +80,15 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.Lang = "Hindi";
-                        rm = ag.Getversion("Hindi");
+                        ag.abm = "Hindi";
+                        rm = Globals.GetResourceManager("Hindi");
                         fd = new FontFamily("LeoPalmHindi01K010");
                         fs = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.Lang = "English";
-                        rm = ag.Getversion("English");
+                        ag.abm = "English";
+                        rm = Globals.GetResourceManager("English");
                         fd = new FontFamily("LeopalmEng01");
                         fs = 12;
                         LanguageCode = 0;
@@ -96,10 +96,10 @@ namespace DrariVo
 
                 }
 
-                // Must follow the switch, since the query reads the ag.Lang just set.
-                ag.ChToFont = ag.gridcall("Select schname from fontmaster where schlang='" + ag.Lang + "' and schselect>=1");
-                ag.fontset();
-                ag.SetLeoData();
+                // Must follow the switch, since the query reads the ag.abm just set.
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
 
                 SetClickState();
             }
@@ -117,9 +117,9 @@ namespace DrariVo
                 // A language change drops any red highlight from the last pressed button.
                 btnClicked.ClearValue(Control.BackgroundProperty);
                 btnClicked.Foreground = Brushes.Black;
-                lblModule.Content = rm.GetString("Modules").Split(ag.CS)[13];
+                lblModule.Content = rm.GetString("Modules").Split(ag.aeh)[13];
                 txtBlock.Text = rm.GetString("resultNak");
-                string[] @str = rm.GetString("btnNak").Split(ag.CS);
+                string[] @str = rm.GetString("btnNak").Split(ag.aeh);
                 // Children are walked in XAML order, which matches the Tag order, so "btnNak"
                 // needs at least 28 entries.
                 for (int i = 0; i < gridClick.Children.Count; i++)

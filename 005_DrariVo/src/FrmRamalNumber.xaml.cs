@@ -36,8 +36,8 @@ namespace DrariVo
         private void btnMaha_Click(object sender, RoutedEventArgs e)
         {
             MyMessageBox mb = new MyMessageBox();
-            mb.LanguageCode = LanguageCode;
-            mb.TextField(rm.GetString("infoNumber"));
+            mb.lang = LanguageCode;
+            mb.SetTextBoxText(rm.GetString("infoNumber"));
             mb.ShowDialog();
         }
 
@@ -78,7 +78,7 @@ namespace DrariVo
                 // needs 25 entries, 0 to 24.
                 Subnum = Subnum + Convert.ToInt32(bt.Content.ToString()) - 1;
 
-                txtBlock.Text = rm.GetString("NumberRamal").Split(ag.CS)[Subnum];
+                txtBlock.Text = rm.GetString("NumberRamal").Split(ag.aeh)[Subnum];
                 // Resetting to -1 stops a second pick from being reused without a new first pick.
                 Subnum = -1;
             }
@@ -125,15 +125,15 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.Lang = "Hindi";
-                        rm = ag.Getversion("Hindi");
+                        ag.abm = "Hindi";
+                        rm = Globals.GetResourceManager("Hindi");
                         fd = new FontFamily("LeoPalmHindi01K010");
                         fs = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.Lang = "English";
-                        rm = ag.Getversion("English");
+                        ag.abm = "English";
+                        rm = Globals.GetResourceManager("English");
                         fd = new FontFamily("LeopalmEng01");
                         fs = 12;
                         LanguageCode = 0;
@@ -141,9 +141,9 @@ namespace DrariVo
 
                 }
 
-                ag.ChToFont =  ag.gridcall("Select schname from fontmaster where schlang='" + ag.Lang + "' and schselect>=1");
-                ag.fontset();
-                ag.SetLeoData();
+                ag.abp =  ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
 
                 SetFontProperty();
             }
@@ -158,7 +158,7 @@ namespace DrariVo
         {
             try
             {
-                lblModule.Content = rm.GetString("Modules").Split(ag.CS)[17];
+                lblModule.Content = rm.GetString("Modules").Split(ag.aeh)[17];
                 btnBack.Content = rm.GetString("tarotAgain");
                 txtBlock.Text = rm.GetString("headNumber");
                 

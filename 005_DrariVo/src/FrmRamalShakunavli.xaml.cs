@@ -23,7 +23,7 @@ namespace DrariVo
         public FrmRamalShakunavli()
         {
             InitializeComponent();
-            this.Background = (SolidColorBrush)ClsMain.publicBrush1;
+            this.Background = (SolidColorBrush)ag.aei;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
@@ -34,8 +34,8 @@ namespace DrariVo
         private void Help_Click(object sender, RoutedEventArgs e)
         {
             MyMessageBox msgbox = new MyMessageBox();
-            msgbox.LanguageCode = LanguageCode;
-            msgbox.ShowInfo(ResourceMgr.GetString("infoRamal"));
+            msgbox.lang = LanguageCode;
+            msgbox.SetTextBoxText(ResourceMgr.GetString("infoRamal"));
             msgbox.ShowDialog();
         }
 
@@ -63,25 +63,25 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                            ClsMain.chartType = "Hindi";
-                            ResourceMgr = ClsMain.fillLangResult("Hindi");
+                            ag.abm = "Hindi";
+                            ResourceMgr = Globals.GetResourceManager("Hindi");
                             _fontFamily = new FontFamily("LeoPalmHindi01K010");
                             _fontSize = 18;
-                            LanguageCode = (byte)ClsMain.enmSchLang.Hindi;
+                            LanguageCode = (byte)EnumLanguage.Hindi;
                         break;
 
                     default:
-                        ClsMain.chartType = "English";
-                        ResourceMgr = ClsMain.fillLangResult("English");
+                        ag.abm = "English";
+                        ResourceMgr = Globals.GetResourceManager("English");
                         _fontFamily = new FontFamily("LeopalmEng01");
                         _fontSize = 12;
-                        LanguageCode = (byte)ClsMain.enmSchLang.English;
+                        LanguageCode = (byte)EnumLanguage.English;
                         break;
                 }
                 
-                ClsMain.strSql = ClsMain.returnSingleValue("Select schname from fontmaster where schlang='" + ClsMain.chartType + "' and schselect>=1");
-                ClsMain.funManageFont();
-                ClsMain.funResetTimer();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
 
                 setFontValue();
             }
@@ -100,12 +100,12 @@ namespace DrariVo
                 _previousSelectedButton.Foreground = Brushes.Black;
 
                 // Field 15 of Modules is this screen's title.
-                lblFrmName.Content = ResourceMgr.GetString("Modules").Split(new Char[] { ClsMain.chrTableSplit })[15];
+                lblFrmName.Content = ResourceMgr.GetString("Modules").Split(new Char[] { ag.aeh })[15];
 
                 textboxValue.Text = ResourceMgr.GetString("headRamal");
                 
                 String[] cmbRamalDetail;
-                cmbRamalDetail = ResourceMgr.GetString("btnRamal").Split(new Char[] { ClsMain.chrTableSplit });
+                cmbRamalDetail = ResourceMgr.GetString("btnRamal").Split(new Char[] { ag.aeh });
 
                 // One label per child in XAML order. Every child of RamadiGr must be a Button, and
                 // btnRamal needs at least as many fields as there are children, 16 here.
@@ -154,7 +154,7 @@ namespace DrariVo
             btn.Foreground = Brushes.White;
             // The buttons have no names, so Tag carries the answer index directly. Tags 0 to 15
             // pick fields 0 to 15 of RamalShakunavali.
-            textboxValue.Text = ResourceMgr.GetString("RamalShakunavali").Split(new Char[] { ClsMain.chrTableSplit })[Convert.ToInt32(btn.Tag.ToString())];
+            textboxValue.Text = ResourceMgr.GetString("RamalShakunavali").Split(new Char[] { ag.aeh })[Convert.ToInt32(btn.Tag.ToString())];
             _previousSelectedButton = null;
             _previousSelectedButton = btn;
         }

@@ -63,7 +63,7 @@ namespace DrariVo
             btn.Foreground = Brushes.White;
             // Tag runs 0 to 52 and matches each button's child position. The glyph str[n] and text
             // n therefore belong to the same button, and Sagar needs 53 parts.
-            txt.Text = rm.GetString("Sagar").Split(ag.maincharseparator)[Convert.ToInt32(btn.Tag.ToString())];
+            txt.Text = rm.GetString("Sagar").Split(ag.aeh)[Convert.ToInt32(btn.Tag.ToString())];
             btncol = null;
             btncol = btn;
         }
@@ -85,14 +85,14 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.messagetitle = "Hindi"; rm = ag.flanguage(ag.messagetitle);
+                        ag.abm = "Hindi"; rm = Globals.GetResourceManager(ag.abm);
                         lblfont = new FontFamily("LeoPalmHindi01K010");
                         fonts = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.messagetitle = "English";
-                        rm = ag.flanguage(ag.messagetitle);//english 
+                        ag.abm = "English";
+                        rm = Globals.GetResourceManager(ag.abm);//english 
                         lblfont = new FontFamily("LeopalmEng01");
                         fonts = 12;
                         LanguageCode = 0;
@@ -100,9 +100,9 @@ namespace DrariVo
                 }
 
                 // Apostrophes are doubled so the title cannot end the quoted literal early.
-                ag.font = ag.sp("Select schname from fontmaster where schlang='" + ag.messagetitle.Replace("'", "''") + "' and schselect>=1");
-                ag.sf();
-                ag.sc();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm.Replace("'", "''") + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
                 fill();
             }
             catch (Exception e)
@@ -118,7 +118,7 @@ namespace DrariVo
                 btncol.Foreground = Brushes.Black;
                 txt.Text = rm.GetString("headSagar");
                 // Entry 11 of Modules is this panel's title, where FrmRamShalaka uses entry 0.
-                lbl.Content = rm.GetString("Modules").Split(ag.maincharseparator)[11];
+                lbl.Content = rm.GetString("Modules").Split(ag.aeh)[11];
                 fontapply();
             }
             catch (Exception e)
@@ -144,8 +144,8 @@ namespace DrariVo
         private void btnShow_Click_1(object sender, RoutedEventArgs e)
         {
             MyMessageBox ff = new MyMessageBox();
-            ff.sendlan = LanguageCode;
-            ff.information(rm.GetString("infoSagar"));
+            ff.lang = LanguageCode;
+            ff.SetTextBoxText(rm.GetString("infoSagar"));
             ff.ShowDialog();
         }
     }

@@ -21,7 +21,7 @@ namespace DrariVo
         public FrmSantanPrashna()
         {
             InitializeComponent();
-            this.Background = AppGlobals.BackgroundBrush;
+            this.Background = ag.aei;
         }
 
         public byte LanguageCode;
@@ -33,8 +33,8 @@ namespace DrariVo
         private void btnInfo_Click(object sender, RoutedEventArgs e)
         {
             MyMessageBox InformationMessage = new MyMessageBox();
-            InformationMessage.LanguageCode = LanguageCode;
-            InformationMessage.SetMessage(GetResource.GetString("infoSantan"));
+            InformationMessage.lang = LanguageCode;
+            InformationMessage.SetTextBoxText(GetResource.GetString("infoSantan"));
             InformationMessage.ShowDialog();
         }
 
@@ -73,7 +73,7 @@ namespace DrariVo
             // Example: house 5 takes segment index 4 of the "Santan" list, which needs 12 entries.
             if (houseNumber > 0 && houseNumber < 13)
             {
-                txtAns.Text = GetResource.GetString("Santan").Split(AppGlobals.SplitChar)[houseNumber - 1];
+                txtAns.Text = GetResource.GetString("Santan").Split(ag.aeh)[houseNumber - 1];
             }
         }
 
@@ -96,24 +96,24 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        AppGlobals.LanguageName = "Hindi";
-                        GetResource = AppGlobals.GetResourceManager("Hindi");
+                        ag.abm = "Hindi";
+                        GetResource = Globals.GetResourceManager("Hindi");
                         LanguageFontName = new FontFamily("LeoPalmHindi01K010");
                         LanguageFontSize = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        AppGlobals.LanguageName = "English";
-                        GetResource = AppGlobals.GetResourceManager("English");
+                        ag.abm = "English";
+                        GetResource = Globals.GetResourceManager("English");
                         LanguageFontName = new FontFamily("LeopalmEng01");
                         LanguageFontSize = 12;
                         LanguageCode = 0;
                         break;
                 }
                 // Must follow the switch, because the query reads the LanguageName set just above.
-                AppGlobals.FontName = AppGlobals.GetSingleValue("Select schname from fontmaster where schlang='" + AppGlobals.LanguageName + "' and schselect>=1");
-                AppGlobals.LoadFontFamily();
-                AppGlobals.LoadFontSize();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
                 Load_Data();
             }
             catch (Exception ex)
@@ -129,7 +129,7 @@ namespace DrariVo
                 poly.Fill = Brushes.White;
                 txtAns.Text = GetResource.GetString("headSantan");
                 // The title is the eighth entry, index 7, of the "Modules" list.
-                lblTitle.Content = GetResource.GetString("Modules").Split(AppGlobals.SplitChar)[7];
+                lblTitle.Content = GetResource.GetString("Modules").Split(ag.aeh)[7];
                 ApplyControl();
             }
             catch (Exception ex)
@@ -158,8 +158,8 @@ namespace DrariVo
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             ApplyResource();
-            AppGlobals.DrawChart(new Size(gridDrawn.Width, gridDrawn.Height), gridDrawn);
-            AppGlobals.ScaleChart(gridDrawn, new Size(gridDrawn.Width, gridDrawn.Height));
+            bh.atu(new Size(gridDrawn.Width, gridDrawn.Height), gridDrawn);
+            bh.atv(gridDrawn, new Size(gridDrawn.Width, gridDrawn.Height));
         }
 
         /// <summary>

@@ -22,14 +22,14 @@ namespace DrariVo
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // The product serial number goes to the shop page as the Sno query value.
-            webSite.Navigate("http://shop.example?Software=LeoStarFree&Sno=" + AppGlobals.SerialNumber);
+            webSite.Navigate("http://shop.example?Software=LeoStarFree&Sno=" + ag.aer);
         }
 
         private void btnHelpHindi_Click(object sender, RoutedEventArgs e)
         {
             MyMessageBox obj = new MyMessageBox();
-            obj.LanguageCode = LanguageCode;
-            obj.SetMessage(GetResource.GetString("infoBio"));
+            obj.lang = LanguageCode;
+            obj.SetTextBoxText(GetResource.GetString("infoBio"));
             obj.ShowDialog();
         }
 

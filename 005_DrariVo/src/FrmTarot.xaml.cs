@@ -29,7 +29,7 @@ namespace DrariVo
         public FrmTarot()
         {
             InitializeComponent();
-            this.Background = AppGlobals.BackgroundBrush;
+            this.Background = ag.aei;
         }
 
         public byte LanguageCode;
@@ -41,15 +41,15 @@ namespace DrariVo
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            backImage = Path.Combine(AppGlobals.ApplicationPath, "Database\\Images\\Tarot");
+            backImage = Path.Combine(ag.abv, "Database\\Images\\Tarot");
             ApplyResource();
         }
 
         private void btnInfo_Click(object sender, RoutedEventArgs e)
         {
             MyMessageBox InformationMessage = new MyMessageBox();
-            InformationMessage.LanguageCode = LanguageCode;
-            InformationMessage.SetMessage(GetResource.GetString("infoTarot"));
+            InformationMessage.lang = LanguageCode;
+            InformationMessage.SetTextBoxText(GetResource.GetString("infoTarot"));
             InformationMessage.ShowDialog();
         }
 
@@ -91,8 +91,8 @@ namespace DrariVo
                     img1.Source = new BitmapImage(new Uri(Path.Combine(backImage, cards[0] + ".png")));
                 }
 
-                btnTitle1.Content = title1 = GetResource.GetString("Tarot").Split(AppGlobals.SplitChar)[cards[0] - 1];
-                txtAns.Text = ans1 = GetResource.GetString("Tarot1").Split(AppGlobals.SplitChar)[cards[0] - 1];
+                btnTitle1.Content = title1 = GetResource.GetString("Tarot").Split(ag.aeh)[cards[0] - 1];
+                txtAns.Text = ans1 = GetResource.GetString("Tarot1").Split(ag.aeh)[cards[0] - 1];
             }
             else txtAns.Text = ans1;
         }
@@ -133,8 +133,8 @@ namespace DrariVo
                 {
                     img2.Source = new BitmapImage(new Uri(Path.Combine(backImage, cards[1] + ".png")));
                 }
-                btnTitle2.Content = title2 = GetResource.GetString("Tarot").Split(AppGlobals.SplitChar)[cards[1] - 1];
-                txtAns.Text = ans2 = GetResource.GetString("Tarot2").Split(AppGlobals.SplitChar)[cards[1] - 1];
+                btnTitle2.Content = title2 = GetResource.GetString("Tarot").Split(ag.aeh)[cards[1] - 1];
+                txtAns.Text = ans2 = GetResource.GetString("Tarot2").Split(ag.aeh)[cards[1] - 1];
             }
             else txtAns.Text = ans2;
         }
@@ -171,8 +171,8 @@ namespace DrariVo
                     img3.Source = new BitmapImage(new Uri(Path.Combine(backImage, cards[2] + ".png")));
                 }
 
-                btnTitle3.Content = title3 = GetResource.GetString("Tarot").Split(AppGlobals.SplitChar)[cards[2] - 1];
-                txtAns.Text = ans3 = GetResource.GetString("Tarot3").Split(AppGlobals.SplitChar)[cards[2] - 1];
+                btnTitle3.Content = title3 = GetResource.GetString("Tarot").Split(ag.aeh)[cards[2] - 1];
+                txtAns.Text = ans3 = GetResource.GetString("Tarot3").Split(ag.aeh)[cards[2] - 1];
             }
         }
 
@@ -220,21 +220,21 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        AppGlobals.LanguageName = "Hindi";
-                        GetResource = AppGlobals.GetResourceManager("Hindi");
+                        ag.abm = "Hindi";
+                        GetResource = Globals.GetResourceManager("Hindi");
                         LanguageFontName = new FontFamily("LeoPalmHindi01K010");
                         LanguageFontSize = 18;
                         break;
                     default:
-                        AppGlobals.LanguageName = "English";
-                        GetResource = AppGlobals.GetResourceManager("English");
+                        ag.abm = "English";
+                        GetResource = Globals.GetResourceManager("English");
                         LanguageFontName = new FontFamily("LeopalmEng01");
                         LanguageFontSize = 12;
                         break;
                 }
-                AppGlobals.FontName = AppGlobals.GetSingleValue("Select schname from fontmaster where schlang='" + AppGlobals.LanguageName + "' and schselect>=1");
-                AppGlobals.LoadFontFamily();
-                AppGlobals.LoadFontSize();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
                 Load_Data();
                 // Runs after Load_Data, so its empty card captions and the headTarot text are what
                 // finally appear.
@@ -270,7 +270,7 @@ namespace DrariVo
         {
             try
             {
-                btnTitle1.FontFamily = btnTitle2.FontFamily = btnTitle3.FontFamily = btnTarotAgain.FontFamily = txtAns.FontFamily = AppGlobals.CurrentFont.FontFamily;
+                btnTitle1.FontFamily = btnTitle2.FontFamily = btnTitle3.FontFamily = btnTarotAgain.FontFamily = txtAns.FontFamily = ag.abr.iz;
                 // Size is 18 for Hindi and 12 for English. The family comes from
                 // AppGlobals.CurrentFont, not LanguageFontName.
                 btnTitle1.FontSize = btnTitle2.FontSize = btnTitle3.FontSize = btnTarotAgain.FontSize = txtAns.FontSize = LanguageFontSize;

@@ -26,8 +26,8 @@ namespace DrariVo
         void btnTeesaMoreInfo_Click(object sender, RoutedEventArgs e)
         {
             MyMessageBox frmInfo = new MyMessageBox();
-            frmInfo.duv = LanguageCode;
-            frmInfo.dvc(rm_1.GetString("infoRamal"));
+            frmInfo.lang = LanguageCode;
+            frmInfo.SetTextBoxText(rm_1.GetString("infoRamal"));
             frmInfo.ShowDialog();
         }
 
@@ -94,14 +94,14 @@ namespace DrariVo
                     case 8:
                     case 9:
                         ag.abm = "Hindi";
-                        rm_1 = ag.afp(ag.abm);
+                        rm_1 = Globals.GetResourceManager(ag.abm);
                         FTF = new FontFamily("LeoPalmHindi01K010");
                         fSize1 = 18;
                         LanguageCode = 1;
                         break;
                     default:
                         ag.abm = "English";
-                        rm_1 = ag.afp(ag.abm);
+                        rm_1 = Globals.GetResourceManager(ag.abm);
                         FTF = new FontFamily("LeopalmEng01");
                         fSize1 = 12;
                         LanguageCode = 0;

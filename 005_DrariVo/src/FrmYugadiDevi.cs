@@ -55,8 +55,8 @@ namespace DrariVo
         {
 
             MyMessageBox frmMsgBox = new MyMessageBox();
-            frmMsgBox.LanguageCode = LanguageCode;
-            frmMsgBox.SetValues(rmanager.GetString("infoYugadi"));
+            frmMsgBox.lang = LanguageCode;
+            frmMsgBox.SetTextBoxText(rmanager.GetString("infoYugadi"));
             frmMsgBox.ShowDialog();
         }
         private void closeBtnClickEvent(object sender, RoutedEventArgs e)
@@ -78,9 +78,9 @@ namespace DrariVo
             selectedBtn.Foreground = Brushes.Black;
             btn.Background = Brushes.Red;
             btn.Foreground = Brushes.White;
-            // Tag (0–35) indexes the "Yugadi" resource split on ag.dotChar, so that text needs at
+            // Tag (0–35) indexes the "Yugadi" resource split on ag.aeh, so that text needs at
             // least 36 segments.
-            rtbBrief.Text =  (rmanager.GetString("Yugadi")).Split(ag.dotChar)[Convert.ToInt32(btn.Tag.ToString())];
+            rtbBrief.Text =  (rmanager.GetString("Yugadi")).Split(ag.aeh)[Convert.ToInt32(btn.Tag.ToString())];
             selectedBtn = null;
             selectedBtn = btn;
         }
@@ -109,24 +109,24 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.lng = "Hindi";
-                        rmanager = ag.GetLanguage("Hindi");
+                        ag.abm = "Hindi";
+                        rmanager = Globals.GetResourceManager("Hindi");
                         hindiFontFamily = new FontFamily("LeoPalmHindi01K010");
                         engFontSize = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.lng = "English";
-                        rmanager = ag.GetLanguage("English");
+                        ag.abm = "English";
+                        rmanager = Globals.GetResourceManager("English");
                         hindiFontFamily = new FontFamily("LeopalmEng01");
                         engFontSize = 12;
                         LanguageCode = 0;
                         break;
                 }
-                // ag.lng must be set first, since the font lookup filters on it.
-                ag.selectedFont = Convert.ToString(ag.GetString("Select schname from fontmaster where schlang='" + ag.lng + "' and schselect>=1"));
-                ag.changeButtonsFont();
-                ag.applyResourcesTocontrols();
+                // ag.abm must be set first, since the font lookup filters on it.
+                ag.abp = Convert.ToString(ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1"));
+                ag.afd();
+                ag.afe();
                 localize();
             }
             catch (Exception ex)
@@ -144,7 +144,7 @@ namespace DrariVo
                 selectedBtn.ClearValue(Button.BackgroundProperty);
                 selectedBtn.Foreground = Brushes.Black;
                 rtbBrief.Text = rmanager.GetString("headYugadi");
-                headLabel.Content = rmanager.GetString("Modules").Split(ag.dotChar)[10];
+                headLabel.Content = rmanager.GetString("Modules").Split(ag.aeh)[10];
                 changeFont();
             }
             catch (Exception ex)

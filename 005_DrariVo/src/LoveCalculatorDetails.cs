@@ -14,6 +14,11 @@ namespace DrariVo
 {
     public sealed partial class LoveCalculatorDetails : UserControl
     {
+        public LoveCalculatorDetails()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// The rasi, nakshatra and pada fields are scratch outputs that each derivation overwrites.
         /// The boy and girl fields keep copies taken between the two calls.
@@ -27,11 +32,11 @@ namespace DrariVo
         private string[] str_Rasi;
         private string[] str_Nakshatra;
         private string[] quarterNames;
-        private MatchCalculator compatibilityCalculator;
+        private MatchCalculator compatibilityCalculator = new MatchCalculator();
         public string fonttypeinUsePub;
         public System.Windows.Media.FontFamily fontFamilyInUsePub;
         public bool fontInUsePub;
-        private FontOptions fontOption;
+        private l fontOption;
         ResourceManager captionsResource;
         System.Windows.Media.FontFamily selectedFontFamily;
         /// <summary>
@@ -85,24 +90,24 @@ namespace DrariVo
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[3];
-                        textRun.FontFamily = fontOption.captionFont;
+                        textRun.FontFamily = fontOption.iz;
                         boyres.Inlines.Add(textRun);
                         textRun = new Run();
                         // rasiNumber is 1-based and reaches 12 for position 108, so str_Rasi must
                         // hold at least 12 entries.
                         textRun.Text = lovecalTextboxes.Text + " " + COLON + " " + str_Rasi[rasiNumber - 1];
-                        textRun.FontFamily = fontOption.aafinofont;
+                        textRun.FontFamily = fontOption.iw;
                         boyres.Inlines.Add(textRun);
                     }
                     else
                     {
                         textRun = new Run();
                         textRun.Text = lovecalTextboxes.Text;
-                        textRun.FontFamily = fontOption.aafinofont;
+                        textRun.FontFamily = fontOption.iw;
                         boyres.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = captionsText[3] + " " + COLON + " " + str_Rasi[rasiNumber - 1];
-                        textRun.FontFamily = fontOption.captionFont;
+                        textRun.FontFamily = fontOption.iz;
                         boyres.Inlines.Add(textRun);
                     }
 
@@ -112,24 +117,24 @@ namespace DrariVo
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[4];
-                        textRun.FontFamily = fontOption.captionFont;
+                        textRun.FontFamily = fontOption.iz;
                         net1comab.Inlines.Add(textRun);
                         textRun = new Run();
                         // nakshatraNumber is 1-based and reaches 27, so str_Nakshatra must hold at
                         // least 27 entries.
                         textRun.Text = lovecalTextboxes.Text + " " + COLON + " " + str_Nakshatra[nakshatraNumber - 1];
-                        textRun.FontFamily = fontOption.aafinofont;
+                        textRun.FontFamily = fontOption.iw;
                         net1comab.Inlines.Add(textRun);
                     }
                     else
                     {
                         textRun = new Run();
                         textRun.Text = lovecalTextboxes.Text;
-                        textRun.FontFamily = fontOption.aafinofont;
+                        textRun.FontFamily = fontOption.iw;
                         net1comab.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = captionsText[4] + " " + COLON + " " + str_Nakshatra[nakshatraNumber - 1];
-                        textRun.FontFamily = fontOption.captionFont;
+                        textRun.FontFamily = fontOption.iz;
                         net1comab.Inlines.Add(textRun);
                     }
 
@@ -147,22 +152,22 @@ namespace DrariVo
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[3];
-                        textRun.FontFamily = fontOption.captionFont;
+                        textRun.FontFamily = fontOption.iz;
                         girlres.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = lovecalTextboxes1.Text + " " + COLON + " " + str_Rasi[rasiNumber - 1];
-                        textRun.FontFamily = fontOption.aafinofont;
+                        textRun.FontFamily = fontOption.iw;
                         girlres.Inlines.Add(textRun);
                     }
                     else
                     {
                         textRun = new Run();
                         textRun.Text = lovecalTextboxes1.Text;
-                        textRun.FontFamily = fontOption.aafinofont;
+                        textRun.FontFamily = fontOption.iw;
                         girlres.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = captionsText[3] + " " + COLON + " " + str_Rasi[rasiNumber - 1];
-                        textRun.FontFamily = fontOption.captionFont;
+                        textRun.FontFamily = fontOption.iz;
                         girlres.Inlines.Add(textRun);
                     }
 
@@ -172,22 +177,22 @@ namespace DrariVo
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[4];
-                        textRun.FontFamily = fontOption.captionFont;
+                        textRun.FontFamily = fontOption.iz;
                         Ncomab.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = lovecalTextboxes1.Text + " " + COLON + " " + str_Nakshatra[nakshatraNumber - 1];
-                        textRun.FontFamily = fontOption.aafinofont;
+                        textRun.FontFamily = fontOption.iw;
                         Ncomab.Inlines.Add(textRun);
                     }
                     else
                     {
                         textRun = new Run();
                         textRun.Text = lovecalTextboxes1.Text;
-                        textRun.FontFamily = fontOption.aafinofont;
+                        textRun.FontFamily = fontOption.iw;
                         Ncomab.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = captionsText[4] + " " + COLON + " " + str_Nakshatra[nakshatraNumber - 1];
-                        textRun.FontFamily = fontOption.captionFont;
+                        textRun.FontFamily = fontOption.iz;
                         Ncomab.Inlines.Add(textRun);
                     }
 
@@ -415,38 +420,38 @@ namespace DrariVo
             {
                 textRun = new Run();
                 textRun.Text = captionsText[6];
-                textRun.FontFamily = fontOption.captionFont;
+                textRun.FontFamily = fontOption.iz;
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = lovecalTextboxes.Text;
-                textRun.FontFamily = fontOption.aafinofont;
+                textRun.FontFamily = fontOption.iw;
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = captionsText[5];
-                textRun.FontFamily = fontOption.captionFont;
+                textRun.FontFamily = fontOption.iz;
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = lovecalTextboxes1.Text;
-                textRun.FontFamily = fontOption.aafinofont;
+                textRun.FontFamily = fontOption.iw;
                 ApertureGrid1.Inlines.Add(textRun);
             }
             else
             {
                 textRun = new Run();
                 textRun.Text = lovecalTextboxes.Text;
-                textRun.FontFamily = fontOption.aafinofont;
+                textRun.FontFamily = fontOption.iw;
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = captionsText[5];
-                textRun.FontFamily = fontOption.captionFont;
+                textRun.FontFamily = fontOption.iz;
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = lovecalTextboxes1.Text;
-                textRun.FontFamily = fontOption.aafinofont;
+                textRun.FontFamily = fontOption.iw;
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = captionsText[6];
-                textRun.FontFamily = fontOption.captionFont;
+                textRun.FontFamily = fontOption.iz;
                 ApertureGrid1.Inlines.Add(textRun);
             }
 
@@ -1330,14 +1335,14 @@ namespace DrariVo
         {
             // Comes first because it fills engreg and captionsResource by reference, and
             // SettingCaptionsText reads captionsResource.
-            AppData.fetchingfonttype(ref engreg, ref captionsResource, ref selectedFontFamily, ref chnIdInt);
+            ag.aez(ref engreg, ref captionsResource, ref selectedFontFamily, ref chnIdInt);
             // Loads the font names for the current language, limited to rows with schselect of at
             // least 1.
-            AppData.fontNames = AppData.fetchFontNames("Select schname from fontmaster where schlang='" + AppData.lanUageVal + "' and schselect>=1");
-            AppData.fonttypename();
+            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+            ag.afd();
             // fontOption must be set before SettingText and before any result run takes its font
             // from it.
-            fontOption = AppData.fontoptions();
+            fontOption = ag.afe();
             SettingCaptionsText();
             SettingText();
             SettingMainStackPanelColors();
@@ -1374,23 +1379,23 @@ namespace DrariVo
         /// </summary>
         private void SettingText()
         {
-            netcomab.FontFamily = fontOption.headingFont;
+            netcomab.FontFamily = fontOption.it;
             netcomab.FontSize = 20;
 
-            outputlbl.FontFamily = fontOption.headingFont;
+            outputlbl.FontFamily = fontOption.it;
             outputlbl.FontSize = 14;
 
-            boylb.FontFamily = fontOption.captionFont;
-            boylb.FontSize = fontOption.captionFontSize;
+            boylb.FontFamily = fontOption.iz;
+            boylb.FontSize = fontOption.ja;
 
-            Diafflb.FontFamily = fontOption.captionFont;
-            Diafflb.FontSize = fontOption.captionFontSize;
+            Diafflb.FontFamily = fontOption.iz;
+            Diafflb.FontSize = fontOption.ja;
 
-            ffrdschn.FontFamily = fontOption.predictionFont;
-            ffrdschn.FontSize = fontOption.predictionFontSize;
+            ffrdschn.FontFamily = fontOption.jx;
+            ffrdschn.FontSize = fontOption.jy;
 
-            labcal.FontFamily = fontOption.buttonFont;
-            labcal.FontSize = fontOption.buttonFontSize;
+            labcal.FontFamily = fontOption.kj;
+            labcal.FontSize = fontOption.kk;
         }
 
         /// <summary>
@@ -1422,42 +1427,42 @@ namespace DrariVo
         /// </summary>
         private void SettingMainStackPanelColors()
         {
-            AppData.colorsSelectedValue = AppData.setSelectedColors(AppData.ColorSelectIntValue);
+            ag.abr = ag.afb(ag.abq);
 
-            netcomab.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.textColor);
-            outputlbl.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.textColor);
+            netcomab.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            outputlbl.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
 
-            netcomab.Background = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.backgroundColor);
-            outputlbl.Background = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.backgroundColor);
+            netcomab.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            outputlbl.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
 
-            boylb.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.captionColor);
-            Diafflb.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.captionColor);
+            boylb.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            Diafflb.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
 
-            boyres.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.textColor);
-            net1comab.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.textColor);
-            girlres.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.textColor);
-            Ncomab.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.textColor);
+            boyres.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            net1comab.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            girlres.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            Ncomab.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
 
-            boyres.Background = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.backgroundColor);
-            net1comab.Background = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.backgroundColor);
-            girlres.Background = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.backgroundColor);
-            Ncomab.Background = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.backgroundColor);
+            boyres.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            net1comab.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            girlres.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            Ncomab.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
 
-            ApertureGrid1.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.textColor);
+            ApertureGrid1.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
 
-            lovecalTextboxes.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.inputColor);
-            lovecalTextboxes1.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.inputColor);
+            lovecalTextboxes.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.hf);
+            lovecalTextboxes1.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.hf);
 
-            ApertureGrid1.Background = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.backgroundColor);
+            ApertureGrid1.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
 
-            countprogrssnum.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.textColor);
-            countprogrssnum.Background = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.backgroundColor);
+            countprogrssnum.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            countprogrssnum.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
 
-            ffrdschn.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.predictionTextColor);
-            ffrdschn.Background = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.predictionBackgroundColor);
+            ffrdschn.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.hf);
+            ffrdschn.Background = new System.Windows.Media.SolidColorBrush(ag.abr.he);
 
-            labcal.Foreground = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.textColor);
-            labcal.Background = new System.Windows.Media.SolidColorBrush(AppData.colorsSelectedValue.backgroundColor);
+            labcal.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            labcal.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
         }
 
         private void startCalculatorForFirstTxt(string new1name)

@@ -18,7 +18,7 @@ namespace DrariVo
         FontFamily LeoLang = new FontFamily("LeoPalmEng01");
         int TAMILFONTSIZE = 20;
         int ENGLISHFONTSIZE = 20;
-        LeoFont LeoReadFont;
+        l LeoReadFont;
         ResourceManager rm;
         internal byte select;
         internal byte isClicked;
@@ -40,22 +40,22 @@ namespace DrariVo
                 mrd = new MonthlyRashiDetails();
             if (isClicked == 0)
             {
-                mrd.done = false;
+                mrd.dtb = false;
                 // Clear must come before Add because mrd is the same instance every time, and
                 // adding an element already in Children throws.
                 this.gridPred.Children.Clear();
-                mrd.Rid = select;
-                mrd.MonthlyRashiDetail();
-                mrd.setdetails(i);
+                mrd.dtf = select;
+                mrd.duh();
+                mrd.dud(i);
                 this.gridPred.Children.Add(mrd);
             }
             else
             {
-                if (!mrd.done)
+                if (!mrd.dtb)
                 {
-                    mrd.Rid = select;
-                    mrd.MonthlyRashiDetail();
-                    mrd.setdetails(i);
+                    mrd.dtf = select;
+                    mrd.duh();
+                    mrd.dud(i);
                 }
             }
         }
@@ -65,12 +65,12 @@ namespace DrariVo
         /// </summary>
         internal void UpdateLanguage()
         {
-            UtilityDB.GetConstant(ref select, ref rm, ref LeoLang, ref ENGLISHFONTSIZE);
+            ag.aez(ref select, ref rm, ref LeoLang, ref ENGLISHFONTSIZE);
             // Quotes in Language are doubled so the value stays inside the SQL string literal, and
             // a null Language is sent as an empty string.
-            UtilityDB.FontStyle = UtilityDB.ExecuteScalar("Select schname from fontmaster where schlang='" + (UtilityDB.Language ?? "").Replace("'", "''") + "' and schselect>=1");
-            UtilityDB.CloseConnection();
-            LeoReadFont = UtilityDB.GetLeoFont();
+            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + (ag.abm ?? "").Replace("'", "''") + "' and schselect>=1");
+            ag.afd();
+            LeoReadFont = ag.afe();
             UpdateFont();
             UpdateColor();
             SetLanguageContent();
@@ -100,43 +100,43 @@ namespace DrariVo
         }
         void UpdateFont()
         {
-            heading.FontFamily = LeoReadFont.flag;
-            heading.FontSize = LeoReadFont.Fsize;
-            rashi1.FontFamily = LeoReadFont.flag;
-            rashi1.FontSize = LeoReadFont.Fsize;
-            rashi2.FontFamily = LeoReadFont.flag;
-            rashi2.FontSize = LeoReadFont.Fsize;
-            rashi3.FontFamily = LeoReadFont.flag;
-            rashi3.FontSize = LeoReadFont.Fsize;
-            rashi4.FontFamily = LeoReadFont.flag;
-            rashi4.FontSize = LeoReadFont.Fsize;
-            rashi5.FontFamily = LeoReadFont.flag;
-            rashi5.FontSize = LeoReadFont.Fsize;
-            rashi6.FontFamily = LeoReadFont.flag;
-            rashi6.FontSize = LeoReadFont.Fsize;
-            rashi7.FontFamily = LeoReadFont.flag;
-            rashi7.FontSize = LeoReadFont.Fsize;
-            rashi8.FontFamily = LeoReadFont.flag;
-            rashi8.FontSize = LeoReadFont.Fsize;
-            rashi9.FontFamily = LeoReadFont.flag;
-            rashi9.FontSize = LeoReadFont.Fsize;
-            rashi10.FontFamily = LeoReadFont.flag;
-            rashi10.FontSize = LeoReadFont.Fsize;
-            rashi11.FontFamily = LeoReadFont.flag;
-            rashi11.FontSize = LeoReadFont.Fsize;
-            rashi12.FontFamily = LeoReadFont.flag;
-            rashi12.FontSize = LeoReadFont.Fsize;
+            heading.FontFamily = LeoReadFont.iz;
+            heading.FontSize = LeoReadFont.ja;
+            rashi1.FontFamily = LeoReadFont.iz;
+            rashi1.FontSize = LeoReadFont.ja;
+            rashi2.FontFamily = LeoReadFont.iz;
+            rashi2.FontSize = LeoReadFont.ja;
+            rashi3.FontFamily = LeoReadFont.iz;
+            rashi3.FontSize = LeoReadFont.ja;
+            rashi4.FontFamily = LeoReadFont.iz;
+            rashi4.FontSize = LeoReadFont.ja;
+            rashi5.FontFamily = LeoReadFont.iz;
+            rashi5.FontSize = LeoReadFont.ja;
+            rashi6.FontFamily = LeoReadFont.iz;
+            rashi6.FontSize = LeoReadFont.ja;
+            rashi7.FontFamily = LeoReadFont.iz;
+            rashi7.FontSize = LeoReadFont.ja;
+            rashi8.FontFamily = LeoReadFont.iz;
+            rashi8.FontSize = LeoReadFont.ja;
+            rashi9.FontFamily = LeoReadFont.iz;
+            rashi9.FontSize = LeoReadFont.ja;
+            rashi10.FontFamily = LeoReadFont.iz;
+            rashi10.FontSize = LeoReadFont.ja;
+            rashi11.FontFamily = LeoReadFont.iz;
+            rashi11.FontSize = LeoReadFont.ja;
+            rashi12.FontFamily = LeoReadFont.iz;
+            rashi12.FontSize = LeoReadFont.ja;
         }
         void UpdateColor()
         {
-            UtilityDB.ColorScheme = UtilityDB.GetColorScheme(UtilityDB.ColorTheme);
+            ag.abr = ag.afb(ag.abq);
             // ColorScheme is fetched again from ColorTheme on every call, so a theme change
             // reaches the heading and all twelve signs.
             Label[] labels = new Label[] { heading, rashi1, rashi2, rashi3, rashi4, rashi5, rashi6, rashi7, rashi8, rashi9, rashi10, rashi11, rashi12 };
             foreach (Label lbl in labels)
             {
-                lbl.Foreground = new SolidColorBrush(UtilityDB.ColorScheme.ForeColor);
-                lbl.Background = new SolidColorBrush(UtilityDB.ColorScheme.BackColor);
+                lbl.Foreground = new SolidColorBrush(ag.abr.gt);
+                lbl.Background = new SolidColorBrush(ag.abr.gs);
             }
         }
         private void rasi_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

@@ -19,6 +19,11 @@ namespace DrariVo
 {
     public sealed partial class MonthlyRashiDetails : UserControl
     {
+        public MonthlyRashiDetails()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Month captions as shown in MonthComboBox, in the order of its indices; SaveButton_Click
         /// matches the box text against these to find the file-name part.

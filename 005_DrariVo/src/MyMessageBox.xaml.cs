@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Markup;
 using System.Resources;
-using ADLeoImport;
 using System.Media;
 using System.Windows.Controls.Primitives;
 using System.Windows.Interop;
@@ -61,8 +60,8 @@ namespace DrariVo
                     case 8:
                     case 9:
                         {
-                            ag.lc1 = "Hindi";
-                            rm = ag.RM("Hindi");
+                            ag.abm = "Hindi";
+                            rm = Globals.GetResourceManager("Hindi");
                             lmf = new System.Windows.Media.FontFamily("LeoPalmHindi01K010");
                             fs = 18;
                             lang = 1;
@@ -70,8 +69,8 @@ namespace DrariVo
                         }
                     default://for english
                         {
-                            ag.lc1 = "English";
-                            this.rm = ag.RM("English");
+                            ag.abm = "English";
+                            this.rm = Globals.GetResourceManager("English");
 
                             this.lmf = new System.Windows.Media.FontFamily("LeopalmEng01");
                             this.fs = 12;
@@ -79,11 +78,11 @@ namespace DrariVo
                             break;
                         }
                 }
-                // This must follow the switch because the query text is built from the ag.lc1
+                // This must follow the switch because the query text is built from the ag.abm
                 // value set just above.
-                ag.fd = ag.dtb("Select schname from fontmaster where schlang='" + ag.lc1 + "' and schselect>=1");
-                ag.fonts();
-                ag.Fonts();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
                 fonts();
             }
             catch (Exception exp)
@@ -97,7 +96,7 @@ namespace DrariVo
         {
             try
             {
-                textBox1.FontFamily = ag.lk.lpf;
+                textBox1.FontFamily = ag.abr.jo;
                 // Size is 1.2 times fs. For example, English 12 gives 14.4 and Hindi 18 gives
                 // 21.6.
                 textBox1.FontSize = fs*1.2;

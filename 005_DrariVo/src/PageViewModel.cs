@@ -1,11 +1,9 @@
-using ADLeoImport;
-
 namespace DrariVo
 {
     /// <summary>
     /// Simple ViewModel for a page.
     /// </summary>
-    public class PageViewModel : NotificationObject
+    public class PageViewModel : NotifyPropertyChangedBase
     {
         #region Fields
         XamlCommand _xcmdscm;
@@ -32,7 +30,7 @@ namespace DrariVo
             {
                 this._text = value;
                 // Every set raises the notification, even when the new value equals the old one.
-                base.RaisePropertyChanged(() => this.Text);
+                NotifyPropertyChanged(nameof(Text));
             }
         }
         #endregion

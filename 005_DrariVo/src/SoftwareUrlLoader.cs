@@ -1,3 +1,4 @@
+using DrariVo;
 using System.Data.SqlClient;
 using System.Data;
 using System.Windows;

@@ -12,6 +12,11 @@ namespace DrariVo
 {
     public partial class UserRegistration : UserControl
     {
+        public UserRegistration()
+        {
+            InitializeComponent();
+        }
+
         private string EmailID;
         private string MobilePhone;
         private string UserName;
@@ -37,22 +42,22 @@ namespace DrariVo
                 case 7:
                 case 8:
                 case 9:
-                    Globals.LanguageName = "Hindi";
+                    ag.abm = "Hindi";
                     resourceMan = Globals.GetResourceManager("Hindi");
                     fontf = new FontFamily("LeoPalmHindi01K010");
                     font_size = 10;
                     break;
                 default:
-                    Globals.LanguageName = "English";
+                    ag.abm = "English";
                     resourceMan = Globals.GetResourceManager("English");
                     fontf = new FontFamily("LeopalmEng01");
                     font_size = 8;
                     break;
             }
 
-            Globals.FontName = Globals.ExecuteScalarString("Select schname from fontmaster where schlang='" + Globals.LanguageName + "' and schselect>=1");
-            Globals.LoadFontSettings();
-            Globals.ApplyFontSettings();
+            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+            ag.afd();
+            ag.afd();
             SetLanguageChanges();
         }
 
@@ -64,26 +69,26 @@ namespace DrariVo
 
         private void SetFontChanges()
         {
-            lblUserRegistration.FontFamily = Globals.FontSettings.LabelFont;
+            lblUserRegistration.FontFamily = ag.abr.iz;
             lblUserRegistration.FontSize = font_size;
-            lblRester.FontFamily = Globals.FontSettings.LabelFont;
+            lblRester.FontFamily = ag.abr.iz;
             lblRester.FontSize = font_size;
-            lblName.FontFamily = Globals.FontSettings.LabelFont;
+            lblName.FontFamily = ag.abr.iz;
             lblName.FontSize = font_size;
-            lblEmail.FontFamily = Globals.FontSettings.LabelFont;
+            lblEmail.FontFamily = ag.abr.iz;
             lblEmail.FontSize = font_size;
-            lblMobile.FontFamily = Globals.FontSettings.LabelFont;
+            lblMobile.FontFamily = ag.abr.iz;
             lblMobile.FontSize = font_size;
-            lblOtp.FontFamily = Globals.FontSettings.LabelFont;
+            lblOtp.FontFamily = ag.abr.iz;
             lblOtp.FontSize = font_size;
-            btnGetOpt.FontFamily = Globals.FontSettings.ButtonFont;
+            btnGetOpt.FontFamily = ag.abr.kj;
             btnGetOpt.FontSize = font_size;
-            btnResendOpt.FontFamily = Globals.FontSettings.ButtonFont;
+            btnResendOpt.FontFamily = ag.abr.kj;
             btnResendOpt.FontSize = font_size;
-            btnActivateSoftware.FontFamily = Globals.FontSettings.ButtonFont;
+            btnActivateSoftware.FontFamily = ag.abr.kj;
             btnActivateSoftware.FontSize = font_size;
-            lblNote1.FontFamily = Globals.FontSettings.LabelFont;
-            lblNote2.FontFamily = Globals.FontSettings.LabelFont;
+            lblNote1.FontFamily = ag.abr.iz;
+            lblNote2.FontFamily = ag.abr.iz;
             lblNote1.FontSize = font_size;
             lblNote2.FontSize = font_size;
         }
@@ -229,7 +234,7 @@ namespace DrariVo
                     MessageBox.Show("Registration Done");
                     Globals.ChildClosed = true;
                     ((Panel)this.Parent).Children.Clear();
-                    Globals.RunProgram(Path.Combine(Globals.InstallPath, "Programs", "Leostar.exe"), Security.EncodeText(Globals.CommandArgs, 1000), false);
+                    Globals.RunProgram(Path.Combine(ag.abv, "Programs", "Leostar.exe"), Security.EncodeText(Globals.CommandArgs, 1000), false);
                     return;
                 }
                 MessageBox.Show("Error in Registration !");

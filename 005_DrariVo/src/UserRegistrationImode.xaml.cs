@@ -70,7 +70,7 @@ namespace DrariVo
             {
                 default:
                     LeoStandardMenu.LanguageName = "English";
-                    resourceMan = LeoStandardMenu.GetResourceManager("English");
+                    resourceMan = Globals.GetResourceManager("English");
                     fontf = new FontFamily("LeopalmEng01");
                     font_size = 8;
                     break;
@@ -84,7 +84,7 @@ namespace DrariVo
                 case 8:
                 case 9:
                     LeoStandardMenu.LanguageName = "Hindi";
-                    resourceMan = LeoStandardMenu.GetResourceManager("Hindi");
+                    resourceMan = Globals.GetResourceManager("Hindi");
                     fontf = new FontFamily("LeoPalmHindi01K010");
                     font_size = 10;
                     break;

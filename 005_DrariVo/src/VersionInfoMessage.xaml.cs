@@ -14,6 +14,11 @@ namespace DrariVo
     /// </summary>
     public partial class VersionInfoMessage : UserControl
     {
+        public VersionInfoMessage()
+        {
+            InitializeComponent();
+        }
+
         string EmailID;
         string MobilePhone;
         string UserName;
@@ -88,7 +93,7 @@ namespace DrariVo
             {
                 default:
                     ag.abm = "English";
-                    resourceMan = ag.afp(ag.abm);
+                    resourceMan = Globals.GetResourceManager(ag.abm);
                     fontf = new FontFamily("LeopalmEng01");
                     font_size = 8;
                     break;
@@ -102,7 +107,7 @@ namespace DrariVo
                 case 8:
                 case 9:
                     ag.abm = "Hindi";
-                    resourceMan = ag.afp(ag.abm);
+                    resourceMan = Globals.GetResourceManager(ag.abm);
                     fontf = new FontFamily("LeoPalmHindi01K010");
                     font_size = 10;
                     break;

@@ -25,7 +25,7 @@ namespace DrariVo
         System.Resources.ResourceManager resourceMan;
         internal byte LanguageCode;
         int table_font_size = 20;
-        FontSizes fcs;
+        l fcs;
 
         internal int RashiIndex;
         /// <summary>
@@ -51,22 +51,22 @@ namespace DrariVo
             }
             if (CurrentPageFlag == 0)
             {
-                WPanel.isFirstLoad = false;
+                WPanel.isClosed = false;
                 // Clearing first matters because adding an element already in grdMain.Children
                 // would throw.
                 grdMain.Children.Clear();
-                WPanel.font_size = LanguageCode;
-                WPanel.SetPanel();
-                WPanel.LoadRashiList(Rashiindex);
+                WPanel.languageType = LanguageCode;
+                WPanel.InitControl();
+                WPanel.InitSelected(Rashiindex);
                 grdMain.Children.Add(WPanel);
             }
             else
             {
-                if (WPanel.isFirstLoad == false)
+                if (WPanel.isClosed == false)
                 {
-                    WPanel.font_size = LanguageCode;
-                    WPanel.SetPanel();
-                    WPanel.LoadRashiList(Rashiindex);
+                    WPanel.languageType = LanguageCode;
+                    WPanel.InitControl();
+                    WPanel.InitSelected(Rashiindex);
                 }
             }
         }

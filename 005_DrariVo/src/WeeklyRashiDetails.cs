@@ -17,6 +17,11 @@ namespace DrariVo
 {
     public sealed partial class WeeklyRashiDetails : UserControl
     {
+        public WeeklyRashiDetails()
+        {
+            InitializeComponent();
+        }
+
         private string[] rasiFileNames;
         private string[] monthFileNames;
         private string[] weekFileNames;
@@ -24,7 +29,7 @@ namespace DrariVo
         string[] S ;
         private int selectedRasi;
         internal bool isClosed;
-        private FontSettings fontSettings;
+        private l fontSettings;
         private ResourceManager resManager;
         private FontFamily fontFamily;
         internal byte languageType;
@@ -160,23 +165,23 @@ namespace DrariVo
                 GlobalFunction.ActiveSet = newSet;
                 byte go = 0;
                 Panchang panchang = new Panchang();
-                panchang. CallNextRasiNakshatraDailyPrediction(newSet.DOB, ref go);
+                panchang. CallNextRasiNakshatraDailyPrediction(newSet.DOB, out go);
                 // Converts the value to a position counted from the selected sign, in the range 1
                 // to 12. For example, SunDate 1 with selectedRasi 5 gives DumpData(1 - 1 - 4, 12)
                 // + 1 = 8 + 1 = 9.
                 SunDate = (int)DumpData(SunDate - 1-(selectedRasi-1),12) + 1;
-                // go is filled by the call above through ref and is reduced the same way, counted
+                // go is filled by the call above through out and is reduced the same way, counted
                 // from the selected sign.
                 MoonDate = (int)DumpData(go-(selectedRasi-1), 12) + 1;
                 GlobalFunction.ActiveSet = null;
-                GlobalFunction.GetConnectionForTable("dailypredictiontext", AppGlobals.Language);
+                GlobalFunction.GetConnectionForTable("dailypredictiontext", ag.abm);
                 // Both values are integers in the range 1 to 12, so the query text only ever
                 // contains digits at these two places.
                 string strSQL = "select [Prediction] from weeklypredictiontext where sunsign=" + SunDate + " and moonsign=" + MoonDate + "";
-                object obj = DBModule.GetExecuteScalar(strSQL, "Leo" + AppGlobals.Language, true);
+                object obj = DBModule.GetExecuteScalar(strSQL, "Leo" + ag.abm, true);
 
                 string ret = "";
-                DataTable Table = DBModule.GetDataTable("Select * from dailypredictiontext_Header", "Leo" + AppGlobals.Language, true);
+                DataTable Table = DBModule.GetDataTable("Select * from dailypredictiontext_Header", "Leo" + ag.abm, true);
                 if (obj != null)
                 {
                     
@@ -220,11 +225,11 @@ namespace DrariVo
                 // Values other than 1 or 2 leave the text box font unchanged.
                 if (GlobalFunction.PredictionFontFamily == 1)
                 {
-                    txt_Pre.FontFamily = fontSettings.PredictionFont;
+                    txt_Pre.FontFamily = fontSettings.jx;
                 }
                 else if (GlobalFunction.PredictionFontFamily == 2)
                 {
-                    txt_Pre.FontFamily = fontSettings.AlternatePredictionFont;
+                    txt_Pre.FontFamily = fontSettings.km;
                 }
                 txt_Pre.Text = ret;
             }
@@ -254,7 +259,7 @@ namespace DrariVo
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            this.Background = AppGlobals.BackgroundBrush;
+            this.Background = ag.aei;
         }
       
         /// <summary>
@@ -265,13 +270,13 @@ namespace DrariVo
         /// </summary>
         internal void InitControl()
         {
-            this.Background = AppGlobals.BackgroundBrush;
-            AppGlobals.LoadLanguageSettings(ref languageType, ref resManager, ref fontFamily, ref languageIndex);
+            this.Background = ag.aei;
+            ag.aez(ref languageType, ref resManager, ref fontFamily, ref languageIndex);
             // A null language is treated as empty, and single quotes are doubled so the value
             // stays one SQL literal.
-            AppGlobals.LanguageFonts = AppGlobals.RunQuery("Select schname from fontmaster where schlang='" + (AppGlobals.Language ?? "").Replace("'", "''") + "' and schselect>=1");
-            AppGlobals.LoadFonts();
-            fontSettings = AppGlobals.GetFontSettings();
+            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + (ag.abm ?? "").Replace("'", "''") + "' and schselect>=1");
+            ag.afe();
+            fontSettings = ag.afe();
             SetLanguage();
             SetColor();
             LoadData();
@@ -368,42 +373,42 @@ namespace DrariVo
         }
         private void SetLanguage()
         {
-            lblGoodDay.FontFamily = fontSettings.LabelFont;
+            lblGoodDay.FontFamily = fontSettings.iz;
                         
-            MyRashi.FontFamily = fontSettings.LabelFont;
-            MyRashi.FontSize = fontSettings.LabelFontSize;
+            MyRashi.FontFamily = fontSettings.iz;
+            MyRashi.FontSize = fontSettings.ja;
 
-            cboMonth.FontFamily = fontSettings.LabelFont;
-            cboMonth.FontSize = fontSettings.LabelFontSize;
-            cmbselect.FontFamily = fontSettings.LabelFont;
-            cmbselect.FontSize = fontSettings.LabelFontSize;
+            cboMonth.FontFamily = fontSettings.iz;
+            cboMonth.FontSize = fontSettings.ja;
+            cmbselect.FontFamily = fontSettings.iz;
+            cmbselect.FontSize = fontSettings.ja;
 
-            cmdSave.FontFamily = fontSettings.ButtonFont;
-            cmdSave.FontSize = fontSettings.ButtonFontSize;
-            cbPre.FontFamily = fontSettings.ButtonFont;
-            cbPre.FontSize = fontSettings.ButtonFontSize;
-            cbNext.FontFamily = fontSettings.ButtonFont;
-            cbNext.FontSize = fontSettings.ButtonFontSize;
-            cmdClose.FontSize = fontSettings.ButtonFontSize;
+            cmdSave.FontFamily = fontSettings.kj;
+            cmdSave.FontSize = fontSettings.kk;
+            cbPre.FontFamily = fontSettings.kj;
+            cbPre.FontSize = fontSettings.kk;
+            cbNext.FontFamily = fontSettings.kj;
+            cbNext.FontSize = fontSettings.kk;
+            cmdClose.FontSize = fontSettings.kk;
           
         }
         private void SetColor()
         {
-            AppGlobals.CurrentColors = AppGlobals.GetColorScheme(AppGlobals.ColorSchemeName);
-            lblGoodDay.Foreground = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.ForeColor);
-            lblGoodDay.Background = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.BackColor);
-            MyRashi.Foreground = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.ForeColor);
-            MyRashi.Background = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.BackColor);
-            txt_Pre.Foreground= new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.TextForeColor);
-            txt_Pre.Background= new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.TextBackColor);
-            cmdSave.Foreground = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.ForeColor);
-            cmdSave.Background = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.BackColor);
-            cbPre.Foreground = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.ForeColor);
-            cbPre.Background = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.BackColor);
-            cbNext.Foreground = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.ForeColor);
-            cbNext.Background = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.BackColor);
-            cmdClose.Foreground = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.ForeColor);
-            cmdClose.Background = new System.Windows.Media.SolidColorBrush(AppGlobals.CurrentColors.BackColor);
+            ag.abr = ag.afb(ag.abq);
+            lblGoodDay.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            lblGoodDay.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            MyRashi.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            MyRashi.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            txt_Pre.Foreground= new System.Windows.Media.SolidColorBrush(ag.abr.hf);
+            txt_Pre.Background= new System.Windows.Media.SolidColorBrush(ag.abr.he);
+            cmdSave.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            cmdSave.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            cbPre.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            cbPre.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            cbNext.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            cbNext.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            cmdClose.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            cmdClose.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
         }
         private void Pre_Click(object sender, RoutedEventArgs e)
         {
@@ -529,10 +534,10 @@ namespace DrariVo
                 my.Append(txt_Pre.Text);
                 // Overwrites any file with the same name and writes UTF-16 with a byte-order mark.
                 // WriteLine adds a trailing line break.
-                sw = new StreamWriter(AppGlobals.AppFolderPath + "\\DataBase\\" + strrasi + ".txt", false, System.Text.Encoding.Unicode);
+                sw = new StreamWriter(ag.abv + "\\DataBase\\" + strrasi + ".txt", false, System.Text.Encoding.Unicode);
                 sw.WriteLine(my);
                 sw.Close();
-                MessageBox.Show(AppGlobals.AppFolderPath + "\\DataBase\\" + strrasi + ".txt file is completed!!!!");
+                MessageBox.Show(ag.abv + "\\DataBase\\" + strrasi + ".txt file is completed!!!!");
             }
         }
     }

@@ -16,7 +16,7 @@ namespace DrariVo
         #region Variable Decalaration..
 
         YearlyRashiDetails objRashiDetails;
-        FntStyleClass fntKundali;
+        l fntKundali;
         ResourceManager rm;
         /// <summary>
         /// Starting values; fFrm and iFontSize are passed by reference to LangFontDetail, which may
@@ -51,14 +51,14 @@ namespace DrariVo
             }
             if (iViewOpt == 0)
             {
-                objRashiDetails.bYearlyView = false;
+                objRashiDetails.cancelled = false;
                 // The same objRashiDetails instance is re-added each time; clearing first detaches
                 // it, because a WPF element can have only one parent and adding it again would
                 // throw.
                 GRashidet.Children.Clear();
-                objRashiDetails.iRashiID = this.iRashiID;
-                objRashiDetails.ReLoadProperties();
-                objRashiDetails.LoadData(iYear);
+                objRashiDetails.rashinumber = this.iRashiID;
+                objRashiDetails.astrodisplay();
+                objRashiDetails.YearlyRashiDetails1(iYear);
                 GRashidet.Children.Add(objRashiDetails);
                
             }
@@ -66,11 +66,11 @@ namespace DrariVo
             {
                 // In the other view mode the panel is left as it is, and data is reloaded only if
                 // the details object is not already in yearly view.
-                if (objRashiDetails.bYearlyView == false)
+                if (objRashiDetails.cancelled == false)
                 {
-                    objRashiDetails.iRashiID = this.iRashiID;
-                    objRashiDetails.ReLoadProperties();
-                    objRashiDetails.LoadData(iYear);
+                    objRashiDetails.rashinumber = this.iRashiID;
+                    objRashiDetails.astrodisplay();
+                    objRashiDetails.YearlyRashiDetails1(iYear);
                 }
             }
         }
@@ -82,14 +82,14 @@ namespace DrariVo
         {
             // Fills iRashiID, rm, fFrm and iFontSize by reference; rm must be set here before
             // LoadLabelProp reads strings from it.
-            CommClass.LangFontDetail(ref this.iRashiID, ref this.rm, ref this.fFrm, ref this.iFontSize);
+            ag.aez(ref this.iRashiID, ref this.rm, ref this.fFrm, ref this.iFontSize);
             // Single quotes in the language name are doubled so the value stays inside the SQL
             // string literal.
-            CommClass.Strsql = CommClass.GetQuery("Select schname from fontmaster where schlang='" + CommClass.scLang.Replace("'", "''") + "' and schselect>=1");
-            // The query text is stored in CommClass.Strsql before DBConnection and FontSelection
+            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm.Replace("'", "''") + "' and schselect>=1");
+            // The query text is stored in ag.abp before DBConnection and FontSelection
             // are called; keep that order.
-            CommClass.DBConnection();
-            fntKundali = CommClass.FontSelection();
+            ag.afd();
+            fntKundali = ag.afe();
             // Needs fntKundali from the line above, or every label access fails with a null
             // reference.
             LoadCaption();
@@ -127,44 +127,44 @@ namespace DrariVo
 
         void LoadCaption()
         {
-            lblDailyPred.FontFamily = fntKundali.fontFamily;
-            lblDailyPred.FontSize = fntKundali.fontSize;
+            lblDailyPred.FontFamily = fntKundali.iz;
+            lblDailyPred.FontSize = fntKundali.ja;
 
-            lblRashi1.FontFamily = fntKundali.fontFamily;
-            lblRashi1.FontSize = fntKundali.fontSize;
+            lblRashi1.FontFamily = fntKundali.iz;
+            lblRashi1.FontSize = fntKundali.ja;
 
-            lblRashi2.FontFamily = fntKundali.fontFamily;
-            lblRashi2.FontSize = fntKundali.fontSize;
+            lblRashi2.FontFamily = fntKundali.iz;
+            lblRashi2.FontSize = fntKundali.ja;
 
-            lblRashi3.FontFamily = fntKundali.fontFamily;
-            lblRashi3.FontSize = fntKundali.fontSize;
+            lblRashi3.FontFamily = fntKundali.iz;
+            lblRashi3.FontSize = fntKundali.ja;
 
-            lblRashi4.FontFamily = fntKundali.fontFamily;
-            lblRashi4.FontSize = fntKundali.fontSize;
+            lblRashi4.FontFamily = fntKundali.iz;
+            lblRashi4.FontSize = fntKundali.ja;
 
-            lblRashi5.FontFamily = fntKundali.fontFamily;
-            lblRashi5.FontSize = fntKundali.fontSize;
+            lblRashi5.FontFamily = fntKundali.iz;
+            lblRashi5.FontSize = fntKundali.ja;
 
-            lblRashi6.FontFamily = fntKundali.fontFamily;
-            lblRashi6.FontSize = fntKundali.fontSize;
+            lblRashi6.FontFamily = fntKundali.iz;
+            lblRashi6.FontSize = fntKundali.ja;
 
-            lblRashi7.FontFamily = fntKundali.fontFamily;
-            lblRashi7.FontSize = fntKundali.fontSize;
+            lblRashi7.FontFamily = fntKundali.iz;
+            lblRashi7.FontSize = fntKundali.ja;
 
-            lblRashi8.FontFamily = fntKundali.fontFamily;
-            lblRashi8.FontSize = fntKundali.fontSize;
+            lblRashi8.FontFamily = fntKundali.iz;
+            lblRashi8.FontSize = fntKundali.ja;
 
-            lblRashi9.FontFamily = fntKundali.fontFamily;
-            lblRashi9.FontSize = fntKundali.fontSize;
+            lblRashi9.FontFamily = fntKundali.iz;
+            lblRashi9.FontSize = fntKundali.ja;
 
-            lblRashi10.FontFamily = fntKundali.fontFamily;
-            lblRashi10.FontSize = fntKundali.fontSize;
+            lblRashi10.FontFamily = fntKundali.iz;
+            lblRashi10.FontSize = fntKundali.ja;
 
-            lblRashi11.FontFamily = fntKundali.fontFamily;
-            lblRashi11.FontSize = fntKundali.fontSize;
+            lblRashi11.FontFamily = fntKundali.iz;
+            lblRashi11.FontSize = fntKundali.ja;
 
-            lblRashi12.FontFamily = fntKundali.fontFamily;
-            lblRashi12.FontSize = fntKundali.fontSize;
+            lblRashi12.FontFamily = fntKundali.iz;
+            lblRashi12.FontSize = fntKundali.ja;
 
         }
         #endregion 
@@ -175,46 +175,46 @@ namespace DrariVo
         {
             // Refreshes the shared CommClass.DispClr from iClrIndex, so other readers of DispClr
             // see this change too.
-            CommClass.DispClr = CommClass.DispColours(CommClass.iClrIndex);
+            ag.abr = ag.afb(ag.abq);
 
-            lblDailyPred.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblDailyPred.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblDailyPred.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblDailyPred.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi1.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi1.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi1.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi1.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi2.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi2.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi2.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi2.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi3.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi3.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi3.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi3.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi4.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi4.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi4.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi4.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi5.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi5.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi5.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi5.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi6.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi6.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi6.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi6.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi7.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi7.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi7.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi7.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi8.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi8.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi8.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi8.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi9.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi9.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi9.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi9.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi10.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi10.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi10.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi10.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi11.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi11.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi11.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi11.Background = new SolidColorBrush(ag.abr.gs);
 
-            lblRashi12.Foreground = new SolidColorBrush(CommClass.DispClr.fClr);
-            lblRashi12.Background = new SolidColorBrush(CommClass.DispClr.bClr);
+            lblRashi12.Foreground = new SolidColorBrush(ag.abr.gt);
+            lblRashi12.Background = new SolidColorBrush(ag.abr.gs);
         }
 
         #endregion 

@@ -32,8 +32,8 @@ namespace DrariVo
         private void btnInfo_Click(object Sender, RoutedEventArgs e)
         {
             MyMessageBox ms = new MyMessageBox();
-            ms.lngcod = LanguageCode;
-            ms.strmsg = rm.GetString("infoAnk");
+            ms.lang = LanguageCode;
+            ms.SetTextBoxText(rm.GetString("infoAnk"));
             ms.ShowDialog();
         }
 
@@ -58,7 +58,7 @@ namespace DrariVo
             s.Foreground = Brushes.White;
             // The resource holds sixteen tilde-separated readings; labels 1 to 16 map to indexes 0
             // to 15, so button 10 shows piece 9.
-            txtAnk.Text = rm.GetString("AnkShakunavli").Split(ag.CHARTILDE)[Convert.ToInt32(s.Content.ToString()) - 1];
+            txtAnk.Text = rm.GetString("AnkShakunavli").Split(ag.aeh)[Convert.ToInt32(s.Content.ToString()) - 1];
             btnSel = null;
             btnSel = s;
         }
@@ -82,25 +82,25 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.Messagelang = "Hindi";
-                        rm = ag.GetResource("Hindi");
+                        ag.abm = "Hindi";
+                        rm = Globals.GetResourceManager("Hindi");
                         ff = new System.Windows.Media.FontFamily("LeoPalmHindi01K010");
                         fs = 18;
                         LanguageCode = 1;
                         break;
 
                     default:
-                        ag.Messagelang = "English";
-                        rm = ag.GetResource("English");
+                        ag.abm = "English";
+                        rm = Globals.GetResourceManager("English");
                         ff = new System.Windows.Media.FontFamily("LeopalmEng01");
                         fs = 12;
                         LanguageCode = 0;
                         break;
                 }
-                // Uses ag.Messagelang, so it must come after the switch.
-                ag.tmpstr = ag.get_ScalarValue("Select schname from fontmaster where schlang='" + ag.Messagelang + "' and schselect>=1");
-                ag.get_FontSelectedMaster();
-                ag.get_LangResourceMaster();
+                // Uses ag.abm, so it must come after the switch.
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
                 setText();
 
             }
@@ -119,7 +119,7 @@ namespace DrariVo
                 btnSel.ClearValue(Control.BackgroundProperty);
                 btnSel.Foreground = Brushes.Black;
                 txtAnk.Text = rm.GetString("headAnk");
-                lblHeading.Content = rm.GetString("Modules").Split(ag.CHARTILDE)[8];
+                lblHeading.Content = rm.GetString("Modules").Split(ag.aeh)[8];
                 setFont();
             }
             catch (Exception ex)

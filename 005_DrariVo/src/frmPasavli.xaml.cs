@@ -35,8 +35,8 @@ namespace DrariVo
         void button1_Click(object sender, RoutedEventArgs e)
         {
             MyMessageBox mb = new MyMessageBox();
-            mb.duv = LanguageCode;
-            mb.dvc(rm.GetString("infoPasavali"));
+            mb.lang = LanguageCode;
+            mb.SetTextBoxText(rm.GetString("infoPasavali"));
             mb.ShowDialog();
         }
 
@@ -81,7 +81,7 @@ namespace DrariVo
                 {
                     case 1:
                         ag.abm = "Hindi";
-                        rm = ag.afp("Hindi");
+                        rm = Globals.GetResourceManager("Hindi");
                         fm = new FontFamily("QualeRixHindi01K010");
                         fmSize = 18;
                         LanguageCode = 1;
@@ -95,14 +95,14 @@ namespace DrariVo
                     case 8:
                     case 9:
                         ag.abm = "Hindi";
-                        rm = ag.afp("Hindi");
+                        rm = Globals.GetResourceManager("Hindi");
                         fm = new FontFamily("QualeRixHindi01K010");
                         fmSize = 18;
                         LanguageCode = 1;
                         break;
                     default:
                         ag.abm = "English";
-                        rm = ag.afp("English");
+                        rm = Globals.GetResourceManager("English");
                         fm = new FontFamily("QualerixEng01");
                         fmSize = 12;
                         LanguageCode = 0;

@@ -39,7 +39,7 @@ namespace DrariVo
                 {
                     case 1:
                         ag.abm = "Hindi";
-                        rm = ag.afp("Hindi");
+                        rm = Globals.GetResourceManager("Hindi");
                         fm = new FontFamily("QualeRixHindi01K010");
                         fmSize = 18;
                         LanguageCode = 1;
@@ -53,14 +53,14 @@ namespace DrariVo
                     case 8:
                     case 9:
                         ag.abm = "Hindi";
-                        rm = ag.afp("Hindi");
+                        rm = Globals.GetResourceManager("Hindi");
                         fm = new FontFamily("QualeRixHindi01K010");
                         fmSize = 18;
                         LanguageCode = 1;
                         break;
                     default:
                         ag.abm= "English";
-                        rm = ag.afp("English");
+                        rm = Globals.GetResourceManager("English");
                         fm = new FontFamily("QualerixEng01");
                         fmSize = 12;
                         LanguageCode = 0;
@@ -134,8 +134,8 @@ namespace DrariVo
         private void button1_Click(object sender, RoutedEventArgs e)
         {
             MyMessageBox mb = new MyMessageBox();
-            mb.duv = LanguageCode;
-            mb.dvc(rm.GetString("infoChart"));
+            mb.lang = LanguageCode;
+            mb.SetTextBoxText(rm.GetString("infoChart"));
             mb.ShowDialog();
         }
 

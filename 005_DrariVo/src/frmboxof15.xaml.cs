@@ -37,8 +37,8 @@ namespace DrariVo
         private void Button_Click(System.Object sender, System.Windows.RoutedEventArgs e)
         {
             MyMessageBox mb = new MyMessageBox();
-            mb.LanguageCode = LanguageCode;
-            mb.HelpText(resourceManager.GetString("infoBox"));
+            mb.lang = LanguageCode;
+            mb.SetTextBoxText(resourceManager.GetString("infoBox"));
             mb.ShowDialog();
 
         }
@@ -76,7 +76,7 @@ namespace DrariVo
                 {
                     default:
                         ag.abm = "English";
-                        resourceManager = ag.afp("English");
+                        resourceManager = Globals.GetResourceManager("English");
                         fontFamily = new FontFamily("LeopalmEng01");
                         fontSize = 12;
                         LanguageCode = 0;
@@ -91,7 +91,7 @@ namespace DrariVo
                     case ((byte)(8)):
                     case ((byte)(9)):
                         ag.abm = "Hindi";
-                        resourceManager = ag.afp("Hindi");
+                        resourceManager = Globals.GetResourceManager("Hindi");
                         fontFamily = new FontFamily("LeoPalmHindi01K010");
                         fontSize = 18;
                         LanguageCode = 1;

@@ -51,7 +51,7 @@ namespace DrariVo
         public FrmCalendar()
         {
             InitializeComponent();
-            Background = GlobalVar.BackgroundBrush;
+            Background = ag.aei;
         }
         /// <summary>
         /// The order matters. Settings and language come before any split on m_sComma, the year
@@ -62,7 +62,6 @@ namespace DrariVo
         private void calendarUserControl_Loaded(Object c, RoutedEventArgs e)
         {
             iSetClassActive = new SetClass();
-            GlobalVar.LoadActiveSettings();
             initializeControl();
             initializeLanguage();
             // SetControlsColor ends by calling the month handler. That call returns at the
@@ -97,22 +96,22 @@ namespace DrariVo
             // focus.
             cmbCity.ItemsSource = null;
             m_bInCityChange = false;
-            txtCity.Text = GlobalVar.ActiveCity;
-            istateName = GlobalVar.ActiveState;
-            m_sStateCode = GlobalVar.ActiveStateCode;
-            cmbLatitude.Text = GlobalVar.ActiveLatitude.LatLongToStr1();
-            m_bLatDir = DirToInt(GlobalVar.ActiveLatitude.Direction);
+            txtCity.Text = GlobalFunction.ActiveSet.City;
+            istateName = GlobalFunction.ActiveSet.State;
+            m_sStateCode = GlobalFunction.ActiveSet.StateCode;
+            cmbLatitude.Text = GlobalFunction.ActiveSet.Latitude.LatLongToStr1();
+            m_bLatDir = DirToInt(GlobalFunction.ActiveSet.Latitude.Direction);
             // DirToInt gives 0 to 3, which indexes the direction labels in N, S, E, W order. The
             // label list must therefore have four entries split by m_sComma.
             txtLatDirection.Text = m_sSelectDir.Split(new string[] { m_sComma }, StringSplitOptions.None)[m_bLatDir];
-            cmbLongitude.Text = GlobalVar.ActiveLongitude.LatLongToStr1();
-            m_bLongDir = DirToInt(GlobalVar.ActiveLongitude.Direction);
+            cmbLongitude.Text = GlobalFunction.ActiveSet.Longitude.LatLongToStr1();
+            m_bLongDir = DirToInt(GlobalFunction.ActiveSet.Longitude.Direction);
             txtLongDirection.Text = m_sSelectDir.Split(new string[] { m_sComma }, StringSplitOptions.None)[m_bLongDir];
-            cmbZone.Text = GlobalVar.ActiveZone.LatLongToStr1();
-            m_bZoneDir = DirToInt(GlobalVar.ActiveZone.Direction);
+            cmbZone.Text = GlobalFunction.ActiveSet.Zone.LatLongToStr1();
+            m_bZoneDir = DirToInt(GlobalFunction.ActiveSet.Zone.Direction);
             txtZoneDirection.Text = m_sSelectDir.Split(new string[] { m_sComma }, StringSplitOptions.None)[m_bZoneDir];
-            iLatitude = GlobalVar.ActiveLatitude; iLongitude = GlobalVar.ActiveLongitude; iZone = GlobalVar.ActiveZone;
-            iTimeCorrection = GlobalVar.ActiveTCorString;
+            iLatitude = GlobalFunction.ActiveSet.Latitude; iLongitude = GlobalFunction.ActiveSet.Longitude; iZone = GlobalFunction.ActiveSet.Zone;
+            iTimeCorrection = GlobalFunction.ActiveSet.TCorString;
             txtCity.Focus();
             // Must precede DisplayCalendar, because it builds dtEvents, dtFestivalTable and
             // dtHolidayTable, which the drawing reads.
@@ -126,16 +125,16 @@ namespace DrariVo
         /// </summary>
         private void initializeControl()
         {
-            iSetClassActive.Latitude.StrToLatLongType(GlobalVar.ActiveLatitude.LatLongToStrFull());
-            iSetClassActive.Longitude.StrToLatLongType(GlobalVar.ActiveLongitude.LatLongToStrFull());
-            iSetClassActive.Zone.StrToLatLongType(GlobalVar.ActiveZone.LatLongToStrFull());
-            iSetClassActive.City = GlobalVar.ActiveCity;
-            iSetClassActive.Country = GlobalVar.ActiveCountry;
-            iSetClassActive.CountryCode = GlobalVar.ActiveCountryCode;
-            iSetClassActive.District = GlobalVar.ActiveDistrict;
-            iSetClassActive.State = GlobalVar.ActiveState;
-            iSetClassActive.StateCode = GlobalVar.ActiveStateCode;
-            iSetClassActive.TCorString = GlobalVar.ActiveTCorString;
+            iSetClassActive.Latitude.StrToLatLongType(GlobalFunction.ActiveSet.Latitude.LatLongToStrFull());
+            iSetClassActive.Longitude.StrToLatLongType(GlobalFunction.ActiveSet.Longitude.LatLongToStrFull());
+            iSetClassActive.Zone.StrToLatLongType(GlobalFunction.ActiveSet.Zone.LatLongToStrFull());
+            iSetClassActive.City = GlobalFunction.ActiveSet.City;
+            iSetClassActive.Country = GlobalFunction.ActiveSet.Country;
+            iSetClassActive.CountryCode = GlobalFunction.ActiveSet.CountryCode;
+            iSetClassActive.District = GlobalFunction.ActiveSet.District;
+            iSetClassActive.State = GlobalFunction.ActiveSet.State;
+            iSetClassActive.StateCode = GlobalFunction.ActiveSet.StateCode;
+            iSetClassActive.TCorString = GlobalFunction.ActiveSet.TCorString;
             iSetClassActive.DOB.Day = 1;
             iSetClassActive.DOB.Month = DateTime.Now.Month;
             iSetClassActive.DOB.Year = DateTime.Now.Year;
@@ -422,7 +421,7 @@ namespace DrariVo
         {
             try
             {
-                GlobalVar.SetLanguage(ref LanguageCode, ref m_rm, ref LangFontFamily, ref m_DaySize);
+                ag.aez(ref LanguageCode, ref m_rm, ref LangFontFamily, ref m_DaySize);
                 if (LanguageCode == 0)
                 {
                     m_Size = 22;
@@ -437,9 +436,9 @@ namespace DrariVo
                     m_DayTextSize = 16;
                     m_DayNmTextSize = 14;
                 }
-                GlobalVar.LanguageFonts = GlobalVar.QueryData("Select schname from fontmaster where schlang='" + GlobalVar.ActiveLanguage + "' and schselect>=1");
-                GlobalVar.LoadLanguageFonts();
-                GlobalVar.ApplyLanguageFonts();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
                 displayTitle();
             }
             catch (Exception f)
@@ -589,7 +588,7 @@ namespace DrariVo
             if (htTimes.Contains(key))
             {
                 if (Math.Abs(Convert.ToDouble(htTimes[key])) > 0)
-                    VedicAstrology.TimeFromDecDay(Convert.ToDouble(htTimes[key]), out sTime);
+                    sTime = new TmType().TimeStr(Convert.ToDouble(htTimes[key]));
                 else
                     sTime = zeroText;
             }
@@ -825,7 +824,7 @@ namespace DrariVo
                             StartDayStr = drFestivals[k]["FestivalName"].ToString();
                         else
                             StartDayStr = drFestivals[k]["FestivalNameH"].ToString();
-                        l4 = AddCellLabel(TempControl1.grid3, LangFontFamily, (double)iFontSize, new SolidColorBrush(GlobalVar.ColorScheme.ValueColor), StartDayStr, iCount, TempCounter);
+                        l4 = AddCellLabel(TempControl1.grid3, LangFontFamily, (double)iFontSize, new SolidColorBrush(ag.abr.hf), StartDayStr, iCount, TempCounter);
                         // Festival names span six columns so a long name is not cut at the first
                         // column boundary.
                         Grid.SetColumnSpan(l4, 6);
@@ -1326,56 +1325,56 @@ namespace DrariVo
         }
         public void SetControlsColor()
         {
-            GlobalVar.ColorScheme = GlobalVar.GetColorScheme(GlobalVar.ColorSchemeName);
-            label11.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label12.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label27.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label28.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label29.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label18.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label21.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label24.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            stackPanel2.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            stackPanel1.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            stackPanel4.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            cmbMonth.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.InputTextColor);
-            cmbYear.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.InputTextColor);
-            cmbCity.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.InputTextColor);
-            txtCity.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.InputTextColor);
-            cmbCountry.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.InputTextColor);
-            button3.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            button3.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            button2.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            button2.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            button1.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            button1.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            button4.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            button4.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            button5.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            button5.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
+            ag.abr = ag.afb(ag.abq);
+            label11.Foreground = new SolidColorBrush(ag.abr.gt);
+            label12.Foreground = new SolidColorBrush(ag.abr.gt);
+            label27.Foreground = new SolidColorBrush(ag.abr.gt);
+            label28.Foreground = new SolidColorBrush(ag.abr.gt);
+            label29.Foreground = new SolidColorBrush(ag.abr.gt);
+            label18.Foreground = new SolidColorBrush(ag.abr.gt);
+            label21.Foreground = new SolidColorBrush(ag.abr.gt);
+            label24.Foreground = new SolidColorBrush(ag.abr.gt);
+            stackPanel2.Background = new SolidColorBrush(ag.abr.gs);
+            stackPanel1.Background = new SolidColorBrush(ag.abr.gs);
+            stackPanel4.Background = new SolidColorBrush(ag.abr.gs);
+            cmbMonth.Foreground = new SolidColorBrush(ag.abr.hf);
+            cmbYear.Foreground = new SolidColorBrush(ag.abr.hf);
+            cmbCity.Foreground = new SolidColorBrush(ag.abr.hf);
+            txtCity.Foreground = new SolidColorBrush(ag.abr.hf);
+            cmbCountry.Foreground = new SolidColorBrush(ag.abr.hf);
+            button3.Foreground = new SolidColorBrush(ag.abr.gt);
+            button3.Background = new SolidColorBrush(ag.abr.gs);
+            button2.Foreground = new SolidColorBrush(ag.abr.gt);
+            button2.Background = new SolidColorBrush(ag.abr.gs);
+            button1.Foreground = new SolidColorBrush(ag.abr.gt);
+            button1.Background = new SolidColorBrush(ag.abr.gs);
+            button4.Foreground = new SolidColorBrush(ag.abr.gt);
+            button4.Background = new SolidColorBrush(ag.abr.gs);
+            button5.Foreground = new SolidColorBrush(ag.abr.gt);
+            button5.Background = new SolidColorBrush(ag.abr.gs);
             //Textboxes
-            cmbLatitude.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.ValueColor);
-            txtLatDirection.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.ValueColor);
-            cmbLongitude.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.ValueColor);
-            txtLongDirection.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.ValueColor);
-            cmbZone.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.ValueColor);
-            txtZoneDirection.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.ValueColor);
+            cmbLatitude.Foreground = new SolidColorBrush(ag.abr.hf);
+            txtLatDirection.Foreground = new SolidColorBrush(ag.abr.hf);
+            cmbLongitude.Foreground = new SolidColorBrush(ag.abr.hf);
+            txtLongDirection.Foreground = new SolidColorBrush(ag.abr.hf);
+            cmbZone.Foreground = new SolidColorBrush(ag.abr.hf);
+            txtZoneDirection.Foreground = new SolidColorBrush(ag.abr.hf);
             //lableControls
-            label1.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            label1.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label2.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            label2.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label3.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            label3.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label4.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            label4.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label5.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            label5.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label6.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            label6.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            label7.Background = new SolidColorBrush(GlobalVar.ColorScheme.BackColor);
-            label7.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.TextColor);
-            cmbLF.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.InputTextColor);
+            label1.Background = new SolidColorBrush(ag.abr.gs);
+            label1.Foreground = new SolidColorBrush(ag.abr.gt);
+            label2.Background = new SolidColorBrush(ag.abr.gs);
+            label2.Foreground = new SolidColorBrush(ag.abr.gt);
+            label3.Background = new SolidColorBrush(ag.abr.gs);
+            label3.Foreground = new SolidColorBrush(ag.abr.gt);
+            label4.Background = new SolidColorBrush(ag.abr.gs);
+            label4.Foreground = new SolidColorBrush(ag.abr.gt);
+            label5.Background = new SolidColorBrush(ag.abr.gs);
+            label5.Foreground = new SolidColorBrush(ag.abr.gt);
+            label6.Background = new SolidColorBrush(ag.abr.gs);
+            label6.Foreground = new SolidColorBrush(ag.abr.gt);
+            label7.Background = new SolidColorBrush(ag.abr.gs);
+            label7.Foreground = new SolidColorBrush(ag.abr.gt);
+            cmbLF.Foreground = new SolidColorBrush(ag.abr.hf);
             cmbMonth_SelectedIndexChanged(null, null);
         }
         /// <summary>
@@ -1616,7 +1615,7 @@ namespace DrariVo
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Stretch;
             border.BorderThickness = thickness;
-            border.BorderBrush = new SolidColorBrush(GlobalVar.ColorScheme.BorderColor);
+            border.BorderBrush = new SolidColorBrush(ag.abr.gt);
             TextBlock block = new TextBlock();
             block.FontSize = 12;
             block.FontFamily = fontFamily;
@@ -1647,7 +1646,7 @@ namespace DrariVo
             string sFestival = cmbLF.SelectedItem.ToString();
             string tableName = htFestival[sFestival].ToString();
             stackPanel5.Children.Clear();
-            ResourceManager rmEnglish = GlobalVar.GetResourceManager("English");
+            ResourceManager rmEnglish = Globals.GetResourceManager("English");
             string[] sAstroMonthNm = m_rm.GetString("AstroMahNm").Split(new string[] { m_sComma }, StringSplitOptions.None);
             string[] sAstroPakshaNm = m_rm.GetString("AstroPakshaNm").Split(new string[] { m_sComma }, StringSplitOptions.None);
             string[] sMuslimMonthNm = m_rm.GetString("PrnMuslimMonthNm").Split(new string[] { m_sComma }, StringSplitOptions.None);
@@ -1839,8 +1838,8 @@ namespace DrariVo
             grdFestival.RowDefinitions.Add(new RowDefinition());
             iRow++;
             grdFestival.RowDefinitions[0].Height = new GridLength(30);
-            AddFestivalCell(grdFestival, iRow, 0, new SolidColorBrush(GlobalVar.ColorScheme.BackColor), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(GlobalVar.ColorScheme.TextColor), HorizontalAlignment.Left, "FestivalName");
-            AddFestivalCell(grdFestival, iRow, 1, new SolidColorBrush(GlobalVar.ColorScheme.BackColor), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(GlobalVar.ColorScheme.TextColor), HorizontalAlignment.Right, "FestivalDate");
+            AddFestivalCell(grdFestival, iRow, 0, new SolidColorBrush(ag.abr.gs), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(ag.abr.gt), HorizontalAlignment.Left, "FestivalName");
+            AddFestivalCell(grdFestival, iRow, 1, new SolidColorBrush(ag.abr.gs), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(ag.abr.gt), HorizontalAlignment.Right, "FestivalDate");
             for (int i = 0; i < drFestivals.Length; i++)
             {
                 // Day and year are zero-padded, so day 5 shows "05" and the year takes four
@@ -1861,8 +1860,8 @@ namespace DrariVo
                 {
                     sName = drFestivals[i]["EventVal"].ToString();
                 }
-                AddFestivalCell(grdFestival, iRow, 0, null, new Thickness(0, 0, 0.25, 0.5), LangFontFamily, new SolidColorBrush(GlobalVar.ColorScheme.ValueColor), HorizontalAlignment.Left, sName);
-                AddFestivalCell(grdFestival, iRow, 1, null, new Thickness(0.25, 0, 0, 0.5), LangFontFamily, new SolidColorBrush(GlobalVar.ColorScheme.ValueColor), HorizontalAlignment.Right, sDate);
+                AddFestivalCell(grdFestival, iRow, 0, null, new Thickness(0, 0, 0.25, 0.5), LangFontFamily, new SolidColorBrush(ag.abr.hf), HorizontalAlignment.Left, sName);
+                AddFestivalCell(grdFestival, iRow, 1, null, new Thickness(0.25, 0, 0, 0.5), LangFontFamily, new SolidColorBrush(ag.abr.hf), HorizontalAlignment.Right, sDate);
             }
             stackPanel5.Children.Clear();
             // The header is row 0. A list of fewer than 35 dates is padded with blank rows to row
@@ -1882,7 +1881,7 @@ namespace DrariVo
                     block = new TextBlock();
                     block.FontSize = 12;
                     block.FontFamily = new FontFamily("LeoPalmEng01");
-                    block.Foreground = new SolidColorBrush(GlobalVar.ColorScheme.ValueColor);
+                    block.Foreground = new SolidColorBrush(ag.abr.hf);
                     Grid.SetRow(block, iRow);
                     Grid.SetColumn(block, 0);
                     block.HorizontalAlignment = HorizontalAlignment.Left;

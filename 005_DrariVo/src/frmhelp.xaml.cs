@@ -14,6 +14,11 @@ namespace DrariVo
     /// </summary>
     public sealed partial class FrmHelp : UserControl
     {
+        public FrmHelp()
+        {
+            InitializeComponent();
+        }
+
         string manualsPath;
         public byte mode;
         string RED_ICON;

@@ -20,7 +20,7 @@ namespace DrariVo
         public FrmJinKevliShakunavli()
         {
             InitializeComponent();
-            Background = Global.ColVeryLightPink;
+            Background = ag.aei;
         }
 
         /// <summary>
@@ -36,8 +36,8 @@ namespace DrariVo
 
         private void btnSubModule_Click(object sender, RoutedEventArgs e)
         {
-            var op = new MyMessageBox { UserLCode = LanguageCode };
-            op.ShowMessage(_rm.GetString("infoJin"));
+            var op = new MyMessageBox { lang = LanguageCode };
+            op.SetTextBoxText(_rm.GetString("infoJin"));
             op.ShowDialog();
         }
 
@@ -145,8 +145,8 @@ namespace DrariVo
             gridSub1.IsEnabled = false;
             gridSubSub1.IsEnabled = false;
 
-            // The JinKevli resource must split on Global.An into at least 25 entries.
-            txtRes.Text = _rm.GetString("JinKevli").Split(Global.An)[length];
+            // The JinKevli resource must split on ag.aeh into at least 25 entries.
+            txtRes.Text = _rm.GetString("JinKevli").Split(ag.aeh)[length];
         }
 
         private void btnAgain_Click(object sender, RoutedEventArgs e)
@@ -182,8 +182,8 @@ namespace DrariVo
                     case 9:
 
                         // Hindi
-                        Global.SubModuleName = "Hindi";
-                        _rm = Global.GetResourceManager("Hindi");
+                        ag.abm = "Hindi";
+                        _rm = Globals.GetResourceManager("Hindi");
                         _font = new FontFamily("LeoPalmHindi01K010");
                         _fontSize = 18;
                         LanguageCode = 1;
@@ -192,19 +192,19 @@ namespace DrariVo
                     default:
 
                         // English
-                        Global.SubModuleName = "English";
-                        _rm = Global.GetResourceManager("English");
+                        ag.abm = "English";
+                        _rm = Globals.GetResourceManager("English");
                         _font = new FontFamily("LeopalmEng01");
                         _fontSize = 12;
                         LanguageCode = 0;
                         break;
                 }
 
-                // Global.SubModuleName must be assigned above before this query is built from it.
-                Global.UserDetails = Global.UserDetailsFetch("Select schname from fontmaster where schlang='" + Global.SubModuleName
+                // ag.abm must be assigned above before this query is built from it.
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm
                     + "' and schselect>=1");
-                Global.AssignValuesInUserDetails();
-                Global.DefaultSched();
+                ag.afd();
+                ag.afe();
                 UserInterfaceSetup();
             }
             catch (Exception ex) {
@@ -218,7 +218,7 @@ namespace DrariVo
         {
             try {
                 // Entry 5 of the Modules list is this module's caption.
-                lblModuleName.Content = _rm.GetString("Modules").Split(Global.An)[5];
+                lblModuleName.Content = _rm.GetString("Modules").Split(ag.aeh)[5];
                 btnAgain.Content = _rm.GetString("tarotAgain");
                 txtRes.Text = _rm.GetString("headJin");
                 InitialControlStatusSetup();

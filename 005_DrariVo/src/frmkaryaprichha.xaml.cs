@@ -9,6 +9,11 @@ namespace DrariVo
 {
     public partial class FrmKaryaPrichha
     {
+        public FrmKaryaPrichha()
+        {
+            InitializeComponent();
+        }
+
         public byte LanguageCode;
         private ResourceManager _rm;
         private FontFamily _font;
@@ -30,8 +35,8 @@ namespace DrariVo
 
         private void btnSubModule_Click(object sender, RoutedEventArgs e)
         {
-            var op = new MyMessageBox { UserLCode = LanguageCode };
-            op.ShowMessage(_rm.GetString("infoKarya"));
+            var op = new MyMessageBox { lang = LanguageCode };
+            op.SetTextBoxText(_rm.GetString("infoKarya"));
             op.ShowDialog();
         }
 
@@ -92,7 +97,7 @@ namespace DrariVo
             // IndexOf returns -1 and the indexer throws.
             txtRes.Text =
                 _rm.GetString("KaryaPrichha")
-                    .Split(Global.An)[Array.IndexOf(JAR, lbl11.Content.ToString() + lbl21.Content.ToString() + lbl31.Content.ToString())];
+                    .Split(ag.aeh)[Array.IndexOf(JAR, lbl11.Content.ToString() + lbl21.Content.ToString() + lbl31.Content.ToString())];
         }
 
         /// <summary>
@@ -132,8 +137,8 @@ namespace DrariVo
                     case 9:
 
                         // Hindi
-                        Global.SubModuleName = "Hindi";
-                        _rm = Global.GetResourceManager("Hindi");
+                        ag.abm = "Hindi";
+                        _rm = Globals.GetResourceManager("Hindi");
                         _font = new FontFamily("LeoPalmHindi01K010");
                         _fontSize = 18;
                         LanguageCode = 1;
@@ -142,18 +147,18 @@ namespace DrariVo
                     default:
 
                         // English
-                        Global.SubModuleName = "English";
-                        _rm = Global.GetResourceManager("English");
+                        ag.abm = "English";
+                        _rm = Globals.GetResourceManager("English");
                         _font = new FontFamily("LeopalmEng01");
                         _fontSize = 12;
                         LanguageCode = 0;
                         break;
                 }
 
-                Global.UserDetails = Global.UserDetailsFetch("Select schname from fontmaster where schlang='" + Global.SubModuleName
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm
                     + "' and schselect>=1");
-                Global.AssignValuesInUserDetails();
-                Global.DefaultSched();
+                ag.afd();
+                ag.afe();
                 UserInterfaceSetup();
             }
             catch (Exception ex) {
@@ -165,7 +170,7 @@ namespace DrariVo
         {
             try {
                 // Entry 9 of the Modules list is this module's caption.
-                lblModuleName.Content = _rm.GetString("Modules").Split(Global.An)[9];
+                lblModuleName.Content = _rm.GetString("Modules").Split(ag.aeh)[9];
                 btn1.Content = _rm.GetString("karyaDice1");
                 btn2.Content = _rm.GetString("karyaDice2");
                 btn3.Content = _rm.GetString("karyaDice3");

@@ -7,6 +7,11 @@ namespace DrariVo
 {
     public sealed partial class FrmLeoHoro
     {
+        public FrmLeoHoro()
+        {
+            InitializeComponent();
+        }
+
         public byte LanguageCode;
         private ResourceManager _rm;
         private FontFamily _font;
@@ -16,14 +21,14 @@ namespace DrariVo
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             // Loaded fires each time the control enters the visual tree, so the page is requested
-            // again on every reinsertion, always with Global.Sno in the query.
-            wbLeoHoro.Navigate("http://horoscope.example?Software=LeoStarFree&Sno=" + Global.Sno);
+            // again on every reinsertion, always with ag.aer in the query.
+            wbLeoHoro.Navigate("http://horoscope.example?Software=LeoStarFree&Sno=" + ag.aer);
         }
 
         private void btnSubModule_Click(object sender, RoutedEventArgs e)
         {
-            var op = new MyMessageBox { UserLCode = LanguageCode };
-            op.ShowMessage(_rm.GetString("infoBio"));
+            var op = new MyMessageBox { lang = LanguageCode };
+            op.SetTextBoxText(_rm.GetString("infoBio"));
             op.ShowDialog();
         }
 

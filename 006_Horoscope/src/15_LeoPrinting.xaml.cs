@@ -1,4 +1,3 @@
-using CalcFunctions;
 using DallaRa;
 using System;
 using System.Collections.Generic;

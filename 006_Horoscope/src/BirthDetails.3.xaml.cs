@@ -1,7 +1,6 @@
 using DallaRa;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RibbonControlsLibrary;
 using System;
 using System.Data;
 using System.Data.SQLite;

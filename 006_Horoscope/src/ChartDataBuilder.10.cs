@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using DallaRa;
 using System.Windows.Forms;
-using LeoStar;
+using Horoscope;
 public sealed partial class ChartDataBuilder
 {
     /// <summary>

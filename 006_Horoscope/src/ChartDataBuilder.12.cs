@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Resources;
 using DallaRa;
+using Horoscope;
 
 public sealed partial class ChartDataBuilder
 {
@@ -247,7 +248,7 @@ public sealed partial class ChartDataBuilder
                         if (researchType == "Dasha")
                         {
                             days = astronomy.Days(date, time);
-                            new DashasResearch().GetDasaDetailsForResearch((byte)4, moonDegree, birthValue, days, ref dashaInfo);
+                            new DashasResearch().GetDasaDetailsForResearch((byte)4, moonDegree, birthValue, days, out dashaInfo);
                             // dashaInfo[0] is skipped; entries 1 to 3 fill the three levels.
                             chartInfo.Bytes[0] = dashaInfo[1];
                             chartInfo.Bytes[1] = dashaInfo[2];

@@ -2,6 +2,7 @@ using DallaRa;
 using System;
 using System.Collections;
 using System.Linq;
+using Horoscope;
 
 public sealed partial class ChartDataBuilder {
 	private sealed partial class AspectedContext {

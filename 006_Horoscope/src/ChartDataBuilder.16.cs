@@ -18,14 +18,12 @@ using PdfSharp.Pdf;
 using PdfSharp.Pdf.Annotations;
 using DallaRa;
 using Newtonsoft.Json;
-using Microsoft.CSharp.RuntimeBinder;
 
 using System.Xml.XPath;
 
 using System.Runtime.CompilerServices;
+using Horoscope;
 
-using HelpersNamespace;
-using SettingsSuite;
 
 public sealed partial class ChartDataBuilder
 {

@@ -1,9 +1,23 @@
+using Horoscope;
 public sealed partial class ChartDataBuilder
 {
 	private sealed partial class ResearchCell
 	{
+		// Fields that the pieces use and that no piece declares.
+		internal string Output;
+		internal string Source;
+		internal int ResearchTypeIndex;
+		internal int ChartIndex;
+		internal int GroupIndex;
+		internal int SubTypeIndex;
+		internal int VariableIndex;
+		internal int[] SignCounts;
+		internal int[][] Counts;
+		internal double[] Weights;
 		internal sealed partial class CountHolder
 		{
+			internal ChartDataBuilder.ResearchCell Owner;
+			internal int Index;
 			/// <summary>
 			/// Divides b by this sign's count and returns 0 when the count is zero, so an empty
 			/// sign gives 0 rather than infinity or NaN. For example, b = 6 and a count of 4 give
@@ -539,6 +553,17 @@ public sealed partial class ChartDataBuilder
 	private sealed class Rank
 	{
 		public int Value;
+	}
+	private sealed class ModuloByteCounter
+	{
+		public int Index;
+	}
+	private sealed class SubGroupByteCounter
+	{
+		public int Index;
+	}
+	private sealed class HouseCounter2
+	{
 	}
 	private sealed class FactorContext
 	{

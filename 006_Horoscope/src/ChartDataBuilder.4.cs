@@ -6,6 +6,7 @@ using System.IO;
 using System.Data;
 using System.Data.SQLite;
 using System.Linq;
+using Horoscope;
 /// <summary>
 /// ROUTINES  FOR DATABASE MANUPULATIONS
 /// </summary>

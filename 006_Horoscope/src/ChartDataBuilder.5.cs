@@ -2,6 +2,7 @@ using DallaRa;
 using System;
 using System.Data;
 using System.Linq;
+using Horoscope;
 
 public sealed partial class ChartDataBuilder {
     /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DallaRa;
 using System.Data;
 using System.Linq;
+using Horoscope;
 
 #pragma warning disable CS0219 // Variable is assigned but its value is never used
 #pragma warning disable CS0168 // Variable is declared but never used
@@ -185,7 +186,7 @@ public sealed partial class ChartDataBuilder
             moonDegree = degrees[row][2];
             currentDays = astronomy.Days(date, time);
             var dashas = new DashasResearch();
-            dashas.GetDasaDetailsForResearch(4, moonDegree, birthDays, currentDays, ref dasaDetails);
+            dashas.GetDasaDetailsForResearch(4, moonDegree, birthDays, currentDays, out dasaDetails);
             GlobalState.ReportCache.SignBytes[row] = new byte[3];
             GlobalState.ReportCache.SignBytes[row][0] = dasaDetails[1];
             GlobalState.ReportCache.SignBytes[row][1] = dasaDetails[2];

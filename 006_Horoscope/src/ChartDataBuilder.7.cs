@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using DallaRa;
+using Horoscope;
 
 public sealed partial class ChartDataBuilder
 
@@ -268,7 +269,7 @@ public sealed partial class ChartDataBuilder
             // Runs only after both rows of the couple are loaded, because scoring reads MaleSet
             // and FemaleSet together. The same score arrays and PointTable are reused on every
             // couple through ref.
-            Mn.CallAshtakootChartCalc_Research(ref ScoresFirst, ref ScoresSecond, ref OtherTexts, ref Acc.TextValues, ref PointTable, ref TotalText);
+            Mn.CallAshtakootChartCalc_Research(out ScoresFirst, out ScoresSecond, out OtherTexts, out Acc.TextValues, out PointTable, out TotalText);
             Acc.SeriesIndex = GroupIdx;
             // A SubGroupNo of 0 or less gives a negative index. Such a couple is scored but left
             // out of every tally and per-couple table, while InPtrCnt still advances, so its slots

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using DallaRa;
+using Horoscope;
 
 public sealed partial class ChartDataBuilder
 {

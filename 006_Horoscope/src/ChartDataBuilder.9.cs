@@ -5,6 +5,7 @@ using System.Text;
 using System.Data;
 using DallaRa;
 using System.Windows.Forms;
+using Horoscope;
 
 public sealed partial class ChartDataBuilder
 {

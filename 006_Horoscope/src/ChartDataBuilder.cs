@@ -10,6 +10,16 @@ public sealed partial class ChartDataBuilder
     private string sql;
     private string[] RuleLabels;
     private string[] rasiNames;
+    // Fields that the pieces use and that no piece declares.
+    internal System.Func<double, byte> degreeToNakshatraCacheFunc;
+    internal System.Func<double, byte> degreeToNakshatraFunc;
+    internal System.Func<double, byte> degreeToRasiCacheFunc;
+    internal System.Func<double, byte> degreeToRasiFunc;
+    internal System.Func<int, int[]> houseRangeFunc;
+    internal System.Func<int, int[]> planetRangeFunc;
+    internal System.Func<int, int[]> rangeSelector;
+    internal System.Func<byte, byte> signToSignFunc;
+    internal System.Func<int, int[]> srt;
 
     public ArrayList ListDatabaseFiles()
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Horoscope;
 
 public sealed partial class ChartDataBuilder {
 

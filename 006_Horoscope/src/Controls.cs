@@ -9,13 +9,6 @@ using PdfSharp.Drawing.Layout;
 /// </summary>
 public delegate void ValueChangedHandler(object sender, PointEventArgs2 e);
 public delegate void ItemChangedHandler(object sender, mi e);
-/// <summary>
-/// Copying this struct copies only the array reference, so both copies share and edit the same
-/// Colors array. By default Colors is null.
-/// </summary>
-public struct ColorPalette {
-	public System.Windows.Media.Color[] Colors;
-}
 
 /// <summary>
 /// A large value type: every assignment or by-value argument copies all of its fields. Colors and

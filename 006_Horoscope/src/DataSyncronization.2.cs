@@ -9,43 +9,6 @@ namespace Horoscope
 {
     public partial class DataSyncronization : UserControl
     {
-        public void InitializeComponent()
-        {
-            Loaded += UserControl_Loaded;
-
-            SourcePathLabel = new Label();
-            SourceHeaderLabel = new Label();
-            SourcePathBox = new TextBox();
-            SourceBrowseButton = new Button();
-            SourceBrowseButton.Click += btnfilebrws_Click;
-            TargetHeaderLabel = new Label();
-            TargetPathBox = new TextBox();
-            TargetPathBox.TextChanged += txtServerLoc_TextChanged;
-            TargetBrowseButton = new Button();
-            TargetBrowseButton.Click += btnfilebrws2_Click;
-            ListHeaderLabel = new Label();
-            SourceList = new ListBox();
-            TargetList = new ListBox();
-            SyncButton = new Button();
-            SyncButton.Click += Button_Click;
-            CancelButton = new Button();
-            CancelButton.Click += btnCancel_Click;
-
-            StackPanel layoutRoot = new StackPanel();
-            layoutRoot.Children.Add(SourcePathLabel);
-            layoutRoot.Children.Add(SourceHeaderLabel);
-            layoutRoot.Children.Add(SourcePathBox);
-            layoutRoot.Children.Add(SourceBrowseButton);
-            layoutRoot.Children.Add(TargetHeaderLabel);
-            layoutRoot.Children.Add(TargetPathBox);
-            layoutRoot.Children.Add(TargetBrowseButton);
-            layoutRoot.Children.Add(ListHeaderLabel);
-            layoutRoot.Children.Add(SourceList);
-            layoutRoot.Children.Add(TargetList);
-            layoutRoot.Children.Add(SyncButton);
-            layoutRoot.Children.Add(CancelButton);
-            Content = layoutRoot;
-        }
 
         /// <summary>
         /// Runs once the control is loaded. It creates the file dialog that both browse buttons
@@ -55,9 +18,9 @@ namespace Horoscope
         {
             try
             {
-                ApplyTheme();
-                // The browse handlers only reuse abwx, so they depend on Loaded having run first.
-                abwx = new Microsoft.Win32.OpenFileDialog();
+                Coloring();
+                // The browse handlers only reuse openDatabase, so they depend on Loaded having run first.
+                openDatabase = new Microsoft.Win32.OpenFileDialog();
                 // Setting this text raises TargetPathBox.TextChanged, which fills SourceList with
                 // the table checkboxes, so the list is filled as soon as the control loads.
                 TargetPathBox.Text = GlobalFunction.SetDBPath + @"\LeoUser.db";
@@ -76,13 +39,13 @@ namespace Horoscope
         {
             try
             {
-                abwx.Filter = "db Files (*.db)|*.db";
-                abwx.ShowDialog();
+                openDatabase.Filter = "db Files (*.db)|*.db";
+                openDatabase.ShowDialog();
                 // An empty FileName means no file was picked, so the path box keeps its current
                 // text.
-                if (abwx.FileName.Length > 0)
+                if (openDatabase.FileName.Length > 0)
                 {
-                    SourcePathBox.Text = abwx.FileName.ToString();
+                    SourcePathBox.Text = openDatabase.FileName.ToString();
                 }
             }
             catch (Exception ex)
@@ -131,11 +94,11 @@ namespace Horoscope
         {
             try
             {
-                abwx.Filter = "db Files (*.db)|*.db";
-                abwx.ShowDialog();
-                if (abwx.FileName.Length > 0)
+                openDatabase.Filter = "db Files (*.db)|*.db";
+                openDatabase.ShowDialog();
+                if (openDatabase.FileName.Length > 0)
                 {
-                    TargetPathBox.Text = abwx.FileName.ToString();
+                    TargetPathBox.Text = openDatabase.FileName.ToString();
                 }
             }
             catch (Exception ex)

@@ -12,138 +12,6 @@ namespace Horoscope
         private delegate void ProcessState(DependencyProperty p0, object p1);
 
         #region "Layout"
-        public void InitializeComponent()
-        {
-            if (abga)
-            {
-                return;
-            }
-            abga = true;
-
-            Loaded += UserControl_Loaded;
-
-            abes = new TreeView();
-            abet = new TreeViewItem();
-            abes.Items.Add(abet);
-
-            abeu = new Button();
-            abeu.Click += AddGroup;
-            abev = new Button();
-            abev.Click += RenameGroup;
-            abew = new Button();
-            abew.Click += SelectItem;
-            abex = new Button();
-            abex.Click += ShowRecords;
-            abey = new Button();
-            abey.Click += CommitPendingAction;
-            abez = new Button();
-            abez.Click += DeleteRecord;
-
-            abfa = new Label();
-
-            OnlineSyncRadio = new RadioButton();
-            OnlineSyncRadio.Click += OnlineSyncRadio_Click;
-            OfflineRadio = new RadioButton();
-            OfflineRadio.Click += OnViewModeClick;
-            abfd = new RadioButton();
-            abfd.Click += OnExportTxtClick;
-            abfe = new RadioButton();
-            abfe.Click += SelectBackupMode;
-            abff = new RadioButton();
-            abff.Click += OnExportDbClick;
-            abff.Checked += DropBoxPath_Radio_Checked;
-            abfg = new RadioButton();
-            abfg.Click += OnImportDbClick;
-            abfg.Checked += OnImportDbClick;
-            RadioOptionSeven = new RadioButton();
-            RadioOptionSeven.Click += ResetForm;
-            abfi = new RadioButton();
-            abfi.Click += MdbRadio_Click;
-            RadioOptionNine = new RadioButton();
-            RadioOptionNine.Click += SelectJalvaNoMode;
-            RadioOptionNine.Checked += DropBoxPath_Radio_Checked;
-            ImportRadio = new RadioButton();
-            ImportRadio.Click += ImportRadio_Click;
-            abfl = new RadioButton();
-            abfl.Click += SelectDropboxSource;
-
-            OptionsPanel = new StackPanel();
-            OptionsGroup = new GroupBox();
-            abfo = new ComboBox();
-            abfo.SelectionChanged += OnComboSelectionChanged;
-            CategoryTextBox = new TextBox();
-            BrowseButton = new Button();
-            BrowseButton.Click += OnUpClick;
-            abfr = new TextBox();
-            abfs = new Button();
-            abfs.Click += OnBrowseClick;
-            abft = new Label();
-            abfu = new Label();
-
-            ProgressPanel = new StackPanel();
-            progressBar = new ProgressBar();
-            ProgressLabel = new Label();
-
-            abfy = new Button();
-            abfy.Click += OnStartClick;
-            CloseButton = new Button();
-            CloseButton.Click += OnBackClick;
-
-            StackPanel treeButtons = new StackPanel();
-            treeButtons.Orientation = Orientation.Horizontal;
-            treeButtons.Children.Add(abeu);
-            treeButtons.Children.Add(abev);
-            treeButtons.Children.Add(abew);
-            treeButtons.Children.Add(abex);
-            treeButtons.Children.Add(abey);
-            treeButtons.Children.Add(abez);
-
-            DockPanel treePanel = new DockPanel();
-            DockPanel.SetDock(treeButtons, Dock.Bottom);
-            treePanel.Children.Add(treeButtons);
-            treePanel.Children.Add(abes);
-            Grid.SetColumn(treePanel, 0);
-
-            StackPanel groupContent = new StackPanel();
-            groupContent.Children.Add(abfo);
-            groupContent.Children.Add(CategoryTextBox);
-            groupContent.Children.Add(BrowseButton);
-            groupContent.Children.Add(abfr);
-            groupContent.Children.Add(abfs);
-            groupContent.Children.Add(abft);
-            groupContent.Children.Add(abfu);
-            OptionsGroup.Content = groupContent;
-            OptionsPanel.Children.Add(OptionsGroup);
-
-            ProgressPanel.Children.Add(progressBar);
-            ProgressPanel.Children.Add(ProgressLabel);
-
-            StackPanel sidePanel = new StackPanel();
-            sidePanel.Children.Add(abfa);
-            sidePanel.Children.Add(OnlineSyncRadio);
-            sidePanel.Children.Add(OfflineRadio);
-            sidePanel.Children.Add(abfd);
-            sidePanel.Children.Add(abfe);
-            sidePanel.Children.Add(abff);
-            sidePanel.Children.Add(abfg);
-            sidePanel.Children.Add(RadioOptionSeven);
-            sidePanel.Children.Add(abfi);
-            sidePanel.Children.Add(RadioOptionNine);
-            sidePanel.Children.Add(ImportRadio);
-            sidePanel.Children.Add(abfl);
-            sidePanel.Children.Add(OptionsPanel);
-            sidePanel.Children.Add(ProgressPanel);
-            sidePanel.Children.Add(abfy);
-            sidePanel.Children.Add(CloseButton);
-            Grid.SetColumn(sidePanel, 1);
-
-            Grid layoutRoot = new Grid();
-            layoutRoot.ColumnDefinitions.Add(new ColumnDefinition());
-            layoutRoot.ColumnDefinitions.Add(new ColumnDefinition());
-            layoutRoot.Children.Add(treePanel);
-            layoutRoot.Children.Add(sidePanel);
-            Content = layoutRoot;
-        }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
@@ -223,7 +91,6 @@ namespace Horoscope
                         {
                             parentCopy = "\\" + parentCopy;
                         }
-                        TreeViewItem tree_itemLocal;
                         // When the selection is the "All" root or a group node (aben), the new
                         // group goes under it. Otherwise the selection is a record, so its parent
                         // group receives the new entry.
@@ -321,7 +188,6 @@ namespace Horoscope
         }
         private void DeleteRecord(object sender, RoutedEventArgs e)
         {
-            TreeViewItem item;
             int cnt;
             string lookupStr;
             try

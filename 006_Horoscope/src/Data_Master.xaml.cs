@@ -73,10 +73,6 @@ namespace Horoscope
         string connectionText;
         string queryText;
         private CityDB.Country country;
-        TreeViewItem selectedTreeItem;
-        TreeViewItem parentTreeItem;
-        ContextMenu fileContextMenu;
-        ContextMenu folderContextMenu;
         bool isLoaded = false;
         public static string UserName = "User1";
         public static string Password = "12345";

@@ -18,11 +18,6 @@ namespace Horoscope
     {        
         delegate void DependencyPropertyHandler(DependencyProperty property, object value);
 
-        private static string EscapeSqlText(string value)
-        {
-            return (value ?? "").Replace("'", "''");
-        }
-
         private void OnlineSynchronization2(string strTableName)
         {
             try

@@ -14,7 +14,7 @@ namespace Horoscope
     /// <summary>
     /// Interaction logic for Data_MasterNew.xaml
     /// </summary>
-    public partial class Data_MasterNew : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
+    public partial class Data_MasterNew : System.Windows.Controls.UserControl
     {
         // Escapes a value for use inside a quoted SQL string literal
         private static string SqlText(string value)

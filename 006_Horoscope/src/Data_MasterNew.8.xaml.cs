@@ -492,7 +492,6 @@ namespace Horoscope
 
         void MoveItems()
         {
-            TreeViewItem ti;
             if (abli)
             {
                 ti = ablf;
@@ -517,7 +516,6 @@ namespace Horoscope
                     Ok = true;
                 }
             }
-            TreeViewItem tp;
             if ((Ok == false))
             {
                 // A cut folder row sits under the folder's parent, so the source directory is the
@@ -683,7 +681,6 @@ namespace Horoscope
 
         void PasteItems()
         {
-            TreeViewItem ti;
             if (abli)
             {
                 ti = ablf;

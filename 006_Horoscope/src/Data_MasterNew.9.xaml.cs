@@ -18,7 +18,6 @@ namespace Horoscope
         /// </summary>
         private void SaveDirectoryEntries()
         {
-            TreeViewItem ti;
             if (typeop == 0)
                 return;
 
@@ -182,7 +181,6 @@ namespace Horoscope
         }
         private void DeleteSelectedEntry(object sender, RoutedEventArgs e)
         {
-            TreeViewItem item;
             int cnt;
             string method1;
             try
@@ -265,7 +263,6 @@ namespace Horoscope
             try
             {
                 string str = string.Empty;
-                TreeViewItem parentItem;
                 args = new string[] { "Enter Group Name", "New Group", "" };
                 DialogOutcome mb = InputDialog.Prompt(args);
                 if (mb.Result != System.Windows.MessageBoxResult.OK)

@@ -202,15 +202,15 @@ namespace Horoscope
             #endregion
         }
         /// <summary>
-        /// Builds a mu from the stored text fields, by position. At least 32 fields are required.
+        /// Builds a FieldBuffers from the stored text fields, by position. At least 32 fields are required.
         /// If there are more than 32, fields 32 to 36 must all be present. Any comma list item that
         /// is not a whole number from 0 to 255, including an empty item, makes Convert.ToByte
         /// throw, so one bad field fails the whole load.
         /// </summary>
-        private mu StringtoMV(string[] MuStr)
+        private FieldBuffers StringtoMV(string[] MuStr)
         {
             #region New
-            mu mus = new mu();
+            FieldBuffers mus = new FieldBuffers();
                 mus.Initialize();
                 mus.Flag = Convert.ToByte(MuStr[00]);
                 mus.Label1 = MuStr[01];

@@ -634,7 +634,6 @@ namespace Horoscope
         /// </summary>
         private void PasteDirectories()
         {
-            TreeViewItem targetItem;
             if (aben)
                 targetItem = abek;
             else
@@ -713,7 +712,6 @@ namespace Horoscope
         {
             if (abcy == 0)
                 return;
-            TreeViewItem targetItem;
             if (aben)
                 targetItem = abek;
             else

@@ -9,7 +9,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Input;
 using System.Windows.Markup;
-using LeoBatchPlotting;
 using System.Windows.Media.TextFormatting;
 using Newtonsoft.Json.Linq;
 using Microsoft.Win32;

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Windows;
 using System.Linq;
 using DallaRa;
-using Horoscope.Common_Files;
 using System.Data.SQLite;
 
 namespace Horoscope
@@ -1027,15 +1026,6 @@ namespace Horoscope
                 }
             }
             System.Windows.MessageBox.Show("Please select correct option");
-        }
-
-        /// <summary>
-        /// Doubles single quotes for use inside SQL string literals. Example: O'Hara becomes
-        /// O''Hara. Null is returned as null.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
         }
     }
 }

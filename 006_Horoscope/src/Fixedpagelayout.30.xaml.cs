@@ -748,17 +748,5 @@ namespace Horoscope
                 GlobalState.FetchServerMessage();
             }
         }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (this.isInitialized)
-            {
-                return;
-            }
-            this.isInitialized = true;
-            Uri resourceLocator = new Uri("/LeoStar;component/fixedpagelayout.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
-        }
     }
 }

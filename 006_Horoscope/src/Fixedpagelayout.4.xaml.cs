@@ -324,16 +324,6 @@ namespace Horoscope
             }
         }
 
-        /// <summary>
-        /// Doubles single quotes so the value can sit inside a SQL string literal. Convert.ToString
-        /// turns null and DBNull into an empty string, so a missing ExtraOptions or OptNewTModify
-        /// is saved as '' rather than NULL.
-        /// </summary>
-        private static string EscapeSql(object value)
-        {
-            return Convert.ToString(value).Replace("'", "''");
-        }
-
         #endregion Template Save
 
         #region Other Function

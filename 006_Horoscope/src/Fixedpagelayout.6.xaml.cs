@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using System.Windows.Effects;
 using System.Windows.Input;
 using System.Windows.Media;
 using Microsoft.Windows.Controls.Ribbon;

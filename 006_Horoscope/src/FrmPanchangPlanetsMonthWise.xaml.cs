@@ -49,7 +49,7 @@ namespace Horoscope
             panchang.SetRasiNm3 = RasiNames3;
             panchang.SetYogaNm = YogaNames;
             panchang.FillSubEventFlag = false;
-            panchang.PanchangMonthWise(BirthDate, "FP-Right Side Mater", (byte)1, ref eventTexts, ref eventDates, ref eventTable3, ref eventTable4, ref eventTable5, SignIndex);
+            panchang.PanchangMonthWise(BirthDate, "FP-Right Side Mater", (byte)1, out eventTexts, out eventDates, out eventTable3, out eventTable4, out eventTable5, SignIndex);
 
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             row++;
@@ -73,17 +73,17 @@ namespace Horoscope
             // size three points smaller.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                numberFontSize = (int)fontSettings.HeaderFontSize;
+                numberFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                numberFontSize = (int)(fontSettings.HeaderFontSize - 3d);
+                numberFontSize = (int)(fontSettings.TextSize21 - 3d);
             }
 
             // Title line: days, month, year, samvat and saka
             textBlock = new TextBlock();
             textBlock.FontWeight = FontWeights.Bold;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             Grid.SetColumnSpan(textBlock, columnCount);
@@ -91,14 +91,14 @@ namespace Horoscope
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(marginLeft, 0d, marginRight, 0d);
 
-            AddGrid5Run(textBlock, string.Concat(BirthDate.Day, "-", daysLeft.ToString(), " "), fontSettings.NumberFont, numberFontSize);
+            AddGrid5Run(textBlock, string.Concat(BirthDate.Day, "-", daysLeft.ToString(), " "), fontSettings.TextFamily25, numberFontSize);
             ExportText.Append(string.Concat(BirthDate.Day, LabelSeparator, daysLeft.ToString(), " "));
 
             string monthName = GetGrid5Strings("DBMonthNm")[BirthDate.Month - 1];
-            AddGrid5Run(textBlock, monthName, fontSettings.HeaderFont, fontSettings.HeaderFontSize);
+            AddGrid5Run(textBlock, monthName, fontSettings.TextFamily21, fontSettings.TextSize21);
             ExportText.Append(monthName);
 
-            AddGrid5Run(textBlock, string.Concat(" ", BirthDate.Year, ", "), fontSettings.NumberFont, numberFontSize);
+            AddGrid5Run(textBlock, string.Concat(" ", BirthDate.Year, ", "), fontSettings.TextFamily25, numberFontSize);
             ExportText.Append(string.Concat(" ", BirthDate.Year, DateSeparator, " "));
 
             text = "";
@@ -119,7 +119,7 @@ namespace Horoscope
             // Substring gets a length of -1 and throws.
             text = text.Substring(0, text.Length - 1);
             text = string.Concat(text, " ", GetGrid5Strings("Samvat")[0], " ");
-            AddGrid5Run(textBlock, text, fontSettings.HeaderFont, fontSettings.HeaderFontSize);
+            AddGrid5Run(textBlock, text, fontSettings.TextFamily21, fontSettings.TextSize21);
             ExportText.Append(text);
 
             text = "";
@@ -135,11 +135,11 @@ namespace Horoscope
             // Same trimming as above: at least one row must be in panchangExtraTable1, or
             // Substring throws.
             text = text.Substring(0, text.Length - 1);
-            AddGrid5Run(textBlock, text, fontSettings.HeaderFont, fontSettings.HeaderFontSize);
+            AddGrid5Run(textBlock, text, fontSettings.TextFamily21, fontSettings.TextSize21);
             ExportText.Append(text);
 
             text = string.Concat(" ", GetGrid5Strings("Saka")[0], " ", GetGrid5Strings("Samvat")[0], " ");
-            AddGrid5Run(textBlock, text, fontSettings.HeaderFont, fontSettings.HeaderFontSize);
+            AddGrid5Run(textBlock, text, fontSettings.TextFamily21, fontSettings.TextSize21);
             ExportText.Append(text);
 
             lastValue = -1;
@@ -155,7 +155,7 @@ namespace Horoscope
             // Same trimming as above: at least one row must be in panchangExtraTable2, or
             // Substring throws.
             text = text.Substring(0, text.Length - 1);
-            AddGrid5Run(textBlock, text, fontSettings.HeaderFont, fontSettings.HeaderFontSize);
+            AddGrid5Run(textBlock, text, fontSettings.TextFamily21, fontSettings.TextSize21);
             ExportText.Append(string.Concat(text, "\r\n\r\n"));
             ChartGrid.Children.Add(textBlock);
 
@@ -319,12 +319,12 @@ namespace Horoscope
                     if (column < 6 || column == 7 || column == 9 || column == 11 || column == 13 || column == 15 || column == 17 || column == 18 || column == 20 || column == 22)
                     {
                         startRow = 1;
-                        lineColor = GlobalState.ThemeColors.LightLineColor;
+                        lineColor = GlobalState.ThemeColors.ThemeColor33;
                     }
                     else
                     {
                         startRow = 3;
-                        lineColor = GlobalState.ThemeColors.ColumnLineColor;
+                        lineColor = GlobalState.ThemeColors.ThemeColor33;
                     }
                     AddGrid5VerticalLine(startRow, column, row + 1 - startRow, lineColor);
                 }
@@ -338,11 +338,11 @@ namespace Horoscope
             // numbers.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                numberFontSize = (int)fontSettings.CellFontSize;
+                numberFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                numberFontSize = (int)(fontSettings.CellFontSize - 3d);
+                numberFontSize = (int)(fontSettings.TextSize23 - 3d);
             }
 
             string currentDate = string.Empty;
@@ -381,7 +381,7 @@ namespace Horoscope
                     {
                         text = string.Concat(text, " (", GetGrid5Strings("AstroAdhikNm")[1], ")");
                     }
-                    AddGrid5Text(text, row, 0, 1, columnCount, fontSettings.TitleFontSize, fontSettings.TitleFont, GlobalState.ThemeColors.TitleColor, false);
+                    AddGrid5Text(text, row, 0, 1, columnCount, fontSettings.TextSize22, fontSettings.TextFamily22, GlobalState.ThemeColors.ThemeColor03, false);
                     ExportText.Append(string.Concat("\t\t\t", text, "\r\n"));
                     AddGrid5HorizontalLine(row, 0, columnCount, VerticalAlignment.Bottom);
                     // Column lines for this month begin below its title row.
@@ -786,7 +786,7 @@ namespace Horoscope
             run.FontFamily = fontFamily;
             run.Text = text;
             run.FontSize = fontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             textBlock.Inlines.Add(run);
         }
 
@@ -822,17 +822,17 @@ namespace Horoscope
 
         private TextBlock AddGrid5Header(string text, int row, int column, int rowSpan, int columnSpan, bool bold)
         {
-            return AddGrid5Text(text, row, column, rowSpan, columnSpan, fontSettings.HeaderFontSize, fontSettings.HeaderFont, GlobalState.ThemeColors.HeaderColor, bold);
+            return AddGrid5Text(text, row, column, rowSpan, columnSpan, fontSettings.TextSize21, fontSettings.TextFamily21, GlobalState.ThemeColors.ThemeColor05, bold);
         }
 
         private void AddGrid5Number(string text, int row, int column)
         {
-            AddGrid5Text(text, row, column, 1, 1, numberFontSize, fontSettings.NumberFont, GlobalState.ThemeColors.CellColor, false);
+            AddGrid5Text(text, row, column, 1, 1, numberFontSize, fontSettings.TextFamily25, GlobalState.ThemeColors.ThemeColor10, false);
         }
 
         private void AddGrid5Name(string text, int row, int column)
         {
-            AddGrid5Text(text, row, column, 1, 1, fontSettings.CellFontSize, fontSettings.CellFont, GlobalState.ThemeColors.CellColor, false);
+            AddGrid5Text(text, row, column, 1, 1, fontSettings.TextSize23, fontSettings.TextFamily23, GlobalState.ThemeColors.ThemeColor10, false);
         }
 
         /// <summary>
@@ -842,13 +842,13 @@ namespace Horoscope
         private void AddGrid5EventText(string text, int row)
         {
             TextBlock textBlock = new TextBlock();
-            textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.CellColor);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 22);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(3d, 0d, 0d, 0d);
-            textBlock.FontSize = fontSettings.CellFontSize;
-            textBlock.FontFamily = fontSettings.CellFont;
+            textBlock.FontSize = fontSettings.TextSize23;
+            textBlock.FontFamily = fontSettings.TextFamily23;
             textBlock.Text = text;
             ChartGrid.Children.Add(textBlock);
         }
@@ -861,7 +861,7 @@ namespace Horoscope
         {
             GridSplitter splitter = new GridSplitter();
             splitter.Height = 1d;
-            splitter.Background = new SolidColorBrush(GlobalState.ThemeColors.LineColor);
+            splitter.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
             splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
             splitter.VerticalAlignment = verticalAlignment;
             Grid.SetRow(splitter, row);
@@ -897,7 +897,7 @@ namespace Horoscope
             {
                 if (column != 19)
                 {
-                    AddGrid5VerticalLine(startRow, column, rowSpan, GlobalState.ThemeColors.ColumnLineColor);
+                    AddGrid5VerticalLine(startRow, column, rowSpan, GlobalState.ThemeColors.ThemeColor33);
                 }
             }
         }

@@ -17,8 +17,8 @@ namespace Horoscope
         {
             if (EditButtonClicked == 0)
             {
-                predictionView.RichTextPaned.IsReadOnly = false;
-                predictionView.RichTextPaned.Focusable = true;
+                predictionView.PredictionTextBox.IsReadOnly = false;
+                predictionView.PredictionTextBox.Focusable = true;
                 EditButtonClicked = 1;
                 CancelButton.Visibility = System.Windows.Visibility.Visible;
                 EditButton2.Content = "EditOff";
@@ -62,8 +62,8 @@ namespace Horoscope
                     }
                 }
                 // Read-only mode is restored whether or not the user chose to save.
-                predictionView.RichTextPaned.IsReadOnly = true;
-                predictionView.RichTextPaned.Focusable = false;
+                predictionView.PredictionTextBox.IsReadOnly = true;
+                predictionView.PredictionTextBox.Focusable = false;
                 EditButtonClicked = 0;
                 CancelButton.Visibility = System.Windows.Visibility.Collapsed;
                 EditButton2.Content = "EditON";
@@ -298,7 +298,7 @@ namespace Horoscope
                         {
                             isLargeRange = false;
                             ReportColumnPanel.Visibility = System.Windows.Visibility.Collapsed;
-                            DrawAshtakootChart(ref rc, rangeStart, rangeEnd, false, TableGraphComb);
+                            DrawAshtakootChart2(ref rc, rangeStart, rangeEnd, false, TableGraphComb);
                         }
                         else
                         {
@@ -413,7 +413,7 @@ namespace Horoscope
                             pageSize = totalRows;
                             // Only this case shows Redo and Clear, and it releases the statistics
                             // lock. Every graph switch first hides Redo and Clear again.
-                            DrawAshtakootChart(ref rc, rangeStart, rangeEnd, true, TableGraphComb);
+                            DrawAshtakootChart2(ref rc, rangeStart, rangeEnd, true, TableGraphComb);
                             RedoButton.Visibility = System.Windows.Visibility.Visible;
                             ClearButton.Visibility = System.Windows.Visibility.Visible;
                             isStatisticLocked = false;
@@ -572,7 +572,7 @@ namespace Horoscope
                         {
                             isLargeRange = false;
                             ReportColumnPanel.Visibility = System.Windows.Visibility.Collapsed;
-                            DrawAshtakootChart(ref rc, rangeStart, rangeEnd, false, TableGraphComb);
+                            DrawAshtakootChart2(ref rc, rangeStart, rangeEnd, false, TableGraphComb);
                         }
                         else
                         {
@@ -683,7 +683,7 @@ namespace Horoscope
                             pageSize = totalRows;
                             // Unlike the button handler, this path leaves Redo, Clear and the
                             // statistics lock as they are.
-                            DrawAshtakootChart(ref rc, rangeStart, rangeEnd, true, TableGraphComb);
+                            DrawAshtakootChart2(ref rc, rangeStart, rangeEnd, true, TableGraphComb);
                         }
                         else
                         {

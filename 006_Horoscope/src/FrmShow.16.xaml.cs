@@ -23,932 +23,562 @@ namespace Horoscope;
 
 public partial class FrmShow : UserControl, IComponentConnector
 {
-	[DebuggerNonUserCode]
-	[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-	[EditorBrowsable(EditorBrowsableState.Never)]
-	void IComponentConnector.Connect(int connectionId, object target)
+	private void Native1Button_Click(object sender, RoutedEventArgs e)
 	{
-		int num = connectionId;
-		switch (num)
+		if (!Fixedpagelayout.IsLandscape)
 		{
-		default:
-			isInitialized = true;
-			break;
-		case 1:
-			MainGrid = (Grid)target;
-			break;
-		case 2:
-			MainBorder = (Border)target;
-			((UIElement)MainBorder).MouseEnter += new MouseEventHandler(ShowPackageToolTip);
-			((UIElement)MainBorder).MouseRightButtonUp += new MouseButtonEventHandler(OnLanguageButtonMouseUp);
-			break;
-		case 3:
-			MainContextMenu = (ContextMenu)target;
-			break;
-		case 4:
-			HeaderGrid = (Grid)target;
-			break;
-		case 5:
-			HeaderPanel = (StackPanel)target;
-			break;
-		case 6:
-			Native1Button = (Button)target;
-			((ButtonBase)Native1Button).Click += (RoutedEventHandler)delegate
+			pendingIndex++;
+			if (pendingIndex > GlobalState.SetDetails.Count)
 			{
-				if (!Fixedpagelayout.IsLandscape)
-				{
-					pendingIndex++;
-					if (pendingIndex > GlobalState.SetDetails.Count)
-					{
-						pendingIndex = 1;
-					}
-					((ContentControl)Native1Button).Content = (object)pendingIndex.ToString();
-					lActiveSetNo = (byte)pendingIndex;
-					MatchSet = 1;
-					gMaleSetNo = lActiveSetNo;
-					GlobalState.DisplayMode = lActiveSetNo;
-					if (gPackageType != 0)
-					{
-						Mouse.OverrideCursor = Cursors.Wait;
-						if (gPackageType == 2 && optMain > 3)
-						{
-							LoadMatchPackage();
-						}
-						else
-						{
-							LoadSinglePackage();
-						}
-						if (gPackageType == 1 && ((optMain == 11 && optSub == 0) || optMain == 12))
-						{
-							if (optMain != 12)
-							{
-								OuterCall = true;
-							}
-							RunOuterCalculation();
-							OuterCall = false;
-						}
-						if (gPackageType == 3)
-						{
-							GlobalFunction.VarshPhalSet = null;
-						}
-						SetStartVarshYear = LocalActiveSet.DOB.Year;
-						GlobalFunction.VarshPhalLocalDateFlag = false;
-						bkpOptMain = -1;
-						bkpOptSub = -1;
-						bkpOptSubSub = -1;
-						if (gPackageType == 3 && optMain == 8)
-						{
-							GlobalFunction.PrevVarshYear = 0;
-							RunOuterCalculation();
-							GlobalFunction.PrevVarshYear = GlobalFunction.CurrentVarshYear;
-							OuterCall = false;
-						}
-						GetPackageOnSelection();
-						Mouse.OverrideCursor = null;
-					}
-				}
-			};
-			break;
-		case 7:
-			CloseButton = (Button)target;
-			((ButtonBase)CloseButton).Click += new RoutedEventHandler(OnSetButtonClick);
-			break;
-		case 8:
-			TopMenu = (Menu)target;
-			break;
-		case 9:
-			TopMenuItem = (MenuItem)target;
-			((UIElement)((Control)TopMenuItem)).MouseEnter += new MouseEventHandler(ShowPackageToolTip);
-			break;
-		case 10:
-			SideMenu = (Menu)target;
-			break;
-		case 11:
-			SideMenuItem = (MenuItem)target;
-			((UIElement)((Control)SideMenuItem)).MouseEnter += new MouseEventHandler(ShowPackageToolTip);
-			break;
-		case 12:
-			ExtraMenu = (Menu)target;
-			break;
-		case 13:
-			ExtraMenuItem = (MenuItem)target;
-			((UIElement)((Control)ExtraMenuItem)).MouseEnter += new MouseEventHandler(ShowPackageToolTip);
-			break;
-		case 14:
-			CaptionTextBlock = (TextBlock)target;
-			break;
-		case 15:
-			SideChartViewbox = (Viewbox)target;
-			break;
-		case 16:
-			SideChartPanel = (StackPanel)target;
-			break;
-		case 17:
-			InfoTextBlock = (TextBlock)target;
-			((UIElement)InfoTextBlock).MouseEnter += new MouseEventHandler(ShowPackageToolTip);
-			break;
-		case 18:
-			InfoMenu = (Menu)target;
-			break;
-		case 19:
-			HeaderMenuItem = (MenuItem)target;
-			((UIElement)((Control)HeaderMenuItem)).MouseEnter += new MouseEventHandler(ShowPackageToolTip);
-			break;
-		case 20:
-			NavigationPanel = (StackPanel)target;
-			break;
-		case 21:
-			BirthDatePicker = (DatePicker)target;
-			BirthDatePicker.SelectedDateChanged += new EventHandler<SelectionChangedEventArgs>(OnStatisticsDateSelected);
-			break;
-		case 22:
-			PrevYearButton = (Button)target;
-			((ButtonBase)PrevYearButton).Click += new RoutedEventHandler(PreviousYear);
-			break;
-		case 23:
-			PrevMonthButton = (Button)target;
-			((ButtonBase)PrevMonthButton).Click += new RoutedEventHandler(PreviousMonth);
-			break;
-		case 24:
-			PrevDayButton = (Button)target;
-			((ButtonBase)PrevDayButton).Click += new RoutedEventHandler(PreviousDay);
-			break;
-		case 25:
-			DateLabel = (Label)target;
-			break;
-		case 26:
-			NextDayButton = (Button)target;
-			((ButtonBase)NextDayButton).Click += new RoutedEventHandler(AddDayClick);
-			break;
-		case 27:
-			NextMonthButton = (Button)target;
-			((ButtonBase)NextMonthButton).Click += new RoutedEventHandler(AddMonthClick);
-			break;
-		case 28:
-			NextYearButton = (Button)target;
-			((ButtonBase)NextYearButton).Click += new RoutedEventHandler(AddYearClick);
-			break;
-		case 29:
-			TodayButton = (Button)target;
-			((ButtonBase)TodayButton).Click += new RoutedEventHandler(SetTodayClick);
-			break;
-		case 30:
-			ModePanel = (StackPanel)target;
-			break;
-		case 31:
-			SubSubCombo = (ComboBox)target;
-			((Selector)SubSubCombo).SelectionChanged += new SelectionChangedEventHandler(OnSubSubSelectionChanged);
-			break;
-		case 32:
-			ViewMenu = (Menu)target;
-			break;
-		case 33:
-			ViewMenuItem = (MenuItem)target;
-			((UIElement)((Control)ViewMenuItem)).MouseEnter += new MouseEventHandler(ShowPackageToolTip);
-			break;
-		case 34:
-			ExportButton = (Button)target;
-			((ButtonBase)ExportButton).Click += (RoutedEventHandler)delegate
-			{
-				if (!Fixedpagelayout.IsLandscape)
-				{
-					GlobalState.ChartDesignTable.Rows.Clear();
-					if (calcIndex == 0)
-					{
-						calcIndex = 1;
-					}
-					else
-					{
-						calcIndex = 0;
-					}
-					SetChartIndex(calcIndex);
-					GetPackageOnSelection();
-					if (SecondaryResetFlag)
-					{
-						((ContentControl)ExportButton).Content = (object)rulingPlanetNames[1];
-					}
-					else
-					{
-						((ContentControl)ExportButton).Content = (object)rulingPlanetNames[2];
-					}
-				}
-			};
-			break;
-		case 35:
-			GraphModeButton = (Button)target;
-			((ButtonBase)GraphModeButton).Click += new RoutedEventHandler(ToggleGraphMode);
-			break;
-		case 36:
-			PlanetDegreeCombo = (ComboBox)target;
-			((Selector)PlanetDegreeCombo).SelectionChanged += new SelectionChangedEventHandler(OnPlanetDegreeChanged);
-			break;
-		case 37:
-			DegreeToggleButton = (Button)target;
-			((ButtonBase)DegreeToggleButton).Click += (RoutedEventHandler)delegate
-			{
-				if (!Fixedpagelayout.IsLandscape)
-				{
-					if (planetDegreeView == null)
-					{
-						planetDegreeView = new LeoPlanetDegree();
-					}
-					showDegreeGraph = !showDegreeGraph;
-					if (!showDegreeGraph)
-					{
-						((UIElement)PlanetDegreeCombo).Visibility = Visibility.Hidden;
-						((ContentControl)DegreeToggleButton).Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("MuhuratTabContrlText"), ref resourceManager)[3];
-					}
-					else
-					{
-						((ContentControl)DegreeToggleButton).Content = (object)rulingPlanetNames[1];
-					}
-					if (gPackageType == 1 && optMain == 6 && (optSub == 0 || optSub == 2) && showDegreeGraph)
-					{
-						((UIElement)PlanetDegreeCombo).Visibility = Visibility.Visible;
-					}
-					GetPackageOnSelection();
-				}
-			};
-			break;
-		case 38:
-			LoadButton = (Button)target;
-			((ButtonBase)LoadButton).Click += (RoutedEventHandler)delegate
-			{
-				if (!Fixedpagelayout.IsLandscape)
-				{
-					if (planetDegreeView == null)
-					{
-						planetDegreeView = new LeoPlanetDegree();
-					}
-					if (TableChartGraphCounter == 0)
-					{
-						TableChartGraphCounter = 1;
-						gAstakvargaChartFlag = true;
-						ResetLayout();
-						((ContentControl)LoadButton).Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("MuhuratTabContrlText"), ref resourceManager)[3];
-					}
-					else if (TableChartGraphCounter == 1)
-					{
-						TableChartGraphCounter = 2;
-						gAstakvargaChartFlag = false;
-						showDegreeGraph = true;
-						planetDegreeView.ShowGraph = showDegreeGraph;
-						ResetLayout();
-						((ContentControl)LoadButton).Content = (object)yogaNames[1];
-					}
-					else if (TableChartGraphCounter == 2)
-					{
-						TableChartGraphCounter = 0;
-						((ContentControl)LoadButton).Content = (object)yogaNames[0];
-						gAstakvargaChartFlag = false;
-						showDegreeGraph = false;
-						planetDegreeView.ShowGraph = showDegreeGraph;
-					}
-					bkpOptMain = -1;
-					GetPackageOnSelection();
-				}
-			};
-			((UIElement)((Control)LoadButton)).MouseEnter += new MouseEventHandler(ShowSecondaryToolTip);
-			break;
-		case 39:
-			ChartStyleButton = (Button)target;
-			((ButtonBase)ChartStyleButton).Click += new RoutedEventHandler(OnChartStyleClick);
-			break;
-		case 40:
-			SettingsButton = (Button)target;
-			((ButtonBase)SettingsButton).Click += new RoutedEventHandler(OnUnpClick);
-			break;
-		case 41:
-			HelpButton = (Button)target;
-			((ButtonBase)HelpButton).Click += new RoutedEventHandler(OnKaalSarpButtonClick);
-			break;
-		case 42:
-			AboutButton = (Button)target;
-			((UIElement)((Control)AboutButton)).MouseEnter += new MouseEventHandler(ShowPackageToolTip);
-			((ButtonBase)AboutButton).Click += (RoutedEventHandler)delegate
-			{
-				if (!Fixedpagelayout.IsLandscape)
-				{
-					controlclose();
-				}
-			};
-			break;
-		case 43:
-			SetCombo = (ComboBox)target;
-			((Selector)SetCombo).SelectionChanged += new SelectionChangedEventHandler(OnSetSelectionChanged);
-			break;
-		case 44:
-			AddButton = (Button)target;
-			((ButtonBase)AddButton).Click += new RoutedEventHandler(ToggleDataScope);
-			break;
-		case 45:
-			RemoveButton = (Button)target;
-			((ButtonBase)RemoveButton).Click += new RoutedEventHandler(DeleteTableClick);
-			break;
-		case 46:
-			EditButton = (Button)target;
-			((ButtonBase)EditButton).Click += new RoutedEventHandler(OnSaveClicked);
-			break;
-		case 47:
-			MoveUpButton = (Button)target;
-			((ButtonBase)MoveUpButton).Click += new RoutedEventHandler(OnUploadClick);
-			break;
-		case 48:
-			MoveDownButton = (Button)target;
-			((ButtonBase)MoveDownButton).Click += new RoutedEventHandler(OnReturnClick);
-			break;
-		case 49:
-			CopyButton = (Button)target;
-			((ButtonBase)CopyButton).Click += (RoutedEventHandler)delegate
-			{
-				isStatisticVisible = !isStatisticVisible;
-				if (isStatisticVisible)
-				{
-					((ContentControl)CopyButton).Content = (object)"Short";
-				}
-				else
-				{
-					((ContentControl)CopyButton).Content = (object)"Detail";
-				}
-				ShowResearchModule();
-			};
-			break;
-		case 50:
-			PasteButton = (Button)target;
-			((ButtonBase)PasteButton).Click += new RoutedEventHandler(OnAgeGraphToggleClick);
-			break;
-		case 51:
-			UndoButton = (Button)target;
-			((ButtonBase)UndoButton).Click += (RoutedEventHandler)delegate
-			{
-				byte fnt = 10;
-				if (SearchBox.Text != "")
-				{
-					fnt = Convert.ToByte(SearchBox.Text);
-				}
-				if (optMain == 1)
-				{
-					if (optSub == 0)
-					{
-						isStatisticBusy = !isStatisticBusy;
-						if (isStatisticBusy)
-						{
-							ChartDataBuilder builder = new ChartDataBuilder();
-							GlobalState.ChartData.SmoothedAgeValues = builder.SmoothPairedPercentages(GlobalState.ChartData.AgeValues, GlobalState.ChartData.AgeTable.Rows.Count, fnt);
-							DrawAgeChart(GlobalState.ChartData.SmoothedAgeValues);
-						}
-						else
-						{
-							DrawAgeChart(GlobalState.ChartData.AgeValues);
-						}
-					}
-					else if (optSub == 6 || optSub == 11)
-					{
-						ShowMonthlyGraph(fnt, true);
-					}
-				}
-				else if (optMain == 6 && (optSub == 3 || optSub == 8))
-				{
-					ShowMonthlyGraph(fnt, true);
-				}
-				else if (optMain == 4)
-				{
-					Research_Control researchControl = ArrayHelpers.FindParent<Research_Control>(this);
-					researchControl.PairedGraphAfterSmooth(ref graphTable, dataGrid, fnt, pairStart, pairLength, pairOffset);
-					DrawPairedBarChart(ref researchControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable);
-				}
-			};
-			break;
-		case 52:
-			RedoButton = (Button)target;
-			((ButtonBase)RedoButton).Click += (RoutedEventHandler)delegate
-			{
-				isStatisticLocked = !isStatisticLocked;
-				if (isStatisticLocked)
-				{
-					DrawAshtakootChart2(ref chartControl, rangeStart, rangeEnd, false, graphTable);
-				}
-				else
-				{
-					DrawAshtakootChart(ref chartControl, rangeStart, rangeEnd, true, graphTable);
-				}
-			};
-			break;
-		case 53:
-			ClearButton = (Button)target;
-			((ButtonBase)ClearButton).Click += new RoutedEventHandler(SaveFormula);
-			break;
-		case 54:
-			SearchBox = (TextBox)target;
-			break;
-		case 55:
-			FilterBox = (TextBox)target;
-			break;
-		case 56:
-			SearchButton = (Button)target;
-			((ButtonBase)SearchButton).Click += (RoutedEventHandler)delegate
+				pendingIndex = 1;
+			}
+			((ContentControl)Native1Button).Content = (object)pendingIndex.ToString();
+			lActiveSetNo = (byte)pendingIndex;
+			MatchSet = 1;
+			gMaleSetNo = lActiveSetNo;
+			GlobalState.DisplayMode = lActiveSetNo;
+			if (gPackageType != 0)
 			{
 				Mouse.OverrideCursor = Cursors.Wait;
-				DoCalculationFlag = true;
-				((Control)SearchButton).Background = (Brush)new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
-				ShowResearchModule();
+				if (gPackageType == 2 && optMain > 3)
+				{
+					LoadMatchPackage();
+				}
+				else
+				{
+					LoadSinglePackage();
+				}
+				if (gPackageType == 1 && ((optMain == 11 && optSub == 0) || optMain == 12))
+				{
+					if (optMain != 12)
+					{
+						OuterCall = true;
+					}
+					RunOuterCalculation();
+					OuterCall = false;
+				}
+				if (gPackageType == 3)
+				{
+					GlobalFunction.VarshPhalSet = null;
+				}
+				SetStartVarshYear = LocalActiveSet.DOB.Year;
+				GlobalFunction.VarshPhalLocalDateFlag = false;
+				bkpOptMain = -1;
+				bkpOptSub = -1;
+				bkpOptSubSub = -1;
+				if (gPackageType == 3 && optMain == 8)
+				{
+					GlobalFunction.PrevVarshYear = 0;
+					RunOuterCalculation();
+					GlobalFunction.PrevVarshYear = GlobalFunction.CurrentVarshYear;
+					OuterCall = false;
+				}
+				GetPackageOnSelection();
 				Mouse.OverrideCursor = null;
-			};
-			break;
-		case 57:
-			ResearchTableList = (ComboBox)target;
-			((Selector)ResearchTableList).SelectionChanged += new SelectionChangedEventHandler(OnResearchSelectionChanged);
-			break;
-		case 58:
-			DeleteTableList = (ComboBox)target;
-			((Selector)DeleteTableList).SelectionChanged += new SelectionChangedEventHandler(OnTableSelectionChanged);
-			break;
-		case 59:
-			DayCombo = (ComboBox)target;
-			((Selector)DayCombo).SelectionChanged += (SelectionChangedEventHandler)delegate
+			}
+		}
+	}
+
+	private void ExportButton_Click(object sender, RoutedEventArgs e)
+	{
+		if (!Fixedpagelayout.IsLandscape)
+		{
+			GlobalState.ChartDesignTable.Rows.Clear();
+			if (calcIndex == 0)
 			{
-				if (isLoading)
-				{
-					return;
-				}
-				if (DayCombo.SelectedIndex == 0)
-				{
-					DataTable valueTable = new DataTable();
-					valueTable.Columns.AddRange(new DataColumn[4]
-					{
-						new DataColumn("SNo", typeof(int)),
-						new DataColumn("FromDate", typeof(string)),
-						new DataColumn("ToDate", typeof(string)),
-						new DataColumn("Value", typeof(string))
-					});
-					DataTable smoothTable = new DataTable();
-					smoothTable.Columns.AddRange(new DataColumn[4]
-					{
-						new DataColumn("SNo", typeof(int)),
-						new DataColumn("FromDate", typeof(string)),
-						new DataColumn("ToDate", typeof(string)),
-						new DataColumn("Value", typeof(string))
-					});
-					AddPeakRanges(graphTable, "ValueAge", valueTable);
-					AddPeakRanges(graphTable, "SmoothAge", smoothTable);
-					DataTable peakTable = new DataTable();
-					peakTable.Columns.AddRange(new DataColumn[7]
-					{
-						new DataColumn("SNo", typeof(int)),
-						new DataColumn("From_Val", typeof(string)),
-						new DataColumn("To_Val", typeof(string)),
-						new DataColumn("Value", typeof(string)),
-						new DataColumn("From_Smooth", typeof(string)),
-						new DataColumn("To_Smooth", typeof(string)),
-						new DataColumn("SmoothVal", typeof(string))
-					});
-					int commonCount = valueTable.Rows.Count;
-					if (commonCount > smoothTable.Rows.Count)
-					{
-						commonCount = smoothTable.Rows.Count;
-					}
-					int serialNo = 1;
-					for (int i = 0; i < commonCount; i++)
-					{
-						DataRow row = peakTable.NewRow();
-						row["SNo"] = serialNo;
-						row["From_Val"] = valueTable.Rows[i]["FromDate"];
-						row["To_Val"] = valueTable.Rows[i]["ToDate"];
-						row["Value"] = valueTable.Rows[i]["Value"];
-						row["From_Smooth"] = smoothTable.Rows[i]["FromDate"];
-						row["To_Smooth"] = smoothTable.Rows[i]["ToDate"];
-						row["SmoothVal"] = smoothTable.Rows[i]["Value"];
-						peakTable.Rows.Add(row);
-						serialNo++;
-					}
-					if (commonCount < smoothTable.Rows.Count)
-					{
-						for (int i = commonCount; i < smoothTable.Rows.Count; i++)
-						{
-							DataRow row = peakTable.NewRow();
-							row["SNo"] = serialNo;
-							row["From_Val"] = "";
-							row["To_Val"] = "";
-							row["Value"] = "";
-							row["From_Smooth"] = smoothTable.Rows[i]["FromDate"];
-							row["To_Smooth"] = smoothTable.Rows[i]["ToDate"];
-							row["SmoothVal"] = smoothTable.Rows[i]["Value"];
-							peakTable.Rows.Add(row);
-							serialNo++;
-						}
-					}
-					if (commonCount < valueTable.Rows.Count)
-					{
-						for (int i = commonCount; i < valueTable.Rows.Count; i++)
-						{
-							DataRow row = peakTable.NewRow();
-							row["SNo"] = serialNo;
-							row["From_Val"] = valueTable.Rows[i]["FromDate"];
-							row["To_Val"] = valueTable.Rows[i]["ToDate"];
-							row["Value"] = valueTable.Rows[i]["Value"];
-							row["From_Smooth"] = "";
-							row["To_Smooth"] = "";
-							row["SmoothVal"] = "";
-							peakTable.Rows.Add(row);
-							serialNo++;
-						}
-					}
-					chartControl.ControlVisibility((UIElement)chartControl.PeekTableHost, (byte)1);
-					chartControl.Show_HidePeekTable(true);
-					chartControl.Disp_PeekTable(peakTable);
-					return;
-				}
-				chartControl.Show_HidePeekTable(false);
-				chartControl.ControlVisibility((UIElement)chartControl.PeekTableHost, (byte)1);
-				if (DayCombo.SelectedIndex == 1)
-				{
-					selectedMonthLabel = "SmoothAge";
-				}
-				else if (DayCombo.SelectedIndex == 2)
-				{
-					selectedMonthLabel = "ValueAge";
-				}
-				else if (DayCombo.SelectedIndex == 3)
-				{
-					selectedMonthLabel = "Age";
-				}
-				else if (DayCombo.SelectedIndex == 4)
-				{
-					selectedMonthLabel = "Smooth";
-				}
-				else if (DayCombo.SelectedIndex == 5)
-				{
-					selectedMonthLabel = "Value";
-				}
-				if (optMain == 1 || optMain == 6)
-				{
-					DrawMonthlyBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable, false);
-				}
-				else if (optMain == 4)
-				{
-					DrawPairedBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable);
-				}
-			};
-			break;
-		case 60:
-			HourCombo = (ComboBox)target;
-			((Selector)HourCombo).SelectionChanged += (SelectionChangedEventHandler)delegate
+				calcIndex = 1;
+			}
+			else
 			{
-				if (!isLoading)
-				{
-					valueColumn = HourCombo.SelectedItem.ToString();
-					RefreshChartView();
-				}
-			};
-			break;
-		case 61:
-			ChartViewbox = (Viewbox)target;
-			break;
-		case 62:
-			PlayButton = (Button)target;
-			((ButtonBase)PlayButton).Click += new RoutedEventHandler(btnGraphorGrid_Click);
-			break;
-		case 63:
-			StopButton = (Button)target;
-			((ButtonBase)StopButton).Click += (RoutedEventHandler)delegate
+				calcIndex = 0;
+			}
+			SetChartIndex(calcIndex);
+			GetPackageOnSelection();
+			if (SecondaryResetFlag)
 			{
-				isGraphMode = !isGraphMode;
-				RefreshChartView();
-			};
-			break;
-		case 64:
-			ChartBorder = (Border)target;
-			((UIElement)ChartBorder).MouseEnter += new MouseEventHandler(ShowSecondaryToolTip);
-			break;
-		case 65:
-			ListViewbox = (Viewbox)target;
-			break;
-		case 66:
-			ListGrid = (Grid)target;
-			break;
-		case 67:
-			ListWrapPanel = (WrapPanel)target;
-			break;
-		case 68:
-			ListButtonPanel = (StackPanel)target;
-			break;
-		case 69:
-			ListFirstButton = (Button)target;
-			((ButtonBase)ListFirstButton).Click += (RoutedEventHandler)delegate
+				((ContentControl)ExportButton).Content = (object)rulingPlanetNames[1];
+			}
+			else
 			{
-				if ((gPackageType == 12 && optMain == 1) || (gPackageType == 2 && optMain == 2) || (gPackageType == 3 && optMain == 6) || (gPackageType == 5 && ((optMain == 0 && optSub == 11) || (optMain == 3 && optSub == 5))))
+				((ContentControl)ExportButton).Content = (object)rulingPlanetNames[2];
+			}
+		}
+	}
+
+	private void DegreeToggleButton_Click(object sender, RoutedEventArgs e)
+	{
+		if (!Fixedpagelayout.IsLandscape)
+		{
+			if (planetDegreeView == null)
+			{
+				planetDegreeView = new LeoPlanetDegree();
+			}
+			showDegreeGraph = !showDegreeGraph;
+			if (!showDegreeGraph)
+			{
+				((UIElement)PlanetDegreeCombo).Visibility = Visibility.Hidden;
+				((ContentControl)DegreeToggleButton).Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("MuhuratTabContrlText"), ref resourceManager)[3];
+			}
+			else
+			{
+				((ContentControl)DegreeToggleButton).Content = (object)rulingPlanetNames[1];
+			}
+			if (gPackageType == 1 && optMain == 6 && (optSub == 0 || optSub == 2) && showDegreeGraph)
+			{
+				((UIElement)PlanetDegreeCombo).Visibility = Visibility.Visible;
+			}
+			GetPackageOnSelection();
+		}
+	}
+
+	private void LoadButton_Click(object sender, RoutedEventArgs e)
+	{
+		if (!Fixedpagelayout.IsLandscape)
+		{
+			if (planetDegreeView == null)
+			{
+				planetDegreeView = new LeoPlanetDegree();
+			}
+			if (TableChartGraphCounter == 0)
+			{
+				TableChartGraphCounter = 1;
+				gAstakvargaChartFlag = true;
+				ResetLayout();
+				((ContentControl)LoadButton).Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("MuhuratTabContrlText"), ref resourceManager)[3];
+			}
+			else if (TableChartGraphCounter == 1)
+			{
+				TableChartGraphCounter = 2;
+				gAstakvargaChartFlag = false;
+				showDegreeGraph = true;
+				planetDegreeView.ShowGraph = showDegreeGraph;
+				ResetLayout();
+				((ContentControl)LoadButton).Content = (object)yogaNames[1];
+			}
+			else if (TableChartGraphCounter == 2)
+			{
+				TableChartGraphCounter = 0;
+				((ContentControl)LoadButton).Content = (object)yogaNames[0];
+				gAstakvargaChartFlag = false;
+				showDegreeGraph = false;
+				planetDegreeView.ShowGraph = showDegreeGraph;
+			}
+			bkpOptMain = -1;
+			GetPackageOnSelection();
+		}
+	}
+
+	private void AboutButton_Click(object sender, RoutedEventArgs e)
+	{
+		if (!Fixedpagelayout.IsLandscape)
+		{
+			controlclose();
+		}
+	}
+
+	private void CopyButton_Click(object sender, RoutedEventArgs e)
+	{
+		isStatisticVisible = !isStatisticVisible;
+		if (isStatisticVisible)
+		{
+			((ContentControl)CopyButton).Content = (object)"Short";
+		}
+		else
+		{
+			((ContentControl)CopyButton).Content = (object)"Detail";
+		}
+		ShowResearchModule();
+	}
+
+	private void UndoButton_Click(object sender, RoutedEventArgs e)
+	{
+		byte fnt = 10;
+		if (SearchBox.Text != "")
+		{
+			fnt = Convert.ToByte(SearchBox.Text);
+		}
+		if (optMain == 1)
+		{
+			if (optSub == 0)
+			{
+				isStatisticBusy = !isStatisticBusy;
+				if (isStatisticBusy)
 				{
-					DashaLevel++;
-					if (DashaLevel > 5)
-					{
-						DashaLevel = 5;
-					}
-					settingType = 1;
+					ChartDataBuilder builder = new ChartDataBuilder();
+					GlobalState.ChartData.SmoothedAgeValues = builder.SmoothPairedPercentages(GlobalState.ChartData.AgeValues, GlobalState.ChartData.AgeTable.Rows.Count, fnt);
+					DrawAgeChart(GlobalState.ChartData.SmoothedAgeValues);
 				}
 				else
 				{
-					CouncilIndex++;
+					DrawAgeChart(GlobalState.ChartData.AgeValues);
 				}
-				GetPackageOnSelection();
-			};
-			break;
-		case 70:
-			ListPrevButton = (Button)target;
-			((ButtonBase)ListPrevButton).Click += (RoutedEventHandler)delegate
+			}
+			else if (optSub == 6 || optSub == 11)
 			{
-				if ((gPackageType == 12 && optMain == 1) || (gPackageType == 2 && optMain == 2) || (gPackageType == 3 && optMain == 6) || (gPackageType == 5 && ((optMain == 0 && optSub == 11) || (optMain == 3 && optSub == 5))))
-				{
-					DashaLevel--;
-					if (DashaLevel < 1)
-					{
-						DashaLevel = 1;
-					}
-					settingType = 1;
-				}
-				else
-				{
-					CouncilIndex--;
-				}
-				GetPackageOnSelection();
-			};
-			break;
-		case 71:
-			ListNextButton = (Button)target;
-			((ButtonBase)ListNextButton).Click += new RoutedEventHandler(OnResetClick);
-			break;
-		case 72:
-			ListLastButton = (Button)target;
-			((ButtonBase)ListLastButton).Click += (RoutedEventHandler)delegate
+				ShowMonthlyChart(fnt, true);
+			}
+		}
+		else if (optMain == 6 && (optSub == 3 || optSub == 8))
+		{
+			ShowMonthlyChart(fnt, true);
+		}
+		else if (optMain == 4)
+		{
+			Research_Control researchControl = ArrayHelpers.FindParent<Research_Control>(this);
+			researchControl.PairedGraphAfterSmooth(ref graphTable, dataGrid, fnt, pairStart, pairLength, pairOffset);
+			DrawPairedBarChart(ref researchControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable);
+		}
+	}
+
+	private void RedoButton_Click(object sender, RoutedEventArgs e)
+	{
+		isStatisticLocked = !isStatisticLocked;
+		if (isStatisticLocked)
+		{
+			DrawAshtakootChart2(ref chartControl, rangeStart, rangeEnd, false, graphTable);
+		}
+		else
+		{
+			DrawAshtakootChart2(ref chartControl, rangeStart, rangeEnd, true, graphTable);
+		}
+	}
+
+	private void SearchButton_Click(object sender, RoutedEventArgs e)
+	{
+		Mouse.OverrideCursor = Cursors.Wait;
+		DoCalculationFlag = true;
+		((Control)SearchButton).Background = (Brush)new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+		ShowResearchModule();
+		Mouse.OverrideCursor = null;
+	}
+
+	private void DayCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
+	{
+		if (isLoading)
+		{
+			return;
+		}
+		if (DayCombo.SelectedIndex == 0)
+		{
+			DataTable valueTable = new DataTable();
+			valueTable.Columns.AddRange(new DataColumn[4]
 			{
-				NextSet = 1;
-				settingType = 0;
-				GetPackageOnSelection();
-			};
-			break;
-		case 73:
-			ListAddButton = (Button)target;
-			((ButtonBase)ListAddButton).Click += new RoutedEventHandler(OnPaddhatiTypeClick);
-			((UIElement)((Control)ListAddButton)).MouseEnter += new MouseEventHandler(ShowSecondaryToolTip);
-			break;
-		case 74:
-			ListDeleteButton = (Button)target;
-			((ButtonBase)ListDeleteButton).Click += new RoutedEventHandler(OnAshtakVargaClick);
-			((UIElement)((Control)ListDeleteButton)).MouseEnter += new MouseEventHandler(ShowSecondaryToolTip);
-			break;
-		case 75:
-			ListEditButton = (Button)target;
-			((ButtonBase)ListEditButton).Click += new RoutedEventHandler(OnPlanetOrdClick);
-			((UIElement)((Control)ListEditButton)).MouseEnter += new MouseEventHandler(ShowSecondaryToolTip);
-			break;
-		case 76:
-			ListSaveButton = (Button)target;
-			((ButtonBase)ListSaveButton).Click += (RoutedEventHandler)delegate
+				new DataColumn("SNo", typeof(int)),
+				new DataColumn("FromDate", typeof(string)),
+				new DataColumn("ToDate", typeof(string)),
+				new DataColumn("Value", typeof(string))
+			});
+			DataTable smoothTable = new DataTable();
+			smoothTable.Columns.AddRange(new DataColumn[4]
 			{
-				LocalActiveSet.OptAstRasiOrd++;
-				if (LocalActiveSet.OptAstRasiOrd > 1)
-				{
-					LocalActiveSet.OptAstRasiOrd = 0;
-				}
-				((ContentControl)ListSaveButton).Content = (object)metalNames[(int)LocalActiveSet.OptAstRasiOrd];
-				GetPackageOnSelection();
-			};
-			((UIElement)((Control)ListSaveButton)).MouseEnter += new MouseEventHandler(ShowSecondaryToolTip);
-			break;
-		case 77:
-			ListCancelButton = (Button)target;
-			((ButtonBase)ListCancelButton).Click += new RoutedEventHandler(OnHouseClick);
-			((UIElement)((Control)ListCancelButton)).MouseEnter += new MouseEventHandler(ShowSecondaryToolTip);
-			break;
-		case 78:
-			EditButton2 = (Button)target;
-			((ButtonBase)EditButton2).Click += new RoutedEventHandler(ToggleEditMode);
-			break;
-		case 79:
-			CancelButton = (Button)target;
-			((ButtonBase)CancelButton).Click += new RoutedEventHandler(SavePredictionText);
-			break;
-		case 80:
-			ListRefreshButton = (Button)target;
-			((ButtonBase)ListRefreshButton).Click += new RoutedEventHandler(OnGraphTypeClick);
-			((UIElement)((Control)ListRefreshButton)).MouseEnter += new MouseEventHandler(ShowSecondaryToolTip);
-			break;
-		case 81:
-			ListDatePicker = (DatePicker)target;
-			ListDatePicker.SelectedDateChanged += new EventHandler<SelectionChangedEventArgs>(OnBirthDateChanged);
-			((UIElement)((Control)ListDatePicker)).MouseEnter += new MouseEventHandler(ShowSecondaryToolTip);
-			break;
-		case 82:
-			ListMenu = (Menu)target;
-			break;
-		case 83:
-			ListMenuItem = (MenuItem)target;
-			break;
-		case 84:
-			HouseTextBox = (TextBox)target;
-			break;
-		case 85:
-			ListNoteBox = (TextBox)target;
-			break;
-		case 86:
-			ListFooterPanel = (StackPanel)target;
-			break;
-		case 87:
-			FooterPrevButton = (Button)target;
-			((ButtonBase)FooterPrevButton).Click += new RoutedEventHandler(OnYearBackwardClick);
-			break;
-		case 88:
-			FooterNextButton = (Button)target;
-			((ButtonBase)FooterNextButton).Click += (RoutedEventHandler)delegate
+				new DataColumn("SNo", typeof(int)),
+				new DataColumn("FromDate", typeof(string)),
+				new DataColumn("ToDate", typeof(string)),
+				new DataColumn("Value", typeof(string))
+			});
+			AddPeakRanges(graphTable, "ValueAge", valueTable);
+			AddPeakRanges(graphTable, "SmoothAge", smoothTable);
+			DataTable peakTable = new DataTable();
+			peakTable.Columns.AddRange(new DataColumn[7]
 			{
-				DateTime minimum = new DateTime(minDate.Year, minDate.Month, minDate.Day);
-				DateTime maximum = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
-				int daysInMonth;
-				if (gPackageType == 1 && optMain == 14)
+				new DataColumn("SNo", typeof(int)),
+				new DataColumn("From_Val", typeof(string)),
+				new DataColumn("To_Val", typeof(string)),
+				new DataColumn("Value", typeof(string)),
+				new DataColumn("From_Smooth", typeof(string)),
+				new DataColumn("To_Smooth", typeof(string)),
+				new DataColumn("SmoothVal", typeof(string))
+			});
+			int commonCount = valueTable.Rows.Count;
+			if (commonCount > smoothTable.Rows.Count)
+			{
+				commonCount = smoothTable.Rows.Count;
+			}
+			int serialNo = 1;
+			for (int i = 0; i < commonCount; i++)
+			{
+				DataRow row = peakTable.NewRow();
+				row["SNo"] = serialNo;
+				row["From_Val"] = valueTable.Rows[i]["FromDate"];
+				row["To_Val"] = valueTable.Rows[i]["ToDate"];
+				row["Value"] = valueTable.Rows[i]["Value"];
+				row["From_Smooth"] = smoothTable.Rows[i]["FromDate"];
+				row["To_Smooth"] = smoothTable.Rows[i]["ToDate"];
+				row["SmoothVal"] = smoothTable.Rows[i]["Value"];
+				peakTable.Rows.Add(row);
+				serialNo++;
+			}
+			if (commonCount < smoothTable.Rows.Count)
+			{
+				for (int i = commonCount; i < smoothTable.Rows.Count; i++)
 				{
-					DateTime shifted = default(DateTime);
-					if (optSubSub == 0)
-					{
-						shifted = ListDatePicker.SelectedDate.Value.AddDays(-7.0);
-					}
-					else if (optSubSub == 1)
-					{
-						shifted = ListDatePicker.SelectedDate.Value.AddDays(-7.0);
-					}
-					else if (optSubSub == 2)
-					{
-						shifted = ListDatePicker.SelectedDate.Value.AddYears(-1);
-					}
-					else if (optSubSub == 3)
-					{
-						shifted = ListDatePicker.SelectedDate.Value.AddYears(-1);
-					}
-					else if (optSubSub == 4)
-					{
-						shifted = ListDatePicker.SelectedDate.Value.AddYears(-10);
-					}
-					if (shifted.CompareTo(minimum) < 0)
-					{
-						dateChangeFlag = true;
-						ListDatePicker.SelectedDate = new DateTime(minDate.Year, minDate.Month, minDate.Day);
-						BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
-						BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
-						BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
-						dateChangeFlag = false;
-					}
-					else if (shifted.CompareTo(maximum) > 0)
-					{
-						dateChangeFlag = true;
-						ListDatePicker.SelectedDate = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
-						BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
-						BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
-						BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
-						dateChangeFlag = false;
-					}
-					else
-					{
-						dateChangeFlag = true;
-						ListDatePicker.SelectedDate = shifted;
-						BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
-						BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
-						BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
-						dateChangeFlag = false;
-					}
-					GetPackageOnSelection();
-					return;
+					DataRow row = peakTable.NewRow();
+					row["SNo"] = serialNo;
+					row["From_Val"] = "";
+					row["To_Val"] = "";
+					row["Value"] = "";
+					row["From_Smooth"] = smoothTable.Rows[i]["FromDate"];
+					row["To_Smooth"] = smoothTable.Rows[i]["ToDate"];
+					row["SmoothVal"] = smoothTable.Rows[i]["Value"];
+					peakTable.Rows.Add(row);
+					serialNo++;
 				}
-				if (gPackageType == 14 && optMain == 11)
+			}
+			if (commonCount < valueTable.Rows.Count)
+			{
+				for (int i = commonCount; i < valueTable.Rows.Count; i++)
 				{
-					DateTime shifted = default(DateTime);
-					if (optSub == 0)
-					{
-						shifted = CurrentDatePicker.SelectedDate.Value.AddYears(-10);
-					}
-					else if (optSub == 1)
-					{
-						shifted = CurrentDatePicker.SelectedDate.Value.AddYears(-10);
-					}
-					CurrentDatePicker.SelectedDate = shifted;
-					return;
+					DataRow row = peakTable.NewRow();
+					row["SNo"] = serialNo;
+					row["From_Val"] = valueTable.Rows[i]["FromDate"];
+					row["To_Val"] = valueTable.Rows[i]["ToDate"];
+					row["Value"] = valueTable.Rows[i]["Value"];
+					row["From_Smooth"] = "";
+					row["To_Smooth"] = "";
+					row["SmoothVal"] = "";
+					peakTable.Rows.Add(row);
+					serialNo++;
 				}
-				if (gPackageType == 8)
+			}
+			chartControl.ControlVisibility((UIElement)chartControl.PeekTableHost, (byte)1);
+			chartControl.Show_HidePeekTable(true);
+			chartControl.Disp_PeekTable(peakTable);
+			return;
+		}
+		chartControl.Show_HidePeekTable(false);
+		chartControl.ControlVisibility((UIElement)chartControl.PeekTableHost, (byte)1);
+		if (DayCombo.SelectedIndex == 1)
+		{
+			selectedMonthLabel = "SmoothAge";
+		}
+		else if (DayCombo.SelectedIndex == 2)
+		{
+			selectedMonthLabel = "ValueAge";
+		}
+		else if (DayCombo.SelectedIndex == 3)
+		{
+			selectedMonthLabel = "Age";
+		}
+		else if (DayCombo.SelectedIndex == 4)
+		{
+			selectedMonthLabel = "Smooth";
+		}
+		else if (DayCombo.SelectedIndex == 5)
+		{
+			selectedMonthLabel = "Value";
+		}
+		if (optMain == 1 || optMain == 6)
+		{
+			DrawMonthlyBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable, false);
+		}
+		else if (optMain == 4)
+		{
+			DrawPairedBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable);
+		}
+	}
+
+	private void HourCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
+	{
+		if (!isLoading)
+		{
+			valueColumn = HourCombo.SelectedItem.ToString();
+			RefreshChartView();
+		}
+	}
+
+	private void StopButton_Click(object sender, RoutedEventArgs e)
+	{
+		isGraphMode = !isGraphMode;
+		RefreshChartView();
+	}
+
+	private void ListFirstButton_Click(object sender, RoutedEventArgs e)
+	{
+		if ((gPackageType == 12 && optMain == 1) || (gPackageType == 2 && optMain == 2) || (gPackageType == 3 && optMain == 6) || (gPackageType == 5 && ((optMain == 0 && optSub == 11) || (optMain == 3 && optSub == 5))))
+		{
+			DashaLevel++;
+			if (DashaLevel > 5)
+			{
+				DashaLevel = 5;
+			}
+			settingType = 1;
+		}
+		else
+		{
+			CouncilIndex++;
+		}
+		GetPackageOnSelection();
+	}
+
+	private void ListPrevButton_Click(object sender, RoutedEventArgs e)
+	{
+		if ((gPackageType == 12 && optMain == 1) || (gPackageType == 2 && optMain == 2) || (gPackageType == 3 && optMain == 6) || (gPackageType == 5 && ((optMain == 0 && optSub == 11) || (optMain == 3 && optSub == 5))))
+		{
+			DashaLevel--;
+			if (DashaLevel < 1)
+			{
+				DashaLevel = 1;
+			}
+			settingType = 1;
+		}
+		else
+		{
+			CouncilIndex--;
+		}
+		GetPackageOnSelection();
+	}
+
+	private void ListLastButton_Click(object sender, RoutedEventArgs e)
+	{
+		NextSet = 1;
+		settingType = 0;
+		GetPackageOnSelection();
+	}
+
+	private void ListSaveButton_Click(object sender, RoutedEventArgs e)
+	{
+		LocalActiveSet.OptAstRasiOrd++;
+		if (LocalActiveSet.OptAstRasiOrd > 1)
+		{
+			LocalActiveSet.OptAstRasiOrd = 0;
+		}
+		((ContentControl)ListSaveButton).Content = (object)metalNames[(int)LocalActiveSet.OptAstRasiOrd];
+		GetPackageOnSelection();
+	}
+
+	private void FooterNextButton_Click(object sender, RoutedEventArgs e)
+	{
+		DateTime minimum = new DateTime(minDate.Year, minDate.Month, minDate.Day);
+		DateTime maximum = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
+		int daysInMonth;
+		if (gPackageType == 1 && optMain == 14)
+		{
+			DateTime shifted = default(DateTime);
+			if (optSubSub == 0)
+			{
+				shifted = ListDatePicker.SelectedDate.Value.AddDays(-7.0);
+			}
+			else if (optSubSub == 1)
+			{
+				shifted = ListDatePicker.SelectedDate.Value.AddDays(-7.0);
+			}
+			else if (optSubSub == 2)
+			{
+				shifted = ListDatePicker.SelectedDate.Value.AddYears(-1);
+			}
+			else if (optSubSub == 3)
+			{
+				shifted = ListDatePicker.SelectedDate.Value.AddYears(-1);
+			}
+			else if (optSubSub == 4)
+			{
+				shifted = ListDatePicker.SelectedDate.Value.AddYears(-10);
+			}
+			if (shifted.CompareTo(minimum) < 0)
+			{
+				dateChangeFlag = true;
+				ListDatePicker.SelectedDate = new DateTime(minDate.Year, minDate.Month, minDate.Day);
+				BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
+				BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
+				BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
+				dateChangeFlag = false;
+			}
+			else if (shifted.CompareTo(maximum) > 0)
+			{
+				dateChangeFlag = true;
+				ListDatePicker.SelectedDate = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
+				BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
+				BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
+				BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
+				dateChangeFlag = false;
+			}
+			else
+			{
+				dateChangeFlag = true;
+				ListDatePicker.SelectedDate = shifted;
+				BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
+				BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
+				BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
+				dateChangeFlag = false;
+			}
+			GetPackageOnSelection();
+			return;
+		}
+		if (gPackageType == 14 && optMain == 11)
+		{
+			DateTime shifted = default(DateTime);
+			if (optSub == 0)
+			{
+				shifted = CurrentDatePicker.SelectedDate.Value.AddYears(-10);
+			}
+			else if (optSub == 1)
+			{
+				shifted = CurrentDatePicker.SelectedDate.Value.AddYears(-10);
+			}
+			CurrentDatePicker.SelectedDate = shifted;
+			return;
+		}
+		if (gPackageType == 8)
+		{
+			sbyte[] steps = new sbyte[12] { 1, 2, 3, 4, 5, 6, 10, 12, 15, 20, 30, 60 };
+			if (optMain == 4)
+			{
+				relStrengthView.StepDirection = -1;
+				if (GlobalState.CalculationMode == "MixMode")
 				{
-					sbyte[] steps = new sbyte[12] { 1, 2, 3, 4, 5, 6, 10, 12, 15, 20, 30, 60 };
-					if (optMain == 4)
-					{
-						relStrengthView.StepDirection = -1;
-						if (GlobalState.CalculationMode == "MixMode")
-						{
-							relStrengthView.StepDirection = 0;
-						}
-						relStrengthView.Recalculate();
-					}
-					else if (optMain == 2 && optSub > 3 && optSub < 14 && optSubSub == 9)
-					{
-						if (optSub == 5)
-						{
-							CurrentDate.Year = CurrentDate.Year - 1;
-						}
-						else
-						{
-							CurrentDate.Year = CurrentDate.Year - 6;
-						}
-					}
-					else if (optMain == 2 && optSubSub > 4 && optSubSub < 9)
-					{
-						CurrentDate.Year = CurrentDate.Year - 5;
-					}
-					else if (optMain == 6 && optSub >= 6 && optSub < 13)
-					{
-						CurrentDate.Year = CurrentDate.Year - 1;
-					}
-					else if (optMain == 6 && optSub == 0 && (optSubSub == 2 || optSubSub == 3))
-					{
-						chartStep--;
-						if (chartStep < 0)
-						{
-							chartStep = 0;
-						}
-						timeSettings.MinNextSet = steps[chartStep];
-					}
-					else
-					{
-						if (optMain == 1 && (optSub == 8 || optSub == 9))
-						{
-							CurrentDate.Year = CurrentDate.Year - 1;
-						}
-						else if (optMain == 0 && optSub > 1)
-						{
-							if (isChartReady)
-							{
-								timeSettings.SidTmBack = ((int)((double)timeSettings.SidTmBack * 60.0 / 24.0) * 24 / 60 - 4) % 24;
-							}
-							else
-							{
-								timeSettings.SidTmBack = ((int)((double)timeSettings.SidTmBack / 4.0) * 4 - 12) % 24;
-							}
-						}
-						else
-						{
-							CurrentDate.Month = CurrentDate.Month - 1;
-						}
-						if (CurrentDate.Month <= 0)
-						{
-							CurrentDate.Month = 12 + CurrentDate.Month;
-							CurrentDate.Year = CurrentDate.Year - 1;
-						}
-						CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
-						daysInMonth = CalculationHelpers.MonthDays[CurrentDate.Month];
-						if (CurrentDate.Day > daysInMonth)
-						{
-							CurrentDate.Day = daysInMonth;
-						}
-						if (GlobalState.CalculationMode == "MixMode" && CurrentDate.Year < 2020)
-						{
-							CurrentDate.Year = 2020;
-						}
-						SetPanchangData2();
-					}
-					if (optMain == 7 && optSubSub == 3)
-					{
-						lunarMonth--;
-						if (lunarMonth <= 0)
-						{
-							lunarMonth = 12 + lunarMonth;
-						}
-						lunarLeapFlag = 1;
-					}
-					dateChangeFlag = true;
-					if (LocalActiveSet.BCFlag)
-					{
-						CurrentDatePicker.SelectedDate = new DateTime(1 - CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
-					}
-					else
-					{
-						CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
-					}
-					dateChangeFlag = false;
-					planetDegreeView.ForceRun = true;
-					RefreshMonthSelector();
-					if (optMain != 4)
-					{
-						RefreshView();
-					}
 					relStrengthView.StepDirection = 0;
-					return;
 				}
-				if (gPackageType == 15)
+				relStrengthView.Recalculate();
+			}
+			else if (optMain == 2 && optSub > 3 && optSub < 14 && optSubSub == 9)
+			{
+				if (optSub == 5)
 				{
-					DateTime shifted = CurrentDatePicker.SelectedDate.Value.AddMonths(-1);
-					dateChangeFlag = true;
-					CurrentDatePicker.SelectedDate = shifted;
-					dateChangeFlag = false;
-					CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
-					CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
-					CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
-					GetPackageOnSelection();
-					return;
+					CurrentDate.Year = CurrentDate.Year - 1;
 				}
-				CurrentDate.Month = CurrentDate.Month - 1;
+				else
+				{
+					CurrentDate.Year = CurrentDate.Year - 6;
+				}
+			}
+			else if (optMain == 2 && optSubSub > 4 && optSubSub < 9)
+			{
+				CurrentDate.Year = CurrentDate.Year - 5;
+			}
+			else if (optMain == 6 && optSub >= 6 && optSub < 13)
+			{
+				CurrentDate.Year = CurrentDate.Year - 1;
+			}
+			else if (optMain == 6 && optSub == 0 && (optSubSub == 2 || optSubSub == 3))
+			{
+				chartStep--;
+				if (chartStep < 0)
+				{
+					chartStep = 0;
+				}
+				timeSettings.MinNextSet = steps[chartStep];
+			}
+			else
+			{
+				if (optMain == 1 && (optSub == 8 || optSub == 9))
+				{
+					CurrentDate.Year = CurrentDate.Year - 1;
+				}
+				else if (optMain == 0 && optSub > 1)
+				{
+					if (isChartReady)
+					{
+						timeSettings.SidTmBack = ((int)((double)timeSettings.SidTmBack * 60.0 / 24.0) * 24 / 60 - 4) % 24;
+					}
+					else
+					{
+						timeSettings.SidTmBack = ((int)((double)timeSettings.SidTmBack / 4.0) * 4 - 12) % 24;
+					}
+				}
+				else
+				{
+					CurrentDate.Month = CurrentDate.Month - 1;
+				}
 				if (CurrentDate.Month <= 0)
 				{
 					CurrentDate.Month = 12 + CurrentDate.Month;
@@ -960,316 +590,276 @@ public partial class FrmShow : UserControl, IComponentConnector
 				{
 					CurrentDate.Day = daysInMonth;
 				}
-				dateChangeFlag = true;
-				if (LocalActiveSet.BCFlag)
+				if (GlobalState.CalculationMode == "MixMode" && CurrentDate.Year < 2020)
 				{
-					CurrentDatePicker.SelectedDate = new DateTime(1 - CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+					CurrentDate.Year = 2020;
 				}
-				else
-				{
-					CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
-				}
-				dateChangeFlag = false;
-				if (CurrentDatePicker.SelectedDate.Value.CompareTo(minimum) < 0)
-				{
-					dateChangeFlag = true;
-					CurrentDatePicker.SelectedDate = new DateTime(minDate.Year, minDate.Month, minDate.Day);
-					CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
-					CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
-					CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
-					dateChangeFlag = false;
-				}
-				else if (CurrentDatePicker.SelectedDate.Value.CompareTo(maximum) > 0)
-				{
-					dateChangeFlag = true;
-					CurrentDatePicker.SelectedDate = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
-					CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
-					CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
-					CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
-					dateChangeFlag = false;
-				}
-				GetPackageOnSelection();
-			};
-			break;
-		case 89:
-			FooterOkButton = (Button)target;
-			((ButtonBase)FooterOkButton).Click += new RoutedEventHandler(OnDayBackwardClick);
-			break;
-		case 90:
-			CurrentDatePicker = (DatePicker)target;
-			CurrentDatePicker.SelectedDateChanged += new EventHandler<SelectionChangedEventArgs>(OnDatePickerChanged);
-			break;
-		case 91:
-			FromButton = (Button)target;
-			((ButtonBase)FromButton).Click += (RoutedEventHandler)delegate
+				SetPanchangData2();
+			}
+			if (optMain == 7 && optSubSub == 3)
 			{
-				DateTime now = DateTime.Now;
-				int day = now.Day;
-				CurrentDate.Day = day;
-				now = DateTime.Now;
-				int month = now.Month;
-				CurrentDate.Month = month;
-				CurrentDate.Year = DateTime.Now.Year;
-				if (GlobalState.CalculationMode == "MixMode")
+				lunarMonth--;
+				if (lunarMonth <= 0)
 				{
-					CurrentDate.Day = primaryDate.Day;
-					CurrentDate.Month = primaryDate.Month;
-					CurrentDate.Year = primaryDate.Year;
+					lunarMonth = 12 + lunarMonth;
 				}
-				planetDegreeView.ForceRun = true;
+				lunarLeapFlag = 1;
+			}
+			dateChangeFlag = true;
+			if (LocalActiveSet.BCFlag)
+			{
+				CurrentDatePicker.SelectedDate = new DateTime(1 - CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+			}
+			else
+			{
+				CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+			}
+			dateChangeFlag = false;
+			planetDegreeView.ForceRun = true;
+			RefreshMonthSelector();
+			if (optMain != 4)
+			{
+				RefreshView();
+			}
+			relStrengthView.StepDirection = 0;
+			return;
+		}
+		if (gPackageType == 15)
+		{
+			DateTime shifted = CurrentDatePicker.SelectedDate.Value.AddMonths(-1);
+			dateChangeFlag = true;
+			CurrentDatePicker.SelectedDate = shifted;
+			dateChangeFlag = false;
+			CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
+			CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
+			CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
+			GetPackageOnSelection();
+			return;
+		}
+		CurrentDate.Month = CurrentDate.Month - 1;
+		if (CurrentDate.Month <= 0)
+		{
+			CurrentDate.Month = 12 + CurrentDate.Month;
+			CurrentDate.Year = CurrentDate.Year - 1;
+		}
+		CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
+		daysInMonth = CalculationHelpers.MonthDays[CurrentDate.Month];
+		if (CurrentDate.Day > daysInMonth)
+		{
+			CurrentDate.Day = daysInMonth;
+		}
+		dateChangeFlag = true;
+		if (LocalActiveSet.BCFlag)
+		{
+			CurrentDatePicker.SelectedDate = new DateTime(1 - CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+		}
+		else
+		{
+			CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+		}
+		dateChangeFlag = false;
+		if (CurrentDatePicker.SelectedDate.Value.CompareTo(minimum) < 0)
+		{
+			dateChangeFlag = true;
+			CurrentDatePicker.SelectedDate = new DateTime(minDate.Year, minDate.Month, minDate.Day);
+			CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
+			CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
+			CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
+			dateChangeFlag = false;
+		}
+		else if (CurrentDatePicker.SelectedDate.Value.CompareTo(maximum) > 0)
+		{
+			dateChangeFlag = true;
+			CurrentDatePicker.SelectedDate = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
+			CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
+			CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
+			CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
+			dateChangeFlag = false;
+		}
+		GetPackageOnSelection();
+	}
+
+	private void FromButton_Click(object sender, RoutedEventArgs e)
+	{
+		DateTime now = DateTime.Now;
+		int day = now.Day;
+		CurrentDate.Day = day;
+		now = DateTime.Now;
+		int month = now.Month;
+		CurrentDate.Month = month;
+		CurrentDate.Year = DateTime.Now.Year;
+		if (GlobalState.CalculationMode == "MixMode")
+		{
+			CurrentDate.Day = primaryDate.Day;
+			CurrentDate.Month = primaryDate.Month;
+			CurrentDate.Year = primaryDate.Year;
+		}
+		planetDegreeView.ForceRun = true;
+		dateChangeFlag = true;
+		CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+		dateChangeFlag = false;
+		if ((gPackageType == 12 && optMain == 1) || gPackageType == 15)
+		{
+			if (GlobalState.CalculationMode == "MixMode")
+			{
+				CurrentDate.Day = DateTime.Now.Day;
+				CurrentDate.Month = DateTime.Now.Month;
+				CurrentDate.Year = DateTime.Now.Year;
 				dateChangeFlag = true;
 				CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
 				dateChangeFlag = false;
-				if ((gPackageType == 12 && optMain == 1) || gPackageType == 15)
-				{
-					if (GlobalState.CalculationMode == "MixMode")
-					{
-						CurrentDate.Day = DateTime.Now.Day;
-						CurrentDate.Month = DateTime.Now.Month;
-						CurrentDate.Year = DateTime.Now.Year;
-						dateChangeFlag = true;
-						CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
-						dateChangeFlag = false;
-					}
-					settingType = 1;
-					GlobalFunction.Dashadate = DateTime.Now;
-					GetPackageOnSelection();
-				}
-				else if (gPackageType == 8)
-				{
-					SetPanchangData2();
-					if (optMain == 4)
-					{
-						relStrengthView.Recalculate();
-					}
-					else
-					{
-						RefreshView();
-					}
-				}
-			};
-			break;
-		case 92:
-			ToButton = (Button)target;
-			((ButtonBase)ToButton).Click += new RoutedEventHandler(ResetToBirthDate);
-			break;
-		case 93:
-			DateModeCombo = (ComboBox)target;
-			((Selector)DateModeCombo).SelectionChanged += new SelectionChangedEventHandler(OnDateChanged);
-			break;
-		case 94:
-			CounterButton = (Button)target;
-			break;
-		case 95:
-			ResetButton = (Button)target;
-			((ButtonBase)ResetButton).Click += new RoutedEventHandler(OnDateStepClick);
-			break;
-		case 96:
-			StepForwardButton = (Button)target;
-			((ButtonBase)StepForwardButton).Click += (RoutedEventHandler)delegate
+			}
+			settingType = 1;
+			GlobalFunction.Dashadate = DateTime.Now;
+			GetPackageOnSelection();
+		}
+		else if (gPackageType == 8)
+		{
+			SetPanchangData2();
+			if (optMain == 4)
 			{
-				DateTime minimum = new DateTime(minDate.Year, minDate.Month, minDate.Day);
-				DateTime maximum = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
-				int daysInMonth;
-				if (gPackageType == 1 && optMain == 14)
+				relStrengthView.Recalculate();
+			}
+			else
+			{
+				RefreshView();
+			}
+		}
+	}
+
+	private void StepForwardButton_Click(object sender, RoutedEventArgs e)
+	{
+		DateTime minimum = new DateTime(minDate.Year, minDate.Month, minDate.Day);
+		DateTime maximum = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
+		int daysInMonth;
+		if (gPackageType == 1 && optMain == 14)
+		{
+			DateTime shifted = default(DateTime);
+			if (optSubSub == 0)
+			{
+				shifted = ListDatePicker.SelectedDate.Value.AddDays(7.0);
+			}
+			else if (optSubSub == 1)
+			{
+				shifted = ListDatePicker.SelectedDate.Value.AddDays(7.0);
+			}
+			else if (optSubSub == 2)
+			{
+				shifted = ListDatePicker.SelectedDate.Value.AddYears(1);
+			}
+			else if (optSubSub == 3)
+			{
+				shifted = ListDatePicker.SelectedDate.Value.AddYears(1);
+			}
+			else if (optSubSub == 4)
+			{
+				shifted = ListDatePicker.SelectedDate.Value.AddYears(10);
+			}
+			if (shifted.CompareTo(minimum) < 0)
+			{
+				dateChangeFlag = true;
+				ListDatePicker.SelectedDate = new DateTime(minDate.Year, minDate.Month, minDate.Day);
+				BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
+				BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
+				BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
+				dateChangeFlag = false;
+			}
+			else if (shifted.CompareTo(maximum) > 0)
+			{
+				dateChangeFlag = true;
+				ListDatePicker.SelectedDate = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
+				BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
+				BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
+				BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
+				dateChangeFlag = false;
+			}
+			else
+			{
+				dateChangeFlag = true;
+				ListDatePicker.SelectedDate = shifted;
+				BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
+				BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
+				BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
+				dateChangeFlag = false;
+			}
+			GetPackageOnSelection();
+			return;
+		}
+		if (gPackageType == 14 && optMain == 11)
+		{
+			DateTime shifted = default(DateTime);
+			if (optSub == 0)
+			{
+				shifted = CurrentDatePicker.SelectedDate.Value.AddYears(10);
+			}
+			else if (optSub == 1)
+			{
+				shifted = CurrentDatePicker.SelectedDate.Value.AddYears(10);
+			}
+			CurrentDatePicker.SelectedDate = shifted;
+			return;
+		}
+		if (gPackageType == 8)
+		{
+			sbyte[] steps = new sbyte[12] { 1, 2, 3, 4, 5, 6, 10, 12, 15, 20, 30, 60 };
+			if (optMain == 4)
+			{
+				relStrengthView.StepDirection = 1;
+				if (GlobalState.CalculationMode == "MixMode")
 				{
-					DateTime shifted = default(DateTime);
-					if (optSubSub == 0)
-					{
-						shifted = ListDatePicker.SelectedDate.Value.AddDays(7.0);
-					}
-					else if (optSubSub == 1)
-					{
-						shifted = ListDatePicker.SelectedDate.Value.AddDays(7.0);
-					}
-					else if (optSubSub == 2)
-					{
-						shifted = ListDatePicker.SelectedDate.Value.AddYears(1);
-					}
-					else if (optSubSub == 3)
-					{
-						shifted = ListDatePicker.SelectedDate.Value.AddYears(1);
-					}
-					else if (optSubSub == 4)
-					{
-						shifted = ListDatePicker.SelectedDate.Value.AddYears(10);
-					}
-					if (shifted.CompareTo(minimum) < 0)
-					{
-						dateChangeFlag = true;
-						ListDatePicker.SelectedDate = new DateTime(minDate.Year, minDate.Month, minDate.Day);
-						BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
-						BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
-						BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
-						dateChangeFlag = false;
-					}
-					else if (shifted.CompareTo(maximum) > 0)
-					{
-						dateChangeFlag = true;
-						ListDatePicker.SelectedDate = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
-						BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
-						BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
-						BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
-						dateChangeFlag = false;
-					}
-					else
-					{
-						dateChangeFlag = true;
-						ListDatePicker.SelectedDate = shifted;
-						BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
-						BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
-						BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
-						dateChangeFlag = false;
-					}
-					GetPackageOnSelection();
-					return;
-				}
-				if (gPackageType == 14 && optMain == 11)
-				{
-					DateTime shifted = default(DateTime);
-					if (optSub == 0)
-					{
-						shifted = CurrentDatePicker.SelectedDate.Value.AddYears(10);
-					}
-					else if (optSub == 1)
-					{
-						shifted = CurrentDatePicker.SelectedDate.Value.AddYears(10);
-					}
-					CurrentDatePicker.SelectedDate = shifted;
-					return;
-				}
-				if (gPackageType == 8)
-				{
-					sbyte[] steps = new sbyte[12] { 1, 2, 3, 4, 5, 6, 10, 12, 15, 20, 30, 60 };
-					if (optMain == 4)
-					{
-						relStrengthView.StepDirection = 1;
-						if (GlobalState.CalculationMode == "MixMode")
-						{
-							relStrengthView.StepDirection = 0;
-						}
-						relStrengthView.Recalculate();
-					}
-					else if (optMain == 2 && optSub > 3 && optSub < 14 && optSubSub == 9)
-					{
-						if (optSub == 5)
-						{
-							CurrentDate.Year = CurrentDate.Year + 1;
-						}
-						else
-						{
-							CurrentDate.Year = CurrentDate.Year + 6;
-						}
-					}
-					else if (optMain == 2 && optSubSub > 4 && optSubSub < 9)
-					{
-						CurrentDate.Year = CurrentDate.Year + 5;
-					}
-					else if (optMain == 6 && optSub >= 6 && optSub < 13)
-					{
-						CurrentDate.Year = CurrentDate.Year + 1;
-					}
-					else if (optMain == 6 && optSub == 0 && (optSubSub == 2 || optSubSub == 3))
-					{
-						chartStep++;
-						if (chartStep >= steps.Length)
-						{
-							chartStep = steps.Length - 1;
-						}
-						timeSettings.MinNextSet = steps[chartStep];
-					}
-					else
-					{
-						if (optMain == 1 && (optSub == 8 || optSub == 9))
-						{
-							CurrentDate.Year = CurrentDate.Year + 1;
-						}
-						else if (optMain == 0 && optSub > 1)
-						{
-							if (isChartReady)
-							{
-								timeSettings.SidTmBack = ((int)((double)timeSettings.SidTmBack * 60.0 / 24.0) * 24 / 60 + 4) % 24;
-							}
-							else
-							{
-								timeSettings.SidTmBack = ((int)((double)timeSettings.SidTmBack / 4.0) * 4 + 12) % 24;
-							}
-						}
-						else
-						{
-							CurrentDate.Month = CurrentDate.Month + 1;
-						}
-						if (CurrentDate.Month > 12)
-						{
-							CurrentDate.Month = CurrentDate.Month - 12;
-							CurrentDate.Year = CurrentDate.Year + 1;
-						}
-						CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
-						daysInMonth = CalculationHelpers.MonthDays[CurrentDate.Month];
-						if (CurrentDate.Day > daysInMonth)
-						{
-							CurrentDate.Day = daysInMonth;
-						}
-						if (GlobalState.CalculationMode == "MixMode" && CurrentDate.Year > 2020)
-						{
-							CurrentDate.Year = 2020;
-						}
-						SetPanchangData2();
-					}
-					if (optMain == 7 && optSubSub == 3)
-					{
-						lunarMonth++;
-						if (lunarMonth > 12)
-						{
-							lunarMonth -= 12;
-						}
-						lunarLeapFlag = 2;
-						lunarDate.Day = lunarDate.Day + 1;
-						daysInMonth = CalculationHelpers.MonthDays[lunarDate.Month];
-						if (lunarDate.Day > daysInMonth)
-						{
-							lunarDate.Day = lunarDate.Day - daysInMonth;
-							lunarDate.Month = lunarDate.Month + 1;
-							if (lunarDate.Month > 12)
-							{
-								lunarDate.Year = lunarDate.Year + 1;
-								lunarDate.Month = 1;
-							}
-						}
-						CurrentDate = lunarDate;
-					}
-					dateChangeFlag = true;
-					if (LocalActiveSet.BCFlag)
-					{
-						CurrentDatePicker.SelectedDate = new DateTime(1 - CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
-					}
-					else
-					{
-						CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
-					}
-					dateChangeFlag = false;
-					planetDegreeView.ForceRun = true;
-					RefreshMonthSelector();
-					if (optMain != 4)
-					{
-						RefreshView();
-					}
 					relStrengthView.StepDirection = 0;
-					return;
 				}
-				if (gPackageType == 15)
+				relStrengthView.Recalculate();
+			}
+			else if (optMain == 2 && optSub > 3 && optSub < 14 && optSubSub == 9)
+			{
+				if (optSub == 5)
 				{
-					DateTime shifted = CurrentDatePicker.SelectedDate.Value.AddMonths(1);
-					dateChangeFlag = true;
-					CurrentDatePicker.SelectedDate = shifted;
-					dateChangeFlag = false;
-					CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
-					CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
-					CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
-					GetPackageOnSelection();
-					return;
+					CurrentDate.Year = CurrentDate.Year + 1;
 				}
-				CurrentDate.Month = CurrentDate.Month + 1;
+				else
+				{
+					CurrentDate.Year = CurrentDate.Year + 6;
+				}
+			}
+			else if (optMain == 2 && optSubSub > 4 && optSubSub < 9)
+			{
+				CurrentDate.Year = CurrentDate.Year + 5;
+			}
+			else if (optMain == 6 && optSub >= 6 && optSub < 13)
+			{
+				CurrentDate.Year = CurrentDate.Year + 1;
+			}
+			else if (optMain == 6 && optSub == 0 && (optSubSub == 2 || optSubSub == 3))
+			{
+				chartStep++;
+				if (chartStep >= steps.Length)
+				{
+					chartStep = steps.Length - 1;
+				}
+				timeSettings.MinNextSet = steps[chartStep];
+			}
+			else
+			{
+				if (optMain == 1 && (optSub == 8 || optSub == 9))
+				{
+					CurrentDate.Year = CurrentDate.Year + 1;
+				}
+				else if (optMain == 0 && optSub > 1)
+				{
+					if (isChartReady)
+					{
+						timeSettings.SidTmBack = ((int)((double)timeSettings.SidTmBack * 60.0 / 24.0) * 24 / 60 + 4) % 24;
+					}
+					else
+					{
+						timeSettings.SidTmBack = ((int)((double)timeSettings.SidTmBack / 4.0) * 4 + 12) % 24;
+					}
+				}
+				else
+				{
+					CurrentDate.Month = CurrentDate.Month + 1;
+				}
 				if (CurrentDate.Month > 12)
 				{
 					CurrentDate.Month = CurrentDate.Month - 12;
@@ -1281,548 +871,459 @@ public partial class FrmShow : UserControl, IComponentConnector
 				{
 					CurrentDate.Day = daysInMonth;
 				}
-				dateChangeFlag = true;
-				if (LocalActiveSet.BCFlag)
-				{
-					CurrentDatePicker.SelectedDate = new DateTime(1 - CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
-				}
-				else
-				{
-					CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
-				}
-				dateChangeFlag = false;
-				if (CurrentDatePicker.SelectedDate.Value.CompareTo(minimum) < 0)
-				{
-					dateChangeFlag = true;
-					CurrentDatePicker.SelectedDate = new DateTime(minDate.Year, minDate.Month, minDate.Day);
-					CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
-					CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
-					CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
-					dateChangeFlag = false;
-				}
-				else if (CurrentDatePicker.SelectedDate.Value.CompareTo(maximum) > 0)
-				{
-					dateChangeFlag = true;
-					CurrentDatePicker.SelectedDate = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
-					CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
-					CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
-					CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
-					dateChangeFlag = false;
-				}
-				GetPackageOnSelection();
-			};
-			break;
-		case 97:
-			CollapseButton = (Button)target;
-			((ButtonBase)CollapseButton).Click += (RoutedEventHandler)delegate
-			{
-				if (gPackageType == 8 && optMain == 4)
-				{
-					relStrengthView.YearStepDirection = 1;
-					if (GlobalState.CalculationMode == "MixMode")
-					{
-						relStrengthView.YearStepDirection = 0;
-					}
-					relStrengthView.Recalculate();
-				}
-				else if (optMain == 2 && optSub > 3 && optSub < 14 && optSubSub == 9)
-				{
-					if (optSub == 5)
-					{
-						CurrentDate.Year = CurrentDate.Year + 2;
-					}
-					else
-					{
-						CurrentDate.Year = CurrentDate.Year + 12;
-					}
-				}
-				else if ((gPackageType == 8 && optMain == 2 && optSubSub > 4 && optSubSub < 9) || (optMain == 1 && (optSub == 8 || optSub == 9)) || (optMain == 6 && (optSub == 7 || optSub == 6)) || optMain == 5)
-				{
-					CurrentDate.Year = CurrentDate.Year + 10;
-				}
-				else if (gPackageType == 8 && optMain == 0 && optSub > 1)
-				{
-					if (!isChartReady)
-					{
-						return;
-					}
-					isChartReady = false;
-					timeSettings.MinNextSet = 10;
-					timeSettings.SidTmBack = (int)((double)timeSettings.SidTmBack / 4.0) * 4 % 24;
-				}
-				else if (gPackageType == 8 && optMain == 7 && optSubSub == 5)
-				{
-					stepCounter++;
-					((ContentControl)CounterButton).Content = (object)stepCounter;
-				}
-				else if (gPackageType == 8 && optMain == 7 && optSubSub == 4)
-				{
-					CurrentDate.Year = CurrentDate.Year + 20;
-				}
-				else if (gPackageType == 15)
-				{
-					DateTime shifted = CurrentDatePicker.SelectedDate.Value.AddYears(1);
-					dateChangeFlag = true;
-					CurrentDatePicker.SelectedDate = shifted;
-					dateChangeFlag = false;
-					CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
-					CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
-					CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
-				}
-				else
-				{
-					CurrentDate.Year = CurrentDate.Year + 1;
-				}
-				if (CurrentDate.Year > 9999)
-				{
-					CurrentDate.Year = 9999;
-				}
 				if (GlobalState.CalculationMode == "MixMode" && CurrentDate.Year > 2020)
 				{
 					CurrentDate.Year = 2020;
 				}
-				dateChangeFlag = true;
-				if (LocalActiveSet.BCFlag)
-				{
-					CurrentDatePicker.SelectedDate = new DateTime(1 - CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
-				}
-				else
-				{
-					CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
-				}
-				dateChangeFlag = false;
-				if (gPackageType == 8)
-				{
-					planetDegreeView.ForceRun = true;
-					RefreshMonthSelector();
-					if (optMain != 4)
-					{
-						RefreshView();
-					}
-					relStrengthView.YearStepDirection = 0;
-					return;
-				}
-				DateTime minimum = new DateTime(minDate.Year, minDate.Month, minDate.Day);
-				DateTime maximum = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
-				if (CurrentDatePicker.SelectedDate.Value.CompareTo(minimum) < 0)
-				{
-					dateChangeFlag = true;
-					CurrentDatePicker.SelectedDate = new DateTime(minDate.Year, minDate.Month, minDate.Day);
-					CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
-					CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
-					CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
-					dateChangeFlag = false;
-				}
-				else if (CurrentDatePicker.SelectedDate.Value.CompareTo(maximum) > 0)
-				{
-					dateChangeFlag = true;
-					CurrentDatePicker.SelectedDate = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
-					CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
-					CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
-					CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
-					dateChangeFlag = false;
-				}
-				GetPackageOnSelection();
-			};
-			break;
-		case 98:
-			SaveTextButton = (Button)target;
-			((ButtonBase)SaveTextButton).Click += (RoutedEventHandler)delegate
+				SetPanchangData2();
+			}
+			if (optMain == 7 && optSubSub == 3)
 			{
-				string text = BuildPackageTitle();
-				if (text.Contains("/"))
+				lunarMonth++;
+				if (lunarMonth > 12)
 				{
-					text = text.Replace('/', '_');
+					lunarMonth -= 12;
 				}
-				StreamWriter streamWriter = new StreamWriter(GlobalState.InstallFolder + "\\DataBase\\" + text + ".txt");
-				((TextWriter)streamWriter).WriteLine(planetDegreeView.ExportText);
-				((TextWriter)streamWriter).Close();
-				MessageBox.Show(GlobalState.InstallFolder + "\\DataBase\\" + text + ".txt file is completed!!!!");
-			};
-			break;
-		case 99:
-			ReportPanel = (StackPanel)target;
-			break;
-		case 100:
-			ReportMenu = (Menu)target;
-			break;
-		case 101:
-			ReportMenuItem = (MenuItem)target;
-			break;
-		case 102:
-			ReportBorder = (Border)target;
-			((UIElement)ReportBorder).MouseEnter += new MouseEventHandler(ShowSecondaryToolTip);
-			break;
-		case 103:
-			ReportHeaderPanel = (StackPanel)target;
-			break;
-		case 104:
-			ReportDatePanel = (StackPanel)target;
-			break;
-		case 105:
-			ReportTitleLabel = (Label)target;
-			break;
-		case 106:
-			ReportStartPicker = (DatePicker)target;
-			ReportStartPicker.SelectedDateChanged += new EventHandler<SelectionChangedEventArgs>(StartDateChanged);
-			break;
-		case 107:
-			ReportStartLabel = (Label)target;
-			break;
-		case 108:
-			ReportEndPicker = (DatePicker)target;
-			ReportEndPicker.SelectedDateChanged += new EventHandler<SelectionChangedEventArgs>(EndDateChanged);
-			break;
-		case 109:
-			ReportEndLabel = (Label)target;
-			break;
-		case 110:
-			ReportFilterPanel = (StackPanel)target;
-			break;
-		case 111:
-			ReportFilterLabel = (Label)target;
-			break;
-		case 112:
-			MonthComboBox = (ComboBox)target;
-			((Selector)MonthComboBox).SelectionChanged += new SelectionChangedEventHandler((object s, SelectionChangedEventArgs e) => {
+				lunarLeapFlag = 2;
+				lunarDate.Day = lunarDate.Day + 1;
+				daysInMonth = CalculationHelpers.MonthDays[lunarDate.Month];
+				if (lunarDate.Day > daysInMonth)
+				{
+					lunarDate.Day = lunarDate.Day - daysInMonth;
+					lunarDate.Month = lunarDate.Month + 1;
+					if (lunarDate.Month > 12)
+					{
+						lunarDate.Year = lunarDate.Year + 1;
+						lunarDate.Month = 1;
+					}
+				}
+				CurrentDate = lunarDate;
+			}
+			dateChangeFlag = true;
+			if (LocalActiveSet.BCFlag)
+			{
+				CurrentDatePicker.SelectedDate = new DateTime(1 - CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+			}
+			else
+			{
+				CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+			}
+			dateChangeFlag = false;
+			planetDegreeView.ForceRun = true;
+			RefreshMonthSelector();
+			if (optMain != 4)
+			{
+				RefreshView();
+			}
+			relStrengthView.StepDirection = 0;
+			return;
+		}
+		if (gPackageType == 15)
+		{
+			DateTime shifted = CurrentDatePicker.SelectedDate.Value.AddMonths(1);
+			dateChangeFlag = true;
+			CurrentDatePicker.SelectedDate = shifted;
+			dateChangeFlag = false;
+			CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
+			CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
+			CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
+			GetPackageOnSelection();
+			return;
+		}
+		CurrentDate.Month = CurrentDate.Month + 1;
+		if (CurrentDate.Month > 12)
+		{
+			CurrentDate.Month = CurrentDate.Month - 12;
+			CurrentDate.Year = CurrentDate.Year + 1;
+		}
+		CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
+		daysInMonth = CalculationHelpers.MonthDays[CurrentDate.Month];
+		if (CurrentDate.Day > daysInMonth)
+		{
+			CurrentDate.Day = daysInMonth;
+		}
+		dateChangeFlag = true;
+		if (LocalActiveSet.BCFlag)
+		{
+			CurrentDatePicker.SelectedDate = new DateTime(1 - CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+		}
+		else
+		{
+			CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+		}
+		dateChangeFlag = false;
+		if (CurrentDatePicker.SelectedDate.Value.CompareTo(minimum) < 0)
+		{
+			dateChangeFlag = true;
+			CurrentDatePicker.SelectedDate = new DateTime(minDate.Year, minDate.Month, minDate.Day);
+			CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
+			CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
+			CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
+			dateChangeFlag = false;
+		}
+		else if (CurrentDatePicker.SelectedDate.Value.CompareTo(maximum) > 0)
+		{
+			dateChangeFlag = true;
+			CurrentDatePicker.SelectedDate = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
+			CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
+			CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
+			CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
+			dateChangeFlag = false;
+		}
+		GetPackageOnSelection();
+	}
+
+	private void CollapseButton_Click(object sender, RoutedEventArgs e)
+	{
+		if (gPackageType == 8 && optMain == 4)
+		{
+			relStrengthView.YearStepDirection = 1;
+			if (GlobalState.CalculationMode == "MixMode")
+			{
+				relStrengthView.YearStepDirection = 0;
+			}
+			relStrengthView.Recalculate();
+		}
+		else if (optMain == 2 && optSub > 3 && optSub < 14 && optSubSub == 9)
+		{
+			if (optSub == 5)
+			{
+				CurrentDate.Year = CurrentDate.Year + 2;
+			}
+			else
+			{
+				CurrentDate.Year = CurrentDate.Year + 12;
+			}
+		}
+		else if ((gPackageType == 8 && optMain == 2 && optSubSub > 4 && optSubSub < 9) || (optMain == 1 && (optSub == 8 || optSub == 9)) || (optMain == 6 && (optSub == 7 || optSub == 6)) || optMain == 5)
+		{
+			CurrentDate.Year = CurrentDate.Year + 10;
+		}
+		else if (gPackageType == 8 && optMain == 0 && optSub > 1)
+		{
+			if (!isChartReady)
+			{
+				return;
+			}
+			isChartReady = false;
+			timeSettings.MinNextSet = 10;
+			timeSettings.SidTmBack = (int)((double)timeSettings.SidTmBack / 4.0) * 4 % 24;
+		}
+		else if (gPackageType == 8 && optMain == 7 && optSubSub == 5)
+		{
+			stepCounter++;
+			((ContentControl)CounterButton).Content = (object)stepCounter;
+		}
+		else if (gPackageType == 8 && optMain == 7 && optSubSub == 4)
+		{
+			CurrentDate.Year = CurrentDate.Year + 20;
+		}
+		else if (gPackageType == 15)
+		{
+			DateTime shifted = CurrentDatePicker.SelectedDate.Value.AddYears(1);
+			dateChangeFlag = true;
+			CurrentDatePicker.SelectedDate = shifted;
+			dateChangeFlag = false;
+			CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
+			CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
+			CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
+		}
+		else
+		{
+			CurrentDate.Year = CurrentDate.Year + 1;
+		}
+		if (CurrentDate.Year > 9999)
+		{
+			CurrentDate.Year = 9999;
+		}
+		if (GlobalState.CalculationMode == "MixMode" && CurrentDate.Year > 2020)
+		{
+			CurrentDate.Year = 2020;
+		}
+		dateChangeFlag = true;
+		if (LocalActiveSet.BCFlag)
+		{
+			CurrentDatePicker.SelectedDate = new DateTime(1 - CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+		}
+		else
+		{
+			CurrentDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
+		}
+		dateChangeFlag = false;
+		if (gPackageType == 8)
+		{
+			planetDegreeView.ForceRun = true;
+			RefreshMonthSelector();
+			if (optMain != 4)
+			{
+				RefreshView();
+			}
+			relStrengthView.YearStepDirection = 0;
+			return;
+		}
+		DateTime minimum = new DateTime(minDate.Year, minDate.Month, minDate.Day);
+		DateTime maximum = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
+		if (CurrentDatePicker.SelectedDate.Value.CompareTo(minimum) < 0)
+		{
+			dateChangeFlag = true;
+			CurrentDatePicker.SelectedDate = new DateTime(minDate.Year, minDate.Month, minDate.Day);
+			CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
+			CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
+			CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
+			dateChangeFlag = false;
+		}
+		else if (CurrentDatePicker.SelectedDate.Value.CompareTo(maximum) > 0)
+		{
+			dateChangeFlag = true;
+			CurrentDatePicker.SelectedDate = new DateTime(maxDate.Year, maxDate.Month, maxDate.Day);
+			CurrentDate.Day = CurrentDatePicker.SelectedDate.Value.Day;
+			CurrentDate.Month = CurrentDatePicker.SelectedDate.Value.Month;
+			CurrentDate.Year = CurrentDatePicker.SelectedDate.Value.Year;
+			dateChangeFlag = false;
+		}
+		GetPackageOnSelection();
+	}
+
+	private void SaveTextButton_Click(object sender, RoutedEventArgs e)
+	{
+		string text = BuildPackageTitle();
+		if (text.Contains("/"))
+		{
+			text = text.Replace('/', '_');
+		}
+		StreamWriter streamWriter = new StreamWriter(GlobalState.InstallFolder + "\\DataBase\\" + text + ".txt");
+		((TextWriter)streamWriter).WriteLine(planetDegreeView.ExportText);
+		((TextWriter)streamWriter).Close();
+		MessageBox.Show(GlobalState.InstallFolder + "\\DataBase\\" + text + ".txt file is completed!!!!");
+	}
+
+	private void MonthComboBox_SelectionChanged(object s, SelectionChangedEventArgs e)
+	{
                 if (!isLoading)
                 {
                     GetPackageOnSelection();
                 }
-            });
-			break;
-		case 113:
-			ReportFooterPanel = (StackPanel)target;
-			break;
-		case 114:
-			ReportProcessButton = (Button)target;
-			((ButtonBase)ReportProcessButton).Click += new RoutedEventHandler(ProcessAllRules);
-			break;
-		case 115:
-			ReportExportButton = (Button)target;
-			((ButtonBase)ReportExportButton).Click += new RoutedEventHandler(FirstPage);
-			break;
-		case 116:
-			ReportBackButton = (Button)target;
-			((ButtonBase)ReportBackButton).Click += (RoutedEventHandler)delegate
+            }
+
+	private void ReportBackButton_Click(object sender, RoutedEventArgs e)
+	{
+		if (subGroupIndex > 100)
+		{
+			subGroupIndex -= 100;
+		}
+		else
+		{
+			subGroupIndex = 1;
+		}
+		((ContentControl)ReportStatusLabel).Content = (object)subGroupIndex.ToString();
+		ProcessAllRules(null, null);
+	}
+
+	private void ReportNextButton_Click(object sender, RoutedEventArgs e)
+	{
+		if (subGroupIndex < groupIndex)
+		{
+			subGroupIndex++;
+		}
+		((ContentControl)ReportStatusLabel).Content = (object)subGroupIndex.ToString();
+		ProcessAllRules(null, null);
+	}
+
+	private void ReportZoomOutButton_Click(object sender, RoutedEventArgs e)
+	{
+		if (subGroupIndex < groupIndex - 10)
+		{
+			subGroupIndex += 10;
+		}
+		else
+		{
+			subGroupIndex = groupIndex;
+		}
+		((ContentControl)ReportStatusLabel).Content = (object)subGroupIndex.ToString();
+		ProcessAllRules(null, null);
+	}
+
+	private void ReportResetButton_Click(object sender, RoutedEventArgs e)
+	{
+		subGroupIndex = groupIndex;
+		((ContentControl)ReportStatusLabel).Content = (object)subGroupIndex.ToString();
+		ProcessAllRules(null, null);
+	}
+
+	private void OutputLabel_MouseUp(object sender, MouseButtonEventArgs e)
+	{
+		string text = "";
+		int index = Convert.ToInt32(((ContentControl)ReportStatusLabel).Content) - 1;
+		string text2 = GlobalState.ServiceClient.SubDirTable.Rows[index]["SubDirName"].ToString();
+		text = ((GlobalState.ServiceClient.EventDateColumn != "") ? GlobalState.ServiceClient.SubDirTable.Rows[index][GlobalState.ServiceClient.EventDateColumn].ToString() : "");
+		string text3 = GlobalState.ServiceClient.SubDirTable.Rows[index]["SubDirDetail"].ToString();
+		Fixedpagelayout fixedpagelayout = ArrayHelpers.FindAncestor<Fixedpagelayout>(this);
+		_eventDateForStatistics = text;
+		fixedpagelayout.SaveSetData(text2, text, text3, Convert.ToInt32(((ContentControl)Native1Button).Content));
+	}
+
+	private void ReportRowAddButton_Click(object sender, RoutedEventArgs e)
+	{
+		for (int i = 0; i < ContentPanel.Children.Count; i++)
+		{
+			if (!(ContentPanel.Children[i].GetType() == typeof(RuleEditorMaster)))
 			{
-				if (subGroupIndex > 100)
-				{
-					subGroupIndex -= 100;
-				}
-				else
-				{
-					subGroupIndex = 1;
-				}
-				((ContentControl)ReportStatusLabel).Content = (object)subGroupIndex.ToString();
-				ProcessAllRules(null, null);
-			};
-			break;
-		case 117:
-			ReportSaveButton = (Button)target;
-			((ButtonBase)ReportSaveButton).Click += new RoutedEventHandler(FastRewindPage);
-			break;
-		case 118:
-			ReportCloseButton = (Button)target;
-			((ButtonBase)ReportCloseButton).Click += new RoutedEventHandler(PreviousPage);
-			break;
-		case 119:
-			ReportStatusLabel = (Label)target;
-			break;
-		case 120:
-			ReportNextButton = (Button)target;
-			((ButtonBase)ReportNextButton).Click += (RoutedEventHandler)delegate
+				continue;
+			}
+			RuleEditorMaster ruleEditorMaster2 = (RuleEditorMaster)(object)ContentPanel.Children[i];
+			DataRowView dataRowView = (DataRowView)((Selector)ruleEditorMaster2.RulesGrid).SelectedItem;
+			DataView dataView = (DataView)ruleEditorMaster2.RulesGrid.ItemsSource;
+			int num3 = ruleEditorMaster2.RulesGrid.SelectedIndex;
+			if (dataRowView == null || num3 < 1)
 			{
-				if (subGroupIndex < groupIndex)
-				{
-					subGroupIndex++;
-				}
-				((ContentControl)ReportStatusLabel).Content = (object)subGroupIndex.ToString();
-				ProcessAllRules(null, null);
-			};
-			break;
-		case 121:
-			ReportZoomOutButton = (Button)target;
-			((ButtonBase)ReportZoomOutButton).Click += (RoutedEventHandler)delegate
+				continue;
+			}
+			DataRow[] array = dataView.Table.Select("RuleNo>0", dataView.Sort);
+			if (num3 >= array.Length)
 			{
-				if (subGroupIndex < groupIndex - 10)
-				{
-					subGroupIndex += 10;
-				}
-				else
-				{
-					subGroupIndex = groupIndex;
-				}
-				((ContentControl)ReportStatusLabel).Content = (object)subGroupIndex.ToString();
-				ProcessAllRules(null, null);
-			};
-			break;
-		case 122:
-			ReportFitButton = (Button)target;
-			((ButtonBase)ReportFitButton).Click += new RoutedEventHandler(FastForwardPage);
-			break;
-		case 123:
-			ReportResetButton = (Button)target;
-			((ButtonBase)ReportResetButton).Click += (RoutedEventHandler)delegate
+				continue;
+			}
+			int num2 = Convert.ToInt32(((DataRow)array[num3])["RuleNo"]);
+			int num4 = Convert.ToInt32(((DataRow)array[num3 - 1])["RuleNo"]);
+			string sql = "Update StatisticsRulesMaster set RuleNo=-1 where RuleNo=" + num2;
+			DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
+			sql = "Update StatisticsRulesMaster set RuleNo=" + num2 + " where RuleNo=" + num4;
+			DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
+			sql = "Update StatisticsRulesMaster set RuleNo=" + num4 + " where RuleNo=-1";
+			DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
+			ruleEditorMaster2._setNo = Convert.ToInt32(((ContentControl)ReportStatusLabel).Content);
+			ruleEditorMaster2._sortOn = dataView.Sort;
+			ruleEditorMaster2.FillGridWithProcess();
+			((Selector)ruleEditorMaster2.RulesGrid).SelectedIndex = num3 - 1;
+		}
+	}
+
+	private void ReportRowRemoveButton_Click(object sender, RoutedEventArgs e)
+	{
+		for (int i = 0; i < ContentPanel.Children.Count; i++)
+		{
+			if (!(ContentPanel.Children[i].GetType() == typeof(RuleEditorMaster)))
 			{
-				subGroupIndex = groupIndex;
-				((ContentControl)ReportStatusLabel).Content = (object)subGroupIndex.ToString();
-				ProcessAllRules(null, null);
-			};
-			break;
-		case 124:
-			OutputLabel = (Label)target;
-			((UIElement)OutputLabel).MouseUp += (MouseButtonEventHandler)delegate
+				continue;
+			}
+			RuleEditorMaster ruleEditorMaster2 = (RuleEditorMaster)(object)ContentPanel.Children[i];
+			DataRowView dataRowView = (DataRowView)((Selector)ruleEditorMaster2.RulesGrid).SelectedItem;
+			DataView dataView = (DataView)ruleEditorMaster2.RulesGrid.ItemsSource;
+			int num3 = ruleEditorMaster2.RulesGrid.SelectedIndex;
+			if (dataRowView == null || num3 < 0)
 			{
-				string text = "";
-				int index = Convert.ToInt32(((ContentControl)ReportStatusLabel).Content) - 1;
-				string text2 = GlobalState.ServiceClient.SubDirTable.Rows[index]["SubDirName"].ToString();
-				text = ((GlobalState.ServiceClient.EventDateColumn != "") ? GlobalState.ServiceClient.SubDirTable.Rows[index][GlobalState.ServiceClient.EventDateColumn].ToString() : "");
-				string text3 = GlobalState.ServiceClient.SubDirTable.Rows[index]["SubDirDetail"].ToString();
-				Fixedpagelayout fixedpagelayout = ArrayHelpers.FindAncestor<Fixedpagelayout>(this);
-				_eventDateForStatistics = text;
-				fixedpagelayout.SaveSetData(text2, text, text3, Convert.ToInt32(((ContentControl)Native1Button).Content));
-			};
-			break;
-		case 125:
-			ReportRowPanel = (StackPanel)target;
-			break;
-		case 126:
-			ReportRowAddButton = (Button)target;
-			((ButtonBase)ReportRowAddButton).Click += (RoutedEventHandler)delegate
+				continue;
+			}
+			DataRow[] array = dataView.Table.Select("RuleNo>0", dataView.Sort);
+			if (num3 + 1 >= array.Length)
 			{
-				for (int i = 0; i < ContentPanel.Children.Count; i++)
-				{
-					if (!(ContentPanel.Children[i].GetType() == typeof(RuleEditorMaster)))
-					{
-						continue;
-					}
-					RuleEditorMaster ruleEditorMaster2 = (RuleEditorMaster)(object)ContentPanel.Children[i];
-					DataRowView dataRowView = (DataRowView)((Selector)ruleEditorMaster2.RulesGrid).SelectedItem;
-					DataView dataView = (DataView)ruleEditorMaster2.RulesGrid.ItemsSource;
-					int num3 = ruleEditorMaster2.RulesGrid.SelectedIndex;
-					if (dataRowView == null || num3 < 1)
-					{
-						continue;
-					}
-					DataRow[] array = dataView.Table.Select("RuleNo>0", dataView.Sort);
-					if (num3 >= array.Length)
-					{
-						continue;
-					}
-					int num2 = Convert.ToInt32(((DataRow)array[num3])["RuleNo"]);
-					int num4 = Convert.ToInt32(((DataRow)array[num3 - 1])["RuleNo"]);
-					string sql = "Update StatisticsRulesMaster set RuleNo=-1 where RuleNo=" + num2;
-					DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
-					sql = "Update StatisticsRulesMaster set RuleNo=" + num2 + " where RuleNo=" + num4;
-					DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
-					sql = "Update StatisticsRulesMaster set RuleNo=" + num4 + " where RuleNo=-1";
-					DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
-					ruleEditorMaster2._setNo = Convert.ToInt32(((ContentControl)ReportStatusLabel).Content);
-					ruleEditorMaster2._sortOn = dataView.Sort;
-					ruleEditorMaster2.FillGridWithProcess();
-					((Selector)ruleEditorMaster2.RulesGrid).SelectedIndex = num3 - 1;
-				}
-			};
-			break;
-		case 127:
-			ReportRowRemoveButton = (Button)target;
-			((ButtonBase)ReportRowRemoveButton).Click += (RoutedEventHandler)delegate
+				continue;
+			}
+			int num2 = Convert.ToInt32(((DataRow)array[num3])["RuleNo"]);
+			int num4 = Convert.ToInt32(((DataRow)array[num3 + 1])["RuleNo"]);
+			string sql = "Update StatisticsRulesMaster set RuleNo=-1 where RuleNo=" + num2;
+			DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
+			sql = "Update StatisticsRulesMaster set RuleNo=" + num2 + " where RuleNo=" + num4;
+			DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
+			sql = "Update StatisticsRulesMaster set RuleNo=" + num4 + " where RuleNo=-1";
+			DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
+			ruleEditorMaster2._setNo = Convert.ToInt32(((ContentControl)ReportStatusLabel).Content);
+			ruleEditorMaster2._sortOn = dataView.Sort;
+			ruleEditorMaster2.FillGridWithProcess();
+			((Selector)ruleEditorMaster2.RulesGrid).SelectedIndex = num3 + 1;
+		}
+	}
+
+	private void ReportColAddButton_Click(object sender, RoutedEventArgs e)
+	{
+		int num2 = rangeStart + Convert.ToInt32(pageSize / 2);
+		if (pageSize >= statisticColumnTotal)
+		{
+			pageSize = Convert.ToInt32(pageSize / statisticOffset);
+			if (num2 - Convert.ToInt32(pageSize / 2) > 1)
 			{
-				for (int i = 0; i < ContentPanel.Children.Count; i++)
-				{
-					if (!(ContentPanel.Children[i].GetType() == typeof(RuleEditorMaster)))
-					{
-						continue;
-					}
-					RuleEditorMaster ruleEditorMaster2 = (RuleEditorMaster)(object)ContentPanel.Children[i];
-					DataRowView dataRowView = (DataRowView)((Selector)ruleEditorMaster2.RulesGrid).SelectedItem;
-					DataView dataView = (DataView)ruleEditorMaster2.RulesGrid.ItemsSource;
-					int num3 = ruleEditorMaster2.RulesGrid.SelectedIndex;
-					if (dataRowView == null || num3 < 0)
-					{
-						continue;
-					}
-					DataRow[] array = dataView.Table.Select("RuleNo>0", dataView.Sort);
-					if (num3 + 1 >= array.Length)
-					{
-						continue;
-					}
-					int num2 = Convert.ToInt32(((DataRow)array[num3])["RuleNo"]);
-					int num4 = Convert.ToInt32(((DataRow)array[num3 + 1])["RuleNo"]);
-					string sql = "Update StatisticsRulesMaster set RuleNo=-1 where RuleNo=" + num2;
-					DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
-					sql = "Update StatisticsRulesMaster set RuleNo=" + num2 + " where RuleNo=" + num4;
-					DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
-					sql = "Update StatisticsRulesMaster set RuleNo=" + num4 + " where RuleNo=-1";
-					DBModule.GetExecuteNonQuery(sql, "LeoMaster", true);
-					ruleEditorMaster2._setNo = Convert.ToInt32(((ContentControl)ReportStatusLabel).Content);
-					ruleEditorMaster2._sortOn = dataView.Sort;
-					ruleEditorMaster2.FillGridWithProcess();
-					((Selector)ruleEditorMaster2.RulesGrid).SelectedIndex = num3 + 1;
-				}
-			};
-			break;
-		case 128:
-			ReportColumnPanel = (StackPanel)target;
-			break;
-		case 129:
-			ReportColAddButton = (Button)target;
-			((ButtonBase)ReportColAddButton).Click += (RoutedEventHandler)delegate
-			{
-				int num2 = rangeStart + Convert.ToInt32(pageSize / 2);
-				if (pageSize >= statisticColumnTotal)
-				{
-					pageSize = Convert.ToInt32(pageSize / statisticOffset);
-					if (num2 - Convert.ToInt32(pageSize / 2) > 1)
-					{
-						rangeStart = num2 - Convert.ToInt32(pageSize / 2);
-						rangeEnd = num2 + Convert.ToInt32(pageSize / 2);
-					}
-					else
-					{
-						rangeStart = 1;
-						rangeEnd = rangeStart + pageSize;
-					}
-					if ((optMain == 1 && optSub == 3) || (optMain == 6 && optSub == 2))
-					{
-						BuildChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
-					}
-					else if ((optMain == 1 && optSub == 6) || (optMain == 6 && optSub == 3))
-					{
-						DrawMonthlyBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable, isGraphMode);
-					}
-					else if (optMain == 4 && optSub == 0)
-					{
-						DrawPairedBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable);
-					}
-					else if (optMain == 5)
-					{
-						if (optSub == 3)
-						{
-							DrawGrandTotalChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
-						}
-						else if (optSub == 4)
-						{
-							DrawTestTotalChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
-						}
-					}
-				}
-			};
-			break;
-		case 130:
-			ReportColRemoveButton = (Button)target;
-			((ButtonBase)ReportColRemoveButton).Click += (RoutedEventHandler)delegate
-			{
-				int num2 = rangeStart + Convert.ToInt32(pageSize / 2);
-				if (Convert.ToInt32(pageSize * statisticOffset) > totalRows)
-				{
-					pageSize = totalRows;
-				}
-				else
-				{
-					pageSize = Convert.ToInt32(pageSize * statisticOffset);
-				}
 				rangeStart = num2 - Convert.ToInt32(pageSize / 2);
-				if (rangeStart < 1)
-				{
-					rangeStart = 1;
-				}
+				rangeEnd = num2 + Convert.ToInt32(pageSize / 2);
+			}
+			else
+			{
+				rangeStart = 1;
 				rangeEnd = rangeStart + pageSize;
-				if (rangeEnd > totalRows)
+			}
+			if ((optMain == 1 && optSub == 3) || (optMain == 6 && optSub == 2))
+			{
+				BuildChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
+			}
+			else if ((optMain == 1 && optSub == 6) || (optMain == 6 && optSub == 3))
+			{
+				DrawMonthlyBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable, isGraphMode);
+			}
+			else if (optMain == 4 && optSub == 0)
+			{
+				DrawPairedBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable);
+			}
+			else if (optMain == 5)
+			{
+				if (optSub == 3)
 				{
-					rangeEnd = totalRows;
-					rangeStart = totalRows - pageSize;
-					if (rangeStart < 1)
-					{
-						rangeStart = 1;
-					}
+					DrawGrandTotalChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
 				}
-				if ((optMain == 1 && optSub == 3) || (optMain == 6 && optSub == 2))
+				else if (optSub == 4)
 				{
-					BuildChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
+					DrawTestTotalChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
 				}
-				else if ((optMain == 1 && optSub == 6) || (optMain == 6 && optSub == 3))
-				{
-					DrawMonthlyBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable, isGraphMode);
-				}
-				else if (optMain == 4 && optSub == 0)
-				{
-					DrawPairedBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable);
-				}
-				else if (optMain == 5)
-				{
-					if (optSub == 3)
-					{
-						DrawGrandTotalChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
-					}
-					else if (optSub == 4)
-					{
-						DrawTestTotalChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
-					}
-				}
-			};
-			break;
-		case 131:
-			ReportColMoveLeftButton = (Button)target;
-			((ButtonBase)ReportColMoveLeftButton).Click += new RoutedEventHandler(OnZoomToggleClick);
-			break;
-		case 132:
-			ReportColMoveRightButton = (Button)target;
-			((ButtonBase)ReportColMoveRightButton).Click += new RoutedEventHandler(OnPreviousPageClick);
-			break;
-		case 133:
-			ReportColSortButton = (Button)target;
-			((ButtonBase)ReportColSortButton).Click += new RoutedEventHandler(OnNextPageClick);
-			break;
-		case 134:
-			ReportSummaryPanel = (StackPanel)target;
-			break;
-		case 135:
-			ReportSummaryBlock = (TextBlock)target;
-			break;
-		case 136:
-			ContentGrid = (Grid)target;
-			break;
-		case 137:
-			ReportContextMenu = (ContextMenu)target;
-			break;
-		case 138:
-			FixedChartViewbox = (Viewbox)target;
-			break;
-		case 139:
-			FixedPanel = (StackPanel)target;
-			break;
-		case 140:
-			ReportTableContextMenu = (ContextMenu)target;
-			break;
-		case 141:
-			ContentScrollViewer = (ScrollViewer)target;
-			break;
-		case 142:
-			ReportTableViewbox = (Viewbox)target;
-			break;
-		case 143:
-			ReportTablePanel = (StackPanel)target;
-			break;
-		case 144:
-			ReportChartContextMenu = (ContextMenu)target;
-			break;
-		case 145:
-			ReportChartScrollViewer = (ScrollViewer)target;
-			break;
-		case 146:
-			ReportChartViewbox = (Viewbox)target;
-			break;
-		case 147:
-			ReportChartPanel = (StackPanel)target;
-			break;
-		case 148:
-			ReportLegendContextMenu = (ContextMenu)target;
-			break;
-		case 149:
-			ReportLegendBlock = (TextBlock)target;
-			break;
+			}
+		}
+	}
+
+	private void ReportColRemoveButton_Click(object sender, RoutedEventArgs e)
+	{
+		int num2 = rangeStart + Convert.ToInt32(pageSize / 2);
+		if (Convert.ToInt32(pageSize * statisticOffset) > totalRows)
+		{
+			pageSize = totalRows;
+		}
+		else
+		{
+			pageSize = Convert.ToInt32(pageSize * statisticOffset);
+		}
+		rangeStart = num2 - Convert.ToInt32(pageSize / 2);
+		if (rangeStart < 1)
+		{
+			rangeStart = 1;
+		}
+		rangeEnd = rangeStart + pageSize;
+		if (rangeEnd > totalRows)
+		{
+			rangeEnd = totalRows;
+			rangeStart = totalRows - pageSize;
+			if (rangeStart < 1)
+			{
+				rangeStart = 1;
+			}
+		}
+		if ((optMain == 1 && optSub == 3) || (optMain == 6 && optSub == 2))
+		{
+			BuildChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
+		}
+		else if ((optMain == 1 && optSub == 6) || (optMain == 6 && optSub == 3))
+		{
+			DrawMonthlyBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable, isGraphMode);
+		}
+		else if (optMain == 4 && optSub == 0)
+		{
+			DrawPairedBarChart(ref chartControl, rangeStart, rangeEnd, true, selectedMonthLabel, graphTable);
+		}
+		else if (optMain == 5)
+		{
+			if (optSub == 3)
+			{
+				DrawGrandTotalChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
+			}
+			else if (optSub == 4)
+			{
+				DrawTestTotalChart(ref chartControl, rangeStart, rangeEnd, true, isGraphMode);
+			}
 		}
 	}
 

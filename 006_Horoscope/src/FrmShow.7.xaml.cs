@@ -598,8 +598,8 @@ namespace Horoscope
                 {
                     predictionView = new LeoPrediction();
                 }
-                predictionView.txtTIP.IsReadOnly = true;
-                predictionView.txtTIP.Focusable = false;
+                predictionView.PredictionTextBox.IsReadOnly = true;
+                predictionView.PredictionTextBox.Focusable = false;
                 accessFlag = 0;
                 CancelButton.Visibility = Visibility.Collapsed;
                 EditButton2.Content = "EditON";

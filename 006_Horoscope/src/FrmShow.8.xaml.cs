@@ -273,8 +273,8 @@ namespace Horoscope
                 {
                     predictionView = new LeoPrediction();
                 }
-                predictionView.ViewerItem.IsReadOnly = true;
-                predictionView.ViewerItem.Focusable = false;
+                predictionView.PredictionTextBox.IsReadOnly = true;
+                predictionView.PredictionTextBox.Focusable = false;
                 editMode = 0;
                 CancelButton.Visibility = Visibility.Collapsed;
                 EditButton2.Content = "EditON";                
@@ -442,8 +442,8 @@ private void RefreshDisplayWithSub()
                 {
                     predictionView = new LeoPrediction();
                 }
-                predictionView.ViewerItem.IsReadOnly = true;
-                predictionView.ViewerItem.Focusable = false;
+                predictionView.PredictionTextBox.IsReadOnly = true;
+                predictionView.PredictionTextBox.Focusable = false;
                 editMode = 0;
                 CancelButton.Visibility = Visibility.Collapsed;
                 EditButton2.Content = "EditON";

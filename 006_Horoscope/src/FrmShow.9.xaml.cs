@@ -442,8 +442,8 @@ namespace Horoscope
             {
                 EditButton2.Visibility = System.Windows.Visibility.Visible;
                 if (predictionView == null) predictionView = new LeoPrediction();
-                predictionView.akiv.IsReadOnly = true;
-                predictionView.akiv.Focusable = false;
+                predictionView.PredictionTextBox.IsReadOnly = true;
+                predictionView.PredictionTextBox.Focusable = false;
                 affy = 0;
                 CancelButton.Visibility = Visibility.Collapsed;
                 EditButton2.Content = "EditON";
@@ -572,8 +572,8 @@ namespace Horoscope
             {
                 EditButton2.Visibility = System.Windows.Visibility.Visible;
                 if (predictionView == null) predictionView = new LeoPrediction();
-                predictionView.akiv.IsReadOnly = true;
-                predictionView.akiv.Focusable = false;
+                predictionView.PredictionTextBox.IsReadOnly = true;
+                predictionView.PredictionTextBox.Focusable = false;
                 affy = 0;
                 CancelButton.Visibility = Visibility.Collapsed;
                 EditButton2.Content = "EditON";

@@ -839,8 +839,8 @@ namespace Horoscope
             if (predictionView != null && predictionView.FromDatabase == true)
             {
                 EditButton2.Visibility = Visibility.Visible;
-                predictionView.dgDasaview.IsReadOnly = true;
-                predictionView.dgDasaview.Focusable = false;
+                predictionView.PredictionTextBox.IsReadOnly = true;
+                predictionView.PredictionTextBox.Focusable = false;
                 // affy is reset to 0 whenever the database read-only state is applied.
                 affy = 0;
                 CancelButton.Visibility = Visibility.Collapsed;

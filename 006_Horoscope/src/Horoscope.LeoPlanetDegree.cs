@@ -35,7 +35,7 @@ namespace Horoscope
             // The date title is the first segment of the expanded template. The two fixed time
             // strings label columns 1 and 2.
             HeaderLabels = new[] {
-                                   ChartData.ExpandTemplateSegments(resources.GetString("Date"), ref resources)[0],
+                                   GlobalState.ExpandTemplateSegments(resources.GetString("Date"), ref resources)[0],
                                    "00:00:00",
                                    "12:00:00"
                                };
@@ -52,7 +52,7 @@ namespace Horoscope
                 ajde = (int)(fontSettings.TextSize22 - 3);
             // The first header cell keeps the full TextSize22 and TextFamily22 whatever SignIndex
             // is. Only the other header cells use the reduced size in ajde.
-            label = new TextBlock { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03) };
+            label = new TextBlock { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03) };
             Grid.SetRow(label, row);
             Grid.SetColumn(label, 0);
             label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -63,7 +63,7 @@ namespace Horoscope
 
             for (index = 1; index < 3; index++)
             {
-                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03) };
+                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, index);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -71,7 +71,7 @@ namespace Horoscope
                 label.Margin = new Thickness(ajng, 0, marginRight, 0);
                 label.Text = HeaderLabels[index];
                 ChartGrid.Children.Add(label);
-            } label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03) };
+            } label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03) };
             Grid.SetRow(label, row);
             Grid.SetColumn(label, 3);
             label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -89,7 +89,7 @@ namespace Horoscope
             for (index = 0; index < 12; index++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition()); row++;
-                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, 0);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -102,7 +102,7 @@ namespace Horoscope
                 // in columns 1 to 3. PlanetNames, PlanetDegrees, Distances and DateNumbers must
                 // each hold at least twelve entries.
                 degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[index], out text);
-                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10) };
+                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -112,7 +112,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(label);
 
                 degreeFormatter.FormatDegreeMinuteSecond(Distances[index], out text);
-                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10) };
+                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, 2);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -122,7 +122,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(label);
 
                 degreeFormatter.FormatDegreeMinuteSecond(DateNumbers[index], out text);
-                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10) };
+                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, 3);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -163,7 +163,7 @@ namespace Horoscope
             TextBlock label;
 
             var row = -1;
-            HeaderLabels = ChartData.ExpandTemplateSegments(resources.GetString("tPanchAscSidTable"), ref resources);
+            HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tPanchAscSidTable"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             row++;
 
@@ -179,7 +179,7 @@ namespace Horoscope
                 // it, column 2 would read HeaderLabels[4].
                 if (index == 2)
                     labelIndex = 0;
-                label = new TextBlock { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03) };
+                label = new TextBlock { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, index);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -221,7 +221,7 @@ namespace Horoscope
                     // DateNumbers and PlanetDegrees must hold at least 24 entries. For example,
                     // half 1 and index 3 read entry 15 into columns 2 and 3.
                     text = degreeFormatter.FormatMinuteSecondRounded(DateNumbers[(half * 12) + index]);
-                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
                     Grid.SetRow(label, row);
                     Grid.SetColumn(label, half * 2);
                     label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -231,7 +231,7 @@ namespace Horoscope
                     ChartGrid.Children.Add(label);
 
                     text = degreeFormatter.FormatZodiacPosition(PlanetDegrees[(half * 12) + index]);
-                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10) };
+                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
                     Grid.SetRow(label, row);
                     Grid.SetColumn(label, (half * 2) + 1);
                     label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -270,7 +270,7 @@ namespace Horoscope
             TextBlock label;
 
             var row = -1;
-            HeaderLabels = ChartData.ExpandTemplateSegments(resources.GetString("tPanchAscSidTable"), ref resources);
+            HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tPanchAscSidTable"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             row++;
 
@@ -284,7 +284,7 @@ namespace Horoscope
             {
                 if (index == 2)
                     labelIndex = 0;
-                label = new TextBlock { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03) };
+                label = new TextBlock { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, index);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -321,7 +321,7 @@ namespace Horoscope
                     // The first column of each half shows the minutes and seconds rounded. The
                     // second column shows the value as a zodiac position.
                     text = degreeFormatter.FormatMinuteSecondRounded(DateNumbers[(half * 12) + index]);
-                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
                     Grid.SetRow(label, row);
                     Grid.SetColumn(label, half * 2);
                     label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -331,7 +331,7 @@ namespace Horoscope
                     ChartGrid.Children.Add(label);
 
                     text = degreeFormatter.FormatZodiacPosition(PlanetDegrees[(half * 12) + index]);
-                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10) };
+                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
                     Grid.SetRow(label, row);
                     Grid.SetColumn(label, (half * 2) + 1);
                     label.HorizontalAlignment = HorizontalAlignment.Left;

@@ -23,9 +23,6 @@ using System.Data.SQLite;
 
 using DallaRa;
 using Horoscope;
-using ImageFunPack;
-using RibbonControlsLibrary;
-using NativeLibrary;
 
 namespace Horoscope
 {

@@ -9,13 +9,11 @@ using System.Windows.Shapes;
 using System.Windows.Media.Imaging;
 using System.Windows.Media.Animation;
 using System.Linq;
-using MyMessageBox;
 using System.Windows.Threading;
 using DallaRa;
 
 using System.Printing;
 
-using KPMaster;
 namespace Horoscope
 {
   public sealed partial class LeoChart : System.Windows.Controls.UserControl

@@ -19,7 +19,7 @@ namespace Horoscope
                 byte iterator = ChartMode;
                 if (ChartMode == 62)
                 {
-                    if (ChartStyle == 2 || ChartStyle == 3)
+                    if (ChartStyleCode == 2 || ChartStyleCode == 3)
                     {
                         ChartMode = 0;
                         UpdateChartType();
@@ -83,7 +83,7 @@ namespace Horoscope
                     PlanetLabels[10] = BaseLabels[10];
                 }
 
-                ChartLayout = ChartStyle;
+                ChartLayout = ChartStyleCode;
                 System.Data.DataRow[] characterrows;
                 double M = 1;
                 double n = 1;
@@ -250,7 +250,7 @@ namespace Horoscope
                     KpHouse = new DallaRa.House_KP();
                     // Fills longitudes, cusp longitudes and sign codes by ref. The branches below
                     // read these arrays at index 1 to 12.
-                    KpHouse.CallChalitDegreesCalc(ref PlanetLongitudes, ref CuspLongitudes, ref SignCodes, ref PlanetCodes);
+                    KpHouse.CallChalitDegreesCalc(out PlanetLongitudes, out CuspLongitudes, out SignCodes, out PlanetCodes);
                     wd = new string[] { "I", "II", "III", "IV", "V", "VI", "VII", "VIII", "IX", "X", "XI", "XII" };
                     for (HouseIndex = 1; HouseIndex <= 12; HouseIndex++)
                     {

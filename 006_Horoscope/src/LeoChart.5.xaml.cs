@@ -736,10 +736,5 @@ namespace Horoscope
                 MessageBox.Show(ex.Message + " TriptakiChart()");
             }
         }
-
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
     }
 }

@@ -79,7 +79,7 @@ namespace Horoscope
                 if (ShowLabels && (IsDirty || aise == 1))
                 {
                     airg = new DallaRa.House_KP();
-                    airg.CallChalitDegreesCalc(ref PlanetLongitudes, ref CuspLongitudes, ref SignCodes, ref PlanetCodes);
+                    airg.CallChalitDegreesCalc(out PlanetLongitudes, out CuspLongitudes, out SignCodes, out PlanetCodes);
 
                     string[] strField = { "I", "II", "III", "IV", "V", "VI", "VII", "VIII", "IX", "X", "XI", "XII" };
 

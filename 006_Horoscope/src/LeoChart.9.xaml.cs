@@ -9,7 +9,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Resources;
 using System.Windows.Shapes;
-using RibbonControlsLibrary;
 using System.IO;
 
 namespace Horoscope
@@ -171,7 +170,7 @@ namespace Horoscope
 			try
 			{
 				int[] ShannadiChakra = null;
-				ast.CallShannadiChakra(ref ShannadiChakra);
+				ast.CallShannadiChakra(out ShannadiChakra);
 				string[] ShanFcts = GlobalState.ExpandTemplateSegments(aisg.GetString("PrnShannadiNm"), ref aisg);
 				string ShanHeader = GlobalState.ExpandTemplateSegments(aisg.GetString("PrnShannadiHead"), ref aisg)[0];
 				int MX = 0;

@@ -10,9 +10,6 @@ namespace Horoscope {
     using System.Data;
     using System.Windows.Media.Imaging;
     using DallaRa;
-    using LocationName;
-    using ReportModule;
-    using CompDetail;
     using System.Printing;
     public sealed partial class LeoChart : UserControl {
         /// <summary>
@@ -647,12 +644,6 @@ namespace Horoscope {
             } catch (Exception ex) {
                 MessageBox.Show(ex.Message + "ShannadiChakra()");
             }
-        }
-
-        private static string EscapeSql(string value) {
-            // Single quotes are doubled so the value stays inside its SQL string literal. A null
-            // input is returned as null.
-            return value == null ? null : value.Replace("'", "''");
         }
         #endregion
     }

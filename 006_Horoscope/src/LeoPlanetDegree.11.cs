@@ -7,11 +7,9 @@ namespace Horoscope
     using System.Windows.Media;
     using System.Windows.Threading;
     using CityDB;
-    using Horoscope.Properties;
     using System.Resources;
     using System.Windows.Controls;
     using System.Data;
-    using RibbonControlsLibrary;
 
     public sealed partial class LeoPlanetDegree : UserControl, IComponentConnector
     {

@@ -15,7 +15,7 @@ namespace Horoscope
 	public sealed partial class LeoPlanetDegree : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
 	{
         #pragma warning disable 649
-        private DegreeFormatter degreeFormatter;
+        private CalculationHelpers degreeFormatter = new CalculationHelpers();
         private string[] SignNames;
         private double[] CurrentDegrees2;
         private int currentFontSize;
@@ -25,18 +25,15 @@ namespace Horoscope
         private string DateSeparator;
         private string TimeSeparator;
         private byte SignIndex;
-        private FontSettings fontSettings;
         private System.Resources.ResourceManager resources;
         private DallaRa.DtType BirthDate;
         private System.Collections.Hashtable DateStrings;
         private System.Collections.Hashtable SignIndexes;
         private System.Collections.Hashtable DegreeRows;
-        public System.Text.StringBuilder ExportText;
         private bool hideSeparators;
         private double marginLeft;
         private double marginRight;
         #pragma warning restore 649
-        internal System.Windows.Controls.Grid ChartGrid;
 
         /// <summary>
         /// Rebuilds the whole grid from scratch on each call and writes the same cells into
@@ -76,8 +73,8 @@ namespace Horoscope
             this.ChartGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             // February's day count has to be set for the birth year before MonthDays is read, or a
             // leap year would give one row too few or too many.
-            DegreeFormatter.UpdateFebruaryDays(this.BirthDate.Year);
-            int num = DegreeFormatter.MonthDays[(int)this.BirthDate.Month];
+            CalculationHelpers.UpdateFebruaryDays(this.BirthDate.Year);
+            int num = CalculationHelpers.MonthDays[(int)this.BirthDate.Month];
             // This counts the days left in the month, including the birth day itself. For example,
             // a 31-day month with Day 20 gives 31 - 20 + 1 = 12 data rows. DateStrings,
             // SignIndexes and DegreeRows are read with keys 0 to num2 - 1, so they must hold at
@@ -85,8 +82,8 @@ namespace Horoscope
             int num2 = num - this.BirthDate.Day + 1;
             this.HeaderLabels = new string[]
             {
-                ChartData.ExpandTemplateSegments(this.resources.GetString("Date"), ref this.resources)[0],
-                ChartData.ExpandTemplateSegments(this.resources.GetString("tPanchangSunRise"), ref this.resources)[1]
+                GlobalState.ExpandTemplateSegments(this.resources.GetString("Date"), ref this.resources)[0],
+                GlobalState.ExpandTemplateSegments(this.resources.GetString("tPanchangSunRise"), ref this.resources)[1]
             };
             // num3 is the index of the current grid row. It starts at -1 so that the first
             // increment lands on row 0. Each RowDefinition is added before num3 is bumped, so the
@@ -100,7 +97,7 @@ namespace Horoscope
             string text2 = string.Concat(new object[]
             {
                 "01 ",
-                ChartData.ExpandTemplateSegments(this.resources.GetString("DBMonthNm"), ref this.resources)[(int)(this.BirthDate.Month - 1)],
+                GlobalState.ExpandTemplateSegments(this.resources.GetString("DBMonthNm"), ref this.resources)[(int)(this.BirthDate.Month - 1)],
                 this.DateSeparator,
                 "   ",
                 this.BirthDate.Year,
@@ -133,13 +130,13 @@ namespace Horoscope
             run.FontFamily = this.fontSettings.TextFamily25;
             run.Text = "01 ";
             run.FontSize = (double)this.currentFontSize;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily21;
-            run.Text = ChartData.ExpandTemplateSegments(this.resources.GetString("DBMonthNm"), ref this.resources)[(int)(this.BirthDate.Month - 1)];
+            run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("DBMonthNm"), ref this.resources)[(int)(this.BirthDate.Month - 1)];
             run.FontSize = this.fontSettings.TextSize21;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily25;
@@ -150,63 +147,63 @@ namespace Horoscope
                 ",  "
             });
             run.FontSize = (double)this.currentFontSize;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily21;
             // Entries 7, 8 and 9 of lBirthDetails are the labels for latitude, longitude and time
             // zone, in that order. The export below uses the same indexes.
-            run.Text = ChartData.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[7];
+            run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[7];
             run.FontSize = this.fontSettings.TextSize21;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
             run.FontSize = (double)this.currentFontSize;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily21;
-            run.Text = ChartData.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " ";
+            run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " ";
             run.FontSize = this.fontSettings.TextSize21;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily21;
-            run.Text = ChartData.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[8];
+            run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[8];
             run.FontSize = this.fontSettings.TextSize21;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
             run.FontSize = (double)this.currentFontSize;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily21;
-            run.Text = ChartData.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " ";
+            run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " ";
             run.FontSize = this.fontSettings.TextSize21;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily21;
-            run.Text = ChartData.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[9];
+            run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[9];
             run.FontSize = this.fontSettings.TextSize21;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
             run.FontSize = (double)this.currentFontSize;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily21;
-            run.Text = ChartData.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
+            run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
             run.FontSize = this.fontSettings.TextSize21;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             this.ChartGrid.Children.Add(textBlock);
             // In the export, every ":" inside a coordinate is replaced with TimeSeparator, which
@@ -215,29 +212,29 @@ namespace Horoscope
             {
                 text2,
                 " ",
-                ChartData.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[7],
+                GlobalState.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[7],
                 " ",
                 this.TimeSeparator,
                 " ",
                 GlobalFunction.ActiveSet.Latitude.LatLongToStrShort().Replace(":", this.TimeSeparator),
                 " ",
-                ChartData.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)],
+                GlobalState.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)],
                 " ",
-                ChartData.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[8],
+                GlobalState.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[8],
                 " ",
                 this.TimeSeparator,
                 " ",
                 GlobalFunction.ActiveSet.Longitude.LatLongToStrShort().Replace(":", this.TimeSeparator),
                 " ",
-                ChartData.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)],
+                GlobalState.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)],
                 " ",
-                ChartData.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[9],
+                GlobalState.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[9],
                 " ",
                 this.TimeSeparator,
                 " ",
                 GlobalFunction.ActiveSet.Zone.LatLongToStrShort().Replace(":", this.TimeSeparator),
                 " ",
-                ChartData.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)],
+                GlobalState.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)],
                 "\r\n"
             }));
             this.ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
@@ -246,7 +243,7 @@ namespace Horoscope
             // columns. It is placed in the same row as the sign names.
             Border border = new Border();
             border.BorderThickness = new System.Windows.Thickness(0.0, 0.0, 0.0, 1.0);
-            border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor31);
+            border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(border, num3);
@@ -258,7 +255,7 @@ namespace Horoscope
             textBlock.FontSize = this.fontSettings.TextSize22;
             textBlock.FontFamily = this.fontSettings.TextFamily22;
             textBlock.FontWeight = System.Windows.FontWeights.Bold;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, num3);
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -280,7 +277,7 @@ namespace Horoscope
                 textBlock.FontSize = this.fontSettings.TextSize22;
                 textBlock.FontFamily = this.fontSettings.TextFamily22;
                 textBlock.FontWeight = System.Windows.FontWeights.Bold;
-                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 Grid.SetRow(textBlock, num3);
                 Grid.SetColumn(textBlock, i + 1);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -297,7 +294,7 @@ namespace Horoscope
             textBlock.FontSize = this.fontSettings.TextSize22;
             textBlock.FontFamily = this.fontSettings.TextFamily22;
             textBlock.FontWeight = System.Windows.FontWeights.Bold;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, num3);
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -311,7 +308,7 @@ namespace Horoscope
             // HeaderLabels is reused and now holds the hour, minute and second labels from
             // PanchHMS. Indexes 0 to 2 are read below, so the resource must give at least three
             // segments.
-            this.HeaderLabels = ChartData.ExpandTemplateSegments(this.resources.GetString("PanchHMS"), ref this.resources);
+            this.HeaderLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("PanchHMS"), ref this.resources);
             // The line starts with a tab, which leaves the date column of this header line empty
             // in the export.
             text = "\t";
@@ -336,31 +333,31 @@ namespace Horoscope
                 run.FontFamily = this.fontSettings.TextFamily22;
                 run.Text = this.HeaderLabels[0];
                 run.FontSize = this.fontSettings.TextSize22 - 2.0;
-                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontFamily = this.fontSettings.TextFamily25;
                 run.Text = ":";
                 run.FontSize = (double)this.currentFontSize;
-                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontFamily = this.fontSettings.TextFamily22;
                 run.Text = this.HeaderLabels[1];
                 run.FontSize = this.fontSettings.TextSize22 - 2.0;
-                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontFamily = this.fontSettings.TextFamily25;
                 run.Text = ":";
                 run.FontSize = (double)this.currentFontSize;
-                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontFamily = this.fontSettings.TextFamily22;
                 run.Text = this.HeaderLabels[2];
                 run.FontSize = this.fontSettings.TextSize22 - 2.0;
-                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 textBlock.Inlines.Add(run);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
@@ -381,7 +378,7 @@ namespace Horoscope
             // A bottom-aligned rule closes off the header block under row 2.
             border = new Border();
             border.BorderThickness = new System.Windows.Thickness(0.0, 0.0, 0.0, 1.0);
-            border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor31);
+            border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(border, num3);
@@ -419,13 +416,13 @@ namespace Horoscope
                 // Day and month are padded to two digits, so the 5th of March shows as "05/03/".
                 run.Text = string.Format("{0:D2}/{1:D2}", dtType.Day, dtType.Month) + "/";
                 run.FontSize = (double)this.currentFontSize;
-                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontFamily = this.fontSettings.TextFamily23;
                 run.Text = this.SignNames2[System.Convert.ToInt32(this.SignIndexes[k])];
                 run.FontSize = this.fontSettings.TextSize23;
-                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 textBlock.Inlines.Add(run);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
@@ -456,7 +453,7 @@ namespace Horoscope
                         textBlock2.Margin = new System.Windows.Thickness(1.0, 0.0, 1.0, 0.0);
                         textBlock2.FontSize = (double)this.currentFontSize;
                         textBlock2.FontFamily = this.fontSettings.TextFamily25;
-                        textBlock2.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                        textBlock2.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         Run run2 = new Run();
                         // For a high value, the shifted value comes first and the raw value
                         // second. For example, 23.95 shows as the text of 0.01553, then "/", then
@@ -506,7 +503,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.FontSize = (double)this.currentFontSize;
                         textBlock.FontFamily = this.fontSettings.TextFamily25;
-                        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         Grid.SetRow(textBlock, num3);
                         Grid.SetColumn(textBlock, l + 1);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -527,7 +524,7 @@ namespace Horoscope
                 {
                     border = new Border();
                     border.BorderThickness = new System.Windows.Thickness(1.0, 0.0, 0.0, 0.0);
-                    border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.ThemeColor33);
+                    border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
                     border.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     Grid.SetRow(border, 1);

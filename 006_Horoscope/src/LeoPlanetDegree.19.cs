@@ -27,23 +27,23 @@ namespace Horoscope {
 			ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			// Must run before reading MonthDays so February has the right length for
 			// BirthDate.Year.
-			DegreeFormatter.UpdateFebruaryDays(BirthDate.Year);
+			CalculationHelpers.UpdateFebruaryDays(BirthDate.Year);
 			string b;
 			b = clr;
-			int dm = DegreeFormatter.MonthDays[BirthDate.Month];
+			int dm = CalculationHelpers.MonthDays[BirthDate.Month];
 			// Number of day rows, counted from BirthDate.Day through month end inclusive. For
 			// example, day 20 of a 30-day month gives 30 - 20 + 1 = 11 rows.
 			int e = dm - BirthDate.Day + 1;
 			TextBlock tb;
 			// Row counter starting at -1, so the first increment puts the month header on row 0.
 			int rc = -1;
-			HeaderLabels = ChartData.ExpandTemplateSegments(resources.GetString("tPanchangSunRise"), ref resources);
+			HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tPanchangSunRise"), ref resources);
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
 			rc++;
 			string fnt = "";
 			// This text is used only for the export line. The grid builds the same header from
 			// separate runs below, with its own separators.
-			object[] li = new object[] { "01 ", (ChartData.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources))[BirthDate.Month - 1], DateSeparator
+			object[] li = new object[] { "01 ", (GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources))[BirthDate.Month - 1], DateSeparator
 					, "   ", BirthDate.Year, DateSeparator, "  " };
 			fnt = string.Concat(li);
 			// Sign indexes 0 and 11 keep the full digit font size; every other sign uses a size 3
@@ -64,45 +64,45 @@ namespace Horoscope {
 			r.FontFamily = fontSettings.TextFamily25;
 			r.Text = "01 ";
 			r.FontSize = ajde;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily21;
-			r.Text = (ChartData.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources))[BirthDate.Month - 1];
+			r.Text = (GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources))[BirthDate.Month - 1];
 			r.FontSize = fontSettings.TextSize21;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily25;
 			r.Text = "," + "   " + BirthDate.Year + "," + "  ";
 			r.FontSize = ajde;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily21;
-			r.Text = (ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[7];
+			r.Text = (GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[7];
 			r.FontSize = fontSettings.TextSize21;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily25;
 			r.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
 			r.FontSize = ajde;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily21;
-			r.Text = (ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] +
+			r.Text = (GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] +
 					" ";
 			r.FontSize = fontSettings.TextSize21;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			ChartGrid.Children.Add(tb);
 			// The export header puts TimeSeparator in place of the ':' used on screen, and swaps
 			// ':' inside the coordinate for it as well, so the exported text has no colons.
-			this.ExportText.Append(fnt + " " + (ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[7] + " " + this.TimeSeparator + " " +
+			this.ExportText.Append(fnt + " " + (GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[7] + " " + this.TimeSeparator + " " +
 					GlobalFunction.ActiveSet.Latitude.LatLongToStrShort().Replace(":", this.TimeSeparator) + " " +
-					(ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)GlobalFunction.DirectionLbl(GlobalFunction.
+					(GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)GlobalFunction.DirectionLbl(GlobalFunction.
 					ActiveSet.Latitude.Direction)] + "\r\n");
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
 			rc++;
@@ -115,48 +115,48 @@ namespace Horoscope {
 			tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily21;
-			r.Text = (ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[8];
+			r.Text = (GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[8];
 			r.FontSize = fontSettings.TextSize21;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily25;
 			r.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
 			r.FontSize = ajde;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily21;
-			r.Text = (ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] +
+			r.Text = (GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] +
 					" ";
 			r.FontSize = fontSettings.TextSize21;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily21;
-			r.Text = (ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[9];
+			r.Text = (GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[9];
 			r.FontSize = fontSettings.TextSize21;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily25;
 			r.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
 			r.FontSize = ajde;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily21;
-			r.Text = (ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
+			r.Text = (GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
 			r.FontSize = fontSettings.TextSize21;
-			r.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			ChartGrid.Children.Add(tb);
 			// The second export header line holds both longitude and zone, matching the second
 			// grid row.
-			this.ExportText.Append((ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[8] + " " + this.TimeSeparator + " " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort().
-					Replace(":", this.TimeSeparator) + " " + (ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)GlobalFunction.DirectionLbl(
-					GlobalFunction.ActiveSet.Longitude.Direction)] + " " + (ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[9] + " " + this.TimeSeparator + " " +
-					GlobalFunction.ActiveSet.Zone.LatLongToStrShort().Replace(":", this.TimeSeparator) + " " + (ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)
+			this.ExportText.Append((GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[8] + " " + this.TimeSeparator + " " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort().
+					Replace(":", this.TimeSeparator) + " " + (GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)GlobalFunction.DirectionLbl(
+					GlobalFunction.ActiveSet.Longitude.Direction)] + " " + (GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources))[9] + " " + this.TimeSeparator + " " +
+					GlobalFunction.ActiveSet.Zone.LatLongToStrShort().Replace(":", this.TimeSeparator) + " " + (GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources))[(int)
 					GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)] + "\r\n");
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
 			rc++;
@@ -168,7 +168,7 @@ namespace Horoscope {
 				tb = new TextBlock();
 				tb.FontSize = fontSettings.TextSize22;
 				tb.FontFamily = fontSettings.TextFamily22;
-				tb.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor03);
+				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 				Grid.SetRow(tb, rc);
 				Grid.SetColumn(tb, i);
 				tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -183,7 +183,7 @@ namespace Horoscope {
 			ExportText.Append(b);
 			GridSplitter s = new GridSplitter();
 			s.Height = 1;
-			s.Background = new SolidColorBrush(ChartData.FontScheme.ThemeColor31);
+			s.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
 			s.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			s.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 			// One splitter sits under the coordinates row (rc - 1) and one under the column header
@@ -194,7 +194,7 @@ namespace Horoscope {
 			ChartGrid.Children.Add(s);
 			s = new GridSplitter();
 			s.Height = 1;
-			s.Background = new SolidColorBrush(ChartData.FontScheme.ThemeColor31);
+			s.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
 			s.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			s.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 			Grid.SetRow(s, rc);
@@ -216,7 +216,7 @@ namespace Horoscope {
 				tb = new TextBlock();
 				tb.FontSize = ajde;
 				tb.FontFamily = fontSettings.TextFamily25;
-				tb.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, rc);
 				Grid.SetColumn(tb, 0);
 				tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -230,7 +230,7 @@ namespace Horoscope {
 				tb = new TextBlock();
 				tb.FontSize = fontSettings.TextSize23;
 				tb.FontFamily = fontSettings.TextFamily23;
-				tb.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, rc);
 				Grid.SetColumn(tb, 1);
 				tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -250,7 +250,7 @@ namespace Horoscope {
 				tb = new TextBlock();
 				tb.FontSize = ajde;
 				tb.FontFamily = fontSettings.TextFamily25;
-				tb.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, rc);
 				Grid.SetColumn(tb, 2);
 				tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -269,7 +269,7 @@ namespace Horoscope {
 				tb = new TextBlock();
 				tb.FontSize = ajde;
 				tb.FontFamily = fontSettings.TextFamily25;
-				tb.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, rc);
 				Grid.SetColumn(tb, 3);
 				tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -284,7 +284,7 @@ namespace Horoscope {
 				if ((j > 0) && ((j % 5) == 0) && !hideSeparators) {
 					Border bd = new Border();
 					bd.BorderThickness = new Thickness(0, 0, 0, 1);
-					bd.BorderBrush = new SolidColorBrush(ChartData.FontScheme.ThemeColor33);
+					bd.BorderBrush = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
 					bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 					bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 					Grid.SetRow(bd, rc - 1);
@@ -298,7 +298,7 @@ namespace Horoscope {
 			for (int x = 1; x < 4; x++) {
 				s = new GridSplitter();
 				s.Width = 1;
-				s.Background = new SolidColorBrush(ChartData.FontScheme.ThemeColor33);
+				s.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
 				s.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				s.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 				Grid.SetRow(s, 2);

@@ -192,7 +192,7 @@ namespace Horoscope
             {
                 if (DisplayMode == 0)
                 {
-                    houseCalc.KPTables(ref FirstPlanetIndexes, ref SecondPlanetIndexes, ref ThirdPlanetIndexes, ref ajem, ref PlanetDegrees, ref DateNumbers);
+                    houseCalc.KPTables(out FirstPlanetIndexes, out SecondPlanetIndexes, out ThirdPlanetIndexes, out ajem, out PlanetDegrees, out DateNumbers);
                 }
             }
             // This runs whether or not the tables were recomputed, so the arrays must already hold
@@ -722,7 +722,7 @@ namespace Horoscope
                         {
                             // The results land in eventTimes and moonKrantiValues, which
                             // BuildTransitTable then reads.
-                            panchang.CallKrantiSamya(this.BirthDate, ref this.eventTimes, ref this.moonKrantiValues);
+                            panchang.CallKrantiSamya(this.BirthDate, out this.eventTimes, out this.moonKrantiValues);
                         }
                     }
                     this.BuildTransitTable();
@@ -770,7 +770,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallSiderialTime(this.BirthDate, ref this.PlanetNames, ref this.PlanetDegrees, ref this.Distances, ref this.DateNumbers);
+                            panchang.CallSiderialTime(this.BirthDate, out this.PlanetNames, out this.PlanetDegrees, out this.Distances, out this.DateNumbers);
                         }
                     }
                     this.RenderDateAndSigns();
@@ -780,7 +780,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallMidHevenTime(this.BirthDate, ref this.DateNumbers, ref this.PlanetDegrees);
+                            panchang.CallMidHevenTime(this.BirthDate, out this.DateNumbers, out this.PlanetDegrees);
                         }
                     }
                     this.RenderSignTableWithLabels();
@@ -790,7 +790,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallAscTable(this.BirthDate, ref this.DateNumbers, ref this.PlanetDegrees);
+                            panchang.CallAscTable(this.BirthDate, out this.DateNumbers, out this.PlanetDegrees);
                         }
                     }
                     this.RenderSignTable();
@@ -816,7 +816,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchang1(this.BirthDate, ref this.PanchangIndices, ref this.PlanetDegrees2, ref this.MoonriseText, ref this.MoonsetText);
+                            panchang.CallPanchang1(this.BirthDate, out this.PanchangIndices, out this.PlanetDegrees2, out this.MoonriseText, out this.MoonsetText);
                         }
                     }
                     this.BuildPanchangGrid();
@@ -828,7 +828,7 @@ namespace Horoscope
                         {
                             // The argument 1 here and 2 in CallMoonRise select the body. Both
                             // write to ajke, so the last call decides what that array holds.
-                            panchang.CallSunRise(this.BirthDate, 1, ref this.ajke, ref this.EventTimes);
+                            panchang.CallSunRise(this.BirthDate, 1, out this.ajke, out this.EventTimes);
                         }
                     }
                     this.RenderSunrise();
@@ -838,7 +838,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallMoonRise(this.BirthDate, 2, ref this.ajke, ref this.PlanetTimes);
+                            panchang.CallMoonRise(this.BirthDate, 2, out this.ajke, out this.PlanetTimes);
                         }
                     }
                     this.RenderMoonrise();
@@ -848,7 +848,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchTithi(this.BirthDate, ref this.ajke, ref this.PlanetDegrees);
+                            panchang.CallPanchTithi(this.BirthDate, out this.ajke, out this.PlanetDegrees);
                         }
                     }
                     this.RenderTithi();
@@ -858,7 +858,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchNakshatra(this.BirthDate, ref this.ajke, ref this.PlanetDegrees);
+                            panchang.CallPanchNakshatra(this.BirthDate, out this.ajke, out this.PlanetDegrees);
                         }
                     }
                     this.RenderNakshatra();
@@ -868,7 +868,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchYoga(this.BirthDate, ref this.ajke, ref this.PlanetDegrees);
+                            panchang.CallPanchYoga(this.BirthDate, out this.ajke, out this.PlanetDegrees);
                         }
                     }
                     this.BuildYogaPanel();
@@ -878,7 +878,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchKaran(this.BirthDate, ref this.ajke, ref this.PlanetDegrees);
+                            panchang.CallPanchKaran(this.BirthDate, out this.ajke, out this.PlanetDegrees);
                         }
                     }
                     this.BuildKaranaPanel();
@@ -888,7 +888,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchRasi(this.BirthDate, ref this.ajke, ref this.PlanetDegrees);
+                            panchang.CallPanchRasi(this.BirthDate, out this.ajke, out this.PlanetDegrees);
                         }
                     }
                     this.BuildRasiPanel();
@@ -900,7 +900,7 @@ namespace Horoscope
                         {
                             // Cases 8 and 9 make the same call, differing only in the selector, 1
                             // or 2, and in the panel built afterwards.
-                            panchang.CallSunRasi(this.BirthDate, 1, ref this.ajke, ref this.PlanetDegrees, ref this.PlanetNames);
+                            panchang.CallSunRasi(this.BirthDate, 1, out this.ajke, out this.PlanetDegrees, out this.PlanetNames);
                         }
                     }
                     this.BuildSunRasiPanel();
@@ -910,7 +910,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallSunRasi(this.BirthDate, 2, ref this.ajke, ref this.PlanetDegrees, ref this.PlanetNames);
+                            panchang.CallSunRasi(this.BirthDate, 2, out this.ajke, out this.PlanetDegrees, out this.PlanetNames);
                         }
                     }
                     this.BuildSunNakshatraGrid();
@@ -920,7 +920,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchJainTithi(this.BirthDate, ref this.ajke, ref this.PlanetDegrees);
+                            panchang.CallPanchJainTithi(this.BirthDate, out this.ajke, out this.PlanetDegrees);
                         }
                     }
                     this.BuildPanchangGrid2();
@@ -930,7 +930,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchJainYoga(this.BirthDate, ref this.ajke);
+                            panchang.CallPanchJainYoga(this.BirthDate, out this.ajke);
                         }
                     }
                     this.BuildYogaGrid();
@@ -953,7 +953,7 @@ namespace Horoscope
                 {
                     if (DisplayMode == 0)
                     {
-                        panchang.CallEphemeries(this.BirthDate, ref this.PlanetDegrees, ref this.ajen, ref this.HouseIndexes, ref this.DayNumbers, ref this.middleIndexes, ref this.ajer, ref this.ajem);
+                        panchang.CallEphemeries(this.BirthDate, out this.PlanetDegrees, out this.ajen, out this.HouseIndexes, out this.DayNumbers, out this.middleIndexes, out this.ajer, out this.ajem);
                     }
                 }
                 this.BuildEphemerisAllGrid();
@@ -1003,7 +1003,7 @@ namespace Horoscope
                                 // This call takes aizc itself, while the cases below pass aizc -
                                 // 1. After remapping, aizc is between 1 and 13, so aizc - 1 is
                                 // between 0 and 12 and the checked byte cast cannot overflow.
-                                panchang.CallEphemeriesOthers(this.BirthDate, checked((byte)this.aizc), ref this.ajes, ref this.ajet, ref this.DayNumbers, ref this.PlanetDegrees, ref this.ajen, ref this.HouseIndexes, ref this.ajer, ref this.ajem, ref this.PlanetIndexes);
+                                panchang.CallEphemeriesOthers(this.BirthDate, checked((byte)this.aizc), out this.ajes, out this.ajet, out this.DayNumbers, out this.PlanetDegrees, out this.ajen, out this.HouseIndexes, out this.ajer, out this.ajem, out this.PlanetIndexes);
                             }
                         }
                         this.BuildEphemerisOthersGrid();
@@ -1015,7 +1015,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, ref this.ajep, ref this.PlanetDegrees, ref this.DateNumbers, ref this.RulerIndexes, ref this.ajen, ref this.ajet, ref this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1027,7 +1027,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, ref this.ajep, ref this.PlanetDegrees, ref this.DateNumbers, ref this.RulerIndexes, ref this.ajen, ref this.ajet, ref this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1039,7 +1039,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, ref this.ajep, ref this.PlanetDegrees, ref this.DateNumbers, ref this.RulerIndexes, ref this.ajen, ref this.ajet, ref this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1051,7 +1051,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, ref this.ajep, ref this.PlanetDegrees, ref this.DateNumbers, ref this.RulerIndexes, ref this.ajen, ref this.ajet, ref this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1063,7 +1063,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, ref this.ajep, ref this.PlanetDegrees, ref this.DateNumbers, ref this.RulerIndexes, ref this.ajen, ref this.ajet, ref this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1075,7 +1075,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, ref this.ajep, ref this.PlanetDegrees, ref this.DateNumbers, ref this.RulerIndexes, ref this.ajen, ref this.ajet, ref this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1087,7 +1087,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, ref this.ajep, ref this.PlanetDegrees, ref this.DateNumbers, ref this.RulerIndexes, ref this.ajen, ref this.ajet, ref this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1099,7 +1099,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, ref this.ajep, ref this.PlanetDegrees, ref this.DateNumbers, ref this.RulerIndexes, ref this.ajen, ref this.ajet, ref this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1109,7 +1109,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallPlanetCombust(this.BirthDate, checked((byte)(this.aizc - 1)), ref this.PlanetDegrees, ref this.RetrogradeFlags);
+                                panchang.CallPlanetCombust(this.BirthDate, checked((byte)(this.aizc - 1)), out this.PlanetDegrees, out this.RetrogradeFlags);
                             }
                         }
                         // The same aizc - 1 index is passed to the grid builder, so it labels the
@@ -1127,7 +1127,7 @@ namespace Horoscope
             {
                 if (DisplayMode == 0)
                 {
-                    panchang.CallEphemeriesAyanamsa(this.BirthDate, ref this.ajes, ref this.PlanetDegrees, ref this.DayNumbers, ref this.PlanetIndexes);
+                    panchang.CallEphemeriesAyanamsa(this.BirthDate, out this.ajes, out this.PlanetDegrees, out this.DayNumbers, out this.PlanetIndexes);
                 }
             }
             this.BuildPlanetDegreeGrid2();
@@ -1147,7 +1147,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchRahuKaal(this.BirthDate, ref this.DayNumbers, ref this.PlanetIndexes, ref this.PlanetDegrees, ref this.degrees, ref this.Distances, ref this.DateNumbers);
+                            panchang.CallPanchRahuKaal(this.BirthDate, out this.DayNumbers, out this.PlanetIndexes, out this.PlanetDegrees, out this.degrees, out this.Distances, out this.DateNumbers);
                         }
                     }
                     this.BuildRahuKaalGrid();
@@ -1157,7 +1157,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchHora(this.BirthDate, ref this.signIndexes, ref this.degrees2);
+                            panchang.CallPanchHora(this.BirthDate, out this.signIndexes, out this.degrees2);
                         }
                     }
                     this.BuildSignTable2();
@@ -1167,7 +1167,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchChaugharia(this.BirthDate, ref this.signIndexes, ref this.degrees2);
+                            panchang.CallPanchChaugharia(this.BirthDate, out this.signIndexes, out this.degrees2);
                         }
                     }
                     this.BuildSecondarySignTable();
@@ -1205,7 +1205,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    panchang.CallAscEnding1Report(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.DegreeRows, ref this.Longitude, ref this.ascendantSpan);
+                                    panchang.CallAscEnding1Report(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.DegreeRows, out this.Longitude, out this.ascendantSpan);
                                 }
                             }
                             this.BuildPanchangGrid3();
@@ -1215,7 +1215,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    panchang.CallSiderialTimeReport(this.BirthDate, ref this.PlanetNames, ref this.PlanetDegrees, ref this.Distances, ref this.DateNumbers);
+                                    panchang.CallSiderialTimeReport(this.BirthDate, out this.PlanetNames, out this.PlanetDegrees, out this.Distances, out this.DateNumbers);
                                 }
                             }
                             this.RenderBirthDetails();
@@ -1229,7 +1229,7 @@ namespace Horoscope
                                     // report, so a value left by an earlier call does not carry
                                     // into this one.
                                     this.panchang.SidTmBack = 0.0;
-                                    panchang.CallMidHevenTimeReport(this.BirthDate, ref this.DateNumbers, ref this.PlanetDegrees);
+                                    panchang.CallMidHevenTimeReport(this.BirthDate, out this.DateNumbers, out this.PlanetDegrees);
                                 }
                             }
                             this.RenderSidTable();
@@ -1242,7 +1242,7 @@ namespace Horoscope
                                     // This is the same reset as in case 2, applied to the
                                     // ascendant table report.
                                     this.panchang.SidTmBack = 0.0;
-                                    panchang.CallAscTableReport(this.BirthDate, ref this.DateNumbers, ref this.PlanetDegrees);
+                                    panchang.CallAscTableReport(this.BirthDate, out this.DateNumbers, out this.PlanetDegrees);
                                 }
                             }
                             this.RenderBirthDetails2();
@@ -1252,7 +1252,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    panchang.CallAscEndingReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.DegreeRows, ref this.Longitude, ref this.ascendantSpan);
+                                    panchang.CallAscEndingReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.DegreeRows, out this.Longitude, out this.ascendantSpan);
                                 }
                             }
                             this.BuildChart2();
@@ -1265,7 +1265,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallEphemeriesReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.LongitudeRows, ref this.DegreeRows, ref this.Longitude);
+                            panchang.CallEphemeriesReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.LongitudeRows, out this.DegreeRows, out this.Longitude);
                         }
                     }
                     this.RenderPlanetTable2();
@@ -1280,7 +1280,7 @@ namespace Horoscope
                                 {
                                     // The row count returned here is what the grid builders read.
                                     // It keeps its old value when the call is skipped.
-                                    this.RowCount = panchang.CallPanchangReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.firstTimeTable, ref this.secondTimeTable, ref this.sunriseReportTable, ref this.subLordIndices, ref this.DegreeValues, ref this.agnivaasaDurations, ref this.SignIndexes2, ref this.Degrees2, ref this.ajky, ref this.EndDegrees, ref this.NakshatraIndexes, ref this.Longitudes2, ref this.DegreeRows, ref this.ajle);
+                                    this.RowCount = panchang.CallPanchangReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.firstTimeTable, out this.secondTimeTable, out this.sunriseReportTable, out this.subLordIndices, out this.DegreeValues, out this.agnivaasaDurations, out this.SignIndexes2, out this.Degrees2, out this.ajky, out this.EndDegrees, out this.NakshatraIndexes, out this.Longitudes2, out this.DegreeRows, out this.ajle);
                                 }
                             }
                             this.BuildDegreeGrid4();
@@ -1290,7 +1290,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    this.RowCount = panchang.CallPanchang1Report(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.firstTimeTable, ref this.secondTimeTable, ref this.subLordIndices, ref this.DegreeValues, ref this.agnivaasaDurations, ref this.panchangExtraTable1, ref this.panchangExtraTable2, ref this.charanTable, ref this.panchangExtraTable3, ref this.panchangExtraTable4, ref this.panchangExtraTable5, ref this.panchangExtraTable6, ref this.panchangExtraTable7, ref this.EventNotes);
+                                    this.RowCount = panchang.CallPanchang1Report(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.firstTimeTable, out this.secondTimeTable, out this.subLordIndices, out this.DegreeValues, out this.agnivaasaDurations, out this.panchangExtraTable1, out this.panchangExtraTable2, out this.charanTable, out this.panchangExtraTable3, out this.panchangExtraTable4, out this.panchangExtraTable5, out this.panchangExtraTable6, out this.panchangExtraTable7, out this.EventNotes);
                                 }
                             }
                             this.BuildDegreeGrid5();
@@ -1313,7 +1313,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    this.RowCount = panchang.CallTithiReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.subLordIndices, ref this.DegreeValues, ref this.agnivaasaDurations, ref this.charanTable);
+                                    this.RowCount = panchang.CallTithiReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.subLordIndices, out this.DegreeValues, out this.agnivaasaDurations, out this.charanTable);
                                 }
                             }
                             this.RenderChart();
@@ -1323,7 +1323,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    this.RowCount = panchang.CallNakshatraReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.SignIndexes2, ref this.Degrees2);
+                                    this.RowCount = panchang.CallNakshatraReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.SignIndexes2, out this.Degrees2);
                                 }
                             }
                             this.BuildLayout5();
@@ -1333,7 +1333,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    this.RowCount = panchang.CallYogaReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.ajky, ref this.EndDegrees);
+                                    this.RowCount = panchang.CallYogaReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.ajky, out this.EndDegrees);
                                 }
                             }
                             this.BuildLayout6();
@@ -1343,7 +1343,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    this.RowCount = panchang.CallKaranReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.NakshatraIndexes, ref this.Longitudes2, ref this.DegreeValues);
+                                    this.RowCount = panchang.CallKaranReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.NakshatraIndexes, out this.Longitudes2, out this.DegreeValues);
                                 }
                             }
                             this.RebuildLayout();
@@ -1353,7 +1353,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    this.RowCount = panchang.CallRasiReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.DegreeRows, ref this.ajle);
+                                    this.RowCount = panchang.CallRasiReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.DegreeRows, out this.ajle);
                                 }
                             }
                             this.BuildLayout7();
@@ -1366,7 +1366,7 @@ namespace Horoscope
                                     // Cases 8, 10 and 11 make the same CallPanchang3Report call
                                     // with false and differ only in the grid built afterwards.
                                     // Case 9 uses the Jain variant, which has extra tables.
-                                    this.RowCount = panchang.CallPanchang3Report(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.firstTimeTable, ref this.secondTimeTable, ref this.sunriseReportTable, ref this.subLordIndices, ref this.DegreeValues, ref this.agnivaasaDurations, ref this.SignIndexes2, ref this.Degrees2, ref this.ajky, ref this.EndDegrees, ref this.NakshatraIndexes, ref this.Longitudes2, ref this.DegreeRows, ref this.ajle, ref this.panchangExtraTable1, ref this.panchangExtraTable2, ref this.charanTable, ref this.firstLabelTable, ref this.moonDetailTable, ref this.EventNotes, ref this.jainReportTable, false, ref this.jainTithiTable, ref this.jainYogaTable);
+                                    this.RowCount = panchang.CallPanchang3Report(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.firstTimeTable, out this.secondTimeTable, out this.sunriseReportTable, out this.subLordIndices, out this.DegreeValues, out this.agnivaasaDurations, out this.SignIndexes2, out this.Degrees2, out this.ajky, out this.EndDegrees, out this.NakshatraIndexes, out this.Longitudes2, out this.DegreeRows, out this.ajle, out this.panchangExtraTable1, out this.panchangExtraTable2, out this.charanTable, out this.firstLabelTable, out this.moonDetailTable, out this.EventNotes, out this.jainReportTable, false, out this.jainTithiTable, out this.jainYogaTable);
                                 }
                             }
                             this.BuildPanchangGrid4();
@@ -1376,7 +1376,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    this.RowCount = panchang.CallPanchang3ReportJain(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.firstTimeTable, ref this.secondTimeTable, ref this.sunriseReportTable, ref this.subLordIndices, ref this.DegreeValues, ref this.agnivaasaDurations, ref this.SignIndexes2, ref this.Degrees2, ref this.ajky, ref this.EndDegrees, ref this.NakshatraIndexes, ref this.Longitudes2, ref this.DegreeRows, ref this.ajle, ref this.panchangExtraTable1, ref this.panchangExtraTable2, ref this.charanTable, ref this.firstLabelTable, ref this.moonDetailTable, ref this.EventNotes, ref this.jainReportTable, ref this.jainExtraTable, ref this.jainTithiTable, ref this.jainYogaTable, ref this.jainYogaExtraTable);
+                                    this.RowCount = panchang.CallPanchang3ReportJain(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.firstTimeTable, out this.secondTimeTable, out this.sunriseReportTable, out this.subLordIndices, out this.DegreeValues, out this.agnivaasaDurations, out this.SignIndexes2, out this.Degrees2, out this.ajky, out this.EndDegrees, out this.NakshatraIndexes, out this.Longitudes2, out this.DegreeRows, out this.ajle, out this.panchangExtraTable1, out this.panchangExtraTable2, out this.charanTable, out this.firstLabelTable, out this.moonDetailTable, out this.EventNotes, out this.jainReportTable, out this.jainExtraTable, out this.jainTithiTable, out this.jainYogaTable, out this.jainYogaExtraTable);
                                 }
                             }
                             this.BuildPanchangGrid5();
@@ -1386,7 +1386,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    this.RowCount = panchang.CallPanchang3Report(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.firstTimeTable, ref this.secondTimeTable, ref this.sunriseReportTable, ref this.subLordIndices, ref this.DegreeValues, ref this.agnivaasaDurations, ref this.SignIndexes2, ref this.Degrees2, ref this.ajky, ref this.EndDegrees, ref this.NakshatraIndexes, ref this.Longitudes2, ref this.DegreeRows, ref this.ajle, ref this.panchangExtraTable1, ref this.panchangExtraTable2, ref this.charanTable, ref this.firstLabelTable, ref this.moonDetailTable, ref this.EventNotes, ref this.jainReportTable, false, ref this.jainTithiTable, ref this.jainYogaTable);
+                                    this.RowCount = panchang.CallPanchang3Report(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.firstTimeTable, out this.secondTimeTable, out this.sunriseReportTable, out this.subLordIndices, out this.DegreeValues, out this.agnivaasaDurations, out this.SignIndexes2, out this.Degrees2, out this.ajky, out this.EndDegrees, out this.NakshatraIndexes, out this.Longitudes2, out this.DegreeRows, out this.ajle, out this.panchangExtraTable1, out this.panchangExtraTable2, out this.charanTable, out this.firstLabelTable, out this.moonDetailTable, out this.EventNotes, out this.jainReportTable, false, out this.jainTithiTable, out this.jainYogaTable);
                                 }
                             }
                             this.BuildPanchangGrid6();
@@ -1396,7 +1396,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    this.RowCount = panchang.CallPanchang3Report(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.firstTimeTable, ref this.secondTimeTable, ref this.sunriseReportTable, ref this.subLordIndices, ref this.DegreeValues, ref this.agnivaasaDurations, ref this.SignIndexes2, ref this.Degrees2, ref this.ajky, ref this.EndDegrees, ref this.NakshatraIndexes, ref this.Longitudes2, ref this.DegreeRows, ref this.ajle, ref this.panchangExtraTable1, ref this.panchangExtraTable2, ref this.charanTable, ref this.firstLabelTable, ref this.moonDetailTable, ref this.EventNotes, ref this.jainReportTable, false, ref this.jainTithiTable, ref this.jainYogaTable);
+                                    this.RowCount = panchang.CallPanchang3Report(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.firstTimeTable, out this.secondTimeTable, out this.sunriseReportTable, out this.subLordIndices, out this.DegreeValues, out this.agnivaasaDurations, out this.SignIndexes2, out this.Degrees2, out this.ajky, out this.EndDegrees, out this.NakshatraIndexes, out this.Longitudes2, out this.DegreeRows, out this.ajle, out this.panchangExtraTable1, out this.panchangExtraTable2, out this.charanTable, out this.firstLabelTable, out this.moonDetailTable, out this.EventNotes, out this.jainReportTable, false, out this.jainTithiTable, out this.jainYogaTable);
                                 }
                             }
                             this.BuildPanchangGrid7();
@@ -1414,7 +1414,7 @@ namespace Horoscope
                                 {
                                     // Cases 0 and 1 fill the same rahu kaal tables and differ only
                                     // in how the result is laid out.
-                                    panchang.CallRahuKaalReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.firstTimeTable, ref this.secondTimeTable, ref this.sunriseReportTable, ref this.rahuKaalTable1, ref this.rahuKaalTable2, ref this.rahuKaalTable3, ref this.rahuKaalTable4, ref this.rahuKaalTable5, ref this.rahuKaalTable6);
+                                    panchang.CallRahuKaalReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.firstTimeTable, out this.secondTimeTable, out this.sunriseReportTable, out this.rahuKaalTable1, out this.rahuKaalTable2, out this.rahuKaalTable3, out this.rahuKaalTable4, out this.rahuKaalTable5, out this.rahuKaalTable6);
                                 }
                             }
                             this.BuildDegreeGrid3();
@@ -1424,7 +1424,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    panchang.CallRahuKaalReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.firstTimeTable, ref this.secondTimeTable, ref this.sunriseReportTable, ref this.rahuKaalTable1, ref this.rahuKaalTable2, ref this.rahuKaalTable3, ref this.rahuKaalTable4, ref this.rahuKaalTable5, ref this.rahuKaalTable6);
+                                    panchang.CallRahuKaalReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.firstTimeTable, out this.secondTimeTable, out this.sunriseReportTable, out this.rahuKaalTable1, out this.rahuKaalTable2, out this.rahuKaalTable3, out this.rahuKaalTable4, out this.rahuKaalTable5, out this.rahuKaalTable6);
                                 }
                             }
                             this.BuildDetailsGrid();
@@ -1440,7 +1440,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    panchang.CallMoonReport(this.BirthDate, ref this.Dates, ref this.firstTimeTable, ref this.firstLabelTable, ref this.secondTimeTable, ref this.moonDetailTable);
+                                    panchang.CallMoonReport(this.BirthDate, out this.Dates, out this.firstTimeTable, out this.firstLabelTable, out this.secondTimeTable, out this.moonDetailTable);
                                 }
                             }
                             this.BuildLayout3();
@@ -1450,7 +1450,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    panchang.CallSunRiseReport(this.BirthDate, 1, ref this.ajke, ref this.EventTimes);
+                                    panchang.CallSunRiseReport(this.BirthDate, 1, out this.ajke, out this.EventTimes);
                                 }
                             }
                             this.BuildLayout4();
@@ -1460,7 +1460,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    panchang.CallMoonRiseReport(this.BirthDate, 2, ref this.ajke, ref this.PlanetTimes);
+                                    panchang.CallMoonRiseReport(this.BirthDate, 2, out this.ajke, out this.PlanetTimes);
                                 }
                             }
                             this.BuildContent();
@@ -1478,7 +1478,7 @@ namespace Horoscope
                                 {
                                     // Both sub-options fetch identical sub-lord data and differ
                                     // only in the chart built from it.
-                                    panchang.CallNakSubLordReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.LongitudeRows, ref this.DegreeRows, ref this.NakshatraRows, ref this.ajks, ref this.Longitude);
+                                    panchang.CallNakSubLordReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.LongitudeRows, out this.DegreeRows, out this.NakshatraRows, out this.ajks, out this.Longitude);
                                 }
                             }
                             this.BuildChart3();
@@ -1488,7 +1488,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    panchang.CallNakSubLordReport(this.BirthDate, ref this.DateStrings, ref this.SignIndexes, ref this.LongitudeRows, ref this.DegreeRows, ref this.NakshatraRows, ref this.ajks, ref this.Longitude);
+                                    panchang.CallNakSubLordReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.LongitudeRows, out this.DegreeRows, out this.NakshatraRows, out this.ajks, out this.Longitude);
                                 }
                             }
                             this.BuildChart4();
@@ -1521,7 +1521,7 @@ namespace Horoscope
                         {
                             // The body index passed is aizd + 1, so aizd 0 becomes 1. After the
                             // remap, aizd 12 becomes 7 and is passed as 8.
-                            this.RowCount = panchang.CallPlanetRasiEntry(this.BirthDate, checked((byte)(this.aizd + 1)), opt, opt2, ref this.DateStrings, ref this.DegreeRows, ref this.ajle, ref this.SignIndexes2);
+                            this.RowCount = panchang.CallPlanetRasiEntry(this.BirthDate, checked((byte)(this.aizd + 1)), opt, opt2, out this.DateStrings, out this.DegreeRows, out this.ajle, out this.SignIndexes2);
                         }
                     }
                     this.BuildLayout8();
@@ -1548,7 +1548,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            this.RowCount = panchang.CallPlanetRasiEntry(this.BirthDate, checked((byte)(this.aizd + 1)), opt, opt2, ref this.DateStrings, ref this.DegreeRows, ref this.ajle, ref this.SignIndexes2);
+                            this.RowCount = panchang.CallPlanetRasiEntry(this.BirthDate, checked((byte)(this.aizd + 1)), opt, opt2, out this.DateStrings, out this.DegreeRows, out this.ajle, out this.SignIndexes2);
                         }
                     }
                     this.RenderDegreeTable();
@@ -1573,7 +1573,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            this.RowCount = panchang.CallPlanetCharanEntry(this.BirthDate, checked((byte)(this.aizd + 1)), opt, opt2, ref this.DateStrings, ref this.DegreeRows, ref this.ajle, ref this.SignIndexes2, ref this.charanTable);
+                            this.RowCount = panchang.CallPlanetCharanEntry(this.BirthDate, checked((byte)(this.aizd + 1)), opt, opt2, out this.DateStrings, out this.DegreeRows, out this.ajle, out this.SignIndexes2, out this.charanTable);
                         }
                     }
                     this.BuildDetailedRetroTable();
@@ -1589,7 +1589,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            this.RowCount = panchang.CallPlanetRasiEntry(this.BirthDate, opt3, opt, opt2, ref this.DateStrings, ref this.DegreeRows, ref this.ajle, ref this.SignIndexes2);
+                            this.RowCount = panchang.CallPlanetRasiEntry(this.BirthDate, opt3, opt, opt2, out this.DateStrings, out this.DegreeRows, out this.ajle, out this.SignIndexes2);
                         }
                     }
                     this.BuildSimpleRetroTable();
@@ -1609,7 +1609,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            RowCount = panchang.CallPlanetCombustReport(this.BirthDate, opt3, ref this.DateStrings, ref this.ajle);
+                            RowCount = panchang.CallPlanetCombustReport(this.BirthDate, opt3, out this.DateStrings, out this.ajle);
                         }
                     }
                     // The same opt3 index goes to the layout builder, so it matches the body whose
@@ -1624,7 +1624,7 @@ namespace Horoscope
                             // Cases 10, 11 and 12 pass the same count of 16 and share their output
                             // arrays. BuildTable serves both 11 and 12, so it reads whichever
                             // result was filled last.
-                            this.RowCount = panchang.CallGandMoolNakshatra(this.BirthDate, 16, ref this.Dates, ref this.ajky, ref this.EndDegrees, ref this.SignIndexes, ref this.EndSignIndexes);
+                            this.RowCount = panchang.CallGandMoolNakshatra(this.BirthDate, 16, out this.Dates, out this.ajky, out this.EndDegrees, out this.SignIndexes, out this.EndSignIndexes);
                         }
                     }
                     this.BuildLayout9();
@@ -1634,7 +1634,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            this.RowCount = panchang.CallBhadra(this.BirthDate, 16, ref this.Dates, ref this.ajky, ref this.EndDegrees, ref this.SignIndexes, ref this.EndSignIndexes);
+                            this.RowCount = panchang.CallBhadra(this.BirthDate, 16, out this.Dates, out this.ajky, out this.EndDegrees, out this.SignIndexes, out this.EndSignIndexes);
                         }
                     }
                     this.BuildTable();
@@ -1644,7 +1644,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            this.RowCount = panchang.CallPanchak(this.BirthDate, 16, ref this.Dates, ref this.ajky, ref this.EndDegrees, ref this.SignIndexes, ref this.EndSignIndexes);
+                            this.RowCount = panchang.CallPanchak(this.BirthDate, 16, out this.Dates, out this.ajky, out this.EndDegrees, out this.SignIndexes, out this.EndSignIndexes);
                         }
                     }
                     this.BuildTable();

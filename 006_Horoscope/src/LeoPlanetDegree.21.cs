@@ -65,11 +65,11 @@ namespace Horoscope
 			// other sign it is 3 points smaller. Names stay at the full title size either way.
 			if (SignIndex == 0 || SignIndex == 11)
 			{
-				valueFontSize = (int)fontSettings.TitleFontSize;
+				valueFontSize = (int)fontSettings.TextSize21;
 			}
 			else
 			{
-				valueFontSize = (int)(fontSettings.TitleFontSize - ((double)3));
+				valueFontSize = (int)(fontSettings.TextSize21 - ((double)3));
 			}
 			cell = new System.Windows.Controls.TextBlock();
 			cell.FontWeight = System.Windows.FontWeights.Bold;
@@ -81,102 +81,102 @@ namespace Horoscope
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.NumberFontFamily;
+			run.FontFamily = fontSettings.TextFamily25;
 			run.Text = "01 ";
 			run.FontSize = valueFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.TitleFontFamily;
+			run.FontFamily = fontSettings.TextFamily21;
 			run.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
-			run.FontSize = fontSettings.TitleFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.FontSize = fontSettings.TextSize21;
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.NumberFontFamily;
+			run.FontFamily = fontSettings.TextFamily25;
 			run.Text = "" + (",   " + (BirthDate.Year + ",  "));
 			run.FontSize = valueFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.TitleFontFamily;
+			run.FontFamily = fontSettings.TextFamily21;
 			// Entries 7, 8 and 9 of this resource are the labels that sit in front of the
 			// latitude, longitude and zone values.
 			run.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7];
-			run.FontSize = fontSettings.TitleFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.FontSize = fontSettings.TextSize21;
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.NumberFontFamily;
+			run.FontFamily = fontSettings.TextFamily25;
 			run.Text = "" + (" : " + (DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " "));
 			run.FontSize = valueFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.TitleFontFamily;
+			run.FontFamily = fontSettings.TextFamily21;
 			// The direction returned by DirectionLbl is cast to an int and used as an index into
 			// the direction label list.
 			run.Text = ("" + (GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " "));
-			run.FontSize = fontSettings.TitleFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.FontSize = fontSettings.TextSize21;
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.TitleFontFamily;
+			run.FontFamily = fontSettings.TextFamily21;
 			run.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8];
-			run.FontSize = fontSettings.TitleFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.FontSize = fontSettings.TextSize21;
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.NumberFontFamily;
+			run.FontFamily = fontSettings.TextFamily25;
 			run.Text = "" + (" : " + (DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " "));
 			run.FontSize = valueFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.TitleFontFamily;
+			run.FontFamily = fontSettings.TextFamily21;
 			run.Text = ("" + (GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] + " "));
-			run.FontSize = fontSettings.TitleFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.FontSize = fontSettings.TextSize21;
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.TitleFontFamily;
+			run.FontFamily = fontSettings.TextFamily21;
 			run.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9];
-			run.FontSize = fontSettings.TitleFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.FontSize = fontSettings.TextSize21;
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.NumberFontFamily;
+			run.FontFamily = fontSettings.TextFamily25;
 			run.Text = ("" + (" : " + (DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ")));
 			run.FontSize = valueFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			run = new System.Windows.Documents.Run();
 
-			run.FontFamily = fontSettings.TitleFontFamily;
+			run.FontFamily = fontSettings.TextFamily21;
 			run.Text = ("" + GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)]);
-			run.FontSize = fontSettings.TitleFontSize;
-			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor));
+			run.FontSize = fontSettings.TextSize21;
+			run.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05));
 			cell.Inlines.Add(run);
 
 			ChartGrid.Children.Add(cell);
@@ -217,10 +217,10 @@ namespace Horoscope
 			for (column = 0; column < HeaderLabels.Length; column++)
 			{
 				cell = new System.Windows.Controls.TextBlock();
-				cell.FontSize = fontSettings.HeaderFontSize;
-				cell.FontFamily = fontSettings.HeaderFontFamily;
+				cell.FontSize = fontSettings.TextSize22;
+				cell.FontFamily = fontSettings.TextFamily22;
 				cell.FontWeight = System.Windows.FontWeights.Bold;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor));
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor03));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, column);
 				cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -240,7 +240,7 @@ namespace Horoscope
 			splitter = new System.Windows.Controls.GridSplitter();
 
 			splitter.Height = 1;
-			splitter.Background = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderLineColor));
+			splitter.Background = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor31));
 			splitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			splitter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 			System.Windows.Controls.Grid.SetRow(splitter, row);
@@ -252,11 +252,11 @@ namespace Horoscope
 			// and 3 points smaller otherwise.
 			if (SignIndex == 0 || SignIndex == 11)
 			{
-				valueFontSize = (int)fontSettings.BodyFontSize;
+				valueFontSize = (int)fontSettings.TextSize23;
 			}
 			else
 			{
-				valueFontSize = (int)(fontSettings.BodyFontSize - ((double)3));
+				valueFontSize = (int)(fontSettings.TextSize23 - ((double)3));
 			}
 			text = "";
 			// The value 0 makes the first dated row always count as a new day.
@@ -293,8 +293,8 @@ namespace Horoscope
 
 				cell = new System.Windows.Controls.TextBlock();
 				cell.FontSize = valueFontSize;
-				cell.FontFamily = fontSettings.NumberFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontFamily = fontSettings.TextFamily25;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 0);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -333,9 +333,9 @@ namespace Horoscope
 				}
 
 				cell = new System.Windows.Controls.TextBlock();
-				cell.FontSize = fontSettings.BodyFontSize;
-				cell.FontFamily = fontSettings.BodyFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontSize = fontSettings.TextSize23;
+				cell.FontFamily = fontSettings.TextFamily23;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 1);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -372,8 +372,8 @@ namespace Horoscope
 
 				cell = new System.Windows.Controls.TextBlock();
 				cell.FontSize = valueFontSize;
-				cell.FontFamily = fontSettings.NumberFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontFamily = fontSettings.TextFamily25;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 2);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -405,8 +405,8 @@ namespace Horoscope
 
 				cell = new System.Windows.Controls.TextBlock();
 				cell.FontSize = valueFontSize;
-				cell.FontFamily = fontSettings.NumberFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontFamily = fontSettings.TextFamily25;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 3);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -422,7 +422,7 @@ namespace Horoscope
 				// key leaves the cell blank.
 				if (sunriseReportTable.Contains(index))
 				{
-					degreeFormatter.FormatDegree(System.Convert.ToDouble(sunriseReportTable[index]), out text);
+					degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(sunriseReportTable[index]), out text);
 				}
 				else
 				{
@@ -431,8 +431,8 @@ namespace Horoscope
 
 				cell = new System.Windows.Controls.TextBlock();
 				cell.FontSize = valueFontSize;
-				cell.FontFamily = fontSettings.NumberFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontFamily = fontSettings.TextFamily25;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 4);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -463,9 +463,9 @@ namespace Horoscope
 				}
 
 				cell = new System.Windows.Controls.TextBlock();
-				cell.FontSize = fontSettings.BodyFontSize;
-				cell.FontFamily = fontSettings.BodyFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontSize = fontSettings.TextSize23;
+				cell.FontFamily = fontSettings.TextFamily23;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 5);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -505,8 +505,8 @@ namespace Horoscope
 
 				cell = new System.Windows.Controls.TextBlock();
 				cell.FontSize = valueFontSize;
-				cell.FontFamily = fontSettings.NumberFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontFamily = fontSettings.TextFamily25;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 6);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -525,7 +525,7 @@ namespace Horoscope
 				{
 					if (System.Math.Abs(System.Convert.ToDouble(agnivaasaDurations[index])) > 0)
 					{
-						degreeFormatter.FormatDegree(System.Convert.ToDouble(agnivaasaDurations[index]), out text);
+						degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(agnivaasaDurations[index]), out text);
 					}
 					else
 					{
@@ -539,8 +539,8 @@ namespace Horoscope
 
 				cell = new System.Windows.Controls.TextBlock();
 				cell.FontSize = valueFontSize;
-				cell.FontFamily = fontSettings.NumberFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontFamily = fontSettings.TextFamily25;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 7);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -578,9 +578,9 @@ namespace Horoscope
 				}
 
 				cell = new System.Windows.Controls.TextBlock();
-				cell.FontSize = fontSettings.BodyFontSize;
-				cell.FontFamily = fontSettings.BodyFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontSize = fontSettings.TextSize23;
+				cell.FontFamily = fontSettings.TextFamily23;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 8);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -597,7 +597,7 @@ namespace Horoscope
 				{
 					if (System.Math.Abs(System.Convert.ToDouble(Degrees2[index])) > 0)
 					{
-						degreeFormatter.FormatDegree(System.Convert.ToDouble(Degrees2[index]), out text);
+						degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(Degrees2[index]), out text);
 					}
 					else
 					{
@@ -611,8 +611,8 @@ namespace Horoscope
 
 				cell = new System.Windows.Controls.TextBlock();
 				cell.FontSize = valueFontSize;
-				cell.FontFamily = fontSettings.NumberFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontFamily = fontSettings.TextFamily25;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 9);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -650,9 +650,9 @@ namespace Horoscope
 				}
 
 				cell = new System.Windows.Controls.TextBlock();
-				cell.FontSize = fontSettings.BodyFontSize;
-				cell.FontFamily = fontSettings.BodyFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontSize = fontSettings.TextSize23;
+				cell.FontFamily = fontSettings.TextFamily23;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 10);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -669,7 +669,7 @@ namespace Horoscope
 				{
 					if (System.Math.Abs(System.Convert.ToDouble(EndDegrees[index])) > 0)
 					{
-						degreeFormatter.FormatDegree(System.Convert.ToDouble(EndDegrees[index]), out text);
+						degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(EndDegrees[index]), out text);
 					}
 					else
 					{
@@ -683,8 +683,8 @@ namespace Horoscope
 
 				cell = new System.Windows.Controls.TextBlock();
 				cell.FontSize = valueFontSize;
-				cell.FontFamily = fontSettings.NumberFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontFamily = fontSettings.TextFamily25;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 11);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -715,9 +715,9 @@ namespace Horoscope
 				}
 
 				cell = new System.Windows.Controls.TextBlock();
-				cell.FontSize = fontSettings.BodyFontSize;
-				cell.FontFamily = fontSettings.BodyFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontSize = fontSettings.TextSize23;
+				cell.FontFamily = fontSettings.TextFamily23;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 12);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -733,7 +733,7 @@ namespace Horoscope
 				// is checked.
 				if (Longitudes2.Contains(index))
 				{
-					degreeFormatter.FormatDegree(System.Convert.ToDouble(Longitudes2[index]), out text);
+					degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(Longitudes2[index]), out text);
 				}
 				else
 				{
@@ -742,8 +742,8 @@ namespace Horoscope
 
 				cell = new System.Windows.Controls.TextBlock();
 				cell.FontSize = valueFontSize;
-				cell.FontFamily = fontSettings.NumberFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontFamily = fontSettings.TextFamily25;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 13);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -781,9 +781,9 @@ namespace Horoscope
 				}
 
 				cell = new System.Windows.Controls.TextBlock();
-				cell.FontSize = fontSettings.BodyFontSize;
-				cell.FontFamily = fontSettings.BodyFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontSize = fontSettings.TextSize23;
+				cell.FontFamily = fontSettings.TextFamily23;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 14);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -801,7 +801,7 @@ namespace Horoscope
 				{
 					if (System.Math.Abs(System.Convert.ToDouble(ColumnFourteenDegrees[index])) > 0)
 					{
-						degreeFormatter.FormatDegree(System.Convert.ToDouble(ColumnFourteenDegrees[index]), out text);
+						degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(ColumnFourteenDegrees[index]), out text);
 					}
 					else
 					{
@@ -815,8 +815,8 @@ namespace Horoscope
 
 				cell = new System.Windows.Controls.TextBlock();
 				cell.FontSize = valueFontSize;
-				cell.FontFamily = fontSettings.NumberFontFamily;
-				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TextColor));
+				cell.FontFamily = fontSettings.TextFamily25;
+				cell.Foreground = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10));
 				System.Windows.Controls.Grid.SetRow(cell, row);
 				System.Windows.Controls.Grid.SetColumn(cell, 15);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -841,7 +841,7 @@ namespace Horoscope
 
 						border = new System.Windows.Controls.Border();
 						border.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-						border.BorderBrush = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.GridLineColor));
+						border.BorderBrush = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor33));
 						border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 						border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 						// The border is placed on the previous row's bottom edge rather than the
@@ -864,7 +864,7 @@ namespace Horoscope
 				splitter = new System.Windows.Controls.GridSplitter();
 
 				splitter.Width = 1;
-				splitter.Background = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.GridLineColor));
+				splitter.Background = (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor33));
 				splitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				splitter.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 				System.Windows.Controls.Grid.SetRow(splitter, 1);

@@ -73,7 +73,7 @@ namespace Horoscope
 			// Number runs use the full title size only when SignIndex is 0 or 11. Otherwise they
 			// are 3 points smaller, and the int cast drops any fraction: a title size of 16.5
 			// gives 13. irowno is reused later for the row number size.
-			this.irowno = ((this.SignIndex == 0 || this.SignIndex == 11) ? ((int)this.fontSettings.TitleFontSize) : ((int)(this.fontSettings.TitleFontSize - 3.0)));
+			this.irowno = ((this.SignIndex == 0 || this.SignIndex == 11) ? ((int)this.fontSettings.TextSize21) : ((int)(this.fontSettings.TextSize21 - 3.0)));
 			textBlock = new TextBlock();
 			textBlock.FontWeight = FontWeights.Bold;
 			Grid.SetRow(textBlock, row);
@@ -82,76 +82,76 @@ namespace Horoscope
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
 			Run run = new Run();
-			run.FontFamily = this.fontSettings.NumberFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily25;
 			run.Text = "01 ";
 			run.FontSize = (double)this.irowno;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			run = new Run();
-			run.FontFamily = this.fontSettings.TitleFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily21;
 			run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("DBMonthNm"), ref this.resources)[this.BirthDate.Month - 1];
-			run.FontSize = this.fontSettings.TitleFontSize;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.FontSize = this.fontSettings.TextSize21;
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			run = new Run();
-			run.FontFamily = this.fontSettings.NumberFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily25;
 			run.Text = ",   " + this.BirthDate.Year + ",  ";
 			run.FontSize = (double)this.irowno;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			run = new Run();
-			run.FontFamily = this.fontSettings.TitleFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily21;
 			run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[7];
-			run.FontSize = this.fontSettings.TitleFontSize;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.FontSize = this.fontSettings.TextSize21;
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			run = new Run();
-			run.FontFamily = this.fontSettings.NumberFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily25;
 			run.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
 			run.FontSize = (double)this.irowno;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			run = new Run();
-			run.FontFamily = this.fontSettings.TitleFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily21;
 			run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " ";
-			run.FontSize = this.fontSettings.TitleFontSize;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.FontSize = this.fontSettings.TextSize21;
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			run = new Run();
-			run.FontFamily = this.fontSettings.TitleFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily21;
 			run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[8];
-			run.FontSize = this.fontSettings.TitleFontSize;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.FontSize = this.fontSettings.TextSize21;
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			run = new Run();
-			run.FontFamily = this.fontSettings.NumberFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily25;
 			run.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
 			run.FontSize = (double)this.irowno;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			run = new Run();
-			run.FontFamily = this.fontSettings.TitleFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily21;
 			run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " ";
-			run.FontSize = this.fontSettings.TitleFontSize;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.FontSize = this.fontSettings.TextSize21;
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			run = new Run();
-			run.FontFamily = this.fontSettings.TitleFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily21;
 			run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("lBirthDetails"), ref this.resources)[9];
-			run.FontSize = this.fontSettings.TitleFontSize;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.FontSize = this.fontSettings.TextSize21;
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			run = new Run();
-			run.FontFamily = this.fontSettings.NumberFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily25;
 			run.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
 			run.FontSize = (double)this.irowno;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			run = new Run();
-			run.FontFamily = this.fontSettings.TitleFontFamily;
+			run.FontFamily = this.fontSettings.TextFamily21;
 			run.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("DirectionLabels"), ref this.resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
-			run.FontSize = this.fontSettings.TitleFontSize;
-			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DarkBlue);
+			run.FontSize = this.fontSettings.TextSize21;
+			run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.Inlines.Add(run);
 			this.ChartGrid.Children.Add(textBlock);
 			// The export title uses TimeSeparator after each label and puts it in place of the
@@ -224,10 +224,10 @@ namespace Horoscope
 			// HeaderLabels is kept as a field, so it is also available outside this method.
 			this.HeaderLabels = labels;
 			textBlock = new TextBlock();
-			textBlock.FontSize = this.fontSettings.HeaderFontSize;
-			textBlock.FontFamily = this.fontSettings.HeaderFontFamily;
+			textBlock.FontSize = this.fontSettings.TextSize22;
+			textBlock.FontFamily = this.fontSettings.TextFamily22;
 			textBlock.FontWeight = FontWeights.Bold;
-			textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeadColor);
+			textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 			Grid.SetRow(textBlock, row);
 			// The first group heading spans columns 18 to 20, and the second spans 21 to 23 below.
 			// These ranges must match the columns they describe.
@@ -242,10 +242,10 @@ namespace Horoscope
 			// 18 on screen. Its text then takes one cell, followed by the two tabs.
 			this.ExportText.Append("\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t----" + this.HeaderLabels[27] + "----\t\t");
 			textBlock = new TextBlock();
-			textBlock.FontSize = this.fontSettings.HeaderFontSize;
-			textBlock.FontFamily = this.fontSettings.HeaderFontFamily;
+			textBlock.FontSize = this.fontSettings.TextSize22;
+			textBlock.FontFamily = this.fontSettings.TextFamily22;
 			textBlock.FontWeight = FontWeights.Bold;
-			textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeadColor);
+			textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 			Grid.SetRow(textBlock, row);
 			Grid.SetColumn(textBlock, 21);
 			Grid.SetColumnSpan(textBlock, 3);
@@ -265,10 +265,10 @@ namespace Horoscope
 			while (i < this.HeaderLabels.Length - 2)
 			{
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.HeaderFontSize;
-				textBlock.FontFamily = this.fontSettings.HeaderFontFamily;
+				textBlock.FontSize = this.fontSettings.TextSize22;
+				textBlock.FontFamily = this.fontSettings.TextFamily22;
 				textBlock.FontWeight = FontWeights.Bold;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeadColor);
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -284,7 +284,7 @@ namespace Horoscope
 			// rule under the column headings.
 			GridSplitter gridSplitter = new GridSplitter();
 			gridSplitter.Height = 1.0;
-			gridSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.BoldLine);
+			gridSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
 			gridSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
 			gridSplitter.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(gridSplitter, row);
@@ -293,7 +293,7 @@ namespace Horoscope
 			this.ChartGrid.Children.Add(gridSplitter);
 			// Same rule for the data rows: a row size of 12 gives 12 when SignIndex is 0 or 11,
 			// else 9. Name columns use RowFontSize directly and ignore this value.
-			this.irowno = ((this.SignIndex == 0 || this.SignIndex == 11) ? ((int)this.fontSettings.RowFontSize) : ((int)(this.fontSettings.RowFontSize - 3.0)));
+			this.irowno = ((this.SignIndex == 0 || this.SignIndex == 11) ? ((int)this.fontSettings.TextSize23) : ((int)(this.fontSettings.TextSize23 - 3.0)));
 			cellText = "";
 			int lastDate = 0;
 			for (int rowIndex = 0; rowIndex < this.RowCount; rowIndex++)
@@ -324,8 +324,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -355,9 +355,9 @@ namespace Horoscope
 					cellText = "";
 				}
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.RowFontSize;
-				textBlock.FontFamily = this.fontSettings.RowFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontSize = this.fontSettings.TextSize23;
+				textBlock.FontFamily = this.fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 1);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -381,8 +381,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 2);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -403,8 +403,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 3);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -415,7 +415,7 @@ namespace Horoscope
 				ExportText.Append(cellText.Replace(":", this.TimeSeparator) + "\t");
 				if (this.sunriseReportTable.Contains(rowIndex))
 				{
-					this.degreeFormatter.dblTime_StrTime(Convert.ToDouble(this.sunriseReportTable[rowIndex]), out cellText);
+					this.degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(this.sunriseReportTable[rowIndex]), out cellText);
 				}
 				else
 				{
@@ -423,8 +423,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 4);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -451,9 +451,9 @@ namespace Horoscope
 					cellText = "";
 				}
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.RowFontSize;
-				textBlock.FontFamily = this.fontSettings.RowFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontSize = this.fontSettings.TextSize23;
+				textBlock.FontFamily = this.fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 5);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -472,8 +472,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 6);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -488,7 +488,7 @@ namespace Horoscope
 					// missing key leaves the cell blank.
 					if (Math.Abs(Convert.ToDouble(this.agnivaasaDurations[rowIndex])) > 0.0)
 					{
-						this.degreeFormatter.dblTime_StrTime(Convert.ToDouble(this.agnivaasaDurations[rowIndex]), out cellText);
+						this.degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(this.agnivaasaDurations[rowIndex]), out cellText);
 					}
 					else
 					{
@@ -501,8 +501,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 7);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -536,9 +536,9 @@ namespace Horoscope
 					cellText = "";
 				}
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.RowFontSize;
-				textBlock.FontFamily = this.fontSettings.RowFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontSize = this.fontSettings.TextSize23;
+				textBlock.FontFamily = this.fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 8);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -551,7 +551,7 @@ namespace Horoscope
 				{
 					if (Math.Abs(Convert.ToDouble(this.Degrees2[rowIndex])) > 0.0)
 					{
-						this.degreeFormatter.dblTime_StrTime(Convert.ToDouble(this.Degrees2[rowIndex]), out cellText);
+						this.degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(this.Degrees2[rowIndex]), out cellText);
 					}
 					else
 					{
@@ -564,8 +564,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 9);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -599,9 +599,9 @@ namespace Horoscope
 					cellText = "";
 				}
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.RowFontSize;
-				textBlock.FontFamily = this.fontSettings.RowFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontSize = this.fontSettings.TextSize23;
+				textBlock.FontFamily = this.fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 10);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -614,7 +614,7 @@ namespace Horoscope
 				{
 					if (Math.Abs(Convert.ToDouble(this.EndDegrees[rowIndex])) > 0.0)
 					{
-						this.degreeFormatter.dblTime_StrTime(Convert.ToDouble(this.EndDegrees[rowIndex]), out cellText);
+						this.degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(this.EndDegrees[rowIndex]), out cellText);
 					}
 					else
 					{
@@ -627,8 +627,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 11);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -655,9 +655,9 @@ namespace Horoscope
 					cellText = "";
 				}
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.RowFontSize;
-				textBlock.FontFamily = this.fontSettings.RowFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontSize = this.fontSettings.TextSize23;
+				textBlock.FontFamily = this.fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 12);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -668,7 +668,7 @@ namespace Horoscope
 				this.ExportText.Append(cellText + "\t");
 				if (this.Longitudes2.Contains(rowIndex))
 				{
-					this.degreeFormatter.dblTime_StrTime(Convert.ToDouble(this.Longitudes2[rowIndex]), out cellText);
+					this.degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(this.Longitudes2[rowIndex]), out cellText);
 				}
 				else
 				{
@@ -676,8 +676,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 13);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -710,9 +710,9 @@ namespace Horoscope
 					cellText = "";
 				}
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.RowFontSize;
-				textBlock.FontFamily = this.fontSettings.RowFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontSize = this.fontSettings.TextSize23;
+				textBlock.FontFamily = this.fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 14);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -725,7 +725,7 @@ namespace Horoscope
 				{
 					if (Math.Abs(Convert.ToDouble(this.ldblRohinParanaType[rowIndex])) > 0.0)
 					{
-						this.degreeFormatter.dblTime_StrTime(Convert.ToDouble(this.ldblRohinParanaType[rowIndex]), out cellText);
+						this.degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(this.ldblRohinParanaType[rowIndex]), out cellText);
 					}
 					else
 					{
@@ -738,8 +738,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 15);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -758,8 +758,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 16);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -778,8 +778,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 17);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -798,8 +798,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 18);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -818,8 +818,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 19);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -839,9 +839,9 @@ namespace Horoscope
 					cellText = "";
 				}
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.RowFontSize;
-				textBlock.FontFamily = this.fontSettings.RowFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontSize = this.fontSettings.TextSize23;
+				textBlock.FontFamily = this.fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 20);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -860,8 +860,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 21);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -880,8 +880,8 @@ namespace Horoscope
 				}
 				textBlock = new TextBlock();
 				textBlock.FontSize = (double)this.irowno;
-				textBlock.FontFamily = this.fontSettings.NumberFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontFamily = this.fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 22);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -899,9 +899,9 @@ namespace Horoscope
 					cellText = "";
 				}
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.RowFontSize;
-				textBlock.FontFamily = this.fontSettings.RowFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontSize = this.fontSettings.TextSize23;
+				textBlock.FontFamily = this.fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 23);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -919,9 +919,9 @@ namespace Horoscope
 					cellText = "";
 				}
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.RowFontSize;
-				textBlock.FontFamily = this.fontSettings.RowFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontSize = this.fontSettings.TextSize23;
+				textBlock.FontFamily = this.fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 24);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -939,9 +939,9 @@ namespace Horoscope
 					cellText = "";
 				}
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.RowFontSize;
-				textBlock.FontFamily = this.fontSettings.RowFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontSize = this.fontSettings.TextSize23;
+				textBlock.FontFamily = this.fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 25);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -959,9 +959,9 @@ namespace Horoscope
 					cellText = "";
 				}
 				textBlock = new TextBlock();
-				textBlock.FontSize = this.fontSettings.RowFontSize;
-				textBlock.FontFamily = this.fontSettings.RowFontFamily;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+				textBlock.FontSize = this.fontSettings.TextSize23;
+				textBlock.FontFamily = this.fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 26);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -978,7 +978,7 @@ namespace Horoscope
 				{
 					Border border = new Border();
 					border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-					border.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.ThinLine);
+					border.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
 					border.HorizontalAlignment = HorizontalAlignment.Stretch;
 					border.VerticalAlignment = VerticalAlignment.Bottom;
 					// row - 1 is always a data row here, because rowIndex is at least 5 and data
@@ -998,7 +998,7 @@ namespace Horoscope
 				{
 					Border border = new Border();
 					border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-					border.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.ThinLine);
+					border.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
 					border.HorizontalAlignment = HorizontalAlignment.Left;
 					border.VerticalAlignment = VerticalAlignment.Stretch;
 					// Vertical lines start at the column heading row (row 2), so the title and

@@ -158,9 +158,9 @@ namespace Horoscope
 				ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 				ApiTxt.VerticalAlignment = VerticalAlignment.Center;
 				ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
-				// ajis, ColumnTwoValues and ColumnThreeValues must each hold at least 7 entries,
+				// pindaYears, ColumnTwoValues and ColumnThreeValues must each hold at least 7 entries,
 				// indexed from 0 to 6.
-				AppendDegreeText(ajis[i], ref ApiTxt);
+				AppendDegreeText(pindaYears[i], ref ApiTxt);
 				ChartGrid.Children.Add(ApiTxt);
 
 				ApiTxt = new TextBlock();
@@ -357,7 +357,7 @@ namespace Horoscope
 			ApiTxt.Text = HeaderLabels[5];
 			ChartGrid.Children.Add(ApiTxt);
 
-			// ajit, ColumnTwoAltValues, ColumnTwoValues and ColumnThreeValues must each hold at
+			// yrs, ColumnTwoAltValues, ColumnTwoValues and ColumnThreeValues must each hold at
 			// least 8 entries.
 			for (int i = 0; i < 8; i++)
 			{
@@ -384,7 +384,7 @@ namespace Horoscope
 				ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 				ApiTxt.VerticalAlignment = VerticalAlignment.Center;
 				ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
-				AppendDegreeText(ajit[i], ref ApiTxt);
+				AppendDegreeText(yrs[i], ref ApiTxt);
 				ChartGrid.Children.Add(ApiTxt);
 
 				ApiTxt = new TextBlock();

@@ -45,9 +45,9 @@ namespace Horoscope
         ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
         row++;
         textBlock = new System.Windows.Controls.TextBlock();
-        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
-        textBlock.FontSize= fontSettings.HeaderFontSize;
-        textBlock.FontFamily = fontSettings.HeaderFontFamily;
+        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
+        textBlock.FontSize= fontSettings.TextSize22;
+        textBlock.FontFamily = fontSettings.TextFamily22;
         System.Windows.Controls.Grid.SetRow(textBlock, row);
         System.Windows.Controls.Grid.SetColumn(textBlock, 0);
         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -55,9 +55,9 @@ namespace Horoscope
         textBlock.Margin = new System.Windows.Thickness(marginLeft, 0d, marginRight, 0);
         textBlock.Text = HeaderLabels[0]; ChartGrid.Children.Add(textBlock);
         textBlock = new System.Windows.Controls.TextBlock();
-        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
-        textBlock.FontSize= fontSettings.HeaderFontSize;
-        textBlock.FontFamily = fontSettings.HeaderFontFamily;
+        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
+        textBlock.FontSize= fontSettings.TextSize22;
+        textBlock.FontFamily = fontSettings.TextFamily22;
         System.Windows.Controls.Grid.SetRow(textBlock, row);
         System.Windows.Controls.Grid.SetColumn(textBlock, 1);
         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -80,9 +80,9 @@ namespace Horoscope
             // other sign uses 3 points less; for example, a symbol size of 20 gives 17. The int
             // cast drops any fraction of the symbol size.
             if (SignIndex == 0 || SignIndex == 11) {
-                valueFontSize = (int)fontSettings.SymbolFontSize;
+                valueFontSize = (int)fontSettings.TextSize21;
             } else { 
-                valueFontSize = (int)(fontSettings.SymbolFontSize - 3);
+                valueFontSize = (int)(fontSettings.TextSize21 - 3);
             }
              // The fixed part is 10 labels, followed by however many extra labels the resource
              // supplies. Row blocks read indices up to 24, so extraLongevityOptions must supply at
@@ -118,14 +118,14 @@ namespace Horoscope
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			textBlock.Margin = new System.Windows.Thickness(marginLeft, 0d, marginRight, 0);
 			System.Windows.Documents.Run run = new System.Windows.Documents.Run(); 
-            run.FontFamily= fontSettings.LabelFontFamily;
-            run.Text = RowLabels[0]; run.FontSize= fontSettings.LabelFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.ValueFontFamily;
+            run.FontFamily= fontSettings.TextFamily23;
+            run.Text = RowLabels[0]; run.FontSize= fontSettings.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily25;
 			run.Text = " (";
 			// The sign name comes from SignNames2 using the same truncated PlanetDegrees[0] index
 			// that selects signValues below. The text and the number therefore always refer to the
 			// same sign.
-			run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.LabelFontFamily; run.Text = SignNames2[(int)PlanetDegrees[0]]; run.FontSize= fontSettings.LabelFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run); run= new System.Windows.Documents.Run(); run.FontFamily= fontSettings.ValueFontFamily;
-			run.Text = ")"; run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run);
+			run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily23; run.Text = SignNames2[(int)PlanetDegrees[0]]; run.FontSize= fontSettings.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run); run= new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily25;
+			run.Text = ")"; run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run);
 			ChartGrid.Children.Add(textBlock);
 			textBlock = new System.Windows.Controls.TextBlock();
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
@@ -134,11 +134,11 @@ namespace Horoscope
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			textBlock.Margin = new System.Windows.Thickness(marginLeft, 0d, marginRight, 0d);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily= fontSettings.ValueFontFamily;
+			run.FontFamily= fontSettings.TextFamily25;
 			// The trailing space separates the number from the unit Run that follows, which uses
 			// the symbol font at the full symbol size rather than valueFontSize.
 			run.Text = signValues[(int)PlanetDegrees[0]] + " ";
-			run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.SymbolFontFamily; run.Text = UnitLabels[2]; run.FontSize= fontSettings.SymbolFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run);
+			run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily21; run.Text = UnitLabels[2]; run.FontSize= fontSettings.TextSize21; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run);
 			ChartGrid.Children.Add(textBlock);
             // Row 2 follows the same pattern as row 1, but its sign name comes from RasiNames and
             // its value from rasiValues, both indexed by (int)PlanetDegrees[1].
@@ -150,10 +150,10 @@ namespace Horoscope
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			textBlock.Margin = new System.Windows.Thickness(marginLeft, 0d, marginRight, 0);
-			run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.LabelFontFamily; run.Text = RowLabels[1];run.FontSize= fontSettings.LabelFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.ValueFontFamily; run.Text = " (";run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run();
-			run.FontFamily= fontSettings.LabelFontFamily;
+			run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily23; run.Text = RowLabels[1];run.FontSize= fontSettings.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily25; run.Text = " (";run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run();
+			run.FontFamily= fontSettings.TextFamily23;
 			run.Text = RasiNames[(int)PlanetDegrees[1]];
-			run.FontSize= fontSettings.LabelFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.ValueFontFamily; run.Text = ")"; run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run); ChartGrid.Children.Add(textBlock);
+			run.FontSize= fontSettings.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily25; run.Text = ")"; run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run); ChartGrid.Children.Add(textBlock);
 			// Splitting on '#' turns "75#2" into "75" and "2". The first part is shown before
 			// UnitLabels[2] and the second before UnitLabels[3], with a space between the pairs.
 			string[] rasiParts = rasiValues[(int)PlanetDegrees[1]].Split('#');
@@ -163,16 +163,16 @@ namespace Horoscope
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			textBlock.Margin = new System.Windows.Thickness(marginLeft, 0d, marginRight, 0d);
-			run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.ValueFontFamily; run.Text = rasiParts[0]; run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.SymbolFontFamily; run.Text = UnitLabels[2]; run.FontSize= fontSettings.SymbolFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.ValueFontFamily; run.Text = " "+rasiParts[1]; run.FontSize = valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.SymbolFontFamily; run.Text = UnitLabels[3];run.FontSize = fontSettings.SymbolFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run);
+			run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily25; run.Text = rasiParts[0]; run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily21; run.Text = UnitLabels[2]; run.FontSize= fontSettings.TextSize21; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily25; run.Text = " "+rasiParts[1]; run.FontSize = valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily21; run.Text = UnitLabels[3];run.FontSize = fontSettings.TextSize21; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run);
 			ChartGrid.Children.Add(textBlock);
             // Rows 3 and onward set the label font and brush on the TextBlock itself, because the
             // label is plain Text and has no Runs to carry them.
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize = fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize = fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -186,18 +186,18 @@ namespace Horoscope
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			textBlock.Margin = new System.Windows.Thickness(marginLeft, 0d, marginRight, 0);
 			run= new System.Windows.Documents.Run();
-			run.FontFamily= fontSettings.ValueFontFamily;
+			run.FontFamily= fontSettings.TextFamily25;
 			// PlanetDegrees[2] is printed unformatted and untruncated, so any fraction it has
 			// appears as Convert.ToString renders it. This differs from the padded whole number
 			// used in row 4.
-			run.Text = System.Convert.ToString(PlanetDegrees[2]);run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.SymbolFontFamily; run.Text = UnitLabels[2]; run.FontSize= fontSettings.SymbolFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run);
+			run.Text = System.Convert.ToString(PlanetDegrees[2]);run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily21; run.Text = UnitLabels[2]; run.FontSize= fontSettings.TextSize21; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run);
 			ChartGrid.Children.Add(textBlock);
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -214,8 +214,8 @@ namespace Horoscope
 			// Format D2 pads to at least two digits, so 7 prints as "07" and 123 prints as "123".
 			// Convert.ToInt32 rounds rather than truncates, unlike the (int) casts used for table
 			// indices. For a double, a tie rounds to the even neighbour, so 6.5 gives "06".
-			run= new System.Windows.Documents.Run(); run.FontFamily= fontSettings.ValueFontFamily; run.Text = string.Format("{0:D2}", System.Convert.ToInt32(PlanetDegrees[3]))+ " ";
-			run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.SymbolFontFamily; run.Text = UnitLabels[2]; run.FontSize= fontSettings.SymbolFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run);
+			run= new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily25; run.Text = string.Format("{0:D2}", System.Convert.ToInt32(PlanetDegrees[3]))+ " ";
+			run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily21; run.Text = UnitLabels[2]; run.FontSize= fontSettings.TextSize21; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run);
 			ChartGrid.Children.Add(textBlock);
             // The body part names come from a resource and are indexed by (int)PlanetDegrees[4].
             // They must stay in the same order as bodyPartValues, and the resource needs at least
@@ -230,13 +230,13 @@ namespace Horoscope
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			textBlock.Margin = new System.Windows.Thickness(marginLeft, 0d, marginRight, 0);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily= fontSettings.LabelFontFamily;
+			run.FontFamily= fontSettings.TextFamily23;
 			run.Text = RowLabels[4];
 			// Row 4 shows the bracketed body part name in the label cell, using the same Run
 			// layout as rows 1 and 2.
-			run.FontSize= fontSettings.LabelFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.ValueFontFamily; run.Text = " ("; run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.LabelFontFamily; run.Text = bodyParts[(int)PlanetDegrees[4]];
-			run.FontSize= fontSettings.LabelFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.ValueFontFamily; run.Text = ")";
-			run.FontSize =valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);textBlock.Inlines.Add(run);
+			run.FontSize= fontSettings.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily25; run.Text = " ("; run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily23; run.Text = bodyParts[(int)PlanetDegrees[4]];
+			run.FontSize= fontSettings.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily25; run.Text = ")";
+			run.FontSize =valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);textBlock.Inlines.Add(run);
 			// There are ten values, parallel to bodyParts. The same truncated PlanetDegrees[4]
 			// index selects both, so it must lie within 0..9.
 			ChartGrid.Children.Add(textBlock); int[] bodyPartValues = {100,80,80,77,68,77,68,60,8,6};
@@ -247,16 +247,16 @@ namespace Horoscope
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			textBlock.Margin = new System.Windows.Thickness(marginLeft, 0d, marginRight, 0d);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily= fontSettings.ValueFontFamily;
+			run.FontFamily= fontSettings.TextFamily25;
 			run.Text = System.Convert.ToString(bodyPartValues[(int)PlanetDegrees[4]]);
-			run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.SymbolFontFamily; run.Text = UnitLabels[2]; run.FontSize= fontSettings.SymbolFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run);
+			run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily21; run.Text = UnitLabels[2]; run.FontSize= fontSettings.TextSize21; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run);
 			ChartGrid.Children.Add(textBlock);
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -280,9 +280,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -294,9 +294,9 @@ namespace Horoscope
 			// TextBlock itself before calling its helper. Any text the helper adds without its own
 			// styling inherits these settings.
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 			textBlock.FontSize= valueFontSize;
-			textBlock.FontFamily = fontSettings.ValueFontFamily;
+			textBlock.FontFamily = fontSettings.TextFamily25;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 1);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -309,9 +309,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-            textBlock.FontSize= fontSettings.LabelFontSize;
-            textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+            textBlock.FontSize= fontSettings.TextSize23;
+            textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -330,9 +330,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
             textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-            textBlock.FontSize= fontSettings.LabelFontSize;
-            textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+            textBlock.FontSize= fontSettings.TextSize23;
+            textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -351,9 +351,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -372,9 +372,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -392,9 +392,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -413,9 +413,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -433,9 +433,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -456,9 +456,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -476,9 +476,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -493,17 +493,17 @@ namespace Horoscope
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			textBlock.Margin = new System.Windows.Thickness(marginLeft, 0d, marginRight, 0d);
 			run= new System.Windows.Documents.Run();
-			run.FontFamily= fontSettings.ValueFontFamily;
+			run.FontFamily= fontSettings.TextFamily25;
 			// Like row 3, PlanetDegrees[15] is printed as a raw number followed by UnitLabels[2],
 			// with no padding and no helper.
 			run.Text = System.Convert.ToString(PlanetDegrees[15]);
-			run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.SymbolFontFamily; run.Text = UnitLabels[2]; run.FontSize= fontSettings.SymbolFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);textBlock.Inlines.Add(run); ChartGrid.Children.Add(textBlock);
+			run.FontSize= valueFontSize; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run); run = new System.Windows.Documents.Run(); run.FontFamily= fontSettings.TextFamily21; run.Text = UnitLabels[2]; run.FontSize= fontSettings.TextSize21; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);textBlock.Inlines.Add(run); ChartGrid.Children.Add(textBlock);
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -522,9 +522,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -543,9 +543,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -563,9 +563,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -584,9 +584,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -604,9 +604,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row ++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -623,9 +623,9 @@ namespace Horoscope
 			AppendDegreeText(PlanetDegrees[21],ref textBlock);
 			ChartGrid.Children.Add(textBlock); ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -644,9 +644,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-			textBlock.FontSize= fontSettings.LabelFontSize;
-			textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+			textBlock.FontSize= fontSettings.TextSize23;
+			textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -665,9 +665,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LabelColor);
-            textBlock.FontSize= fontSettings.LabelFontSize;
-            textBlock.FontFamily = fontSettings.LabelFontFamily;
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+            textBlock.FontSize= fontSettings.TextSize23;
+            textBlock.FontFamily = fontSettings.TextFamily23;
 			System.Windows.Controls.Grid.SetRow(textBlock, row);
 			System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;

@@ -28,18 +28,18 @@ namespace Horoscope {
             int t3 = -1;
             // ajaj is re-read on every call. It needs at least seven entries because the header
             // reads index 6.
-            ajaj = GlobalState.ExpandTemplateSegments(ajdi.GetString("LongevityStrNm"), ref ajdi);
-            // For example, with a TextSize22 of 16, an ajdc of 0 or 11 gives 16 and any other ajdc
+            ajaj = GlobalState.ExpandTemplateSegments(resources.GetString("LongevityStrNm"), ref resources);
+            // For example, with a TextSize22 of 16, an SignIndex of 0 or 11 gives 16 and any other SignIndex
             // gives 13. If the size is fractional, the int cast drops the fraction, so 15.5 gives
             // 15 or 12.
-            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize22;
-            else ajde = (int)(ajdh.TextSize22 - 3);
+            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize22;
+            else ajde = (int)(fontSettings.TextSize22 - 3);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             t3++;
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            nameTb.FontSize = ajdh.TextSize22;
-            nameTb.FontFamily = ajdh.TextFamily22;
+            nameTb.FontSize = fontSettings.TextSize22;
+            nameTb.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 0);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -49,8 +49,8 @@ namespace Horoscope {
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            nameTb.FontSize = ajdh.TextSize22;
-            nameTb.FontFamily = ajdh.TextFamily22;
+            nameTb.FontSize = fontSettings.TextSize22;
+            nameTb.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 1);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -60,8 +60,8 @@ namespace Horoscope {
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            nameTb.FontSize = ajdh.TextSize22;
-            nameTb.FontFamily = ajdh.TextFamily22;
+            nameTb.FontSize = fontSettings.TextSize22;
+            nameTb.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 2);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -73,8 +73,8 @@ namespace Horoscope {
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            nameTb.FontSize = ajdh.TextSize22;
-            nameTb.FontFamily = ajdh.TextFamily22;
+            nameTb.FontSize = fontSettings.TextSize22;
+            nameTb.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 3);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -84,17 +84,17 @@ namespace Horoscope {
             ChartGrid.Children.Add(nameTb);
             // ajde is recomputed from TextSize23 here and from TextSize22 again before the closing
             // row, so after the method it holds the TextSize22-based value.
-            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize23;
-            else ajde = (int)(ajdh.TextSize23 - 3);
+            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize23;
+            else ajde = (int)(fontSettings.TextSize23 - 3);
             // The row count is fixed at seven. aizf needs at least eight entries because index 0
-            // is skipped through mi + 1, and ajit, ajiu and ajiv each need at least seven.
+            // is skipped through mi + 1, and yrs, ColumnTwoValues and ColumnThreeValues each need at least seven.
             for (int mi = 0; mi < 7; mi++) {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 t3++;
                 nameTb = new TextBlock();
                 nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                nameTb.FontSize = ajdh.TextSize21;
-                nameTb.FontFamily = ajdh.TextFamily21;
+                nameTb.FontSize = fontSettings.TextSize21;
+                nameTb.FontFamily = fontSettings.TextFamily21;
                 Grid.SetRow(nameTb, t3);
                 Grid.SetColumn(nameTb, 0);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -104,8 +104,8 @@ namespace Horoscope {
                 ChartGrid.Children.Add(nameTb);
                 nameTb = new TextBlock();
                 nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                nameTb.FontSize = ajdh.TextSize23;
-                nameTb.FontFamily = ajdh.TextFamily23;
+                nameTb.FontSize = fontSettings.TextSize23;
+                nameTb.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(nameTb, t3);
                 Grid.SetColumn(nameTb, 1);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -113,41 +113,41 @@ namespace Horoscope {
                 nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
                 // The block is passed by ref and filled before it is added to the grid. Its font,
                 // colour, margin and alignment are already set at this point.
-                AppendDegreeParts(ajit[mi], ref nameTb);
+                AppendDegreeParts(yrs[mi], ref nameTb);
                 ChartGrid.Children.Add(nameTb);
                 nameTb = new TextBlock();
                 nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                nameTb.FontSize = ajdh.TextSize23;
-                nameTb.FontFamily = ajdh.TextFamily23;
+                nameTb.FontSize = fontSettings.TextSize23;
+                nameTb.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(nameTb, t3);
                 Grid.SetColumn(nameTb, 2);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
-                AppendDegreeParts(ajiu[mi], ref nameTb);
+                AppendDegreeParts(ColumnTwoValues[mi], ref nameTb);
                 ChartGrid.Children.Add(nameTb);
                 nameTb = new TextBlock();
                 nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                nameTb.FontSize = ajdh.TextSize23;
-                nameTb.FontFamily = ajdh.TextFamily23;
+                nameTb.FontSize = fontSettings.TextSize23;
+                nameTb.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(nameTb, t3);
                 Grid.SetColumn(nameTb, 3);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
-                AppendDegreeParts(ajiv[mi], ref nameTb);
+                AppendDegreeParts(ColumnThreeValues[mi], ref nameTb);
                 ChartGrid.Children.Add(nameTb);
             }
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             t3++;
-            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize22;
-            else ajde = (int)(ajdh.TextSize22 - 3);
+            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize22;
+            else ajde = (int)(fontSettings.TextSize22 - 3);
             // The closing row's first cell uses the data-row label styling (TextSize21,
             // ThemeColor05), not the header styling. Its three value cells match the data rows.
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            nameTb.FontSize = ajdh.TextSize21;
-            nameTb.FontFamily = ajdh.TextFamily21;
+            nameTb.FontSize = fontSettings.TextSize21;
+            nameTb.FontFamily = fontSettings.TextFamily21;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 0);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -157,38 +157,38 @@ namespace Horoscope {
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-            nameTb.FontSize = ajdh.TextSize23;
-            nameTb.FontFamily = ajdh.TextFamily23;
+            nameTb.FontSize = fontSettings.TextSize23;
+            nameTb.FontFamily = fontSettings.TextFamily23;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 1);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
-            // The closing row takes the single values ajio, ajiy and ajix, in that column order,
+            // The closing row takes the single values BaseDegree, LastDegreeB and LastDegreeA, in that column order,
             // rather than indexed array entries.
-            AppendDegreeParts(ajio, ref nameTb);
+            AppendDegreeParts(BaseDegree, ref nameTb);
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-            nameTb.FontSize = ajdh.TextSize23;
-            nameTb.FontFamily = ajdh.TextFamily23;
+            nameTb.FontSize = fontSettings.TextSize23;
+            nameTb.FontFamily = fontSettings.TextFamily23;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 2);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
-            AppendDegreeParts(ajiy, ref nameTb);
+            AppendDegreeParts(LastDegreeB, ref nameTb);
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-            nameTb.FontSize = ajdh.TextSize23;
-            nameTb.FontFamily = ajdh.TextFamily23;
+            nameTb.FontSize = fontSettings.TextSize23;
+            nameTb.FontFamily = fontSettings.TextFamily23;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 3);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
-            AppendDegreeParts(ajix, ref nameTb);
+            AppendDegreeParts(LastDegreeA, ref nameTb);
             ChartGrid.Children.Add(nameTb);
             // iy is always 0 here, so both separator calls receive 1 as their third argument.
             int iy = 0;
@@ -218,15 +218,15 @@ namespace Horoscope {
             // t3 ends at 8.
             int t3 = -1;
             // ajaj needs at least seven entries, since the header reads index 6.
-            ajaj = GlobalState.ExpandTemplateSegments(ajdi.GetString("LongevityStrNm"), ref ajdi);
-            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize22;
-            else ajde = (int)(ajdh.TextSize22 - 3);
+            ajaj = GlobalState.ExpandTemplateSegments(resources.GetString("LongevityStrNm"), ref resources);
+            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize22;
+            else ajde = (int)(fontSettings.TextSize22 - 3);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             t3++;
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            nameTb.FontSize = ajdh.TextSize22;
-            nameTb.FontFamily = ajdh.TextFamily22;
+            nameTb.FontSize = fontSettings.TextSize22;
+            nameTb.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 0);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -236,8 +236,8 @@ namespace Horoscope {
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            nameTb.FontSize = ajdh.TextSize22;
-            nameTb.FontFamily = ajdh.TextFamily22;
+            nameTb.FontSize = fontSettings.TextSize22;
+            nameTb.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 1);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -247,8 +247,8 @@ namespace Horoscope {
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            nameTb.FontSize = ajdh.TextSize22;
-            nameTb.FontFamily = ajdh.TextFamily22;
+            nameTb.FontSize = fontSettings.TextSize22;
+            nameTb.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 2);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -258,8 +258,8 @@ namespace Horoscope {
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            nameTb.FontSize = ajdh.TextSize22;
-            nameTb.FontFamily = ajdh.TextFamily22;
+            nameTb.FontSize = fontSettings.TextSize22;
+            nameTb.FontFamily = fontSettings.TextFamily22;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 3);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -267,17 +267,17 @@ namespace Horoscope {
             nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
             nameTb.Text = ajaj[5];
             ChartGrid.Children.Add(nameTb);
-            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize23;
-            else ajde = (int)(ajdh.TextSize23 - 3);
-            // aizf needs at least eight entries because of the mi + 1 offset, and ajit, ajiu and
-            // ajiv each need at least seven.
+            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize23;
+            else ajde = (int)(fontSettings.TextSize23 - 3);
+            // aizf needs at least eight entries because of the mi + 1 offset, and yrs, ColumnTwoValues and
+            // ColumnThreeValues each need at least seven.
             for (int mi = 0; mi < 7; mi++) {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 t3++;
                 nameTb = new TextBlock();
                 nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                nameTb.FontSize = ajdh.TextSize21;
-                nameTb.FontFamily = ajdh.TextFamily21;
+                nameTb.FontSize = fontSettings.TextSize21;
+                nameTb.FontFamily = fontSettings.TextFamily21;
                 Grid.SetRow(nameTb, t3);
                 Grid.SetColumn(nameTb, 0);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -287,8 +287,8 @@ namespace Horoscope {
                 ChartGrid.Children.Add(nameTb);
                 nameTb = new TextBlock();
                 nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                nameTb.FontSize = ajdh.TextSize23;
-                nameTb.FontFamily = ajdh.TextFamily23;
+                nameTb.FontSize = fontSettings.TextSize23;
+                nameTb.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(nameTb, t3);
                 Grid.SetColumn(nameTb, 1);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -296,39 +296,39 @@ namespace Horoscope {
                 nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
                 // The block's styling is set before AppendDegreeText fills it and before it is
                 // added to the grid.
-                AppendDegreeText(ajit[mi], ref nameTb);
+                AppendDegreeText(yrs[mi], ref nameTb);
                 ChartGrid.Children.Add(nameTb);
                 nameTb = new TextBlock();
                 nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                nameTb.FontSize = ajdh.TextSize23;
-                nameTb.FontFamily = ajdh.TextFamily23;
+                nameTb.FontSize = fontSettings.TextSize23;
+                nameTb.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(nameTb, t3);
                 Grid.SetColumn(nameTb, 2);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
-                AppendDegreeText(ajiu[mi], ref nameTb);
+                AppendDegreeText(ColumnTwoValues[mi], ref nameTb);
                 ChartGrid.Children.Add(nameTb);
                 nameTb = new TextBlock();
                 nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                nameTb.FontSize = ajdh.TextSize23;
-                nameTb.FontFamily = ajdh.TextFamily23;
+                nameTb.FontSize = fontSettings.TextSize23;
+                nameTb.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(nameTb, t3);
                 Grid.SetColumn(nameTb, 3);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
-                AppendDegreeText(ajiv[mi], ref nameTb);
+                AppendDegreeText(ColumnThreeValues[mi], ref nameTb);
                 ChartGrid.Children.Add(nameTb);
             }
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             t3++;
-            if (ajdc == 0 || ajdc == 11) ajde = (int)ajdh.TextSize22;
-            else ajde = (int)(ajdh.TextSize22 - 3);
+            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize22;
+            else ajde = (int)(fontSettings.TextSize22 - 3);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            nameTb.FontSize = ajdh.TextSize21;
-            nameTb.FontFamily = ajdh.TextFamily21;
+            nameTb.FontSize = fontSettings.TextSize21;
+            nameTb.FontFamily = fontSettings.TextFamily21;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 0);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -339,36 +339,36 @@ namespace Horoscope {
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-            nameTb.FontSize = ajdh.TextSize23;
-            nameTb.FontFamily = ajdh.TextFamily23;
+            nameTb.FontSize = fontSettings.TextSize23;
+            nameTb.FontFamily = fontSettings.TextFamily23;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 1);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
-            AppendDegreeText(ajio, ref nameTb);
+            AppendDegreeText(BaseDegree, ref nameTb);
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-            nameTb.FontSize = ajdh.TextSize23;
-            nameTb.FontFamily = ajdh.TextFamily23;
+            nameTb.FontSize = fontSettings.TextSize23;
+            nameTb.FontFamily = fontSettings.TextFamily23;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 2);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
-            AppendDegreeText(ajiy, ref nameTb);
+            AppendDegreeText(LastDegreeB, ref nameTb);
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-            nameTb.FontSize = ajdh.TextSize23;
-            nameTb.FontFamily = ajdh.TextFamily23;
+            nameTb.FontSize = fontSettings.TextSize23;
+            nameTb.FontFamily = fontSettings.TextFamily23;
             Grid.SetRow(nameTb, t3);
             Grid.SetColumn(nameTb, 3);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
-            AppendDegreeText(ajix, ref nameTb);
+            AppendDegreeText(LastDegreeA, ref nameTb);
             ChartGrid.Children.Add(nameTb);
             int iy = 0;
             // The separators are added last so that t3 holds the final row index, 8.

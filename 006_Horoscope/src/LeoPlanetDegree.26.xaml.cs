@@ -163,7 +163,7 @@ namespace Horoscope
                 textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
                 // AppendDegreeText receives the cell by reference and fills in its text. It has to
                 // run before the cell is added, so that the grid receives the finished block.
-                AppendDegreeText(ajit[_loop_1], ref textblock);
+                AppendDegreeText(yrs[_loop_1], ref textblock);
                 ChartGrid.Children.Add(textblock);
 
                 textblock = new TextBlock();
@@ -175,7 +175,7 @@ namespace Horoscope
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
-                // Each value array (ajit, ColumnTwoAltValues, ColumnTwoValues, ColumnThreeValues)
+                // Each value array (yrs, ColumnTwoAltValues, ColumnTwoValues, ColumnThreeValues)
                 // must have at least seven entries. Indices 0 to 6 line up with planetNames 1 to
                 // 7.
                 AppendDegreeText(ColumnTwoAltValues[_loop_1], ref textblock);
@@ -243,7 +243,7 @@ namespace Horoscope
             textblock.VerticalAlignment = VerticalAlignment.Center;
             textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
             // The totals follow the column order of the values above them: BaseDegree sits under
-            // ajit, and LastDegreeC, B and A sit under columns 2, 3 and 4.
+            // yrs, and LastDegreeC, B and A sit under columns 2, 3 and 4.
             AppendDegreeText(BaseDegree, ref textblock);
             ChartGrid.Children.Add(textblock);
 
@@ -296,7 +296,7 @@ namespace Horoscope
         #region /* Show Three Factor Ayurdaya */
 
         /// <summary>
-        /// This is the two-column form of the longevity table: a planet name and its ajit value,
+        /// This is the two-column form of the longevity table: a planet name and its yrs value,
         /// then a totals row holding BaseDegree. The names are left-aligned, the values centred.
         /// </summary>
         private void BuildLeftGrid()
@@ -391,7 +391,7 @@ namespace Horoscope
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
-                AppendDegreeText(ajit[_loop_1], ref textblock);
+                AppendDegreeText(yrs[_loop_1], ref textblock);
                 ChartGrid.Children.Add(textblock);
             }
 

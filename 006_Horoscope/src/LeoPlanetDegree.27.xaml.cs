@@ -27,7 +27,7 @@ namespace Horoscope
                     // MatchingMarksText already hold from an earlier call.
                     if (languageChange == 0 && DisplayMode == 0)
                     {
-                        Calculator.CallAshtakootChartCalc(ref AshtakootValues, ref AshtakootWeights, ref AshtakootLabels, ref AshtakootNames, ref MatchingMarksText);
+                        Calculator.CallAshtakootChartCalc(out AshtakootValues, out AshtakootWeights, out AshtakootLabels, out AshtakootNames, out MatchingMarksText);
                     }
                     // Horoscope Ashatkoot Graph
                     if (barGraph == null)

@@ -39,7 +39,7 @@ namespace Horoscope
                             // Every report call passes 16 and fills the same five ref arrays.
                             // RowCount is the number of rows the layout method reads, so it must
                             // stay paired with those arrays.
-                            RowCount = panchang.CallSarvarthSiddhiYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallSarvarthSiddhiYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildGrid();
                         break;
@@ -50,7 +50,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallRaviYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallRaviYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildGrid();
                         break;
@@ -59,7 +59,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallAmritSiddhiYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallAmritSiddhiYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildGrid();
                         break;
@@ -68,7 +68,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallSiddhiNakshatraYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallSiddhiNakshatraYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildGrid();
                         break;
@@ -77,7 +77,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallRaviPushyaYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallRaviPushyaYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildGrid();
                         break;
@@ -86,7 +86,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallGuruPushyaYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallGuruPushyaYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildGrid();
                         break;
@@ -95,7 +95,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallPrashastYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallPrashastYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildGrid();
                         break;
@@ -104,7 +104,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallKaalYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallKaalYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildGrid();
                         break;
@@ -113,7 +113,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallYamghantYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallYamghantYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildGrid();
                         break;
@@ -123,7 +123,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallSiddhiYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallSiddhiYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildLayout9();
                         break;
@@ -132,7 +132,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallAmritYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallAmritYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildLayout9();
                         break;
@@ -141,7 +141,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallRajPradYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallRajPradYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildLayout9();
                         break;
@@ -150,7 +150,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallMrityuYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallMrityuYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildLayout9();
                         break;
@@ -159,7 +159,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallDagdhaYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallDagdhaYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildLayout9();
                         break;
@@ -168,7 +168,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallVishYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallVishYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildLayout9();
                         break;
@@ -177,7 +177,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallHutashanYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallHutashanYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildLayout9();
                         break;
@@ -187,7 +187,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallTripushkarYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallTripushkarYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         // BuildReport runs even when the fetch was skipped, so it shows whatever
                         // RowCount and arrays the previous fetch left behind.
@@ -198,7 +198,7 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            RowCount = panchang.CallDwipushkarYogaReport(BirthDate, 16, ref Dates, ref StartDegrees, ref EndDegrees, ref SignIndexes, ref EndSignIndexes);
+                            RowCount = panchang.CallDwipushkarYogaReport(BirthDate, 16, out Dates, out StartDegrees, out EndDegrees, out SignIndexes, out EndSignIndexes);
                         }
                         BuildReport();
                         break;
@@ -345,7 +345,7 @@ namespace Horoscope
                         // flgArea is passed as a byte and picks the month-wise mode. This call
                         // also fills mahTable and the date, note and duration arrays used by
                         // BuildPanchangView.
-                        RowCount = panchang.PanchangMonthWise(BirthDate, location, (byte)flgArea, ref SignIndexes, ref DateStrings, ref EventNotes, ref EventDurations, ref mahTable, SignIndex);
+                        RowCount = panchang.PanchangMonthWise(BirthDate, location, (byte)flgArea, out SignIndexes, out DateStrings, out EventNotes, out EventDurations, out mahTable, SignIndex);
                     }
                     BuildPanchangView();
                     break;
@@ -356,18 +356,18 @@ namespace Horoscope
                     {
                         if (ForceRun || (languageChange == 1))
                         {
-                            RowCount = panchang.PanchangFestivalWise(BirthDate, festivalDay, festivalMonth, festivalYear, festivalName, ref SignIndexes);
+                            RowCount = panchang.PanchangFestivalWise(BirthDate, festivalDay, festivalMonth, festivalYear, festivalName, out SignIndexes);
                         }
                         BuildSimpleReport();
                     }
                     break;
                 case 3:
-                    RowCount = panchang.PanchangMahWise(BirthDate, location, ref SignIndexes, ref DateStrings, ref EventNotes, ref EventDurations, ref mahTable, ref mahDate, ref samvatDate, mahIndex, SignIndex);
+                    RowCount = panchang.PanchangMahWise(BirthDate, location, out SignIndexes, out DateStrings, out EventNotes, out EventDurations, out mahTable, out mahDate, out samvatDate, mahIndex, SignIndex);
                     BuildPanchangView();
                     break;
 
                 case 5:
-                    RowCount = panchang.PanchangSamvatWise(location, ref SignIndexes, ref DateStrings, ref EventNotes, ref EventDurations, ref mahTable, ref mahDate, samvatIndex, SignIndex);
+                    RowCount = panchang.PanchangSamvatWise(location, out SignIndexes, out DateStrings, out EventNotes, out EventDurations, out mahTable, out mahDate, samvatIndex, SignIndex);
                     BuildPanchangView();
                     // Samvat mode moves BirthDate to the mahDate just returned. Later calculations
                     // that use BirthDate therefore start from that date, which is why this happens
@@ -399,18 +399,18 @@ namespace Horoscope
                         {
                             // As with the yoga reports, a language or display change skips the
                             // fetch and redraws from mundaneTable.
-                            mundane.CallGetSunDeg(ref mundaneTable, SignIndex);
+                            mundane.CallGetSunDeg(out mundaneTable, SignIndex);
                         }
-                        AstroMuhurataTable();
+                        Disp_SamvatCouncil();
                         break;
                     }
                 case 5:
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            mundane.CalcStambh(ref mundaneTable, SignIndex);
+                            mundane.CalcStambh(out mundaneTable, SignIndex);
                         }
-                        AstroStambhTable();
+                        Disp_Stambh();
                         break;
                     }
             }
@@ -435,16 +435,16 @@ namespace Horoscope
                     {
                         if (languageChange == 0 && DisplayMode == 0)
                         {
-                            mundane.CallArdraEntry(ref mundaneTable, SignIndex);
+                            mundane.CallArdraEntry(out mundaneTable, SignIndex);
                         }
-                        AstroArdraEntryTable();
+                        DisplayArdraEntry();
                         break;
                     }
                 case 1:
                     // rohiniText is filled here together with mundaneTable and is read by
                     // AstroRohiniChakraTable.
-                    mundane.CallRohiniChakra(ref mundaneTable, SignIndex, ref rohiniText);
-                    AstroRohiniChakraTable();
+                    mundane.CallRohiniChakra(out mundaneTable, SignIndex, out rohiniText);
+                    DisplayRohini();
                     break;
                 case 2:
                     // These predictions write no ref arguments here, so the tables that follow
@@ -459,7 +459,7 @@ namespace Horoscope
                 case 4:
                     // chartSigns and chartHouses must be filled before BuildNakshatraGrid reads
                     // them.
-                    mundane.CallNakshatraChart(ref chartSigns, ref chartHouses, SignIndex);
+                    mundane.CallNakshatraChart(out chartSigns, out chartHouses, SignIndex);
                     BuildNakshatraGrid();
                     break;
             }

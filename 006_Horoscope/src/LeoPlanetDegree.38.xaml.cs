@@ -19,16 +19,9 @@ namespace Horoscope
 		private string[] signNames;
 		private string[] NakshatraNames2;
 		private string[] ChakraNames;
-		private string[] HeaderLabels;
 		private string[] kickedNakshatraNames;
-		private string DateSeparator;
 		private string LabelSeparator;
-		private byte SignIndex;
 		private ThemePalette fontSettings;
-		private System.Resources.ResourceManager resources;
-		private double marginLeft;
-		private double marginRight;
-		internal Grid ChartGrid;
 		private int kickedFontSize;
 		/// <summary>
 		/// Builds a three-column table. The first row holds the header cells, one per segment of

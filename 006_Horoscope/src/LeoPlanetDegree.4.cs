@@ -46,7 +46,7 @@ namespace Horoscope
 
                 // ajak must hold at least 13 entries: 0..10 label the fixed rows, 11 labels every
                 // duration row and 12 labels the closing row.
-                ajak = ChartData.ExpandTemplateSegments(resources.GetString("lAvakhadaPanchang"), ref resources);
+                ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lAvakhadaPanchang"), ref resources);
 
                 // Only rows 0..10 get a label here, but just rows 0..8 get a fixed value below;
                 // labels 9 and 10 share rows with the first two duration rows, which add their own
@@ -54,7 +54,7 @@ namespace Horoscope
                 for (byte i = 0; i < 11; i++)
                 {
                     p = new TextBlock();
-                    p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+                    p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     p.FontSize = fontSettings.TextSize21;
                     p.FontFamily = fontSettings.TextFamily21;
                     Grid.SetRow(p, i);
@@ -85,7 +85,7 @@ namespace Horoscope
                 s = 0;
 
                 p = new TextBlock();
-                p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.FontSize = ajde;
                 p.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(p, s);
@@ -105,7 +105,7 @@ namespace Horoscope
                 ss = ss1;
                 s++;
                 p = new TextBlock();
-                p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.FontSize = fontSettings.TextSize23;
                 p.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(p, s);
@@ -127,7 +127,7 @@ namespace Horoscope
 
                 s++;
                 p = new TextBlock();
-                p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.FontSize = ajde;
                 p.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(p, s);
@@ -142,7 +142,7 @@ namespace Horoscope
 
                 s++;
                 p = new TextBlock();
-                p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.FontSize = ajde;
                 p.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(p, s);
@@ -166,7 +166,7 @@ namespace Horoscope
 
                 s++;
                 p = new TextBlock();
-                p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.FontSize = fontSettings.TextSize23;
                 p.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(p, s);
@@ -194,21 +194,21 @@ namespace Horoscope
                 rr.FontFamily = fontSettings.TextFamily23;
                 rr.Text = NakshatraNames3[(int)PlanetDegrees[9]];
                 rr.FontSize = fontSettings.TextSize23;
-                rr.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
                 rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily25;
                 rr.Text = " / " + strl3;
                 rr.FontSize = ajde;
-                rr.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
                 rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily23;
                 rr.Text = " " + aizr[0];
                 rr.FontSize = fontSettings.TextSize23;
-                rr.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
                 ChartGrid.Children.Add(p);
@@ -218,7 +218,7 @@ namespace Horoscope
                 ss = NakshatraNames3[(int)PlanetDegrees[11]];
                 s++;
                 p = new TextBlock();
-                p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.FontSize = fontSettings.TextSize23;
                 p.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(p, s);
@@ -243,21 +243,21 @@ namespace Horoscope
                 rr.FontFamily = fontSettings.TextFamily23;
                 rr.Text = YogaNames[(int)PlanetDegrees[12]];
                 rr.FontSize = fontSettings.TextSize23;
-                rr.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
                 rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily25;
                 rr.Text = " / " + strl3;
                 rr.FontSize = ajde;
-                rr.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
                 rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily23;
                 rr.Text = " " + aizr[0];
                 rr.FontSize = fontSettings.TextSize23;
-                rr.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
 
@@ -266,7 +266,7 @@ namespace Horoscope
                 ss = YogaNames[(int)PlanetDegrees[14]];
                 s++;
                 p = new TextBlock();
-                p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.FontSize = fontSettings.TextSize23;
                 p.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(p, s);
@@ -291,21 +291,21 @@ namespace Horoscope
                 rr.FontFamily = fontSettings.TextFamily23;
                 rr.Text = aizx[(int)PlanetDegrees[15]];
                 rr.FontSize = fontSettings.TextSize23;
-                rr.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
                 rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily25;
                 rr.Text = " / " + strl3;
                 rr.FontSize = ajde;
-                rr.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
                 rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily23;
                 rr.Text = " " + aizr[0];
                 rr.FontSize = fontSettings.TextSize23;
-                rr.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
                 ChartGrid.Children.Add(p);
@@ -314,7 +314,7 @@ namespace Horoscope
 
                 s++;
                 p = new TextBlock();
-                p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.FontSize = fontSettings.TextSize23;
                 p.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(p, s);
@@ -328,7 +328,7 @@ namespace Horoscope
 
                 // agnivaasNames is read from resources on every call and indexed both by
                 // DegreeValues and by birthNumberTwo.
-                string[] agnivaasNames = ChartData.ExpandTemplateSegments(resources.GetString("lAgnivaasNm"), ref resources);
+                string[] agnivaasNames = GlobalState.ExpandTemplateSegments(resources.GetString("lAgnivaasNm"), ref resources);
 
                 int tgt;
                 // DegreeValues is read with the same index as agnivaasaDurations, so it must hold
@@ -337,7 +337,7 @@ namespace Horoscope
                 {
                     s++;
                     p = new TextBlock();
-                    p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+                    p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     p.FontSize = fontSettings.TextSize21;
                     p.FontFamily = fontSettings.TextFamily21;
                     Grid.SetRow(p, s);
@@ -356,7 +356,7 @@ namespace Horoscope
                         degreeFormatter.FormatSignedHms(Convert.ToDouble(agnivaasaDurations[tgt]), out strT);
                     }
                     p = new TextBlock();
-                    p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                    p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(p, s);
                     Grid.SetColumn(p, 1);
                     p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -364,7 +364,7 @@ namespace Horoscope
                     p.Margin = new Thickness(ajng, 0, marginRight, 0);
 
                     rr = new Run();
-                    rr.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                    rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     // Convert.ToInt16 rounds the value to the nearest whole number, with halves
                     // going to the even one, rather than truncating it; values beyond the Int16
                     // range throw.
@@ -374,7 +374,7 @@ namespace Horoscope
                     p.Inlines.Add(rr);
 
                     rr = new Run();
-                    rr.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                    rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     rr.Text = " / " + strT;
                     rr.FontSize = ajde;
                     rr.FontFamily = fontSettings.TextFamily25;
@@ -388,7 +388,7 @@ namespace Horoscope
                 // with the duration count.
                 s++;
                 TextBlock p1 = new TextBlock();
-                p1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+                p1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 p1.FontSize = fontSettings.TextSize21;
                 p1.FontFamily = fontSettings.TextFamily21;
                 Grid.SetRow(p1, s);
@@ -400,7 +400,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(p1);
 
                 p = new TextBlock();
-                p.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.FontSize = fontSettings.TextSize23;
                 p.FontFamily = fontSettings.TextFamily23;
                 Grid.SetRow(p, s);

@@ -34,7 +34,7 @@ namespace Horoscope
             // tr starts at -1 so the first tr++ puts the header in row 0. After that it always
             // holds the index of the row most recently added.
             int tr = -1;
-            string[] stsi = ChartData.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
+            string[] stsi = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
             // This reads the fifth segment of the expanded "tRashmi" resource, so the expansion
             // must return at least five entries. The same text serves as the header and as the
             // label of the total row.
@@ -58,7 +58,7 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = fontSettings.TextSize22;
             tx.FontFamily = fontSettings.TextFamily22;
-            tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+            tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(tx, tr);
             // The header sits right-aligned in the last column, above the count column.
             Grid.SetColumn(tx, 9);
@@ -69,7 +69,7 @@ namespace Horoscope
             ChartGrid.Children.Add(tx);
             GridSplitter spl = new GridSplitter();
             spl.Height = 1;
-            spl.Background = new SolidColorBrush(ChartData.ChartPalette.ThemeColor34);
+            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
             spl.HorizontalAlignment = HorizontalAlignment.Stretch;
             // This is a one-pixel line on the bottom edge of the header row, spanning all ten
             // columns. Setting Height together with bottom alignment keeps it from filling the
@@ -96,7 +96,7 @@ namespace Horoscope
                 tx = new TextBlock();
                 tx.FontSize = fontSettings.TextSize21;
                 tx.FontFamily = fontSettings.TextFamily21;
-                tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+                tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(tx, tr);
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -118,7 +118,7 @@ namespace Horoscope
                     tx = new TextBlock();
                     tx.FontSize = ajde;
                     tx.FontFamily = fontSettings.TextFamily25;
-                    tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tx, tr);
                     Grid.SetColumn(tx, x + 1);
                     tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -134,7 +134,7 @@ namespace Horoscope
             // yet been advanced.
             spl = new GridSplitter();
             spl.Height = 1;
-            spl.Background = new SolidColorBrush(ChartData.ChartPalette.ThemeColor34);
+            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
             spl.HorizontalAlignment = HorizontalAlignment.Stretch;
             spl.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(spl, tr);
@@ -146,7 +146,7 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = fontSettings.TextSize21;
             tx.FontFamily = fontSettings.TextFamily21;
-            tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, tr);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -167,7 +167,7 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = ajde;
             tx.FontFamily = fontSettings.TextFamily25;
-            tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, tr);
             Grid.SetColumn(tx, 9);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -204,7 +204,7 @@ namespace Horoscope
             }
             TextBlock tx;
             int tr = -1;
-            string[] stsi = ChartData.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
+            string[] stsi = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
             string stnn = stsi[4];
             // This is the same layout with one column fewer. Each row ends with its count, for
             // example "3,6,11,,,,,3" holds three values, and every row must split into at least
@@ -224,7 +224,7 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = fontSettings.TextSize22;
             tx.FontFamily = fontSettings.TextFamily22;
-            tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+            tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(tx, tr);
             Grid.SetColumn(tx, 8);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -234,7 +234,7 @@ namespace Horoscope
             ChartGrid.Children.Add(tx);
             GridSplitter spl = new GridSplitter();
             spl.Height = 1;
-            spl.Background = new SolidColorBrush(ChartData.ChartPalette.ThemeColor34);
+            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
             spl.HorizontalAlignment = HorizontalAlignment.Stretch;
             spl.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(spl, tr);
@@ -256,7 +256,7 @@ namespace Horoscope
                 tx = new TextBlock();
                 tx.FontSize = fontSettings.TextSize21;
                 tx.FontFamily = fontSettings.TextFamily21;
-                tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+                tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(tx, tr);
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -278,7 +278,7 @@ namespace Horoscope
                     tx = new TextBlock();
                     tx.FontSize = ajde;
                     tx.FontFamily = fontSettings.TextFamily25;
-                    tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tx, tr);
                     Grid.SetColumn(tx, x + 1);
                     tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -290,7 +290,7 @@ namespace Horoscope
             }
             spl = new GridSplitter();
             spl.Height = 1;
-            spl.Background = new SolidColorBrush(ChartData.ChartPalette.ThemeColor34);
+            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
             spl.HorizontalAlignment = HorizontalAlignment.Stretch;
             spl.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(spl, tr);
@@ -302,7 +302,7 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = fontSettings.TextSize21;
             tx.FontFamily = fontSettings.TextFamily21;
-            tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, tr);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -323,7 +323,7 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = ajde;
             tx.FontFamily = fontSettings.TextFamily25;
-            tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, tr);
             Grid.SetColumn(tx, 8);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -351,7 +351,7 @@ namespace Horoscope
             }
             TextBlock tx;
             int tr = -1;
-            string[] stsi = ChartData.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
+            string[] stsi = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
             string stnn = stsi[4];
             // This is the same nine-field layout as the first table, with the count of non-empty
             // values last. For example, "6,8,11,12,,,,,4" holds four values.
@@ -370,7 +370,7 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = fontSettings.TextSize22;
             tx.FontFamily = fontSettings.TextFamily22;
-            tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+            tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(tx, tr);
             Grid.SetColumn(tx, 9);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -380,7 +380,7 @@ namespace Horoscope
             ChartGrid.Children.Add(tx);
             GridSplitter spl = new GridSplitter();
             spl.Height = 1;
-            spl.Background = new SolidColorBrush(ChartData.ChartPalette.ThemeColor34);
+            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
             spl.HorizontalAlignment = HorizontalAlignment.Stretch;
             spl.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(spl, tr);
@@ -404,7 +404,7 @@ namespace Horoscope
                 tx = new TextBlock();
                 tx.FontSize = fontSettings.TextSize21;
                 tx.FontFamily = fontSettings.TextFamily21;
-                tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+                tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(tx, tr);
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -424,7 +424,7 @@ namespace Horoscope
                     tx = new TextBlock();
                     tx.FontSize = ajde;
                     tx.FontFamily = fontSettings.TextFamily25;
-                    tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tx, tr);
                     Grid.SetColumn(tx, x + 1);
                     tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -436,7 +436,7 @@ namespace Horoscope
             }
             spl = new GridSplitter();
             spl.Height = 1;
-            spl.Background = new SolidColorBrush(ChartData.ChartPalette.ThemeColor34);
+            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
             spl.HorizontalAlignment = HorizontalAlignment.Stretch;
             spl.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(spl, tr);
@@ -448,7 +448,7 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = fontSettings.TextSize21;
             tx.FontFamily = fontSettings.TextFamily21;
-            tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, tr);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -467,7 +467,7 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = ajde;
             tx.FontFamily = fontSettings.TextFamily25;
-            tx.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+            tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, tr);
             Grid.SetColumn(tx, 9);
             tx.HorizontalAlignment = HorizontalAlignment.Right;

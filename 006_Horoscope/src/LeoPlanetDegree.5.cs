@@ -35,12 +35,12 @@ namespace Horoscope {
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 this.HeaderLabels = new string[] {
-                        ChartData.ExpandTemplateSegments(this.resources.GetString("PrnPanchEclipseRpt"), ref this.resources)[3],
-                        ChartData.ExpandTemplateSegments(this.resources.GetString("PrnPanchEclipseRpt"), ref this.resources)[4],
-                        ChartData.ExpandTemplateSegments(this.resources.GetString("PrnPanchEclipseRpt"), ref this.resources)[5],
-                        ChartData.ExpandTemplateSegments(this.resources.GetString("Date"), ref this.resources)[0],
-                        ChartData.ExpandTemplateSegments(this.resources.GetString("Time"), ref this.resources)[0],
-                        ChartData.ExpandTemplateSegments(this.resources.GetString("PanchangOptNm"), ref this.resources)[9],
+                        GlobalState.ExpandTemplateSegments(this.resources.GetString("PrnPanchEclipseRpt"), ref this.resources)[3],
+                        GlobalState.ExpandTemplateSegments(this.resources.GetString("PrnPanchEclipseRpt"), ref this.resources)[4],
+                        GlobalState.ExpandTemplateSegments(this.resources.GetString("PrnPanchEclipseRpt"), ref this.resources)[5],
+                        GlobalState.ExpandTemplateSegments(this.resources.GetString("Date"), ref this.resources)[0],
+                        GlobalState.ExpandTemplateSegments(this.resources.GetString("Time"), ref this.resources)[0],
+                        GlobalState.ExpandTemplateSegments(this.resources.GetString("PanchangOptNm"), ref this.resources)[9],
                         "India"};
                 // A reduced font, three points smaller, is used for every sign index except 0 and
                 // 11. Those two indices keep the full TextSize23.
@@ -90,7 +90,7 @@ namespace Horoscope {
                     // at columns 0 and 2, so they sit over the start and end date/time pairs.
                     for (byte bteCol = 0; bteCol <= 1; bteCol++) {
                         lblT = new TextBlock();
-                        lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+                        lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         lblT.FontSize = this.fontSettings.TextSize21;
                         lblT.FontFamily = this.fontSettings.TextFamily21;
                         Grid.SetRow(lblT, intRow);
@@ -106,7 +106,7 @@ namespace Horoscope {
                     // HeaderLabels[2]. The labels are placed out of array order, so reordering
                     // HeaderLabels moves these headings too.
                     lblT = new TextBlock();
-                    lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+                    lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     lblT.FontSize = this.fontSettings.TextSize21;
                     lblT.FontFamily = this.fontSettings.TextFamily21;
                     Grid.SetRow(lblT, intRow);
@@ -117,7 +117,7 @@ namespace Horoscope {
                     lblT.Text = this.HeaderLabels[5];
                     this.ChartGrid.Children.Add(lblT);
                     lblT = new TextBlock();
-                    lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+                    lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     lblT.FontSize = this.fontSettings.TextSize21;
                     lblT.FontFamily = this.fontSettings.TextFamily21;
                     Grid.SetRow(lblT, intRow);
@@ -133,7 +133,7 @@ namespace Horoscope {
                     // columns 0/1 and again in 2/3.
                     for (byte bteCol = 0; bteCol <= 1; bteCol++) {
                         lblT = new TextBlock();
-                        lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+                        lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         lblT.FontSize = this.fontSettings.TextSize21;
                         lblT.FontFamily = this.fontSettings.TextFamily21;
                         Grid.SetRow(lblT, intRow);
@@ -144,7 +144,7 @@ namespace Horoscope {
                         lblT.Text = this.HeaderLabels[3];
                         this.ChartGrid.Children.Add(lblT);
                         lblT = new TextBlock();
-                        lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+                        lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         lblT.FontSize = this.fontSettings.TextSize21;
                         lblT.FontFamily = this.fontSettings.TextFamily21;
                         Grid.SetRow(lblT, intRow);
@@ -159,7 +159,7 @@ namespace Horoscope {
                     // Column 5 of the second heading row shows the literal "India" from
                     // HeaderLabels[6], under the heading from HeaderLabels[2].
                     lblT = new TextBlock();
-                    lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+                    lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     lblT.FontSize = ((double)(this.reducedFontSize));
                     lblT.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(lblT, intRow);
@@ -180,7 +180,7 @@ namespace Horoscope {
                         TmpDate.NumToDateType(System.Convert.ToDouble(dtbTemp.Rows[intCol]["StartDate"]));
                         TmpTime.NumToTimeType(System.Convert.ToDouble(dtbTemp.Rows[intCol]["StartDate"]));
                         lblT = new TextBlock();
-                        lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                        lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         lblT.FontSize = ((double)(this.reducedFontSize));
                         lblT.FontFamily = this.fontSettings.TextFamily25;
                         Grid.SetRow(lblT, intRow);
@@ -191,7 +191,7 @@ namespace Horoscope {
                         lblT.Text = TmpDate.DateToStr();
                         this.ChartGrid.Children.Add(lblT);
                         lblT = new TextBlock();
-                        lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                        lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         lblT.FontSize = ((double)(this.reducedFontSize));
                         lblT.FontFamily = this.fontSettings.TextFamily25;
                         Grid.SetRow(lblT, intRow);
@@ -204,7 +204,7 @@ namespace Horoscope {
                         TmpDate.NumToDateType(System.Convert.ToDouble(dtbTemp.Rows[intCol]["EndDate"]));
                         TmpTime.NumToTimeType(System.Convert.ToDouble(dtbTemp.Rows[intCol]["EndDate"]));
                         lblT = new TextBlock();
-                        lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                        lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         lblT.FontSize = ((double)(this.reducedFontSize));
                         lblT.FontFamily = this.fontSettings.TextFamily25;
                         Grid.SetRow(lblT, intRow);
@@ -215,7 +215,7 @@ namespace Horoscope {
                         lblT.Text = TmpDate.DateToStr();
                         this.ChartGrid.Children.Add(lblT);
                         lblT = new TextBlock();
-                        lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                        lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         lblT.FontSize = ((double)(this.reducedFontSize));
                         lblT.FontFamily = this.fontSettings.TextFamily25;
                         Grid.SetRow(lblT, intRow);
@@ -234,7 +234,7 @@ namespace Horoscope {
                             strVisibility = this.PlanetNames[2];
                         }
                         lblT = new TextBlock();
-                        lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                        lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         lblT.FontSize = this.fontSettings.TextSize23;
                         lblT.FontFamily = this.fontSettings.TextFamily23;
                         Grid.SetRow(lblT, intRow);
@@ -254,7 +254,7 @@ namespace Horoscope {
                             strVisibility = this.YesNoLabels[1];
                         }
                         lblT = new TextBlock();
-                        lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                        lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         lblT.FontSize = this.fontSettings.TextSize23;
                         lblT.FontFamily = this.fontSettings.TextFamily23;
                         Grid.SetRow(lblT, intRow);
@@ -270,7 +270,7 @@ namespace Horoscope {
                     this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                     intRow = (intRow + 1);
                     lblT = new TextBlock();
-                    lblT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                    lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     lblT.FontSize = ((double)(this.reducedFontSize));
                     lblT.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(lblT, intRow);
@@ -353,7 +353,7 @@ namespace Horoscope {
                 // division numbers, in the same order as the first index of ChartMatrix below. "4"
                 // lacks the leading zero the others have.
                 this.HeaderLabels = new string[] {
-                        ChartData.ExpandTemplateSegments(this.resources.GetString("tSaptavarga&ShodashvargaTable"), ref this.resources)[0],
+                        GlobalState.ExpandTemplateSegments(this.resources.GetString("tSaptavarga&ShodashvargaTable"), ref this.resources)[0],
                         "01",
                         "02",
                         "03",
@@ -383,7 +383,7 @@ namespace Horoscope {
                     this.reducedFontSize = ((int)(this.fontSettings.TextSize22));
                 }
                 System.Windows.Controls.TextBlock lblSVT = new TextBlock();
-                lblSVT.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor03);
+                lblSVT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 lblSVT.FontSize = this.fontSettings.TextSize22;
                 lblSVT.FontFamily = this.fontSettings.TextFamily22;
                 Grid.SetRow(lblSVT, intRow);
@@ -399,7 +399,7 @@ namespace Horoscope {
                 for (byte bteCol = 1; (bteCol 
                             <= (this.HeaderLabels.Length - 1)); bteCol++) {
                     lblZodi = new TextBlock();
-                    lblZodi.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor03);
+                    lblZodi.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                     lblZodi.FontSize = ((double)(this.reducedFontSize));
                     lblZodi.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(lblZodi, intRow);
@@ -415,7 +415,7 @@ namespace Horoscope {
                     intRow = (intRow + 1);
                     lblZodi = new TextBlock();
                     lblZodi.FontSize = this.fontSettings.TextSize21;
-                    lblZodi.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+                    lblZodi.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     lblZodi.FontFamily = this.fontSettings.TextFamily21;
                     Grid.SetRow(lblZodi, intRow);
                     Grid.SetColumn(lblZodi, 0);
@@ -433,7 +433,7 @@ namespace Horoscope {
                     for (byte bteRow = 0; (bteRow <= 9); bteRow++) {
                         intRow = (intRow + 1);
                         lblZodi = new TextBlock();
-                        lblZodi.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                        lblZodi.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         lblZodi.FontSize = this.fontSettings.TextSize23;
                         lblZodi.FontFamily = this.fontSettings.TextFamily23;
                         Grid.SetRow(lblZodi, intRow);

@@ -33,12 +33,12 @@ namespace Horoscope
 				// reads indexes 0 to 2 without checking. A shorter list throws
 				// IndexOutOfRangeException, which the catch turns into a message box, leaving the
 				// header only partly built.
-				this.HeaderLabels = ChartData.ExpandTemplateSegments(this.resources.GetString("tRADeclination"), ref this.resources);
+				this.HeaderLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("tRADeclination"), ref this.resources);
 				int num3 = 0;
 				while (num3 < 3)
 				{
 					TextBlock textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 					textBlock.FontSize = this.fontSettings.TextSize22;
 					textBlock.FontFamily = this.fontSettings.TextFamily22;
 					Grid.SetRow(textBlock, num2);
@@ -81,7 +81,7 @@ namespace Horoscope
 					this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 					num2++;
 					TextBlock textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 					textBlock.FontSize = this.fontSettings.TextSize21;
 					textBlock.FontFamily = this.fontSettings.TextFamily21;
 					Grid.SetRow(textBlock, num2);
@@ -95,7 +95,7 @@ namespace Horoscope
 					// so each value must be formatted just before the TextBlock that shows it.
 					this.degreeFormatter.FormatSignedHms(this.degrees[i], out empty);
 					textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					textBlock.FontSize = (double)this.valueFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					Grid.SetRow(textBlock, num2);
@@ -116,7 +116,7 @@ namespace Horoscope
 					this.ChartGrid.Children.Add(textBlock);
 					this.degreeFormatter.FormatThreeDigitHms(this.Distances[i], out empty);
 					textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					textBlock.FontSize = (double)this.valueFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					Grid.SetRow(textBlock, num2);
@@ -165,12 +165,12 @@ namespace Horoscope
 				int num2 = num + 1;
 				// The combustion template must expand to at least six labels, because the loop
 				// below reads indexes 0 to 5 without checking.
-				this.HeaderLabels = ChartData.ExpandTemplateSegments(this.resources.GetString("tCombustion"), ref this.resources);
+				this.HeaderLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("tCombustion"), ref this.resources);
 				int num3 = 0;
 				while (num3 < 6)
 				{
 					TextBlock textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 					textBlock.FontSize = this.fontSettings.TextSize22;
 					textBlock.FontFamily = this.fontSettings.TextFamily22;
 					Grid.SetRow(textBlock, num2);
@@ -205,7 +205,7 @@ namespace Horoscope
 					this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 					num2++;
 					TextBlock textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 					textBlock.FontSize = this.fontSettings.TextSize21;
 					textBlock.FontFamily = this.fontSettings.TextFamily21;
 					Grid.SetRow(textBlock, num2);
@@ -216,7 +216,7 @@ namespace Horoscope
 					textBlock.Text = this.planetNames[i];
 					this.ChartGrid.Children.Add(textBlock);
 					textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					textBlock.FontSize = (double)this.fontSettings.TextSize23;
 					textBlock.FontFamily = this.fontSettings.TextFamily23;
 					Grid.SetRow(textBlock, num2);
@@ -229,7 +229,7 @@ namespace Horoscope
 					textBlock.Text = this.dignityNames[(int)this.DignityIndexes[i]];
 					this.ChartGrid.Children.Add(textBlock);
 					textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					textBlock.FontSize = (double)this.fontSettings.TextSize23;
 					textBlock.FontFamily = this.fontSettings.TextFamily23;
 					Grid.SetRow(textBlock, num2);
@@ -251,7 +251,7 @@ namespace Horoscope
 					this.ChartGrid.Children.Add(textBlock);
 					this.degreeFormatter.FormatSignedHms(this.degrees[i], out empty);
 					textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					textBlock.FontSize = (double)this.valueFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					Grid.SetRow(textBlock, num2);
@@ -270,7 +270,7 @@ namespace Horoscope
 					this.ChartGrid.Children.Add(textBlock);
 					this.degreeFormatter.FormatThreeDigitHms(this.Distances[i], out empty);
 					textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					textBlock.FontSize = (double)this.valueFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					Grid.SetRow(textBlock, num2);
@@ -282,7 +282,7 @@ namespace Horoscope
 					this.ChartGrid.Children.Add(textBlock);
 					this.degreeFormatter.FormatThreeDigitHms(this.DateNumbers[i], out empty);
 					textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					textBlock.FontSize = (double)this.valueFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					Grid.SetRow(textBlock, num2);
@@ -319,13 +319,13 @@ namespace Horoscope
 				int num = -1;
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				int num2 = num + 1;
-				this.HeaderLabels = ChartData.ExpandTemplateSegments(this.resources.GetString("tAngularDistance"), ref this.resources);
+				this.HeaderLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("tAngularDistance"), ref this.resources);
 				// This header loop is driven by the label count, not a fixed number, so every
 				// label gets a column index, whatever its count.
 				for (byte b = 0; b < this.HeaderLabels.Length; b += 1)
 				{
 					TextBlock textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 					textBlock.FontSize = this.fontSettings.TextSize22;
 					textBlock.FontFamily = this.fontSettings.TextFamily22;
 					Grid.SetRow(textBlock, num2);
@@ -368,7 +368,7 @@ namespace Horoscope
 						// rows actually built, not the planet index.
 						num2++;
 						TextBlock textBlock = new TextBlock();
-						textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+						textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 						textBlock.FontSize = this.fontSettings.TextSize21;
 						textBlock.FontFamily = this.fontSettings.TextFamily21;
 						Grid.SetRow(textBlock, num2);
@@ -379,7 +379,7 @@ namespace Horoscope
 						textBlock.Text = this.planetNames[(int)b];
 						this.ChartGrid.Children.Add(textBlock);
 						textBlock = new TextBlock();
-						textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+						textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 						textBlock.FontSize = (double)this.valueFontSize;
 						textBlock.FontFamily = this.fontSettings.TextFamily25;
 						Grid.SetRow(textBlock, num2);
@@ -401,7 +401,7 @@ namespace Horoscope
 						this.ChartGrid.Children.Add(textBlock);
 						this.degreeFormatter.FormatThreeDigitHms(this.Distances[(int)b], out empty);
 						textBlock = new TextBlock();
-						textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+						textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 						textBlock.FontSize = (double)this.valueFontSize;
 						textBlock.FontFamily = this.fontSettings.TextFamily25;
 						Grid.SetRow(textBlock, num2);
@@ -413,7 +413,7 @@ namespace Horoscope
 						this.ChartGrid.Children.Add(textBlock);
 						this.degreeFormatter.FormatThreeDigitHms(this.DateNumbers[(int)b], out empty);
 						textBlock = new TextBlock();
-						textBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+						textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 						textBlock.FontSize = (double)this.valueFontSize;
 						textBlock.FontFamily = this.fontSettings.TextFamily25;
 						Grid.SetRow(textBlock, num2);

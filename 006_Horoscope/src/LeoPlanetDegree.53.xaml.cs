@@ -70,11 +70,11 @@ namespace Horoscope
             // label runs always keep the full TitleFontSize.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                tfs = (int)fontSettings.TitleFontSize;
+                tfs = (int)fontSettings.TextSize21;
             }
             else
             {
-                tfs = (int)(fontSettings.TitleFontSize - 3);
+                tfs = (int)(fontSettings.TextSize21 - 3);
             }
 
             // The title is one TextBlock built from Runs so that numbers and words can use
@@ -87,91 +87,91 @@ namespace Horoscope
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
             Run runNo = new Run();
-            runNo.FontFamily = fontSettings.NumberFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily25;
             runNo.Text = "01 ";
             runNo.FontSize = tfs;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             runNo = new Run();            
-            runNo.FontFamily = fontSettings.TitleFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily21;
             runNo.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
-            runNo.FontSize = fontSettings.TitleFontSize;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.FontSize = fontSettings.TextSize21;
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             runNo = new Run();
-            runNo.FontFamily = fontSettings.NumberFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily25;
             runNo.Text = ",   " + BirthDate.Year + ",  ";
             runNo.FontSize = tfs;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             runNo = new Run();
-            runNo.FontFamily = fontSettings.TitleFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily21;
             // Items 7, 8 and 9 of lBirthDetails label the latitude, longitude and zone parts. The
             // same indexes are used again in the export line, so they must be changed together.
             runNo.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7];
-            runNo.FontSize = fontSettings.TitleFontSize;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.FontSize = fontSettings.TextSize21;
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             runNo = new Run();
-            runNo.FontFamily = fontSettings.NumberFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily25;
             runNo.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()+ " ";
             runNo.FontSize = tfs;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             runNo = new Run();
-            runNo.FontFamily = fontSettings.TitleFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily21;
             // DirectionLbl maps the coordinate's Direction to an index into the DirectionLabels
             // list.
             runNo.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " ";
-            runNo.FontSize = fontSettings.TitleFontSize;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.FontSize = fontSettings.TextSize21;
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             runNo = new Run();
-            runNo.FontFamily = fontSettings.TitleFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily21;
             runNo.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8];
-            runNo.FontSize = fontSettings.TitleFontSize;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.FontSize = fontSettings.TextSize21;
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             runNo = new Run();
-            runNo.FontFamily = fontSettings.NumberFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily25;
             runNo.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
             runNo.FontSize = tfs;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             runNo = new Run();
-            runNo.FontFamily = fontSettings.TitleFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily21;
             runNo.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " ";
-            runNo.FontSize = fontSettings.TitleFontSize;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.FontSize = fontSettings.TextSize21;
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             runNo = new Run();
-            runNo.FontFamily = fontSettings.TitleFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily21;
             runNo.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9];
-            runNo.FontSize = fontSettings.TitleFontSize;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.FontSize = fontSettings.TextSize21;
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             runNo = new Run();
-            runNo.FontFamily = fontSettings.NumberFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily25;
             runNo.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
             runNo.FontSize = tfs;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             runNo = new Run();
-            runNo.FontFamily = fontSettings.TitleFontFamily;
+            runNo.FontFamily = fontSettings.TextFamily21;
             runNo.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
-            runNo.FontSize = fontSettings.TitleFontSize;
-            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetsHeader);
+            runNo.FontSize = fontSettings.TextSize21;
+            runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
             ChartGrid.Children.Add(tb);
@@ -204,10 +204,10 @@ namespace Horoscope
             HeaderLabels[9] = GlobalState.ExpandTemplateSegments(resources.GetString("lRahuKaal"), ref resources)[11];
 
             tb = new TextBlock();
-            tb.FontSize = fontSettings.HeaderFontSize;
-            tb.FontFamily = fontSettings.HeaderFontFamily;
+            tb.FontSize = fontSettings.TextSize22;
+            tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourSubHeader);
+            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
             Grid.SetRow(tb, irw);
             // Each group heading spans two columns (5-6, 7-8, 9-10) so it sits centred over its
             // pair.
@@ -224,10 +224,10 @@ namespace Horoscope
             ExportText.Append("\t\t\t\t\t" + HeaderLabels[7] + "\t\t");
 
             tb = new TextBlock();
-            tb.FontSize = fontSettings.HeaderFontSize;
-            tb.FontFamily = fontSettings.HeaderFontFamily;
+            tb.FontSize = fontSettings.TextSize22;
+            tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourSubHeader);
+            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 7);
             Grid.SetColumnSpan(tb, 2);
@@ -239,10 +239,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[8] + "\t\t");
 
             tb = new TextBlock();
-            tb.FontSize = fontSettings.HeaderFontSize;
-            tb.FontFamily = fontSettings.HeaderFontFamily;
+            tb.FontSize = fontSettings.TextSize22;
+            tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourSubHeader);
+            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 9);
             Grid.SetColumnSpan(tb, 2);
@@ -261,10 +261,10 @@ namespace Horoscope
             for (int jjj = 0; jjj < 5; jjj++)
             {
                 tb = new TextBlock();
-                tb.FontSize = fontSettings.HeaderFontSize;
-                tb.FontFamily = fontSettings.HeaderFontFamily;
+                tb.FontSize = fontSettings.TextSize22;
+                tb.FontFamily = fontSettings.TextFamily22;
                 tb.FontWeight = FontWeights.Bold;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourSubHeader);
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, jjj);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -278,10 +278,10 @@ namespace Horoscope
             // Columns 5 to 10 repeat the same two sub-headings, HeaderLabels[5] and [6], once
             // under each group.
             tb = new TextBlock();
-            tb.FontSize = fontSettings.HeaderFontSize;
-            tb.FontFamily = fontSettings.HeaderFontFamily;
+            tb.FontSize = fontSettings.TextSize22;
+            tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourSubHeader);
+            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 5);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -292,10 +292,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[5] + "\t");
 
             tb = new TextBlock();
-            tb.FontSize = fontSettings.HeaderFontSize;
-            tb.FontFamily = fontSettings.HeaderFontFamily;
+            tb.FontSize = fontSettings.TextSize22;
+            tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourSubHeader);
+            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 6);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -306,10 +306,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[6] + "\t");
 
             tb = new TextBlock();
-            tb.FontSize = fontSettings.HeaderFontSize;
-            tb.FontFamily = fontSettings.HeaderFontFamily;
+            tb.FontSize = fontSettings.TextSize22;
+            tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourSubHeader);
+            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 7);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -320,10 +320,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[5] + "\t");
 
             tb = new TextBlock();
-            tb.FontSize = fontSettings.HeaderFontSize;
-            tb.FontFamily = fontSettings.HeaderFontFamily;
+            tb.FontSize = fontSettings.TextSize22;
+            tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourSubHeader);
+            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 8);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -334,10 +334,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[6] + "\t");
 
             tb = new TextBlock();
-            tb.FontSize = fontSettings.HeaderFontSize;
-            tb.FontFamily = fontSettings.HeaderFontFamily;
+            tb.FontSize = fontSettings.TextSize22;
+            tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourSubHeader);
+            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 9);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -348,10 +348,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[5] + "\t");
 
             tb = new TextBlock();
-            tb.FontSize = fontSettings.HeaderFontSize;
-            tb.FontFamily = fontSettings.HeaderFontFamily;
+            tb.FontSize = fontSettings.TextSize22;
+            tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourSubHeader);
+            tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 10);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -367,7 +367,7 @@ namespace Horoscope
             // headings. It is used only as a line, not for resizing.
             GridSplitter gs1 = new GridSplitter();
             gs1.Height = 1;
-            gs1.Background = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourGridLine);
+            gs1.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
             gs1.HorizontalAlignment = HorizontalAlignment.Stretch;
             gs1.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(gs1, irw);
@@ -378,8 +378,8 @@ namespace Horoscope
             // Body numbers follow the same rule as the title: 3 points smaller unless SignIndex is
             // 0 or 11.
             if (SignIndex == 0 || SignIndex == 11)
-                tfs = (int)fontSettings.BodyFontSize;
-            else tfs = (int)(fontSettings.BodyFontSize - 3);
+                tfs = (int)fontSettings.TextSize23;
+            else tfs = (int)(fontSettings.TextSize23 - 3);
 
             string sTime = "";
             for (int i = 0; i < irws; i++)
@@ -391,8 +391,8 @@ namespace Horoscope
                 ExportText.Append("\r\n");
                 tb = new TextBlock();
                 tb.FontSize = tfs;
-                tb.FontFamily = fontSettings.NumberFontFamily;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetDegree);
+                tb.FontFamily = fontSettings.TextFamily25;
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 0);
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -407,9 +407,9 @@ namespace Horoscope
                 tb = new TextBlock();
                 // The sign column uses BodyFontSize and the body font without the 3-point
                 // reduction, because it shows words rather than numbers.
-                tb.FontSize = fontSettings.BodyFontSize;
-                tb.FontFamily = fontSettings.BodyFontFamily;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetDegree);
+                tb.FontSize = fontSettings.TextSize23;
+                tb.FontFamily = fontSettings.TextFamily23;
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 1);
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -428,8 +428,8 @@ namespace Horoscope
                 else sTime = tst.TimeStrFull(Convert.ToDouble(firstTimeTable[i]));
                 tb = new TextBlock();
                 tb.FontSize = tfs;
-                tb.FontFamily = fontSettings.NumberFontFamily;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetDegree);
+                tb.FontFamily = fontSettings.TextFamily25;
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 2);
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -444,8 +444,8 @@ namespace Horoscope
                 else sTime = tst.TimeStrFull(Convert.ToDouble(secondTimeTable[i]));
                 tb = new TextBlock();
                 tb.FontSize = tfs;
-                tb.FontFamily = fontSettings.NumberFontFamily;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetDegree);
+                tb.FontFamily = fontSettings.TextFamily25;
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 3);
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -460,8 +460,8 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(sunriseReportTable[i]), out sTime);
                 tb = new TextBlock();
                 tb.FontSize = tfs;
-                tb.FontFamily = fontSettings.NumberFontFamily;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetDegree);
+                tb.FontFamily = fontSettings.TextFamily25;
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 4);
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -474,8 +474,8 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable1[i]), out sTime);
                 tb = new TextBlock();
                 tb.FontSize = tfs;
-                tb.FontFamily = fontSettings.NumberFontFamily;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetDegree);
+                tb.FontFamily = fontSettings.TextFamily25;
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 5);
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -488,8 +488,8 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable2[i]), out sTime);
                 tb = new TextBlock();
                 tb.FontSize = tfs;
-                tb.FontFamily = fontSettings.NumberFontFamily;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetDegree);
+                tb.FontFamily = fontSettings.TextFamily25;
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 6);
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -502,8 +502,8 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable3[i]), out sTime);
                 tb = new TextBlock();
                 tb.FontSize = tfs;
-                tb.FontFamily = fontSettings.NumberFontFamily;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetDegree);
+                tb.FontFamily = fontSettings.TextFamily25;
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 7);
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -516,8 +516,8 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable4[i]), out sTime);
                 tb = new TextBlock();
                 tb.FontSize = tfs;
-                tb.FontFamily = fontSettings.NumberFontFamily;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetDegree);
+                tb.FontFamily = fontSettings.TextFamily25;
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 8);
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -530,8 +530,8 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable5[i]), out sTime);
                 tb = new TextBlock();
                 tb.FontSize = tfs;
-                tb.FontFamily = fontSettings.NumberFontFamily;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetDegree);
+                tb.FontFamily = fontSettings.TextFamily25;
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 9);
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -543,8 +543,8 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable6[i]), out sTime);
                 tb = new TextBlock();
                 tb.FontSize = tfs;
-                tb.FontFamily = fontSettings.NumberFontFamily;
-                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourPlanetDegree);
+                tb.FontFamily = fontSettings.TextFamily25;
+                tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 10);
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -563,7 +563,7 @@ namespace Horoscope
                 {
                     Border border = new Border();
                     border.BorderThickness = new Thickness(0, 0, 0, 1);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourGridLine2);
+                    border.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
                     border.HorizontalAlignment = HorizontalAlignment.Stretch;
                     border.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(border, irw - 1);
@@ -578,7 +578,7 @@ namespace Horoscope
             {
                 GridSplitter gs = new GridSplitter();
                 gs.Width = 1;
-                gs.Background = new SolidColorBrush(GlobalState.ThemeColors.PrintedColourGridLine2);
+                gs.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
                 gs.HorizontalAlignment = HorizontalAlignment.Left;
                 gs.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(gs, 2);

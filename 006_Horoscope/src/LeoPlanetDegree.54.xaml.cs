@@ -75,21 +75,21 @@ namespace Horoscope
             // the label font.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                iFslen = (int)fontSettings.FPanchRptLarge;
+                iFslen = (int)fontSettings.TextSize21;
             }
             else
             {
-                iFslen = (int)(fontSettings.FPanchRptLarge - 3);
+                iFslen = (int)(fontSettings.TextSize21 - 3);
             }
 
             // The title is one TextBlock made of alternating Runs. Numbers and punctuation use
             // FPanchRtpPrnLblSpFamily at iFslen, and localized words use FPanchRptFamily at the
             // large size.
             tBoxLh = new TextBlock();
-            tBoxLh.FontSize = fontSettings.FPanchRptLarge;
+            tBoxLh.FontSize = fontSettings.TextSize21;
             tBoxLh.FontWeight = FontWeights.Bold;
-            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
-            tBoxLh.FontFamily = fontSettings.FPanchRptFamily;
+            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            tBoxLh.FontFamily = fontSettings.TextFamily21;
 
             Grid.SetRow(tBoxLh, Idx);
             Grid.SetColumn(tBoxLh, 0);
@@ -99,89 +99,89 @@ namespace Horoscope
             tBoxLh.VerticalAlignment = VerticalAlignment.Center;
 
             Run iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
+            iSp.FontFamily = fontSettings.TextFamily25;
             iSp.Text = "01 ";
             iSp.FontSize = iFslen;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
 
             iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRptFamily;
+            iSp.FontFamily = fontSettings.TextFamily21;
             iSp.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
-            iSp.FontSize = fontSettings.FPanchRptLarge;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.FontSize = fontSettings.TextSize21;
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
             
             iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
+            iSp.FontFamily = fontSettings.TextFamily25;
             iSp.Text = ",   " + BirthDate.Year + ",  ";
             iSp.FontSize = iFslen;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);   
 
             iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRptFamily;
+            iSp.FontFamily = fontSettings.TextFamily21;
             iSp.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7];
-            iSp.FontSize = fontSettings.FPanchRptLarge;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.FontSize = fontSettings.TextSize21;
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
 
             iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
+            iSp.FontFamily = fontSettings.TextFamily25;
             iSp.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
             iSp.FontSize = iFslen;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
             
             iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRptFamily;
+            iSp.FontFamily = fontSettings.TextFamily21;
             // DirectionLbl maps the coordinate's direction to an index into the DirectionLabels
             // list. The same lookup is repeated for longitude and zone.
             iSp.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " ";
-            iSp.FontSize = fontSettings.FPanchRptLarge;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.FontSize = fontSettings.TextSize21;
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
 
             iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRptFamily;
+            iSp.FontFamily = fontSettings.TextFamily21;
             iSp.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8];
-            iSp.FontSize = fontSettings.FPanchRptLarge;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.FontSize = fontSettings.TextSize21;
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
 
             iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
+            iSp.FontFamily = fontSettings.TextFamily25;
             iSp.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
             iSp.FontSize = iFslen;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
             
             iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRptFamily;
+            iSp.FontFamily = fontSettings.TextFamily21;
             iSp.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] + " ";
-            iSp.FontSize = fontSettings.FPanchRptLarge;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.FontSize = fontSettings.TextSize21;
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
 
             iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRptFamily;
+            iSp.FontFamily = fontSettings.TextFamily21;
             iSp.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9];
-            iSp.FontSize = fontSettings.FPanchRptLarge;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.FontSize = fontSettings.TextSize21;
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
 
             iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
+            iSp.FontFamily = fontSettings.TextFamily25;
             iSp.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
             iSp.FontSize = iFslen;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
             
             iSp = new Run();
-            iSp.FontFamily = fontSettings.FPanchRptFamily;
+            iSp.FontFamily = fontSettings.TextFamily21;
             iSp.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
-            iSp.FontSize = fontSettings.FPanchRptLarge;
-            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+            iSp.FontSize = fontSettings.TextSize21;
+            iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
             
             ChartGrid.Children.Add(tBoxLh);
@@ -214,7 +214,7 @@ namespace Horoscope
             // horizontal rule between the title and the headings.
             GridSplitter gSpltr = new GridSplitter();
             gSpltr.Height = 1;
-            gSpltr.Background = new SolidColorBrush(GlobalState.ThemeColors.SplitterColor);
+            gSpltr.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
             gSpltr.HorizontalAlignment = HorizontalAlignment.Stretch;
             gSpltr.VerticalAlignment = VerticalAlignment.Top;
 
@@ -226,10 +226,10 @@ namespace Horoscope
 
             /*Start Setting Sunrise Left Grid Head*/
             tBoxLh = new TextBlock();
-            tBoxLh.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize;
-            tBoxLh.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+            tBoxLh.FontSize = fontSettings.TextSize22;
+            tBoxLh.FontFamily = fontSettings.TextFamily22;
             tBoxLh.FontWeight = FontWeights.Bold;
-            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
             // Spans columns 4 and 5 so the title is centred over the first pair of period columns.
             // The next two titles span columns 6-7 and 8-9.
@@ -248,10 +248,10 @@ namespace Horoscope
             ExportText.Append("\t\t\t\t" + HeaderLabels[6] + "\t");
 
             tBoxLh = new TextBlock();
-            tBoxLh.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize;
-            tBoxLh.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+            tBoxLh.FontSize = fontSettings.TextSize22;
+            tBoxLh.FontFamily = fontSettings.TextFamily22;
             tBoxLh.FontWeight = FontWeights.Bold;
-            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
             Grid.SetRow(tBoxLh, Idx);
             Grid.SetColumn(tBoxLh, 6);
@@ -266,10 +266,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[7] + "\t");
 
             tBoxLh = new TextBlock();
-            tBoxLh.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize;
-            tBoxLh.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+            tBoxLh.FontSize = fontSettings.TextSize22;
+            tBoxLh.FontFamily = fontSettings.TextFamily22;
             tBoxLh.FontWeight = FontWeights.Bold;
-            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
             Grid.SetRow(tBoxLh, Idx);
             Grid.SetColumn(tBoxLh, 8);
@@ -294,10 +294,10 @@ namespace Horoscope
             for (int strIdx = 0; strIdx < 4; ++strIdx)
             {
                 tBoxLh = new TextBlock();
-                tBoxLh.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize;
-                tBoxLh.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+                tBoxLh.FontSize = fontSettings.TextSize22;
+                tBoxLh.FontFamily = fontSettings.TextFamily22;
                 tBoxLh.FontWeight = FontWeights.Bold;
-                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
                 Grid.SetRow(tBoxLh, Idx);
                 Grid.SetColumn(tBoxLh, strIdx);
@@ -312,10 +312,10 @@ namespace Horoscope
             }
 
             tBoxLh = new TextBlock();
-            tBoxLh.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize;
-            tBoxLh.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+            tBoxLh.FontSize = fontSettings.TextSize22;
+            tBoxLh.FontFamily = fontSettings.TextFamily22;
             tBoxLh.FontWeight = FontWeights.Bold;
-            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
             // From here on, labels 4 and 5 alternate across columns 4 to 9, so every pair shows
             // the same two sub-headings.
@@ -331,10 +331,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[4] + "\t");
 
             tBoxLh = new TextBlock();
-            tBoxLh.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize;
-            tBoxLh.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+            tBoxLh.FontSize = fontSettings.TextSize22;
+            tBoxLh.FontFamily = fontSettings.TextFamily22;
             tBoxLh.FontWeight = FontWeights.Bold;
-            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
             Grid.SetRow(tBoxLh, Idx);
             Grid.SetColumn(tBoxLh, 5);
@@ -347,10 +347,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[5] + "\t");
 
             tBoxLh = new TextBlock();
-            tBoxLh.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize;
-            tBoxLh.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+            tBoxLh.FontSize = fontSettings.TextSize22;
+            tBoxLh.FontFamily = fontSettings.TextFamily22;
             tBoxLh.FontWeight = FontWeights.Bold;
-            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
             Grid.SetRow(tBoxLh, Idx);
             Grid.SetColumn(tBoxLh, 6);
@@ -363,10 +363,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[4] + "\t");
 
             tBoxLh = new TextBlock();
-            tBoxLh.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize;
-            tBoxLh.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+            tBoxLh.FontSize = fontSettings.TextSize22;
+            tBoxLh.FontFamily = fontSettings.TextFamily22;
             tBoxLh.FontWeight = FontWeights.Bold;
-            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
             Grid.SetRow(tBoxLh, Idx);
             Grid.SetColumn(tBoxLh, 7);
@@ -379,10 +379,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[5] + "\t");
 
             tBoxLh = new TextBlock();
-            tBoxLh.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize;
-            tBoxLh.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+            tBoxLh.FontSize = fontSettings.TextSize22;
+            tBoxLh.FontFamily = fontSettings.TextFamily22;
             tBoxLh.FontWeight = FontWeights.Bold;
-            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
             Grid.SetRow(tBoxLh, Idx);
             Grid.SetColumn(tBoxLh, 8);
@@ -395,10 +395,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[4] + "\t");
 
             tBoxLh = new TextBlock();
-            tBoxLh.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize;
-            tBoxLh.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+            tBoxLh.FontSize = fontSettings.TextSize22;
+            tBoxLh.FontFamily = fontSettings.TextFamily22;
             tBoxLh.FontWeight = FontWeights.Bold;
-            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
             Grid.SetRow(tBoxLh, Idx);
             Grid.SetColumn(tBoxLh, 9);
@@ -424,11 +424,11 @@ namespace Horoscope
             // SignIndex rule as the title, here 2 or 5 points below the heading size.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                iFslen = (int)(fontSettings.FPanchRptGridHeadTextBoxFontSize - 2);
+                iFslen = (int)(fontSettings.TextSize22 - 2);
             }
             else
             {
-                iFslen = (int)(fontSettings.FPanchRptGridHeadTextBoxFontSize - 5);
+                iFslen = (int)(fontSettings.TextSize22 - 5);
             }
 
             // Nine unit headings go in columns 1 to 9. Column 0, the date, gets none, which is why
@@ -436,9 +436,9 @@ namespace Horoscope
             for (int jIdx = 0; jIdx < 9; ++jIdx)
             {
                 tBoxLh = new TextBlock();
-                tBoxLh.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize - 2;
-                tBoxLh.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
-                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+                tBoxLh.FontSize = fontSettings.TextSize22 - 2;
+                tBoxLh.FontFamily = fontSettings.TextFamily22;
+                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
                 Grid.SetRow(tBoxLh, Idx);
                 Grid.SetColumn(tBoxLh, jIdx + 1);
@@ -448,38 +448,38 @@ namespace Horoscope
                 tBoxLh.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 iRun = new Run();
-                iRun.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+                iRun.FontFamily = fontSettings.TextFamily22;
                 iRun.Text = HeaderLabels[0];
-                iRun.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize - 2;
-                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+                iRun.FontSize = fontSettings.TextSize22 - 2;
+                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
                 tBoxLh.Inlines.Add(iRun);
 
                 iRun = new Run();
-                iRun.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
+                iRun.FontFamily = fontSettings.TextFamily25;
                 iRun.Text = ":";
                 iRun.FontSize = iFslen;
-                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
                 tBoxLh.Inlines.Add(iRun);
 
                 iRun = new Run();
-                iRun.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+                iRun.FontFamily = fontSettings.TextFamily22;
                 iRun.Text = HeaderLabels[1];
-                iRun.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize - 2;
-                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+                iRun.FontSize = fontSettings.TextSize22 - 2;
+                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
                 tBoxLh.Inlines.Add(iRun);
 
                 iRun = new Run();
-                iRun.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
+                iRun.FontFamily = fontSettings.TextFamily25;
                 iRun.Text = ":";
                 iRun.FontSize = iFslen;
-                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
                 tBoxLh.Inlines.Add(iRun);
 
                 iRun = new Run();
-                iRun.FontFamily = fontSettings.FPanchRptGridHeadTextBoxFontFamily;
+                iRun.FontFamily = fontSettings.TextFamily22;
                 iRun.Text = HeaderLabels[2];
-                iRun.FontSize = fontSettings.FPanchRptGridHeadTextBoxFontSize - 2;
-                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+                iRun.FontSize = fontSettings.TextSize22 - 2;
+                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
                 tBoxLh.Inlines.Add(iRun);
 
                 ChartGrid.Children.Add(tBoxLh);
@@ -495,7 +495,7 @@ namespace Horoscope
 
             gSpltr = new GridSplitter();
             gSpltr.Height = 1;
-            gSpltr.Background = new SolidColorBrush(GlobalState.ThemeColors.SplitterColor);
+            gSpltr.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
             gSpltr.HorizontalAlignment = HorizontalAlignment.Stretch;
             // This rule sits at the bottom of the unit row. Together with the top rule above, it
             // frames the heading block.
@@ -509,9 +509,9 @@ namespace Horoscope
             /*End of headings with hms in Sun Rise Left Grid*/
             #region ROW 3
             if (SignIndex == 0 || SignIndex == 11)
-                iFslen = (int)fontSettings.FPanchRptGridRowTextBoxFontSize;
+                iFslen = (int)fontSettings.TextSize23;
             else
-                iFslen = (int)(fontSettings.FPanchRptGridRowTextBoxFontSize - 3);
+                iFslen = (int)(fontSettings.TextSize23 - 3);
 
             iLbStr = "";
 
@@ -534,21 +534,21 @@ namespace Horoscope
                 tBoxLh.HorizontalAlignment = HorizontalAlignment.Center;
 
                 iRun = new Run();
-                iRun.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
+                iRun.FontFamily = fontSettings.TextFamily25;
                 // DateStrings entries are parsed as integers and padded to two digits, so "5" is
                 // shown as "05/".
                 iRun.Text = string.Format("{0:D2}", Convert.ToInt32(DateStrings[iMax])) + "/";
                 iRun.FontSize = iFslen;
-                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.RowTextColor);
+                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 tBoxLh.Inlines.Add(iRun);
 
                 iRun = new Run();
-                iRun.FontFamily = fontSettings.FPanchRptGridRowDayMnFamily;
+                iRun.FontFamily = fontSettings.TextFamily23;
                 // SignIndexes entries are converted to int and used as indices into SignNames2.
                 // This part of the date cell is drawn at the full row size in its own font family.
                 iRun.Text = SignNames2[Convert.ToInt32(SignIndexes[iMax])];
-                iRun.FontSize = fontSettings.FPanchRptGridRowTextBoxFontSize;
-                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.RowTextColor);
+                iRun.FontSize = fontSettings.TextSize23;
+                iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 tBoxLh.Inlines.Add(iRun);
 
                 ChartGrid.Children.Add(tBoxLh);
@@ -566,8 +566,8 @@ namespace Horoscope
 
                 tBoxLh = new TextBlock();
                 tBoxLh.FontSize = iFslen;
-                tBoxLh.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
-                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.RowTextColor);
+                tBoxLh.FontFamily = fontSettings.TextFamily25;
+                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(tBoxLh, Idx);
                 Grid.SetColumn(tBoxLh, 1);
@@ -589,8 +589,8 @@ namespace Horoscope
 
                 tBoxLh = new TextBlock();
                 tBoxLh.FontSize = iFslen;
-                tBoxLh.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
-                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.RowTextColor);
+                tBoxLh.FontFamily = fontSettings.TextFamily25;
+                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(tBoxLh, Idx);
                 Grid.SetColumn(tBoxLh, 2);
@@ -609,8 +609,8 @@ namespace Horoscope
 
                 tBoxLh = new TextBlock();
                 tBoxLh.FontSize = iFslen;
-                tBoxLh.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
-                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.RowTextColor);
+                tBoxLh.FontFamily = fontSettings.TextFamily25;
+                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(tBoxLh, Idx);
                 Grid.SetColumn(tBoxLh, 3);
@@ -629,8 +629,8 @@ namespace Horoscope
 
                 tBoxLh = new TextBlock();
                 tBoxLh.FontSize = iFslen;
-                tBoxLh.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
-                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.RowTextColor);
+                tBoxLh.FontFamily = fontSettings.TextFamily25;
+                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(tBoxLh, Idx);
                 Grid.SetColumn(tBoxLh, 4);
@@ -646,8 +646,8 @@ namespace Horoscope
 
                 tBoxLh = new TextBlock();
                 tBoxLh.FontSize = iFslen;
-                tBoxLh.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
-                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.RowTextColor);
+                tBoxLh.FontFamily = fontSettings.TextFamily25;
+                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(tBoxLh, Idx);
                 Grid.SetColumn(tBoxLh, 5);
@@ -663,8 +663,8 @@ namespace Horoscope
 
                 tBoxLh = new TextBlock();
                 tBoxLh.FontSize = iFslen;
-                tBoxLh.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
-                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.RowTextColor);
+                tBoxLh.FontFamily = fontSettings.TextFamily25;
+                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(tBoxLh, Idx);
                 Grid.SetColumn(tBoxLh, 6);
@@ -680,8 +680,8 @@ namespace Horoscope
 
                 tBoxLh = new TextBlock();
                 tBoxLh.FontSize = iFslen;
-                tBoxLh.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
-                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.RowTextColor);
+                tBoxLh.FontFamily = fontSettings.TextFamily25;
+                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(tBoxLh, Idx);
                 Grid.SetColumn(tBoxLh, 7);
@@ -697,8 +697,8 @@ namespace Horoscope
 
                 tBoxLh = new TextBlock();
                 tBoxLh.FontSize = iFslen;
-                tBoxLh.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
-                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.RowTextColor);
+                tBoxLh.FontFamily = fontSettings.TextFamily25;
+                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(tBoxLh, Idx);
                 Grid.SetColumn(tBoxLh, 8);
@@ -713,8 +713,8 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(rahuKaalTable6[iMax]), out tbStr);
                 tBoxLh = new TextBlock();
                 tBoxLh.FontSize = iFslen;
-                tBoxLh.FontFamily = fontSettings.FPanchRtpPrnLblSpFamily;
-                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.RowTextColor);
+                tBoxLh.FontFamily = fontSettings.TextFamily25;
+                tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(tBoxLh, Idx);
                 Grid.SetColumn(tBoxLh, 9);
@@ -737,7 +737,7 @@ namespace Horoscope
                 /*First vertical separator*/
                 Border iGSptr = new Border();
                 iGSptr.BorderThickness = new Thickness(1, 0, 0, 0);
-                iGSptr.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.LineColor);
+                iGSptr.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
                 iGSptr.HorizontalAlignment = HorizontalAlignment.Left;
                 iGSptr.VerticalAlignment = VerticalAlignment.Stretch;
                 // Starts at row 1, below the title, and spans Idx + 1 rows so the line reaches
@@ -751,7 +751,7 @@ namespace Horoscope
                 {
                     iGSptr = new Border();
                     iGSptr.BorderThickness = new Thickness(1, 0, 0, 0);
-                    iGSptr.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.LineColor);
+                    iGSptr.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
                     iGSptr.HorizontalAlignment = HorizontalAlignment.Left;
                     iGSptr.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(iGSptr, 1);

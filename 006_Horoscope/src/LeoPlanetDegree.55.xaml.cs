@@ -67,10 +67,10 @@ namespace Horoscope {
       // 3 points smaller, while the localized runs keep zdm. For example, a zdm of 14 gives 11 for
       // the numeric runs.
       if ((SignIndex == 0) || (SignIndex == 11)) {
-        ajde = (int)fontSettings.zdm;
+        ajde = (int)fontSettings.TextSize21;
       }
       else {
-        ajde = (int)(fontSettings.zdm - 3);
+        ajde = (int)(fontSettings.TextSize21 - 3);
       }
       textBlock = new TextBlock();
       textBlock.FontWeight = FontWeights.Bold;
@@ -80,79 +80,79 @@ namespace Horoscope {
       textBlock.HorizontalAlignment = HorizontalAlignment.Center;
       textBlock.VerticalAlignment = VerticalAlignment.Center;
       run = new Run();
-      run.FontFamily = fontSettings.zdx;
+      run.FontFamily = fontSettings.TextFamily25;
       // "01 " is fixed because the header names the month, not a chosen day.
       run.Text = "01 ";
       run.FontSize = ajde;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
-      run.FontFamily = fontSettings.zdl;
+      run.FontFamily = fontSettings.TextFamily21;
       run.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
-      run.FontSize = fontSettings.zdm;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.FontSize = fontSettings.TextSize21;
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
-      run.FontFamily = fontSettings.zdx;
+      run.FontFamily = fontSettings.TextFamily25;
       run.Text = ",   " + BirthDate.Year + ",  ";
       run.FontSize = ajde;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
-      run.FontFamily = fontSettings.zdl;
+      run.FontFamily = fontSettings.TextFamily21;
       run.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7];
-      run.FontSize = fontSettings.zdm;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.FontSize = fontSettings.TextSize21;
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
-      run.FontFamily = fontSettings.zdx;
+      run.FontFamily = fontSettings.TextFamily25;
       run.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
       run.FontSize = ajde;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
-      run.FontFamily = fontSettings.zdl;
+      run.FontFamily = fontSettings.TextFamily21;
       // DirectionLbl maps the coordinate's direction to an index into the localized direction
       // labels. The same lookup is repeated below for longitude and time zone.
       run.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " ";
-      run.FontSize = fontSettings.zdm;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.FontSize = fontSettings.TextSize21;
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
-      run.FontFamily = fontSettings.zdl;
+      run.FontFamily = fontSettings.TextFamily21;
       run.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8];
-      run.FontSize = fontSettings.zdm;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.FontSize = fontSettings.TextSize21;
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
-      run.FontFamily = fontSettings.zdx;
+      run.FontFamily = fontSettings.TextFamily25;
       run.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
       run.FontSize = ajde;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
-      run.FontFamily = fontSettings.zdl;
+      run.FontFamily = fontSettings.TextFamily21;
       run.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " ";
-      run.FontSize = fontSettings.zdm;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.FontSize = fontSettings.TextSize21;
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
-      run.FontFamily = fontSettings.zdl;
+      run.FontFamily = fontSettings.TextFamily21;
       run.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9];
-      run.FontSize = fontSettings.zdm;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.FontSize = fontSettings.TextSize21;
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
-      run.FontFamily = fontSettings.zdx;
+      run.FontFamily = fontSettings.TextFamily25;
       run.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
       run.FontSize = ajde;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
-      run.FontFamily = fontSettings.zdl;
+      run.FontFamily = fontSettings.TextFamily21;
       run.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
-      run.FontSize = fontSettings.zdm;
-      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+      run.FontSize = fontSettings.TextSize21;
+      run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       ChartGrid.Children.Add(textBlock);
       StringBuilder exportBuilder = ExportText;
@@ -196,10 +196,10 @@ namespace Horoscope {
       // because it stops at Length - 2.
       HeaderLabels = new string[18] { GlobalState.ExpandTemplateSegments(resources.GetString("PrnAstroGraph"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("tPanchangSunRise"), ref resources)[1], GlobalState.ExpandTemplateSegments(resources.GetString("tPanchangSunRise"), ref resources)[2], GlobalState.ExpandTemplateSegments(resources.GetString("tPanchangSunRise"), ref resources)[3], GlobalState.ExpandTemplateSegments(resources.GetString("PanchRpt3OptNm"), ref resources)[3], GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1], GlobalState.ExpandTemplateSegments(resources.GetString("Ending"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("Samvat"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("Saka"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("Mah"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("Samvat"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("Saka"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("Mah"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("PrnPanchRahuRpt"), ref resources)[2], GlobalState.ExpandTemplateSegments(resources.GetString("PrnPanchRahuRpt"), ref resources)[3], GlobalState.ExpandTemplateSegments(resources.GetString("PrnPanchRahuRpt"), ref resources)[4], GlobalState.ExpandTemplateSegments(resources.GetString("AstroCalendarTypeNm"), ref resources)[7], GlobalState.ExpandTemplateSegments(resources.GetString("AstroCalendarTypeNm"), ref resources)[6] };
       textBlock = new TextBlock();
-      textBlock.FontSize = fontSettings.zdp;
-      textBlock.FontFamily = fontSettings.zdo;
+      textBlock.FontSize = fontSettings.TextSize22;
+      textBlock.FontFamily = fontSettings.TextFamily22;
       textBlock.FontWeight = FontWeights.Bold;
-      textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+      textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
       Grid.SetRow(textBlock, rowIndex);
       Grid.SetColumn(textBlock, 7);
       Grid.SetColumnSpan(textBlock, 3);
@@ -212,10 +212,10 @@ namespace Horoscope {
       // The two trailing tabs move the second caption to field 10 to match its span.
       ExportText.Append("\t\t\t\t\t\t\t------" + HeaderLabels[16] + "------\t\t");
       textBlock = new TextBlock();
-      textBlock.FontSize = fontSettings.zdp;
-      textBlock.FontFamily = fontSettings.zdo;
+      textBlock.FontSize = fontSettings.TextSize22;
+      textBlock.FontFamily = fontSettings.TextFamily22;
       textBlock.FontWeight = FontWeights.Bold;
-      textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+      textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
       Grid.SetRow(textBlock, rowIndex);
       Grid.SetColumn(textBlock, 10);
       Grid.SetColumnSpan(textBlock, 3);
@@ -232,10 +232,10 @@ namespace Horoscope {
       // with a following tab.
       for (byte headerColumn = 0; headerColumn < HeaderLabels.Length - 2; headerColumn++) {
         textBlock = new TextBlock();
-        textBlock.FontSize = fontSettings.zdp;
-        textBlock.FontFamily = fontSettings.zdo;
+        textBlock.FontSize = fontSettings.TextSize22;
+        textBlock.FontFamily = fontSettings.TextFamily22;
         textBlock.FontWeight = FontWeights.Bold;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, headerColumn);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -252,7 +252,7 @@ namespace Horoscope {
       // under the headers across all 16 columns.
       GridSplitter splitter = new GridSplitter();
       splitter.Height = 1;
-      splitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+      splitter.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
       splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
       splitter.VerticalAlignment = VerticalAlignment.Bottom;
       Grid.SetRow(splitter, rowIndex);
@@ -263,10 +263,10 @@ namespace Horoscope {
       // or zds - 3 unless SignIndex is 0 or 11. The name columns always use zds with the zdr
       // family.
       if ((SignIndex == 0) || (SignIndex == 11)) {
-        ajde = (int)fontSettings.zds;
+        ajde = (int)fontSettings.TextSize23;
       }
       else {
-        ajde = (int)(fontSettings.zds - 3);
+        ajde = (int)(fontSettings.TextSize23 - 3);
       }
       cellText = "";
       int lastDate = 0;
@@ -294,8 +294,8 @@ namespace Horoscope {
         }
         textBlock = new TextBlock();
         textBlock.FontSize = ajde;
-        textBlock.FontFamily = fontSettings.zdx;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontFamily = fontSettings.TextFamily25;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 0);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -321,9 +321,9 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = fontSettings.zds;
-        textBlock.FontFamily = fontSettings.zdr;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontSize = fontSettings.TextSize23;
+        textBlock.FontFamily = fontSettings.TextFamily23;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 1);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -348,8 +348,8 @@ namespace Horoscope {
         }
         textBlock = new TextBlock();
         textBlock.FontSize = ajde;
-        textBlock.FontFamily = fontSettings.zdx;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontFamily = fontSettings.TextFamily25;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 2);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -373,8 +373,8 @@ namespace Horoscope {
         }
         textBlock = new TextBlock();
         textBlock.FontSize = ajde;
-        textBlock.FontFamily = fontSettings.zdx;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontFamily = fontSettings.TextFamily25;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 3);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -397,9 +397,9 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = fontSettings.zds;
-        textBlock.FontFamily = fontSettings.zdr;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontSize = fontSettings.TextSize23;
+        textBlock.FontFamily = fontSettings.TextFamily23;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 4);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -421,8 +421,8 @@ namespace Horoscope {
         }
         textBlock = new TextBlock();
         textBlock.FontSize = ajde;
-        textBlock.FontFamily = fontSettings.zdx;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontFamily = fontSettings.TextFamily25;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 5);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -438,7 +438,7 @@ namespace Horoscope {
           // A zero duration, or one whose absolute value is not above 0, leaves the cell blank
           // instead of formatting a zero span.
           if (Math.Abs(Convert.ToDouble(agnivaasaDurations[row])) > 0) {
-            degreeFormatter.xdr(Convert.ToDouble(agnivaasaDurations[row]), out cellText);
+            degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(agnivaasaDurations[row]), out cellText);
           }
           else {
             cellText = "";
@@ -449,8 +449,8 @@ namespace Horoscope {
         }
         textBlock = new TextBlock();
         textBlock.FontSize = ajde;
-        textBlock.FontFamily = fontSettings.zdx;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontFamily = fontSettings.TextFamily25;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 6);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -469,8 +469,8 @@ namespace Horoscope {
         }
         textBlock = new TextBlock();
         textBlock.FontSize = ajde;
-        textBlock.FontFamily = fontSettings.zdx;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontFamily = fontSettings.TextFamily25;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 7);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -488,8 +488,8 @@ namespace Horoscope {
         }
         textBlock = new TextBlock();
         textBlock.FontSize = ajde;
-        textBlock.FontFamily = fontSettings.zdx;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontFamily = fontSettings.TextFamily25;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 8);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -508,9 +508,9 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = fontSettings.zds;
-        textBlock.FontFamily = fontSettings.zdr;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontSize = fontSettings.TextSize23;
+        textBlock.FontFamily = fontSettings.TextFamily23;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 9);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -527,8 +527,8 @@ namespace Horoscope {
         }
         textBlock = new TextBlock();
         textBlock.FontSize = ajde;
-        textBlock.FontFamily = fontSettings.zdx;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontFamily = fontSettings.TextFamily25;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 10);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -546,8 +546,8 @@ namespace Horoscope {
         }
         textBlock = new TextBlock();
         textBlock.FontSize = ajde;
-        textBlock.FontFamily = fontSettings.zdx;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontFamily = fontSettings.TextFamily25;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 11);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -563,9 +563,9 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = fontSettings.zds;
-        textBlock.FontFamily = fontSettings.zdr;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontSize = fontSettings.TextSize23;
+        textBlock.FontFamily = fontSettings.TextFamily23;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 12);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -583,9 +583,9 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = fontSettings.zds;
-        textBlock.FontFamily = fontSettings.zdr;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontSize = fontSettings.TextSize23;
+        textBlock.FontFamily = fontSettings.TextFamily23;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 13);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -601,9 +601,9 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = fontSettings.zds;
-        textBlock.FontFamily = fontSettings.zdr;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontSize = fontSettings.TextSize23;
+        textBlock.FontFamily = fontSettings.TextFamily23;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 14);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -620,9 +620,9 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = fontSettings.zds;
-        textBlock.FontFamily = fontSettings.zdr;
-        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+        textBlock.FontSize = fontSettings.TextSize23;
+        textBlock.FontFamily = fontSettings.TextFamily23;
+        textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 15);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -637,7 +637,7 @@ namespace Horoscope {
         if ((row > 0) && ((row % 5) == 0) && !hideSeparators) {
           Border separator = new Border();
           separator.BorderThickness = new Thickness(0, 0, 0, 1);
-          separator.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.zaa);
+          separator.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
           separator.HorizontalAlignment = HorizontalAlignment.Stretch;
           separator.VerticalAlignment = VerticalAlignment.Bottom;
           Grid.SetRow(separator, rowIndex - 1);
@@ -652,7 +652,7 @@ namespace Horoscope {
         for (int column = 1; column < 16; column++) {
           Border separator = new Border();
           separator.BorderThickness = new Thickness(1, 0, 0, 0);
-          separator.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.zaa);
+          separator.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
           separator.HorizontalAlignment = HorizontalAlignment.Left;
           separator.VerticalAlignment = VerticalAlignment.Stretch;
           Grid.SetRow(separator, 2);

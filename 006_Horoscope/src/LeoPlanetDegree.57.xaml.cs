@@ -1,5 +1,6 @@
 using System;
 using System.Resources;
+using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

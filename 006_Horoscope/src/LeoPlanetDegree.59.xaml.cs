@@ -89,7 +89,7 @@ namespace Horoscope
             // The call fills the five hashtables passed by ref: lunar-day text plus end date and
             // time, and constellation end date and time. The grid loop below reads only the
             // lunar-day ones.
-            panchang.PanchangMonthWise(BirthDate, "PanchangBook", 1, ref lTithiList, ref lTithiEndDtHashTab, ref lTithiEndTmHashTab, ref lNakshatraEndDtHashTable, ref lNakshatraEndTmHashTable, SignIndex);
+            panchang.PanchangMonthWise(BirthDate, "PanchangBook", 1, out lTithiList, out lTithiEndDtHashTab, out lTithiEndTmHashTab, out lNakshatraEndDtHashTable, out lNakshatraEndTmHashTable, SignIndex);
 
             TextBlock txbl;
             Row = -1;
@@ -117,16 +117,16 @@ namespace Horoscope
             // Number text is drawn 3 points smaller except when SignIndex is 0 or 11.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                numberFontSize = (int)fontSettings.LabelFontSize;
+                numberFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                numberFontSize = (int)(fontSettings.LabelFontSize - 3);
+                numberFontSize = (int)(fontSettings.TextSize21 - 3);
             }
 
             txbl = new TextBlock();
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 0);
@@ -136,31 +136,31 @@ namespace Horoscope
             txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
             System.Windows.Documents.Run run1 = new System.Windows.Documents.Run();
-            run1.FontFamily = fontSettings.NumberFontFamily;
+            run1.FontFamily = fontSettings.TextFamily25;
             // On screen the range is joined with "-". The export joins the same two numbers with
             // LabelSeparator instead.
             run1.Text = BirthDate.Day + "-" + nrows1.ToString() + " ";
             run1.FontSize = numberFontSize;
-            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             txbl.Inlines.Add(run1);
             ExportText.Append(BirthDate.Day + LabelSeparator + nrows1.ToString() + " ");
 
 
             run1 = new System.Windows.Documents.Run();
-            run1.FontFamily = fontSettings.LabelFontFamily;
+            run1.FontFamily = fontSettings.TextFamily21;
 
             run1.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
-            run1.FontSize = fontSettings.LabelFontSize;
-            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            run1.FontSize = fontSettings.TextSize21;
+            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             txbl.Inlines.Add(run1);
             ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1]);
 
             run1 = new System.Windows.Documents.Run();
-            run1.FontFamily = fontSettings.NumberFontFamily;
+            run1.FontFamily = fontSettings.TextFamily25;
 
             run1.Text = " " + BirthDate.Year + ", ";
             run1.FontSize = numberFontSize;
-            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             txbl.Inlines.Add(run1);
             ExportText.Append(" " + BirthDate.Year + DateSeparator + " ");
 
@@ -185,10 +185,10 @@ namespace Horoscope
 
             strDesc = strDesc + " " + GlobalState.ExpandTemplateSegments(resources.GetString("Samvat"), ref resources)[0] + " ";
             run1 = new System.Windows.Documents.Run();
-            run1.FontFamily = fontSettings.LabelFontFamily;
+            run1.FontFamily = fontSettings.TextFamily21;
             run1.Text = strDesc;
-            run1.FontSize = fontSettings.LabelFontSize;
-            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            run1.FontSize = fontSettings.TextSize21;
+            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             txbl.Inlines.Add(run1);
             ExportText.Append(strDesc);
 
@@ -213,19 +213,19 @@ namespace Horoscope
             strDesc = strDesc.Substring(0, strDesc.Length - 1);
 
             run1 = new System.Windows.Documents.Run();
-            run1.FontFamily = fontSettings.LabelFontFamily;
+            run1.FontFamily = fontSettings.TextFamily21;
             run1.Text = strDesc;
-            run1.FontSize = fontSettings.LabelFontSize;
-            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            run1.FontSize = fontSettings.TextSize21;
+            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             txbl.Inlines.Add(run1);
             ExportText.Append(strDesc);
 
             strDesc = " " + GlobalState.ExpandTemplateSegments(resources.GetString("Saka"), ref resources)[0] + " " + GlobalState.ExpandTemplateSegments(resources.GetString("Samvat"), ref resources)[0] + " ";
             run1 = new System.Windows.Documents.Run();
-            run1.FontFamily = fontSettings.LabelFontFamily;
+            run1.FontFamily = fontSettings.TextFamily21;
             run1.Text = strDesc;
-            run1.FontSize = fontSettings.LabelFontSize;
-            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            run1.FontSize = fontSettings.TextSize21;
+            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             txbl.Inlines.Add(run1);
             ExportText.Append(strDesc);
 
@@ -247,10 +247,10 @@ namespace Horoscope
             strDesc = strDesc.Substring(0, strDesc.Length - 1);
 
             run1 = new System.Windows.Documents.Run();
-            run1.FontFamily = fontSettings.LabelFontFamily;
+            run1.FontFamily = fontSettings.TextFamily21;
             run1.Text = strDesc;
-            run1.FontSize = fontSettings.LabelFontSize;
-            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            run1.FontSize = fontSettings.TextSize21;
+            run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             txbl.Inlines.Add(run1);
 
             // The heading line ends with a blank line in the export, so the header rows start
@@ -264,7 +264,7 @@ namespace Horoscope
             System.Windows.Controls.GridSplitter gp = new System.Windows.Controls.GridSplitter();
 
             gp.Height = 1;
-            gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LineColor);
+            gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
             gp.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             gp.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 
@@ -274,10 +274,10 @@ namespace Horoscope
             ChartGrid.Children.Add(gp);
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetRowSpan(txbl, 2);
@@ -293,10 +293,10 @@ namespace Horoscope
             ExportText.Append("\t\t\t\t\t\t\t\t\t\t\t" + HeaderLabels[10] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 13);
@@ -308,10 +308,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[11] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 14);
@@ -326,10 +326,10 @@ namespace Horoscope
 
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetRowSpan(txbl, 2);
@@ -352,10 +352,10 @@ namespace Horoscope
             for (j = 0; j < 3; j++)
             {
                 txbl = new TextBlock();
-                txbl.FontSize = fontSettings.LabelFontSize;
-                txbl.FontFamily = fontSettings.LabelFontFamily;
+                txbl.FontSize = fontSettings.TextSize21;
+                txbl.FontFamily = fontSettings.TextFamily21;
                 txbl.FontWeight = System.Windows.FontWeights.Bold;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, j);
@@ -369,10 +369,10 @@ namespace Horoscope
             ExportText.Append(strDesc);
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             // These headings start one row higher and span two rows, filling both header rows
             // above their sub-labels.
@@ -388,10 +388,10 @@ namespace Horoscope
             ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1] + "\t\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row - 1);
             Grid.SetRowSpan(txbl, 2);
@@ -406,10 +406,10 @@ namespace Horoscope
 
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row - 1);
             Grid.SetRowSpan(txbl, 2);
@@ -423,10 +423,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[5] + "\t\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row - 1);
             Grid.SetRowSpan(txbl, 2);
@@ -441,10 +441,10 @@ namespace Horoscope
             // the export.
             ExportText.Append(HeaderLabels[6] + "\t\t\t\t");
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row - 1);
             Grid.SetRowSpan(txbl, 2);
@@ -461,10 +461,10 @@ namespace Horoscope
 
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row - 1);
             Grid.SetRowSpan(txbl, 2);
@@ -479,7 +479,7 @@ namespace Horoscope
 
             gp = new System.Windows.Controls.GridSplitter();
             gp.Height = 1;
-            gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LineColor);
+            gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
             gp.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             gp.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -505,10 +505,10 @@ namespace Horoscope
             Row++;
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 11);
@@ -521,10 +521,10 @@ namespace Horoscope
             ExportText.Append("\t\t\t\t\t\t\t\t\t\t\t" + HeaderLabels[0] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 12);
@@ -536,10 +536,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[1] + "\t\t\t\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 16);
@@ -552,10 +552,10 @@ namespace Horoscope
 
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 17);
@@ -582,9 +582,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             Row++;
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 3);
@@ -597,9 +597,9 @@ namespace Horoscope
             ExportText.Append("\t\t\t" + HeaderLabels[0] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 4);
@@ -612,9 +612,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 5);
@@ -626,9 +626,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[1] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 6);
@@ -640,9 +640,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 7);
@@ -654,9 +654,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[2] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 8);
@@ -668,9 +668,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 9);
@@ -682,9 +682,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[3] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 10);
@@ -696,9 +696,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 11);
@@ -710,9 +710,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 12);
@@ -724,9 +724,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 13);
@@ -738,9 +738,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 14);
@@ -752,9 +752,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[4] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 15);
@@ -766,9 +766,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 16);
@@ -780,9 +780,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(txbl, Row);
             Grid.SetColumn(txbl, 17);
@@ -795,10 +795,10 @@ namespace Horoscope
 
             strDesc = GlobalState.ExpandTemplateSegments(resources.GetString("PrnPanchRpt4"), ref resources)[4];
             txbl = new TextBlock();
-            txbl.FontSize = fontSettings.LabelFontSize;
-            txbl.FontFamily = fontSettings.LabelFontFamily;
+            txbl.FontSize = fontSettings.TextSize21;
+            txbl.FontFamily = fontSettings.TextFamily21;
             txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.HeaderColor);
+            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
 
             // The column 18 heading is placed four rows up and spans four rows, so it covers the
@@ -820,7 +820,7 @@ namespace Horoscope
 
             gp = new System.Windows.Controls.GridSplitter();
             gp.Height = 1;
-            gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LineColor);
+            gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
             gp.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             gp.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -847,12 +847,12 @@ namespace Horoscope
                     if (c < 4 || c == 5 || c == 7 || c == 9 || c == 11 || c == 13 || c == 14 || c == 16 || c == 18)
                     {
                         r = 1;
-                        gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.DividerColor);
+                        gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
                     }
                     else
                     {
                         r = 3;
-                        gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.GridLineColor);
+                        gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
                     }
                     gp.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     gp.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
@@ -877,11 +877,11 @@ namespace Horoscope
             // Data values follow the same 3-point reduction rule as the header numbers.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                numberFontSize = (int)fontSettings.ValueFontSize;
+                numberFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                numberFontSize = (int)(fontSettings.ValueFontSize - 3);
+                numberFontSize = (int)(fontSettings.TextSize23 - 3);
             }
 
             string strDesc1 = String.Empty;
@@ -922,7 +922,7 @@ namespace Horoscope
                                 {
                                     gp = new System.Windows.Controls.GridSplitter();
                                     gp.Width = 1;
-                                    gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.GridLineColor);
+                                    gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
                                     gp.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     gp.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -937,7 +937,7 @@ namespace Horoscope
 
                         gp = new System.Windows.Controls.GridSplitter();
                         gp.Height = 1;
-                        gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LineColor);
+                        gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
                         gp.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         gp.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -963,9 +963,9 @@ namespace Horoscope
                         }
 
                         txbl = new TextBlock();
-                        txbl.FontSize = fontSettings.TitleFontSize;
-                        txbl.FontFamily = fontSettings.TitleFontFamily;
-                        txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.TitleColor);
+                        txbl.FontSize = fontSettings.TextSize22;
+                        txbl.FontFamily = fontSettings.TextFamily22;
+                        txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
                         Grid.SetRow(txbl, Row);
                         Grid.SetColumn(txbl, 0);
@@ -981,7 +981,7 @@ namespace Horoscope
 
                         gp = new System.Windows.Controls.GridSplitter();
                         gp.Height = 1;
-                        gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.LineColor);
+                        gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
                         gp.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         gp.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -1022,8 +1022,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 0);
@@ -1059,9 +1059,9 @@ namespace Horoscope
                 }
 
                 txbl = new TextBlock();
-                txbl.FontSize = fontSettings.ValueFontSize;
-                txbl.FontFamily = fontSettings.ValueFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontSize = fontSettings.TextSize23;
+                txbl.FontFamily = fontSettings.TextFamily23;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 1);
@@ -1084,8 +1084,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 2);
@@ -1117,8 +1117,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 3);
@@ -1153,8 +1153,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 4);
@@ -1193,9 +1193,9 @@ namespace Horoscope
 
 
                 txbl = new TextBlock();
-                txbl.FontSize = fontSettings.ValueFontSize;
-                txbl.FontFamily = fontSettings.ValueFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontSize = fontSettings.TextSize23;
+                txbl.FontFamily = fontSettings.TextFamily23;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 5);
@@ -1226,8 +1226,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 6);
@@ -1265,9 +1265,9 @@ namespace Horoscope
                 }
 
                 txbl = new TextBlock();
-                txbl.FontSize = fontSettings.ValueFontSize;
-                txbl.FontFamily = fontSettings.ValueFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontSize = fontSettings.TextSize23;
+                txbl.FontFamily = fontSettings.TextFamily23;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 7);
@@ -1298,8 +1298,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 8);
@@ -1330,9 +1330,9 @@ namespace Horoscope
                 }
 
                 txbl = new TextBlock();
-                txbl.FontSize = fontSettings.ValueFontSize;
-                txbl.FontFamily = fontSettings.ValueFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontSize = fontSettings.TextSize23;
+                txbl.FontFamily = fontSettings.TextFamily23;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 9);
@@ -1355,8 +1355,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 10);
@@ -1390,8 +1390,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 11);
@@ -1422,8 +1422,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 12);
@@ -1446,8 +1446,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 13);
@@ -1485,9 +1485,9 @@ namespace Horoscope
                 }
 
                 txbl = new TextBlock();
-                txbl.FontSize = fontSettings.ValueFontSize;
-                txbl.FontFamily = fontSettings.ValueFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontSize = fontSettings.TextSize23;
+                txbl.FontFamily = fontSettings.TextFamily23;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
 
                 Grid.SetRow(txbl, Row);
@@ -1525,8 +1525,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 15);
@@ -1550,8 +1550,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
 
                 Grid.SetRow(txbl, Row);
@@ -1576,8 +1576,8 @@ namespace Horoscope
 
                 txbl = new TextBlock();
                 txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.NumberFontFamily;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                txbl.FontFamily = fontSettings.TextFamily25;
+                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                 Grid.SetRow(txbl, Row);
                 Grid.SetColumn(txbl, 17);
@@ -1643,20 +1643,20 @@ namespace Horoscope
                         ExportText.Append(strDesc);
 
                         txbl = new TextBlock();
-                        txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                        txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                         Grid.SetRow(txbl, Row);
                         Grid.SetColumn(txbl, 18);
                         txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         txbl.Margin = new System.Windows.Thickness(3, 0, 0, 0);
-                        txbl.FontSize = fontSettings.ValueFontSize;
+                        txbl.FontSize = fontSettings.TextSize23;
                         if (SignIndex == 1)
                         {
-                            txbl.FontFamily = fontSettings.ValueFontFamily;
+                            txbl.FontFamily = fontSettings.TextFamily23;
                         }
                         else
                         {
-                            txbl.FontFamily = fontSettings.NumberFontFamily;
+                            txbl.FontFamily = fontSettings.TextFamily25;
                         }
                         txbl.Text = strDesc;
 
@@ -1677,21 +1677,21 @@ namespace Horoscope
                         ExportText.Append(strDesc);
 
                         txbl = new TextBlock();
-                        txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ValueColor);
+                        txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
                         Grid.SetRow(txbl, Row);
                         Grid.SetColumn(txbl, 18);
                         txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         txbl.Margin = new System.Windows.Thickness(3, 0, 0, 0);
-                        txbl.FontSize = fontSettings.ValueFontSize;
+                        txbl.FontSize = fontSettings.TextSize23;
 
                         if (SignIndex == 1)
                         {
-                            txbl.FontFamily = fontSettings.ValueFontFamily;
+                            txbl.FontFamily = fontSettings.TextFamily23;
                         }
                         else
                         {
-                            txbl.FontFamily = fontSettings.NumberFontFamily;
+                            txbl.FontFamily = fontSettings.TextFamily25;
                         }
                         txbl.Text = strDesc;
 
@@ -1714,7 +1714,7 @@ namespace Horoscope
                     gp = new System.Windows.Controls.GridSplitter();
                     gp.Width = 1;
 
-                    gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.GridLineColor);
+                    gp.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
                     gp.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     gp.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 

@@ -38,7 +38,7 @@ namespace Horoscope
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 // The header count comes from the tForce resource. Any segments beyond the seven
                 // defined columns would be placed in columns the grid does not define.
-                this.HeaderLabels = ChartData.ExpandTemplateSegments(this.resources.GetString("tForce"), ref this.resources);
+                this.HeaderLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("tForce"), ref this.resources);
                 // Nine row labels: planetNames[1..7] and then two rows built from the fifth
                 // segment of tForce's sibling resource tRashmi, suffixed "1" and "2". Label i
                 // pairs with data index i + 1, so ActiveSet arrays must hold at least 10 entries.
@@ -52,15 +52,15 @@ namespace Horoscope
                 this.ajak[6] = this.planetNames[7];
                 // The separator sits between the resource segment and the digit. With
                 // LabelSeparator " " and segment "X" the label reads "X 1".
-                this.ajak[7] = ChartData.ExpandTemplateSegments(this.resources.GetString("tRashmi"), ref this.resources)[4] + this.LabelSeparator + "1";
-                this.ajak[8] = ChartData.ExpandTemplateSegments(this.resources.GetString("tRashmi"), ref this.resources)[4] + this.LabelSeparator + "2";
+                this.ajak[7] = GlobalState.ExpandTemplateSegments(this.resources.GetString("tRashmi"), ref this.resources)[4] + this.LabelSeparator + "1";
+                this.ajak[8] = GlobalState.ExpandTemplateSegments(this.resources.GetString("tRashmi"), ref this.resources)[4] + this.LabelSeparator + "2";
                 row = -1;
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                 row = row + 1;
                 for (int column = 0; column < this.HeaderLabels.Length; column++)
                 {
                     textBlock = new TextBlock();
-                    textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor03);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                     textBlock.FontSize = this.fontSettings.TextSize22;
                     textBlock.FontFamily = this.fontSettings.TextFamily22;
                     Grid.SetRow(textBlock, row);
@@ -85,7 +85,7 @@ namespace Horoscope
                     this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                     row++;
                     textBlock = new TextBlock();
-                    textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     textBlock.FontSize = this.fontSettings.TextSize21;
                     textBlock.FontFamily = this.fontSettings.TextFamily21;
                     Grid.SetRow(textBlock, row);
@@ -96,7 +96,7 @@ namespace Horoscope
                     textBlock.Text = this.ajak[i];
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
-                    textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     textBlock.FontSize = (double)this.ajde;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
@@ -119,7 +119,7 @@ namespace Horoscope
                     }
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
-                    textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     textBlock.FontSize = (double)this.ajde;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
@@ -130,7 +130,7 @@ namespace Horoscope
                     textBlock.Text = string.Format("{0:00.000}", GlobalFunction.ActiveSet.ForceX[i + 1]);
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
-                    textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     textBlock.FontSize = (double)this.ajde;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
@@ -141,7 +141,7 @@ namespace Horoscope
                     textBlock.Text = string.Format("{0:00.000}", GlobalFunction.ActiveSet.ForceY[i + 1]);
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
-                    textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     textBlock.FontSize = (double)this.ajde;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
@@ -152,7 +152,7 @@ namespace Horoscope
                     textBlock.Text = string.Format("{0:00.000}", GlobalFunction.ActiveSet.ForceZ[i + 1]);
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
-                    textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     textBlock.FontSize = (double)this.ajde;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
@@ -163,7 +163,7 @@ namespace Horoscope
                     textBlock.Text = string.Format("{0:00.000}", GlobalFunction.ActiveSet.ForceR[i + 1]);
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
-                    textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     textBlock.FontSize = (double)this.ajde;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
@@ -222,17 +222,17 @@ namespace Horoscope
                 // The first three headers come from tAngularDistance and the fourth from segment 2
                 // of tLatDistSpeed. Each call re-expands the whole template.
                 string[] expr = new string[4];
-                expr[0] = ChartData.ExpandTemplateSegments(this.resources.GetString("tAngularDistance"), ref this.resources)[0];
-                expr[1] = ChartData.ExpandTemplateSegments(this.resources.GetString("tAngularDistance"), ref this.resources)[1];
-                expr[2] = ChartData.ExpandTemplateSegments(this.resources.GetString("tAngularDistance"), ref this.resources)[2];
+                expr[0] = GlobalState.ExpandTemplateSegments(this.resources.GetString("tAngularDistance"), ref this.resources)[0];
+                expr[1] = GlobalState.ExpandTemplateSegments(this.resources.GetString("tAngularDistance"), ref this.resources)[1];
+                expr[2] = GlobalState.ExpandTemplateSegments(this.resources.GetString("tAngularDistance"), ref this.resources)[2];
                 // The fourth header lands in column 3. Distance values are placed in column 4, so
                 // header and values sit in different columns.
-                expr[3] = ChartData.ExpandTemplateSegments(this.resources.GetString("tLatDistSpeed"), ref this.resources)[2];
+                expr[3] = GlobalState.ExpandTemplateSegments(this.resources.GetString("tLatDistSpeed"), ref this.resources)[2];
                 this.HeaderLabels = expr;
                 for (byte column = 0; column < this.HeaderLabels.Length; column++)
                 {
                     textBlock = new TextBlock();
-                    textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor03);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                     textBlock.FontSize = this.fontSettings.TextSize22;
                     textBlock.FontFamily = this.fontSettings.TextFamily22;
                     Grid.SetRow(textBlock, row);
@@ -268,7 +268,7 @@ namespace Horoscope
                         this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                         row++;
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor05);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         textBlock.FontSize = this.fontSettings.TextSize21;
                         textBlock.FontFamily = this.fontSettings.TextFamily21;
                         Grid.SetRow(textBlock, row);
@@ -279,7 +279,7 @@ namespace Horoscope
                         textBlock.Text = this.planetNames[(int)index];
                         this.ChartGrid.Children.Add(textBlock);
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         textBlock.FontSize = (double)this.ajde;
                         textBlock.FontFamily = this.fontSettings.TextFamily25;
                         Grid.SetRow(textBlock, row);
@@ -302,7 +302,7 @@ namespace Horoscope
                         // created. It starts as "" so it has a value before the first call.
                         this.degreeFormatter.FormatThreeDigitHms(this.PlanetDegrees[(int)index], out ts);
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         textBlock.FontSize = (double)this.ajde;
                         textBlock.FontFamily = this.fontSettings.TextFamily25;
                         Grid.SetRow(textBlock, row);
@@ -313,7 +313,7 @@ namespace Horoscope
                         textBlock.Text = ts;
                         this.ChartGrid.Children.Add(textBlock);
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(ChartData.FontScheme.ThemeColor10);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         textBlock.FontSize = (double)this.ajde;
                         textBlock.FontFamily = this.fontSettings.TextFamily25;
                         Grid.SetRow(textBlock, row);

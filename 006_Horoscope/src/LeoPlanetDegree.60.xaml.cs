@@ -134,8 +134,8 @@ namespace Horoscope
             // htGauriTithi as a position-keyed list, indexed 0 to Count-1, so all five must share
             // those keys.
             panchang.FillSubEventFlag = false;
-            panchang.PanchangMonthWise(BirthDate, "PanchangBook", 1, ref htGauriDateMonth, ref htGauriTithi,
-                ref htGauriStartTime, ref htGauriEndTime, ref htGauriHrNo1, SignIndex);
+            panchang.PanchangMonthWise(BirthDate, "PanchangBook", 1, out htGauriDateMonth, out htGauriTithi,
+                out htGauriStartTime, out htGauriEndTime, out htGauriHrNo1, SignIndex);
 
             //Title
             TextBlock tblkTitle = null;
@@ -163,13 +163,13 @@ namespace Horoscope
             // SignIndex 0 and 11 get the full header size. All other languages are drawn 3 points
             // smaller.
             if (SignIndex == 0 || SignIndex == 11)
-                iFontSize = (int)fontSettings.HeaderFontSize;
+                iFontSize = (int)fontSettings.TextSize21;
             else
-                iFontSize = (int)(fontSettings.HeaderFontSize - 3);
+                iFontSize = (int)(fontSettings.TextSize21 - 3);
 
             tblkTitle = new TextBlock();
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 0);
@@ -181,11 +181,11 @@ namespace Horoscope
             //Date-1
             Run runBk = new System.Windows.Documents.Run();
 
-            runBk.FontFamily = fontSettings.NumericFont;
+            runBk.FontFamily = fontSettings.TextFamily25;
 
             runBk.Text = BirthDate.Day + "-" + iEndDay + " ";
             runBk.FontSize = iFontSize;
-            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tblkTitle.Inlines.Add(runBk);
 
             //For Image
@@ -193,20 +193,20 @@ namespace Horoscope
 
             //Date-2
             runBk = new System.Windows.Documents.Run();
-            runBk.FontFamily = fontSettings.HeaderFont;
+            runBk.FontFamily = fontSettings.TextFamily21;
             runBk.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
-            runBk.FontSize = fontSettings.HeaderFontSize;
-            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            runBk.FontSize = fontSettings.TextSize21;
+            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tblkTitle.Inlines.Add(runBk);
 
             //For Image
             ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1]);
 
             runBk = new System.Windows.Documents.Run();
-            runBk.FontFamily = fontSettings.NumericFont;
+            runBk.FontFamily = fontSettings.TextFamily25;
             runBk.Text = " " + BirthDate.Year + ", ";
             runBk.FontSize = iFontSize;
-            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tblkTitle.Inlines.Add(runBk);
 
             //For Image
@@ -234,10 +234,10 @@ namespace Horoscope
             sbMonths.Append(" " + GlobalState.ExpandTemplateSegments(resources.GetString("Samvat"), ref resources)[0] + " ");
 
             runBk = new System.Windows.Documents.Run();
-            runBk.FontFamily = fontSettings.HeaderFont;
+            runBk.FontFamily = fontSettings.TextFamily21;
             runBk.Text = sbMonths.ToString();
-            runBk.FontSize = fontSettings.HeaderFontSize;
-            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            runBk.FontSize = fontSettings.TextSize21;
+            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tblkTitle.Inlines.Add(runBk);
 
             //For Image
@@ -260,10 +260,10 @@ namespace Horoscope
             sbMonths.Remove(sbMonths.Length - 1, 1);
 
             runBk = new System.Windows.Documents.Run();
-            runBk.FontFamily = fontSettings.HeaderFont;
+            runBk.FontFamily = fontSettings.TextFamily21;
             runBk.Text = sbMonths.ToString();
-            runBk.FontSize = fontSettings.HeaderFontSize;
-            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            runBk.FontSize = fontSettings.TextSize21;
+            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tblkTitle.Inlines.Add(runBk);
 
             //For Image
@@ -271,10 +271,10 @@ namespace Horoscope
 
             string sSourcesn = " " + GlobalState.ExpandTemplateSegments(resources.GetString("Saka"), ref resources)[0] + " " + GlobalState.ExpandTemplateSegments(resources.GetString("Samvat"), ref resources)[0] + " ";
             runBk = new System.Windows.Documents.Run();
-            runBk.FontFamily = fontSettings.HeaderFont;
+            runBk.FontFamily = fontSettings.TextFamily21;
             runBk.Text = sSourcesn;
-            runBk.FontSize = fontSettings.HeaderFontSize;
-            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            runBk.FontSize = fontSettings.TextSize21;
+            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tblkTitle.Inlines.Add(runBk);
 
             ExportText.Append(sSourcesn);
@@ -293,10 +293,10 @@ namespace Horoscope
             sbMonths.Remove(sbMonths.Length - 1, 1);
 
             runBk = new System.Windows.Documents.Run();
-            runBk.FontFamily = fontSettings.HeaderFont;
+            runBk.FontFamily = fontSettings.TextFamily21;
             runBk.Text = sbMonths.ToString();
-            runBk.FontSize = fontSettings.HeaderFontSize;
-            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            runBk.FontSize = fontSettings.TextSize21;
+            runBk.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tblkTitle.Inlines.Add(runBk);
 
             //For Image
@@ -311,7 +311,7 @@ namespace Horoscope
             // A one-pixel GridSplitter is used as a drawn rule across the top of header row 1.
             GridSplitter gs = new GridSplitter();
             gs.Height = 1;
-            gs.Background = new SolidColorBrush(GlobalState.ThemeColors.PanchangLineColor);
+            gs.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
             gs.HorizontalAlignment = HorizontalAlignment.Stretch;
             gs.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(gs, iRow);
@@ -322,10 +322,10 @@ namespace Horoscope
             //Sun-Moon
             tblkTitle = new TextBlock();
 
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             // The sun/moon label spans two rows and two columns, 18 and 19. This is why the row
             // below only places single labels at 20 to 25.
@@ -343,10 +343,10 @@ namespace Horoscope
 
             tblkTitle = new TextBlock();
 
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 20);
             Grid.SetColumnSpan(tblkTitle, 2);
@@ -360,10 +360,10 @@ namespace Horoscope
 
             tblkTitle = new TextBlock();
 
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 22);
             Grid.SetColumnSpan(tblkTitle, 2);
@@ -377,10 +377,10 @@ namespace Horoscope
 
             tblkTitle = new TextBlock();
 
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetRowSpan(tblkTitle, 2);
             Grid.SetColumn(tblkTitle, 24);
@@ -403,10 +403,10 @@ namespace Horoscope
             for (int iCtr = 0; iCtr < 3; iCtr++)
             {
                 tblkTitle = new TextBlock();
-                tblkTitle.FontSize = fontSettings.HeaderFontSize;
-                tblkTitle.FontFamily = fontSettings.HeaderFont;
+                tblkTitle.FontSize = fontSettings.TextSize21;
+                tblkTitle.FontFamily = fontSettings.TextFamily21;
                 tblkTitle.FontWeight = FontWeights.Bold;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, iCtr);
                 tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -423,10 +423,10 @@ namespace Horoscope
 
             //Header for Panchang values
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             // Starts one row up and spans two, so the heading sits across rows 1 and 2 over
             // columns 3 to 5.
             Grid.SetRow(tblkTitle, iRow - 1);
@@ -443,10 +443,10 @@ namespace Horoscope
             ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1] + "\t\t\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow - 1);
             Grid.SetRowSpan(tblkTitle, 2);
             Grid.SetColumn(tblkTitle, 6);
@@ -460,10 +460,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[4] + "\t\t\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow - 1);
             Grid.SetRowSpan(tblkTitle, 2);
             Grid.SetColumn(tblkTitle, 9);
@@ -477,10 +477,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[5] + "\t\t\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow - 1);
             Grid.SetRowSpan(tblkTitle, 2);
             Grid.SetColumn(tblkTitle, 12);
@@ -494,10 +494,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[6] + "\t\t\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow - 1);
             Grid.SetRowSpan(tblkTitle, 2);
             Grid.SetColumn(tblkTitle, 15);
@@ -515,10 +515,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[6] + LabelSeparator + "2\t\t\t\t\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow - 1);
             Grid.SetRowSpan(tblkTitle, 2);
             Grid.SetColumn(tblkTitle, 20);
@@ -534,10 +534,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[8] + "\t\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow - 1);
             Grid.SetRowSpan(tblkTitle, 2);
             Grid.SetColumn(tblkTitle, 22);
@@ -553,7 +553,7 @@ namespace Horoscope
 
             gs = new GridSplitter();
             gs.Height = 1;
-            gs.Background = new SolidColorBrush(GlobalState.ThemeColors.PanchangLineColor);
+            gs.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
             gs.HorizontalAlignment = HorizontalAlignment.Stretch;
             gs.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(gs, iRow);
@@ -577,10 +577,10 @@ namespace Horoscope
             iRow++;
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 18);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -593,10 +593,10 @@ namespace Horoscope
             ExportText.Append("\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t" + HeaderLabels[0] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 19);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -608,10 +608,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[1] + "\t\t\t\t\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 24);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -623,10 +623,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[0] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 25);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -661,9 +661,9 @@ namespace Horoscope
             iRow++;
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 3);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -675,9 +675,9 @@ namespace Horoscope
             ExportText.Append("\t\t\t" + HeaderLabels[0] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 4);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -689,9 +689,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 5);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -703,9 +703,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[2] + " " + GhatiLabels[3] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 6);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -717,9 +717,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[1] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 7);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -731,9 +731,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 8);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -745,9 +745,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[2] + " " + GhatiLabels[3] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 9);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -759,9 +759,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[2] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 10);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -773,9 +773,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 11);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -787,9 +787,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[2] + " " + GhatiLabels[3] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 12);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -801,9 +801,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[3] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 13);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -815,9 +815,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 14);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -829,9 +829,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[2] + " " + GhatiLabels[3] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 15);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -843,9 +843,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[3] + LabelSeparator + "2\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 16);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -857,9 +857,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 17);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -871,9 +871,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[2] + " " + GhatiLabels[3] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 18);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -885,9 +885,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 19);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -899,9 +899,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 20);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -913,9 +913,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 21);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -927,9 +927,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[2] + " " + GhatiLabels[3] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 22);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -941,9 +941,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[4] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 23);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -955,9 +955,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 24);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -969,9 +969,9 @@ namespace Horoscope
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             Grid.SetRow(tblkTitle, iRow);
             Grid.SetColumn(tblkTitle, 25);
             tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -985,10 +985,10 @@ namespace Horoscope
             //Events column
             string sValue = GlobalState.ExpandTemplateSegments(resources.GetString("PrnPanchRpt4"), ref resources)[4];
             tblkTitle = new TextBlock();
-            tblkTitle.FontSize = fontSettings.HeaderFontSize;
-            tblkTitle.FontFamily = fontSettings.HeaderFont;
+            tblkTitle.FontSize = fontSettings.TextSize21;
+            tblkTitle.FontFamily = fontSettings.TextFamily21;
             tblkTitle.FontWeight = FontWeights.Bold;
-            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.PanchangTitleColor);
+            tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             // Starts four rows above the units row and spans four, so the events heading runs down
             // to the units row in column 26.
             Grid.SetRow(tblkTitle, iRow - 4);
@@ -1004,7 +1004,7 @@ namespace Horoscope
 
             gs = new GridSplitter();
             gs.Height = 1;
-            gs.Background = new SolidColorBrush(GlobalState.ThemeColors.PanchangLineColor);
+            gs.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
             gs.HorizontalAlignment = HorizontalAlignment.Stretch;
             gs.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(gs, iRow);
@@ -1030,12 +1030,12 @@ namespace Horoscope
                         i1 == 24 || i1 == 26)
                     {
                         iRowToExtend = 1;
-                        gs.Background = new SolidColorBrush(GlobalState.ThemeColors.SunRise);
+                        gs.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
                     }
                     else
                     {
                         iRowToExtend = 3;
-                        gs.Background = new SolidColorBrush(GlobalState.ThemeColors.SunSet);
+                        gs.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
                     }
 
                     gs.HorizontalAlignment = HorizontalAlignment.Left;
@@ -1060,9 +1060,9 @@ namespace Horoscope
             // Same language rule as the title: full cell size for 0 and 11, 3 points smaller for
             // all others.
             if (SignIndex == 0 || SignIndex == 11)
-                iFontSize = (int)fontSettings.CellFontSize;
+                iFontSize = (int)fontSettings.TextSize23;
             else
-                iFontSize = (int)(fontSettings.CellFontSize - 3);
+                iFontSize = (int)(fontSettings.TextSize23 - 3);
 
             string sEventDate = string.Empty;
             int iEventStep = 0;
@@ -1101,7 +1101,7 @@ namespace Horoscope
                             {
                                 gs = new GridSplitter();
                                 gs.Width = 1;
-                                gs.Background = new SolidColorBrush(GlobalState.ThemeColors.SunSet);
+                                gs.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
                                 gs.HorizontalAlignment = HorizontalAlignment.Left;
                                 gs.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(gs, iRowToExtend);
@@ -1114,7 +1114,7 @@ namespace Horoscope
 
                     gs = new GridSplitter();
                     gs.Height = 1;
-                    gs.Background = new SolidColorBrush(GlobalState.ThemeColors.PanchangLineColor);
+                    gs.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
                     gs.HorizontalAlignment = HorizontalAlignment.Stretch;
                     gs.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(gs, iRow);
@@ -1138,9 +1138,9 @@ namespace Horoscope
                     }
 
                     tblkTitle = new TextBlock();
-                    tblkTitle.FontSize = fontSettings.SubTitleFontSize;
-                    tblkTitle.FontFamily = fontSettings.SubTitleFont;
-                    tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.LightGriseColor);
+                    tblkTitle.FontSize = fontSettings.TextSize22;
+                    tblkTitle.FontFamily = fontSettings.TextFamily22;
+                    tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
                     Grid.SetRow(tblkTitle, iRow);
                     Grid.SetColumn(tblkTitle, 0);
                     Grid.SetColumnSpan(tblkTitle, iCols3Splitters);
@@ -1154,7 +1154,7 @@ namespace Horoscope
 
                     gs = new GridSplitter();
                     gs.Height = 1;
-                    gs.Background = new SolidColorBrush(GlobalState.ThemeColors.PanchangLineColor);
+                    gs.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
                     gs.HorizontalAlignment = HorizontalAlignment.Stretch;
                     gs.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(gs, iRow);
@@ -1187,8 +1187,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 0);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1215,9 +1215,9 @@ namespace Horoscope
                     sValue = "";
 
                 tblkTitle = new TextBlock();
-                tblkTitle.FontSize = fontSettings.CellFontSize;
-                tblkTitle.FontFamily = fontSettings.CellFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontSize = fontSettings.TextSize23;
+                tblkTitle.FontFamily = fontSettings.TextFamily23;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 1);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1235,8 +1235,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 2);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1260,8 +1260,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 3);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1286,8 +1286,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 4);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1309,8 +1309,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 5);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1339,9 +1339,9 @@ namespace Horoscope
                     sValue = "";
 
                 tblkTitle = new TextBlock();
-                tblkTitle.FontSize = fontSettings.CellFontSize;
-                tblkTitle.FontFamily = fontSettings.CellFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontSize = fontSettings.TextSize23;
+                tblkTitle.FontFamily = fontSettings.TextFamily23;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 6);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1365,8 +1365,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 7);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1385,8 +1385,8 @@ namespace Horoscope
                 }
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 8);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1413,9 +1413,9 @@ namespace Horoscope
                     sValue = "";
 
                 tblkTitle = new TextBlock();
-                tblkTitle.FontSize = fontSettings.CellFontSize;
-                tblkTitle.FontFamily = fontSettings.CellFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontSize = fontSettings.TextSize23;
+                tblkTitle.FontFamily = fontSettings.TextFamily23;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 9);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1439,8 +1439,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 10);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1459,8 +1459,8 @@ namespace Horoscope
                 }
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 11);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1482,9 +1482,9 @@ namespace Horoscope
                     sValue = "";
 
                 tblkTitle = new TextBlock();
-                tblkTitle.FontSize = fontSettings.CellFontSize;
-                tblkTitle.FontFamily = fontSettings.CellFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontSize = fontSettings.TextSize23;
+                tblkTitle.FontFamily = fontSettings.TextFamily23;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 12);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1504,8 +1504,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 13);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1527,8 +1527,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 14);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1550,9 +1550,9 @@ namespace Horoscope
                     sValue = "";
 
                 tblkTitle = new TextBlock();
-                tblkTitle.FontSize = fontSettings.CellFontSize;
-                tblkTitle.FontFamily = fontSettings.CellFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontSize = fontSettings.TextSize23;
+                tblkTitle.FontFamily = fontSettings.TextFamily23;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 15);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1579,8 +1579,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 16);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1601,8 +1601,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 17);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1628,8 +1628,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 18);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1652,8 +1652,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 19);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1673,8 +1673,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 20);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1695,8 +1695,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 21);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1724,9 +1724,9 @@ namespace Horoscope
                     sValue = "";
 
                 tblkTitle = new TextBlock();
-                tblkTitle.FontSize = fontSettings.CellFontSize;
-                tblkTitle.FontFamily = fontSettings.CellFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontSize = fontSettings.TextSize23;
+                tblkTitle.FontFamily = fontSettings.TextFamily23;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 22);
                 tblkTitle.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1750,8 +1750,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 23);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1769,8 +1769,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 24);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1788,8 +1788,8 @@ namespace Horoscope
 
                 tblkTitle = new TextBlock();
                 tblkTitle.FontSize = iFontSize;
-                tblkTitle.FontFamily = fontSettings.NumericFont;
-                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                tblkTitle.FontFamily = fontSettings.TextFamily25;
+                tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tblkTitle, iRow);
                 Grid.SetColumn(tblkTitle, 25);
                 tblkTitle.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1834,16 +1834,16 @@ namespace Horoscope
                         ExportText.Append(sValue);
 
                         tblkTitle = new TextBlock();
-                        tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                        tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                         Grid.SetRow(tblkTitle, iRow);
                         Grid.SetColumn(tblkTitle, 26);
                         tblkTitle.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         tblkTitle.Margin = new System.Windows.Thickness(3, 0, 0, 0);
-                        tblkTitle.FontSize = fontSettings.CellFontSize;
+                        tblkTitle.FontSize = fontSettings.TextSize23;
                         if (SignIndex == 1)
-                            tblkTitle.FontFamily = fontSettings.CellFont;
+                            tblkTitle.FontFamily = fontSettings.TextFamily23;
                         else
-                            tblkTitle.FontFamily = fontSettings.NumericFont;
+                            tblkTitle.FontFamily = fontSettings.TextFamily25;
                         tblkTitle.Text = sValue;
                         ChartGrid.Children.Add(tblkTitle);
 
@@ -1861,17 +1861,17 @@ namespace Horoscope
                         ExportText.Append(sValue);
 
                         tblkTitle = new TextBlock();
-                        tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.Panchang_Titles);
+                        tblkTitle.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                         Grid.SetRow(tblkTitle, iRow);
                         Grid.SetColumn(tblkTitle, 26);
                         tblkTitle.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         tblkTitle.Margin = new System.Windows.Thickness(3, 0, 0, 0);
-                        tblkTitle.FontSize = fontSettings.CellFontSize;
+                        tblkTitle.FontSize = fontSettings.TextSize23;
 
                         if (SignIndex == 1)
-                            tblkTitle.FontFamily = fontSettings.CellFont;
+                            tblkTitle.FontFamily = fontSettings.TextFamily23;
                         else
-                            tblkTitle.FontFamily = fontSettings.NumericFont;
+                            tblkTitle.FontFamily = fontSettings.TextFamily25;
 
                         tblkTitle.Text = sValue;
                         ChartGrid.Children.Add(tblkTitle);
@@ -1894,7 +1894,7 @@ namespace Horoscope
                 {
                     gs = new GridSplitter();
                     gs.Width = 1;
-                    gs.Background = new SolidColorBrush(GlobalState.ThemeColors.SunSet);
+                    gs.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
                     gs.HorizontalAlignment = HorizontalAlignment.Left;
                     gs.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(gs, iRowToExtend);

@@ -79,19 +79,19 @@ namespace Horoscope
 
             // HeaderLabels is read at indices 0 to 13 further down, so the PanchRpt3OptNm template
             // must expand to at least 14 segments.
-            HeaderLabels = ChartData.ExpandTemplateSegments(resources.GetString("PanchRpt3OptNm"), ref resources);
-            string[] LNameList = ChartData.ExpandTemplateSegments(resources.GetString("NakshatraNm2"), ref resources);
-            string[] YNameList = ChartData.ExpandTemplateSegments(resources.GetString("YogaNm2"), ref resources);
-            string[] KNameList = ChartData.ExpandTemplateSegments(resources.GetString("KaranNm2"), ref resources);
-            string[] DayNameList = ChartData.ExpandTemplateSegments(resources.GetString("DayNm2"), ref resources);
-            string[] RNameList = ChartData.ExpandTemplateSegments(resources.GetString("RasiNm2"), ref resources);
+            HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("PanchRpt3OptNm"), ref resources);
+            string[] LNameList = GlobalState.ExpandTemplateSegments(resources.GetString("NakshatraNm2"), ref resources);
+            string[] YNameList = GlobalState.ExpandTemplateSegments(resources.GetString("YogaNm2"), ref resources);
+            string[] KNameList = GlobalState.ExpandTemplateSegments(resources.GetString("KaranNm2"), ref resources);
+            string[] DayNameList = GlobalState.ExpandTemplateSegments(resources.GetString("DayNm2"), ref resources);
+            string[] RNameList = GlobalState.ExpandTemplateSegments(resources.GetString("RasiNm2"), ref resources);
 
             // Must run before MonthDays is read so the February entry reflects the leap status of
             // BirthDate.Year.
-            DegreeFormatter.UpdateFebruaryDays(BirthDate.Year);
+            CalculationHelpers.UpdateFebruaryDays(BirthDate.Year);
             // MonthDays is indexed by the 1-based month number here, so index 0 is not used by
             // this lookup.
-            int TM = DegreeFormatter.MonthDays[BirthDate.Month];
+            int TM = CalculationHelpers.MonthDays[BirthDate.Month];
             // Number of days from BirthDate.Day to month end, inclusive: for day 10 in a 31-day
             // month, DM = 31 - 10 + 1 = 22. The title then reads "10-22", the day plus this count,
             // not the last calendar day.
@@ -101,16 +101,16 @@ namespace Horoscope
             // shrinks it by 3 points.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                LanguageFontSize = (int)fontSettings.MainFontSize;
+                LanguageFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                LanguageFontSize = (int)(fontSettings.MainFontSize - 3);
+                LanguageFontSize = (int)(fontSettings.TextSize21 - 3);
             }
 
             LText = new TextBlock();
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 0);
             Grid.SetRowSpan(LText, 1);
@@ -120,13 +120,13 @@ namespace Horoscope
             LText.Margin = new Thickness(gpad, 0, marginRight, 0);
 
             Run aRun = new Run();
-            aRun.FontFamily = fontSettings.MFont;
+            aRun.FontFamily = fontSettings.TextFamily25;
             // Numeric parts of the title use MFont and LanguageFontSize, while the month name and
             // labels use LeoReadMe at the main size, so the title is built from several runs
             // rather than one string.
             aRun.Text = BirthDate.Day + "-" + DM + " ";
             aRun.FontSize = LanguageFontSize;
-            aRun.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            aRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             LText.Inlines.Add(aRun);
             // The export writes LabelSeparator between the day and the count, where the screen
@@ -134,21 +134,21 @@ namespace Horoscope
             ExportText.Append(BirthDate.Day + "" + LabelSeparator + DM + " ");
 
             aRun = new Run();
-            aRun.FontFamily = fontSettings.LeoReadMe;
+            aRun.FontFamily = fontSettings.TextFamily21;
             // DBMonthNm is indexed by Month - 1, so it must have twelve segments in January-first
             // order.
-            aRun.Text = ChartData.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
-            aRun.FontSize = fontSettings.MainFontSize;
-            aRun.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            aRun.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
+            aRun.FontSize = fontSettings.TextSize21;
+            aRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             LText.Inlines.Add(aRun);
 
-            ExportText.Append(ChartData.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1]);
+            ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1]);
 
             aRun = new Run();
-            aRun.FontFamily = fontSettings.MFont;
+            aRun.FontFamily = fontSettings.TextFamily25;
             aRun.Text = " " + BirthDate.Year + ", ";
             aRun.FontSize = LanguageFontSize;
-            aRun.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            aRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             LText.Inlines.Add(aRun);
 
             ExportText.Append(" " + BirthDate.Year + "" + DateSeparator + " ");
@@ -171,13 +171,13 @@ namespace Horoscope
             // long and on at least one value having been appended; with no matching rows, strTemp
             // is empty and Substring throws.
             strTemp = strTemp.Substring(0, strTemp.Length - 1);
-            strTemp = strTemp + " "+ ChartData.ExpandTemplateSegments(resources.GetString("Samvat"), ref resources)[0] + " ";
+            strTemp = strTemp + " "+ GlobalState.ExpandTemplateSegments(resources.GetString("Samvat"), ref resources)[0] + " ";
 
             aRun = new Run();
-            aRun.FontFamily = fontSettings.LeoReadMe;
+            aRun.FontFamily = fontSettings.TextFamily21;
             aRun.Text = strTemp;
-            aRun.FontSize = fontSettings.MainFontSize;
-            aRun.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            aRun.FontSize = fontSettings.TextSize21;
+            aRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             LText.Inlines.Add(aRun);
 
             ExportText.Append(strTemp);
@@ -199,21 +199,21 @@ namespace Horoscope
             strTemp = strTemp.Substring(0, strTemp.Length - 1);
 
             aRun = new Run();
-            aRun.FontFamily = fontSettings.LeoReadMe;
+            aRun.FontFamily = fontSettings.TextFamily21;
             aRun.Text = strTemp;
-            aRun.FontSize = fontSettings.MainFontSize;
-            aRun.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            aRun.FontSize = fontSettings.TextSize21;
+            aRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             LText.Inlines.Add(aRun);
 
             ExportText.Append(strTemp);
 
-             strTemp = " " + ChartData.ExpandTemplateSegments(resources.GetString("Saka"), ref resources)[0] + " " + ChartData.ExpandTemplateSegments(resources.GetString("Samvat"), ref resources)[0] + " ";
+             strTemp = " " + GlobalState.ExpandTemplateSegments(resources.GetString("Saka"), ref resources)[0] + " " + GlobalState.ExpandTemplateSegments(resources.GetString("Samvat"), ref resources)[0] + " ";
 
             aRun = new Run();
-            aRun.FontFamily = fontSettings.LeoReadMe;
+            aRun.FontFamily = fontSettings.TextFamily21;
             aRun.Text = strTemp;
-            aRun.FontSize = fontSettings.MainFontSize;
-            aRun.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            aRun.FontSize = fontSettings.TextSize21;
+            aRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             LText.Inlines.Add(aRun);
 
             ExportText.Append(strTemp);
@@ -234,10 +234,10 @@ namespace Horoscope
             strTemp = strTemp.Substring(0, strTemp.Length - 1);
 
             aRun = new Run();
-            aRun.FontFamily = fontSettings.LeoReadMe;
+            aRun.FontFamily = fontSettings.TextFamily21;
             aRun.Text = strTemp;
-            aRun.FontSize = fontSettings.MainFontSize;
-            aRun.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            aRun.FontSize = fontSettings.TextSize21;
+            aRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             LText.Inlines.Add(aRun);
 
             // The blank line ends the title block in the export before the header rows begin.
@@ -252,7 +252,7 @@ namespace Horoscope
             iRow++;
             GridSplitter LLine = new GridSplitter();
             LLine.Height = 1;
-            LLine.Background = new SolidColorBrush(ChartData.ChartPalette.HeaderLineB);
+            LLine.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
             LLine.HorizontalAlignment = HorizontalAlignment.Stretch;
             LLine.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(LLine, iRow);
@@ -263,10 +263,10 @@ namespace Horoscope
 
             // ROW 0 Insertion:
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             // Spans rows 1 and 2 so this heading sits vertically centred beside the two-level
             // headings in columns 17 to 20.
@@ -284,10 +284,10 @@ namespace Horoscope
             ExportText.Append("\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t" + HeaderLabels[10] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 17);
             Grid.SetRowSpan(LText, 1);
@@ -301,10 +301,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[11] + "\t\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 19);
             Grid.SetRowSpan(LText, 1);
@@ -318,10 +318,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[12] + "\t\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             // Also spans two rows, like the heading over column 15.
             Grid.SetRowSpan(LText, 2);
@@ -350,10 +350,10 @@ namespace Horoscope
             for (Byte colCounter = 0; colCounter < 3; colCounter++)
             {
                 LText = new TextBlock();
-                LText.FontSize = fontSettings.MainFontSize;
-                LText.FontFamily = fontSettings.LeoReadMe;
+                LText.FontSize = fontSettings.TextSize21;
+                LText.FontFamily = fontSettings.TextFamily21;
                 LText.FontWeight = FontWeights.Bold;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, colCounter);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -367,10 +367,10 @@ namespace Horoscope
             ExportText.Append(strTemp);
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow - 1);
             Grid.SetRowSpan(LText, 2);
             Grid.SetColumn(LText, 3);
@@ -380,17 +380,17 @@ namespace Horoscope
             LText.Margin = new Thickness(gpad, 0, marginRight, 0);
             // lGhatak must expand to at least two segments; index 1 is the heading over columns 3
             // to 5.
-            LText.Text = ChartData.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1];
+            LText.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1];
 
             ChartGrid.Children.Add(LText);
             // Three tabs per three-column group keep the export aligned with the grid spans of 3.
-            ExportText.Append(ChartData.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1] + "\t\t\t");
+            ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1] + "\t\t\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow - 1);
             Grid.SetRowSpan(LText, 2);
             Grid.SetColumn(LText, 6);
@@ -404,10 +404,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[4] + "\t\t\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow - 1);
             Grid.SetRowSpan(LText, 2);
             Grid.SetColumn(LText, 9);
@@ -421,10 +421,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[5] + "\t\t\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow - 1);
             Grid.SetRowSpan(LText, 2);
             Grid.SetColumn(LText, 12);
@@ -440,10 +440,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[6] + "\t\t\t\t\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow - 1);
             Grid.SetRowSpan(LText, 2);
             Grid.SetColumn(LText, 17);
@@ -459,10 +459,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[8] + "\t\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow - 1);
             Grid.SetRowSpan(LText, 2);
             Grid.SetColumn(LText, 19);
@@ -478,7 +478,7 @@ namespace Horoscope
             // ADD Line: END
             LLine = new GridSplitter();
             LLine.Height = 1;
-            LLine.Background = new SolidColorBrush(ChartData.ChartPalette.HeaderLineB);
+            LLine.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
             LLine.HorizontalAlignment = HorizontalAlignment.Stretch;
             LLine.VerticalAlignment = VerticalAlignment.Bottom;
             // The rule sits under row 2 from column 3 rightward, leaving the date, day and third
@@ -489,17 +489,17 @@ namespace Horoscope
             ChartGrid.Children.Add(LLine);
 
             // SUNRISE Row
-            HeaderLabels = new string[] { ChartData.ExpandTemplateSegments(resources.GetString("PanchangRiseSet"), ref resources)[2], ChartData.ExpandTemplateSegments(resources.GetString("PanchangRiseSet"), ref resources)[1] };
+            HeaderLabels = new string[] { GlobalState.ExpandTemplateSegments(resources.GetString("PanchangRiseSet"), ref resources)[2], GlobalState.ExpandTemplateSegments(resources.GetString("PanchangRiseSet"), ref resources)[1] };
             ExportText.Append("\r\n");
             // ADD Line: END
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             iRow++;
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 15);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -512,10 +512,10 @@ namespace Horoscope
             ExportText.Append("\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t" + HeaderLabels[0] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 16);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -528,10 +528,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[1] + "\t\t\t\t\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 21);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -544,10 +544,10 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[0] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
             LText.FontWeight = FontWeights.Bold;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 22);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -560,17 +560,17 @@ namespace Horoscope
 
             // HeaderLabels is replaced once more with the unit-row captions; TevaCommonStr must
             // expand to at least eleven segments for index 10.
-            HeaderLabels = new string[] { ChartData.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1],
-                ChartData.ExpandTemplateSegments(resources.GetString("tPanchangNakshatra"), ref resources)[3],
-                    ChartData.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[0], ChartData.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[10],
-                    ChartData.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[7] };
+            HeaderLabels = new string[] { GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1],
+                GlobalState.ExpandTemplateSegments(resources.GetString("tPanchangNakshatra"), ref resources)[3],
+                    GlobalState.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[10],
+                    GlobalState.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[7] };
 
             // SSTR[0]+[1] and SSTR[2]+[3] form the two unit captions used for the end-time and
             // converted-time sub-columns; GhatiStrings must have at least six segments.
-            SSTR = new string[] { ChartData.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[1],
-                ChartData.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[2],
-                ChartData.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[4],
-                ChartData.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[5] };
+            SSTR = new string[] { GlobalState.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[1],
+                GlobalState.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[2],
+                GlobalState.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[4],
+                GlobalState.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[5] };
 
 
             ExportText.Append("\r\n");
@@ -579,9 +579,9 @@ namespace Horoscope
             iRow++;
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 3);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -594,9 +594,9 @@ namespace Horoscope
             ExportText.Append("\t\t\t" + HeaderLabels[0] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 4);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -608,9 +608,9 @@ namespace Horoscope
             ExportText.Append(SSTR[0] + " " + SSTR[1] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 5);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -622,9 +622,9 @@ namespace Horoscope
             ExportText.Append(SSTR[2] + " " + SSTR[3] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 6);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -636,9 +636,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[1] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 7);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -650,9 +650,9 @@ namespace Horoscope
             ExportText.Append(SSTR[0] + " " + SSTR[1] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 8);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -664,9 +664,9 @@ namespace Horoscope
             ExportText.Append(SSTR[2] + " " + SSTR[3] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 9);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -678,9 +678,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[2] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 10);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -692,9 +692,9 @@ namespace Horoscope
             ExportText.Append(SSTR[0] + " " + SSTR[1] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 11);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -706,9 +706,9 @@ namespace Horoscope
             ExportText.Append(SSTR[2] + " " + SSTR[3] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 12);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -720,9 +720,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[3] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 13);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -734,9 +734,9 @@ namespace Horoscope
             ExportText.Append(SSTR[0] + " " + SSTR[1] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 14);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -748,9 +748,9 @@ namespace Horoscope
             ExportText.Append(SSTR[2] + " " + SSTR[3] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             // Columns 15 to 17 and 20 to 22 all reuse the first unit caption, with no second
             // caption between them.
@@ -764,9 +764,9 @@ namespace Horoscope
             ExportText.Append(SSTR[0] + " " + SSTR[1] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 16);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -778,9 +778,9 @@ namespace Horoscope
             ExportText.Append(SSTR[0] + " " + SSTR[1] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 17);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -792,9 +792,9 @@ namespace Horoscope
             ExportText.Append(SSTR[0] + " " + SSTR[1] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 18);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -806,9 +806,9 @@ namespace Horoscope
             ExportText.Append(SSTR[2] + " " + SSTR[3] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 19);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -820,9 +820,9 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[4] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 20);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -834,9 +834,9 @@ namespace Horoscope
             ExportText.Append(SSTR[0] + " " + SSTR[1] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 21);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -848,9 +848,9 @@ namespace Horoscope
             ExportText.Append(SSTR[0] + " " + SSTR[1] + "\t");
 
             LText = new TextBlock();
-            LText.FontSize = fontSettings.MainFontSize;
-            LText.FontFamily = fontSettings.LeoReadMe;
-            LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.PbTitleF);
+            LText.FontSize = fontSettings.TextSize21;
+            LText.FontFamily = fontSettings.TextFamily21;
+            LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(LText, iRow);
             Grid.SetColumn(LText, 22);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -864,7 +864,7 @@ namespace Horoscope
             // ADD Line: END
             LLine = new GridSplitter();
             LLine.Height = 1;
-            LLine.Background = new SolidColorBrush(ChartData.ChartPalette.HeaderLineB);
+            LLine.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
             LLine.HorizontalAlignment = HorizontalAlignment.Stretch;
             LLine.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(LLine, iRow);
@@ -885,12 +885,12 @@ namespace Horoscope
                     if (i < 4 || i == 6 || i == 9 || i == 12 || i == 15 || i == 17 || i == 19 || i == 21)
                     {
                         iRow1 = 1;
-                        LLine.Background = new SolidColorBrush(ChartData.ChartPalette.VTraMajorB);
+                        LLine.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                     }
                     else
                     {
                         iRow1 = 3;
-                        LLine.Background = new SolidColorBrush(ChartData.ChartPalette.VTraH_B);
+                        LLine.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
                     }
                     LLine.HorizontalAlignment = HorizontalAlignment.Left;
                     LLine.VerticalAlignment = VerticalAlignment.Stretch;
@@ -914,11 +914,11 @@ namespace Horoscope
             // Data numerals follow the same SignIndex rule as the title, but are based on DaySize.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                LanguageFontSize = (int)fontSettings.DaySize;
+                LanguageFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                LanguageFontSize = (int)(fontSettings.DaySize - 3);
+                LanguageFontSize = (int)(fontSettings.TextSize23 - 3);
             }
 
 
@@ -926,7 +926,7 @@ namespace Horoscope
             DallaRa.DtType TempDate = new DallaRa.DtType();
             DallaRa.TmType TempTime = new DallaRa.TmType();
             double dblTime = 0.0;
-            DegreeFormatter TempFun = new DegreeFormatter();
+            CalculationHelpers TempFun = new CalculationHelpers();
             // calculator is reassigned here, replacing any earlier instance, before TimeToGhati is
             // called in the row loop.
             calculator = new DallaRa.Astronomy();
@@ -957,7 +957,7 @@ namespace Horoscope
                             {
                                 LLine = new GridSplitter();
                                 LLine.Width = 1;
-                                LLine.Background = new SolidColorBrush(ChartData.ChartPalette.VTraH_B);
+                                LLine.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
                                 LLine.HorizontalAlignment = HorizontalAlignment.Left;
                                 LLine.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(LLine, iRow1);
@@ -969,7 +969,7 @@ namespace Horoscope
                     }
                     LLine = new GridSplitter();
                     LLine.Height = 1;
-                    LLine.Background = new SolidColorBrush(ChartData.ChartPalette.HeaderLineB);
+                    LLine.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                     LLine.HorizontalAlignment = HorizontalAlignment.Stretch;
                     LLine.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(LLine, iRow);
@@ -986,19 +986,19 @@ namespace Horoscope
                     // The heading joins AstroAdhik by the charan value, YogaNames2 by the month
                     // index, and the fourth PanchRpt3OptNm segment, so all three arrays must cover
                     // the index values present in these tables.
-                    strTemp = AstroAdhik[Convert.ToInt32(charanTable[i])] + " " + YogaNames2[Convert.ToInt32(subLordIndices[i])] + " " + ChartData.ExpandTemplateSegments(resources.GetString("PanchRpt3OptNm"), ref resources)[3];
+                    strTemp = AstroAdhik[Convert.ToInt32(charanTable[i])] + " " + YogaNames2[Convert.ToInt32(subLordIndices[i])] + " " + GlobalState.ExpandTemplateSegments(resources.GetString("PanchRpt3OptNm"), ref resources)[3];
                     // The AstroAdhikNm suffix is added only for the jainReportTable/subLordIndices
                     // pairs 1/0 and 2/1; all other pairs get the plain heading.
                     if ((Convert.ToInt32(jainReportTable[i]) == 1 && Convert.ToInt32(subLordIndices[i]) == 0) ||
                         (Convert.ToInt32(jainReportTable[i]) == 2 && Convert.ToInt32(subLordIndices[i]) == 1))
                     {
-                        strTemp = strTemp + " (" + ChartData.ExpandTemplateSegments(resources.GetString("AstroAdhikNm"), ref resources)[1] + ")";
+                        strTemp = strTemp + " (" + GlobalState.ExpandTemplateSegments(resources.GetString("AstroAdhikNm"), ref resources)[1] + ")";
                     }
 
                     LText = new TextBlock();
-                    LText.FontSize = fontSettings.NCSubTitleFSize;
-                    LText.FontFamily = fontSettings.NCSubTitleFName;
-                    LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NCSubTitleF);
+                    LText.FontSize = fontSettings.TextSize22;
+                    LText.FontFamily = fontSettings.TextFamily22;
+                    LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                     Grid.SetRow(LText, iRow);
                     Grid.SetColumn(LText, 0);
                     Grid.SetColumnSpan(LText, iCol);
@@ -1012,7 +1012,7 @@ namespace Horoscope
 
                     LLine = new GridSplitter();
                     LLine.Height = 1;
-                    LLine.Background = new SolidColorBrush(ChartData.ChartPalette.HeaderLineB);
+                    LLine.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                     LLine.HorizontalAlignment = HorizontalAlignment.Stretch;
                     LLine.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(LLine, iRow);
@@ -1056,8 +1056,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 0);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1087,9 +1087,9 @@ namespace Horoscope
                 }
 
                 LText = new TextBlock();
-                LText.FontSize = fontSettings.DaySize;
-                LText.FontFamily = fontSettings.DayFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontSize = fontSettings.TextSize23;
+                LText.FontFamily = fontSettings.TextFamily23;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 1);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1111,8 +1111,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 2);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1143,8 +1143,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 3);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1174,8 +1174,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 4);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1197,8 +1197,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 5);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1235,9 +1235,9 @@ namespace Horoscope
 
                 // Column 6: Nakshatra
                 LText = new TextBlock();
-                LText.FontSize = fontSettings.DaySize;
-                LText.FontFamily = fontSettings.DayFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontSize = fontSettings.TextSize23;
+                LText.FontFamily = fontSettings.TextFamily23;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 6);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1266,8 +1266,8 @@ namespace Horoscope
                 // Column 7: Nakshatra Time 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 7);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1287,8 +1287,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 8);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1324,9 +1324,9 @@ namespace Horoscope
                 }
                 // Column 9: Yoga
                 LText = new TextBlock();
-                LText.FontSize = fontSettings.DaySize;
-                LText.FontFamily = fontSettings.DayFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontSize = fontSettings.TextSize23;
+                LText.FontFamily = fontSettings.TextFamily23;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 9);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1355,8 +1355,8 @@ namespace Horoscope
                 // Column 10: Yoga Time
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 10);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1375,8 +1375,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 11);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1405,9 +1405,9 @@ namespace Horoscope
                 }
                 // Column 12: KARAN
                 LText = new TextBlock();
-                LText.FontSize = fontSettings.DaySize;
-                LText.FontFamily = fontSettings.DayFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontSize = fontSettings.TextSize23;
+                LText.FontFamily = fontSettings.TextFamily23;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 12);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1432,8 +1432,8 @@ namespace Horoscope
                 // Column 13: KARAN TIME
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 13);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1454,8 +1454,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 14);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1487,8 +1487,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 15);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1518,8 +1518,8 @@ namespace Horoscope
                 // Sunset Time
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 16);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1540,8 +1540,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 17);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1562,8 +1562,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 18);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1600,9 +1600,9 @@ namespace Horoscope
                 }
                 // Rasi
                 LText = new TextBlock();
-                LText.FontSize = fontSettings.DaySize;
-                LText.FontFamily = fontSettings.DayFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontSize = fontSettings.TextSize23;
+                LText.FontFamily = fontSettings.TextFamily23;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 19);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1631,8 +1631,8 @@ namespace Horoscope
                 // Rasi Time
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 20);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1653,8 +1653,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 21);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1675,8 +1675,8 @@ namespace Horoscope
 
                 LText = new TextBlock();
                 LText.FontSize = LanguageFontSize;
-                LText.FontFamily = fontSettings.MFont;
-                LText.Foreground = new SolidColorBrush(ChartData.ChartPalette.NameC);
+                LText.FontFamily = fontSettings.TextFamily25;
+                LText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 22);
                 LText.VerticalAlignment = VerticalAlignment.Center;
@@ -1697,7 +1697,7 @@ namespace Horoscope
                 {
                     LLine = new GridSplitter();
                     LLine.Width = 1;
-                    LLine.Background = new SolidColorBrush(ChartData.ChartPalette.VTraH_B);
+                    LLine.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
                     LLine.HorizontalAlignment = HorizontalAlignment.Left;
                     LLine.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(LLine, iRow1);

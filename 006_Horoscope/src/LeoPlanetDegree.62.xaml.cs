@@ -17,22 +17,11 @@ namespace Horoscope
     public sealed partial class LeoPlanetDegree : System.Windows.Controls.UserControl
     {
         private string[] mstarSignName; //Hindu zodiacs
-        private string[] HeaderLabels; //Column headings
         private string[] MonthNames2; //Month Names
-        private string LabelSeparator;
-        private string TimeSeparator; //time delimiter
-        private byte SignIndex;
-        private ThemePalette fontSettings;
-        private DtType BirthDate;
-        private ResourceManager resources;
-        Hashtable DateStrings; //Holds the date value for perticular point
-        Hashtable DegreeRows;
         Hashtable mPlanetStringValue; //Direction flag per row; 0 marks retrograde
         int RowCount; //Number of lines 
         public System.Text.StringBuilder ExportText = new System.Text.StringBuilder(); //Plain text copy of the table
         private double LeftMp; //Margin Left
-        private double marginRight; // Margin right
-        internal System.Windows.Controls.Grid ChartGrid;
         private int smallTextSize;
         /// <summary>
         /// Rebuilds the whole grid and ExportText from DateStrings, DegreeRows and

@@ -56,14 +56,14 @@ namespace Horoscope
             row++;
             // Plain-text form of the date part of the title. It is built once here so that it can
             // be reused by ExportText below.
-            string sTxt = "01 " + ChartData.SplitResource(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1] + ",   " + BirthDate.Year + ",  ";
+            string sTxt = "01 " + GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1] + ",   " + BirthDate.Year + ",  ";
 
             // Number runs use dateFontSize, while label runs use the full title size. When
             // SignIndex is anything other than 0 or 11, numbers are set 3 points smaller.
             if (SignIndex == 0 || SignIndex == 11)
-                dateFontSize = (int)fontSettings.TitleFontSize;
+                dateFontSize = (int)fontSettings.TextSize21;
             else
-                dateFontSize = (int)(fontSettings.TitleFontSize - 3);
+                dateFontSize = (int)(fontSettings.TextSize21 - 3);
 
             tb = new TextBlock() { FontWeight = FontWeights.Bold };
             Grid.SetRow(tb, row);
@@ -76,99 +76,99 @@ namespace Horoscope
             // dateFontSize while labels use TitleFont. The text should stay in step with the
             // ExportText line that follows.
             Run ret = new Run();
-            ret.FontFamily = fontSettings.NumberFont;
+            ret.FontFamily = fontSettings.TextFamily25;
             ret.Text = "01 ";
             ret.FontSize = dateFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ret = new Run();
-            ret.FontFamily = fontSettings.TitleFont;
-            ret.Text = ChartData.SplitResource(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
-            ret.FontSize = fontSettings.TitleFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.FontFamily = fontSettings.TextFamily21;
+            ret.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
+            ret.FontSize = fontSettings.TextSize21;
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ret = new Run();
-            ret.FontFamily = fontSettings.NumberFont;
+            ret.FontFamily = fontSettings.TextFamily25;
             ret.Text = ",   " + BirthDate.Year + ",  ";
             ret.FontSize = dateFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ret = new Run();
-            ret.FontFamily = fontSettings.TitleFont;
-            ret.Text = ChartData.SplitResource(resources.GetString("lBirthDetails"), ref resources)[7];
-            ret.FontSize = fontSettings.TitleFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.FontFamily = fontSettings.TextFamily21;
+            ret.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7];
+            ret.FontSize = fontSettings.TextSize21;
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ret = new Run();
-            ret.FontFamily = fontSettings.NumberFont;
+            ret.FontFamily = fontSettings.TextFamily25;
             ret.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
             ret.FontSize = dateFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ret = new Run();
-            ret.FontFamily = fontSettings.TitleFont;
-            ret.Text = ChartData.SplitResource(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " ";
-            ret.FontSize = fontSettings.TitleFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.FontFamily = fontSettings.TextFamily21;
+            ret.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " ";
+            ret.FontSize = fontSettings.TextSize21;
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ret = new Run();
-            ret.FontFamily = fontSettings.TitleFont;
-            ret.Text = ChartData.SplitResource(resources.GetString("lBirthDetails"), ref resources)[8];
-            ret.FontSize = fontSettings.TitleFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.FontFamily = fontSettings.TextFamily21;
+            ret.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8];
+            ret.FontSize = fontSettings.TextSize21;
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ret = new Run();
-            ret.FontFamily = fontSettings.NumberFont;
+            ret.FontFamily = fontSettings.TextFamily25;
             ret.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
             ret.FontSize = dateFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ret = new Run();
-            ret.FontFamily = fontSettings.TitleFont;
-            ret.Text = ChartData.SplitResource(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] + " ";
-            ret.FontSize = fontSettings.TitleFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.FontFamily = fontSettings.TextFamily21;
+            ret.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] + " ";
+            ret.FontSize = fontSettings.TextSize21;
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ret = new Run();
-            ret.FontFamily = fontSettings.TitleFont;
-            ret.Text = ChartData.SplitResource(resources.GetString("lBirthDetails"), ref resources)[9];
-            ret.FontSize = fontSettings.TitleFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.FontFamily = fontSettings.TextFamily21;
+            ret.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9];
+            ret.FontSize = fontSettings.TextSize21;
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ret = new Run();
-            ret.FontFamily = fontSettings.NumberFont;
+            ret.FontFamily = fontSettings.TextFamily25;
             ret.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
             ret.FontSize = dateFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ret = new Run();
-            ret.FontFamily = fontSettings.TitleFont;
-            ret.Text = ChartData.SplitResource(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
-            ret.FontSize = fontSettings.TitleFontSize;
-            ret.Foreground = new SolidColorBrush(ChartData.ChartPalette.TitleColor);
+            ret.FontFamily = fontSettings.TextFamily21;
+            ret.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
+            ret.FontSize = fontSettings.TextSize21;
+            ret.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(ret);
 
             ChartGrid.Children.Add(tb);
             // The exported title line is built from the same resources and values as the runs
             // above. If a field is added to or removed from one, it has to be changed in the other
             // as well.
-            ExportText.Append(sTxt + " " + ChartData.SplitResource(resources.GetString("lBirthDetails"), ref resources)[7] + " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
-                + " " + ChartData.SplitResource(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)]
-                + " " + ChartData.SplitResource(resources.GetString("lBirthDetails"), ref resources)[8] + " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
-                + " " + ChartData.SplitResource(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)]
-                + " " + ChartData.SplitResource(resources.GetString("lBirthDetails"), ref resources)[9] + " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort()
-                + " " + ChartData.SplitResource(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)] + "\r\n");
+            ExportText.Append(sTxt + " " + GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7] + " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
+                + " " + GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)]
+                + " " + GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8] + " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
+                + " " + GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)]
+                + " " + GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9] + " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort()
+                + " " + GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)] + "\r\n");
 
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             row++;
@@ -179,41 +179,41 @@ namespace Horoscope
 
             // Columns 0 and 1 have no per-calendar sub-header, so these labels span both header
             // rows, 1 and 2.
-            tb = new TextBlock() { FontSize = fontSettings.HeaderFontSize, FontFamily = fontSettings.HeaderFont, FontWeight = FontWeights.Bold };
-            tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.HeaderColor);
+            tb = new TextBlock() { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, FontWeight = FontWeights.Bold };
+            tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(tb, row - 1);
             Grid.SetRowSpan(tb, 2);
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            tb.Text = ChartData.SplitResource(resources.GetString("PrnAstroGraph"), ref resources)[0];
+            tb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("PrnAstroGraph"), ref resources)[0];
             ChartGrid.Children.Add(tb);
-            h1 = h1 + ChartData.SplitResource(resources.GetString("PrnAstroGraph"), ref resources)[0] + "\t";
+            h1 = h1 + GlobalState.ExpandTemplateSegments(resources.GetString("PrnAstroGraph"), ref resources)[0] + "\t";
 
-            tb = new TextBlock() { FontSize = fontSettings.HeaderFontSize, FontFamily = fontSettings.HeaderFont, FontWeight = FontWeights.Bold };
-            tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.HeaderColor);
+            tb = new TextBlock() { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, FontWeight = FontWeights.Bold };
+            tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(tb, row - 1);
             Grid.SetRowSpan(tb, 2);
             Grid.SetColumn(tb, 1);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            tb.Text = ChartData.SplitResource(resources.GetString("tPanchangSunRise"), ref resources)[1];
+            tb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("tPanchangSunRise"), ref resources)[1];
             ChartGrid.Children.Add(tb);
-            h1 = h1 + ChartData.SplitResource(resources.GetString("tPanchangSunRise"), ref resources)[1] + "\t";
+            h1 = h1 + GlobalState.ExpandTemplateSegments(resources.GetString("tPanchangSunRise"), ref resources)[1] + "\t";
 
             // Only the first six names are used, one for each pair of columns that this method
             // fills.
-            HeaderLabels = ChartData.SplitResource(resources.GetString("AstroCalendarTypeNm"), ref resources).Take(6).ToArray();
+            HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("AstroCalendarTypeNm"), ref resources).Take(6).ToArray();
 
             // Writes one label per calendar over a two-column span starting at column y * 2 + 2,
             // so calendar 0 covers columns 2 and 3 and calendar 5 covers columns 12 and 13. The
             // data cells below must use the same calendar order: Nat, Pun, Ben, Tam, Ker, Nep.
             for (int y = 0; y < HeaderLabels.Length; y++)
             {
-                tb = new TextBlock() { FontSize = fontSettings.HeaderFontSize, FontFamily = fontSettings.HeaderFont, FontWeight = FontWeights.Bold };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.HeaderColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, FontWeight = FontWeights.Bold };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 Grid.SetRow(tb, row - 1);
                 Grid.SetColumn(tb, y * 2 + 2);
                 Grid.SetColumnSpan(tb, 2);
@@ -228,13 +228,13 @@ namespace Horoscope
             // Ends the first header line with no line break. Each data row starts with its own
             // \r\n instead.
             ExportText.Append(h1);
-            HeaderLabels = new string[] { ChartData.SplitResource(resources.GetString("Mah"), ref resources)[0], ChartData.SplitResource(resources.GetString("Tithi"), ref resources)[0] };
+            HeaderLabels = new string[] { GlobalState.ExpandTemplateSegments(resources.GetString("Mah"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("Tithi"), ref resources)[0] };
             // Labels row 2 under each calendar, with month name at y * 2 + 2 and lunar day at y *
             // 2 + 3. This matches the Mah/Tithi order of the data cells.
             for (int y = 0; y < 6; y++)
             {
-                tb = new TextBlock() { FontSize = fontSettings.HeaderFontSize, FontFamily = fontSettings.HeaderFont, FontWeight = FontWeights.Bold };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.HeaderColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, FontWeight = FontWeights.Bold };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, y * 2 + 2);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -244,8 +244,8 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
                 h1 = h1 + HeaderLabels[0] + "\t";
 
-                tb = new TextBlock() { FontSize = fontSettings.HeaderFontSize, FontFamily = fontSettings.HeaderFont, FontWeight = FontWeights.Bold };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.HeaderColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, FontWeight = FontWeights.Bold };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, y * 2 + 3);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -260,7 +260,7 @@ namespace Horoscope
             // The splitters are 1 unit high and aligned to the bottom of their cells, and here
             // they are used only as horizontal lines. The first one runs under the title across
             // all 14 columns.
-            gs = new GridSplitter() { Height = 1, Background = new SolidColorBrush(ChartData.ChartPalette.HeaderLineColor), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom };
+            gs = new GridSplitter() { Height = 1, Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom };
             Grid.SetRow(gs, 0);
             Grid.SetColumn(gs, 0);
             Grid.SetColumnSpan(gs, 14);
@@ -268,14 +268,14 @@ namespace Horoscope
 
             // Covers only columns 2 to 13, under the calendar names, because columns 0 and 1 span
             // both header rows.
-            gs = new GridSplitter() { Height = 1, Background = new SolidColorBrush(ChartData.ChartPalette.HeaderLineColor), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom };
+            gs = new GridSplitter() { Height = 1, Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom };
             Grid.SetRow(gs, 1);
             Grid.SetColumn(gs, 2);
             Grid.SetColumnSpan(gs, 12);
             ChartGrid.Children.Add(gs);
 
             // Marks the bottom of the header, under row 2.
-            gs = new GridSplitter() { Height = 1, Background = new SolidColorBrush(ChartData.ChartPalette.HeaderLineColor), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom };
+            gs = new GridSplitter() { Height = 1, Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31), HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, VerticalAlignment = System.Windows.VerticalAlignment.Bottom };
             Grid.SetRow(gs, row);
             Grid.SetColumn(gs, 0);
             Grid.SetColumnSpan(gs, 14);
@@ -284,15 +284,15 @@ namespace Horoscope
             // Body number cells follow the same rule as the title: full size only when SignIndex
             // is 0 or 11, otherwise 3 points smaller.
             if (SignIndex == 0 || SignIndex == 11)
-                dateFontSize = (int)fontSettings.BodyFontSize;
+                dateFontSize = (int)fontSettings.TextSize23;
             else
-                dateFontSize = (int)(fontSettings.BodyFontSize - 3);
+                dateFontSize = (int)(fontSettings.TextSize23 - 3);
 
             h1 = "";
             // The name lists are split once here, before the loop, so they are not re-read for
             // every day.
-            string[] tah = ChartData.SplitResource(resources.GetString("DBTamilMahNm"), ref resources);
-            string[] kmh = ChartData.SplitResource(resources.GetString("DBKeralaMahNm"), ref resources);
+            string[] tah = GlobalState.ExpandTemplateSegments(resources.GetString("DBTamilMahNm"), ref resources);
+            string[] kmh = GlobalState.ExpandTemplateSegments(resources.GetString("DBKeralaMahNm"), ref resources);
 
             for (int y = 0; y < eclipseCalendar.Rows.Count; y++)
             {
@@ -310,8 +310,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = dateFontSize, FontFamily = fontSettings.NumberFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = dateFontSize, FontFamily = fontSettings.TextFamily25 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -328,8 +328,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 1);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -348,8 +348,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 2);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -365,8 +365,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 3);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -381,8 +381,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 4);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -397,8 +397,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 5);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -412,8 +412,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 6);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -428,8 +428,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 7);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -446,8 +446,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 8);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -462,8 +462,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 9);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -478,8 +478,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 10);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -494,8 +494,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 11);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -510,8 +510,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 12);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -526,8 +526,8 @@ namespace Horoscope
                 else
                     h1 = "";
 
-                tb = new TextBlock() { FontSize = fontSettings.BodyFontSize, FontFamily = fontSettings.BodyFont };
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.TextColor);
+                tb = new TextBlock() { FontSize = fontSettings.TextSize23, FontFamily = fontSettings.TextFamily23 };
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, 13);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -545,7 +545,7 @@ namespace Horoscope
                 {
                     Border bord = new Border();
                     bord.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-                    bord.BorderBrush = new SolidColorBrush(ChartData.ChartPalette.GridLineColor); ;
+                    bord.BorderBrush = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33); ;
                     bord.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     bord.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                     Grid.SetRow(bord, row - 1);
@@ -565,7 +565,7 @@ namespace Horoscope
                 // Each splitter is 1 unit wide and aligned to the left of column y, which draws
                 // the line between column y - 1 and column y. Its span of row + 1 rows runs to the
                 // last data row, and the grid clips anything beyond that.
-                gs = new GridSplitter() { Width = 1, Background = new SolidColorBrush(ChartData.ChartPalette.GridLineColor), HorizontalAlignment = System.Windows.HorizontalAlignment.Left, VerticalAlignment = System.Windows.VerticalAlignment.Stretch };
+                gs = new GridSplitter() { Width = 1, Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33), HorizontalAlignment = System.Windows.HorizontalAlignment.Left, VerticalAlignment = System.Windows.VerticalAlignment.Stretch };
                 Grid.SetRow(gs, ria[y]);
                 Grid.SetColumn(gs, y);
                 Grid.SetRowSpan(gs, row + 1);

@@ -68,9 +68,9 @@ namespace Horoscope
             // Runs in the local font keep the full HeaderFontSize, so both scripts can differ in
             // size within one line.
             if ((SignIndex == 0) || (SignIndex == 11))
-                cellFontSize = (int)fontSettings.HeaderFontSize;
+                cellFontSize = (int)fontSettings.TextSize21;
             else
-                cellFontSize = (int)(fontSettings.HeaderFontSize - 3);
+                cellFontSize = (int)(fontSettings.TextSize21 - 3);
 
             // The title spans columns 0 to 30 (31 columns) and is centred across that span, not
             // across all 35 columns.
@@ -86,94 +86,94 @@ namespace Horoscope
             // EnglishFont at cellFontSize, and resource labels use LocalFont at HeaderFontSize.
             // The order of the runs is the order shown on screen.
             TBR = new Run();
-            TBR.FontFamily = fontSettings.EnglishFont;
+            TBR.FontFamily = fontSettings.TextFamily25;
             TBR.Text = "01 ";
             TBR.FontSize = cellFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
             TBR = new Run();
-            TBR.FontFamily = fontSettings.LocalFont;
+            TBR.FontFamily = fontSettings.TextFamily21;
             TBR.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
-            TBR.FontSize = fontSettings.HeaderFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.FontSize = fontSettings.TextSize21;
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
             TBR = new Run();
-            TBR.FontFamily = fontSettings.EnglishFont;
+            TBR.FontFamily = fontSettings.TextFamily25;
             TBR.Text = ",   " + BirthDate.Year + ",  ";
             TBR.FontSize = cellFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
             TBR = new Run();
-            TBR.FontFamily = fontSettings.LocalFont;
+            TBR.FontFamily = fontSettings.TextFamily21;
             // Entries 7, 8 and 9 of the lBirthDetails list are used as the latitude, longitude and
             // zone labels. The resource must keep those positions.
             TBR.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7];
-            TBR.FontSize = fontSettings.HeaderFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.FontSize = fontSettings.TextSize21;
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
             TBR = new Run();
-            TBR.FontFamily = fontSettings.EnglishFont;
+            TBR.FontFamily = fontSettings.TextFamily25;
             TBR.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
             TBR.FontSize = cellFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
             TBR = new Run();
-            TBR.FontFamily = fontSettings.LocalFont;
+            TBR.FontFamily = fontSettings.TextFamily21;
             // The direction suffix is found by turning the coordinate's Direction into an index
             // through DirectionLbl and then indexing the DirectionLabels resource list. The list
             // must have an entry for every value DirectionLbl can return.
             TBR.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " ";
-            TBR.FontSize = fontSettings.HeaderFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.FontSize = fontSettings.TextSize21;
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
             TBR = new Run();
-            TBR.FontFamily = fontSettings.LocalFont;
+            TBR.FontFamily = fontSettings.TextFamily21;
             TBR.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8];
-            TBR.FontSize = fontSettings.HeaderFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.FontSize = fontSettings.TextSize21;
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
             TBR = new Run();
-            TBR.FontFamily = fontSettings.EnglishFont;
+            TBR.FontFamily = fontSettings.TextFamily25;
             TBR.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
             TBR.FontSize = cellFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
             TBR = new Run();
-            TBR.FontFamily = fontSettings.LocalFont;
+            TBR.FontFamily = fontSettings.TextFamily21;
             TBR.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " ";
-            TBR.FontSize = fontSettings.HeaderFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.FontSize = fontSettings.TextSize21;
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
             TBR = new Run();
-            TBR.FontFamily = fontSettings.LocalFont;
+            TBR.FontFamily = fontSettings.TextFamily21;
             TBR.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9];
-            TBR.FontSize = fontSettings.HeaderFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.FontSize = fontSettings.TextSize21;
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
             TBR = new Run();
-            TBR.FontFamily = fontSettings.EnglishFont;
+            TBR.FontFamily = fontSettings.TextFamily25;
             TBR.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
             TBR.FontSize = cellFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
             TBR = new Run();
-            TBR.FontFamily = fontSettings.LocalFont;
+            TBR.FontFamily = fontSettings.TextFamily21;
             // Unlike the latitude and longitude suffixes, the zone's direction label gets no
             // trailing space because it ends the header.
             TBR.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
-            TBR.FontSize = fontSettings.HeaderFontSize;
-            TBR.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorInverse);
+            TBR.FontSize = fontSettings.TextSize21;
+            TBR.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             txtBlock.Inlines.Add(TBR);
 
@@ -203,10 +203,10 @@ namespace Horoscope
 
             strText = "";
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             // The date and weekday titles sit in row 1 with a RowSpan of 2, so they fill both
             // header rows. Blocks in the other columns split their title and sub-labels across
@@ -225,10 +225,10 @@ namespace Horoscope
             strText = strText + GlobalState.ExpandTemplateSegments(resources.GetString("PrnAstroGraph"), ref resources)[0] + "\t";
 
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow - 1);
             Grid.SetRowSpan(txtBlock, 2);
@@ -252,10 +252,10 @@ namespace Horoscope
             for (i = 0; i < HeaderLabels.Length - 2; i++)
             {
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.TitleFontSize;
-                txtBlock.FontFamily = fontSettings.TitleFont;
+                txtBlock.FontSize = fontSettings.TextSize22;
+                txtBlock.FontFamily = fontSettings.TextFamily22;
                 txtBlock.FontWeight = FontWeights.Bold;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
                 Grid.SetRow(txtBlock, iRow - 1);
                 Grid.SetColumn(txtBlock, i * 4 + 2);
@@ -279,10 +279,10 @@ namespace Horoscope
             // because this block has five sub-columns, the last one coming from the folded lunar
             // day.
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow - 1);
             Grid.SetColumn(txtBlock, 26);
@@ -300,10 +300,10 @@ namespace Horoscope
 
             // The last block title starts at column 31 and spans the 4 columns up to 34.
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow - 1);
             Grid.SetColumn(txtBlock, 31);
@@ -340,10 +340,10 @@ namespace Horoscope
             {
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.TitleFontSize;
-                txtBlock.FontFamily = fontSettings.TitleFont;
+                txtBlock.FontSize = fontSettings.TextSize22;
+                txtBlock.FontFamily = fontSettings.TextFamily22;
                 txtBlock.FontWeight = FontWeights.Bold;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, i * 4 + 2);
@@ -356,10 +356,10 @@ namespace Horoscope
                 strText = strText + HeaderLabels[0] + "\t";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.TitleFontSize;
-                txtBlock.FontFamily = fontSettings.TitleFont;
+                txtBlock.FontSize = fontSettings.TextSize22;
+                txtBlock.FontFamily = fontSettings.TextFamily22;
                 txtBlock.FontWeight = FontWeights.Bold;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, i * 4 + 3);
@@ -389,10 +389,10 @@ namespace Horoscope
                 ChartGrid.Children.Add(txtBlock);
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.TitleFontSize;
-                txtBlock.FontFamily = fontSettings.TitleFont;
+                txtBlock.FontSize = fontSettings.TextSize22;
+                txtBlock.FontFamily = fontSettings.TextFamily22;
                 txtBlock.FontWeight = FontWeights.Bold;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, i * 4 + 4);
@@ -405,10 +405,10 @@ namespace Horoscope
                 strText = strText + HeaderLabels[5] + "\t";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.TitleFontSize;
-                txtBlock.FontFamily = fontSettings.TitleFont;
+                txtBlock.FontSize = fontSettings.TextSize22;
+                txtBlock.FontFamily = fontSettings.TextFamily22;
                 txtBlock.FontWeight = FontWeights.Bold;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, i * 4 + 5);
@@ -429,10 +429,10 @@ namespace Horoscope
             // The sub-labels for columns 26 to 34 are written one by one instead of in the loop,
             // because the block at 26 has five columns and uses HeaderLabels[4] in column 29.
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow);
             Grid.SetColumn(txtBlock, 26);
@@ -450,10 +450,10 @@ namespace Horoscope
             ExportText.Append(strText + "\t");
 
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow);
             Grid.SetColumn(txtBlock, 27);
@@ -468,10 +468,10 @@ namespace Horoscope
             ExportText.Append(strText + "\t");
 
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow);
             Grid.SetColumn(txtBlock, 28);
@@ -486,10 +486,10 @@ namespace Horoscope
             ExportText.Append(strText + "\t");
 
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow);
             Grid.SetColumn(txtBlock, 29);
@@ -504,10 +504,10 @@ namespace Horoscope
             ExportText.Append(strText + "\t");
 
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow);
             Grid.SetColumn(txtBlock, 30);
@@ -522,10 +522,10 @@ namespace Horoscope
             ExportText.Append(strText + "\t");
 
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow);
             Grid.SetColumn(txtBlock, 31);
@@ -540,10 +540,10 @@ namespace Horoscope
             ExportText.Append(strText + "\t");
 
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow);
             Grid.SetColumn(txtBlock, 32);
@@ -558,10 +558,10 @@ namespace Horoscope
             ExportText.Append(strText + "\t");
 
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow);
             Grid.SetColumn(txtBlock, 33);
@@ -576,10 +576,10 @@ namespace Horoscope
             ExportText.Append(strText + "\t");
 
             txtBlock = new TextBlock();
-            txtBlock.FontSize = fontSettings.TitleFontSize;
-            txtBlock.FontFamily = fontSettings.TitleFont;
+            txtBlock.FontSize = fontSettings.TextSize22;
+            txtBlock.FontFamily = fontSettings.TextFamily22;
             txtBlock.FontWeight = FontWeights.Bold;
-            txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColor);
+            txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
             Grid.SetRow(txtBlock, iRow);
             Grid.SetColumn(txtBlock, 34);
@@ -597,7 +597,7 @@ namespace Horoscope
             // Horizontal rule under the title row, across all 35 columns.
             gSplitter = new GridSplitter();
             gSplitter.Height = 1;
-            gSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.HighLightColorLight);
+            gSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
             gSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             gSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -611,7 +611,7 @@ namespace Horoscope
             // be crossed.
             gSplitter = new GridSplitter();
             gSplitter.Height = 1;
-            gSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.HighLightColorLight);
+            gSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
             gSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             gSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -624,7 +624,7 @@ namespace Horoscope
             // header.
             gSplitter = new GridSplitter();
             gSplitter.Height = 1;
-            gSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.HighLightColorLight);
+            gSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
             gSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             gSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -637,9 +637,9 @@ namespace Horoscope
             // SignIndex is 0 or 11, otherwise 3 points smaller. It applies only to cells in
             // EnglishFont; cells in the local font always use DataFontSize.
             if ((SignIndex == 0) || (SignIndex == 11))
-                cellFontSize = (int)fontSettings.DataFontSize;
+                cellFontSize = (int)fontSettings.TextSize23;
             else
-                cellFontSize = (int)(fontSettings.DataFontSize - 3);
+                cellFontSize = (int)(fontSettings.TextSize23 - 3);
 
 
             strText = "";
@@ -669,8 +669,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 0);
@@ -695,9 +695,9 @@ namespace Horoscope
                 // Cells that show names from resources use DataLocalFont at DataFontSize. Cells
                 // that show numbers use EnglishFont at cellFontSize.
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 1);
@@ -719,8 +719,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 2);
@@ -739,8 +739,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 3);
@@ -760,9 +760,9 @@ namespace Horoscope
                     strText = "";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 4);
@@ -781,8 +781,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 5);
@@ -801,8 +801,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 6);
@@ -821,8 +821,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 7);
@@ -840,9 +840,9 @@ namespace Horoscope
                     strText = "";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 8);
@@ -861,8 +861,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 9);
@@ -881,8 +881,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 10);
@@ -901,8 +901,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 11);
@@ -920,9 +920,9 @@ namespace Horoscope
                     strText = "";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 12);
@@ -940,9 +940,9 @@ namespace Horoscope
                     strText = "";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 13);
@@ -961,8 +961,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 14);
@@ -981,8 +981,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 15);
@@ -1002,9 +1002,9 @@ namespace Horoscope
                     strText = "";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 16);
@@ -1023,8 +1023,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 17);
@@ -1043,8 +1043,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 18);
@@ -1063,8 +1063,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 19);
@@ -1084,9 +1084,9 @@ namespace Horoscope
                     strText = "";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 20);
@@ -1104,9 +1104,9 @@ namespace Horoscope
                     strText = "";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 21);
@@ -1125,8 +1125,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 22);
@@ -1145,8 +1145,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 23);
@@ -1164,9 +1164,9 @@ namespace Horoscope
                     strText = "";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 24);
@@ -1185,8 +1185,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 25);
@@ -1205,8 +1205,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 26);
@@ -1225,8 +1225,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 27);
@@ -1244,9 +1244,9 @@ namespace Horoscope
                     strText = "";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 28);
@@ -1270,9 +1270,9 @@ namespace Horoscope
                     strText = "";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 29);
@@ -1299,8 +1299,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 30);
@@ -1321,8 +1321,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 31);
@@ -1341,8 +1341,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 32);
@@ -1361,9 +1361,9 @@ namespace Horoscope
                     strText = "";
 
                 txtBlock = new TextBlock();
-                txtBlock.FontSize = fontSettings.DataFontSize;
-                txtBlock.FontFamily = fontSettings.DataLocalFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontSize = fontSettings.TextSize23;
+                txtBlock.FontFamily = fontSettings.TextFamily23;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 33);
@@ -1388,8 +1388,8 @@ namespace Horoscope
 
                 txtBlock = new TextBlock();
                 txtBlock.FontSize = cellFontSize;
-                txtBlock.FontFamily = fontSettings.EnglishFont;
-                txtBlock.Foreground = new SolidColorBrush(ChartData.ChartPalette.HighLightColorHalf);
+                txtBlock.FontFamily = fontSettings.TextFamily25;
+                txtBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 Grid.SetRow(txtBlock, iRow);
                 Grid.SetColumn(txtBlock, 34);
@@ -1409,7 +1409,7 @@ namespace Horoscope
                 {
                     Bdr = new Border();
                     Bdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                    Bdr.BorderBrush = new SolidColorBrush(ChartData.ChartPalette.Black);
+                    Bdr.BorderBrush = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                     Bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     Bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -1434,7 +1434,7 @@ namespace Horoscope
             {
                 gSplitter = new GridSplitter();
                 gSplitter.Width = 1;
-                gSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.Black);
+                gSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                 gSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 gSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 

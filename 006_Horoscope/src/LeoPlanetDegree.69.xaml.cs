@@ -37,7 +37,7 @@ namespace Horoscope
 
             // Segments 0 and 1 of one template become the two top headings. Each heading spans two
             // grid columns, over the start half and the end half.
-            string[] nf = new string[2] { ChartData.ExpandTemplateSegments(resources.GetString("PrnPanchRahuRpt"), ref resources)[0], ChartData.ExpandTemplateSegments(resources.GetString("PrnPanchRahuRpt"), ref resources)[1] };
+            string[] nf = new string[2] { GlobalState.ExpandTemplateSegments(resources.GetString("PrnPanchRahuRpt"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("PrnPanchRahuRpt"), ref resources)[1] };
             HeaderLabels = nf;
 
             // Add Row & Header
@@ -47,7 +47,7 @@ namespace Horoscope
 
             GridSplitter gs = new GridSplitter();
             gs.Height = 1;
-            gs.Background = new SolidColorBrush(ChartData.ChartPalette.ThemeColor31);
+            gs.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
             gs.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             gs.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 
@@ -63,7 +63,7 @@ namespace Horoscope
 
                 tb1.FontSize = fontSettings.TextSize22;
                 tb1.FontFamily = fontSettings.TextFamily22;
-                tb1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                tb1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
                 System.Windows.Controls.Grid.SetRow(tb1, rowno);
                 // x is 0 or 1, so the headings land at columns 0 and 2 and cover columns 0–1 and
@@ -86,7 +86,7 @@ namespace Horoscope
 
             // Second Header
             // -------------
-            string[] rc = new string[2] { ChartData.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[12], ChartData.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[1] + " " + ChartData.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[2] };
+            string[] rc = new string[2] { GlobalState.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[12], GlobalState.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[1] + " " + GlobalState.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[2] };
             HeaderLabels = rc;
 
             // Add Row & Header
@@ -96,7 +96,7 @@ namespace Horoscope
 
             gs = new GridSplitter();
             gs.Height = 1;
-            gs.Background = new SolidColorBrush(ChartData.ChartPalette.ThemeColor31);
+            gs.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
             gs.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             gs.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 
@@ -113,7 +113,7 @@ namespace Horoscope
 
                 tb1.FontSize = fontSettings.TextSize22;
                 tb1.FontFamily = fontSettings.TextFamily22;
-                tb1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                tb1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
                 System.Windows.Controls.Grid.SetRow(tb1, rowno);
                 System.Windows.Controls.Grid.SetColumn(tb1, x);
@@ -131,7 +131,7 @@ namespace Horoscope
             // The export sub-header has three labels (date, sign, degree) because the export
             // writes a sign column that the grid leaves out. c % 3 over six steps repeats them for
             // both halves.
-            string[] r = new string[3] { ChartData.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[12], ChartData.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[2], ChartData.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[1] + " " + ChartData.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[2] };
+            string[] r = new string[3] { GlobalState.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[12], GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[2], GlobalState.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[1] + " " + GlobalState.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[2] };
             HeaderLabels = r;
             foreach (var c in Enumerable.Range(0,6))
             {
@@ -144,7 +144,7 @@ namespace Horoscope
 
             gs = new GridSplitter();
             gs.Height = 1;
-            gs.Background = new SolidColorBrush(ChartData.ChartPalette.ThemeColor31);
+            gs.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
             gs.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             gs.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 
@@ -213,7 +213,7 @@ namespace Horoscope
                             // The export heading is one plain string. The grid builds the same
                             // text below from separate runs so the year digits can use the data
                             // font.
-                            b = ChartData.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0] + " " + ((DtType)Dates[ri]).Year + " " + ChartData.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[1];
+                            b = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0] + " " + ((DtType)Dates[ri]).Year + " " + GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[1];
 
                             tb = new System.Windows.Controls.TextBlock();
                             System.Windows.Controls.Grid.SetRow(tb, rowno);
@@ -226,35 +226,35 @@ namespace Horoscope
                             r1.FontFamily = fontSettings.TextFamily25;
                             r1.Text = "(";
                             r1.FontSize = dataFontSize;
-                            r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                            r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                             tb.Inlines.Add(r1);
 
                             r1 = new System.Windows.Documents.Run();
                             r1.FontFamily = fontSettings.TextFamily23;
-                            r1.Text = ChartData.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0];
+                            r1.Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0];
                             r1.FontSize = fontSettings.TextSize23;
-                            r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                            r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                             tb.Inlines.Add(r1);
 
                             r1 = new System.Windows.Documents.Run();
                             r1.FontFamily = fontSettings.TextFamily25;
                             r1.Text = " " + ((DtType)Dates[ri]).Year + " ";
                             r1.FontSize = dataFontSize;
-                            r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                            r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                             tb.Inlines.Add(r1);
 
                             r1 = new System.Windows.Documents.Run();
                             r1.FontFamily = fontSettings.TextFamily23;
-                            r1.Text = ChartData.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[1];
+                            r1.Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[1];
                             r1.FontSize = fontSettings.TextSize23;
-                            r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                            r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                             tb.Inlines.Add(r1);
 
                             r1 = new System.Windows.Documents.Run();
                             r1.FontFamily = fontSettings.TextFamily25;
                             r1.Text = ")";
                             r1.FontSize = dataFontSize;
-                            r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                            r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                             tb.Inlines.Add(r1);
 
                             ChartGrid.Children.Add(tb);
@@ -293,14 +293,14 @@ namespace Horoscope
                         r1.FontFamily = fontSettings.TextFamily25;
                         r1.Text = year.Day.ToString("D2") + " ";
                         r1.FontSize = dataFontSize;
-                        r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                        r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         tb.Inlines.Add(r1);
 
                         r1 = new System.Windows.Documents.Run();
                         r1.FontFamily = fontSettings.TextFamily23;
                         r1.Text = MonthNames2[year.Month - 1];
                         r1.FontSize = fontSettings.TextSize23;
-                        r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                        r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         tb.Inlines.Add(r1);
 
                         ChartGrid.Children.Add(tb);
@@ -317,7 +317,7 @@ namespace Horoscope
                         tb = new System.Windows.Controls.TextBlock();
                         tb.FontSize = dataFontSize;
                         tb.FontFamily = fontSettings.TextFamily25;
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                        tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                         System.Windows.Controls.Grid.SetRow(tb, rowno);
                         System.Windows.Controls.Grid.SetColumn(tb, 1);
@@ -360,7 +360,7 @@ namespace Horoscope
 
                             AddHorizontalSeparatorsFrom(ref ChartGrid, rowno, glngRahukalaEnd+1, rowno + 1);
 
-                            b = ChartData.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0] + " " + ((DtType)Dates[ri]).Year + " " + ChartData.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[1];
+                            b = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0] + " " + ((DtType)Dates[ri]).Year + " " + GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[1];
 
                             tb = new System.Windows.Controls.TextBlock();
                             System.Windows.Controls.Grid.SetRow(tb, rowno);
@@ -373,35 +373,35 @@ namespace Horoscope
                             r1.FontFamily = fontSettings.TextFamily25;
                             r1.Text = "(";
                             r1.FontSize = dataFontSize;
-                            r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                            r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                             tb.Inlines.Add(r1);
 
                             r1 = new System.Windows.Documents.Run();
                             r1.FontFamily = fontSettings.TextFamily23;
-                            r1.Text = ChartData.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0];
+                            r1.Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0];
                             r1.FontSize = fontSettings.TextSize23;
-                            r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                            r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                             tb.Inlines.Add(r1);
 
                             r1 = new System.Windows.Documents.Run();
                             r1.FontFamily = fontSettings.TextFamily25;
                             r1.Text = " " + ((DtType)Dates[ri]).Year + " ";
                             r1.FontSize = dataFontSize;
-                            r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                            r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                             tb.Inlines.Add(r1);
 
                             r1 = new System.Windows.Documents.Run();
                             r1.FontFamily = fontSettings.TextFamily23;
-                            r1.Text = ChartData.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[1];
+                            r1.Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[1];
                             r1.FontSize = fontSettings.TextSize23;
-                            r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                            r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                             tb.Inlines.Add(r1);
 
                             r1 = new System.Windows.Documents.Run();
                             r1.FontFamily = fontSettings.TextFamily25;
                             r1.Text = ")";
                             r1.FontSize = dataFontSize;
-                            r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03);
+                            r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                             tb.Inlines.Add(r1);
 
                             ChartGrid.Children.Add(tb);
@@ -438,14 +438,14 @@ namespace Horoscope
                         r1.FontFamily = fontSettings.TextFamily25;
                         r1.Text = year.Day.ToString("D2") + " ";
                         r1.FontSize = dataFontSize;
-                        r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                        r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         tb.Inlines.Add(r1);
 
                         r1 = new System.Windows.Documents.Run();
                         r1.FontFamily = fontSettings.TextFamily23;
                         r1.Text = MonthNames2[year.Month - 1];
                         r1.FontSize = fontSettings.TextSize23;
-                        r1.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                        r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         tb.Inlines.Add(r1);
 
                         ChartGrid.Children.Add(tb);
@@ -463,7 +463,7 @@ namespace Horoscope
                         tb = new System.Windows.Controls.TextBlock();
                         tb.FontSize = dataFontSize;
                         tb.FontFamily = fontSettings.TextFamily25;
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                        tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                         System.Windows.Controls.Grid.SetRow(tb, rowno);
                         System.Windows.Controls.Grid.SetColumn(tb, 3);
@@ -534,7 +534,7 @@ namespace Horoscope
 
                 tb.FontSize = fontSettings.TextSize25;
                 tb.FontFamily = fontSettings.TextFamily25;
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10);
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
                 System.Windows.Controls.Grid.SetRow(tb, rowno);
                 System.Windows.Controls.Grid.SetColumn(tb, 0);
@@ -552,7 +552,7 @@ namespace Horoscope
 
                 tb.FontSize = fontSettings.TextSize25;
                 tb.FontFamily = fontSettings.TextFamily25;
-                tb.Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05);
+                tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
                 System.Windows.Controls.Grid.SetRow(tb, rowno);
                 System.Windows.Controls.Grid.SetColumn(tb, 1);

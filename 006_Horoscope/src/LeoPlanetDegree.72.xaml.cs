@@ -8,6 +8,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Resources;
 using System.Data;
+using DallaRa;
 
 
 namespace Horoscope

@@ -8,6 +8,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using System.Data;
+using DallaRa;
 using System.Resources;
 
 using System.Data.SQLite;

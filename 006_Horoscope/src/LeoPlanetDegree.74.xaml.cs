@@ -51,7 +51,7 @@ namespace Horoscope
             {
                 Border border9 = new Border();
                 border9.BorderThickness = new System.Windows.Thickness(0.0, 0.0, 0.0, 0.5);
-                border9.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.chartColor7);
+                border9.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                 border9.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border9.VerticalAlignment = System.Windows.VerticalAlignment.@Bottom;
                 Grid.SetRow(border9, rows[counter1]);
@@ -76,7 +76,7 @@ namespace Horoscope
                 Border border11 = new Border();
                 border11.BorderThickness = new System.Windows.Thickness(0.0, 0.0, 0.0, 0.5);
                 border11.CornerRadius = new System.Windows.CornerRadius(this.cornerRadius);
-                border11.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.chartColor7);
+                border11.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                 border11.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border11.VerticalAlignment = System.Windows.VerticalAlignment.@Bottom;
                 Grid.SetRow(border11, rows[counter1]);
@@ -100,7 +100,7 @@ namespace Horoscope
             {
                 Border border7 = new Border();
                 border7.BorderThickness = new System.Windows.Thickness(0.0, 0.0, 0.0, 0.5);
-                border7.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.chartColor19);
+                border7.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
                 border7.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border7.VerticalAlignment = System.Windows.VerticalAlignment.@Bottom;
                 Grid.SetRow(border7, counter1);
@@ -125,7 +125,7 @@ namespace Horoscope
             {
                 Border border9 = new Border();
                 border9.BorderThickness = new System.Windows.Thickness(0.5, 0.0, 0.0, 0.0);
-                border9.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.chartColor19);
+                border9.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
                 // A Border with no child, aligned right, collapses to its 0.5 left edge, which
                 // leaves a hairline at the column's right side.
                 border9.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -151,7 +151,7 @@ namespace Horoscope
             {
                 Border border9 = new Border();
                 border9.BorderThickness = new System.Windows.Thickness(0.5, 0.0, 0.0, 0.0);
-                border9.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.chartColor19);
+                border9.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
                 border9.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border9.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border9, rows[counter1]);
@@ -175,7 +175,7 @@ namespace Horoscope
             {
                 Border border14 = new Border();
                 border14.BorderThickness = new System.Windows.Thickness(0.5, 0.0, 0.0, 0.0);
-                border14.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.chartColor19);
+                border14.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
                 border14.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border14.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border14, rowStart);
@@ -192,7 +192,7 @@ namespace Horoscope
             }
             Border border10 = new Border();
             border10.BorderThickness = new System.Windows.Thickness(0.5, 0.0, 0.0, 0.0);
-            border10.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.chartColor19);
+            border10.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
             border10.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             border10.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             // The 2-unit right margin takes space from the right side, so the centred line sits 1

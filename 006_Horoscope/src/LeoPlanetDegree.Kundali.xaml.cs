@@ -61,27 +61,27 @@ namespace Horoscope
 			txt.HorizontalAlignment = HorizontalAlignment.Center;
 			// This day number is fixed and is not taken from BirthDate, so every header shows day
 			// 01 of BirthDate's month.
-			Run run = new Run { FontFamily = fontSettings.TextFamily25, Text = "01 ", FontSize = ajde, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+			Run run = new Run { FontFamily = fontSettings.TextFamily25, Text = "01 ", FontSize = ajde, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
 			// Month names are indexed by BirthDate.Month - 1, so January (1) maps to entry 0 and
 			// December (12) maps to entry 11.
-			run = new Run { FontFamily = fontSettings.TextFamily21, Text = ChartData.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run { FontFamily = fontSettings.TextFamily25, Text = ",   " + BirthDate.Year + ",  ", FontSize = ajde, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily25, Text = ",   " + BirthDate.Year + ",  ", FontSize = ajde, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run { FontFamily = fontSettings.TextFamily21, Text = ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run {FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ", FontSize = ajde, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05)};
+			run = new Run {FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ", FontSize = ajde, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05)};
 			txt.Inlines.Add(run);
 			// DirectionLbl converts the coordinate's direction into an index into the
 			// DirectionLabels list.
-			run = new Run { FontFamily = fontSettings.TextFamily21, Text = ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " ", FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " ", FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
 
 			ChartGrid.Children.Add(txt);
 			// The exported line mirrors header row 0. The ':' characters in the latitude are
 			// replaced with TimeSeparator. The grid version keeps the raw ':' characters.
-			ExportText.Append("01 " + ChartData.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1] + DateSeparator + "   " + BirthDate.Year + DateSeparator + "  " + " " + ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7] + " " + TimeSeparator + " " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort().Replace(":", TimeSeparator) + " "  + ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + "\r\n");
+			ExportText.Append("01 " + GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1] + DateSeparator + "   " + BirthDate.Year + DateSeparator + "  " + " " + GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7] + " " + TimeSeparator + " " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort().Replace(":", TimeSeparator) + " "  + GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + "\r\n");
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
 			rwn++;
 			
@@ -93,29 +93,29 @@ namespace Horoscope
 			Grid.SetColumnSpan(txt, 6);
 			txt.HorizontalAlignment = HorizontalAlignment.Center;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			run = new Run { FontFamily = fontSettings.TextFamily21, Text = ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run { FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ", FontSize = ajde, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ", FontSize = ajde, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run { FontFamily = fontSettings.TextFamily21, Text = ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " ", FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " ", FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run { FontFamily = fontSettings.TextFamily21, Text = ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run { FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ", FontSize = ajde, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ", FontSize = ajde, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run { FontFamily = fontSettings.TextFamily21, Text = ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
 
 			ChartGrid.Children.Add(txt);
 			// The exported line mirrors header row 1, with longitude and zone formatted the same
 			// way as the latitude above.
-			ExportText.Append(ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8] + " " + TimeSeparator + " " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort().Replace(":", TimeSeparator) + " " + ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " " + ChartData.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9] + " " + TimeSeparator + " " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort().Replace(":", TimeSeparator) + " " + ChartData.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)] + "\r\n");
+			ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8] + " " + TimeSeparator + " " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort().Replace(":", TimeSeparator) + " " + GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9] + " " + TimeSeparator + " " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort().Replace(":", TimeSeparator) + " " + GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)] + "\r\n");
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
 			rwn++;
 
 			// The six column titles come from index picks into different resource lists. The order
 			// here sets the column order, and it must match the six per-row cells below.
-			HeaderLabels = new String[] { ChartData.ExpandTemplateSegments(resources.GetString("PrnAstroGraph"), ref resources)[0], ChartData.ExpandTemplateSegments(resources.GetString("tPanchangSunRise"), ref resources)[1], ChartData.ExpandTemplateSegments(resources.GetString("Mah"), ref resources)[0], ChartData.ExpandTemplateSegments(resources.GetString("PanchRpt3OptNm"), ref resources)[3], ChartData.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1], ChartData.ExpandTemplateSegments(resources.GetString("Ending"), ref resources)[0] };
+			HeaderLabels = new String[] { GlobalState.ExpandTemplateSegments(resources.GetString("PrnAstroGraph"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("tPanchangSunRise"), ref resources)[1], GlobalState.ExpandTemplateSegments(resources.GetString("Mah"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("PanchRpt3OptNm"), ref resources)[3], GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1], GlobalState.ExpandTemplateSegments(resources.GetString("Ending"), ref resources)[0] };
 			String astr = "";
 			// A Byte counter works only while there are fewer than 256 titles. There are always
 			// six here.
@@ -125,7 +125,7 @@ namespace Horoscope
 					FontSize = fontSettings.TextSize22,
 					FontFamily = fontSettings.TextFamily22,
 					FontWeight = FontWeights.Bold,
-					Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor03)
+					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03)
 				};
 				Grid.SetRow(txt, rwn);
 				Grid.SetColumn(txt, bcr);
@@ -146,7 +146,7 @@ namespace Horoscope
 			// titles.
 			GridSplitter hzb = new GridSplitter {
 				Height = 1,
-				Background = new SolidColorBrush(ChartData.ChartPalette.ThemeColor31),
+				Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31),
 				HorizontalAlignment = HorizontalAlignment.Stretch,
 				VerticalAlignment = VerticalAlignment.Bottom
 			};
@@ -186,7 +186,7 @@ namespace Horoscope
 				txt = new TextBlock {
 					FontSize = ajde,
 					FontFamily = fontSettings.TextFamily25,
-					Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10)
+					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
 				Grid.SetRow(txt, rwn);
 				Grid.SetColumn(txt, 0);
@@ -208,7 +208,7 @@ namespace Horoscope
 				txt = new TextBlock {
 					FontSize = fontSettings.TextSize23,
 					FontFamily = fontSettings.TextFamily23,
-					Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10)
+					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
 
 				Grid.SetRow(txt, rwn);
@@ -232,7 +232,7 @@ namespace Horoscope
 				txt = new TextBlock {
 					FontSize = fontSettings.TextSize23,
 					FontFamily = fontSettings.TextFamily23,
-					Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10)
+					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
 
 				Grid.SetRow(txt, rwn);
@@ -267,7 +267,7 @@ namespace Horoscope
 				txt = new TextBlock {
 					FontSize = fontSettings.TextSize23,
 					FontFamily = fontSettings.TextFamily23,
-					Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10)
+					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
 
 				Grid.SetRow(txt, rwn);
@@ -298,7 +298,7 @@ namespace Horoscope
 				txt = new TextBlock {
 					FontSize = ajde,
 					FontFamily = fontSettings.TextFamily25,
-					Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10)
+					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
 
 				Grid.SetRow(txt, rwn);
@@ -334,7 +334,7 @@ namespace Horoscope
 				txt = new TextBlock {
 					FontSize = ajde,
 					FontFamily = fontSettings.TextFamily25,
-					Foreground = new SolidColorBrush(ChartData.ChartPalette.ThemeColor10)
+					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
 
 				Grid.SetRow(txt, rwn);
@@ -357,7 +357,7 @@ namespace Horoscope
 				{
 					Border brdr = new Border {
 						BorderThickness = new Thickness(0, 0, 0, 1),
-						BorderBrush = new SolidColorBrush(ChartData.ChartPalette.ThemeColor33),
+						BorderBrush = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33),
 						HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,
 						VerticalAlignment = VerticalAlignment.Bottom
 					};
@@ -374,7 +374,7 @@ namespace Horoscope
 			{
 				hzb = new GridSplitter {
 					Width = 1,
-					Background = new SolidColorBrush(ChartData.ChartPalette.ThemeColor33),
+					Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33),
 					HorizontalAlignment = HorizontalAlignment.Left,
 					VerticalAlignment = VerticalAlignment.Stretch
 				};

@@ -48,7 +48,7 @@ namespace Horoscope
                 case 2:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.teva.CallSunPositionCalc(ref this.PlanetDegrees);
+                        this.teva.CallSunPositionCalc(out this.PlanetDegrees);
                     }
                     this.RenderPlanetDegrees();
                     return;
@@ -72,7 +72,7 @@ namespace Horoscope
                 case 5:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.teva.CallBirthDetailsCalc(ref this.PlanetDegrees, ref this.teevaTimes);
+                        this.teva.CallBirthDetailsCalc(out this.PlanetDegrees, out this.teevaTimes);
                     }
                     this.BuildLayout();
                     return;
@@ -85,11 +85,11 @@ namespace Horoscope
                             // Fills the Rahu Kaal ranges and times. The Abhijit Muhurat call below
                             // then fills the fourth and fifth ranges, and ShowRahuKaal2 needs both
                             // sets of ranges.
-                            this.teva.CallRahuKaalCalc(ref this.firstRangeStart, ref this.firstRangeEnd, ref this.secondRangeStart, ref this.secondRangeEnd, ref this.thirdRangeStart, ref this.thirdRangeEnd, ref this.rahuKaalStartTime, ref this.rahuKaalEndTime, ref this.midTime, ref this.houseIndex, ref this.planetIndex, ref this.rashiIndex);
+                            this.teva.CallRahuKaalCalc(out this.firstRangeStart, out this.firstRangeEnd, out this.secondRangeStart, out this.secondRangeEnd, out this.thirdRangeStart, out this.thirdRangeEnd, out this.rahuKaalStartTime, out this.rahuKaalEndTime, out this.midTime, out this.houseIndex, out this.planetIndex, out this.rashiIndex);
                             // A new Panchang is made for each calculation and is not kept on the
                             // control.
                             panchang = new DallaRa.Panchang();
-                            panchang.CallAbhijitMuhurat(GlobalFunction.ActiveSet.DOB, ref this.fourthRangeStart, ref this.fourthRangeEnd, ref this.fifthRangeStart, ref this.fifthRangeEnd);
+                            panchang.CallAbhijitMuhurat(GlobalFunction.ActiveSet.DOB, out this.fourthRangeStart, out this.fourthRangeEnd, out this.fifthRangeStart, out this.fifthRangeEnd);
                         }
                         this.ShowRahuKaal2();
                         return;
@@ -103,8 +103,8 @@ namespace Horoscope
                             panchang1 = new DallaRa.Panchang();
                             // The Panchang call fills PlanetDegrees first. Agnivaas then fills its
                             // own durations, DegreeValues and birthNumberTwo for ShowPanchang3.
-                            panchang1.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, ref this.PlanetDegrees);
-                            panchang1.CallAgnivaas(GlobalFunction.ActiveSet.DOB, ref this.agnivaasaDurations, ref this.DegreeValues, ref this.birthNumberTwo);
+                            panchang1.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out this.PlanetDegrees);
+                            panchang1.CallAgnivaas(GlobalFunction.ActiveSet.DOB, out this.agnivaasaDurations, out this.DegreeValues, out this.birthNumberTwo);
                         }
                         this.ShowPanchang3();
                         return;
@@ -147,7 +147,7 @@ namespace Horoscope
                     {
                         // The short selector (1, 2 or 3) must match the argument passed to
                         // BuildAspectGrid below.
-                        this.teva.CallAspectsCalc((short)1, ref this.graha_aspect);
+                        this.teva.CallAspectsCalc((short)1, out this.graha_aspect);
                     }
                     this.BuildAspectGrid(1);
                     return;
@@ -155,7 +155,7 @@ namespace Horoscope
                 case 12:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.teva.CallAspectsCalc((short)2, ref this.graha_aspect);
+                        this.teva.CallAspectsCalc((short)2, out this.graha_aspect);
                     }
                     this.BuildAspectGrid(2);
                     return;
@@ -163,7 +163,7 @@ namespace Horoscope
                 case 13:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.teva.CallAspectsCalc((short)3, ref this.graha_aspect);
+                        this.teva.CallAspectsCalc((short)3, out this.graha_aspect);
                     }
                     this.BuildAspectGrid(3);
                     return;
@@ -185,7 +185,7 @@ namespace Horoscope
                 case 0:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.calculator.CallSaptaVargaCalc(ref this.sectionIndexTable);
+                        this.calculator.CallSaptaVargaCalc(out this.sectionIndexTable);
                     }
                     this.FillShodashvargaChart();
                     return;
@@ -352,7 +352,7 @@ namespace Horoscope
                 case 0:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.houseCalc.CallPlanetsSubCalc(ref this.PlanetDegrees, ref this.avakhadaCha, ref this.transitWindows);
+                        this.houseCalc.CallPlanetsSubCalc(out this.PlanetDegrees, out this.avakhadaCha, out this.transitWindows);
                     }
                     this.BuildSubLordTable();
                     return;
@@ -368,7 +368,7 @@ namespace Horoscope
                 case 2:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.houseCalc.CallPlanetSignCalc(ref this.planetTable);
+                        this.houseCalc.CallPlanetSignCalc(out this.planetTable);
                     }
                     this.BuildPlanetSignificatorsTable();
                     return;
@@ -376,7 +376,7 @@ namespace Horoscope
                 case 3:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.houseCalc.CallHouseSignCalc(ref this.planetTable);
+                        this.houseCalc.CallHouseSignCalc(out this.planetTable);
                     }
                     this.BuildHouseSignificatorsTable();
                     return;
@@ -384,7 +384,7 @@ namespace Horoscope
                 case 4:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.houseCalc.CallRulingPlanetsCalc(ref this.RulerSignIndexes);
+                        this.houseCalc.CallRulingPlanetsCalc(out this.RulerSignIndexes);
                     }
                     this.BuildRulingPlanetsGrid();
                     return;
@@ -397,7 +397,7 @@ namespace Horoscope
                         case 0:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.houseCalc.CallStarOccupntCalc(ref this.signMatrix);
+                                this.houseCalc.CallStarOccupntCalc(out this.signMatrix);
                             }
                             this.BuildTableOfSign();
                             return;
@@ -405,7 +405,7 @@ namespace Horoscope
                         case 1:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.houseCalc.CallOccupantsOfCuspCalc(ref this.signMatrix);
+                                this.houseCalc.CallOccupantsOfCuspCalc(out this.signMatrix);
                             }
                             this.BuildTableOfSign();
                             return;
@@ -413,7 +413,7 @@ namespace Horoscope
                         case 2:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.houseCalc.CallStarOwnerCalc(ref this.signMatrix);
+                                this.houseCalc.CallStarOwnerCalc(out this.signMatrix);
                             }
                             this.BuildTableOfSign();
                             return;
@@ -421,7 +421,7 @@ namespace Horoscope
                         case 3:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.houseCalc.CallOwnerCalc(ref this.SignPlanetIndexes);
+                                this.houseCalc.CallOwnerCalc(out this.SignPlanetIndexes);
                             }
                             this.DisplayTableOfSig();
                             return;
@@ -429,7 +429,7 @@ namespace Horoscope
                         case 4:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.houseCalc.CallSignStarLordCalc(ref this.FirstValues, ref this.SecondValues);
+                                this.houseCalc.CallSignStarLordCalc(out this.FirstValues, out this.SecondValues);
                             }
                             this.DisplaySignStarLord();
                             return;
@@ -437,7 +437,7 @@ namespace Horoscope
                         case 5:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.houseCalc.CallOccupantsCalc(ref this.Degrees, ref this.RulerIndexes);
+                                this.houseCalc.CallOccupantsCalc(out this.Degrees, out this.RulerIndexes);
                             }
                             this.DisplayOccupants();
                             return;
@@ -445,7 +445,7 @@ namespace Horoscope
                         case 6:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.houseCalc.CallDepositedInStarCalc(ref this.FirstValues, ref this.SecondValues, ref this.ThirdValues);
+                                this.houseCalc.CallDepositedInStarCalc(out this.FirstValues, out this.SecondValues, out this.ThirdValues);
                             }
                             this.DisplayDepositedInstar();
                             return;
@@ -453,7 +453,7 @@ namespace Horoscope
                         case 7:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.houseCalc.DispDepositedInSub(ref this.FirstValues, ref this.SecondValues, ref this.ThirdValues);
+                                this.houseCalc.DispDepositedInSub(out this.FirstValues, out this.SecondValues, out this.ThirdValues);
                             }
                             this.DisplayDepositedInSub();
                             return;
@@ -486,7 +486,7 @@ namespace Horoscope
                 case 1:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.jamini.CallAvasthaCalc(ref this.FirstAvasthaIndexes, ref this.jaiminiAvastha2, ref this.ThirdAvasthaIndexes);
+                        this.jamini.CallAvasthaCalc(out this.FirstAvasthaIndexes, out this.jaiminiAvastha2, out this.ThirdAvasthaIndexes);
                     }
                     this.DisplayAvasthas();
                     return;
@@ -502,7 +502,7 @@ namespace Horoscope
                 case 3:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.jamini.CallPranpadaCalc(ref this.signIndexes, ref this.degrees2);
+                        this.jamini.CallPranpadaCalc(out this.signIndexes, out this.degrees2);
                     }
                     this.DisplayPranpada();
                     return;
@@ -510,7 +510,7 @@ namespace Horoscope
                 case 4:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.jamini.CallUpagrahaCalc(ref this.Longitudes, ref this.SignIndices, ref this.PrimaryPlanets, ref this.SecondaryPlanets);
+                        this.jamini.CallUpagrahaCalc(out this.Longitudes, out this.SignIndices, out this.PrimaryPlanets, out this.SecondaryPlanets);
                     }
                     this.DisplayUpagraha();
                     return;
@@ -696,7 +696,7 @@ namespace Horoscope
                 case 1:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.astrology.CalcLongivitySummary(ref this.PlanetDegrees);
+                        this.astrology.CalcLongivitySummary(out this.PlanetDegrees);
                     }
                     this.BuildDegreeGrid();
                     return;
@@ -704,7 +704,7 @@ namespace Horoscope
                 case 2:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.astrology.CalcJaimini(ref this.nameIndexes, ref this.signIndexes2, ref this.aper);
+                        this.astrology.CalcJaimini(out this.nameIndexes, out this.signIndexes2, out this.aper);
                     }
                     this.PrintLongevityDetails();
                     return;
@@ -715,7 +715,7 @@ namespace Horoscope
                 case 5:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.astrology.CalcPindayu(ref this.BaseDegree, ref this.SpanDegree, ref this.CycleDegree, this.FirstTabNo, ref this.pindaYears, ref this.ColumnTwoValues, ref this.ColumnThreeValues);
+                        this.astrology.CalcPindayu(out this.BaseDegree, out this.SpanDegree, out this.CycleDegree, this.FirstTabNo, out this.pindaYears, out this.ColumnTwoValues, out this.ColumnThreeValues);
                     }
                     this.BuildCompactGrid();
                     return;
@@ -723,7 +723,7 @@ namespace Horoscope
                 case 4:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.astrology.CalcAnshayu(ref this.BaseDegree, ref this.LastDegreeB, ref this.LastDegreeC, ref this.LastDegreeA, ref this.yrs, ref this.ColumnTwoValues, ref this.ColumnTwoAltValues, ref this.ColumnThreeValues);
+                        this.astrology.CalcAnshayu(out this.BaseDegree, out this.LastDegreeB, out this.LastDegreeC, out this.LastDegreeA, out this.yrs, out this.ColumnTwoValues, out this.ColumnTwoAltValues, out this.ColumnThreeValues);
                     }
                     this.BuildFullGrid();
                     return;
@@ -731,7 +731,7 @@ namespace Horoscope
                 case 6:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.astrology.CalcGandmool(ref this.pada, ref this.nakshatraIndex);
+                        this.astrology.CalcGandmool(out this.pada, out this.nakshatraIndex);
                     }
                     this.RenderDetails();
                     return;
@@ -739,31 +739,31 @@ namespace Horoscope
                 case 7:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.astrology.CalcNavamsayu(ref this.yrs, ref this.ColumnTwoValues, ref this.ColumnThreeValues, ref this.LastDegreeA, ref this.BaseDegree, ref this.LastDegreeB);
+                        this.astrology.CalcNavamsayu(out this.yrs, out this.ColumnTwoValues, out this.ColumnThreeValues, out this.LastDegreeA, out this.BaseDegree, out this.LastDegreeB);
                     }
-                    this.RenderPrimaryTable();
+                    this.ShowDegreePartsTable();
                     return;
 
                 case 8:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.astrology.PrakramanugatAyu(ref this.yrs, ref this.ColumnTwoValues, ref this.ColumnThreeValues, ref this.LastDegreeA, ref this.BaseDegree, ref this.LastDegreeB);
+                        this.astrology.PrakramanugatAyu(out this.yrs, out this.ColumnTwoValues, out this.ColumnThreeValues, out this.LastDegreeA, out this.BaseDegree, out this.LastDegreeB);
                     }
-                    this.RenderPrimaryTable();
+                    this.ShowDegreePartsTable();
                     return;
 
                 case 9:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.astrology.Mandalayu(ref this.yrs, ref this.ColumnTwoValues, ref this.ColumnThreeValues, ref this.LastDegreeA, ref this.BaseDegree, ref this.LastDegreeB);
+                        this.astrology.Mandalayu(out this.yrs, out this.ColumnTwoValues, out this.ColumnThreeValues, out this.LastDegreeA, out this.BaseDegree, out this.LastDegreeB);
                     }
-                    this.RenderSecondaryTable();
+                    this.ShowDegreeTextTable();
                     return;
 
                 case 10:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.astrology.RashmiAyu(ref this.yrs, ref this.ColumnTwoValues, ref this.ColumnTwoAltValues, ref this.ColumnThreeValues, ref this.LastDegreeA, ref this.BaseDegree, ref this.LastDegreeB, ref this.LastDegreeC);
+                        this.astrology.RashmiAyu(out this.yrs, out this.ColumnTwoValues, out this.ColumnTwoAltValues, out this.ColumnThreeValues, out this.LastDegreeA, out this.BaseDegree, out this.LastDegreeB, out this.LastDegreeC);
                     }
                     this.BuildCenteredGrid();
                     return;
@@ -771,7 +771,7 @@ namespace Horoscope
                 case 11:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.astrology.Nakshatrayu(ref this.yrs, ref this.ColumnTwoValues, ref this.ColumnTwoAltValues, ref this.ColumnThreeValues, ref this.LastDegreeA, ref this.BaseDegree, ref this.LastDegreeB, ref this.LastDegreeC);
+                        this.astrology.Nakshatrayu(out this.yrs, out this.ColumnTwoValues, out this.ColumnTwoAltValues, out this.ColumnThreeValues, out this.LastDegreeA, out this.BaseDegree, out this.LastDegreeB, out this.LastDegreeC);
                     }
                     this.BuildCenteredGrid();
                     return;
@@ -779,7 +779,7 @@ namespace Horoscope
                 case 12:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.astrology.Bhinnayu(ref this.yrs, ref this.BaseDegree);
+                        this.astrology.Bhinnayu(out this.yrs, out this.BaseDegree);
                     }
                     this.BuildLeftGrid();
                     return;
@@ -802,7 +802,7 @@ namespace Horoscope
             }
             if ((this.languageChange == 0) && (this.DisplayMode == 0))
             {
-                this.Calculator.CallAshtakootChartCalc(ref this.AshtakootValues, ref this.AshtakootWeights, ref this.AshtakootLabels, ref this.AshtakootNames, ref this.MatchingMarksText);
+                this.Calculator.CallAshtakootChartCalc(out this.AshtakootValues, out this.AshtakootWeights, out this.AshtakootLabels, out this.AshtakootNames, out this.MatchingMarksText);
             }
             this.BuildMatchingTable();
         }
@@ -846,7 +846,7 @@ namespace Horoscope
                             case 0:
                                 if ((this.languageChange == 0) && (this.DisplayMode == 0))
                                 {
-                                    this.aVarsh.CallVarshPlanetDegreeCalc(ref this.PlanetDegrees, ref this.avakhadaCha, ref this.myPlanets, ref this.aksansa, ref this.zodiac, ref this.myBase, ref this.teevaTimes);
+                                    this.aVarsh.CallVarshPlanetDegreeCalc(out this.PlanetDegrees, out this.avakhadaCha, out this.myPlanets, out this.aksansa, out this.zodiac, out this.myBase, out this.teevaTimes);
                                 }
                                 this.BuildPlanetGrid();
                                 return;
@@ -855,7 +855,7 @@ namespace Horoscope
                                 if ((this.languageChange == 0) && (this.DisplayMode == 0))
                                 {
                                     // The Bhava Chalit tab uses the house calculator, not aVarsh.
-                                    this.houseCalc.CallChalitDegreesCalc(ref this.cuspEnds, ref this.cuspStarts, ref this.startSigns, ref this.cuspSubLord);
+                                    this.houseCalc.CallChalitDegreesCalc(out this.cuspEnds, out this.cuspStarts, out this.startSigns, out this.cuspSubLord);
                                 }
                                 this.BuildBhavaChalitTable();
                                 return;
@@ -867,7 +867,7 @@ namespace Horoscope
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
                         // Phase 2 reuses the birth-details calculation from Teva.
-                        this.teva.CallBirthDetailsCalc(ref this.PlanetDegrees, ref this.teevaTimes);
+                        this.teva.CallBirthDetailsCalc(out this.PlanetDegrees, out this.teevaTimes);
                     }
                     this.BuildLayout();
                     return;
@@ -878,7 +878,7 @@ namespace Horoscope
                         case 0:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.aVarsh.CallVarshPhalPanchvargeeyaBala(ref this.GridValues);
+                                this.aVarsh.CallVarshPhalPanchvargeeyaBala(out this.GridValues);
                             }
                             this.BuildBalaTable();
                             return;
@@ -886,7 +886,7 @@ namespace Horoscope
                         case 1:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.aVarsh.CallVarshPhalFriendship(ref this.CellIndexes);
+                                this.aVarsh.CallVarshPhalFriendship(out this.CellIndexes);
                             }
                             this.BuildFriendshipGrid2();
                             return;
@@ -902,7 +902,7 @@ namespace Horoscope
                         case 3:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.aVarsh.CallDwadasvargeeya(ref this.CellIndexes);
+                                this.aVarsh.CallDwadasvargeeya(out this.CellIndexes);
                             }
                             this.BuildPositionGrid();
                             return;
@@ -910,7 +910,7 @@ namespace Horoscope
                         case 4:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.aVarsh.CallShowVPAmsa(ref this.Degrees3, ref this.Minutes, ref this.Seconds, ref this.NakshatraIndexes2);
+                                this.aVarsh.CallShowVPAmsa(out this.Degrees3, out this.Minutes, out this.Seconds, out this.NakshatraIndexes2);
                             }
                             this.BuildBalaGrid();
                             return;
@@ -918,7 +918,7 @@ namespace Horoscope
                         case 5:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.aVarsh.CallVarshPhalHarshaBala(ref this.graha_aspect);
+                                this.aVarsh.CallVarshPhalHarshaBala(out this.graha_aspect);
                             }
                             this.BuildHarshaBalaGrid();
                             return;
@@ -928,7 +928,7 @@ namespace Horoscope
                 case 4:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.aVarsh.CallVarshphalVarsheshwar(ref this.PlanetIndices, ref this.Degrees4, ref this.AspectIndices, ref this.LagnaIndex);
+                        this.aVarsh.CallVarshphalVarsheshwar(out this.PlanetIndices, out this.Degrees4, out this.AspectIndices, out this.LagnaIndex);
                     }
                     this.BuildVpLagnaGrid();
                     return;
@@ -936,7 +936,7 @@ namespace Horoscope
                 case 5:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.aVarsh.CallVarshSahams(ref this.PanchangIndices, ref this.PlanetDegrees, ref this.degrees, ref this.teevaTimes);
+                        this.aVarsh.CallVarshSahams(out this.PanchangIndices, out this.PlanetDegrees, out this.degrees, out this.teevaTimes);
                     }
                     this.BuildSahamGrid();
                     return;
@@ -962,7 +962,7 @@ namespace Horoscope
                 case 0:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.teva.CallBirthDetailsCalc(ref this.PlanetDegrees, ref this.teevaTimes);
+                        this.teva.CallBirthDetailsCalc(out this.PlanetDegrees, out this.teevaTimes);
                     }
                     this.BuildLayout();
                     return;
@@ -978,7 +978,7 @@ namespace Horoscope
                 case 2:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.houseCalc.CallChalitDegreesCalc(ref this.cuspEnds, ref this.cuspStarts, ref this.startSigns, ref this.cuspSubLord);
+                        this.houseCalc.CallChalitDegreesCalc(out this.cuspEnds, out this.cuspStarts, out this.startSigns, out this.cuspSubLord);
                     }
                     this.BuildBhavaChalitTable();
                     return;
@@ -1006,7 +1006,7 @@ namespace Horoscope
                 case 0:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.houseCalc.CallPlanetsSubCalc(ref this.PlanetDegrees, ref this.avakhadaCha, ref this.transitWindows);
+                        this.houseCalc.CallPlanetsSubCalc(out this.PlanetDegrees, out this.avakhadaCha, out this.transitWindows);
                     }
                     this.BuildSubLordTable();
                     return;
@@ -1022,7 +1022,7 @@ namespace Horoscope
                 case 2:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.houseCalc.CallPlanetSignCalc(ref this.planetTable);
+                        this.houseCalc.CallPlanetSignCalc(out this.planetTable);
                     }
                     this.BuildPlanetSignificatorsTable();
                     return;
@@ -1030,7 +1030,7 @@ namespace Horoscope
                 case 3:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.houseCalc.CallHouseSignCalc(ref this.planetTable);
+                        this.houseCalc.CallHouseSignCalc(out this.planetTable);
                     }
                     this.BuildHouseSignificatorsTable();
                     return;
@@ -1038,7 +1038,7 @@ namespace Horoscope
                 case 4:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.houseCalc.CallRulingPlanetsCalc(ref this.RulerSignIndexes);
+                        this.houseCalc.CallRulingPlanetsCalc(out this.RulerSignIndexes);
                     }
                     this.BuildRulingPlanetsGrid();
                     return;
@@ -1051,7 +1051,7 @@ namespace Horoscope
                             case 0:
                                 if ((this.languageChange == 0) && (this.DisplayMode == 0))
                                 {
-                                    this.houseCalc.CallStarOccupntCalc(ref this.signMatrix);
+                                    this.houseCalc.CallStarOccupntCalc(out this.signMatrix);
                                 }
                                 this.BuildTableOfSign();
                                 return;
@@ -1059,7 +1059,7 @@ namespace Horoscope
                             case 1:
                                 if ((this.languageChange == 0) && (this.DisplayMode == 0))
                                 {
-                                    this.houseCalc.CallOccupantsOfCuspCalc(ref this.signMatrix);
+                                    this.houseCalc.CallOccupantsOfCuspCalc(out this.signMatrix);
                                 }
                                 this.BuildTableOfSign();
                                 return;
@@ -1067,7 +1067,7 @@ namespace Horoscope
                             case 2:
                                 if ((this.languageChange == 0) && (this.DisplayMode == 0))
                                 {
-                                    this.houseCalc.CallStarOwnerCalc(ref this.signMatrix);
+                                    this.houseCalc.CallStarOwnerCalc(out this.signMatrix);
                                 }
                                 this.BuildTableOfSign();
                                 return;
@@ -1075,7 +1075,7 @@ namespace Horoscope
                             case 3:
                                 if ((this.languageChange == 0) && (this.DisplayMode == 0))
                                 {
-                                    this.houseCalc.CallOwnerCalc(ref this.SignPlanetIndexes);
+                                    this.houseCalc.CallOwnerCalc(out this.SignPlanetIndexes);
                                 }
                                 this.DisplayTableOfSig();
                                 return;
@@ -1083,7 +1083,7 @@ namespace Horoscope
                             case 4:
                                 if ((this.languageChange == 0) && (this.DisplayMode == 0))
                                 {
-                                    this.houseCalc.CallSignStarLordCalc(ref this.FirstValues, ref this.SecondValues);
+                                    this.houseCalc.CallSignStarLordCalc(out this.FirstValues, out this.SecondValues);
                                 }
                                 this.DisplaySignStarLord();
                                 return;
@@ -1091,7 +1091,7 @@ namespace Horoscope
                             case 5:
                                 if ((this.languageChange == 0) && (this.DisplayMode == 0))
                                 {
-                                    this.houseCalc.CallOccupantsCalc(ref this.Degrees, ref this.RulerIndexes);
+                                    this.houseCalc.CallOccupantsCalc(out this.Degrees, out this.RulerIndexes);
                                 }
                                 this.DisplayOccupants();
                                 return;
@@ -1099,7 +1099,7 @@ namespace Horoscope
                             case 6:
                                 if ((this.languageChange == 0) && (this.DisplayMode == 0))
                                 {
-                                    this.houseCalc.CallDepositedInStarCalc(ref this.FirstValues, ref this.SecondValues, ref this.ThirdValues);
+                                    this.houseCalc.CallDepositedInStarCalc(out this.FirstValues, out this.SecondValues, out this.ThirdValues);
                                 }
                                 this.DisplayDepositedInstar();
                                 return;
@@ -1107,7 +1107,7 @@ namespace Horoscope
                             case 7:
                                 if ((this.languageChange == 0) && (this.DisplayMode == 0))
                                 {
-                                    this.houseCalc.DispDepositedInSub(ref this.FirstValues, ref this.SecondValues, ref this.ThirdValues);
+                                    this.houseCalc.DispDepositedInSub(out this.FirstValues, out this.SecondValues, out this.ThirdValues);
                                 }
                                 this.DisplayDepositedInSub();
                                 return;
@@ -1120,7 +1120,7 @@ namespace Horoscope
                 case 13:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        this.houseCalc.KPTables(ref this.FirstPlanetIndexes, ref this.SecondPlanetIndexes, ref this.ThirdPlanetIndexes, ref this.avakhadaCha, ref this.PlanetDegrees, ref this.DateNumbers);
+                        this.houseCalc.KPTables(out this.FirstPlanetIndexes, out this.SecondPlanetIndexes, out this.ThirdPlanetIndexes, out this.avakhadaCha, out this.PlanetDegrees, out this.DateNumbers);
                     }
                     this.DisplayPlanetDegrees();
                     return;
@@ -1147,7 +1147,7 @@ namespace Horoscope
                         case 2:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.teva.CallSunPositionCalc(ref this.PlanetDegrees);
+                                this.teva.CallSunPositionCalc(out this.PlanetDegrees);
                             }
                             this.RenderPlanetDegrees();
                             return;
@@ -1163,7 +1163,7 @@ namespace Horoscope
                         case 4:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.teva.CallBirthDetailsCalc(ref this.PlanetDegrees, ref this.teevaTimes);
+                                this.teva.CallBirthDetailsCalc(out this.PlanetDegrees, out this.teevaTimes);
                             }
                             this.BuildLayout();
                             return;
@@ -1174,7 +1174,7 @@ namespace Horoscope
                                 // Unlike RunTevaCalc, no Abhijit Muhurat call follows here. The
                                 // fourth and fifth ranges keep any values from an earlier
                                 // calculation.
-                                this.teva.CallRahuKaalCalc(ref this.firstRangeStart, ref this.firstRangeEnd, ref this.secondRangeStart, ref this.secondRangeEnd, ref this.thirdRangeStart, ref this.thirdRangeEnd, ref this.rahuKaalStartTime, ref this.rahuKaalEndTime, ref this.midTime, ref this.houseIndex, ref this.planetIndex, ref this.rashiIndex);
+                                this.teva.CallRahuKaalCalc(out this.firstRangeStart, out this.firstRangeEnd, out this.secondRangeStart, out this.secondRangeEnd, out this.thirdRangeStart, out this.thirdRangeEnd, out this.rahuKaalStartTime, out this.rahuKaalEndTime, out this.midTime, out this.houseIndex, out this.planetIndex, out this.rashiIndex);
                             }
                             this.ShowRahuKaal2();
                             return;
@@ -1185,7 +1185,7 @@ namespace Horoscope
                                 // Only the Panchang calculation runs here, with no Agnivaas call.
                                 // The Agnivaas fields keep their earlier values.
                                 panchang = new DallaRa.Panchang();
-                                panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, ref this.PlanetDegrees);
+                                panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out this.PlanetDegrees);
                             }
                             this.ShowPanchang3();
                             return;
@@ -1344,7 +1344,7 @@ namespace Horoscope
                         case 2:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.teva.CallSunPositionCalc(ref this.PlanetDegrees);
+                                this.teva.CallSunPositionCalc(out this.PlanetDegrees);
                             }
                             this.RenderPlanetDegrees();
                             return;
@@ -1360,7 +1360,7 @@ namespace Horoscope
                         case 4:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.teva.CallBirthDetailsCalc(ref this.PlanetDegrees, ref this.teevaTimes);
+                                this.teva.CallBirthDetailsCalc(out this.PlanetDegrees, out this.teevaTimes);
                             }
                             this.BuildLayout();
                             return;
@@ -1368,7 +1368,7 @@ namespace Horoscope
                         case 5:
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
-                                this.teva.CallRahuKaalCalc(ref this.firstRangeStart, ref this.firstRangeEnd, ref this.secondRangeStart, ref this.secondRangeEnd, ref this.thirdRangeStart, ref this.thirdRangeEnd, ref this.rahuKaalStartTime, ref this.rahuKaalEndTime, ref this.midTime, ref this.houseIndex, ref this.planetIndex, ref this.rashiIndex);
+                                this.teva.CallRahuKaalCalc(out this.firstRangeStart, out this.firstRangeEnd, out this.secondRangeStart, out this.secondRangeEnd, out this.thirdRangeStart, out this.thirdRangeEnd, out this.rahuKaalStartTime, out this.rahuKaalEndTime, out this.midTime, out this.houseIndex, out this.planetIndex, out this.rashiIndex);
                             }
                             this.ShowRahuKaal2();
                             return;
@@ -1377,7 +1377,7 @@ namespace Horoscope
                             if ((this.languageChange == 0) && (this.DisplayMode == 0))
                             {
                                 panchang = new DallaRa.Panchang();
-                                panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, ref this.PlanetDegrees);
+                                panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out this.PlanetDegrees);
                             }
                             this.ShowPanchang3();
                             return;
@@ -1398,7 +1398,7 @@ namespace Horoscope
                 case 0:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        numerology.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, ref this.PlanetNumber, ref this.birthNumberTwo, ref this.SecondaryDegree, ref this.AbsoluteValues, ref this.RawValues, ref this.PrimaryDegree, ref this.SignSequence, ref this.TertiaryDegree, ref this.QuaternaryDegree, ref this.SpecialValue, ref this.LastLabel, ref this.planetLuck, ref this.individualLuck);
+                        numerology.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, out this.PlanetNumber, out this.birthNumberTwo, out this.SecondaryDegree, out this.AbsoluteValues, out this.RawValues, out this.PrimaryDegree, out this.SignSequence, out this.TertiaryDegree, out this.QuaternaryDegree, out this.SpecialValue, out this.LastLabel, out this.planetLuck, out this.individualLuck);
                     }
                     this.BuildNumerologyTable();
                     return;
@@ -1406,7 +1406,7 @@ namespace Horoscope
                 case 1:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        numerology.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, ref this.PlanetNumber, ref this.birthNumberTwo, ref this.SecondaryDegree, ref this.AbsoluteValues, ref this.RawValues, ref this.PrimaryDegree, ref this.SignSequence, ref this.TertiaryDegree, ref this.QuaternaryDegree, ref this.SpecialValue, ref this.LastLabel, ref this.planetLuck, ref this.individualLuck);
+                        numerology.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, out this.PlanetNumber, out this.birthNumberTwo, out this.SecondaryDegree, out this.AbsoluteValues, out this.RawValues, out this.PrimaryDegree, out this.SignSequence, out this.TertiaryDegree, out this.QuaternaryDegree, out this.SpecialValue, out this.LastLabel, out this.planetLuck, out this.individualLuck);
                     }
                     this.RebuildFavoritesLayout();
                     return;
@@ -1414,7 +1414,7 @@ namespace Horoscope
                 case 2:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        numerology.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, ref this.PlanetNumber, ref this.birthNumberTwo, ref this.SecondaryDegree, ref this.AbsoluteValues, ref this.RawValues, ref this.PrimaryDegree, ref this.SignSequence, ref this.TertiaryDegree, ref this.QuaternaryDegree, ref this.SpecialValue, ref this.LastLabel, ref this.planetLuck, ref this.individualLuck);
+                        numerology.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, out this.PlanetNumber, out this.birthNumberTwo, out this.SecondaryDegree, out this.AbsoluteValues, out this.RawValues, out this.PrimaryDegree, out this.SignSequence, out this.TertiaryDegree, out this.QuaternaryDegree, out this.SpecialValue, out this.LastLabel, out this.planetLuck, out this.individualLuck);
                     }
                     this.BuildYantraGrid();
                     return;
@@ -1422,7 +1422,7 @@ namespace Horoscope
                 case 3:
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
-                        numerology.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, ref this.PlanetNumber, ref this.birthNumberTwo, ref this.SecondaryDegree, ref this.AbsoluteValues, ref this.RawValues, ref this.PrimaryDegree, ref this.SignSequence, ref this.TertiaryDegree, ref this.QuaternaryDegree, ref this.SpecialValue, ref this.LastLabel, ref this.planetLuck, ref this.individualLuck);
+                        numerology.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, out this.PlanetNumber, out this.birthNumberTwo, out this.SecondaryDegree, out this.AbsoluteValues, out this.RawValues, out this.PrimaryDegree, out this.SignSequence, out this.TertiaryDegree, out this.QuaternaryDegree, out this.SpecialValue, out this.LastLabel, out this.planetLuck, out this.individualLuck);
                     }
                     this.BuildNumerologyChart();
                     return;

@@ -446,7 +446,7 @@ namespace Horoscope
 
             DallaRa.Numerology cNum = new DallaRa.Numerology();
 
-            cNum.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, ref tBN, ref tNO, ref tDNo, ref tDivNo, ref tFriendlyNo, ref DstNo, ref DivisionText, ref SupNo, ref AntNo, ref FVNOString, ref EVNoString, ref NetNo, ref NVNo);
+            cNum.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, out tBN, out tNO, out tDNo, out tDivNo, out tFriendlyNo, out DstNo, out DivisionText, out SupNo, out AntNo, out FVNOString, out EVNoString, out NetNo, out NVNo);
 
             byte BaseNum = 0;
             string tTableName = "";
@@ -621,7 +621,7 @@ namespace Horoscope
             short Tnvn1 = 1;
 
             DallaRa.Numerology cNum = new DallaRa.Numerology();
-            cNum.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, ref Tbn1, ref Tno1, ref Tfn11, ref Tfng11, ref Tfng2211, ref Tdsn1, ref Tdt11, ref Tsn1, ref Tan1, ref Tfvno1, ref Tevno1, ref Tnn1, ref Tnvn1);
+            cNum.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, out Tbn1, out Tno1, out Tfn11, out Tfng11, out Tfng2211, out Tdsn1, out Tdt11, out Tsn1, out Tan1, out Tfvno1, out Tevno1, out Tnn1, out Tnvn1);
 
             string FavouraString = "";
             string[] tmpStringArray = GlobalState.ExpandTemplateSegments(rm.GetString("lNumerologyFavorites"), ref rm);

@@ -25,27 +25,6 @@ namespace Horoscope
   public sealed partial class LeoPrediction : UserControl
   {
     /// <summary>
-    /// Builds the visual tree in code; akix guards against building it twice. PredictionDocument
-    /// must exist before any Build method runs, since each one clears its Blocks.
-    /// </summary>
-    public void InitializeComponent()
-    {
-      if (this.akix)
-      {
-        return;
-      }
-      this.akix = true;
-      this.akit = new Grid();
-      this.ContentGrid = new Grid();
-      this.akiv = new RichTextBox();
-      this.PredictionDocument = new FlowDocument();
-      this.akiv.Document = this.PredictionDocument;
-      this.ContentGrid.Children.Add(this.akiv);
-      this.akit.Children.Add(this.ContentGrid);
-      this.Content = this.akit;
-    }
-
-    /// <summary>
     /// Every Build method clears the document and adds a single paragraph of TextBlocks: headings
     /// in ThemeColor03, body text in ThemeColor27, on a ThemeColor01 background.
     /// </summary>

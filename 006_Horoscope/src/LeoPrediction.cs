@@ -162,10 +162,98 @@ namespace Horoscope
         private double[][] chartDegrees;
         private LeoChart chart;
         private DateTime selectedDate;
-        internal Grid RootGrid;
-        internal Grid ContentGrid;
-        internal RichTextBox PredictionTextBox;
-        internal System.Windows.Documents.FlowDocument PredictionDocument;
+        // Fields that the pieces use and that no piece declares.
+        internal byte _Lang;
+        internal FontFamily _PredictionFontFamily;
+        internal string _Reading;
+        internal int _Size;
+        internal double _sizeB;
+        internal ThemePalette _style;
+        internal string[] akdr;
+        internal string[] akds;
+        internal string[] akeb;
+        internal string[] akec;
+        internal string[] aked;
+        internal string akeg;
+        internal string akeh;
+        internal string[] akel;
+        internal byte akem;
+        internal int aken;
+        internal double akeo;
+        internal byte akep;
+        internal ThemePalette akeq;
+        internal System.Resources.ResourceManager aker;
+        internal string akes;
+        internal FontFamily aket;
+        internal DallaRa.Matrimony akew;
+        internal short akfe;
+        internal string[][] akio;
+        internal Horoscope.LeoChart akir;
+        internal System.DateTime akis;
+        internal FontFamily DocumentFontFamily;
+        internal int FemaleMarsCombust;
+        internal int FemaleMarsConjunction;
+        internal int FemaleMarsRetrograde;
+        internal int FemalePlanetIn3611;
+        internal double fontSize;
+        internal int GlobalPredictionFlag;
+        internal DallaRa.Horary Horaryindex;
+        internal bool IsActive;
+        internal int MaleMarsConjunction;
+        internal int MaleMarsDignity;
+        internal int MaleMarsRetrograde;
+        internal int MatchingMode;
+        internal string pOf;
+        internal int PredictionDatabase;
+        internal FontFamily PredictionFont;
+        internal ThemePalette PredictionFonts;
+        internal double PredictionFontSize;
+        internal string PredictionString;
+        internal string PredictionText;
+        internal string pTo;
+        internal System.Resources.ResourceManager rm;
+        internal short[] akex;
+        internal short[] akey;
+        internal short[] akez;
+        internal float akff;
+        internal byte[] akfi;
+        internal short akfl;
+        internal short akfo;
+        internal short akfr;
+        internal short akfs;
+        internal short akft;
+        internal short akfy;
+        internal short akge;
+        internal short akgg;
+        internal short akgh;
+        internal short akgl;
+        internal short akgn;
+        internal short akgr;
+        internal short akgs;
+        internal string[] HouseNames;
+        internal string[] PlanetNames;
+        internal string[] RasiNames;
+        internal string[] akea;
+        internal string[] akee;
+        internal string[] akef;
+        internal string[] akek;
+        internal string akei;
+        internal int[] _SearchPred;
+        internal string[] pH;
+        internal double MarksObtained;
+        internal UInt16[] akia;
+        internal UInt16[] akib;
+        internal UInt16[] akic;
+        internal double[] akid;
+        internal double akie;
+        internal double akif;
+
+        public LeoPrediction()
+        {
+            // PredictionDocument (LeoPrediction.xaml) must exist before any Build method runs,
+            // since each one clears its Blocks.
+            InitializeComponent();
+        }
 
         public void LoadResourceStrings()
         {

@@ -625,17 +625,17 @@ namespace Horoscope
                 case 1:
                     // Ashtakoot
                     if (akep == 0)
-                        akew.CallAshtakootChartPrediction(ref akex,
-                           ref akey, ref ChartNotesA, ref akez,
-                           ref ChartPointsA, ref akfe);
+                        akew.CallAshtakootChartPrediction(out akex,
+                           out akey, out ChartNotesA, out akez,
+                           out ChartPointsA, out akfe);
                     RenderAshtakootPrediction();
                     break;
                 case 2:
                     // Mangalik
                     if (akep == 0)
                         ChoiceMode =
-                            akew.CallManglikMatchingPrediction(ref akff,
-                            ref ManglikPointsA, ref akfi, ref ManglikPointsB, ref ManglikFlagsB,
+                            akew.CallManglikMatchingPrediction(out akff,
+                            out ManglikPointsA, out akfi, out ManglikPointsB, out ManglikFlagsB,
                             ref ManglikScoreA, ref MatchingCountG, ref ManglikScoreC, ref MatchingCountH,
                             ref akfl, ref akgr, ref PlanetPairF, ref ManglikScoreF, ref ManglikScoreD,
                             ref akgs, ref PlanetPairG, ref akfo, ref MatchingCountC, ref MatchingCountA,
@@ -651,16 +651,16 @@ namespace Horoscope
                 case 3:// Conclusion
                     if (akep == 0)
                         akew.CallMatchingConclusionCalc
-                            (ref ChoiceMode,
-                        ref akez, ref akff);
+                            (out ChoiceMode,
+                        out akez, out akff);
 
                     ShowDatabasePrediction();
                     break;
 
                 case 5:
                     if (akep == 0)
-                        akew.CallAshtakootChartCalc(ref akex,
-                           ref akey, ref ChartNotesA, ref ChartNotesB, ref ChartNote);
+                        akew.CallAshtakootChartCalc(out akex,
+                           out akey, out ChartNotesA, out ChartNotesB, out ChartNote);
                     RenderKootPrediction((byte)monthIndex);
                     break;
                 case 4:

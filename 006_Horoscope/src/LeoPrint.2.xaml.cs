@@ -52,7 +52,7 @@ namespace Horoscope {
         table = CreateMuhurtaTable(width, height, MuhurtaElectionalColumns, maxRows);
         rc++;
         // The title spans two rows and all nine columns.
-        TextBlock title = AddMuhurtaHeaderCell(table, rc - 1, 0, TitleFontSize2, Fonts.zch, text);
+        TextBlock title = AddMuhurtaHeaderCell(table, rc - 1, 0, TitleFontSize2, Fonts.TextFamily11, text);
         Grid.SetRowSpan(title, 2);
         Grid.SetColumnSpan(title, 9);
         title.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -63,10 +63,10 @@ namespace Horoscope {
           GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratLagnaTithiNm"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9],
           GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10] };
         AddMuhurtaHeaderRow(table, rc);
-        AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.zdx, "%");
+        AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.TextFamily25, "%");
         rc++;
-        AddMuhurtaHeaderCell(table, rc, 2, SmallFontSize2, Fonts.zch, Latitudes[7]);
-        AddMuhurtaHeaderCell(table, rc, 3, SmallFontSize2, Fonts.zch, Latitudes[8]);
+        AddMuhurtaHeaderCell(table, rc, 2, SmallFontSize2, Fonts.TextFamily11, Latitudes[7]);
+        AddMuhurtaHeaderCell(table, rc, 3, SmallFontSize2, Fonts.TextFamily11, Latitudes[8]);
         rc++;
         text = "";
         bool started = false;
@@ -382,7 +382,7 @@ namespace Horoscope {
         // branch, but has no rekha cell and no vivah data.
         table = CreateMuhurtaTable(width, height, MuhurtaGeneralColumns, maxRows);
         rc++;
-        TextBlock title = AddMuhurtaHeaderCell(table, rc - 1, 0, TitleFontSize2, Fonts.zch, text);
+        TextBlock title = AddMuhurtaHeaderCell(table, rc - 1, 0, TitleFontSize2, Fonts.TextFamily11, text);
         Grid.SetRowSpan(title, 2);
         Grid.SetColumnSpan(title, 8);
         title.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -392,10 +392,10 @@ namespace Horoscope {
           GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
           GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9], GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10] };
         AddMuhurtaHeaderRow(table, rc);
-        AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.zdx, "%");
+        AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.TextFamily25, "%");
         rc++;
-        AddMuhurtaHeaderCell(table, rc, 2, SmallFontSize2, Fonts.zch, Latitudes[6]);
-        AddMuhurtaHeaderCell(table, rc, 3, SmallFontSize2, Fonts.zch, Latitudes[7]);
+        AddMuhurtaHeaderCell(table, rc, 2, SmallFontSize2, Fonts.TextFamily11, Latitudes[6]);
+        AddMuhurtaHeaderCell(table, rc, 3, SmallFontSize2, Fonts.TextFamily11, Latitudes[7]);
         rc++;
         text = "";
         bool started = false;
@@ -661,7 +661,7 @@ namespace Horoscope {
       pageGrid.Children.Add(viewbox);
       Page.Children.Add(pageGrid);
       GlobalFunction.ActiveSet = null;
-      aldv.Visibility = System.Windows.Visibility.Visible;
+      PrintButton.Visibility = System.Windows.Visibility.Visible;
     }
 
     /// <summary>
@@ -691,18 +691,6 @@ namespace Horoscope {
       pageGrid.Height = height * HeightScale;
       pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
       return pageGrid;
-    }
-
-    private Viewbox CreateMuhurtaViewbox()
-    {
-      Viewbox viewbox = new Viewbox();
-      Grid.SetRow(viewbox, 0);
-      Grid.SetColumn(viewbox, 0);
-      viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-      // Uniform stretch shrinks or enlarges the fixed-size table to fit the page while keeping its
-      // aspect ratio.
-      viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
-      return viewbox;
     }
 
     /// <summary>
@@ -795,7 +783,7 @@ namespace Horoscope {
       {
         // This skips column 4, which holds the percentage heading.
         if (i == 3) headerColumn++;
-        TextBlock header = AddMuhurtaHeaderCell(table, row, headerColumn, SmallFontSize2, Fonts.zch, Latitudes[i]);
+        TextBlock header = AddMuhurtaHeaderCell(table, row, headerColumn, SmallFontSize2, Fonts.TextFamily11, Latitudes[i]);
         if (i == 2)
         {
           Grid.SetColumnSpan(header, 2);
@@ -817,13 +805,13 @@ namespace Horoscope {
       Grid.SetColumnSpan(cell, columnSpan);
       cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
       Run mTxt = new Run();
-      mTxt.FontFamily = Fonts.zch;
+      mTxt.FontFamily = Fonts.TextFamily11;
       mTxt.Text = akst[month - 1];
       mTxt.FontSize = SmallFontSize2;
       mTxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
       cell.Inlines.Add(mTxt);
       mTxt = new Run();
-      mTxt.FontFamily = Fonts.zdx;
+      mTxt.FontFamily = Fonts.TextFamily25;
       mTxt.Text = "," + year.ToString();
       mTxt.FontSize = CellFontSize;
       mTxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -836,7 +824,7 @@ namespace Horoscope {
       TextBlock cell = new System.Windows.Controls.TextBlock();
       cell.FontSize = fontSize;
       cell.FontFamily = family;
-      cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.yzb);
+      cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
       Grid.SetRow(cell, row);
       Grid.SetColumn(cell, column);
       cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -852,15 +840,15 @@ namespace Horoscope {
     {
       if (showDate)
       {
-        AddMuhurtaBodyCell(table, row, 0, CellFontSize, Fonts.zdx, dateTable.Rows[dateIndex][0].ToString());
-        AddMuhurtaBodyCell(table, row, 1, SmallFontSize2, Fonts.zch, WeekdayNames[Convert.ToInt32(dateTable.Rows[dateIndex][1])]);
+        AddMuhurtaBodyCell(table, row, 0, CellFontSize, Fonts.TextFamily25, dateTable.Rows[dateIndex][0].ToString());
+        AddMuhurtaBodyCell(table, row, 1, SmallFontSize2, Fonts.TextFamily11, WeekdayNames[Convert.ToInt32(dateTable.Rows[dateIndex][1])]);
       }
-      AddMuhurtaBodyCell(table, row, 2, CellFontSize, Fonts.zdx, startTime);
-      AddMuhurtaBodyCell(table, row, 3, CellFontSize, Fonts.zdx, endTime);
-      AddMuhurtaBodyCell(table, row, 4, CellFontSize, Fonts.zdx, percent.ToString() + "%");
-      AddMuhurtaBodyCell(table, row, 5, SmallFontSize2, Fonts.zch, tithiText);
-      AddMuhurtaBodyCell(table, row, 6, SmallFontSize2, Fonts.zch, signText);
-      AddMuhurtaBodyCell(table, row, 7, SmallFontSize2, Fonts.zch, nakshatraText);
+      AddMuhurtaBodyCell(table, row, 2, CellFontSize, Fonts.TextFamily25, startTime);
+      AddMuhurtaBodyCell(table, row, 3, CellFontSize, Fonts.TextFamily25, endTime);
+      AddMuhurtaBodyCell(table, row, 4, CellFontSize, Fonts.TextFamily25, percent.ToString() + "%");
+      AddMuhurtaBodyCell(table, row, 5, SmallFontSize2, Fonts.TextFamily11, tithiText);
+      AddMuhurtaBodyCell(table, row, 6, SmallFontSize2, Fonts.TextFamily11, signText);
+      AddMuhurtaBodyCell(table, row, 7, SmallFontSize2, Fonts.TextFamily11, nakshatraText);
     }
 
     /// <summary>

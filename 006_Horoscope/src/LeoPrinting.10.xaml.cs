@@ -89,7 +89,7 @@ namespace Horoscope
       // value in column 1 drawn in TextColor.
       System.Windows.Controls.TextBlock tb0 = new System.Windows.Controls.TextBlock();
       tb0.FontSize = SmallFontSize2;
-      tb0.FontFamily = Fonts.zch;
+      tb0.FontFamily = Fonts.TextFamily11;
       tb0.FontWeight = System.Windows.FontWeights.Bold;
       tb0.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb0.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -102,7 +102,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb1 = new System.Windows.Controls.TextBlock();
       tb1.FontSize = SmallFontSize2;
-      tb1.FontFamily = Fonts.zch;
+      tb1.FontFamily = Fonts.TextFamily11;
       tb1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
       tb1.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -119,7 +119,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb2 = new System.Windows.Controls.TextBlock();
       tb2.FontSize = SmallFontSize2;
-      tb2.FontFamily = Fonts.zch;
+      tb2.FontFamily = Fonts.TextFamily11;
       tb2.FontWeight = System.Windows.FontWeights.Bold;
       tb2.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -164,7 +164,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb3 = new System.Windows.Controls.TextBlock();
       tb3.FontSize = CellFontSize;
-      tb3.FontFamily = Fonts.zdx;
+      tb3.FontFamily = Fonts.TextFamily25;
       tb3.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb3.VerticalAlignment = System.Windows.VerticalAlignment.Center;
       tb3.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -180,7 +180,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb4 = new System.Windows.Controls.TextBlock();
       tb4.FontSize = SmallFontSize2;
-      tb4.FontFamily = Fonts.zch;
+      tb4.FontFamily = Fonts.TextFamily11;
       tb4.FontWeight = System.Windows.FontWeights.Bold;
       tb4.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb4.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -222,7 +222,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb5 = new System.Windows.Controls.TextBlock();
       tb5.FontSize = SmallFontSize2;
-      tb5.FontFamily = Fonts.zch;
+      tb5.FontFamily = Fonts.TextFamily11;
       tb5.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb5.VerticalAlignment = System.Windows.VerticalAlignment.Center;
       tb5.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -237,7 +237,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb6 = new System.Windows.Controls.TextBlock();
       tb6.FontSize = SmallFontSize2;
-      tb6.FontFamily = Fonts.zch;
+      tb6.FontFamily = Fonts.TextFamily11;
       tb6.FontWeight = System.Windows.FontWeights.Bold;
       tb6.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb6.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -258,14 +258,14 @@ namespace Horoscope
       // The value and its unit share one TextBlock as two Runs. This lets the number use zdx at
       // CellFontSize while the unit uses zch at SmallFontSize2.
       Run r1 = new Run();
-      r1.FontFamily = Fonts.zdx;
+      r1.FontFamily = Fonts.TextFamily25;
       r1.Text = GlobalFunction.ActiveSet.TOB.TimeToStrFull();
       r1.FontSize = CellFontSize;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb7.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zch;
+      r1.FontFamily = Fonts.TextFamily11;
       // TimeUnitLabels[0] labels the birth time here and both correction rows below; the ghati row
       // uses TimeUnitLabels[1].
       r1.Text = " " + TimeUnitLabels[0];
@@ -280,7 +280,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb8 = new System.Windows.Controls.TextBlock();
       tb8.FontSize = SmallFontSize2;
-      tb8.FontFamily = Fonts.zch;
+      tb8.FontFamily = Fonts.TextFamily11;
       tb8.FontWeight = System.Windows.FontWeights.Bold;
       tb8.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb8.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -305,14 +305,14 @@ namespace Horoscope
       System.Windows.Controls.Grid.SetColumn(tb9, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zdx;
+      r1.FontFamily = Fonts.TextFamily25;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb9.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zch;
+      r1.FontFamily = Fonts.TextFamily11;
       r1.Text = " " + TimeUnitLabels[1];
       r1.FontSize = SmallFontSize2;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -325,7 +325,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb10 = new System.Windows.Controls.TextBlock();
       tb10.FontSize = SmallFontSize2;
-      tb10.FontFamily = Fonts.zch;
+      tb10.FontFamily = Fonts.TextFamily11;
       tb10.FontWeight = System.Windows.FontWeights.Bold;
       tb10.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb10.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -338,7 +338,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb11 = new System.Windows.Controls.TextBlock();
       tb11.FontSize = CellFontSize;
-      tb11.FontFamily = Fonts.zdx;
+      tb11.FontFamily = Fonts.TextFamily25;
       tb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb11.VerticalAlignment = System.Windows.VerticalAlignment.Center;
       tb11.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -357,7 +357,7 @@ namespace Horoscope
 
         System.Windows.Controls.TextBlock tb12 = new System.Windows.Controls.TextBlock();
         tb12.FontSize = SmallFontSize2;
-        tb12.FontFamily = Fonts.zch;
+        tb12.FontFamily = Fonts.TextFamily11;
         tb12.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         tb12.VerticalAlignment = System.Windows.VerticalAlignment.Center;
         tb12.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -369,7 +369,7 @@ namespace Horoscope
 
         System.Windows.Controls.TextBlock tb13 = new System.Windows.Controls.TextBlock();
         tb13.FontSize = CellFontSize;
-        tb13.FontFamily = Fonts.zdx;
+        tb13.FontFamily = Fonts.TextFamily25;
         tb13.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         tb13.VerticalAlignment = System.Windows.VerticalAlignment.Center;
         tb13.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -384,7 +384,7 @@ namespace Horoscope
       ++clr;
       System.Windows.Controls.TextBlock tb14 = new System.Windows.Controls.TextBlock();
       tb14.FontSize = SmallFontSize2;
-      tb14.FontFamily = Fonts.zch;
+      tb14.FontFamily = Fonts.TextFamily11;
       tb14.FontWeight = System.Windows.FontWeights.Bold;
       tb14.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb14.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -397,7 +397,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb15 = new System.Windows.Controls.TextBlock();
       tb15.FontSize = CellFontSize;
-      tb15.FontFamily = Fonts.zdx;
+      tb15.FontFamily = Fonts.TextFamily25;
       tb15.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb15.VerticalAlignment = System.Windows.VerticalAlignment.Center;
       tb15.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -411,7 +411,7 @@ namespace Horoscope
       ++clr;
       System.Windows.Controls.TextBlock tb16 = new System.Windows.Controls.TextBlock();
       tb16.FontSize = SmallFontSize2;
-      tb16.FontFamily = Fonts.zch;
+      tb16.FontFamily = Fonts.TextFamily11;
       tb16.FontWeight = System.Windows.FontWeights.Bold;
       tb16.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb16.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -432,14 +432,14 @@ namespace Horoscope
       System.Windows.Controls.Grid.SetColumn(tb17, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zdx;
+      r1.FontFamily = Fonts.TextFamily25;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb17.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zch;
+      r1.FontFamily = Fonts.TextFamily11;
       // DirectionLbl turns the latitude's Direction into an index into the DirectionLabelsFullNm
       // segments. The same lookup is repeated for longitude and zone.
       r1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
@@ -453,7 +453,7 @@ namespace Horoscope
       ++clr;
       System.Windows.Controls.TextBlock tb18 = new System.Windows.Controls.TextBlock();
       tb18.FontSize = SmallFontSize2;
-      tb18.FontFamily = Fonts.zch;
+      tb18.FontFamily = Fonts.TextFamily11;
       tb18.FontWeight = System.Windows.FontWeights.Bold;
       tb18.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb18.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -474,14 +474,14 @@ namespace Horoscope
       System.Windows.Controls.Grid.SetColumn(tb19, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zdx;
+      r1.FontFamily = Fonts.TextFamily25;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb19.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zch;
+      r1.FontFamily = Fonts.TextFamily11;
       r1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
       r1.FontSize = SmallFontSize2;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -493,7 +493,7 @@ namespace Horoscope
       ++clr;
       System.Windows.Controls.TextBlock tb20 = new System.Windows.Controls.TextBlock();
       tb20.FontSize = SmallFontSize2;
-      tb20.FontFamily = Fonts.zch;
+      tb20.FontFamily = Fonts.TextFamily11;
       tb20.FontWeight = System.Windows.FontWeights.Bold;
       tb20.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb20.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -514,14 +514,14 @@ namespace Horoscope
       System.Windows.Controls.Grid.SetColumn(tb21, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zdx;
+      r1.FontFamily = Fonts.TextFamily25;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb21.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zch;
+      r1.FontFamily = Fonts.TextFamily11;
       r1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
       r1.FontSize = SmallFontSize2;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -534,7 +534,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb22 = new System.Windows.Controls.TextBlock();
       tb22.FontSize = SmallFontSize2;
-      tb22.FontFamily = Fonts.zch;
+      tb22.FontFamily = Fonts.TextFamily11;
       tb22.FontWeight = System.Windows.FontWeights.Bold;
       tb22.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb22.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -558,14 +558,14 @@ namespace Horoscope
       System.Windows.Controls.Grid.SetColumn(tb23, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zdx;
+      r1.FontFamily = Fonts.TextFamily25;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb23.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zch;
+      r1.FontFamily = Fonts.TextFamily11;
       r1.Text = " " + TimeUnitLabels[0];
       r1.FontSize = SmallFontSize2;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -577,7 +577,7 @@ namespace Horoscope
       ++clr;
       System.Windows.Controls.TextBlock tb24 = new System.Windows.Controls.TextBlock();
       tb24.FontSize = SmallFontSize2;
-      tb24.FontFamily = Fonts.zch;
+      tb24.FontFamily = Fonts.TextFamily11;
       tb24.FontWeight = System.Windows.FontWeights.Bold;
       tb24.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb24.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -598,14 +598,14 @@ namespace Horoscope
       System.Windows.Controls.Grid.SetColumn(tb25, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zdx;
+      r1.FontFamily = Fonts.TextFamily25;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb25.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.zch;
+      r1.FontFamily = Fonts.TextFamily11;
       r1.Text = " " + TimeUnitLabels[0];
       r1.FontSize = SmallFontSize2;
       r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -641,7 +641,7 @@ namespace Horoscope
       gr0.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
       ++clr;
       tb26.FontSize = SmallFontSize2;
-      tb26.FontFamily = Fonts.zch;
+      tb26.FontFamily = Fonts.TextFamily11;
       tb26.FontWeight = System.Windows.FontWeights.Bold;
       tb26.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb26.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -657,7 +657,7 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb27 = new System.Windows.Controls.TextBlock();
       tb27.FontSize = CellFontSize;
-      tb27.FontFamily = Fonts.zdx;
+      tb27.FontFamily = Fonts.TextFamily25;
       tb27.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb27.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb27.VerticalAlignment = System.Windows.VerticalAlignment.Center;

@@ -161,7 +161,7 @@ namespace Horoscope
 			sntxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
 			Run titleRun = new Run();
-			titleRun.FontFamily = Fonts.zch;
+			titleRun.FontFamily = Fonts.TextFamily11;
 			titleRun.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("PanchangOptNm"), ref akum))[2].Trim() + " " + Separator + " ";
 			titleRun.FontSize = (double)TitleFontSize;
 			titleRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -184,7 +184,7 @@ namespace Horoscope
 				paar = new Run();
 				paar.FontSize = cityFontSize;
 				paar.FontWeight = FontWeights.Bold;
-				paar.FontFamily = Fonts.zdx;
+				paar.FontFamily = Fonts.TextFamily25;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				paar.Text = DallaRa.GlobalFunction.MaleSet.City;
 				sntxt.Inlines.Add(paar);
@@ -199,7 +199,7 @@ namespace Horoscope
 					paar = new Run();
 					paar.FontSize = (double)TitleFontSize;
 					paar.FontWeight = FontWeights.Bold;
-					paar.FontFamily = Fonts.zby;
+					paar.FontFamily = Fonts.TextFamily08;
 					paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 					paar.Text = tstr;
 					sntxt.Inlines.Add(paar);
@@ -209,7 +209,7 @@ namespace Horoscope
 					paar = new Run();
 					paar.FontSize = cityFontSize;
 					paar.FontWeight = FontWeights.Bold;
-					paar.FontFamily = Fonts.zdx;
+					paar.FontFamily = Fonts.TextFamily25;
 					paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 					paar.Text = DallaRa.GlobalFunction.MaleSet.City;
 					sntxt.Inlines.Add(paar);
@@ -225,14 +225,14 @@ namespace Horoscope
 			#endregion
 			paar = new Run();
 			paar.FontSize = (double)TitleFontSize;
-			paar.FontFamily = Fonts.zbs;
+			paar.FontFamily = Fonts.TextFamily06;
 			paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 			paar.Text = separatorText + " " + (GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0]) + " " + tstr;
 			sntxt.Inlines.Add(paar);
 
 			paar = new Run();
 			paar.FontSize = cityFontSize + 0;
-			paar.FontFamily = Fonts.zdx;
+			paar.FontFamily = Fonts.TextFamily25;
 			paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 			// The " IST" suffix is fixed and does not depend on the city shown.
 			paar.Text = " " + DallaRa.GlobalFunction.ActiveSet.TOB.TimeToStr() + " IST";
@@ -251,7 +251,7 @@ namespace Horoscope
 			{
 				sntxt = new TextBlock();
 				sntxt.FontSize = (double)HeaderFontSize;
-				sntxt.FontFamily = Fonts.zch;
+				sntxt.FontFamily = Fonts.TextFamily11;
 				sntxt.FontWeight = FontWeights.Bold;
 				sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				Grid.SetRow(sntxt, rowIndex);
@@ -269,7 +269,7 @@ namespace Horoscope
 			{
 				sntxt = new TextBlock();
 				sntxt.FontSize = (double)HeaderFontSize;
-				sntxt.FontFamily = Fonts.zch;
+				sntxt.FontFamily = Fonts.TextFamily11;
 				sntxt.FontWeight = FontWeights.Bold;
 				sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -314,7 +314,7 @@ namespace Horoscope
 
 				paar = new Run();
 				sntxt.FontSize = (double)SmallFontSize2;
-				sntxt.FontFamily = Fonts.zch;
+				sntxt.FontFamily = Fonts.TextFamily11;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				#region START_PRINT_STRING
 				paar.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[5];
@@ -324,7 +324,7 @@ namespace Horoscope
 
 				paar = new Run();
 				paar.FontSize = (double)SmallFontSize2;
-				paar.FontFamily = Fonts.zdx;
+				paar.FontFamily = Fonts.TextFamily25;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				paar.Text = ": ˚ : ' : \"";
 				sntxt.Inlines.Add(paar);
@@ -435,7 +435,7 @@ namespace Horoscope
 				sntxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
 				paar = new Run();
-				paar.FontFamily = Fonts.zch;
+				paar.FontFamily = Fonts.TextFamily11;
 				// DBMonthNm segments are zero-based, hence Month - 1.
 				paar.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum))[dt.Month - 1]
                     + separatorText + " " + dt.Year + " ";
@@ -444,14 +444,14 @@ namespace Horoscope
 				sntxt.Inlines.Add(paar);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.zdx;
+				paar.FontFamily = Fonts.TextFamily25;
 				paar.Text = " (";
 				paar.FontSize = (double)CellFontSize;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				sntxt.Inlines.Add(paar);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.zch;
+				paar.FontFamily = Fonts.TextFamily11;
 				#region START_PRINT_STRING
 				paar.Text = Latitudes[0];
 				#endregion
@@ -460,7 +460,7 @@ namespace Horoscope
 				sntxt.Inlines.Add(paar);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.zdx;
+				paar.FontFamily = Fonts.TextFamily25;
 				// The literal day "01" matches dt.Day, which is always 1 here.
 				paar.Text = " 01, ";
 				paar.FontSize = (double)CellFontSize;
@@ -472,21 +472,21 @@ namespace Horoscope
 				mnbj.FormatHourMinuteSecondRound(ayana, out tstr);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.zch;
+				paar.FontFamily = Fonts.TextFamily11;
 				paar.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum))[14].Trim();
 				paar.FontSize = (double)SmallFontSize2;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				sntxt.Inlines.Add(paar);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.zdx;
+				paar.FontFamily = Fonts.TextFamily25;
 				paar.Text = " : " + tstr + ", ";
 				paar.FontSize = (double)CellFontSize;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				sntxt.Inlines.Add(paar);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.zch;
+				paar.FontFamily = Fonts.TextFamily11;
 				paar.Text = PlanetNames[10];
 				paar.FontSize = (double)SmallFontSize2;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -500,7 +500,7 @@ namespace Horoscope
 				mnbj.FormatHourMinuteSecondRound(bd[10], out tstr);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.zdx;
+				paar.FontFamily = Fonts.TextFamily25;
 				paar.Text = " : "
                     + string.Format("{0:D2}", System.Convert.ToInt32(cd[10])) + ":" + tstr + ", ";
 				paar.FontSize = (double)CellFontSize;
@@ -509,7 +509,7 @@ namespace Horoscope
 				#endregion
 				#region START_PRINT_STRING
 				paar = new Run();
-				paar.FontFamily = Fonts.zch;
+				paar.FontFamily = Fonts.TextFamily11;
 				paar.Text = PlanetNames[11];
 				#endregion
 				paar.FontSize = (double)SmallFontSize2;
@@ -521,7 +521,7 @@ namespace Horoscope
 				mnbj.FormatHourMinuteSecondRound(bd[11], out tstr);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.zdx;
+				paar.FontFamily = Fonts.TextFamily25;
 				paar.Text = " : " +
                     string.Format("{0:D2}", System.Convert.ToInt32(cd[11])) + ":" + tstr + ", ";
 				paar.FontSize = (double)CellFontSize;
@@ -530,7 +530,7 @@ namespace Horoscope
 
 				#region START_PRINT_STRING
 				paar = new Run();
-				paar.FontFamily = Fonts.zch;
+				paar.FontFamily = Fonts.TextFamily11;
 				paar.Text = PlanetNames[12];
 				#endregion
 				paar.FontSize = (double)SmallFontSize2;
@@ -542,7 +542,7 @@ namespace Horoscope
 				mnbj.FormatHourMinuteSecondRound(bd[12], out tstr);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.zdx;
+				paar.FontFamily = Fonts.TextFamily25;
 				paar.Text = " : " +
                     string.Format("{0:D2}", System.Convert.ToInt32(cd[12])) + ":" + tstr + ")";
 				paar.FontSize = (double)CellFontSize;
@@ -577,7 +577,7 @@ namespace Horoscope
 
 					sntxt = new TextBlock();
 					sntxt.FontSize = (double)CellFontSize;
-					sntxt.FontFamily = Fonts.zdx;
+					sntxt.FontFamily = Fonts.TextFamily25;
 					sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 					Grid.SetRow(sntxt, rowIndex);
 					Grid.SetColumn(sntxt, 0);
@@ -595,7 +595,7 @@ namespace Horoscope
 
 					sntxt = new TextBlock();
 					sntxt.FontSize = (double)SmallFontSize2;
-					sntxt.FontFamily = Fonts.zch;
+					sntxt.FontFamily = Fonts.TextFamily11;
 					sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 
 					Grid.SetRow(sntxt, rowIndex);
@@ -616,7 +616,7 @@ namespace Horoscope
 
 						sntxt = new TextBlock();
 						sntxt.FontSize = (double)CellFontSize;
-						sntxt.FontFamily = Fonts.zdx;
+						sntxt.FontFamily = Fonts.TextFamily25;
 						sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 						Grid.SetRow(sntxt, rowIndex);
 						Grid.SetColumn(sntxt, k + 1);

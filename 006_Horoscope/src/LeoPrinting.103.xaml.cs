@@ -14,7 +14,6 @@ using System.Windows.Media.Effects;
 using System.Windows.Threading;
 using System.Text;
 using DallaRa;
-using RibbonControlsLibrary;
 using System.Windows.Media.Converters;
 using System.Drawing;
 using System.Windows.Controls.Ribbon;

@@ -148,7 +148,7 @@ namespace Horoscope
             //dg: name
             tb = new TextBlock();
             tb.FontSize = (double)TitleFontSize;
-            tb.FontFamily = Fonts.zch;
+            tb.FontFamily = Fonts.TextFamily11;
             tb.FontWeight = FontWeights.Bold;
             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
             Grid.SetRow(tb, row - 1);
@@ -205,7 +205,7 @@ namespace Horoscope
                 //dg: name
                 tb = new TextBlock();
                 tb.FontSize = (double)HeaderFontSize;
-                tb.FontFamily = Fonts.zch;
+                tb.FontFamily = Fonts.TextFamily11;
                 tb.FontWeight = FontWeights.Bold;
                 tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
                 Grid.SetRow(tb, row);
@@ -225,7 +225,7 @@ namespace Horoscope
             //dg: name
             tb = new TextBlock();
             tb.FontSize = (double)HeaderFontSize;
-            tb.FontFamily = Fonts.zch;
+            tb.FontFamily = Fonts.TextFamily11;
             tb.FontWeight = FontWeights.Bold;
             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
             Grid.SetRow(tb, row);
@@ -351,7 +351,7 @@ namespace Horoscope
                                 {
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.zch;
+                                    tb.FontFamily = Fonts.TextFamily11;
                                     tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 0);
@@ -365,7 +365,7 @@ namespace Horoscope
                                 //dg: date
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
-                                tb.FontFamily = Fonts.zch;
+                                tb.FontFamily = Fonts.TextFamily11;
                                 tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 1);
@@ -395,7 +395,7 @@ namespace Horoscope
                                 tb.FontSize = (double)CellFontSize;
                                 // Time cells use the zdx font and the smaller CellFontSize, while
                                 // the other cells use zch.
-                                tb.FontFamily = Fonts.zdx;
+                                tb.FontFamily = Fonts.TextFamily25;
                                 tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 2);
@@ -418,7 +418,7 @@ namespace Horoscope
                                 //dg: status
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
-                                tb.FontFamily = Fonts.zch;
+                                tb.FontFamily = Fonts.TextFamily11;
                                 tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 3);
@@ -450,7 +450,7 @@ namespace Horoscope
                                 {
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.zch;
+                                    tb.FontFamily = Fonts.TextFamily11;
                                     tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 0);
@@ -465,7 +465,7 @@ namespace Horoscope
 
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
-                                tb.FontFamily = Fonts.zch;
+                                tb.FontFamily = Fonts.TextFamily11;
                                 tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 1);
@@ -491,7 +491,7 @@ namespace Horoscope
                                 //dg: time
                                 tb = new TextBlock();
                                 tb.FontSize = (double)CellFontSize;
-                                tb.FontFamily = Fonts.zdx;
+                                tb.FontFamily = Fonts.TextFamily25;
                                 tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 2);
@@ -514,7 +514,7 @@ namespace Horoscope
                                 //dg: status
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
-                                tb.FontFamily = Fonts.zch;
+                                tb.FontFamily = Fonts.TextFamily11;
                                 tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 3);
@@ -569,7 +569,7 @@ namespace Horoscope
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
-                                            tb.FontFamily = Fonts.zch;
+                                            tb.FontFamily = Fonts.TextFamily11;
                                             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
@@ -583,7 +583,7 @@ namespace Horoscope
                                         //dg: date
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.zch;
+                                        tb.FontFamily = Fonts.TextFamily11;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
@@ -609,7 +609,7 @@ namespace Horoscope
                                         //dg: time
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
-                                        tb.FontFamily = Fonts.zdx;
+                                        tb.FontFamily = Fonts.TextFamily25;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
@@ -632,7 +632,7 @@ namespace Horoscope
                                         //dg: status
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.zch;
+                                        tb.FontFamily = Fonts.TextFamily11;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
@@ -654,7 +654,7 @@ namespace Horoscope
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
-                                            tb.FontFamily = Fonts.zch;
+                                            tb.FontFamily = Fonts.TextFamily11;
                                             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
@@ -668,7 +668,7 @@ namespace Horoscope
                                         //date
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.zch;
+                                        tb.FontFamily = Fonts.TextFamily11;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
@@ -694,7 +694,7 @@ namespace Horoscope
                                         //dg: time
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
-                                        tb.FontFamily = Fonts.zdx;
+                                        tb.FontFamily = Fonts.TextFamily25;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
@@ -717,7 +717,7 @@ namespace Horoscope
                                         //dg: status
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.zch;
+                                        tb.FontFamily = Fonts.TextFamily11;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
@@ -743,7 +743,7 @@ namespace Horoscope
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
-                                            tb.FontFamily = Fonts.zch;
+                                            tb.FontFamily = Fonts.TextFamily11;
                                             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
@@ -757,7 +757,7 @@ namespace Horoscope
                                         //date
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.zch;
+                                        tb.FontFamily = Fonts.TextFamily11;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
@@ -782,7 +782,7 @@ namespace Horoscope
                                         //dg: time
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
-                                        tb.FontFamily = Fonts.zdx;
+                                        tb.FontFamily = Fonts.TextFamily25;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
@@ -805,7 +805,7 @@ namespace Horoscope
                                         //dg: status
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.zch;
+                                        tb.FontFamily = Fonts.TextFamily11;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
@@ -828,7 +828,7 @@ namespace Horoscope
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
-                                            tb.FontFamily = Fonts.zch;
+                                            tb.FontFamily = Fonts.TextFamily11;
                                             tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
@@ -842,7 +842,7 @@ namespace Horoscope
                                         //date
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.zch;
+                                        tb.FontFamily = Fonts.TextFamily11;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
@@ -868,7 +868,7 @@ namespace Horoscope
                                         //dg: time
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
-                                        tb.FontFamily = Fonts.zdx;
+                                        tb.FontFamily = Fonts.TextFamily25;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
@@ -891,7 +891,7 @@ namespace Horoscope
                                         //dg: status
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.zch;
+                                        tb.FontFamily = Fonts.TextFamily11;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
@@ -918,7 +918,7 @@ namespace Horoscope
                                     {
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.zch;
+                                        tb.FontFamily = Fonts.TextFamily11;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 0);
@@ -932,7 +932,7 @@ namespace Horoscope
                                     //date
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.zch;
+                                    tb.FontFamily = Fonts.TextFamily11;
                                     tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 1);
@@ -958,7 +958,7 @@ namespace Horoscope
                                     //dg: time
                                     tb = new TextBlock();
                                     tb.FontSize = (double)CellFontSize;
-                                    tb.FontFamily = Fonts.zdx;
+                                    tb.FontFamily = Fonts.TextFamily25;
                                     tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 2);
@@ -981,7 +981,7 @@ namespace Horoscope
                                     //dg: status
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.zch;
+                                    tb.FontFamily = Fonts.TextFamily11;
                                     tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 3);
@@ -1007,7 +1007,7 @@ namespace Horoscope
                                     {
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.zch;
+                                        tb.FontFamily = Fonts.TextFamily11;
                                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 0);
@@ -1021,7 +1021,7 @@ namespace Horoscope
                                     //date
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.zch;
+                                    tb.FontFamily = Fonts.TextFamily11;
                                     tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 1);
@@ -1047,7 +1047,7 @@ namespace Horoscope
                                     //dg: time
                                     tb = new TextBlock();
                                     tb.FontSize = (double)CellFontSize;
-                                    tb.FontFamily = Fonts.zdx;
+                                    tb.FontFamily = Fonts.TextFamily25;
                                     tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 2);
@@ -1070,7 +1070,7 @@ namespace Horoscope
                                     //dg: status
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.zch;
+                                    tb.FontFamily = Fonts.TextFamily11;
                                     tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 3);

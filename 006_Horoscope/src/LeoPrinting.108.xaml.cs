@@ -8,24 +8,12 @@ namespace Horoscope
     public sealed partial class LeoPrinting : UserControl, IComponentConnector
     {
 
-        string[] Latitudes;
-        byte ChartType;
-
-        ThemePalette Fonts;
-
-        double WidthScale, HeightScale;
-
         double HorizontalScale, VerticalScale;
 
 
         System.Resources.ResourceManager StringResources;
-        System.Windows.Documents.FixedPage Page;
 
-        int BaseOffset, SmallFontSize2, TitleFontSize2, MonthOffset2;
-
-        int Padding;
-
-        int BaseSize, TitleBaseSize, ValueBaseSize, CellFontSize;
+        int TitleBaseSize;
 
 
         static bool DrawBorder;

@@ -27,11 +27,9 @@ using DataFormats = System.Windows.DataFormats;
 using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using DallaRa;
-using RibbonControlsLibrary;
 using ComboBox = System.Windows.Controls.ComboBox;
 using RadioButton = System.Windows.Controls.RadioButton;
 using TextBox = System.Windows.Controls.TextBox;
-using PageOrientation = RibbonControlsLibrary.PageOrientation;
 using ListBox = System.Windows.Controls.ListBox;
 using Path = System.IO.Path;
 

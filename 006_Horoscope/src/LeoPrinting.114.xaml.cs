@@ -127,7 +127,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontWeight = FontWeights.Bold;
-            cell.FontFamily = Fonts.zby;
+            cell.FontFamily = Fonts.TextFamily08;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(cell, row);
@@ -141,7 +141,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontWeight = FontWeights.Bold;
-            cell.FontFamily = Fonts.zby;
+            cell.FontFamily = Fonts.TextFamily08;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(cell, row);
@@ -162,7 +162,7 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
                 cell.FontWeight = FontWeights.Bold;
-                cell.FontFamily = Fonts.zby;
+                cell.FontFamily = Fonts.TextFamily08;
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -173,7 +173,7 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
                 cell.FontWeight = FontWeights.Bold;
-                cell.FontFamily = Fonts.zby;
+                cell.FontFamily = Fonts.TextFamily08;
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -184,7 +184,7 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
                 cell.FontWeight = FontWeights.Bold;
-                cell.FontFamily = Fonts.zby;
+                cell.FontFamily = Fonts.TextFamily08;
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -217,7 +217,7 @@ namespace Horoscope
                     }
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
-                    cell.FontFamily = Fonts.zdx;
+                    cell.FontFamily = Fonts.TextFamily25;
                     cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 0);
@@ -235,7 +235,7 @@ namespace Horoscope
                     }
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
-                    cell.FontFamily = Fonts.zdx;
+                    cell.FontFamily = Fonts.TextFamily25;
                     cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 1);
@@ -250,7 +250,7 @@ namespace Horoscope
                     {
                         cell = new TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zbp;
+                        cell.FontFamily = Fonts.TextFamily05;
                         cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);
@@ -276,7 +276,7 @@ namespace Horoscope
                     {
                         cell = new TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.zdx;
+                        cell.FontFamily = Fonts.TextFamily25;
                         cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);
@@ -326,7 +326,7 @@ namespace Horoscope
                     }
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
-                    cell.FontFamily = Fonts.zdx;
+                    cell.FontFamily = Fonts.TextFamily25;
                     cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 3);
@@ -344,7 +344,7 @@ namespace Horoscope
                     }
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
-                    cell.FontFamily = Fonts.zdx;
+                    cell.FontFamily = Fonts.TextFamily25;
                     cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 4);
@@ -357,7 +357,7 @@ namespace Horoscope
                     {
                         cell = new TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zbp;
+                        cell.FontFamily = Fonts.TextFamily05;
                         cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);
@@ -379,7 +379,7 @@ namespace Horoscope
                     {
                         cell = new TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.zdx;
+                        cell.FontFamily = Fonts.TextFamily25;
                         cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);

@@ -7,39 +7,16 @@ using System.Windows.Media;
 using System.Windows.Media.Animation; 
 using System.Windows.Shapes;using System.Data.OleDb;using System.Windows.Media.Imaging;using System.Windows.Controls;
 using System.Threading;using System.Windows.Threading;using System.Windows.Xps.Packaging;using System.Drawing.Imaging;using DallaRa;
-using ClsImage;
-using CpdfLibrary;
 using System.Windows.Xps.Serialization;using System.Windows.Markup;using System.Printing;
 namespace Horoscope
 {
 	public sealed partial class LeoPrinting : UserControl
 	{
-		private string[] TimeUnitLabels;
-		private string[] Latitudes;
 		private string separatorText;
-		byte ChartType; 
-		
-		
-		ThemePalette Fonts; 
 		
 		ResourceManager LanguageStrings2;
-		Astronomy Astronomy; 
-		
-		System.Windows.Documents.FixedPage Page;
-		
-		int BaseOffset = 0;
-		int SmallFontSize2 = 0;
-		int TitleFontSize = 0;
-		int TitleFontSize2 = 0;
-		
-		/// <summary>
-		/// Padding hides UserControl.Padding, which is a Thickness; inside this class the name
-		/// means this int offset added to every font size.
-		/// </summary>
-		new int Padding = 0;double WidthScale = 0;double HeightScale = 0; double paddingUnit = 0; double rowUnit = 0;
-
-		int BaseSize=0;int headerSize=0;int dashaOffset=0;int CellFontSize=0;
-		/// <summary>
+double paddingUnit = 0; double rowUnit = 0;
+int headerSize=0;int dashaOffset=0;		/// <summary>
 		/// These are static, so one setting is shared by every LeoPrinting instance.
 		/// </summary>
 		static bool framed = false;static double cornerRadius = 0;

@@ -10,7 +10,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Text;
 
-using GroupBoxDesignRounding_WPF;
 using Horoscope;
 using DallaRa;
 
@@ -617,7 +616,7 @@ namespace Horoscope
 
                 Run r3 = new Run();
                 r3.FontSize = TitleFontSize;
-                r3.FontFamily = Fonts.zch;
+                r3.FontFamily = Fonts.TextFamily11;
                 r3.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 r3.FontWeight = FontWeights.Bold;
                 r3.Text = tempchk;
@@ -630,7 +629,7 @@ namespace Horoscope
                 TextBlock tb2 = new TextBlock();
                 tb2.FontSize = TitleFontSize;
                 tb2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                tb2.FontFamily = Fonts.zdx;
+                tb2.FontFamily = Fonts.TextFamily25;
                 tb2.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb2, rln - 1);
                 Grid.SetRowSpan(tb2, 2);
@@ -741,7 +740,7 @@ namespace Horoscope
                         TextBlock tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
-                        tb.FontFamily = Fonts.zch;
+                        tb.FontFamily = Fonts.TextFamily11;
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -783,17 +782,17 @@ namespace Horoscope
                         // them uses zch at SmallFontSize2.
                         Run r8 = new Run();
                         r8.Text = "(";
-                        r8.FontFamily = Fonts.zdx;
+                        r8.FontFamily = Fonts.TextFamily25;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = _etval_;
-                        r8.FontFamily = Fonts.zch;
+                        r8.FontFamily = Fonts.TextFamily11;
                         r8.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = ")";
-                        r8.FontFamily = Fonts.zdx;
+                        r8.FontFamily = Fonts.TextFamily25;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
 
@@ -820,7 +819,7 @@ namespace Horoscope
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         Run r3 = new Run();
                         r3.Text = rws01[i]["FestivalValue"].ToString();
-                        r3.FontFamily = Fonts.zch;
+                        r3.FontFamily = Fonts.TextFamily11;
                         r3.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r3);
 
@@ -836,7 +835,7 @@ namespace Horoscope
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
-                        tb.FontFamily = Fonts.zch;
+                        tb.FontFamily = Fonts.TextFamily11;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         // Vaar indexes WeekdayNames directly. MonthNo - 1 indexes mr, so months
@@ -853,7 +852,7 @@ namespace Horoscope
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
-                        tb.FontFamily = Fonts.zch;
+                        tb.FontFamily = Fonts.TextFamily11;
                         tb.Margin = new Thickness(5, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -904,7 +903,7 @@ namespace Horoscope
                         TextBlock tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
-                        tb.FontFamily = Fonts.zch;
+                        tb.FontFamily = Fonts.TextFamily11;
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -936,17 +935,17 @@ namespace Horoscope
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         Run r8 = new Run();
                         r8.Text = "(";
-                        r8.FontFamily = Fonts.zdx;
+                        r8.FontFamily = Fonts.TextFamily25;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = _etval_;
-                        r8.FontFamily = Fonts.zch;
+                        r8.FontFamily = Fonts.TextFamily11;
                         r8.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = ")";
-                        r8.FontFamily = Fonts.zdx;
+                        r8.FontFamily = Fonts.TextFamily25;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
 
@@ -971,7 +970,7 @@ namespace Horoscope
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         Run r3 = new Run();
                         r3.Text = rws01[i]["FestivalValue"].ToString();
-                        r3.FontFamily = Fonts.zch;
+                        r3.FontFamily = Fonts.TextFamily11;
                         r3.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r3);
 
@@ -987,7 +986,7 @@ namespace Horoscope
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
-                        tb.FontFamily = Fonts.zch;
+                        tb.FontFamily = Fonts.TextFamily11;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         tb.Text = WeekdayNames[Convert.ToInt32(rws01[i]["Vaar"])];
@@ -1002,7 +1001,7 @@ namespace Horoscope
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
-                        tb.FontFamily = Fonts.zch;
+                        tb.FontFamily = Fonts.TextFamily11;
                         tb.Margin = new Thickness(2, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -1049,7 +1048,7 @@ namespace Horoscope
                         TextBlock tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
-                        tb.FontFamily = Fonts.zch;
+                        tb.FontFamily = Fonts.TextFamily11;
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -1081,17 +1080,17 @@ namespace Horoscope
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         Run r8 = new Run();
                         r8.Text = "(";
-                        r8.FontFamily = Fonts.zdx;
+                        r8.FontFamily = Fonts.TextFamily25;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = _etval_;
-                        r8.FontFamily = Fonts.zch;
+                        r8.FontFamily = Fonts.TextFamily11;
                         r8.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = ")";
-                        r8.FontFamily = Fonts.zdx;
+                        r8.FontFamily = Fonts.TextFamily25;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
 
@@ -1116,7 +1115,7 @@ namespace Horoscope
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         Run r3 = new Run();
                         r3.Text = rws01[i]["FestivalValue"].ToString();
-                        r3.FontFamily = Fonts.zch;
+                        r3.FontFamily = Fonts.TextFamily11;
                         r3.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r3);
 
@@ -1132,7 +1131,7 @@ namespace Horoscope
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
-                        tb.FontFamily = Fonts.zch;
+                        tb.FontFamily = Fonts.TextFamily11;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         tb.Text = WeekdayNames[Convert.ToInt32(rws01[i]["Vaar"])];
@@ -1147,7 +1146,7 @@ namespace Horoscope
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
                         tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
-                        tb.FontFamily = Fonts.zch;
+                        tb.FontFamily = Fonts.TextFamily11;
                         tb.Margin = new Thickness(5, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;

@@ -176,7 +176,7 @@ namespace Horoscope
             text.Margin = new Thickness(albd, 0, albe, 0);
             Run run = new Run();
             run.FontSize = (double)TitleFontSize;
-            run.FontFamily = Fonts.zcb;
+            run.FontFamily = Fonts.TextFamily09;
             run.FontWeight = FontWeights.Bold;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Run titleRun = run;
@@ -205,14 +205,14 @@ namespace Horoscope
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = reducedSize;
-            run.FontFamily = Fonts.zdx;
+            run.FontFamily = Fonts.TextFamily25;
             run.FontWeight = FontWeights.Bold;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = " (";
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = (double)TitleFontSize;
-            run.FontFamily = Fonts.zcb;
+            run.FontFamily = Fonts.TextFamily09;
             run.FontWeight = FontWeights.Bold;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Run samvatRun = run;
@@ -232,7 +232,7 @@ namespace Horoscope
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = reducedSize;
-            run.FontFamily = Fonts.zdx;
+            run.FontFamily = Fonts.TextFamily25;
             run.FontWeight = FontWeights.Bold;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = ")";
@@ -268,31 +268,31 @@ namespace Horoscope
             text.VerticalAlignment = VerticalAlignment.Center;
             run = new Run();
             run.FontSize = reducedSize;
-            run.FontFamily = Fonts.zdx;
+            run.FontFamily = Fonts.TextFamily25;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = string.Concat(formatted, " ");
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = HeaderFontSize;
-            run.FontFamily = Fonts.zbs;
+            run.FontFamily = Fonts.TextFamily06;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = TimeUnitLabels[0];
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = reducedSize;
-            run.FontFamily = Fonts.zdx;
+            run.FontFamily = Fonts.TextFamily25;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = string.Concat(" U.T., ", GlobalFunction.ActiveSet.TOB.TimeToStr());
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = HeaderFontSize;
-            run.FontFamily = Fonts.zbs;
+            run.FontFamily = Fonts.TextFamily06;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = string.Concat(" ", meridiemLabel);
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = reducedSize;
-            run.FontFamily = Fonts.zdx;
+            run.FontFamily = Fonts.TextFamily25;
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = " IST";
             text.Inlines.Add(run);
@@ -326,7 +326,7 @@ namespace Horoscope
             self.Latitudes = headings;
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.zby;
+            text.FontFamily = Fonts.TextFamily08;
             text.FontWeight = FontWeights.Bold;
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
@@ -339,7 +339,7 @@ namespace Horoscope
             table.Children.Add(text);
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.zby;
+            text.FontFamily = Fonts.TextFamily08;
             text.FontWeight = FontWeights.Bold;
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
@@ -352,7 +352,7 @@ namespace Horoscope
             table.Children.Add(text);
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.zby;
+            text.FontFamily = Fonts.TextFamily08;
             text.FontWeight = FontWeights.Bold;
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
@@ -372,7 +372,7 @@ namespace Horoscope
             {
                 text = new TextBlock();
                 text.FontSize = HeaderFontSize;
-                text.FontFamily = Fonts.zby;
+                text.FontFamily = Fonts.TextFamily08;
                 text.FontWeight = FontWeights.Bold;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, row);
@@ -385,7 +385,7 @@ namespace Horoscope
             }
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.zby;
+            text.FontFamily = Fonts.TextFamily08;
             text.FontWeight = FontWeights.Bold;
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
@@ -401,7 +401,7 @@ namespace Horoscope
             row++;
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.zby;
+            text.FontFamily = Fonts.TextFamily08;
             text.FontWeight = FontWeights.Bold;
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
@@ -414,7 +414,7 @@ namespace Horoscope
             table.Children.Add(text);
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.zby;
+            text.FontFamily = Fonts.TextFamily08;
             text.FontWeight = FontWeights.Bold;
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
@@ -437,14 +437,14 @@ namespace Horoscope
                 text.Margin = new Thickness(albd, 0, albe, 0);
                 run = new Run();
                 text.FontSize = HeaderFontSize;
-                text.FontFamily = Fonts.zby;
+                text.FontFamily = Fonts.TextFamily08;
                 text.FontWeight = FontWeights.Bold;
                 run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[5];
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = HeaderFontSize;
-                run.FontFamily = Fonts.zdx;
+                run.FontFamily = Fonts.TextFamily25;
                 run.FontWeight = FontWeights.Bold;
                 run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // The degree and minute marks are spaced to sit over the "degrees:minutes" text in
@@ -490,7 +490,7 @@ namespace Horoscope
                 {
                     text = new TextBlock();
                     text.FontSize = SmallFontSize2;
-                    text.FontFamily = Fonts.zbp;
+                    text.FontFamily = Fonts.TextFamily05;
                     text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 0);
@@ -507,7 +507,7 @@ namespace Horoscope
                     lastSign = signName;
                     text = new TextBlock();
                     text.FontSize = SmallFontSize2;
-                    text.FontFamily = Fonts.zbp;
+                    text.FontFamily = Fonts.TextFamily05;
                     text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 2);
@@ -519,7 +519,7 @@ namespace Horoscope
                 }
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.zdx;
+                text.FontFamily = Fonts.TextFamily25;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 1);
@@ -532,7 +532,7 @@ namespace Horoscope
                 table.Children.Add(text);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.zdx;
+                text.FontFamily = Fonts.TextFamily25;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 3);
@@ -547,7 +547,7 @@ namespace Horoscope
                     lastSign2 = signName2;
                     text = new TextBlock();
                     text.FontSize = SmallFontSize2;
-                    text.FontFamily = Fonts.zbp;
+                    text.FontFamily = Fonts.TextFamily05;
                     text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 4);
@@ -559,7 +559,7 @@ namespace Horoscope
                 }
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.zdx;
+                text.FontFamily = Fonts.TextFamily25;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 5);
@@ -576,7 +576,7 @@ namespace Horoscope
                 formatter.FormatDegreeMinuteSecond(degrees[1], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.zdx;
+                text.FontFamily = Fonts.TextFamily25;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 6);
@@ -590,7 +590,7 @@ namespace Horoscope
                 formatter.FormatDegreeMinuteSecond(degrees[3], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.zdx;
+                text.FontFamily = Fonts.TextFamily25;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 7);
@@ -602,7 +602,7 @@ namespace Horoscope
                 formatter.FormatDegreeMinuteSecond(degrees[5], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.zdx;
+                text.FontFamily = Fonts.TextFamily25;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 8);
@@ -614,7 +614,7 @@ namespace Horoscope
                 formatter.FormatDegreeMinuteSecond(degrees[6], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.zdx;
+                text.FontFamily = Fonts.TextFamily25;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 9);
@@ -626,7 +626,7 @@ namespace Horoscope
                 formatter.FormatDegreeMinuteSecond(degrees[7], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.zdx;
+                text.FontFamily = Fonts.TextFamily25;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 10);
@@ -638,7 +638,7 @@ namespace Horoscope
                 formatter.FormatDegreeMinuteSecond(degrees[4], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.zdx;
+                text.FontFamily = Fonts.TextFamily25;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 11);
@@ -655,7 +655,7 @@ namespace Horoscope
                 formatter.FormatDegreeMinuteSecond(degrees[4], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.zdx;
+                text.FontFamily = Fonts.TextFamily25;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 12);

@@ -146,7 +146,7 @@ namespace Horoscope
             k++;
             tx                    = new TextBlock();
             tx.FontSize           = TitleFontSize;
-            tx.FontFamily         = Fonts.zby;
+            tx.FontFamily         = Fonts.TextFamily08;
             tx.FontWeight         = FontWeights.Bold;
             tx.Foreground         = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             // The title sits in rows 0 and 1 together. The ruling code later assumes the city-name
@@ -171,7 +171,7 @@ namespace Horoscope
                 il += 2;
                 tx                     = new TextBlock();
                 tx.FontSize            = TitleFontSize2;
-                tx.FontFamily          = Fonts.zby;
+                tx.FontFamily          = Fonts.TextFamily08;
                 tx.FontWeight          = FontWeights.Bold;
                 tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 Grid.SetRow(tx, k);
@@ -189,7 +189,7 @@ namespace Horoscope
             gt.RowDefinitions[k].Height = new GridLength(18 * alcl);
             tx                          = new TextBlock();
             tx.FontSize                 = SmallFontSize2;
-            tx.FontFamily               = Fonts.zby;
+            tx.FontFamily               = Fonts.TextFamily08;
             tx.Foreground               = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             Grid.SetRow(tx, k);
             Grid.SetColumn(tx, 0);
@@ -210,7 +210,7 @@ namespace Horoscope
                 il++;
                 tx           = new TextBlock();
                 tx.FontSize  = SmallFontSize2;
-                tx.FontFamily = Fonts.zby;
+                tx.FontFamily = Fonts.TextFamily08;
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
@@ -221,7 +221,7 @@ namespace Horoscope
                 il++;
                 tx            = new TextBlock();
                 tx.FontSize   = SmallFontSize2;
-                tx.FontFamily = Fonts.zby;
+                tx.FontFamily = Fonts.TextFamily08;
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
@@ -684,7 +684,7 @@ namespace Horoscope
                     b1                      = new Border();
                     b1.BorderThickness      = new Thickness(0, 0.5, 0, 0);
                     b1.CornerRadius         = new CornerRadius(albg);
-                    b1.BorderBrush          = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                    b1.BorderBrush          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                     b1.HorizontalAlignment  = HorizontalAlignment.Stretch;
                     b1.VerticalAlignment    = VerticalAlignment.Bottom;
                     Grid.SetRow(b1, k);
@@ -695,7 +695,7 @@ namespace Horoscope
                     {
                         b1                     = new Border();
                         b1.BorderThickness     = new Thickness(0.5, 0, 0, 0);
-                        b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                        b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                         b1.HorizontalAlignment = HorizontalAlignment.Right;
                         b1.VerticalAlignment   = VerticalAlignment.Stretch;
                         Grid.SetRow(b1, mn);
@@ -711,7 +711,7 @@ namespace Horoscope
                     gt.RowDefinitions[k].Height = new GridLength(18 * alcl);
                     tx                          = new TextBlock();
                     tx.FontSize                 = TitleFontSize2;
-                    tx.FontFamily               = Fonts.zbp;
+                    tx.FontFamily               = Fonts.TextFamily05;
                     tx.FontWeight               = FontWeights.Bold;
                     tx.Foreground               = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                     Grid.SetRow(tx, k);
@@ -728,7 +728,7 @@ namespace Horoscope
                     b1                          = new Border();
                     b1.BorderThickness          = new Thickness(0, 0.5, 0, 0);
                     b1.CornerRadius             = new CornerRadius(albg);
-                    b1.BorderBrush              = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                    b1.BorderBrush              = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                     b1.HorizontalAlignment      = HorizontalAlignment.Stretch;
                     b1.VerticalAlignment        = VerticalAlignment.Top;
                     Grid.SetRow(b1, mn);
@@ -743,8 +743,8 @@ namespace Horoscope
                 il               = 0;
                 tx               = new TextBlock();
                 tx.FontSize      = CellFontSize;
-                tx.FontFamily    = Fonts.zdx;
-                tx.Foreground    = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily    = Fonts.TextFamily25;
+                tx.Foreground    = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -755,8 +755,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -766,8 +766,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -777,8 +777,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -788,8 +788,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -799,8 +799,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -810,8 +810,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -821,8 +821,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -832,8 +832,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -843,8 +843,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -854,8 +854,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -865,8 +865,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -876,8 +876,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -887,8 +887,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -898,8 +898,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.zdx;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tx.FontFamily          = Fonts.TextFamily25;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -913,7 +913,7 @@ namespace Horoscope
             {
                 b1                     = new Border();
                 b1.BorderThickness     = new Thickness(0.5, 0, 0, 0);
-                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 b1.HorizontalAlignment = HorizontalAlignment.Right;
                 b1.VerticalAlignment   = VerticalAlignment.Stretch;
                 Grid.SetRow(b1, mn);
@@ -924,7 +924,7 @@ namespace Horoscope
             b1                         = new Border();
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0);
             b1.CornerRadius            = new CornerRadius(albg);
-            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Top;
             // These are the top and bottom rules of row 2, the city-name row, which frame the
@@ -936,7 +936,7 @@ namespace Horoscope
             b1                         = new Border();
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0);
             b1.CornerRadius            = new CornerRadius(albg);
-            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Bottom;
             Grid.SetRow(b1, 2);
@@ -947,7 +947,7 @@ namespace Horoscope
             // This border is on the last data row k, with VerticalAlignment Bottom.
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0.5);
             b1.CornerRadius            = new CornerRadius(albg);
-            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Bottom;
             Grid.SetRow(b1, k);
@@ -960,7 +960,7 @@ namespace Horoscope
             {
                 b1                     = new Border();
                 b1.BorderThickness     = new Thickness(0.5, 0, 0.5, 0);
-                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 b1.HorizontalAlignment = HorizontalAlignment.Left;
                 b1.VerticalAlignment   = VerticalAlignment.Stretch;
                 Grid.SetRow(b1, 2);
@@ -969,7 +969,7 @@ namespace Horoscope
                 gt.Children.Add(b1);
                 b1                     = new Border();
                 b1.BorderThickness     = new Thickness(0.5, 0, 0.5, 0);
-                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 b1.HorizontalAlignment = HorizontalAlignment.Right;
                 b1.VerticalAlignment   = VerticalAlignment.Stretch;
                 Grid.SetRow(b1, 2);
@@ -981,7 +981,7 @@ namespace Horoscope
             if(albc)
             {
                 b2.BorderThickness     = new Thickness(1, 1, 1, 1);
-                b2.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                b2.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 b2.CornerRadius        = new CornerRadius(albg);
             }
             rx = 9;

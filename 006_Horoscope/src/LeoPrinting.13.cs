@@ -106,9 +106,9 @@ namespace Horoscope
             {
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
-                cell.FontFamily = Fonts.zby;
-                cell.FontWeight = this.amsk(Fonts.zca);
-                cell.FontStyle = this.amsj(Fonts.zca);
+                cell.FontFamily = Fonts.TextFamily08;
+                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle08);
+                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, col);
                 if (col == 1)
@@ -136,9 +136,9 @@ namespace Horoscope
                 row = row + 1;
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.zdx;
-                cell.FontWeight = this.amsk(Fonts.zbl);
-                cell.FontStyle = this.amsj(Fonts.zbl);
+                cell.FontFamily = Fonts.TextFamily25;
+                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle03);
+                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -148,9 +148,9 @@ namespace Horoscope
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.zbp;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontFamily = Fonts.TextFamily05;
+                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -166,9 +166,9 @@ namespace Horoscope
                 formatter.xdu(firstDegrees[house], out degreeText);
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.zdx;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontFamily = Fonts.TextFamily25;
+                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -180,9 +180,9 @@ namespace Horoscope
 
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.zbp;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontFamily = Fonts.TextFamily05;
+                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -194,9 +194,9 @@ namespace Horoscope
                 formatter.xdu(secondDegrees[house], out degreeText);
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.zdx;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontFamily = Fonts.TextFamily25;
+                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -308,9 +308,9 @@ namespace Horoscope
             row = row + 1;
             cell = new TextBlock();
             cell.FontSize = TitleFontSize2;
-            cell.FontFamily = Fonts.zbs;
-            cell.FontWeight = this.amsk(Fonts.zbu);
-            cell.FontStyle = this.amsj(Fonts.zbu);
+            cell.FontFamily = Fonts.TextFamily06;
+            cell.FontWeight = this.GetFontWeight(Fonts.TextStyle06);
+            cell.FontStyle = this.GetFontStyle(Fonts.TextStyle06);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -328,9 +328,9 @@ namespace Horoscope
             {
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
-                cell.FontFamily = Fonts.zby;
-                cell.FontWeight = this.amsk(Fonts.zca);
-                cell.FontStyle = this.amsj(Fonts.zca);
+                cell.FontFamily = Fonts.TextFamily08;
+                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle08);
+                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, col);
                 // Only the number column is centred. The other headings are right-aligned with
@@ -360,9 +360,9 @@ namespace Horoscope
                 row = row + 1;
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.zdx;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontFamily = Fonts.TextFamily25;
+                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -372,9 +372,9 @@ namespace Horoscope
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.zbp;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontFamily = Fonts.TextFamily05;
+                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -388,9 +388,9 @@ namespace Horoscope
                 formatter.xdu(degrees[house], out string degreeText);
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.zdx;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontFamily = Fonts.TextFamily25;
+                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;

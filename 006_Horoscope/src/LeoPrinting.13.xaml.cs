@@ -151,8 +151,8 @@ namespace Horoscope
             t.FontSize = LabelFontSize;
 
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -198,8 +198,8 @@ namespace Horoscope
                  endYear.ToString();
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -231,8 +231,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -269,8 +269,8 @@ namespace Horoscope
                 1];
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -302,8 +302,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -351,8 +351,8 @@ namespace Horoscope
                 pt = PakshaNames[(int)pans[3]];
 
                 t = new TextBlock();
-                t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
                 t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -384,8 +384,8 @@ namespace Horoscope
                 pt = dayValue.ToString();
 
                 t = new TextBlock();
-                t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
                 t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -418,8 +418,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -455,8 +455,8 @@ namespace Horoscope
             pt = (pans[4]).ToString();
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -487,8 +487,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -523,8 +523,8 @@ namespace Horoscope
             calc.FormatHourMinuteSecondRound(pans[5], out pt);
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -554,8 +554,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -589,8 +589,8 @@ namespace Horoscope
             pt = (pans[6]).ToString();
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -620,8 +620,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -656,8 +656,8 @@ namespace Horoscope
             pt = NakshatraNames3[(int)pans[9]];
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -687,8 +687,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -746,8 +746,8 @@ namespace Horoscope
             r.Text = pt;
 
             r.FontSize = CellFontSize;
-            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            r.FontStyle = GetFontStyle(Fonts.ValueStyle);
             r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             r = new Run();
@@ -758,8 +758,8 @@ namespace Horoscope
 
             r.FontSize = SmallFontSize2;
 
-            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            r.FontStyle = GetFontStyle(Fonts.ValueStyle);
             r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
@@ -769,8 +769,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -803,8 +803,8 @@ namespace Horoscope
             pt = NakshatraNames3[(int)pans[11]];
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -834,8 +834,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -869,8 +869,8 @@ namespace Horoscope
             pt = YogaNames[(int)pans[12]];
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -900,8 +900,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -957,8 +957,8 @@ namespace Horoscope
             r.Text = pt;
 
             r.FontSize = CellFontSize;
-            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            r.FontStyle = GetFontStyle(Fonts.ValueStyle);
             r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             r = new Run();
@@ -967,8 +967,8 @@ namespace Horoscope
 
             r.FontSize = SmallFontSize2;
 
-            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            r.FontStyle = GetFontStyle(Fonts.ValueStyle);
             r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
@@ -978,8 +978,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -1012,8 +1012,8 @@ namespace Horoscope
             pt = YogaNames[(int)pans[14]];
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -1043,8 +1043,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -1078,8 +1078,8 @@ namespace Horoscope
             pt = KaranNames[(int)pans[15]];
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -1109,8 +1109,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -1166,8 +1166,8 @@ namespace Horoscope
             r.Text = pt;
 
             r.FontSize = CellFontSize;
-            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            r.FontStyle = GetFontStyle(Fonts.ValueStyle);
             r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             r = new Run();
@@ -1176,8 +1176,8 @@ namespace Horoscope
 
             r.FontSize = SmallFontSize2;
 
-            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            r.FontStyle = GetFontStyle(Fonts.ValueStyle);
             r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
@@ -1187,8 +1187,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -1221,8 +1221,8 @@ namespace Horoscope
             pt = KaranNames[(int)pans[17]];
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -1252,8 +1252,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -1293,8 +1293,8 @@ namespace Horoscope
             calc.FormatHourMinuteSecondRound(abg, out pt);
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -1324,8 +1324,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -1360,8 +1360,8 @@ namespace Horoscope
             calc.FormatHourMinuteSecondRound(bal, out pt);
 
             t = new TextBlock();
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
             t.Margin = new Thickness(TextIndent, 0, 0, 0);
@@ -1394,8 +1394,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
@@ -1441,8 +1441,8 @@ namespace Horoscope
             // block as a whole once the runs are in.
             AppendDashaRunsFromResources(1, 0, ref t, SmallFontSize2, CellFontSize);
 
-            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            t.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            t.FontStyle = GetFontStyle(Fonts.ValueStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 

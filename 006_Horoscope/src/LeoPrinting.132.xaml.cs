@@ -1,4 +1,3 @@
-using Horoscope.Properties;
 using DallaRa;
 using System.Windows.Controls;
 using System.Resources;

@@ -181,8 +181,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = HeaderFontSize;
             textBlock.FontFamily = Fonts.TextFamily08;
-            textBlock.FontWeight = amsk(Fonts.TextStyle08);
-            textBlock.FontStyle = amsj(Fonts.TextStyle08);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             Grid.SetColumnSpan(textBlock, 2);
@@ -267,8 +267,8 @@ namespace Horoscope
 
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
-            textBlock.FontWeight = amsk(Fonts.TextStyle08);
-            textBlock.FontStyle = amsj(Fonts.TextStyle08);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
             periodViewbox.Child = textBlock;
             dashaGrid.Children.Add(periodViewbox);
@@ -295,8 +295,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = HeaderFontSize;
             textBlock.FontFamily = Fonts.TextFamily08;
-            textBlock.FontWeight = amsk(Fonts.TextStyle08);
-            textBlock.FontStyle = amsj(Fonts.TextStyle08);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
             run = new Run();
             run.Text = text;
@@ -343,8 +343,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 Grid.SetColumnSpan(textBlock, 2);
@@ -359,8 +359,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 Grid.SetColumnSpan(textBlock, 2);
@@ -380,8 +380,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 Grid.SetColumnSpan(textBlock, 2);
@@ -396,8 +396,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
@@ -423,8 +423,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textBlock.FontSize = LabelFontSize;
                     textBlock.FontFamily = Fonts.TextFamily03;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 0);
                     // The lord name is left blank when the date is the zero placeholder or equals
@@ -447,8 +447,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.Text = DateStrings[slot];
@@ -465,8 +465,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textBlock.FontSize = LabelFontSize;
                     textBlock.FontFamily = Fonts.TextFamily03;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 0);
                     // The lord name is blanked for a zero date or a date equal to the active set's
@@ -488,8 +488,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.Text = DateStrings[slot] + " " + TimeStrings[slot];

@@ -212,9 +212,9 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)HeaderFontSize;
-                tb.FontFamily = Fonts.zby;
-                tb.FontWeight = amsk(Fonts.zca);
-                tb.FontStyle = amsj(Fonts.zca);
+                tb.FontFamily = Fonts.TextFamily08;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -239,15 +239,15 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
                 tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -255,7 +255,7 @@ namespace Horoscope
                 Run r = new Run();
                 r.Text = HeaderTexts[1];
 
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -266,7 +266,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -278,8 +278,8 @@ namespace Horoscope
                 // CellFontSize for the colon and SmallFontSize2 for the value.
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
                 Grid.SetRow(tb, fontcounter);
@@ -288,20 +288,20 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 // Row 1 pairs HeaderTexts[1] with panval[9]. Rows 2 to 8 follow the same step,
                 // with panval[10] to panval[16] in the lists shown.
                 r.Text = GanNames[(int)panval[9]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -314,12 +314,12 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -329,7 +329,7 @@ namespace Horoscope
 
                 r = new Run();
                 r.Text = HeaderTexts[2];
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -337,7 +337,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -347,8 +347,8 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
@@ -357,19 +357,19 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 // panval[10] must be within YoniNames.
                 r.Text = YoniNames[(int)panval[10]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -382,12 +382,12 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -397,7 +397,7 @@ namespace Horoscope
 
                 r = new Run();
                 r.Text = HeaderTexts[3];
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -405,7 +405,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -415,8 +415,8 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
@@ -425,19 +425,19 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 // panval[11] must be within NadiNames.
                 r.Text = NadiNames[(int)panval[11]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -450,12 +450,12 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -465,7 +465,7 @@ namespace Horoscope
 
                 r = new Run();
                 r.Text = HeaderTexts[4];
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -473,7 +473,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -483,31 +483,31 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 // This row indexes PlanetNames3. The later planet row indexes PlanetNames2; the
                 // two lists are not interchangeable.
                 r.Text = PlanetNames3[(int)panval[12]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -520,12 +520,12 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -535,7 +535,7 @@ namespace Horoscope
 
                 r = new Run();
                 r.Text = HeaderTexts[5];
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -543,7 +543,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -553,8 +553,8 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
@@ -563,19 +563,19 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 // panval[13] must be within SignNames2.
                 r.Text = SignNames2[(int)panval[13]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -588,12 +588,12 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -603,7 +603,7 @@ namespace Horoscope
 
                 r = new Run();
                 r.Text = HeaderTexts[6];
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -611,7 +611,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -621,8 +621,8 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
@@ -631,19 +631,19 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 // panval[14] must be within VargaNames.
                 r.Text = VargaNames[(int)panval[14]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -656,12 +656,12 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -671,7 +671,7 @@ namespace Horoscope
 
                 r = new Run();
                 r.Text = HeaderTexts[7];
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -679,7 +679,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -689,8 +689,8 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
@@ -699,19 +699,19 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 // panval[15] must be within YunjaNames.
                 r.Text = YunjaNames[(int)panval[15]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -724,12 +724,12 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -739,7 +739,7 @@ namespace Horoscope
 
                 r = new Run();
                 r.Text = HeaderTexts[8];
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -747,7 +747,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -757,8 +757,8 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
@@ -767,19 +767,19 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 // panval[16] must be within HansakNames.
                 r.Text = HansakNames[(int)panval[16]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -792,12 +792,12 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -807,7 +807,7 @@ namespace Horoscope
 
                 r = new Run();
                 r.Text = HeaderTexts[9];
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -815,7 +815,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -826,8 +826,8 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
@@ -836,10 +836,10 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
@@ -856,10 +856,10 @@ namespace Horoscope
                 }
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 r.Text = Text1;
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -872,12 +872,12 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -887,7 +887,7 @@ namespace Horoscope
 
                 r = new Run();
                 r.Text = HeaderTexts[10];
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -895,7 +895,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -906,8 +906,8 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
@@ -916,20 +916,20 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 // Two entries of the same PayaNames list, at panval[18] and panval[19], are joined
                 // by Separator. Both indices must be within that list.
                 r.Text = PayaNames[(int)panval[18]] + Separator + PayaNames[(int)panval[19]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -947,12 +947,12 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -962,7 +962,7 @@ namespace Horoscope
 
                 r = new Run();
                 r.Text = HeaderTexts[11];
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -970,7 +970,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -980,8 +980,8 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
@@ -990,19 +990,19 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 // planetIndex must be within PlanetNames2.
                 r.Text = PlanetNames2[(int)planetIndex];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -1015,12 +1015,12 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontFamily = Fonts.TextFamily03;
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -1030,7 +1030,7 @@ namespace Horoscope
 
                 r = new Run();
                 r.Text = HeaderTexts[12];
-                r.FontFamily = Fonts.zbj;
+                r.FontFamily = Fonts.TextFamily03;
 
                 tb.Inlines.Add(r);
 
@@ -1038,7 +1038,7 @@ namespace Horoscope
                 bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -1049,8 +1049,8 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
@@ -1059,19 +1059,19 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.zdx;
+                r.FontFamily = Fonts.TextFamily25;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.zbp;
+                r.FontFamily = Fonts.TextFamily05;
                 // chaughariaIndex must be within ChaughariaNames.
                 r.Text = ChaughariaNames[(int)chaughariaIndex];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
 
                 tb.Inlines.Add(r);
 
@@ -1084,7 +1084,7 @@ namespace Horoscope
                 if (albc == true)
                 {
                     gd3.BorderThickness = new Thickness(1, 1, 1, 1);
-                    gd3.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                    gd3.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                     gd3.CornerRadius = new CornerRadius(albg);
                 }
 

@@ -6,7 +6,6 @@ using System.Windows.Ink;
 using System.Windows.Documents;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using RibbonControlsLibrary;
 using Microsoft.Win32;
 using System.Windows.Xps;
 namespace Horoscope

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using DallaRa;
-using LeoStar;
 using System.Windows.Documents;
 using System.Resources;
 namespace Horoscope

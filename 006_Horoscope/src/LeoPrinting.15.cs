@@ -86,7 +86,7 @@ namespace Horoscope
             gd.RowDefinitions.Add(new RowDefinition()); djr += 1;
             gd.RowDefinitions.Add(new RowDefinition()); djr += 1;
             TextBlock tb = new TextBlock();
-            tb.FontSize = TitleFontSize2; tb.FontFamily = Fonts.TextFamily06; tb.FontWeight = amsk(Fonts.TextStyle06); tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontSize = TitleFontSize2; tb.FontFamily = Fonts.TextFamily06; tb.FontWeight = GetFontWeight(Fonts.TextStyle06); tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
             // The title spans rows 0–1 and all three columns.
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); Grid.SetRow(tb, 0); Grid.SetColumn(tb, 0); Grid.SetColumnSpan(tb, 3); Grid.SetRowSpan(tb, 2);
@@ -94,7 +94,7 @@ namespace Horoscope
             gd.Children.Add(tb);
             gd.RowDefinitions.Add(new RowDefinition());djr += 1;
             tb = new TextBlock();
-            tb.FontSize = HeaderFontSize; tb.FontFamily = Fonts.TextFamily08; tb.FontWeight = amsk(Fonts.TextStyle08); tb.FontStyle = amsj(Fonts.TextStyle08);
+            tb.FontSize = HeaderFontSize; tb.FontFamily = Fonts.TextFamily08; tb.FontWeight = GetFontWeight(Fonts.TextStyle08); tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); Grid.SetRow(tb, djr); Grid.SetColumn(tb, 0);
             tb.Text = HeaderTexts[3];
@@ -104,7 +104,7 @@ namespace Horoscope
             for (byte bx = 4; bx < 6; bx += 1)
             {
                 tb = new TextBlock();
-                tb.FontSize = HeaderFontSize; tb.FontFamily = Fonts.TextFamily08; tb.FontWeight = amsk(Fonts.TextStyle08);tb.FontStyle = amsj(Fonts.TextStyle08);
+                tb.FontSize = HeaderFontSize; tb.FontFamily = Fonts.TextFamily08; tb.FontWeight = GetFontWeight(Fonts.TextStyle08);tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); Grid.SetRow(tb, djr); Grid.SetColumn(tb, bx - 3);
                 tb.Text = HeaderTexts[bx];
@@ -117,13 +117,13 @@ namespace Horoscope
             {
                 gd.RowDefinitions.Add(new RowDefinition());djr += 1;
                 tb = new TextBlock();
-                tb.FontSize = LabelFontSize; tb.FontFamily = Fonts.TextFamily03; tb.FontWeight = amsk(Fonts.TextStyle03); tb.FontStyle = amsj(Fonts.TextStyle03);
+                tb.FontSize = LabelFontSize; tb.FontFamily = Fonts.TextFamily03; tb.FontWeight = GetFontWeight(Fonts.TextStyle03); tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); Grid.SetRow(tb, djr); Grid.SetColumn(tb, 0);
                 tb.Text = PlanetNames2[bx];
                 gd.Children.Add(tb);
                 tb = new TextBlock();
-                tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily05; tb.FontWeight = amsk(Fonts.TextStyle05); tb.FontStyle = amsj(Fonts.TextStyle05);
+                tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily05; tb.FontWeight = GetFontWeight(Fonts.TextStyle05); tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); Grid.SetRow(tb, djr); Grid.SetColumn(tb, 1);
                 // karak values are 1-based while KarakNames is 0-based, so a karak value of 0
@@ -131,7 +131,7 @@ namespace Horoscope
                 tb.Text = KarakNames[karak[bx] - 1];
                 gd.Children.Add(tb);
                 tb = new TextBlock();
-                tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily05; tb.FontWeight = amsk(Fonts.TextStyle05); tb.FontStyle = amsj(Fonts.TextStyle05);
+                tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily05; tb.FontWeight = GetFontWeight(Fonts.TextStyle05); tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); Grid.SetRow(tb, djr); Grid.SetColumn(tb, 2);
                 // PlanetNames4 is 0-based here, while PlanetNames2 above is read at bx directly.
@@ -208,7 +208,7 @@ namespace Horoscope
             Viewbox img = new Viewbox();
             sp = new StackPanel(); 
             tb = new TextBlock();
-            tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily13; tb.FontWeight = amsk(Fonts.TextStyle13); tb.FontStyle = amsj(Fonts.TextStyle13);
+            tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily13; tb.FontWeight = GetFontWeight(Fonts.TextStyle13); tb.FontStyle = GetFontStyle(Fonts.TextStyle13);
             tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); tb.Margin = new Thickness(0.0, 0.0, 0.0, 2);
             tb.Text = prnttl;
@@ -288,7 +288,7 @@ namespace Horoscope
             Viewbox img = new Viewbox();
             sp = new StackPanel();
             tb = new TextBlock();
-            tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily13; tb.FontWeight = amsk(Fonts.TextStyle13); tb.FontStyle = amsj(Fonts.TextStyle13);
+            tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily13; tb.FontWeight = GetFontWeight(Fonts.TextStyle13); tb.FontStyle = GetFontStyle(Fonts.TextStyle13);
             tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); tb.Margin = new Thickness(0.0, 0.0, 0.0, 2);
             tb.Text = prnttl;

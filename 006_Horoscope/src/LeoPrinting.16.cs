@@ -67,8 +67,8 @@ namespace Horoscope
             text22.TextWrapping = TextWrapping.Wrap;
             text22.FontSize = SmallFontSize2;
             text22.FontFamily = Fonts.TextFamily01;
-            text22.FontWeight = amsk(Fonts.TextStyle01);
-            text22.FontStyle = amsj(Fonts.TextStyle01);
+            text22.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            text22.FontStyle = GetFontStyle(Fonts.TextStyle01);
             text22.HorizontalAlignment = HorizontalAlignment.Center;
             text22.VerticalAlignment = VerticalAlignment.Top;
             text22.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
@@ -160,8 +160,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily01;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 Grid.SetRow(textBlock, row11);
                 Grid.SetColumn(textBlock, col11);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -172,8 +172,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
 
                 Grid.SetRow(textBlock, row11);
                 Grid.SetColumn(textBlock, col11);
@@ -185,8 +185,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily01;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 Grid.SetRow(textBlock, row11);
                 Grid.SetColumn(textBlock, col11);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -218,8 +218,8 @@ namespace Horoscope
             text23.TextWrapping = TextWrapping.Wrap;
             text23.TextAlignment = TextAlignment.Justify;
             text23.VerticalAlignment = VerticalAlignment.Top;
-            text23.FontWeight = amsk(Fonts.TextStyle01);
-            text23.FontStyle = amsj(Fonts.TextStyle01);
+            text23.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            text23.FontStyle = GetFontStyle(Fonts.TextStyle01);
             text23.FontFamily = Fonts.TextFamily01;
             text23.FontSize = SmallFontSize2;
             text23.Margin = new Thickness(0, 2, 0, 0);
@@ -503,8 +503,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle02);
             int i = 0;
             double heitTmp = 0;
             bool flag = false;
@@ -583,8 +583,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle02);
             // The final pass uses the same steps as the measuring loop but makes no changes to
             // spacing, so the output matches the last layout that fitted.
             for (int j = 0; j < sr.Length; j++)

@@ -158,8 +158,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.TitleFontSize2;
 			textBlock.FontFamily = this.Fonts.TitleFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.TitleStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.TitleStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TitleStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TitleStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -174,8 +174,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -211,8 +211,8 @@ namespace Horoscope
 			valueText = this.FestivalNames[(int)ghatakValues[0]];
 			// The value cell sets no FontSize of its own; each Run carries its own size.
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -240,8 +240,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -273,8 +273,8 @@ namespace Horoscope
 			// above its row number.
 			valueText = ghatakValues[1] + "-" + ghatakValues[2] + "-" + ghatakValues[3];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -299,8 +299,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -328,8 +328,8 @@ namespace Horoscope
 			// DayNames.
 			valueText = this.DayNames[(int)ghatakValues[4]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -353,8 +353,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -382,8 +382,8 @@ namespace Horoscope
 			// NakshatraNames3.
 			valueText = this.NakshatraNames3[(int)ghatakValues[5]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -407,8 +407,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -436,8 +436,8 @@ namespace Horoscope
 			// YogaNames.
 			valueText = this.YogaNames[(int)ghatakValues[6]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -461,8 +461,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -490,8 +490,8 @@ namespace Horoscope
 			// KaranNames.
 			valueText = this.KaranNames[(int)ghatakValues[7]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -515,8 +515,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -544,8 +544,8 @@ namespace Horoscope
 			// decimal from 0 to 255. Like row 2, it uses the number font for the value.
 			valueText = ghatakValues[8].ToString();
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -569,8 +569,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -598,8 +598,8 @@ namespace Horoscope
 			// VargaNames.
 			valueText = this.VargaNames[(int)ghatakValues[9]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -623,8 +623,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -653,8 +653,8 @@ namespace Horoscope
 			// label is the first half of lGhatak part 6.
 			valueText = this.SignNames[(int)ghatakValues[10]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -678,8 +678,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -706,8 +706,8 @@ namespace Horoscope
 			// Row 10 uses the second half of lGhatak part 6 and ghatakValues[11].
 			valueText = this.SignNames[(int)ghatakValues[11]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -731,8 +731,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -759,8 +759,8 @@ namespace Horoscope
 			// Row 11 uses the first half of lGhatak part 7 and ghatakValues[12].
 			valueText = this.SignNames[(int)ghatakValues[12]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -784,8 +784,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -812,8 +812,8 @@ namespace Horoscope
 			// Row 12 uses the second half of lGhatak part 7 and ghatakValues[13].
 			valueText = this.SignNames[(int)ghatakValues[13]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -837,8 +837,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -865,8 +865,8 @@ namespace Horoscope
 			// Row 13 uses the first half of lGhatak part 8 and ghatakValues[14].
 			valueText = this.SignNames[(int)ghatakValues[14]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -890,8 +890,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -918,8 +918,8 @@ namespace Horoscope
 			// Row 14 uses the second half of lGhatak part 8 and ghatakValues[15].
 			valueText = this.SignNames[(int)ghatakValues[15]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -943,8 +943,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -971,8 +971,8 @@ namespace Horoscope
 			// Row 15 uses the first half of lGhatak part 9 and ghatakValues[16].
 			valueText = this.SignNames[(int)ghatakValues[16]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -996,8 +996,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1024,8 +1024,8 @@ namespace Horoscope
 			// Row 16 uses the second half of lGhatak part 9 and ghatakValues[17].
 			valueText = this.SignNames[(int)ghatakValues[17]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1049,8 +1049,8 @@ namespace Horoscope
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
 			textBlock.FontFamily = this.Fonts.LabelFamily;
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1078,8 +1078,8 @@ namespace Horoscope
 			// highest index read.
 			valueText = this.SignNames[(int)ghatakValues[18]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
-			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
+			textBlock.FontWeight = this.GetFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.GetFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;

@@ -98,8 +98,8 @@ namespace Horoscope
             Ct = new TextBlock();
             Ct.FontSize = TitleFontSize2;
             Ct.FontFamily = Fonts.TextFamily06;
-            Ct.FontWeight = amsk(Fonts.TextStyle06);
-            Ct.FontStyle = amsj(Fonts.TextStyle06);
+            Ct.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            Ct.FontStyle = GetFontStyle(Fonts.TextStyle06);
             System.Windows.Controls.Grid.SetRow(Ct, icrw - 1);
             System.Windows.Controls.Grid.SetRowSpan(Ct, 2);
             System.Windows.Controls.Grid.SetColumn(Ct, 0);
@@ -123,8 +123,8 @@ namespace Horoscope
                     Ct = new TextBlock();
                     Ct.FontSize = LabelFontSize;
                     Ct.FontFamily = Fonts.TextFamily03;
-                    Ct.FontWeight = amsk(Fonts.TextStyle03);
-                    Ct.FontStyle = amsj(Fonts.TextStyle03);
+                    Ct.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    Ct.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     System.Windows.Controls.Grid.SetRow(Ct, icrw);
                     System.Windows.Controls.Grid.SetColumn(Ct, 0);
                     Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -143,8 +143,8 @@ namespace Horoscope
                 Ct = new TextBlock();
                 Ct.FontSize = SmallFontSize2;
                 Ct.FontFamily = Fonts.TextFamily05;
-                Ct.FontWeight = amsk(Fonts.TextStyle05);
-                Ct.FontStyle = amsj(Fonts.TextStyle05);
+                Ct.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                Ct.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(Ct, icrw);
                 System.Windows.Controls.Grid.SetColumn(Ct, 1);
                 Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -164,8 +164,8 @@ namespace Horoscope
                 Ct = new TextBlock();
                 Ct.FontSize = SmallFontSize2;
                 Ct.FontFamily = Fonts.TextFamily05;
-                Ct.FontWeight = amsk(Fonts.TextStyle05);
-                Ct.FontStyle = amsj(Fonts.TextStyle05);
+                Ct.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                Ct.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(Ct, icrw + 1);
                 System.Windows.Controls.Grid.SetColumn(Ct, 1);
                 Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;

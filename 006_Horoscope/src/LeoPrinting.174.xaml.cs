@@ -842,7 +842,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 textBlock = new TextBlock();
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 Grid.SetRow(textBlock, rowIndex - 1);
                 Grid.SetRowSpan(textBlock, 2);
                 Grid.SetColumn(textBlock, 0);
@@ -851,8 +851,8 @@ namespace Horoscope
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 run = new Run();
                 run.FontSize = TitleFontSize;
-                run.FontFamily = Fonts.zch;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                run.FontFamily = Fonts.TextFamily11;
+                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 run.FontWeight = FontWeights.Bold;
                 run.Text = timeText;
                 textBlock.Inlines.Add(run);
@@ -862,8 +862,8 @@ namespace Horoscope
             {
                 textBlock = new TextBlock();
                 textBlock.FontSize = TitleFontSize;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
-                textBlock.FontFamily = Fonts.zdx;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                textBlock.FontFamily = Fonts.TextFamily25;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, rowIndex - 1);
                 Grid.SetRowSpan(textBlock, 2);
@@ -894,8 +894,8 @@ namespace Horoscope
                 {
                     textBlock = new TextBlock();
                     textBlock.FontSize = TitleFontSize2;
-                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
-                    textBlock.FontFamily = Fonts.zch;
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    textBlock.FontFamily = Fonts.TextFamily11;
                     textBlock.FontWeight = FontWeights.Bold;
                     textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1027,12 +1027,12 @@ namespace Horoscope
                         currentType = System.Convert.ToInt32(rows[position]["Type"]);
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-                        cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.zaa);
+                        cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = SmallFontSize2;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
-                        textBlock.FontFamily = Fonts.zch;
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        textBlock.FontFamily = Fonts.TextFamily11;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1100,7 +1100,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(albg);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                                 // These rules sit on the caption row: one at its top and one at
@@ -1113,7 +1113,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(albg);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, 2);
@@ -1123,7 +1123,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(albg);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, rowIndex - 1);
@@ -1138,7 +1138,7 @@ namespace Horoscope
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1154,7 +1154,7 @@ namespace Horoscope
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1163,7 +1163,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1173,7 +1173,7 @@ namespace Horoscope
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                     rule.CornerRadius = new CornerRadius(albg);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                     Grid.SetRow(rule, rowIndex);
@@ -1186,7 +1186,7 @@ namespace Horoscope
                                 if (albc)
                                 {
                                     frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     frame.CornerRadius = new CornerRadius(albg);
                                 }
 
@@ -1354,7 +1354,7 @@ namespace Horoscope
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
                                         Grid.SetColumn(textBlock, 0);
@@ -1363,8 +1363,8 @@ namespace Horoscope
                                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                         run = new Run();
                                         run.FontSize = TitleFontSize;
-                                        run.FontFamily = Fonts.zch;
-                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        run.FontFamily = Fonts.TextFamily11;
+                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                         run.FontWeight = FontWeights.Bold;
                                         run.Text = timeText;
                                         textBlock.Inlines.Add(run);
@@ -1374,8 +1374,8 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
-                                        textBlock.FontFamily = Fonts.zdx;
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        textBlock.FontFamily = Fonts.TextFamily25;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
@@ -1402,8 +1402,8 @@ namespace Horoscope
                                         {
                                             textBlock = new TextBlock();
                                             textBlock.FontSize = TitleFontSize2;
-                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
-                                            textBlock.FontFamily = Fonts.zch;
+                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                            textBlock.FontFamily = Fonts.TextFamily11;
                                             textBlock.FontWeight = FontWeights.Bold;
                                             textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);
                                             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1507,8 +1507,8 @@ namespace Horoscope
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = SmallFontSize2;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
-                        textBlock.FontFamily = Fonts.zch;
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        textBlock.FontFamily = Fonts.TextFamily11;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1543,13 +1543,13 @@ namespace Horoscope
                         cell = new Border();
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         textBlock.Margin = new Thickness(3d, 0d, 0d, 0d);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         run = new Run();
                         run.Text = string.Format("{0:D2}", System.Convert.ToInt32(rows[position]["Date"]));
-                        run.FontFamily = Fonts.zdx;
+                        run.FontFamily = Fonts.TextFamily25;
                         run.FontSize = CellFontSize;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1575,12 +1575,12 @@ namespace Horoscope
                         cell = new Border();
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         run = new Run();
                         run.Text = rows[position]["Day"].ToString();
-                        run.FontFamily = Fonts.zch;
+                        run.FontFamily = Fonts.TextFamily11;
                         run.FontSize = SmallFontSize2;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1607,8 +1607,8 @@ namespace Horoscope
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = CellFontSize;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
-                        textBlock.FontFamily = Fonts.zdx;
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        textBlock.FontFamily = Fonts.TextFamily25;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         textBlock.Text = rows[position]["Time"].ToString();
@@ -1677,7 +1677,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(albg);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                                 Grid.SetRow(rule, 2);
@@ -1687,7 +1687,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(albg);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, 2);
@@ -1697,7 +1697,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(albg);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, rowIndex - 1);
@@ -1709,7 +1709,7 @@ namespace Horoscope
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1722,7 +1722,7 @@ namespace Horoscope
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1731,7 +1731,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1741,7 +1741,7 @@ namespace Horoscope
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                     rule.CornerRadius = new CornerRadius(albg);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                     Grid.SetRow(rule, rowIndex);
@@ -1754,7 +1754,7 @@ namespace Horoscope
                                 if (albc)
                                 {
                                     frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     frame.CornerRadius = new CornerRadius(albg);
                                 }
 
@@ -1892,7 +1892,7 @@ namespace Horoscope
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
                                         Grid.SetColumn(textBlock, 0);
@@ -1901,8 +1901,8 @@ namespace Horoscope
                                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                         run = new Run();
                                         run.FontSize = TitleFontSize;
-                                        run.FontFamily = Fonts.zch;
-                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        run.FontFamily = Fonts.TextFamily11;
+                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                         run.FontWeight = FontWeights.Bold;
                                         run.Text = timeText;
                                         textBlock.Inlines.Add(run);
@@ -1912,8 +1912,8 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
-                                        textBlock.FontFamily = Fonts.zdx;
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        textBlock.FontFamily = Fonts.TextFamily25;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
@@ -1940,8 +1940,8 @@ namespace Horoscope
                                         {
                                             textBlock = new TextBlock();
                                             textBlock.FontSize = TitleFontSize2;
-                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
-                                            textBlock.FontFamily = Fonts.zch;
+                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                            textBlock.FontFamily = Fonts.TextFamily11;
                                             textBlock.FontWeight = FontWeights.Bold;
                                             textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);
                                             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -2090,7 +2090,7 @@ namespace Horoscope
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                             rule.CornerRadius = new CornerRadius(albg);
-                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                             Grid.SetRow(rule, 2);
@@ -2100,7 +2100,7 @@ namespace Horoscope
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                             rule.CornerRadius = new CornerRadius(albg);
-                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                             Grid.SetRow(rule, 2);
@@ -2110,7 +2110,7 @@ namespace Horoscope
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                             rule.CornerRadius = new CornerRadius(albg);
-                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                             Grid.SetRow(rule, rowIndex - 1);
@@ -2122,7 +2122,7 @@ namespace Horoscope
                             {
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(rule, 2);
@@ -2135,7 +2135,7 @@ namespace Horoscope
                             {
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(rule, 2);
@@ -2144,7 +2144,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(rule, 2);
@@ -2154,7 +2154,7 @@ namespace Horoscope
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
                                 rule.CornerRadius = new CornerRadius(albg);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, rowIndex);
@@ -2167,7 +2167,7 @@ namespace Horoscope
                             if (albc)
                             {
                                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 frame.CornerRadius = new CornerRadius(albg);
                             }
 
@@ -2305,7 +2305,7 @@ namespace Horoscope
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     textBlock = new TextBlock();
-                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                     Grid.SetRow(textBlock, rowIndex - 1);
                                     Grid.SetRowSpan(textBlock, 2);
                                     Grid.SetColumn(textBlock, 0);
@@ -2314,8 +2314,8 @@ namespace Horoscope
                                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                     run = new Run();
                                     run.FontSize = TitleFontSize;
-                                    run.FontFamily = Fonts.zch;
-                                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                    run.FontFamily = Fonts.TextFamily11;
+                                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                     run.FontWeight = FontWeights.Bold;
                                     run.Text = timeText;
                                     textBlock.Inlines.Add(run);
@@ -2325,8 +2325,8 @@ namespace Horoscope
                                 {
                                     textBlock = new TextBlock();
                                     textBlock.FontSize = TitleFontSize;
-                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
-                                    textBlock.FontFamily = Fonts.zdx;
+                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    textBlock.FontFamily = Fonts.TextFamily25;
                                     textBlock.FontWeight = FontWeights.Bold;
                                     Grid.SetRow(textBlock, rowIndex - 1);
                                     Grid.SetRowSpan(textBlock, 2);
@@ -2353,8 +2353,8 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize2;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
-                                        textBlock.FontFamily = Fonts.zch;
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        textBlock.FontFamily = Fonts.TextFamily11;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);
                                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;

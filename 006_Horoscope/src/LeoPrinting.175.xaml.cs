@@ -462,7 +462,7 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
                 text.FontSize = TitleFontSize2;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
-                text.FontFamily = Fonts.zch;
+                text.FontFamily = Fonts.TextFamily11;
                 text.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(text, rowIndex);
                 // Offset by one so header i lines up over data column i+1, the column after serial
@@ -485,7 +485,7 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
                 text.FontSize = CellFontSize;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
-                text.FontFamily = Fonts.zdx;
+                text.FontFamily = Fonts.TextFamily25;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -497,7 +497,7 @@ namespace Horoscope
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
-                text.FontFamily = Fonts.zch;
+                text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -509,7 +509,7 @@ namespace Horoscope
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
-                text.FontFamily = Fonts.zch;
+                text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -521,7 +521,7 @@ namespace Horoscope
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
-                text.FontFamily = Fonts.zch;
+                text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -533,7 +533,7 @@ namespace Horoscope
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
-                text.FontFamily = Fonts.zch;
+                text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -545,7 +545,7 @@ namespace Horoscope
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
-                text.FontFamily = Fonts.zch;
+                text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -557,7 +557,7 @@ namespace Horoscope
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
-                text.FontFamily = Fonts.zch;
+                text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -569,7 +569,7 @@ namespace Horoscope
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
-                text.FontFamily = Fonts.zch;
+                text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -581,7 +581,7 @@ namespace Horoscope
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
-                text.FontFamily = Fonts.zch;
+                text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -593,7 +593,7 @@ namespace Horoscope
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
-                text.FontFamily = Fonts.zch;
+                text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;

@@ -8,8 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Documents;
 using System.Windows.Threading;
-using System.Windows.Controls.DataVisualization.Charting;
-using System.Windows.Controls.DataVisualization;
 using System.Printing;
 using System.Windows.Controls.Primitives;
 using System.Windows.Ink;

@@ -193,7 +193,7 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 // PrnPanchSankrantiRpt entry 21 is this page's title. The next pages use entries
                 // 22, 23, 24 and 25 in the same place.
@@ -201,27 +201,27 @@ namespace Horoscope
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
-                rnEle11.FontFamily = Fonts.zdx;
+                rnEle11.FontFamily = Fonts.TextFamily25;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = tx.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-                rnEle11.FontFamily = Fonts.zdx;
+                rnEle11.FontFamily = Fonts.TextFamily25;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 // tx.Year + 49 is written here as a literal offset. It is not derived from krd.
                 rnEle11.Text = (tx.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
                     GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
@@ -232,7 +232,7 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize2;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[21] + " - " +
                     GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
@@ -257,32 +257,32 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[22] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
-                rnEle11.FontFamily = Fonts.zdx;
+                rnEle11.FontFamily = Fonts.TextFamily25;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = tx.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-                rnEle11.FontFamily = Fonts.zdx;
+                rnEle11.FontFamily = Fonts.TextFamily25;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = (tx.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
                     GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
@@ -293,7 +293,7 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize2;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[22] + " - " +
                     GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
@@ -320,32 +320,32 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[23] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
-                rnEle11.FontFamily = Fonts.zdx;
+                rnEle11.FontFamily = Fonts.TextFamily25;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = tx.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-                rnEle11.FontFamily = Fonts.zdx;
+                rnEle11.FontFamily = Fonts.TextFamily25;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = (tx.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
                     GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
@@ -356,7 +356,7 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize2;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[23] + " - " +
                     GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
@@ -379,32 +379,32 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[24] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
-                rnEle11.FontFamily = Fonts.zdx;
+                rnEle11.FontFamily = Fonts.TextFamily25;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = tx.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-                rnEle11.FontFamily = Fonts.zdx;
+                rnEle11.FontFamily = Fonts.TextFamily25;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = (tx.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
                     GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
@@ -415,7 +415,7 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize2;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[24] + " - " +
                     GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
@@ -438,32 +438,32 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[25] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
-                rnEle11.FontFamily = Fonts.zdx;
+                rnEle11.FontFamily = Fonts.TextFamily25;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = tx.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-                rnEle11.FontFamily = Fonts.zdx;
+                rnEle11.FontFamily = Fonts.TextFamily25;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = (tx.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
                     GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
@@ -474,7 +474,7 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize2;
-                rnEle11.FontFamily = Fonts.zbp;
+                rnEle11.FontFamily = Fonts.TextFamily05;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[25] + " - " +
                     GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
@@ -497,14 +497,14 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zdx;
+            rnEle11.FontFamily = Fonts.TextFamily25;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             // The numeric text is a literal and stays the same whatever ActiveSet holds. Only the
             // direction labels that follow it are looked up from ActiveSet.
@@ -513,7 +513,7 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             // DirectionLbl's result is cast to int and used as an index into the DirectionLabels
             // entries.
@@ -522,14 +522,14 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zdx;
+            rnEle11.FontFamily = Fonts.TextFamily25;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 77:13 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
@@ -546,35 +546,35 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zdx;
+            rnEle11.FontFamily = Fonts.TextFamily25;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 28:39 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zdx;
+            rnEle11.FontFamily = Fonts.TextFamily25;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 77:13 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
@@ -590,35 +590,35 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zdx;
+            rnEle11.FontFamily = Fonts.TextFamily25;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 28:39 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zdx;
+            rnEle11.FontFamily = Fonts.TextFamily25;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 77:13 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
@@ -634,35 +634,35 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zdx;
+            rnEle11.FontFamily = Fonts.TextFamily25;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 28:39 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zdx;
+            rnEle11.FontFamily = Fonts.TextFamily25;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 77:13 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
@@ -678,35 +678,35 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zdx;
+            rnEle11.FontFamily = Fonts.TextFamily25;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 28:39 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zdx;
+            rnEle11.FontFamily = Fonts.TextFamily25;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 77:13 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.zby;
+            rnEle11.FontFamily = Fonts.TextFamily08;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
@@ -766,7 +766,7 @@ namespace Horoscope
             tbCts.LayoutTransform = new RotateTransform(-90);
             tbCts.FontSize = TitleFontSize2;
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
-            tbCts.FontFamily = Fonts.zby;
+            tbCts.FontFamily = Fonts.TextFamily08;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -784,7 +784,7 @@ namespace Horoscope
             tbCts.LayoutTransform = new RotateTransform(-90);
             tbCts.FontSize = TitleFontSize2;
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
-            tbCts.FontFamily = Fonts.zby;
+            tbCts.FontFamily = Fonts.TextFamily08;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -799,7 +799,7 @@ namespace Horoscope
             tbCts.LayoutTransform = new RotateTransform(-90);
             tbCts.FontSize = TitleFontSize2;
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
-            tbCts.FontFamily = Fonts.zby;
+            tbCts.FontFamily = Fonts.TextFamily08;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -815,7 +815,7 @@ namespace Horoscope
             tbCts.LayoutTransform = new RotateTransform(-90);
             tbCts.FontSize = TitleFontSize2;
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
-            tbCts.FontFamily = Fonts.zby;
+            tbCts.FontFamily = Fonts.TextFamily08;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -830,7 +830,7 @@ namespace Horoscope
             tbCts.LayoutTransform = new RotateTransform(-90);
             tbCts.FontSize = TitleFontSize2;
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
-            tbCts.FontFamily = Fonts.zby;
+            tbCts.FontFamily = Fonts.TextFamily08;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -884,7 +884,7 @@ namespace Horoscope
                 tbCts.LayoutTransform = new RotateTransform(-90);
                 tbCts.FontSize = TitleFontSize2;
                 tbCts.FontWeight = System.Windows.FontWeights.Bold;
-                tbCts.FontFamily = Fonts.zby;
+                tbCts.FontFamily = Fonts.TextFamily08;
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbCts.TextWrapping = TextWrapping.Wrap;
                 tbCts.TextAlignment = TextAlignment.Center;
@@ -923,7 +923,7 @@ namespace Horoscope
                 tbCts.LayoutTransform = new RotateTransform(-90);
                 tbCts.FontSize = TitleFontSize2;
                 tbCts.FontWeight = System.Windows.FontWeights.Bold;
-                tbCts.FontFamily = Fonts.zby;
+                tbCts.FontFamily = Fonts.TextFamily08;
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbCts.TextWrapping = TextWrapping.Wrap;
                 tbCts.TextAlignment = TextAlignment.Center;
@@ -960,7 +960,7 @@ namespace Horoscope
                 { tbCts = new System.Windows.Controls.TextBlock(); tbCts.LayoutTransform = new RotateTransform(-90);
                     tbCts.FontSize = TitleFontSize2;
                     tbCts.FontWeight = System.Windows.FontWeights.Bold;
-                    tbCts.FontFamily = Fonts.zby;
+                    tbCts.FontFamily = Fonts.TextFamily08;
                     tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tbCts.TextWrapping = TextWrapping.Wrap;
                     tbCts.TextAlignment = TextAlignment.Center;
@@ -992,7 +992,7 @@ namespace Horoscope
                     tbCts = new System.Windows.Controls.TextBlock(); tbCts.LayoutTransform = new RotateTransform(-90);
                     tbCts.FontSize = TitleFontSize2;
                     tbCts.FontWeight = System.Windows.FontWeights.Bold;
-                    tbCts.FontFamily = Fonts.zby;
+                    tbCts.FontFamily = Fonts.TextFamily08;
                     tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tbCts.TextWrapping = TextWrapping.Wrap;
                     tbCts.TextAlignment = TextAlignment.Center;
@@ -1026,7 +1026,7 @@ namespace Horoscope
                     tbCts = new System.Windows.Controls.TextBlock(); tbCts.LayoutTransform = new RotateTransform(-90);
                     tbCts.FontSize = TitleFontSize2;
                     tbCts.FontWeight = System.Windows.FontWeights.Bold;
-                    tbCts.FontFamily = Fonts.zby;
+                    tbCts.FontFamily = Fonts.TextFamily08;
                     tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tbCts.TextWrapping = TextWrapping.Wrap;
                     tbCts.TextAlignment = TextAlignment.Center;
@@ -1070,8 +1070,8 @@ namespace Horoscope
                 // lists the same 50 years.
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
-                tbCts.FontFamily = Fonts.zdx;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                tbCts.FontFamily = Fonts.TextFamily25;
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
                 Grid.SetRow(tbCts, tr);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1082,8 +1082,8 @@ namespace Horoscope
                 jra1++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
-                tbCts.FontFamily = Fonts.zdx;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                tbCts.FontFamily = Fonts.TextFamily25;
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
                 Grid.SetRow(tbCts, jra1);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1094,8 +1094,8 @@ namespace Horoscope
                 jro1++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
-                tbCts.FontFamily = Fonts.zdx;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                tbCts.FontFamily = Fonts.TextFamily25;
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
                 Grid.SetRow(tbCts, jro1);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1107,8 +1107,8 @@ namespace Horoscope
                 jro2++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
-                tbCts.FontFamily = Fonts.zdx;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                tbCts.FontFamily = Fonts.TextFamily25;
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
                 Grid.SetRow(tbCts, jro2);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1120,8 +1120,8 @@ namespace Horoscope
                 jro3++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
-                tbCts.FontFamily = Fonts.zdx;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
+                tbCts.FontFamily = Fonts.TextFamily25;
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
                 Grid.SetRow(tbCts, jro3);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1192,14 +1192,14 @@ namespace Horoscope
                             string[] ht = dts[i].Split(' '); DateTime dp = new DateTime(Convert.ToInt32(ht[2]), IndexOfMonth(ht[1]) + 1, Convert.ToInt32(ht[0]));
                             ON = new Run();
                             ON.FontSize = CellFontSize;
-                            ON.FontFamily = Fonts.zdx;
+                            ON.FontFamily = Fonts.TextFamily25;
                             // D2 pads the day to two digits, so 5 becomes "05". Every date after
                             // the first in a cell starts with "/", which gives "05 " plus the
                             // month text, then "/19 " plus the month text.
                             ON.Text = ty + String.Format("{0:D2}", dp.Day) + " "; twBl.Inlines.Add(ON);
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
-                            ON.FontFamily = Fonts.zbp;
+                            ON.FontFamily = Fonts.TextFamily05;
                             // akss is indexed by month 1..12 minus one, so it needs at least
                             // twelve entries.
                             ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
@@ -1213,7 +1213,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1225,7 +1225,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1237,12 +1237,12 @@ namespace Horoscope
                         // Empty cells are centred. Date cells are right-aligned with a 2-unit
                         // right margin.
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
                         ON.FontSize = CellFontSize;
-                        ON.FontFamily = Fonts.zdx;
+                        ON.FontFamily = Fonts.TextFamily25;
                         ON.Text = "-----"; tbCts.Inlines.Add(ON);
                     }
 
@@ -1275,11 +1275,11 @@ namespace Horoscope
                             string[] ht = dts[i].Split(' '); DateTime dp = new DateTime(Convert.ToInt32(ht[2]), IndexOfMonth(ht[1]) + 1, Convert.ToInt32(ht[0]));
                             ON = new Run();
                             ON.FontSize = CellFontSize;
-                            ON.FontFamily = Fonts.zdx;
+                            ON.FontFamily = Fonts.TextFamily25;
                             ON.Text = ty + String.Format("{0:D2}", dp.Day) + " "; twBl.Inlines.Add(ON);
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
-                            ON.FontFamily = Fonts.zbp;
+                            ON.FontFamily = Fonts.TextFamily05;
                             ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
@@ -1287,7 +1287,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1296,7 +1296,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1307,12 +1307,12 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
                         ON.FontSize = CellFontSize;
-                        ON.FontFamily = Fonts.zdx;
+                        ON.FontFamily = Fonts.TextFamily25;
                         ON.Text = "-----"; tbCts.Inlines.Add(ON);
                     }
 
@@ -1342,11 +1342,11 @@ namespace Horoscope
                             string[] ht = dts[i].Split(' '); DateTime dp = new DateTime(Convert.ToInt32(ht[2]), IndexOfMonth(ht[1]) + 1, Convert.ToInt32(ht[0]));
                             ON = new Run();
                             ON.FontSize = CellFontSize;
-                            ON.FontFamily = Fonts.zdx;
+                            ON.FontFamily = Fonts.TextFamily25;
                             ON.Text = ty + String.Format("{0:D2}", dp.Day) + " "; twBl.Inlines.Add(ON);
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
-                            ON.FontFamily = Fonts.zbp;
+                            ON.FontFamily = Fonts.TextFamily05;
                             ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
@@ -1354,7 +1354,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1363,7 +1363,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1374,12 +1374,12 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
                         ON.FontSize = CellFontSize;
-                        ON.FontFamily = Fonts.zdx;
+                        ON.FontFamily = Fonts.TextFamily25;
                         ON.Text = "-----"; tbCts.Inlines.Add(ON);
                     }
 
@@ -1408,11 +1408,11 @@ namespace Horoscope
                             string[] ht = dts[i].Split(' '); DateTime dp = new DateTime(Convert.ToInt32(ht[2]), IndexOfMonth(ht[1]) + 1, Convert.ToInt32(ht[0]));
                             ON = new Run();
                             ON.FontSize = CellFontSize;
-                            ON.FontFamily = Fonts.zdx;
+                            ON.FontFamily = Fonts.TextFamily25;
                             ON.Text = ty + String.Format("{0:D2}", dp.Day) + " "; twBl.Inlines.Add(ON);
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
-                            ON.FontFamily = Fonts.zbp;
+                            ON.FontFamily = Fonts.TextFamily05;
                             ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
@@ -1420,7 +1420,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1429,7 +1429,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1440,12 +1440,12 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
                         ON.FontSize = CellFontSize;
-                        ON.FontFamily = Fonts.zdx;
+                        ON.FontFamily = Fonts.TextFamily25;
                         ON.Text = "-----"; tbCts.Inlines.Add(ON);
                     }
 
@@ -1477,11 +1477,11 @@ namespace Horoscope
                             string[] ht = dts[i].Split(' '); DateTime dp = new DateTime(Convert.ToInt32(ht[2]), IndexOfMonth(ht[1]) + 1, Convert.ToInt32(ht[0]));
                             ON = new Run();
                             ON.FontSize = CellFontSize;
-                            ON.FontFamily = Fonts.zdx;
+                            ON.FontFamily = Fonts.TextFamily25;
                             ON.Text = ty + String.Format("{0:D2}", dp.Day) + " "; twBl.Inlines.Add(ON);
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
-                            ON.FontFamily = Fonts.zbp;
+                            ON.FontFamily = Fonts.TextFamily05;
                             ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
@@ -1489,7 +1489,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1498,7 +1498,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1509,12 +1509,12 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
                         ON.FontSize = CellFontSize;
-                        ON.FontFamily = Fonts.zdx;
+                        ON.FontFamily = Fonts.TextFamily25;
                         ON.Text = "-----"; tbCts.Inlines.Add(ON);
                     }
 
@@ -1538,7 +1538,7 @@ namespace Horoscope
             // on row 9 and separates the headings from the first year row.
             Border brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1546,7 +1546,7 @@ namespace Horoscope
             grLeft.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1558,7 +1558,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 // (i * 5) + 9 puts the first line under row 14, the fifth year row, because year
@@ -1573,7 +1573,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1588,7 +1588,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1596,7 +1596,7 @@ namespace Horoscope
                 grLeft.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1604,7 +1604,7 @@ namespace Horoscope
                 grLeft.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, tr);
@@ -1615,7 +1615,7 @@ namespace Horoscope
             // last row.
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1623,7 +1623,7 @@ namespace Horoscope
             grRight1.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1633,7 +1633,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1644,7 +1644,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1655,7 +1655,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1663,7 +1663,7 @@ namespace Horoscope
                 grRight1.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1671,7 +1671,7 @@ namespace Horoscope
                 grRight1.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jra1);
@@ -1681,7 +1681,7 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1689,7 +1689,7 @@ namespace Horoscope
             grRight2.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1699,7 +1699,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1710,7 +1710,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1721,7 +1721,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1729,7 +1729,7 @@ namespace Horoscope
                 grRight2.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1737,7 +1737,7 @@ namespace Horoscope
                 grRight2.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro1);
@@ -1746,7 +1746,7 @@ namespace Horoscope
             }
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1754,7 +1754,7 @@ namespace Horoscope
             grRight3.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1764,7 +1764,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1775,7 +1775,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1786,7 +1786,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1794,7 +1794,7 @@ namespace Horoscope
                 grRight3.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1802,7 +1802,7 @@ namespace Horoscope
                 grRight3.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro2);
@@ -1812,7 +1812,7 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1820,7 +1820,7 @@ namespace Horoscope
             grRight4.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1830,7 +1830,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1841,7 +1841,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1852,7 +1852,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1860,7 +1860,7 @@ namespace Horoscope
                 grRight4.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1868,7 +1868,7 @@ namespace Horoscope
                 grRight4.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro3);
@@ -1884,7 +1884,7 @@ namespace Horoscope
             if (albc)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brMain.CornerRadius = new CornerRadius(albg);
             }
 
@@ -1928,7 +1928,7 @@ namespace Horoscope
             if (albc)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brMain.CornerRadius = new CornerRadius(albg);
             }
             // a1 is set back to 5 before each use. Each grid passes its own counter as the last
@@ -1963,7 +1963,7 @@ namespace Horoscope
             if (albc)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brMain.CornerRadius = new CornerRadius(albg);
             }
             a1 = 5; AddRangeRowRules(ref grRight2, a2, a1 + 1, jro1);
@@ -1996,7 +1996,7 @@ namespace Horoscope
             if (albc)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brMain.CornerRadius = new CornerRadius(albg);
             }
             a1 = 5; AddRangeRowRules(ref grRight3, a2, a1 + 1, jro2);
@@ -2029,7 +2029,7 @@ namespace Horoscope
             if (albc)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 brMain.CornerRadius = new CornerRadius(albg);
             }
             a1 = 5; AddRangeRowRules(ref grRight4, a2, a1 + 1, jro3);

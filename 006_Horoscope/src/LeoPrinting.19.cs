@@ -2,12 +2,10 @@ using System;
 using System.Text;
 using System.Windows.Media;
 using System.Windows;
-using Horoscope.CalendarPrint;
 using System.Printing;
 using System.Windows.Annotations;
 using System.Windows.Controls;
 using System.Resources;
-using Horoscope.Horoscop;
 
 namespace Horoscope
 {
@@ -114,8 +112,8 @@ namespace Horoscope
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 0);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -131,8 +129,8 @@ namespace Horoscope
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 1);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -149,8 +147,8 @@ namespace Horoscope
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 2);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -167,8 +165,8 @@ namespace Horoscope
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 3);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -190,8 +188,8 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = LabelFontSize;
                 LabelTxt.FontFamily = Fonts.TextFamily03;
-                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle03);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle03);
+                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 0);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -206,8 +204,8 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
-                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
+                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 1);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -264,8 +262,8 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
-                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
+                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 2);
@@ -311,8 +309,8 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
-                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
+                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 3);
@@ -433,8 +431,8 @@ namespace Horoscope
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 0);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -449,8 +447,8 @@ namespace Horoscope
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 1);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -467,8 +465,8 @@ namespace Horoscope
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 2);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -488,8 +486,8 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = LabelFontSize;
                 LabelTxt.FontFamily = Fonts.TextFamily03;
-                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle03);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle03);
+                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 0);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -504,8 +502,8 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
-                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
+                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 1);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -554,8 +552,8 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
-                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
+                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 2);
@@ -620,8 +618,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetStyleWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = GetStyleFont(Fonts.TextStyle02);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
 
             int i = 0;
             double yValue = 0;
@@ -715,8 +713,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetStyleWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = GetStyleFont(Fonts.TextStyle02);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
             int outJTxt;
             // This pass does not check for leftover text. It relies on the LineSpacing chosen by
             // the search loop.

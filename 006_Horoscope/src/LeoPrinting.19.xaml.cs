@@ -130,8 +130,8 @@ namespace Horoscope
 
             s_Rah_Retro_Status.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             TextBlock t_Rah_Retro_Status = new TextBlock();
-            t_Rah_Retro_Status.FontWeight = amsk(Fonts.TextStyle01);
-            t_Rah_Retro_Status.FontStyle = amsj(Fonts.TextStyle01);
+            t_Rah_Retro_Status.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            t_Rah_Retro_Status.FontStyle = GetFontStyle(Fonts.TextStyle01);
             t_Rah_Retro_Status.HorizontalAlignment = HorizontalAlignment.Center;
             Run Rhu_Retorg_1 = new Run();
             Rhu_Retorg_1.FontFamily = Fonts.TextFamily01;
@@ -206,8 +206,8 @@ namespace Horoscope
                 TextBlock txtblck = new TextBlock();
                 txtblck.FontSize = SmallFontSize2;
                 txtblck.FontFamily = Fonts.TextFamily01;
-                txtblck.FontWeight = amsk(Fonts.TextStyle01);
-                txtblck.FontStyle = amsj(Fonts.TextStyle01);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 txtblck.HorizontalAlignment = HorizontalAlignment.Center;
                 // Only the first two lines are vertically centred in their rows. The third keeps
                 // the default alignment.
@@ -313,8 +313,8 @@ namespace Horoscope
             txtblck = new TextBlock();
             txtblck.FontSize = TitleFontSize2;
             txtblck.FontFamily = Fonts.TextFamily06;
-            txtblck.FontWeight = amsk(Fonts.TextStyle06);
-            txtblck.FontStyle = amsj(Fonts.TextStyle06);
+            txtblck.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtblck.FontStyle = GetFontStyle(Fonts.TextStyle06);
             txtblck.HorizontalAlignment = HorizontalAlignment.Center;
             txtblck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txtblck.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -338,8 +338,8 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = HeaderFontSize;
                 txtblck.FontFamily = Fonts.TextFamily08;
-                txtblck.FontWeight = amsk(Fonts.TextStyle08);
-                txtblck.FontStyle = amsj(Fonts.TextStyle08);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, i);
@@ -363,8 +363,8 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = CellFontSize;
                 txtblck.FontFamily = Fonts.TextFamily25;
-                txtblck.FontWeight = amsk(Fonts.TextStyle05);
-                txtblck.FontStyle = amsj(Fonts.TextStyle05);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 0);
@@ -378,8 +378,8 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = SmallFontSize2;
                 txtblck.FontFamily = Fonts.TextFamily05;
-                txtblck.FontWeight = amsk(Fonts.TextStyle05);
-                txtblck.FontStyle = amsj(Fonts.TextStyle05);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 1);
@@ -399,8 +399,8 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = CellFontSize;
                 txtblck.FontFamily = Fonts.TextFamily25;
-                txtblck.FontWeight = amsk(Fonts.TextStyle05);
-                txtblck.FontStyle = amsj(Fonts.TextStyle05);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 2);
@@ -414,8 +414,8 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = SmallFontSize2;
                 txtblck.FontFamily = Fonts.TextFamily05;
-                txtblck.FontWeight = amsk(Fonts.TextStyle05);
-                txtblck.FontStyle = amsj(Fonts.TextStyle05);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 3);
@@ -434,8 +434,8 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = CellFontSize;
                 txtblck.FontFamily = Fonts.TextFamily25;
-                txtblck.FontWeight = amsk(Fonts.TextStyle05);
-                txtblck.FontStyle = amsj(Fonts.TextStyle05);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 4);

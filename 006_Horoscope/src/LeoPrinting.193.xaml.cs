@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using DallaRa;
-using LeoStar;
 using System.Data;
 using System.Data.OleDb;
 

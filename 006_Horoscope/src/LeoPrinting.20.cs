@@ -131,8 +131,8 @@ namespace Horoscope
                     text = new System.Windows.Controls.TextBlock();
                     text.FontSize = TitleFontSize2;
                     text.FontFamily = Fonts.TextFamily06;
-                    text.FontWeight = amsk(Fonts.TextStyle06);
-                    text.FontStyle = amsj(Fonts.TextStyle06);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle06);
                     // The title is placed at the first of the two rows just added and spans both
                     // rows and all three columns.
                     System.Windows.Controls.Grid.SetRow(text, rowIndex - 1);
@@ -157,8 +157,8 @@ namespace Horoscope
                     text = new System.Windows.Controls.TextBlock();
                     text.FontSize = TitleFontSize2;
                     text.FontFamily = Fonts.TextFamily06;
-                    text.FontWeight = amsk(Fonts.TextStyle06);
-                    text.FontStyle = amsj(Fonts.TextStyle06);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle06);
                     System.Windows.Controls.Grid.SetRow(text, rowIndex - 1);
                     System.Windows.Controls.Grid.SetColumn(text, 0);
                     System.Windows.Controls.Grid.SetColumnSpan(text, 3);
@@ -177,8 +177,8 @@ namespace Horoscope
                         text = new System.Windows.Controls.TextBlock();
                         text.FontSize = LabelFontSize;
                         text.FontFamily = Fonts.TextFamily03; ;
-                        text.FontWeight = amsk(Fonts.TextStyle03);
-                        text.FontStyle = amsj(Fonts.TextStyle03);
+                        text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                        text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                         System.Windows.Controls.Grid.SetRow(text, rowIndex);
                         System.Windows.Controls.Grid.SetColumn(text, 0);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -191,8 +191,8 @@ namespace Horoscope
                         text = new System.Windows.Controls.TextBlock();
                         text.FontSize = CellFontSize;
                         text.FontFamily = Fonts.TextFamily25;
-                        text.FontWeight = amsk(Fonts.TextStyle05);
-                        text.FontStyle = amsj(Fonts.TextStyle05);
+                        text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                        text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         System.Windows.Controls.Grid.SetRow(text, rowIndex);
                         System.Windows.Controls.Grid.SetColumn(text, 1);
                         System.Windows.Controls.Grid.SetColumnSpan(text, 2);
@@ -213,8 +213,8 @@ namespace Horoscope
                     text = new System.Windows.Controls.TextBlock();
                     text.FontSize = HeaderFontSize;
                     text.FontFamily = Fonts.TextFamily08;
-                    text.FontWeight = amsk(Fonts.TextStyle08);
-                    text.FontStyle = amsj(Fonts.TextStyle08);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     System.Windows.Controls.Grid.SetRow(text, rowIndex);
                     System.Windows.Controls.Grid.SetColumn(text, 0);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -226,8 +226,8 @@ namespace Horoscope
                     text = new System.Windows.Controls.TextBlock();
                     text.FontSize = HeaderFontSize;
                     text.FontFamily = Fonts.TextFamily08;
-                    text.FontWeight = amsk(Fonts.TextStyle08);
-                    text.FontStyle = amsj(Fonts.TextStyle08);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     System.Windows.Controls.Grid.SetRow(text, rowIndex);
                     System.Windows.Controls.Grid.SetColumn(text, 1);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -239,8 +239,8 @@ namespace Horoscope
                     text = new System.Windows.Controls.TextBlock();
                     text.FontSize = HeaderFontSize;
                     text.FontFamily = Fonts.TextFamily08;
-                    text.FontWeight = amsk(Fonts.TextStyle08);
-                    text.FontStyle = amsj(Fonts.TextStyle08);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     System.Windows.Controls.Grid.SetRow(text, rowIndex);
                     System.Windows.Controls.Grid.SetColumn(text, 2);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -258,8 +258,8 @@ namespace Horoscope
                         text = new System.Windows.Controls.TextBlock();
                         text.FontSize = LabelFontSize;
                         text.FontFamily = Fonts.TextFamily03; ;
-                        text.FontWeight = amsk(Fonts.TextStyle03);
-                        text.FontStyle = amsj(Fonts.TextStyle03);
+                        text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                        text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                         System.Windows.Controls.Grid.SetRow(text, rowIndex);
                         System.Windows.Controls.Grid.SetColumn(text, 0);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -270,8 +270,8 @@ namespace Horoscope
                         text = new System.Windows.Controls.TextBlock();
                         text.FontSize = SmallFontSize2;
                         text.FontFamily = Fonts.TextFamily05;
-                        text.FontWeight = amsk(Fonts.TextStyle05);
-                        text.FontStyle = amsj(Fonts.TextStyle05);
+                        text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                        text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         System.Windows.Controls.Grid.SetRow(text, rowIndex);
                         System.Windows.Controls.Grid.SetColumn(text, 1);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -285,8 +285,8 @@ namespace Horoscope
                         text = new System.Windows.Controls.TextBlock();
                         text.FontSize = SmallFontSize2;
                         text.FontFamily = Fonts.TextFamily05;
-                        text.FontWeight = amsk(Fonts.TextStyle05);
-                        text.FontStyle = amsj(Fonts.TextStyle05);
+                        text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                        text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         System.Windows.Controls.Grid.SetRow(text, rowIndex);
                         System.Windows.Controls.Grid.SetColumn(text, 2);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;

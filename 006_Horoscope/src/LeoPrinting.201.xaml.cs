@@ -174,8 +174,8 @@ namespace Horoscope
             tr.Text = HeaderTexts[0] + " " + akth + " ";
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
@@ -186,8 +186,8 @@ namespace Horoscope
             // place.
             o6.Text = DallaRa.GlobalFunction.ActiveSet.Name;
             o6.FontSize = (double)CellFontSize;
-            o6.FontWeight = amsk(Fonts.TextStyle05);
-            o6.FontStyle = amsj(Fonts.TextStyle05);
+            o6.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            o6.FontStyle = GetFontStyle(Fonts.TextStyle05);
             o6.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(o6);
 
@@ -222,8 +222,8 @@ namespace Horoscope
             tr.Text = HeaderTexts[1] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
@@ -231,8 +231,8 @@ namespace Horoscope
             tr.Text = akus.DOB.DateToStr() + CMB;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -240,8 +240,8 @@ namespace Horoscope
             tr.Text = HeaderTexts[2] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
@@ -249,8 +249,8 @@ namespace Horoscope
             tr.Text = akus.TOB.TimeToStrFull() + CMB;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -258,8 +258,8 @@ namespace Horoscope
             tr.Text = HeaderTexts[3] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
@@ -274,8 +274,8 @@ namespace Horoscope
             tr.Text = DayNames[wk] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily05;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -283,8 +283,8 @@ namespace Horoscope
             tr.Text = HeaderTexts[4] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
@@ -293,8 +293,8 @@ namespace Horoscope
             tr.Text = akus.City;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -326,8 +326,8 @@ namespace Horoscope
             tr.Text = HeaderTexts[5] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
@@ -339,8 +339,8 @@ namespace Horoscope
             tr.Text = tmp1 + CMB;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -351,8 +351,8 @@ namespace Horoscope
             tr.Text = tmp2 + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily05;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -360,8 +360,8 @@ namespace Horoscope
             tr.Text = HeaderTexts[6] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
@@ -371,8 +371,8 @@ namespace Horoscope
             tr.Text = tmp1 + CMB;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -382,8 +382,8 @@ namespace Horoscope
             tr.Text = tmp2 + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily05;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -391,8 +391,8 @@ namespace Horoscope
             tr.Text = HeaderTexts[7] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
@@ -402,8 +402,8 @@ namespace Horoscope
             tr.Text = tmp1 + CMB;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -412,8 +412,8 @@ namespace Horoscope
             tr.Text = tmp2 + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily05;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -421,8 +421,8 @@ namespace Horoscope
             tr.Text = HeaderTexts[8] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
@@ -439,8 +439,8 @@ namespace Horoscope
             tr.Text = tmp1 + " ";
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -449,8 +449,8 @@ namespace Horoscope
             tr.Text = TimeUnitLabels[0];
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily05;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 

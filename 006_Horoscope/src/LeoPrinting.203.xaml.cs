@@ -127,8 +127,8 @@ namespace Horoscope
 			text.Text = HeaderTexts[0] + " " + akth + " ";
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 			Run Userdetail;
@@ -139,8 +139,8 @@ namespace Horoscope
 			Userdetail.Text = GlobalFunction.ActiveSet.Name;
 			Userdetail.FontWeight = FontWeights.Bold;
 			Userdetail.FontSize = CellFontSize;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -175,8 +175,8 @@ namespace Horoscope
 			text.Text = HeaderTexts[1] + space;
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 			//
@@ -184,8 +184,8 @@ namespace Horoscope
 			Userdetail.FontFamily = Fonts.TextFamily25;
 			Userdetail.Text = akus.DOB.DateToStr() + space;
 			Userdetail.FontSize = CellFontSize;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 			//
@@ -193,16 +193,16 @@ namespace Horoscope
 			text.Text = HeaderTexts[2] + space;
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 			Userdetail = new Run();
 			Userdetail.FontFamily = Fonts.TextFamily25;
 			Userdetail.Text = akus.TOB.TimeToStrFull() + space;
 			Userdetail.FontSize = CellFontSize;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 			//Label place
@@ -210,16 +210,16 @@ namespace Horoscope
 			text.Text = HeaderTexts[3] + space;
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 			Userdetail = new Run();
 			Userdetail.FontFamily = Fonts.TextFamily25;
 			Userdetail.Text = akus.City;
 			Userdetail.FontSize = CellFontSize;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -255,8 +255,8 @@ namespace Horoscope
 			text = new Run();
 			text.Text = HeaderTexts[4] + space;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.FontSize = SmallFontSize2;
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
@@ -268,8 +268,8 @@ namespace Horoscope
 			Userdetail.Text = latiStr + space;
 			Userdetail.FontSize = CellFontSize;
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 			//Direction
@@ -279,8 +279,8 @@ namespace Horoscope
 			Userdetail.Text = dirStr + space;
 			Userdetail.FontSize = SmallFontSize2;
 			Userdetail.FontFamily = Fonts.TextFamily05;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -290,8 +290,8 @@ namespace Horoscope
 			text.Text = HeaderTexts[5] + space;
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 			string lngStr = akus.Longitude.LatLongToStrShort();
@@ -300,8 +300,8 @@ namespace Horoscope
 			Userdetail.Text = lngStr + space;
 			Userdetail.FontSize = CellFontSize;
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -313,8 +313,8 @@ namespace Horoscope
 			Userdetail.Text = dirStr + space;
 			Userdetail.FontSize = SmallFontSize2;
 			Userdetail.FontFamily = Fonts.TextFamily05;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -324,8 +324,8 @@ namespace Horoscope
 			text.Text = HeaderTexts[6] + space;
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 			// The zone is formatted with the same short latitude/longitude formatter, and it gets
@@ -336,8 +336,8 @@ namespace Horoscope
 			Userdetail.Text = zoneStr + space;
 			Userdetail.FontSize = CellFontSize;
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -349,8 +349,8 @@ namespace Horoscope
 			Userdetail.Text = dirStr + space;
 			Userdetail.FontSize = SmallFontSize2;
 			Userdetail.FontFamily = Fonts.TextFamily05;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -517,8 +517,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily08;
-				textContent.FontWeight = amsk(Fonts.TextStyle08);
-				textContent.FontStyle = amsj(Fonts.TextStyle08);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, xPos);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -536,8 +536,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily03;
-				textContent.FontWeight = amsk(Fonts.TextStyle03);
-				textContent.FontStyle = amsj(Fonts.TextStyle03);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 0);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -550,8 +550,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily05;
-				textContent.FontWeight = amsk(Fonts.TextStyle05);
-				textContent.FontStyle = amsj(Fonts.TextStyle05);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 1);
 				// The retro mark spans columns 1 and 2. The combust mark is also placed in column
@@ -567,8 +567,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily05;
-				textContent.FontWeight = amsk(Fonts.TextStyle05);
-				textContent.FontStyle = amsj(Fonts.TextStyle05);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 2);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -581,8 +581,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = CellFontSize;
 				textContent.FontFamily = Fonts.TextFamily25;
-				textContent.FontWeight = amsk(Fonts.TextStyle05);
-				textContent.FontStyle = amsj(Fonts.TextStyle05);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 3);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -594,8 +594,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily05;
-				textContent.FontWeight = amsk(Fonts.TextStyle05);
-				textContent.FontStyle = amsj(Fonts.TextStyle05);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 4);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -609,8 +609,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily05;
-				textContent.FontWeight = amsk(Fonts.TextStyle05);
-				textContent.FontStyle = amsj(Fonts.TextStyle05);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 5);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;

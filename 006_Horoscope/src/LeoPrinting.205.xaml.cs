@@ -358,14 +358,6 @@ namespace Horoscope
             grid.Children.Add(rule);
         }
         /// <summary>
-        /// Doubles single quotes so the value can sit inside a quoted SQL literal. A null value
-        /// becomes an empty literal.
-        /// </summary>
-        private static string EscapeSql(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-        /// <summary>
         /// This is the same label as PrintSerialNumber, but it is positioned and scaled with the
         /// scaled-page conversions.
         /// </summary>

@@ -17,10 +17,6 @@ namespace Horoscope
     public sealed partial class LeoPrinting : System.Windows.Controls.UserControl,
         IComponentConnector
     {
-        private static string EscapeSql(string value)
-        {
-            return value == null ? value : value.Replace("'", "''");
-        }
 
         /// <summary>
         /// Adds the report's index header: reads the Header string whose SelectionType is 'Index'
@@ -176,8 +172,8 @@ namespace Horoscope
                             {
                                 FontSize = this.CellFontSize,
                                 FontFamily = Fonts.TextFamily25,
-                                FontWeight = amsk(Fonts.TextStyle25),
-                                FontStyle = amsj(Fonts.TextStyle25),
+                                FontWeight = GetFontWeight(Fonts.TextStyle25),
+                                FontStyle = GetFontStyle(Fonts.TextStyle25),
                                 HorizontalAlignment = HorizontalAlignment.Right,
                                 VerticalAlignment = VerticalAlignment.Center,
                                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
@@ -196,8 +192,8 @@ namespace Horoscope
                             {
                                 FontSize = this.SmallFontSize2,
                                 FontFamily = Fonts.TextFamily05,
-                                FontWeight = amsk(Fonts.TextStyle05),
-                                FontStyle = amsj(Fonts.TextStyle05),
+                                FontWeight = GetFontWeight(Fonts.TextStyle05),
+                                FontStyle = GetFontStyle(Fonts.TextStyle05),
                                 HorizontalAlignment = HorizontalAlignment.Left,
                                 Margin = new Thickness(albd, 0.0, 0.0, 0.0),
                                 VerticalAlignment = VerticalAlignment.Center,
@@ -236,8 +232,8 @@ namespace Horoscope
                             {
                                 FontSize = this.CellFontSize,
                                 FontFamily = Fonts.TextFamily25,
-                                FontWeight = amsk(Fonts.TextStyle25),
-                                FontStyle = amsj(Fonts.TextStyle25),
+                                FontWeight = GetFontWeight(Fonts.TextStyle25),
+                                FontStyle = GetFontStyle(Fonts.TextStyle25),
                                 HorizontalAlignment = HorizontalAlignment.Right,
                                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
                             };
@@ -316,8 +312,8 @@ namespace Horoscope
             this.akye.FontSize = this.SmallFontSize2;
             this.akye.FontFamily = this.PredictionFont;
             this.akye.TextAlignment = TextAlignment.Justify;
-            this.akye.FontWeight = amsk(systemFontInfo.TextStyle05);
-            this.akye.FontStyle = amsj(systemFontInfo.TextStyle05);
+            this.akye.FontWeight = GetFontWeight(systemFontInfo.TextStyle05);
+            this.akye.FontStyle = GetFontStyle(systemFontInfo.TextStyle05);
             this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
             this.akyc.Children.Add(this.akye);
             this.akyd.Children.Add(this.akyc);
@@ -398,8 +394,8 @@ namespace Horoscope
             this.akye.FontSize = this.TitleFontSize;
             this.akye.FontFamily = this.PredictionFont;
             this.akye.TextAlignment = TextAlignment.Center;
-            this.akye.FontWeight = amsk(result.TextStyle09);
-            this.akye.FontStyle = amsj(result.TextStyle09);
+            this.akye.FontWeight = GetFontWeight(result.TextStyle09);
+            this.akye.FontStyle = GetFontStyle(result.TextStyle09);
             this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
             this.akyc.Children.Add(this.akye);
             this.akyd.Children.Add(this.akyc);
@@ -571,8 +567,8 @@ namespace Horoscope
             this.akye.FontSize = this.TitleFontSize;
             this.akye.FontFamily = result.TextFamily09;
             this.akye.TextAlignment = TextAlignment.Right;
-            this.akye.FontWeight = amsk(result.TextStyle09);
-            this.akye.FontStyle = amsj(result.TextStyle09);
+            this.akye.FontWeight = GetFontWeight(result.TextStyle09);
+            this.akye.FontStyle = GetFontStyle(result.TextStyle09);
             // A line height of 6 is far below the font size, so wrapped lines sit very close
             // together or overlap. Only short, single-line headers print cleanly.
             this.akye.LineHeight = 6.0;
@@ -649,8 +645,8 @@ namespace Horoscope
             this.akye.LineHeight = 30.0;
             this.akye.FontFamily = this.PredictionFont;
             this.akye.TextAlignment = TextAlignment.Center;
-            this.akye.FontWeight = amsk(result.TextStyle06);
-            this.akye.FontStyle = amsj(result.TextStyle06);
+            this.akye.FontWeight = GetFontWeight(result.TextStyle06);
+            this.akye.FontStyle = GetFontStyle(result.TextStyle06);
             this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
             this.akyc.Children.Add(this.akye);
             this.akyd.Children.Add(this.akyc);
@@ -718,8 +714,8 @@ namespace Horoscope
             this.akye.FontSize = this.SmallFontSize2;
             this.akye.FontFamily = this.PredictionFont;
             this.akye.TextAlignment = TextAlignment.Justify;
-            this.akye.FontWeight = amsk(result.TextStyle03);
-            this.akye.FontStyle = amsj(result.TextStyle03);
+            this.akye.FontWeight = GetFontWeight(result.TextStyle03);
+            this.akye.FontStyle = GetFontStyle(result.TextStyle03);
             string str3 = "";
             string empty = "";
             // Splitting with None keeps empty entries, so blank lines survive as paragraph breaks
@@ -810,8 +806,8 @@ namespace Horoscope
             this.akye.FontSize = this.TitleFontSize;
             this.akye.FontFamily = result.TextFamily08;
             this.akye.TextAlignment = TextAlignment.Right;
-            this.akye.FontWeight = amsk(result.TextStyle08);
-            this.akye.FontStyle = amsj(result.TextStyle08);
+            this.akye.FontWeight = GetFontWeight(result.TextStyle08);
+            this.akye.FontStyle = GetFontStyle(result.TextStyle08);
             // A LayoutTransform takes part in layout, unlike a RenderTransform, so the rotated
             // block takes up its turned size in the page.
             this.akye.LayoutTransform = new RotateTransform(-90.0);

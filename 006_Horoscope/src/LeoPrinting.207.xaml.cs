@@ -23,14 +23,6 @@ namespace Horoscope
     /// </summary>
     public sealed partial class LeoPrinting
     {
-        /// <summary>
-        /// Doubles single quotes so the value can sit inside a single-quoted SQL string literal. A
-        /// null input stays null, so the concatenated query then holds an empty literal.
-        /// </summary>
-        private static string EscapeSqlText(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
 
         /// <summary>
         /// Prints the page header rotated 90 degrees, using the font scheme for the current
@@ -93,8 +85,8 @@ namespace Horoscope
                 FontSize = TitleFontSize,
                 FontFamily = fonts.TextFamily09,
                 TextAlignment = TextAlignment.Left,
-                FontWeight = amsk(fonts.TextStyle08),
-                FontStyle = amsj(fonts.TextStyle08),
+                FontWeight = GetFontWeight(fonts.TextStyle08),
+                FontStyle = GetFontStyle(fonts.TextStyle08),
                 LayoutTransform = new RotateTransform(90.0),
                 LineHeight = 6.0
             };
@@ -169,7 +161,7 @@ namespace Horoscope
                 FontFamily = fonts.TextFamily25,
                 TextAlignment = TextAlignment.Right,
                 FontWeight = FontWeights.Bold,
-                FontStyle = amsj(fonts.TextStyle08),
+                FontStyle = GetFontStyle(fonts.TextStyle08),
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.ActiveSet.Name
             };
@@ -229,7 +221,7 @@ namespace Horoscope
                 FontFamily = fonts.TextFamily25,
                 TextAlignment = TextAlignment.Center,
                 FontWeight = FontWeights.Bold,
-                FontStyle = amsj(fonts.TextStyle08),
+                FontStyle = GetFontStyle(fonts.TextStyle08),
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.MaleSet.Name + "\r\n" + GlobalFunction.FemaleSet.Name
             };
@@ -287,8 +279,8 @@ namespace Horoscope
                 FontSize = TitleFontSize,
                 FontFamily = new FontFamily("LeoPalmEng05"),
                 TextAlignment = TextAlignment.Left,
-                FontWeight = amsk(fonts.TextStyle08),
-                FontStyle = amsj(fonts.TextStyle08),
+                FontWeight = GetFontWeight(fonts.TextStyle08),
+                FontStyle = GetFontStyle(fonts.TextStyle08),
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.ActiveSet.Name
             };
@@ -345,8 +337,8 @@ namespace Horoscope
                 FontSize = TitleFontSize,
                 FontFamily = new FontFamily("LeoPalmEng05"),
                 TextAlignment = TextAlignment.Left,
-                FontWeight = amsk(fonts.TextStyle08),
-                FontStyle = amsj(fonts.TextStyle08),
+                FontWeight = GetFontWeight(fonts.TextStyle08),
+                FontStyle = GetFontStyle(fonts.TextStyle08),
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.MaleSet.Name + "\r\n" + GlobalFunction.FemaleSet.Name
             };
@@ -404,8 +396,8 @@ namespace Horoscope
                 FontSize = TitleFontSize,
                 FontFamily = fonts.TextFamily09,
                 TextAlignment = TextAlignment.Right,
-                FontWeight = amsk(fonts.TextStyle09),
-                FontStyle = amsj(fonts.TextStyle09),
+                FontWeight = GetFontWeight(fonts.TextStyle09),
+                FontStyle = GetFontStyle(fonts.TextStyle09),
                 LineHeight = 6.0
             };
 
@@ -500,8 +492,8 @@ namespace Horoscope
                 LineHeight = 30.0,
                 FontFamily = PredictionFont,
                 TextAlignment = TextAlignment.Center,
-                FontWeight = amsk(fonts.TextStyle06),
-                FontStyle = amsj(fonts.TextStyle06),
+                FontWeight = GetFontWeight(fonts.TextStyle06),
+                FontStyle = GetFontStyle(fonts.TextStyle06),
                 Text = GlobalFunction.gPredictionText
             };
 
@@ -582,8 +574,8 @@ namespace Horoscope
                 FontSize = SmallFontSize2,
                 FontFamily = PredictionFont,
                 TextAlignment = TextAlignment.Justify,
-                FontWeight = amsk(fonts.TextStyle03),
-                FontStyle = amsj(fonts.TextStyle03)
+                FontWeight = GetFontWeight(fonts.TextStyle03),
+                FontStyle = GetFontStyle(fonts.TextStyle03)
             };
 
             string line = "";

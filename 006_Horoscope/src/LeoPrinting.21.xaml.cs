@@ -31,22 +31,10 @@ namespace Horoscope
 {
     public sealed partial class LeoPrinting : System.Windows.Controls.UserControl
     {
-
-      
-        string[] SignNames, NakshatraNames3, StarNames, HeaderTexts;
-        ThemePalette Fonts;
         ResourceManager Rm1;
-
-        FixedPage Page;
-        
-
-        int BaseOffset;
-        int SmallFontSize2, TitleFontSize2, LabelFontSize, HeaderFontSize;
-        new int Padding;
         double DGIX;
-        double HeightScale;
         double ratio, ratioh;
-        int BaseSize, HeaderFontBase, TitleBaseSize, LabelBaseSize, ValueBaseSize, CellFontSize;
+        int LabelBaseSize;
         static Boolean PrnBrdr = false;
         static double PrnRds;
         static double PrnMrgn;

@@ -109,8 +109,8 @@ namespace Horoscope
       tb = new System.Windows.Controls.TextBlock();
       tb.FontSize = (double)this.TitleFontSize2;
       tb.FontFamily = this.Fonts.TextFamily06;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle06);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle06);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       System.Windows.Controls.Grid.SetRow(tb, 0);
       System.Windows.Controls.Grid.SetRowSpan(tb, 2);
@@ -142,8 +142,8 @@ namespace Horoscope
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       tb.FontSize = (double)this.HeaderFontSize;
       tb.FontFamily = this.Fonts.TextFamily08;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
       System.Windows.Controls.Grid.SetRow(tb, rIndex);
       System.Windows.Controls.Grid.SetColumn(tb, 0);
       tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -158,8 +158,8 @@ namespace Horoscope
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
         tb.FontSize = (double)this.HeaderFontSize;
         tb.FontFamily = this.Fonts.TextFamily08;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         System.Windows.Controls.Grid.SetColumn(tb, (int)b);
         tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -180,8 +180,8 @@ namespace Horoscope
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         tb.FontSize = (double)this.LabelFontSize;
         tb.FontFamily = this.Fonts.TextFamily03;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle03);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle03);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         System.Windows.Controls.Grid.SetColumn(tb, 0);
         tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -196,8 +196,8 @@ namespace Horoscope
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tb.FontSize = (double)this.SmallFontSize2;
             tb.FontFamily = this.Fonts.TextFamily05;
-            tb.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            tb.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             System.Windows.Controls.Grid.SetRow(tb, rIndex);
             System.Windows.Controls.Grid.SetColumn(tb, (int)b2);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -328,8 +328,8 @@ namespace Horoscope
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       tb.FontSize = (double)this.HeaderFontSize;
       tb.FontFamily = this.Fonts.TextFamily08;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
       System.Windows.Controls.Grid.SetRow(tb, rIndex);
       System.Windows.Controls.Grid.SetColumn(tb, 0);
       tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -341,8 +341,8 @@ namespace Horoscope
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       tb.FontSize = (double)this.HeaderFontSize;
       tb.FontFamily = this.Fonts.TextFamily08;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
       System.Windows.Controls.Grid.SetRow(tb, rIndex);
       System.Windows.Controls.Grid.SetColumn(tb, 1);
       tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -354,8 +354,8 @@ namespace Horoscope
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       tb.FontSize = (double)this.HeaderFontSize;
       tb.FontFamily = this.Fonts.TextFamily08;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
       System.Windows.Controls.Grid.SetRow(tb, rIndex);
       System.Windows.Controls.Grid.SetColumn(tb, 2);
       tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -367,8 +367,8 @@ namespace Horoscope
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       tb.FontSize = (double)this.HeaderFontSize;
       tb.FontFamily = this.Fonts.TextFamily08;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
       System.Windows.Controls.Grid.SetRow(tb, rIndex);
       System.Windows.Controls.Grid.SetColumn(tb, 3);
       tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -386,8 +386,8 @@ namespace Horoscope
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         tb.FontSize = (double)this.LabelFontSize;
         tb.FontFamily = this.Fonts.TextFamily03;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle03);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle03);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         System.Windows.Controls.Grid.SetColumn(tb, 0);
         // Names are left-aligned with an inset of albd + 3, unlike the centred names in the grid
@@ -416,8 +416,8 @@ namespace Horoscope
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         tb.FontSize = (double)this.SmallFontSize2;
         tb.FontFamily = this.Fonts.TextFamily05;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle05);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle05);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         // Column 1 holds code 3, column 2 holds code 2 and column 3 holds code 1, matching the
         // headers sFsNum[3], sFsNum[2] and sFsNum[1]. Reordering either the headers or these cells
@@ -437,8 +437,8 @@ namespace Horoscope
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         tb.FontSize = (double)this.SmallFontSize2;
         tb.FontFamily = this.Fonts.TextFamily05;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle05);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle05);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         System.Windows.Controls.Grid.SetColumn(tb, 2);
         tb.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -450,8 +450,8 @@ namespace Horoscope
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         tb.FontSize = (double)this.SmallFontSize2;
         tb.FontFamily = this.Fonts.TextFamily05;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle05);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle05);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         System.Windows.Controls.Grid.SetColumn(tb, 3);
         tb.HorizontalAlignment = HorizontalAlignment.Stretch;

@@ -119,8 +119,8 @@ namespace Horoscope
 					text = new TextBlock();
 					text.FontSize = (double)LabelFontSize;
 					text.FontFamily = Fonts.TextFamily03;
-					text.FontWeight = amsk(Fonts.TextStyle03);
-					text.FontStyle = amsj(Fonts.TextStyle03);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 0);
 					text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -139,8 +139,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = (double)SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 1);
                 Grid.SetColumnSpan(text, 2);
@@ -170,8 +170,8 @@ namespace Horoscope
 				text.FontSize = (double)SmallFontSize2;
 
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 3);
 				text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -192,8 +192,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				text.FontSize = (double)LabelFontSize;
 				text.FontFamily = Fonts.TextFamily03;
-				text.FontWeight = amsk(Fonts.TextStyle03);
-				text.FontStyle = amsj(Fonts.TextStyle03);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
 				text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -212,8 +212,8 @@ namespace Horoscope
 					text = new TextBlock();
 					text.FontSize = (double)SmallFontSize2;
 					text.FontFamily = Fonts.TextFamily05;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 1);
                     Grid.SetColumnSpan(text, 2);
@@ -238,8 +238,8 @@ namespace Horoscope
 					text = new TextBlock();
 					text.FontSize = (double)SmallFontSize2;
 					text.FontFamily = Fonts.TextFamily05;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 3);
 					text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -270,8 +270,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = (double)HeaderFontSize;
 				text.FontFamily = Fonts.TextFamily08;
-				text.FontWeight = amsk(Fonts.TextStyle08);
-				text.FontStyle = amsj(Fonts.TextStyle08);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(text, row - 1);
                 Grid.SetRowSpan(text, 2);
                 Grid.SetColumn(text, (int)headerColumn);
@@ -286,8 +286,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = (double)HeaderFontSize;
 			text.FontFamily = Fonts.TextFamily08;
-			text.FontWeight = amsk(Fonts.TextStyle08);
-			text.FontStyle = amsj(Fonts.TextStyle08);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(text, row - 1);
             Grid.SetRowSpan(text, 2);
             Grid.SetColumn(text, 3);
@@ -327,8 +327,8 @@ namespace Horoscope
 						text = new TextBlock();
 						text.FontSize = (double)LabelFontSize;
 						text.FontFamily = Fonts.TextFamily03;
-						text.FontWeight = amsk(Fonts.TextStyle03);
-						text.FontStyle = amsj(Fonts.TextStyle03);
+						text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+						text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                         Grid.SetRow(text, row);
                         Grid.SetColumn(text, 0);
 						text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -343,8 +343,8 @@ namespace Horoscope
 						text = new TextBlock();
 						text.FontSize = (double)CellFontSize;
 						text.FontFamily = Fonts.TextFamily25;
-						text.FontWeight = amsk(Fonts.TextStyle05);
-						text.FontStyle = amsj(Fonts.TextStyle05);
+						text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+						text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         Grid.SetRow(text, row);
                         Grid.SetColumn(text, 0);
 						text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -357,8 +357,8 @@ namespace Horoscope
 					text = new TextBlock();
 					text.FontSize = (double)SmallFontSize2;
 					text.FontFamily = Fonts.TextFamily05;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 1);
 					text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -371,8 +371,8 @@ namespace Horoscope
 					text = new TextBlock();
 					text.FontSize = (double)CellFontSize;
 					text.FontFamily = Fonts.TextFamily25;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 2);
 					text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -392,8 +392,8 @@ namespace Horoscope
 						Run run = new Run();
 						run.FontSize = (double)SmallFontSize2;
 						run.FontFamily = Fonts.TextFamily05;
-						run.FontWeight = amsk(Fonts.TextStyle05);
-						run.FontStyle = amsj(Fonts.TextStyle05);
+						run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+						run.FontStyle = GetFontStyle(Fonts.TextStyle05);
 						run.Text = ColorNames[colorIndex];
 						run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 						text.Inlines.Add(run);
@@ -401,8 +401,8 @@ namespace Horoscope
 						run.FontFamily = Fonts.TextFamily25;
 						run.Text = " (" + colorNote + ")";
 						run.FontSize = (double)CellFontSize;
-						run.FontWeight = amsk(Fonts.TextStyle05);
-						run.FontStyle = amsj(Fonts.TextStyle05);
+						run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+						run.FontStyle = GetFontStyle(Fonts.TextStyle05);
 						run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 						text.Inlines.Add(run);
 						table.Children.Add(text);
@@ -429,8 +429,8 @@ namespace Horoscope
 						text = new TextBlock();
 						text.FontSize = (double)SmallFontSize2;
 						text.FontFamily = Fonts.TextFamily05;
-						text.FontWeight = amsk(Fonts.TextStyle05);
-						text.FontStyle = amsj(Fonts.TextStyle05);
+						text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+						text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         Grid.SetRow(text, row);
                         Grid.SetColumn(text, 3);
 						text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -453,8 +453,8 @@ namespace Horoscope
 						text = new TextBlock();
 						text.FontSize = (double)SmallFontSize2;
 						text.FontFamily = Fonts.TextFamily05;
-						text.FontWeight = amsk(Fonts.TextStyle05);
-						text.FontStyle = amsj(Fonts.TextStyle05);
+						text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+						text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         Grid.SetRow(text, row);
                         Grid.SetColumn(text, 3);
 						text.HorizontalAlignment = HorizontalAlignment.Left;

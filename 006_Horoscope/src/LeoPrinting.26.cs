@@ -363,8 +363,8 @@ namespace Horoscope
 			tx = new TextBlock();
 			tx.FontSize = TitleFontSize2;
 			tx.FontFamily = Fonts.TextFamily06;
-			tx.FontWeight = amsk(Fonts.TextStyle06);
-			tx.FontStyle = amsj(Fonts.TextStyle06);
+			tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			tx.HorizontalAlignment = HorizontalAlignment.Center;
 			tx.VerticalAlignment = VerticalAlignment.Center;
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -387,8 +387,8 @@ namespace Horoscope
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
-				tx.FontWeight = amsk(Fonts.TextStyle08);
-				tx.FontStyle = amsj(Fonts.TextStyle08);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(tx, prin);
 				Grid.SetColumn(tx, i + 1);
 				tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -408,8 +408,8 @@ namespace Horoscope
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				tx.FontSize = LabelFontSize;
 				tx.FontFamily = Fonts.TextFamily03;
-				tx.FontWeight = amsk(Fonts.TextStyle03);
-				tx.FontStyle = amsj(Fonts.TextStyle03);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(tx, prin);
 				Grid.SetColumn(tx, 0);
 				tx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -433,8 +433,8 @@ namespace Horoscope
 					tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					tx.FontSize = CellFontSize;
 					tx.FontFamily = Fonts.TextFamily25;
-					tx.FontWeight = amsk(Fonts.TextStyle05);
-					tx.FontStyle = amsj(Fonts.TextStyle05);
+					tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tx, prin);
 					Grid.SetColumn(tx, i + 1);
 					tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -579,8 +579,8 @@ namespace Horoscope
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
-				tx.FontWeight = amsk(Fonts.TextStyle08);
-				tx.FontStyle = amsj(Fonts.TextStyle08);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(tx, prin);
 				Grid.SetColumn(tx, i - 6 + 1);
 				tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -599,8 +599,8 @@ namespace Horoscope
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				tx.FontSize = LabelFontSize;
 				tx.FontFamily = Fonts.TextFamily03;
-				tx.FontWeight = amsk(Fonts.TextStyle03);
-				tx.FontStyle = amsj(Fonts.TextStyle03);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(tx, prin);
 				Grid.SetColumn(tx, 0);
 				tx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -625,8 +625,8 @@ namespace Horoscope
 					tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					tx.FontSize = CellFontSize;
 					tx.FontFamily = Fonts.TextFamily25;
-					tx.FontWeight = amsk(Fonts.TextStyle05);
-					tx.FontStyle = amsj(Fonts.TextStyle05);
+					tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tx, prin);
 					Grid.SetColumn(tx, i - 6 + 1);
 					tx.HorizontalAlignment = HorizontalAlignment.Right;

@@ -11,8 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Microsoft.Win32;
-using HelperFunctions;
-using RibbonControlsLibrary;
 
 #endregion
 
@@ -45,8 +43,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             int shlokaIndex = 0;
             double usedHeight = 0d;
@@ -146,8 +144,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
             for (int i = 0; i < lines.Length; i++)
             {
                 line = lines[i];
@@ -212,8 +210,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle02);
 
             int consumed = 0;
             double usedHeight = 0d;
@@ -284,8 +282,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle02);
             for (int i = 0; i < lines.Length; i++)
             {
                 line = lines[i];
@@ -378,17 +376,17 @@ namespace Horoscope
             // The header row uses the finger-template segments. Segment 0 goes in column 0, and
             // segments 1 to 5 go in columns 2 to 6, since segment index = column - 1. Columns 1
             // and 7 come from the nakshatra template below.
-            AddStoneCell(table, row, 0, Latitudes[0], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+            AddStoneCell(table, row, 0, Latitudes[0], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
             for (byte column = 2; column < 7; column++)
             {
-                AddStoneCell(table, row, column, Latitudes[column - 1], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+                AddStoneCell(table, row, column, Latitudes[column - 1], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
             }
 
             // This reassignment overwrites the finger headers already placed. Segment 1 heads
             // column 1 and segment 2 heads column 7.
             Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemStoneNakshatra"), ref akum);
-            AddStoneCell(table, row, 1, Latitudes[1], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
-            AddStoneCell(table, row, 7, Latitudes[2], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+            AddStoneCell(table, row, 1, Latitudes[1], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+            AddStoneCell(table, row, 7, Latitudes[2], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
 
             // One row per planet, 0 to 8. PlanetNames is offset by one, so its entry 0 is never
             // shown here. Every lookup array must hold at least 9 entries, or this throws.
@@ -396,13 +394,13 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                AddStoneCell(table, row, 0, StoneNames[planet], LabelFontSize, Fonts.TextFamily03, amsk(Fonts.TextStyle03), amsj(Fonts.TextStyle03), GlobalState.DefaultScheme.ThemeColor05);
-                AddStoneCell(table, row, 1, PlanetNames[planet + 1], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 2, stoneWeights[planet], CellFontSize, Fonts.TextFamily25, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 3, akry[metalIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 4, Ranks[fingerIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 5, DayNames[dayIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 6, aksa[timeIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 0, StoneNames[planet], LabelFontSize, Fonts.TextFamily03, GetFontWeight(Fonts.TextStyle03), GetFontStyle(Fonts.TextStyle03), GlobalState.DefaultScheme.ThemeColor05);
+                AddStoneCell(table, row, 1, PlanetNames[planet + 1], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 2, stoneWeights[planet], CellFontSize, Fonts.TextFamily25, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 3, akry[metalIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 4, Ranks[fingerIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 5, DayNames[dayIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 6, aksa[timeIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
 
                 nakshatras = string.Empty;
                 // Each planet has exactly three nakshatras, joined as "A<akte> B<akte> C", with no
@@ -415,7 +413,7 @@ namespace Horoscope
                         nakshatras = string.Concat(nakshatras, akte, " ");
                     }
                 }
-                AddStoneCell(table, row, 7, nakshatras, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 7, nakshatras, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
             }
 
             if (albc)

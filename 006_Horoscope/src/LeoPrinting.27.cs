@@ -124,8 +124,8 @@ namespace Horoscope
                 tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = CellFontSize;
                 tx.FontFamily = Fonts.TextFamily25;
-                tx.FontWeight = amsk(Fonts.TextStyle03);
-                tx.FontStyle = amsj(Fonts.TextStyle03);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 Grid.SetRow(tx, j);
                 Grid.SetColumn(tx, 0);
@@ -148,8 +148,8 @@ namespace Horoscope
                 tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = HeaderFontSize;
                 tx.FontFamily = Fonts.TextFamily08;
-                tx.FontWeight = amsk(Fonts.TextStyle08);
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 Grid.SetRow(tx, 0);
                 Grid.SetColumn(tx, i);
@@ -183,8 +183,8 @@ namespace Horoscope
                         tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         tx.FontSize = CellFontSize;
                         tx.FontFamily = Fonts.TextFamily25;
-                        tx.FontWeight = amsk(Fonts.TextStyle05);
-                        tx.FontStyle = amsj(Fonts.TextStyle05);
+                        tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                        tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                         // The row comes from i + 1 and not from j, so row 0 stays the heading row
                         // and signs 0 to 11 fill rows 1 to 12.
@@ -347,10 +347,10 @@ namespace Horoscope
 
             // The first heading is left-aligned with no margin, to sit over the names. The other
             // headings are right-aligned with the same right margin as the values beneath them.
-            AddUpagrahaCell(prnGrid, j, 0, Latitudes[0], headerColor, HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), HorizontalAlignment.Left, new Thickness());
+            AddUpagrahaCell(prnGrid, j, 0, Latitudes[0], headerColor, HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), HorizontalAlignment.Left, new Thickness());
             for (int k = 1; k < 9; k++)
             {
-                AddUpagrahaCell(prnGrid, j, k, Latitudes[k], headerColor, HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, k, Latitudes[k], headerColor, HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), HorizontalAlignment.Right, valueMargin);
             }
 
             for (int i = 0; i < 12; i++)
@@ -363,22 +363,22 @@ namespace Horoscope
                 string name = i < 11 ? UpagrahaNames[i] : lastRowText;
                 string mediumName = i < 11 ? UpagrahaNamesMedium[i] : lastRowText;
 
-                AddUpagrahaCell(prnGrid, j, 0, name, GlobalState.DefaultScheme.ThemeColor05, LabelFontSize, Fonts.TextFamily03, amsk(Fonts.TextStyle03), amsj(Fonts.TextStyle03), HorizontalAlignment.Left, labelMargin);
-                AddUpagrahaCell(prnGrid, j, 1, mediumName, valueColor, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
-                AddUpagrahaCell(prnGrid, j, 2, SignNames[signs[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 0, name, GlobalState.DefaultScheme.ThemeColor05, LabelFontSize, Fonts.TextFamily03, GetFontWeight(Fonts.TextStyle03), GetFontStyle(Fonts.TextStyle03), HorizontalAlignment.Left, labelMargin);
+                AddUpagrahaCell(prnGrid, j, 1, mediumName, valueColor, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 2, SignNames[signs[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
 
                 string degreeText;
                 // The position is formatted as degrees, minutes and seconds, rounded.
                 helpers.FormatHourMinuteSecondRound(positions[i], out degreeText);
-                AddUpagrahaCell(prnGrid, j, 3, degreeText, valueColor, CellFontSize, Fonts.TextFamily25, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 3, degreeText, valueColor, CellFontSize, Fonts.TextFamily25, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
 
-                AddUpagrahaCell(prnGrid, j, 4, planetNames[signLords[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
-                AddUpagrahaCell(prnGrid, j, 5, planetNames[starLords[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 4, planetNames[signLords[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 5, planetNames[starLords[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
                 // stars is 1-based, so the name lookup subtracts one while column 8 prints the raw
                 // number. A value of 1 shows NakshatraNames3[0] and "1".
-                AddUpagrahaCell(prnGrid, j, 6, NakshatraNames3[stars[i] - 1], valueColor, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
-                AddUpagrahaCell(prnGrid, j, 7, padas[i].ToString(), valueColor, CellFontSize, Fonts.TextFamily25, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
-                AddUpagrahaCell(prnGrid, j, 8, stars[i].ToString(), valueColor, CellFontSize, Fonts.TextFamily25, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 6, NakshatraNames3[stars[i] - 1], valueColor, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 7, padas[i].ToString(), valueColor, CellFontSize, Fonts.TextFamily25, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 8, stars[i].ToString(), valueColor, CellFontSize, Fonts.TextFamily25, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
             }
 
             if (albc)

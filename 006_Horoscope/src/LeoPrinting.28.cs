@@ -186,8 +186,8 @@ namespace Horoscope
 
             txb.FontSize = (double)TitleFontSize2;
             txb.FontFamily = Fonts.TextFamily06;
-            txb.FontWeight = amsk(Fonts.TextStyle06);
-            txb.FontStyle = amsj(Fonts.TextStyle06);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -241,8 +241,8 @@ namespace Horoscope
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txb.FontSize = (double)LabelFontSize;
                 txb.FontFamily = Fonts.TextFamily03;
-                txb.FontWeight = amsk(Fonts.TextStyle03);
-                txb.FontStyle = amsj(Fonts.TextStyle03);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 System.Windows.Controls.Grid.SetRow(txb, rowNo);
                 System.Windows.Controls.Grid.SetColumn(txb, 0);
@@ -275,8 +275,8 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     txb.FontSize = (double)HeaderFontSize;
                     txb.FontFamily = Fonts.TextFamily08;
-                    txb.FontWeight = amsk(Fonts.TextStyle08);
-                    txb.FontStyle = amsj(Fonts.TextStyle08);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
@@ -298,8 +298,8 @@ namespace Horoscope
                     txb.FontSize = (double)CellFontSize;
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
@@ -319,8 +319,8 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontSize = (double)CellFontSize;
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
@@ -340,8 +340,8 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontSize = (double)CellFontSize;
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
@@ -549,8 +549,8 @@ namespace Horoscope
 
             txb.FontSize = (double)TitleFontSize2;
             txb.FontFamily = Fonts.TextFamily06;
-            txb.FontWeight = amsk(Fonts.TextStyle06);
-            txb.FontStyle = amsj(Fonts.TextStyle06);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -596,8 +596,8 @@ namespace Horoscope
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txb.FontSize = (double)LabelFontSize;
                 txb.FontFamily = Fonts.TextFamily03;
-                txb.FontWeight = amsk(Fonts.TextStyle03);
-                txb.FontStyle = amsj(Fonts.TextStyle03);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 System.Windows.Controls.Grid.SetRow(txb, rowNo);
                 System.Windows.Controls.Grid.SetColumn(txb, 0);
@@ -627,8 +627,8 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     txb.FontSize = (double)HeaderFontSize;
                     txb.FontFamily = Fonts.TextFamily08;
-                    txb.FontWeight = amsk(Fonts.TextStyle08);
-                    txb.FontStyle = amsj(Fonts.TextStyle08);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
@@ -648,8 +648,8 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontSize = (double)CellFontSize;
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
@@ -669,8 +669,8 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontSize = (double)CellFontSize;
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
@@ -690,8 +690,8 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontSize = (double)CellFontSize;
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);

@@ -144,8 +144,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = TitleFontSize2;
                 book.FontFamily = Fonts.TextFamily06;
-                book.FontWeight = amsk(Fonts.TextStyle06);
-                book.FontStyle = amsj(Fonts.TextStyle06);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 // The title sits on the first of the two rows just added and spans both rows and
                 // all four columns.
                 System.Windows.Controls.Grid.SetRow(book, index - 1);
@@ -164,8 +164,8 @@ namespace Horoscope
                     book = new System.Windows.Controls.TextBlock();
                     book.FontSize = LabelFontSize;
                     book.FontFamily = Fonts.TextFamily03;
-                    book.FontWeight = amsk(Fonts.TextStyle03);
-                    book.FontStyle = amsj(Fonts.TextStyle03);
+                    book.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    book.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     System.Windows.Controls.Grid.SetRow(book, index);
                     System.Windows.Controls.Grid.SetColumn(book, 0);
                     book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -199,8 +199,8 @@ namespace Horoscope
                     book = new System.Windows.Controls.TextBlock();
                     book.FontSize = CellFontSize;
                     book.FontFamily = Fonts.TextFamily25;
-                    book.FontWeight = amsk(Fonts.TextStyle25);
-                    book.FontStyle = amsj(Fonts.TextStyle25);
+                    book.FontWeight = GetFontWeight(Fonts.TextStyle25);
+                    book.FontStyle = GetFontStyle(Fonts.TextStyle25);
                     System.Windows.Controls.Grid.SetRow(book, index);
                     System.Windows.Controls.Grid.SetColumn(book, 1);
                     book.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -211,8 +211,8 @@ namespace Horoscope
                     book = new System.Windows.Controls.TextBlock();
                     book.FontSize = CellFontSize;
                     book.FontFamily = Fonts.TextFamily25;
-                    book.FontWeight = amsk(Fonts.TextStyle25);
-                    book.FontStyle = amsj(Fonts.TextStyle25);
+                    book.FontWeight = GetFontWeight(Fonts.TextStyle25);
+                    book.FontStyle = GetFontStyle(Fonts.TextStyle25);
                     System.Windows.Controls.Grid.SetRow(book, index);
                     System.Windows.Controls.Grid.SetColumn(book, 2);
                     book.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -223,8 +223,8 @@ namespace Horoscope
                     book = new System.Windows.Controls.TextBlock();
                     book.FontSize = CellFontSize;
                     book.FontFamily = Fonts.TextFamily25;
-                    book.FontWeight = amsk(Fonts.TextStyle25);
-                    book.FontStyle = amsj(Fonts.TextStyle25);
+                    book.FontWeight = GetFontWeight(Fonts.TextStyle25);
+                    book.FontStyle = GetFontStyle(Fonts.TextStyle25);
                     System.Windows.Controls.Grid.SetRow(book, index);
                     System.Windows.Controls.Grid.SetColumn(book, 3);
                     book.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -243,8 +243,8 @@ namespace Horoscope
             book = new System.Windows.Controls.TextBlock();
             book.FontSize = TitleFontSize2;
             book.FontFamily = Fonts.TextFamily06;
-            book.FontWeight = amsk(Fonts.TextStyle06);
-            book.FontStyle = amsj(Fonts.TextStyle06);
+            book.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            book.FontStyle = GetFontStyle(Fonts.TextStyle06);
             System.Windows.Controls.Grid.SetRow(book, index - 1);
             System.Windows.Controls.Grid.SetColumn(book, 0);
             System.Windows.Controls.Grid.SetColumnSpan(book, 4);
@@ -261,8 +261,8 @@ namespace Horoscope
             book = new System.Windows.Controls.TextBlock();
             book.FontSize = HeaderFontSize;
             book.FontFamily = Fonts.TextFamily08;
-            book.FontWeight = amsk(Fonts.TextStyle08);
-            book.FontStyle = amsj(Fonts.TextStyle08);
+            book.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            book.FontStyle = GetFontStyle(Fonts.TextStyle08);
             System.Windows.Controls.Grid.SetRow(book, index);
             System.Windows.Controls.Grid.SetColumn(book, 0);
             book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -274,8 +274,8 @@ namespace Horoscope
             book = new System.Windows.Controls.TextBlock();
             book.FontSize = HeaderFontSize;
             book.FontFamily = Fonts.TextFamily08;
-            book.FontWeight = amsk(Fonts.TextStyle08);
-            book.FontStyle = amsj(Fonts.TextStyle08);
+            book.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            book.FontStyle = GetFontStyle(Fonts.TextStyle08);
             System.Windows.Controls.Grid.SetRow(book, index);
             System.Windows.Controls.Grid.SetColumn(book, 1);
             // The middle heading spans columns 1-2 and the right one spans 2-3. They overlap in
@@ -289,8 +289,8 @@ namespace Horoscope
             book = new System.Windows.Controls.TextBlock();
             book.FontSize = HeaderFontSize;
             book.FontFamily = Fonts.TextFamily08;
-            book.FontWeight = amsk(Fonts.TextStyle08);
-            book.FontStyle = amsj(Fonts.TextStyle08);
+            book.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            book.FontStyle = GetFontStyle(Fonts.TextStyle08);
             System.Windows.Controls.Grid.SetRow(book, index);
             System.Windows.Controls.Grid.SetColumn(book, 2);
             System.Windows.Controls.Grid.SetColumnSpan(book, 2);
@@ -308,8 +308,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = LabelFontSize;
                 book.FontFamily = Fonts.TextFamily03;
-                book.FontWeight = amsk(Fonts.TextStyle03);
-                book.FontStyle = amsj(Fonts.TextStyle03);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 0);
                 System.Windows.Controls.Grid.SetColumnSpan(book, 2);
@@ -322,8 +322,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = SmallFontSize2;
                 book.FontFamily = Fonts.TextFamily05;
-                book.FontWeight = amsk(Fonts.TextStyle05);
-                book.FontStyle = amsj(Fonts.TextStyle05);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 1);
                 System.Windows.Controls.Grid.SetColumnSpan(book, 2);
@@ -337,8 +337,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = SmallFontSize2;
                 book.FontFamily = Fonts.TextFamily05;
-                book.FontWeight = amsk(Fonts.TextStyle05);
-                book.FontStyle = amsj(Fonts.TextStyle05);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 2);
                 System.Windows.Controls.Grid.SetColumnSpan(book, 2);
@@ -517,8 +517,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = HeaderFontSize;
                 book.FontFamily = Fonts.TextFamily08;
-                book.FontWeight = amsk(Fonts.TextStyle08);
-                book.FontStyle = amsj(Fonts.TextStyle08);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 0);
                 System.Windows.Controls.Grid.SetColumnSpan(book, 2);
@@ -535,8 +535,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = LabelFontSize;
                 book.FontFamily = Fonts.TextFamily03;
-                book.FontWeight = amsk(Fonts.TextStyle03);
-                book.FontStyle = amsj(Fonts.TextStyle03);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 0);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -548,8 +548,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = SmallFontSize2;
                 book.FontFamily = Fonts.TextFamily05;
-                book.FontWeight = amsk(Fonts.TextStyle05);
-                book.FontStyle = amsj(Fonts.TextStyle05);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 1);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -563,8 +563,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = LabelFontSize;
                 book.FontFamily = Fonts.TextFamily03;
-                book.FontWeight = amsk(Fonts.TextStyle03);
-                book.FontStyle = amsj(Fonts.TextStyle03);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 0);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -577,8 +577,8 @@ namespace Horoscope
                 book.FontSize = CellFontSize;
                 book.FontFamily = Fonts.TextFamily25;
                 // The family is TextFamily25, but the weight and style are taken from TextStyle05.
-                book.FontWeight = amsk(Fonts.TextStyle05);
-                book.FontStyle = amsj(Fonts.TextStyle05);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 1);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -592,8 +592,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = LabelFontSize;
                 book.FontFamily = Fonts.TextFamily03;
-                book.FontWeight = amsk(Fonts.TextStyle03);
-                book.FontStyle = amsj(Fonts.TextStyle03);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 0);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -605,8 +605,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = SmallFontSize2;
                 book.FontFamily = Fonts.TextFamily05;
-                book.FontWeight = amsk(Fonts.TextStyle05);
-                book.FontStyle = amsj(Fonts.TextStyle05);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 1);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;

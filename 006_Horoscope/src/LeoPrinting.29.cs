@@ -109,8 +109,8 @@ namespace Horoscope
      text = new TextBlock();
      text.FontSize = TitleFontSize2;
      text.FontFamily = Fonts.TextFamily06;
-     text.FontWeight = amsk(Fonts.TextStyle06);
-     text.FontStyle = amsj(Fonts.TextStyle06);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle06);
      text.HorizontalAlignment = HorizontalAlignment.Center;
      text.VerticalAlignment = VerticalAlignment.Center;
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -131,8 +131,8 @@ namespace Horoscope
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
      text.FontSize = HeaderFontSize;
      text.FontFamily = Fonts.TextFamily08;
-     text.FontWeight = amsk(Fonts.TextStyle08);
-     text.FontStyle = amsj(Fonts.TextStyle08);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle08);
      Grid.SetRow(text, row);
      Grid.SetColumn(text, 0);
      text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -144,8 +144,8 @@ namespace Horoscope
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
      text.FontSize = HeaderFontSize;
      text.FontFamily = Fonts.TextFamily08;
-     text.FontWeight = amsk(Fonts.TextStyle08);
-     text.FontStyle = amsj(Fonts.TextStyle08);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle08);
      Grid.SetRow(text, row);
      Grid.SetColumn(text, 1);
      text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -161,8 +161,8 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
          text.FontSize = HeaderFontSize;
          text.FontFamily = Fonts.TextFamily08;
-         text.FontWeight = amsk(Fonts.TextStyle08);
-         text.FontStyle = amsj(Fonts.TextStyle08);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle08);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, index + 1);
          text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -180,8 +180,8 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
          text.FontSize = LabelFontSize;
          text.FontFamily = Fonts.TextFamily03;
-         text.FontWeight = amsk(Fonts.TextStyle03);
-         text.FontStyle = amsj(Fonts.TextStyle03);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle03);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, 0);
          text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -195,8 +195,8 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
          text.FontSize = CellFontSize;
          text.FontFamily = Fonts.TextFamily25;
-         text.FontWeight = amsk(Fonts.TextStyle05);
-         text.FontStyle = amsj(Fonts.TextStyle05);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle05);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, 1);
          text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -211,8 +211,8 @@ namespace Horoscope
              text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
              text.FontSize = CellFontSize;
              text.FontFamily = Fonts.TextFamily25;
-             text.FontWeight = amsk(Fonts.TextStyle05);
-             text.FontStyle = amsj(Fonts.TextStyle05);
+             text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+             text.FontStyle = GetFontStyle(Fonts.TextStyle05);
              Grid.SetRow(text, row);
              Grid.SetColumn(text, cell + 1);
              text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -338,8 +338,8 @@ namespace Horoscope
      text = new TextBlock();
      text.FontSize = TitleFontSize2;
      text.FontFamily = Fonts.TextFamily06;
-     text.FontWeight = amsk(Fonts.TextStyle06);
-     text.FontStyle = amsj(Fonts.TextStyle06);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle06);
      text.HorizontalAlignment = HorizontalAlignment.Center;
      text.VerticalAlignment = VerticalAlignment.Center;
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -356,8 +356,8 @@ namespace Horoscope
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
      text.FontSize = HeaderFontSize;
      text.FontFamily = Fonts.TextFamily08;
-     text.FontWeight = amsk(Fonts.TextStyle08);
-     text.FontStyle = amsj(Fonts.TextStyle08);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle08);
      Grid.SetRow(text, row);
      Grid.SetColumn(text, 0);
      text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -369,8 +369,8 @@ namespace Horoscope
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
      text.FontSize = HeaderFontSize;
      text.FontFamily = Fonts.TextFamily08;
-     text.FontWeight = amsk(Fonts.TextStyle08);
-     text.FontStyle = amsj(Fonts.TextStyle08);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle08);
      Grid.SetRow(text, row);
      Grid.SetColumn(text, 1);
      text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -384,8 +384,8 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
          text.FontSize = HeaderFontSize;
          text.FontFamily = Fonts.TextFamily08;
-         text.FontWeight = amsk(Fonts.TextStyle08);
-         text.FontStyle = amsj(Fonts.TextStyle08);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle08);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, index + 1);
          text.HorizontalAlignment = HorizontalAlignment.Right;
@@ -406,8 +406,8 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
          text.FontSize = LabelFontSize;
          text.FontFamily = Fonts.TextFamily03;
-         text.FontWeight = amsk(Fonts.TextStyle03);
-         text.FontStyle = amsj(Fonts.TextStyle03);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle03);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, 0);
          text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -419,8 +419,8 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
          text.FontSize = CellFontSize;
          text.FontFamily = Fonts.TextFamily25;
-         text.FontWeight = amsk(Fonts.TextStyle05);
-         text.FontStyle = amsj(Fonts.TextStyle05);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle05);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, 1);
          text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -433,8 +433,8 @@ namespace Horoscope
              text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
              text.FontSize = CellFontSize;
              text.FontFamily = Fonts.TextFamily25;
-             text.FontWeight = amsk(Fonts.TextStyle05);
-             text.FontStyle = amsj(Fonts.TextStyle05);
+             text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+             text.FontStyle = GetFontStyle(Fonts.TextStyle05);
              Grid.SetRow(text, row);
              Grid.SetColumn(text, cell + 1);
              text.HorizontalAlignment = HorizontalAlignment.Right;
@@ -527,8 +527,8 @@ namespace Horoscope
      textBlock.HorizontalAlignment = HorizontalAlignment.Center;
      textBlock.VerticalAlignment = VerticalAlignment.Top;
      textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
-     textBlock.FontWeight = amsk(Fonts.TextStyle01);
-     textBlock.FontStyle = amsj(Fonts.TextStyle01);
+     textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+     textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
      // Segment [1] is the body text; segment [0] is the title drawn by AddSudarshanPanel.
      textBlock.Text = segments[1];
      textBlock.TextAlignment = TextAlignment.Justify;
@@ -594,8 +594,8 @@ namespace Horoscope
      textBlock.HorizontalAlignment = HorizontalAlignment.Center;
      textBlock.VerticalAlignment = VerticalAlignment.Top;
      textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
-     textBlock.FontWeight = amsk(Fonts.TextStyle01);
-     textBlock.FontStyle = amsj(Fonts.TextStyle01);
+     textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+     textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
      // The body text here is segment [0] of its template, not [1] as in the Sudarshan text.
      textBlock.Text = segments[0];
      textBlock.TextAlignment = TextAlignment.Justify;

@@ -110,8 +110,8 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = ToFontWeight(Fonts.TextStyle03);
-                cell.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -133,8 +133,8 @@ namespace Horoscope
                     cell.FontSize = SmallFontSize2;
                     cell.FontFamily = Fonts.TextFamily05;
                 }
-                cell.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -651,8 +651,8 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = ToFontWeight(Fonts.TextStyle03);
-                cell.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -672,8 +672,8 @@ namespace Horoscope
                     cell.FontSize = SmallFontSize2;
                     cell.FontFamily = Fonts.TextFamily05;
                 }
-                cell.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;

@@ -120,8 +120,8 @@ namespace Horoscope
                 t1 = new TextBlock();
                 t1.FontSize = HeaderFontSize;
                 t1.FontFamily = Fonts.HeaderFamily;
-                t1.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                t1.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                t1.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                t1.FontStyle = GetFontStyle(Fonts.HeaderStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -144,8 +144,8 @@ namespace Horoscope
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -177,8 +177,8 @@ namespace Horoscope
                 avkhad.Children.Add(t1);
 
                 t1 = new TextBlock();
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
@@ -210,8 +210,8 @@ namespace Horoscope
 
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
@@ -237,8 +237,8 @@ namespace Horoscope
                 avkhad.Children.Add(t1);
 
                 t1 = new TextBlock();
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -265,8 +265,8 @@ namespace Horoscope
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
@@ -293,8 +293,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -323,8 +323,8 @@ namespace Horoscope
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
@@ -351,8 +351,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -385,8 +385,8 @@ namespace Horoscope
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
@@ -413,8 +413,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -443,8 +443,8 @@ namespace Horoscope
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
@@ -471,8 +471,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -502,8 +502,8 @@ namespace Horoscope
 
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
@@ -530,8 +530,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -560,8 +560,8 @@ namespace Horoscope
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
@@ -588,8 +588,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -616,8 +616,8 @@ namespace Horoscope
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
@@ -658,8 +658,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -685,8 +685,8 @@ namespace Horoscope
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
@@ -713,8 +713,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -756,8 +756,8 @@ namespace Horoscope
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
@@ -784,8 +784,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -816,8 +816,8 @@ namespace Horoscope
 
                 t1.FontSize = LabelFontSize;
                 t1.FontFamily = Fonts.LabelFamily;
-                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
-                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
+                t1.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
@@ -844,8 +844,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
-                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
+                t1.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 

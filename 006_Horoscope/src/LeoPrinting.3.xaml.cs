@@ -100,8 +100,8 @@ namespace Horoscope
         {
             CurrentPageContent = new System.Windows.Documents.PageContent();
             Page = new System.Windows.Documents.FixedPage();
-            this.Page.Width = aldn.DocumentPaginator.PageSize.Width;
-            this.Page.Height = aldn.DocumentPaginator.PageSize.Height;
+            this.Page.Width = Document.DocumentPaginator.PageSize.Width;
+            this.Page.Height = Document.DocumentPaginator.PageSize.Height;
 
             PrintPages();
         }
@@ -110,8 +110,8 @@ namespace Horoscope
         {
             CurrentPageContent = new System.Windows.Documents.PageContent();
             Page = new System.Windows.Documents.FixedPage();
-            this.Page.Width = aldn.DocumentPaginator.PageSize.Width;
-            this.Page.Height = aldn.DocumentPaginator.PageSize.Height;
+            this.Page.Width = Document.DocumentPaginator.PageSize.Width;
+            this.Page.Height = Document.DocumentPaginator.PageSize.Height;
             // The page number counts from the start of this run of pages, because Offset grows by
             // one for each page added in RenderPages.
             PageNumber = PageIndex2 - Offset;
@@ -123,8 +123,8 @@ namespace Horoscope
         {
             CurrentPageContent = new System.Windows.Documents.PageContent();
             Page = new System.Windows.Documents.FixedPage();
-            this.Page.Width = aldn.DocumentPaginator.PageSize.Width;
-            this.Page.Height = aldn.DocumentPaginator.PageSize.Height;
+            this.Page.Width = Document.DocumentPaginator.PageSize.Width;
+            this.Page.Height = Document.DocumentPaginator.PageSize.Height;
 
             // Even page numbers above 1 use swapped offsets, and all other pages use the defaults,
             // so facing pages mirror their margins.

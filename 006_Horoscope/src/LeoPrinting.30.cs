@@ -68,8 +68,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = SmallFontSize2;
             text.FontFamily = Fonts.TextFamily13;
-            text.FontWeight = ToFontWeight(Fonts.TextStyle13);
-            text.FontStyle = ToFontStyle(Fonts.TextStyle13);
+            text.FontWeight = GetFontWeight(Fonts.TextStyle13);
+            text.FontStyle = GetFontStyle(Fonts.TextStyle13);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -214,8 +214,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = TitleFontSize2;
             text.FontFamily = Fonts.TextFamily06;
-            text.FontWeight = ToFontWeight(Fonts.TextStyle06);
-            text.FontStyle = ToFontStyle(Fonts.TextStyle06);
+            text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            text.FontStyle = GetFontStyle(Fonts.TextStyle06);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -267,8 +267,8 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     text.FontSize = LabelFontSize;
                     text.FontFamily = Fonts.TextFamily03;
-                    text.FontWeight = ToFontWeight(Fonts.TextStyle03);
-                    text.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(text, rowIndex);
                     Grid.SetColumn(text, 0);
                     text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -295,8 +295,8 @@ namespace Horoscope
                         {
                             text.FontSize = CellFontSize;
                             text.FontFamily = Fonts.TextFamily25;
-                            text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                            text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                            text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                            text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                             text.Text = firstNumbers[number].ToString();
                             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                             tableGrid.Children.Add(text);
@@ -305,8 +305,8 @@ namespace Horoscope
                         {
                             text.FontSize = CellFontSize;
                             text.FontFamily = Fonts.TextFamily25;
-                            text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                            text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                            text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                            text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                             text.Text = secondNumbers[number].ToString();
                             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                             tableGrid.Children.Add(text);
@@ -315,8 +315,8 @@ namespace Horoscope
                         {
                             text.FontSize = CellFontSize;
                             text.FontFamily = Fonts.TextFamily25;
-                            text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                            text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                            text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                            text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                             text.Text = thirdNumbers[number].ToString();
                             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                             tableGrid.Children.Add(text);
@@ -327,8 +327,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 // Planet rows read tripapa at 100 + block*36 + (index-3)*12 +
                                 // cell, so the six-row blocks use offsets 100 to 207. tripapa must
                                 // hold at least 208 entries, and each value there must be a valid
@@ -341,8 +341,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[112 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -351,8 +351,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[124 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -364,8 +364,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[136 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -374,8 +374,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[148 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -384,8 +384,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[160 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -397,8 +397,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[172 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -407,8 +407,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[184 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -417,8 +417,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[196 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);

@@ -86,7 +86,7 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.FontSize = TitleFontSize2;
-            mTxtBlk.FontFamily = Fonts.TextFamily06; mTxtBlk.FontWeight = amsk(Fonts.TextStyle06); mTxtBlk.FontStyle = amsj(Fonts.TextStyle06);
+            mTxtBlk.FontFamily = Fonts.TextFamily06; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle06); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle06);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Center; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // mRow00 is 1 here, so the title sits in row 0 and spans rows 0 and 1; the header row
@@ -104,7 +104,7 @@ namespace Horoscope
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); mTxtBlk.FontSize = HeaderFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily08; mTxtBlk.FontWeight = amsk(Fonts.TextStyle08); mTxtBlk.FontStyle = amsj(Fonts.TextStyle08);
+                mTxtBlk.FontFamily = Fonts.TextFamily08; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle08); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol01);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
                 mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
@@ -116,7 +116,7 @@ namespace Horoscope
                 mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); mTxtBlk.FontSize = LabelFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = amsk(Fonts.TextStyle03); mTxtBlk.FontStyle = amsj(Fonts.TextStyle03);
+                mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle03); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 0);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
                 mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
@@ -131,12 +131,12 @@ namespace Horoscope
                 // name in the smaller font.
                 Run mTxtRun = new Run();
                 mTxtRun.FontSize = CellFontSize;
-                mTxtRun.FontFamily = Fonts.TextFamily25; mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontFamily = Fonts.TextFamily25; mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Text = mBhedak[mRow01].ToString(); mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun);
                 mTxtRun = new Run();
                 mTxtRun.FontSize = SmallFontSize2;
-                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 // The computed value is used directly as an index into the sign-name table, so
                 // every value the calculation returns must lie inside that table's bounds or this
                 // throws IndexOutOfRangeException.
@@ -150,12 +150,12 @@ namespace Horoscope
                 mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
                 mTxtRun = new Run();
                 mTxtRun.FontFamily = Fonts.TextFamily25; mTxtRun.Text = mNakBhagaNo[mRow01].ToString(); mTxtRun.FontSize = CellFontSize;
-                mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun);
                 mTxtRun = new Run();
                 mTxtRun.FontSize = SmallFontSize2;
-                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Text = " " + RashiNamesOne[mNakBhagaNo[mRow01]];
                 mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun); mDynBlock.Children.Add(mTxtBlk);
@@ -165,12 +165,12 @@ namespace Horoscope
                 mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
                 mTxtRun = new Run();
                 mTxtRun.FontFamily = Fonts.TextFamily25; mTxtRun.Text = bVargaRasiDm[mRow01].ToString(); mTxtRun.FontSize = CellFontSize;
-                mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun);
                 mTxtRun = new Run();
                 mTxtRun.FontSize = SmallFontSize2;
-                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 // The third column reads bVargaRasiDm and names it from RashiNamesTwo; the fourth
                 // reads bVargaRasiNo with RashiNamesThree. Column order is not the order of the
                 // ref arguments, so keep each array paired with its own name table when moving
@@ -183,12 +183,12 @@ namespace Horoscope
                 mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
                 mTxtRun = new Run();
                 mTxtRun.FontFamily = Fonts.TextFamily25; mTxtRun.Text = bVargaRasiNo[mRow01].ToString(); mTxtRun.FontSize = CellFontSize;
-                mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun);
                 mTxtRun = new Run();
                 mTxtRun.FontSize = SmallFontSize2;
-                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Text = " " + RashiNamesThree[bVargaRasiNo[mRow01]];
                 mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun);
@@ -291,7 +291,7 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.FontSize = TitleFontSize2;
-            mTxtBlk.FontFamily = Fonts.TextFamily06; mTxtBlk.FontWeight = amsk(Fonts.TextStyle06); mTxtBlk.FontStyle = amsj(Fonts.TextStyle06);
+            mTxtBlk.FontFamily = Fonts.TextFamily06; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle06); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle06);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Center; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // As in the placement table, the title covers rows 0 and 1 and spans all ten columns;
@@ -312,7 +312,7 @@ namespace Horoscope
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); mTxtBlk.FontSize = HeaderFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily08; mTxtBlk.FontWeight = amsk(Fonts.TextStyle08); mTxtBlk.FontStyle = amsj(Fonts.TextStyle08);
+                mTxtBlk.FontFamily = Fonts.TextFamily08; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle08); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol01);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
                 mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
@@ -324,7 +324,7 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); mTxtBlk.FontSize = LabelFontSize;
-            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = amsk(Fonts.TextStyle03); mTxtBlk.FontStyle = amsj(Fonts.TextStyle03);
+            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle03); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 0);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
             mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
@@ -335,7 +335,7 @@ namespace Horoscope
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); mTxtBlk.FontSize = CellFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = amsk(Fonts.TextStyle05); mTxtBlk.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol02);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
                 mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
@@ -349,7 +349,7 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); mTxtBlk.FontSize = LabelFontSize;
-            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = amsk(Fonts.TextStyle03); mTxtBlk.FontStyle = amsj(Fonts.TextStyle03);
+            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle03); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 0);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
             mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
@@ -360,7 +360,7 @@ namespace Horoscope
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); mTxtBlk.FontSize = CellFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = amsk(Fonts.TextStyle05); mTxtBlk.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol03);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
                 mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
@@ -371,7 +371,7 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); mTxtBlk.FontSize = LabelFontSize;
-            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = amsk(Fonts.TextStyle03); mTxtBlk.FontStyle = amsj(Fonts.TextStyle03);
+            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle03); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 0);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
             mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
@@ -382,7 +382,7 @@ namespace Horoscope
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); mTxtBlk.FontSize = CellFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = amsk(Fonts.TextStyle05); mTxtBlk.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol04);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
                 mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
@@ -393,7 +393,7 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); mTxtBlk.FontSize = LabelFontSize;
-            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = amsk(Fonts.TextStyle03); mTxtBlk.FontStyle = amsj(Fonts.TextStyle03);
+            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle03); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 0);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
             mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
@@ -404,7 +404,7 @@ namespace Horoscope
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); mTxtBlk.FontSize = CellFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = amsk(Fonts.TextStyle05); mTxtBlk.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol05);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
                 mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);

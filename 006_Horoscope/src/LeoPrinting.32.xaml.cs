@@ -126,8 +126,8 @@ namespace Horoscope
             tx = new System.Windows.Controls.TextBlock();
             tx.FontSize = TitleFontSize2;
             tx.FontFamily = Fonts.TextFamily06;
-            tx.FontWeight = amsk(Fonts.TextStyle06);
-            tx.FontStyle = amsj(Fonts.TextStyle06);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             System.Windows.Controls.Grid.SetRow(tx, 0);
             System.Windows.Controls.Grid.SetRowSpan(tx, 2);
@@ -175,8 +175,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.FontSize = HeaderFontSize;
             tx.FontFamily = Fonts.TextFamily08;
-            tx.FontWeight = amsk(Fonts.TextStyle08);
-            tx.FontStyle = amsj(Fonts.TextStyle08);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             System.Windows.Controls.Grid.SetRow(tx, aup);
             System.Windows.Controls.Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -193,8 +193,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = HeaderFontSize;
                 tx.FontFamily = Fonts.TextFamily08;
-                tx.FontWeight = amsk(Fonts.TextStyle08);
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(tx, aup);
                 System.Windows.Controls.Grid.SetColumn(tx, igm);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -213,8 +213,8 @@ namespace Horoscope
                 tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = LabelFontSize;
                 tx.FontFamily = Fonts.TextFamily03;
-                tx.FontWeight = amsk(Fonts.TextStyle03);
-                tx.FontStyle = amsj(Fonts.TextStyle03);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(tx, aup);
                 System.Windows.Controls.Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -228,8 +228,8 @@ namespace Horoscope
                     tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = SmallFontSize2;
                     tx.FontFamily = Fonts.TextFamily05;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     System.Windows.Controls.Grid.SetRow(tx, aup);
                     System.Windows.Controls.Grid.SetColumn(tx, ign);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;

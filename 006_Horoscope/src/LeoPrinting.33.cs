@@ -243,9 +243,9 @@ namespace Horoscope
             
             tx.FontFamily = Fonts.TextFamily06;
             
-            tx.FontWeight = amsk(Fonts.TextStyle06);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
             
-            tx.FontStyle = amsj(Fonts.TextStyle06);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
 
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             
@@ -284,9 +284,9 @@ namespace Horoscope
                
                 tx.FontFamily = Fonts.TextFamily08;
                 
-                tx.FontWeight = amsk(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
                
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 System.Windows.Controls.Grid.SetRow(tx, rws);
                
@@ -315,9 +315,9 @@ namespace Horoscope
             
             tx.FontFamily = Fonts.TextFamily03;
            
-            tx.FontWeight = amsk(Fonts.TextStyle03);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
             
-            tx.FontStyle = amsj(Fonts.TextStyle03);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
             System.Windows.Controls.Grid.SetRow(tx, rws);
             
@@ -344,8 +344,8 @@ namespace Horoscope
             tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = LabelFontSize;
             tx.FontFamily = Fonts.TextFamily03;
-            tx.FontWeight = amsk(Fonts.TextStyle03);
-            tx.FontStyle = amsj(Fonts.TextStyle03);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
             System.Windows.Controls.Grid.SetRow(tx, rws);
             System.Windows.Controls.Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -364,8 +364,8 @@ namespace Horoscope
                 tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tx.FontSize = CellFontSize;
                 tx.FontFamily = Fonts.TextFamily25;
-                tx.FontWeight = amsk(Fonts.TextStyle05);
-                tx.FontStyle = amsj(Fonts.TextStyle05);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(tx, rws);
                 System.Windows.Controls.Grid.SetColumn(tx, clsm);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -385,9 +385,9 @@ namespace Horoscope
                 
                 tx.FontFamily = Fonts.TextFamily25;
                 
-                tx.FontWeight = amsk(Fonts.TextStyle05);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 
-                tx.FontStyle = amsj(Fonts.TextStyle05);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 
                 System.Windows.Controls.Grid.SetRow(tx, rws);
                 

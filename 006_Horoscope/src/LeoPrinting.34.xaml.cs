@@ -1,5 +1,4 @@
 using DallaRa;
-using RibbonControlsLibrary;
 using System;
 using System.Data;
 using System.Text;
@@ -114,7 +113,7 @@ namespace Horoscope
             txti = new TextBlock();
             txti.FontSize = TitleFontSize2;
             txti.FontFamily = Fonts.TextFamily06;
-            txti.FontWeight = GetFontWt(Fonts.TextStyle06);
+            txti.FontWeight = GetFontWeight(Fonts.TextStyle06);
             txti.FontStyle = GetFontStly(Fonts.TextStyle06);
             txti.HorizontalAlignment = HorizontalAlignment.Center;
             txti.VerticalAlignment = VerticalAlignment.Center;
@@ -153,7 +152,7 @@ namespace Horoscope
 
                 txti.FontSize = HeaderFontSize;
                 txti.FontFamily = Fonts.TextFamily08;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle08);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle08);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle08);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -179,7 +178,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txti.FontSize = LabelFontSize;
                 txti.FontFamily = Fonts.TextFamily03;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle03);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle03);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle03);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, 0);
@@ -207,7 +206,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -228,7 +227,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -246,7 +245,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -263,7 +262,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -280,7 +279,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -297,7 +296,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -316,7 +315,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -333,7 +332,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -350,7 +349,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -367,7 +366,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -384,7 +383,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -401,7 +400,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -418,7 +417,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -435,7 +434,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -452,7 +451,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -469,7 +468,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -486,7 +485,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -503,7 +502,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -520,7 +519,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -537,7 +536,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -554,7 +553,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -571,7 +570,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -590,7 +589,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -607,7 +606,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
@@ -625,7 +624,7 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);

@@ -6,11 +6,11 @@ namespace Horoscope
 		private void AddMahaPhalWithSections(double x, double y, double width, double height, double scale, double pageHeight)
 		{
 			byte lordIndex = 0, subIndex = 0;
-			// albr is recorded once in aldc. The check keeps repeated layout passes from adding it
+			// albr is recorded once in RenderedKeys. The check keeps repeated layout passes from adding it
 			// twice.
-			if (!aldc.Contains (albr)) 
+			if (!RenderedKeys.Contains (albr)) 
 			{
-				aldc.Add (albr);
+				RenderedKeys.Add (albr);
 			}
 			// When an edited prediction exists it replaces the generated text, and none of the
 			// layout below runs.
@@ -25,7 +25,7 @@ namespace Horoscope
 			akyc = new System.Windows.Controls.StackPanel();							// initialize
 			akye = new System.Windows.Controls.TextBlock(); 
 			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
+			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = GetFontWeight(Fonts.TextStyle11); akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
 			// Month and year come from akwe - 1 + MonthOffset2 with a floored remainder and
 			// floored division, so the month is always 1..12 and the year carries over. For
@@ -137,9 +137,9 @@ namespace Horoscope
 		private void AddMahaPhalWithWeekly(double x, double y, double width, double height, double scale, double pageHeight) 
 		{
 			byte lordIndex = 0, subIndex = 0;
-			if (!aldc.Contains (albr)) 
+			if (!RenderedKeys.Contains (albr)) 
 			{
-				aldc.Add (albr);
+				RenderedKeys.Add (albr);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{
@@ -152,7 +152,7 @@ namespace Horoscope
 			akyc = new System.Windows.Controls.StackPanel();	// initialize
 			akye = new System.Windows.Controls.TextBlock(); 
 			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
+			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = GetFontWeight(Fonts.TextStyle11); akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
 			string line = "";  string text = "";  string[] lines; byte[] dasaValues = null; ThemePalette palette = new ThemePalette() ; 
 			int lineIndex; System.Windows.Controls.TextBlock spacer; int week; 
 			int month = (int)(CalculationHelpers.FloorRemainderFloat(akwe - 1 + MonthOffset2, 12)) + 1; 
@@ -315,9 +315,9 @@ namespace Horoscope
 		
 		private void AddYearlyDetailed(double x, double y, double width, double height, double scale, double pageHeight) 
 		{
-			if (!aldc.Contains (albr)) 
+			if (!RenderedKeys.Contains (albr)) 
 			{
-				aldc.Add (albr);
+				RenderedKeys.Add (albr);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{
@@ -336,7 +336,7 @@ namespace Horoscope
 			akyc = new System.Windows.Controls.StackPanel();	// initialize
 			akye = new System.Windows.Controls.TextBlock(); 
 			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
+			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = GetFontWeight(Fonts.TextStyle11); akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
 			string line = "";  string text = ""; string[] lines; string tableName = "";
 			// Sections run from 0 to 8. Section 0 is printed with no heading, and the later ones
@@ -424,9 +424,9 @@ namespace Horoscope
 		private void AddMonthlyPredictions(double x, double y, double width, double height, double scale, double pageHeight, int sectionIndex) 
 		{
 			byte lordIndex = 0, subIndex = 0;
-			if (!aldc.Contains (albr)) 
+			if (!RenderedKeys.Contains (albr)) 
 			{
-				aldc.Add (albr);
+				RenderedKeys.Add (albr);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{
@@ -440,7 +440,7 @@ namespace Horoscope
 			akyc = new System.Windows.Controls.StackPanel();			// initialize
 			akye = new System.Windows.Controls.TextBlock(); 
 			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
+			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = GetFontWeight(Fonts.TextStyle11); akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
 			string line; string text; string[] lines; byte[] dasaValues = null; int year = StartYear; 
 			// This maps sectionIndex to a yearly prediction code. sectionIndex has to stay within

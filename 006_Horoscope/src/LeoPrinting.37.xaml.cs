@@ -71,13 +71,13 @@ namespace Horoscope
             // CallUpagrahaCalc fills every output array through ref, and all of them are read by
             // position index below.
             double[] longitudes = default; byte[] signs = default, signLords = default, starLords = default, nakshatras = default; int[] numbers = default; DallaRa.Jamini jamini = new DallaRa.Jamini(); jamini.CallUpagrahaCalc(ref longitudes, ref signs, ref signLords, ref starLords, ref nakshatras, ref numbers);
-            text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); text.FontSize = HeaderFontSize; text.FontFamily = Fonts.TextFamily08; text.FontWeight = amsk(Fonts.TextStyle08); text.FontStyle = amsj(Fonts.TextStyle08);
+            text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); text.FontSize = HeaderFontSize; text.FontFamily = Fonts.TextFamily08; text.FontWeight = GetFontWeight(Fonts.TextStyle08); text.FontStyle = GetFontStyle(Fonts.TextStyle08);
             // The first header is left-aligned with a left margin, matching the name column under
             // it. The other headers are right-aligned like their values.
             Grid.SetRow(text, row); Grid.SetColumn(text, 0); text.HorizontalAlignment = HorizontalAlignment.Left; text.Margin = new Thickness(albd, 0, 0, 0); text.VerticalAlignment = VerticalAlignment.Center; text.Text = Latitudes[0]; grid.Children.Add(text);
             for (byte column = 1; column < 9; column++)
             {
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); text.FontSize = HeaderFontSize; text.FontFamily = Fonts.TextFamily08; text.FontWeight = amsk(Fonts.TextStyle08); text.FontStyle = amsj(Fonts.TextStyle08);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); text.FontSize = HeaderFontSize; text.FontFamily = Fonts.TextFamily08; text.FontWeight = GetFontWeight(Fonts.TextStyle08); text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(text, row); Grid.SetColumn(text, column); text.HorizontalAlignment = HorizontalAlignment.Right; text.Margin = new Thickness(0d, 0, albe, 0);
                 text.VerticalAlignment = VerticalAlignment.Center; text.Text = Latitudes[column]; grid.Children.Add(text);
             }
@@ -88,50 +88,50 @@ namespace Horoscope
                 grid.RowDefinitions.Add(new RowDefinition()); row++;
                 if (index < 11)
                 {
-                    text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); text.FontSize = LabelFontSize; text.FontFamily = Fonts.TextFamily03; text.FontWeight = amsk(Fonts.TextStyle03); text.FontStyle = amsj(Fonts.TextStyle03);
+                    text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); text.FontSize = LabelFontSize; text.FontFamily = Fonts.TextFamily03; text.FontWeight = GetFontWeight(Fonts.TextStyle03); text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(text, row); Grid.SetColumn(text, 0); text.HorizontalAlignment = HorizontalAlignment.Left; text.Margin = new Thickness(albd, 0, 0, 0); text.VerticalAlignment = VerticalAlignment.Center;
                     text.Text = UpagrahaNames[index]; grid.Children.Add(text);
 
-                    text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                    text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, row); Grid.SetColumn(text, 1); text.HorizontalAlignment = HorizontalAlignment.Right; text.Margin = new Thickness(0d, 0, albe, 0);
                     text.VerticalAlignment = VerticalAlignment.Center; text.Text = UpagrahaNamesMedium[index]; grid.Children.Add(text);
                 }
                 else
                 {
-                    text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); text.FontSize = LabelFontSize; text.FontFamily = Fonts.TextFamily03; text.FontWeight = amsk(Fonts.TextStyle03); text.FontStyle = amsj(Fonts.TextStyle03);
+                    text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); text.FontSize = LabelFontSize; text.FontFamily = Fonts.TextFamily03; text.FontWeight = GetFontWeight(Fonts.TextStyle03); text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(text, row); Grid.SetColumn(text, 0); text.HorizontalAlignment = HorizontalAlignment.Left; text.Margin = new Thickness(albd, 0, 0, 0); text.VerticalAlignment = VerticalAlignment.Center;
                     text.Text = lastLabel; grid.Children.Add(text);
 
-                    text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                    text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, row); Grid.SetColumn(text, 1); text.HorizontalAlignment = HorizontalAlignment.Right; text.Margin = new Thickness(0d, 0, albe, 0);
                     text.VerticalAlignment = VerticalAlignment.Center; text.Text = lastLabel; grid.Children.Add(text);
                 }
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 2); text.HorizontalAlignment = HorizontalAlignment.Right; text.Margin = new Thickness(0d, 0, albe, 0);
                 // signs holds indexes into SignNames directly, with no offset.
                 text.VerticalAlignment = VerticalAlignment.Center; text.Text = SignNames[signs[(int)index]]; grid.Children.Add(text);
                 // Longitude is shown as degrees-minutes-seconds text, using the same formatter as
                 // the clock-style values.
                 helpers.FormatHourMinuteSecondRound(longitudes[(int)index], out string degreeText);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 3); text.HorizontalAlignment = HorizontalAlignment.Right; text.Margin = new Thickness(0d, 0, albe, 0);
                 text.VerticalAlignment = VerticalAlignment.Center; text.Text = degreeText; grid.Children.Add(text);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 4); text.HorizontalAlignment = HorizontalAlignment.Right; text.Margin = new Thickness(0d, 0, albe, 0);
                 // signLords and starLords are 0-based indexes into planetNames.
                 text.VerticalAlignment = VerticalAlignment.Center; text.Text = planetNames[signLords[(int)index]]; grid.Children.Add(text);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 5); text.HorizontalAlignment = HorizontalAlignment.Right; text.Margin = new Thickness(0d, 0, albe, 0);
                 text.VerticalAlignment = VerticalAlignment.Center; text.Text = planetNames[starLords[(int)index]]; grid.Children.Add(text);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 6); text.HorizontalAlignment = HorizontalAlignment.Right; text.Margin = new Thickness(0d, 0, albe, 0);
                 // nakshatras is 1-based, so 1 maps to NakshatraNames3[0]. A value of 0 would index
                 // -1 and throw.
                 text.VerticalAlignment = VerticalAlignment.Center; text.Text = NakshatraNames3[nakshatras[(int)index] - 1]; grid.Children.Add(text);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 7); text.HorizontalAlignment = HorizontalAlignment.Right; text.Margin = new Thickness(0d, 0, albe, 0);
                 text.VerticalAlignment = VerticalAlignment.Center; text.Text = numbers[(int)index].ToString(); grid.Children.Add(text);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 8); text.HorizontalAlignment = HorizontalAlignment.Right; text.Margin = new Thickness(0d, 0, albe, 0);
                 // This column prints the raw 1-based nakshatra number beside its name in column 6.
                 text.VerticalAlignment = VerticalAlignment.Center; text.Text = nakshatras[(int)index].ToString(); grid.Children.Add(text);
@@ -193,16 +193,16 @@ namespace Horoscope
                 // Only this first loop adds RowDefinitions, so the grid ends up with exactly three
                 // rows.
                 grid.RowDefinitions.Add(new RowDefinition()); row++;
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); text.FontSize = LabelFontSize; text.FontFamily = Fonts.TextFamily03; text.FontWeight = amsk(Fonts.TextStyle03); text.FontStyle = amsj(Fonts.TextStyle03);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); text.FontSize = LabelFontSize; text.FontFamily = Fonts.TextFamily03; text.FontWeight = GetFontWeight(Fonts.TextStyle03); text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 0); text.HorizontalAlignment = HorizontalAlignment.Left; text.Margin = new Thickness(albd, 0, 0, 0); text.VerticalAlignment = VerticalAlignment.Center; text.Text = HeaderTexts[index];
                 grid.Children.Add(text);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 1); text.HorizontalAlignment = HorizontalAlignment.Center; text.VerticalAlignment = VerticalAlignment.Center; text.Text = ":"; grid.Children.Add(text);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 2); text.HorizontalAlignment = HorizontalAlignment.Center; text.VerticalAlignment = VerticalAlignment.Center; text.Text = SignNames[signs[(int)index]];
                 grid.Children.Add(text);
                 helpers.FormatHourMinuteSecondRound(longitudes[(int)index], out degreeText);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 3); text.HorizontalAlignment = HorizontalAlignment.Left; text.Margin = new Thickness(albd, 0, 0, 0); text.VerticalAlignment = VerticalAlignment.Center; text.Text = degreeText;
                 grid.Children.Add(text); index++;
             }
@@ -214,16 +214,16 @@ namespace Horoscope
                 // No RowDefinition is added here, because the rows already exist from the first
                 // loop.
                 row++;
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); text.FontSize = LabelFontSize; text.FontFamily = Fonts.TextFamily03; text.FontWeight = amsk(Fonts.TextStyle03); text.FontStyle = amsj(Fonts.TextStyle03);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); text.FontSize = LabelFontSize; text.FontFamily = Fonts.TextFamily03; text.FontWeight = GetFontWeight(Fonts.TextStyle03); text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 4); text.HorizontalAlignment = HorizontalAlignment.Left; text.Margin = new Thickness(albd, 0, 0, 0); text.VerticalAlignment = VerticalAlignment.Center; text.Text = HeaderTexts[rightIndex];
                 grid.Children.Add(text);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 5); text.HorizontalAlignment = HorizontalAlignment.Center; text.VerticalAlignment = VerticalAlignment.Center; text.Text = ":"; grid.Children.Add(text);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily05; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 6); text.HorizontalAlignment = HorizontalAlignment.Center; text.VerticalAlignment = VerticalAlignment.Center; text.Text = SignNames[signs[rightIndex]];
                 grid.Children.Add(text);
                 helpers.FormatHourMinuteSecondRound(longitudes[(int)rightIndex], out degreeText);
-                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = amsk(Fonts.TextStyle05); text.FontStyle = amsj(Fonts.TextStyle05);
+                text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.FontWeight = GetFontWeight(Fonts.TextStyle05); text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row); Grid.SetColumn(text, 7); text.HorizontalAlignment = HorizontalAlignment.Left; text.Margin = new Thickness(albd, 0, 0, 0); text.VerticalAlignment = VerticalAlignment.Center; text.Text = degreeText;
                 grid.Children.Add(text); rightIndex++;
             }

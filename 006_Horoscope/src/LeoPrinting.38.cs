@@ -230,8 +230,8 @@ namespace Horoscope
             TextBlock child = new TextBlock {
                 FontSize = this.SmallFontSize2,
                 FontFamily = this.Fonts.TextFamily01,
-                FontWeight = this.amsk(this.Fonts.TextStyle01),
-                FontStyle = this.amsj(this.Fonts.TextStyle01),
+                FontWeight = this.GetFontWeight(this.Fonts.TextStyle01),
+                FontStyle = this.GetFontStyle(this.Fonts.TextStyle01),
                 HorizontalAlignment = HorizontalAlignment.Center,
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25),
@@ -305,8 +305,8 @@ namespace Horoscope
                 this.predictionBlock.Width = this.contentPanel.Width;
                 this.predictionBlock.TextWrapping = TextWrapping.Wrap;
                 this.predictionBlock.TextAlignment = TextAlignment.Justify;
-                this.predictionBlock.FontWeight = this.amsk(this.Fonts.TextStyle11);
-                this.predictionBlock.FontStyle = this.amsj(this.Fonts.TextStyle11);
+                this.predictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
+                this.predictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
                 string strPdkaTitle;
                 string bolTitle = "";
                 byte penSum = 1;

@@ -91,8 +91,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txt.FontSize = LabelFontSize;
                 txt.FontFamily = Fonts.TextFamily03;
-                txt.FontWeight = amsk(Fonts.TextStyle03);
-                txt.FontStyle = amsj(Fonts.TextStyle03);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
@@ -107,8 +107,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 1);
@@ -124,8 +124,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 2);
@@ -152,8 +152,8 @@ namespace Horoscope
                 // small font, the same as the sign column.
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 3);
@@ -268,8 +268,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txt.FontSize = LabelFontSize;
                 txt.FontFamily = Fonts.TextFamily03;
-                txt.FontWeight = amsk(Fonts.TextStyle03);
-                txt.FontStyle = amsj(Fonts.TextStyle03);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
@@ -284,8 +284,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
@@ -300,8 +300,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 2);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
@@ -318,8 +318,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 3);
@@ -440,8 +440,8 @@ namespace Horoscope
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = TitleFontSize2;
             txt.FontFamily = Fonts.TextFamily06;
-            txt.FontWeight = amsk(Fonts.TextStyle06);
-            txt.FontStyle = amsj(Fonts.TextStyle06);
+            txt.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txt.FontStyle = GetFontStyle(Fonts.TextStyle06);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Top;
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -473,8 +473,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txt.FontSize = LabelFontSize;
                 txt.FontFamily = Fonts.TextFamily03;
-                txt.FontWeight = amsk(Fonts.TextStyle03);
-                txt.FontStyle = amsj(Fonts.TextStyle03);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
@@ -493,8 +493,8 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             txt.FontSize = FooterFontSize;
             txt.FontFamily = Fonts.TextFamily01;
-            txt.FontWeight = amsk(Fonts.TextStyle01);
-            txt.FontStyle = amsj(Fonts.TextStyle01);
+            txt.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            txt.FontStyle = GetFontStyle(Fonts.TextStyle01);
 
             Grid.SetRow(txt, resstr);
             Grid.SetColumn(txt, 0);
@@ -523,8 +523,8 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txt.FontSize = HeaderFontSize;
                 txt.FontFamily = Fonts.TextFamily08;
-                txt.FontWeight = amsk(Fonts.TextStyle08);
-                txt.FontStyle = amsj(Fonts.TextStyle08);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, c);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
@@ -555,8 +555,8 @@ namespace Horoscope
                             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             txt.FontSize = CellFontSize;
                             txt.FontFamily = Fonts.TextFamily25;
-                            txt.FontWeight = amsk(Fonts.TextStyle05);
-                            txt.FontStyle = amsj(Fonts.TextStyle05);
+                            txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                            txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                             txt.Text = DallaRa.GlobalFunction.ActiveSet.PPOS[headerval][achtakarristr[q]][nra].ToString();
                             grid.Children.Add(txt);
                         }
@@ -565,8 +565,8 @@ namespace Horoscope
                             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                             txt.FontSize = AdjustedFontSize;
                             txt.FontFamily = Fonts.TextFamily25;
-                            txt.FontWeight = amsk(Fonts.TextStyle01);
-                            txt.FontStyle = amsj(Fonts.TextStyle01);
+                            txt.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                            txt.FontStyle = GetFontStyle(Fonts.TextStyle01);
                             txt.Text = DallaRa.GlobalFunction.ActiveSet.PPOS[headerval][q][nra].ToString();
                             grid.Children.Add(txt);
                         }
@@ -593,8 +593,8 @@ namespace Horoscope
                             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             txt.FontSize = CellFontSize;
                             txt.FontFamily = Fonts.TextFamily25;
-                            txt.FontWeight = amsk(Fonts.TextStyle05);
-                            txt.FontStyle = amsj(Fonts.TextStyle05);
+                            txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                            txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                             txt.Text = DallaRa.GlobalFunction.ActiveSet.PPOS[headerval][achtakarristr[r]][c].ToString();
                             grid.Children.Add(txt);
                         }
@@ -603,8 +603,8 @@ namespace Horoscope
                             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                             txt.FontSize = AdjustedFontSize;
                             txt.FontFamily = Fonts.TextFamily25;
-                            txt.FontWeight = amsk(Fonts.TextStyle01);
-                            txt.FontStyle = amsj(Fonts.TextStyle01);
+                            txt.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                            txt.FontStyle = GetFontStyle(Fonts.TextStyle01);
                             txt.Text = DallaRa.GlobalFunction.ActiveSet.PPOS[headerval][r][c].ToString();
                             grid.Children.Add(txt);
                         }

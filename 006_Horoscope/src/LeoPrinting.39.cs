@@ -7,10 +7,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using DallaRa;
 using System.Resources;
-using Utilities;
-using guiSettings;
 using System.Data;
-using AstroEditingTools;
 using PdfSharp.Drawing;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
@@ -189,8 +186,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = TitleFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily06;
-                textBlock.FontWeight = amsk(Fonts.TextStyle06);
-                textBlock.FontStyle = amsj(Fonts.TextStyle06);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 Grid.SetRow(textBlock, 0);
                 Grid.SetColumn(textBlock, 0);
                 // The title spans all seven columns and the first two rows.
@@ -213,8 +210,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = HeaderFontSize;
                     textBlock.FontFamily = Fonts.TextFamily08;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, inloop);
                     // The first three columns are text, so they are left-aligned with the albd
@@ -236,8 +233,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 5);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -248,8 +245,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 6);
                 // The last column is right-aligned with the albe inset, and the area cells use the
@@ -268,8 +265,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = LabelFontSize;
                     textBlock.FontFamily = Fonts.TextFamily03;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -333,8 +330,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -347,8 +344,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 2);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -361,8 +358,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 3);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -376,8 +373,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 4);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -399,8 +396,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 5);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -412,8 +409,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 6);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -432,8 +429,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = FooterFontSize;
                 textBlock.FontFamily = Fonts.TextFamily01;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -447,8 +444,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -461,8 +458,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 4);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;

@@ -26,7 +26,6 @@ using System.Drawing.Printing;
 
 using Horoscope;
 using System.Data.SqlClient;
-using CityDBCon; 
  
 namespace Horoscope {
     public sealed partial class LeoPrinting : UserControl {
@@ -100,7 +99,7 @@ namespace Horoscope {
           // shorter by "consumed" characters on each pass of the inner do-while loop.
           string remaining="", fittedLine;
           
-          PredictionFont=Fonts.zch;
+          PredictionFont=Fonts.TextFamily11;
           
           sectionStack=new StackPanel();
           predictionBlock=new TextBlock();
@@ -108,8 +107,8 @@ namespace Horoscope {
           predictionBlock.Width=contentPanel.Width;
           predictionBlock.TextWrapping=TextWrapping.Wrap;
           predictionBlock.TextAlignment=TextAlignment.Justify;
-          predictionBlock.FontWeight = amsk (Fonts.zcj);
-          predictionBlock.FontStyle = amsj (Fonts.zcj);
+          predictionBlock.FontWeight = GetFontWeight (Fonts.TextStyle11);
+          predictionBlock.FontStyle = GetFontStyle (Fonts.TextStyle11);
           
           TextBlock spacer=new TextBlock();
           
@@ -237,7 +236,7 @@ namespace Horoscope {
                          // qdw lays out fittedLine into predictionBlock, with both partners' names
                          // as the strings it treats specially, and returns how many characters of
                          // it were used. That count is what moves "remaining" forward.
-                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, predictionBlock);
+                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.TextFamily25.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.ThemeColor25, ChartType, predictionBlock);
                          
                          remaining=remaining.Substring (consumed);
                          
@@ -1095,7 +1094,7 @@ namespace Horoscope {
                 
                 // The section heading is read from the table's header row. It is added before the
                 // body, so the heading lands on the page ahead of the first line.
-                AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.zbm, marginLeft, 0, scale, pageHeight);
+                AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.TextFamily04, marginLeft, 0, scale, pageHeight);
                 
                 // The section text is first split on "<Bold>". Each part is then split into lines,
                 // and any line containing "<Font>" or "</Font>" is printed as a heading instead of
@@ -1133,7 +1132,7 @@ namespace Horoscope {
                                      
                                      if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
                                      
-                                     consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, predictionBlock);
+                                     consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.TextFamily25.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.ThemeColor25, ChartType, predictionBlock);
                                      
                                      remaining=remaining.Substring (consumed);
                                      
@@ -1159,7 +1158,7 @@ namespace Horoscope {
              else if (section==3) {
                 sectionTitle=GlobalState.ExpandTemplateSegments (akum.GetString ("PrnMatchStr"), ref akum) [5];
                 
-                AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.zbm, marginLeft, marginRight, scale, pageHeight);
+                AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.TextFamily04, marginLeft, marginRight, scale, pageHeight);
                 
                 // This call refills manglikResult, predictionCodes and marksObtained for the
                 // conclusion, replacing the values from the earlier sections.
@@ -1221,7 +1220,7 @@ namespace Horoscope {
                          
                          if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
                          
-                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, predictionBlock);
+                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.TextFamily25.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.ThemeColor25, ChartType, predictionBlock);
                          
                          remaining=remaining.Substring (consumed);
                          

@@ -184,8 +184,8 @@ namespace Horoscope
             {
                 FontSize = (double)TitleFontSize2,
                 FontFamily = Fonts.TextFamily06,
-                FontWeight = amsk(Fonts.TextStyle06),
-                FontStyle = amsj(Fonts.TextStyle06),
+                FontWeight = GetFontWeight(Fonts.TextStyle06),
+                FontStyle = GetFontStyle(Fonts.TextStyle06),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -237,8 +237,8 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 text.FontSize = (double)LabelFontSize;
                 text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = amsk(Fonts.TextStyle03);
-                text.FontStyle = amsj(Fonts.TextStyle03);
+                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -257,8 +257,8 @@ namespace Horoscope
             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             text.FontSize = (double)LabelFontSize;
             text.FontFamily = Fonts.TextFamily03;
-            text.FontWeight = amsk(Fonts.TextStyle03);
-            text.FontStyle = amsj(Fonts.TextStyle03);
+            text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            text.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(text, (int)row);
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -279,8 +279,8 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 text.FontSize = (double)HeaderFontSize;
                 text.FontFamily = Fonts.TextFamily08;
-                text.FontWeight = amsk(Fonts.TextStyle08);
-                text.FontStyle = amsj(Fonts.TextStyle08);
+                text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, (int)column);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -304,8 +304,8 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = amsk(Fonts.TextStyle05);
-                    text.FontStyle = amsj(Fonts.TextStyle05);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -328,8 +328,8 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = amsk(Fonts.TextStyle05);
-                    text.FontStyle = amsj(Fonts.TextStyle05);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -522,8 +522,8 @@ namespace Horoscope
             {
                 FontSize = (double)TitleFontSize2,
                 FontFamily = Fonts.TextFamily06,
-                FontWeight = amsk(Fonts.TextStyle06),
-                FontStyle = amsj(Fonts.TextStyle06),
+                FontWeight = GetFontWeight(Fonts.TextStyle06),
+                FontStyle = GetFontStyle(Fonts.TextStyle06),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -573,8 +573,8 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 text.FontSize = (double)LabelFontSize;
                 text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = amsk(Fonts.TextStyle03);
-                text.FontStyle = amsj(Fonts.TextStyle03);
+                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -591,8 +591,8 @@ namespace Horoscope
             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             text.FontSize = (double)LabelFontSize;
             text.FontFamily = Fonts.TextFamily03;
-            text.FontWeight = amsk(Fonts.TextStyle03);
-            text.FontStyle = amsj(Fonts.TextStyle03);
+            text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            text.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(text, (int)row);
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -611,8 +611,8 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 text.FontSize = (double)HeaderFontSize;
                 text.FontFamily = Fonts.TextFamily08;
-                text.FontWeight = amsk(Fonts.TextStyle08);
-                text.FontStyle = amsj(Fonts.TextStyle08);
+                text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, (int)column);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -634,8 +634,8 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = amsk(Fonts.TextStyle05);
-                    text.FontStyle = amsj(Fonts.TextStyle05);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -652,8 +652,8 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = amsk(Fonts.TextStyle05);
-                    text.FontStyle = amsj(Fonts.TextStyle05);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;

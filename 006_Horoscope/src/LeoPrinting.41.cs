@@ -100,8 +100,8 @@ namespace Horoscope
       cell = new TextBlock();
       cell.FontSize = CellFontSize;
       cell.FontFamily = Fonts.TextFamily25;
-      cell.FontWeight = amsk(Fonts.TextStyle06);
-      cell.FontStyle = amsj(Fonts.TextStyle06);
+      cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
+      cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
       // The name banner starts one row above the current row and spans two rows and four columns,
       // so it covers both rows added so far.
       Grid.SetRow(cell, row - 1);
@@ -123,8 +123,8 @@ namespace Horoscope
           cell = new TextBlock();
           cell.FontSize = LabelFontSize;
           cell.FontFamily = Fonts.TextFamily03;
-          cell.FontWeight = amsk(Fonts.TextStyle03);
-          cell.FontStyle = amsj(Fonts.TextStyle03);
+          cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+          cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
           Grid.SetRow(cell, row);
           Grid.SetColumn(cell, 0);
           cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -141,8 +141,8 @@ namespace Horoscope
         cell = new TextBlock();
         cell.FontSize = SmallFontSize2;
         cell.FontFamily = Fonts.TextFamily05;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         Grid.SetRow(cell, row);
         Grid.SetColumn(cell, 1);
         cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -170,8 +170,8 @@ namespace Horoscope
         cell = new TextBlock();
         cell.FontSize = SmallFontSize2;
         cell.FontFamily = Fonts.TextFamily05;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         Grid.SetRow(cell, row);
         Grid.SetColumn(cell, 2);
         cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -191,8 +191,8 @@ namespace Horoscope
         cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         cell.FontSize = LabelFontSize;
         cell.FontFamily = Fonts.TextFamily03;
-        cell.FontWeight = amsk(Fonts.TextStyle03);
-        cell.FontStyle = amsj(Fonts.TextStyle03);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
         Grid.SetRow(cell, row);
         Grid.SetColumn(cell, 0);
         cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -210,8 +210,8 @@ namespace Horoscope
           cell = new TextBlock();
           cell.FontSize = SmallFontSize2;
           cell.FontFamily = Fonts.TextFamily05;
-          cell.FontWeight = amsk(Fonts.TextStyle05);
-          cell.FontStyle = amsj(Fonts.TextStyle05);
+          cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+          cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
           Grid.SetRow(cell, row);
           Grid.SetColumn(cell, 1);
           Grid.SetColumnSpan(cell, 2);
@@ -235,8 +235,8 @@ namespace Horoscope
           cell = new TextBlock();
           cell.FontSize = SmallFontSize2;
           cell.FontFamily = Fonts.TextFamily05;
-          cell.FontWeight = amsk(Fonts.TextStyle05);
-          cell.FontStyle = amsj(Fonts.TextStyle05);
+          cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+          cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
           Grid.SetRow(cell, row);
           Grid.SetColumn(cell, 3);
           cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -294,8 +294,8 @@ namespace Horoscope
       predictionBlock.Width = contentPanel.Width;
       predictionBlock.TextWrapping = TextWrapping.Wrap;
       predictionBlock.TextAlignment = TextAlignment.Justify;
-      predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-      predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+      predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
       // The first call produces the heading text. All trailing CRLF pairs are removed so the
       // heading has no blank lines under it.
       prediction.GetReadingKaalSarp(ChartType, false, 3);
@@ -469,8 +469,8 @@ namespace Horoscope
       predictionBlock.Width = contentPanel.Width;
       predictionBlock.TextWrapping = TextWrapping.Wrap;
       predictionBlock.TextAlignment = TextAlignment.Justify;
-      predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-      predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+      predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
       string line, fitted;
       string[] separators = new string[] { "\r\n" };
       for (byte kind = 0; kind < 3; kind++)
@@ -553,8 +553,8 @@ namespace Horoscope
       predictionBlock.Width = contentPanel.Width;
       predictionBlock.TextWrapping = TextWrapping.Wrap;
       predictionBlock.TextAlignment = TextAlignment.Justify;
-      predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-      predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+      predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
       TextBlock spacer = new TextBlock();
       int consumed = 0;
       ResetMeasure();

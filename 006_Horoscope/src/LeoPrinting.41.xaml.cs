@@ -181,8 +181,8 @@ namespace Horoscope
             {
                 FontSize = TitleFontSize2,
                 FontFamily = Fonts.TextFamily06,
-                FontWeight = ToFontWeight(Fonts.TextStyle06),
-                FontStyle = ToFontStyle(Fonts.TextStyle06),
+                FontWeight = GetFontWeight(Fonts.TextStyle06),
+                FontStyle = GetFontStyle(Fonts.TextStyle06),
                 HorizontalAlignment = SW.HorizontalAlignment.Center,
                 VerticalAlignment = SW.VerticalAlignment.Center,
                 Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -213,8 +213,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05),
                     FontSize = LabelFontSize,
                     FontFamily = Fonts.TextFamily03,
-                    FontWeight = ToFontWeight(Fonts.TextStyle03),
-                    FontStyle = ToFontStyle(Fonts.TextStyle03)
+                    FontWeight = GetFontWeight(Fonts.TextStyle03),
+                    FontStyle = GetFontStyle(Fonts.TextStyle03)
                 };
 
                 Grid.SetRow(text, row);
@@ -233,8 +233,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05),
                     FontSize = CellFontSize,
                     FontFamily = Fonts.TextFamily25,
-                    FontWeight = ToFontWeight(Fonts.TextStyle03),
-                    FontStyle = ToFontStyle(Fonts.TextStyle03),
+                    FontWeight = GetFontWeight(Fonts.TextStyle03),
+                    FontStyle = GetFontStyle(Fonts.TextStyle03),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = String.Format("{0:F2}", GlobalFunction.ActiveSet.PlanetDegree[planet])
@@ -255,8 +255,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                     FontSize = HeaderFontSize,
                     FontFamily = Fonts.TextFamily08,
-                    FontWeight = ToFontWeight(Fonts.TextStyle08),
-                    FontStyle = ToFontStyle(Fonts.TextStyle08),
+                    FontWeight = GetFontWeight(Fonts.TextStyle08),
+                    FontStyle = GetFontStyle(Fonts.TextStyle08),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = PlanetNames2[planet]
@@ -272,8 +272,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                     FontSize = CellFontSize,
                     FontFamily = Fonts.TextFamily25,
-                    FontWeight = ToFontWeight(Fonts.TextStyle08),
-                    FontStyle = ToFontStyle(Fonts.TextStyle08),
+                    FontWeight = GetFontWeight(Fonts.TextStyle08),
+                    FontStyle = GetFontStyle(Fonts.TextStyle08),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = String.Format("{0:F2}", degrees[planet])
@@ -297,8 +297,8 @@ namespace Horoscope
                         Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10),
                         FontSize = SmallFontSize2,
                         FontFamily = Fonts.TextFamily05,
-                        FontWeight = ToFontWeight(Fonts.TextStyle05),
-                        FontStyle = ToFontStyle(Fonts.TextStyle05),
+                        FontWeight = GetFontWeight(Fonts.TextStyle05),
+                        FontStyle = GetFontStyle(Fonts.TextStyle05),
                         HorizontalAlignment = SW.HorizontalAlignment.Center,
                         VerticalAlignment = SW.VerticalAlignment.Center,
                         Text = signNames[aspects[other][planet]]
@@ -313,8 +313,8 @@ namespace Horoscope
                         Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10),
                         FontSize = CellFontSize,
                         FontFamily = Fonts.TextFamily25,
-                        FontWeight = ToFontWeight(Fonts.TextStyle05),
-                        FontStyle = ToFontStyle(Fonts.TextStyle05),
+                        FontWeight = GetFontWeight(Fonts.TextStyle05),
+                        FontStyle = GetFontStyle(Fonts.TextStyle05),
                         HorizontalAlignment = SW.HorizontalAlignment.Center,
                         VerticalAlignment = SW.VerticalAlignment.Center,
                         Text = String.Format("{0:F2}", orbs[other][planet])
@@ -466,8 +466,8 @@ namespace Horoscope
             {
                 FontSize = TitleFontSize2,
                 FontFamily = Fonts.TextFamily06,
-                FontWeight = ToFontWeight(Fonts.TextStyle06),
-                FontStyle = ToFontStyle(Fonts.TextStyle06),
+                FontWeight = GetFontWeight(Fonts.TextStyle06),
+                FontStyle = GetFontStyle(Fonts.TextStyle06),
                 HorizontalAlignment = SW.HorizontalAlignment.Center,
                 VerticalAlignment = SW.VerticalAlignment.Center,
                 Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -494,8 +494,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05),
                     FontSize = LabelFontSize,
                     FontFamily = Fonts.TextFamily03,
-                    FontWeight = ToFontWeight(Fonts.TextStyle03),
-                    FontStyle = ToFontStyle(Fonts.TextStyle03)
+                    FontWeight = GetFontWeight(Fonts.TextStyle03),
+                    FontStyle = GetFontStyle(Fonts.TextStyle03)
                 };
 
                 Grid.SetRow(text, row);
@@ -511,8 +511,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05),
                     FontSize = CellFontSize,
                     FontFamily = Fonts.TextFamily25,
-                    FontWeight = ToFontWeight(Fonts.TextStyle03),
-                    FontStyle = ToFontStyle(Fonts.TextStyle03),
+                    FontWeight = GetFontWeight(Fonts.TextStyle03),
+                    FontStyle = GetFontStyle(Fonts.TextStyle03),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = String.Format("{0:F2}", GlobalFunction.ActiveSet.PlanetDegree[planet])
@@ -535,8 +535,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                     FontSize = HeaderFontSize,
                     FontFamily = Fonts.TextFamily08,
-                    FontWeight = ToFontWeight(Fonts.TextStyle08),
-                    FontStyle = ToFontStyle(Fonts.TextStyle08),
+                    FontWeight = GetFontWeight(Fonts.TextStyle08),
+                    FontStyle = GetFontStyle(Fonts.TextStyle08),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = PlanetNames2[planet]
@@ -551,8 +551,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                     FontSize = CellFontSize,
                     FontFamily = Fonts.TextFamily25,
-                    FontWeight = ToFontWeight(Fonts.TextStyle08),
-                    FontStyle = ToFontStyle(Fonts.TextStyle08),
+                    FontWeight = GetFontWeight(Fonts.TextStyle08),
+                    FontStyle = GetFontStyle(Fonts.TextStyle08),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = String.Format("{0:F2}", degrees[planet])
@@ -570,8 +570,8 @@ namespace Horoscope
                         Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10),
                         FontSize = SmallFontSize2,
                         FontFamily = Fonts.TextFamily05,
-                        FontWeight = ToFontWeight(Fonts.TextStyle05),
-                        FontStyle = ToFontStyle(Fonts.TextStyle05),
+                        FontWeight = GetFontWeight(Fonts.TextStyle05),
+                        FontStyle = GetFontStyle(Fonts.TextStyle05),
                         HorizontalAlignment = SW.HorizontalAlignment.Center,
                         VerticalAlignment = SW.VerticalAlignment.Center,
                         Text = signNames[aspects[other][planet]]
@@ -586,8 +586,8 @@ namespace Horoscope
                         Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10),
                         FontSize = CellFontSize,
                         FontFamily = Fonts.TextFamily25,
-                        FontWeight = ToFontWeight(Fonts.TextStyle05),
-                        FontStyle = ToFontStyle(Fonts.TextStyle05),
+                        FontWeight = GetFontWeight(Fonts.TextStyle05),
+                        FontStyle = GetFontStyle(Fonts.TextStyle05),
                         HorizontalAlignment = SW.HorizontalAlignment.Center,
                         VerticalAlignment = SW.VerticalAlignment.Center,
                         Text = String.Format("{0:F2}", orbs[other][planet])

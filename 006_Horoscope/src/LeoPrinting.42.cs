@@ -14,9 +14,9 @@ namespace Horoscope
 		{
 			// Added only when absent, so building the page again does not insert the same element
 			// twice.
-			if (!aldc.Contains(albr))
+			if (!RenderedKeys.Contains(albr))
 			{
-				aldc.Add(albr);
+				RenderedKeys.Add(albr);
 			}
 			// A prediction from TryPrintEditedPrediction takes precedence. The computed dasa
 			// forecast below is built only when that call returns false.
@@ -96,8 +96,8 @@ namespace Horoscope
 				akye.Width = akyd.Width;
 				akye.TextWrapping = TextWrapping.Wrap;
 				akye.TextAlignment = TextAlignment.Justify;
-				akye.FontWeight = amsk(Fonts.TextStyle11);
-				akye.FontStyle = amsj(Fonts.TextStyle11);
+				akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
+				akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
 				ResetMeasure();
 				// Pass 0 prints the male set and pass 1 the female set. The index range used by
 				// each pass comes from that partner's own dates.

@@ -101,7 +101,7 @@ namespace Horoscope
             TextBlock title = AddCell(table,
                 GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[3],
                 GlobalState.DefaultScheme.ThemeColor03, TitleFontSize2, Fonts.TextFamily06,
-                amsk(Fonts.TextStyle06), amsj(Fonts.TextStyle06), row - 1, 0);
+                GetFontWeight(Fonts.TextStyle06), GetFontStyle(Fonts.TextStyle06), row - 1, 0);
             // The title cell is placed at row - 1, which is 0, and spans rows 0 and 1 across all
             // seven columns.
             Grid.SetRowSpan(title, 2);
@@ -123,13 +123,13 @@ namespace Horoscope
                 row++;
                 AddCell(table, PlanetNames2[planet],
                     GlobalState.DefaultScheme.ThemeColor05, LabelFontSize, Fonts.TextFamily03,
-                    amsk(Fonts.TextStyle03), amsj(Fonts.TextStyle03), row, 0);
+                    GetFontWeight(Fonts.TextStyle03), GetFontStyle(Fonts.TextStyle03), row, 0);
 
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
                 AddCell(table, string.Format("{0:F2}", DallaRa.GlobalFunction.ActiveSet.PlanetDegree[planet]),
                     GlobalState.DefaultScheme.ThemeColor05, CellFontSize, Fonts.TextFamily25,
-                    amsk(Fonts.TextStyle03), amsj(Fonts.TextStyle03), row, 0);
+                    GetFontWeight(Fonts.TextStyle03), GetFontStyle(Fonts.TextStyle03), row, 0);
             }
 
             // Row numbering restarts at 2 for each aspect column so that the header and position
@@ -144,24 +144,24 @@ namespace Horoscope
                 // aspects and orbs arrays are indexed by the aspect number itself.
                 AddCell(table, Latitudes[aspect - 1],
                     GlobalState.DefaultScheme.ThemeColor03, HeaderFontSize, Fonts.TextFamily08,
-                    amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), row, column);
+                    GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), row, column);
 
                 row++;
                 AddCell(table, string.Format("{0:F2}", positions[aspect]),
                     GlobalState.DefaultScheme.ThemeColor03, CellFontSize, Fonts.TextFamily25,
-                    amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), row, column);
+                    GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), row, column);
 
                 for (int planet = 1; planet <= 12; planet++)
                 {
                     row++;
                     AddCell(table, signNames[aspects[planet][aspect]],
                         GlobalState.DefaultScheme.ThemeColor10, SmallFontSize2, Fonts.TextFamily05,
-                        amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), row, column);
+                        GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), row, column);
 
                     row++;
                     AddCell(table, string.Format("{0:F2}", orbs[planet][aspect]),
                         GlobalState.DefaultScheme.ThemeColor10, CellFontSize, Fonts.TextFamily25,
-                        amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), row, column);
+                        GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), row, column);
                 }
             }
 

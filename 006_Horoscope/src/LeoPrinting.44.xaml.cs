@@ -109,8 +109,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = TitleFontSize2;
 			text.FontFamily = Fonts.TextFamily06;
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -138,8 +138,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				text.FontSize = LabelFontSize;
 				text.FontFamily = Fonts.TextFamily03;
-				text.FontWeight = amsk(Fonts.TextStyle03);
-				text.FontStyle = amsj(Fonts.TextStyle03);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, 0);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -154,8 +154,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle03);
-				text.FontStyle = amsj(Fonts.TextStyle03);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, 0);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -174,8 +174,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				text.FontSize = HeaderFontSize;
 				text.FontFamily = Fonts.TextFamily08;
-				text.FontWeight = amsk(Fonts.TextStyle08);
-				text.FontStyle = amsj(Fonts.TextStyle08);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -190,8 +190,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle08);
-				text.FontStyle = amsj(Fonts.TextStyle08);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -208,8 +208,8 @@ namespace Horoscope
 					text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					text.FontSize = SmallFontSize2;
 					text.FontFamily = Fonts.TextFamily05;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					System.Windows.Controls.Grid.SetRow(text, row);
 					System.Windows.Controls.Grid.SetColumn(text, col);
 					text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -224,8 +224,8 @@ namespace Horoscope
 					text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					text.FontSize = CellFontSize;
 					text.FontFamily = Fonts.TextFamily25;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					System.Windows.Controls.Grid.SetRow(text, row);
 					System.Windows.Controls.Grid.SetColumn(text, col);
 					text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -310,8 +310,8 @@ namespace Horoscope
 			text.Width = panel.Width;
 			part.FontSize = SmallFontSize2;
 			part.FontFamily = Fonts.TextFamily01;
-			part.FontWeight = amsk(Fonts.TextStyle01);
-			part.FontStyle = amsj(Fonts.TextStyle01);
+			part.FontWeight = GetFontWeight(Fonts.TextStyle01);
+			part.FontStyle = GetFontStyle(Fonts.TextStyle01);
 			part.HorizontalAlignment = HorizontalAlignment.Center;
 			part.VerticalAlignment = VerticalAlignment.Top;
 			part.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
@@ -404,8 +404,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				text.FontSize = HeaderFontSize;
 				text.FontFamily = Fonts.TextFamily08;
-				text.FontWeight = amsk(Fonts.TextStyle08);
-				text.FontStyle = amsj(Fonts.TextStyle08);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, index);
 				// Columns 0 and 4 hold the names and are left-aligned. The numeric columns are
@@ -440,8 +440,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
 				// The name spans two columns and is indented by albd.
@@ -457,8 +457,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -471,8 +471,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -485,8 +485,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -538,8 +538,8 @@ namespace Horoscope
 			text.Width = panel.Width;
 			text.TextWrapping = TextWrapping.Wrap;
 			text.TextAlignment = TextAlignment.Justify;
-			text.FontWeight = amsk(Fonts.TextStyle01);
-			text.FontStyle = amsj(Fonts.TextStyle01);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle01);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle01);
 
 			string[] lines;
 			lines = commentText.Split(new string[] { "\r\n" }, StringSplitOptions.None);

@@ -51,8 +51,8 @@ namespace Horoscope
             this.txttext.Width = this.parentforheading.Width;
             this.txttext.TextWrapping = TextWrapping.Wrap;
             this.txttext.TextAlignment = TextAlignment.Justify;
-            this.txttext.FontWeight = PrintFontWeight(Fonts.TextStyle11);
-            this.txttext.FontStyle = PrintFontStyle(Fonts.TextStyle11);
+            this.txttext.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            this.txttext.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             // All four arrays and the font name are filled by this call; the loop below indexes
             // points, addpoints and clrs from 0 to 7, so each must hold at least eight entries.
@@ -440,8 +440,8 @@ namespace Horoscope
             TextBlock titleBlock = new TextBlock();
             titleBlock.FontSize = TitleFontSize;
             titleBlock.FontFamily = titleFontFamily;
-            titleBlock.FontWeight = PrintFontWeight(Fonts.TextStyle09);
-            titleBlock.FontStyle = PrintFontStyle(Fonts.TextStyle09);
+            titleBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            titleBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
             titleBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             titleBlock.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             titleBlock.Margin = new Thickness(0, 0, 0, 10);
@@ -482,8 +482,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = headingFontFamily;
-            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -534,8 +534,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = sectionFontFamily;
-            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -583,8 +583,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = sectionFontSize;
             Blockset.FontFamily = sectionFontFamily;
-            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -632,8 +632,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = sectionFontFamily;
-            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -664,8 +664,8 @@ namespace Horoscope
             paragraphBlock.TextAlignment = System.Windows.TextAlignment.Center;
             paragraphBlock.LineHeight = (LineSpacing * FontScale);
             paragraphBlock.Width = parentforheading.Width;
-            paragraphBlock.FontWeight = PrintFontWeight(Fonts.TextStyle04);
-            paragraphBlock.FontStyle = PrintFontStyle(Fonts.TextStyle04);
+            paragraphBlock.FontWeight = GetFontWeight(Fonts.TextStyle04);
+            paragraphBlock.FontStyle = GetFontStyle(Fonts.TextStyle04);
             int lineLimit = 0;
             Run textRun;
             int runFontSize = 0;
@@ -738,8 +738,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = headingFontFamily;
-            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -767,8 +767,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = blockFontSize;
             Blockset.FontFamily = blockFontFamily;
-            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -806,8 +806,8 @@ namespace Horoscope
             paragraphBlock.TextAlignment = System.Windows.TextAlignment.Center;
             paragraphBlock.LineHeight = (LineSpacing * FontScale);
             paragraphBlock.Width = parentforheading.Width;
-            paragraphBlock.FontWeight = PrintFontWeight(Fonts.TextStyle04);
-            paragraphBlock.FontStyle = PrintFontStyle(Fonts.TextStyle04);
+            paragraphBlock.FontWeight = GetFontWeight(Fonts.TextStyle04);
+            paragraphBlock.FontStyle = GetFontStyle(Fonts.TextStyle04);
             Run textRun;
             int runFontSize = 0;
             for (int runIndex = 0; runIndex < runTexts.Length; runIndex++)
@@ -860,8 +860,8 @@ namespace Horoscope
             this.txttext.Width = this.parentforheading.Width;
             this.txttext.TextWrapping = TextWrapping.Wrap;
             this.txttext.TextAlignment = TextAlignment.Justify;
-            this.txttext.FontWeight = PrintFontWeight(Fonts.TextStyle11);
-            this.txttext.FontStyle = PrintFontStyle(Fonts.TextStyle11);
+            this.txttext.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            this.txttext.FontStyle = GetFontStyle(Fonts.TextStyle11);
         }
 
         /// <summary>
@@ -896,8 +896,8 @@ namespace Horoscope
             this.txttext.Width = this.parentforheading.Width;
             this.txttext.TextWrapping = TextWrapping.Wrap;
             this.txttext.TextAlignment = TextAlignment.Justify;
-            this.txttext.FontWeight = PrintFontWeight(Fonts.TextStyle11);
-            this.txttext.FontStyle = PrintFontStyle(Fonts.TextStyle11);
+            this.txttext.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            this.txttext.FontStyle = GetFontStyle(Fonts.TextStyle11);
         }
 
         /// <summary>
@@ -943,8 +943,8 @@ namespace Horoscope
             TextBlock titleBlock = new TextBlock();
             titleBlock.FontSize = TitleFontSize;
             titleBlock.FontFamily = Fonts.TextFamily09;
-            titleBlock.FontStyle = PrintFontStyle(Fonts.TextStyle09);
-            titleBlock.FontWeight = PrintFontWeight(Fonts.TextStyle09);
+            titleBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
+            titleBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
             titleBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             titleBlock.Text = titleText;
             titleBlock.TextAlignment = System.Windows.TextAlignment.Center;

@@ -99,8 +99,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -180,8 +180,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -399,8 +399,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -474,8 +474,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -556,8 +556,8 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = this.CellFontSize;
                 label.FontFamily = this.Fonts.TextFamily25;
-                label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -574,8 +574,8 @@ namespace Horoscope
                     label = new global::System.Windows.Controls.TextBlock();
                     label.FontSize = this.CellFontSize;
                     label.FontFamily = this.Fonts.TextFamily25;
-                    label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -590,8 +590,8 @@ namespace Horoscope
                     label = new TextBlock();
                     label.FontSize = this.CellFontSize;
                     label.FontFamily = this.Fonts.TextFamily25;
-                    label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -603,8 +603,8 @@ namespace Horoscope
                     label = new TextBlock();
                     label.FontSize = this.CellFontSize;
                     label.FontFamily = this.Fonts.TextFamily25;
-                    label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);

@@ -125,8 +125,8 @@ namespace Horoscope
             cellBlock = new TextBlock();
             cellBlock.FontSize = TitleFontSize2;
             cellBlock.FontFamily = Fonts.TextFamily06;
-            cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle06);
-            cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle06);
+            cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             cellBlock.HorizontalAlignment = HorizontalAlignment.Center;
             cellBlock.VerticalAlignment = VerticalAlignment.Center;
             cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -190,8 +190,8 @@ namespace Horoscope
                     cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     cellBlock.FontSize = LabelFontSize;
                     cellBlock.FontFamily = Fonts.TextFamily03;
-                    cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle03);
-                    cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                    cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(cellBlock, rowCount); Grid.SetColumn(cellBlock, 0);
                     cellBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     cellBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -219,8 +219,8 @@ namespace Horoscope
                         {
                             cellBlock.FontSize = CellFontSize;
                             cellBlock.FontFamily = Fonts.TextFamily25;
-                            cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                            cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                            cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                            cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                             cellBlock.Text = tripapa1[counter].ToString();
 
                             cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -230,8 +230,8 @@ namespace Horoscope
                         {
                             cellBlock.FontSize = CellFontSize;
                             cellBlock.FontFamily = Fonts.TextFamily25;
-                            cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                            cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                            cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                            cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                             cellBlock.Text = tripapa2[counter].ToString();
 
                             cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -241,8 +241,8 @@ namespace Horoscope
                         {
                             cellBlock.FontSize = CellFontSize;
                             cellBlock.FontFamily = Fonts.TextFamily25;
-                            cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                            cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                            cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                            cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                             cellBlock.Text = tripapa3[counter].ToString();
 
                             cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -255,8 +255,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 // Planet codes start at tripapa[100]. Each block k and planet row
                                 // i (3 to 5) reads the 12 entries from 100 + k*36 + (i-3)*12. For
                                 // example, k=1, i=4 starts at 148. The nine runs cover 100..207,
@@ -271,8 +271,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[112 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -282,8 +282,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[124 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -296,8 +296,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[136 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -307,8 +307,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[148 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -318,8 +318,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[160 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -332,8 +332,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[172 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -343,8 +343,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[184 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -354,8 +354,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[196 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -483,8 +483,8 @@ namespace Horoscope
             sp.HorizontalAlignment = HorizontalAlignment.Center;
             // Weight and style are set on the TextBlock, so every run inherits them. Each run sets
             // only its own family, size and colour.
-            myTextBlock.FontWeight = ToFontWeight(Fonts.TextStyle06);
-            myTextBlock.FontStyle = ToFontStyle(Fonts.TextStyle06);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             myTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
             sp.Children.Add(myTextBlock);
             viewbox.Child = sp;
@@ -574,8 +574,8 @@ namespace Horoscope
             myTextBlock.Inlines.Add(newRun);
             StackPanel sp = new StackPanel();
             sp.HorizontalAlignment = HorizontalAlignment.Center;
-            myTextBlock.FontWeight = ToFontWeight(Fonts.TextStyle06);
-            myTextBlock.FontStyle = ToFontStyle(Fonts.TextStyle06);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             myTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
             sp.Children.Add(myTextBlock);
             viewbox.Child = sp;
@@ -662,8 +662,8 @@ namespace Horoscope
             myTextBlock.Inlines.Add(newRun);
             StackPanel sp = new StackPanel();
             sp.HorizontalAlignment = HorizontalAlignment.Center;
-            myTextBlock.FontWeight = ToFontWeight(Fonts.TextStyle06);
-            myTextBlock.FontStyle = ToFontStyle(Fonts.TextStyle06);
+            myTextBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            myTextBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             myTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
             sp.Children.Add(myTextBlock);
             viewbox.Child = sp;

@@ -169,8 +169,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     // The result is a double cast to int to index akys, so any fraction is
                     // dropped.
                     run.Text = akys[(int)DashaResults[15]];
@@ -179,8 +179,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
 
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -188,8 +188,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[16]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -198,16 +198,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[15]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -215,16 +215,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[16]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -232,8 +232,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[17]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -242,16 +242,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[15]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -259,16 +259,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[16]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -276,16 +276,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[17]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -293,8 +293,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[18]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -303,8 +303,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[15]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -350,8 +350,8 @@ namespace Horoscope
                 textblock1 = new TextBlock();
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = amsk(Fonts.TextStyle08);
-                textblock1.FontStyle = amsj(Fonts.TextStyle08);
+                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
@@ -367,8 +367,8 @@ namespace Horoscope
                 textblock1 = new TextBlock();
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = amsk(Fonts.TextStyle08);
-                textblock1.FontStyle = amsj(Fonts.TextStyle08);
+                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
                 Grid.SetColumnSpan(textblock1, 2);
@@ -388,8 +388,8 @@ namespace Horoscope
                 textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = amsk(Fonts.TextStyle08);
-                textblock1.FontStyle = amsj(Fonts.TextStyle08);
+                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
                 Grid.SetColumnSpan(textblock1, 2);
@@ -405,8 +405,8 @@ namespace Horoscope
                 textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = amsk(Fonts.TextStyle08);
-                textblock1.FontStyle = amsj(Fonts.TextStyle08);
+                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
                 Grid.SetColumnSpan(textblock1, 2);
@@ -431,8 +431,8 @@ namespace Horoscope
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textblock1.FontSize = LabelFontSize;
                     textblock1.FontFamily = Fonts.TextFamily03;
-                    textblock1.FontWeight = amsk(Fonts.TextStyle03);
-                    textblock1.FontStyle = amsj(Fonts.TextStyle03);
+                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 0);
                     // The ruler name is left blank when the date is empty or equals the active
@@ -453,8 +453,8 @@ namespace Horoscope
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textblock1.FontSize = CellFontSize;
                     textblock1.FontFamily = Fonts.TextFamily25;
-                    textblock1.FontWeight = amsk(Fonts.TextStyle05);
-                    textblock1.FontStyle = amsj(Fonts.TextStyle05);
+                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 1);
                     textblock1.Text = DateStrings[dateIndex];
@@ -471,8 +471,8 @@ namespace Horoscope
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textblock1.FontSize = LabelFontSize;
                     textblock1.FontFamily = Fonts.TextFamily03;
-                    textblock1.FontWeight = amsk(Fonts.TextStyle03);
-                    textblock1.FontStyle = amsj(Fonts.TextStyle03);
+                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 0);
                     if (DateStrings[dateIndex] == "00/00/0000" || DateStrings[dateIndex] == DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr())
@@ -491,8 +491,8 @@ namespace Horoscope
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textblock1.FontSize = CellFontSize;
                     textblock1.FontFamily = Fonts.TextFamily25;
-                    textblock1.FontWeight = amsk(Fonts.TextStyle05);
-                    textblock1.FontStyle = amsj(Fonts.TextStyle05);
+                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 1);
                     textblock1.Text = DateStrings[dateIndex] + " " + TimeStrings[dateIndex];
@@ -686,8 +686,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 // The numbers use the default double ToString, so fractions print as they are, in
@@ -697,8 +697,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily25;
                 run.Text = runString;
                 run.FontSize = smallsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 runString = labelTexts[1] + " ";
@@ -706,8 +706,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 runString = DashaResults[7].ToString() + " ";
@@ -715,8 +715,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily25;
                 run.Text = runString;
                 run.FontSize = smallsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
 
@@ -725,8 +725,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 runString = DashaResults[8].ToString() + " ";
@@ -734,8 +734,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily25;
                 run.Text = runString;
                 run.FontSize = smallsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
 
@@ -746,8 +746,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
             }

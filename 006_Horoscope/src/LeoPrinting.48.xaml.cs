@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using DallaRa;
-using DataModels;
 
 
 namespace Horoscope

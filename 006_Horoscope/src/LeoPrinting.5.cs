@@ -58,8 +58,8 @@ namespace Horoscope
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle06);
-            textBlock.FontStyle = amsj(Fonts.TextStyle06);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -119,8 +119,8 @@ namespace Horoscope
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle06);
-            textBlock.FontStyle = amsj(Fonts.TextStyle06);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             // The text is right-aligned inside a centred inner panel, so the date ends at that
             // panel's right edge.
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -174,8 +174,8 @@ namespace Horoscope
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle06);
-            textBlock.FontStyle = amsj(Fonts.TextStyle06);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -221,8 +221,8 @@ namespace Horoscope
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize;
             textBlock.FontFamily = Fonts.TextFamily09;
-            textBlock.FontWeight = amsk(Fonts.TextStyle09);
-            textBlock.FontStyle = amsj(Fonts.TextStyle09);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // The heading is segment 9 of the expanded "PrnAstroHeader" resource. The expansion
@@ -285,8 +285,8 @@ namespace Horoscope
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize;
             textBlock.FontFamily = Fonts.TextFamily09;
-            textBlock.FontWeight = amsk(Fonts.TextStyle09);
-            textBlock.FontStyle = amsj(Fonts.TextStyle09);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -337,8 +337,8 @@ namespace Horoscope
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize;
             textBlock.FontFamily = new System.Windows.Media.FontFamily("LeoPalmEng05");
-            textBlock.FontWeight = amsk(Fonts.TextStyle09);
-            textBlock.FontStyle = amsj(Fonts.TextStyle09);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // The text comes straight from ActiveSet.Name, so ActiveSet has to be set before

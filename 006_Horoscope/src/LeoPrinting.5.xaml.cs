@@ -9,7 +9,6 @@ namespace Horoscope
     using System.Windows.Documents;
     using System.Windows.Media;
     using System.Windows.Media.Animation;
-    using Horoscope.Properties;
     using DallaRa;
     using CityDB;
     using System.Windows.Threading;

@@ -104,8 +104,8 @@ namespace Horoscope {
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -125,8 +125,8 @@ namespace Horoscope {
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -151,8 +151,8 @@ namespace Horoscope {
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.SmallFontSize2));
             textBlock.FontFamily = this.Fonts.TextFamily05;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -172,8 +172,8 @@ namespace Horoscope {
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -210,15 +210,15 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             // The index into DirectionLabelsFullNm is DirectionLbl's result cast to int. The entry
             // order in that resource must therefore match the values DirectionLbl returns. A value
             // outside the split array throws IndexOutOfRangeException. Longitude and zone below
@@ -246,15 +246,15 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Text = (" " + ChartData.SplitResourceText(this.akum.GetString("DirectionLabelsFullNm"), ref this.akum)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.akus.Longitude.Direction)))]);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
@@ -278,15 +278,15 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Text = (" " + ChartData.SplitResourceText(this.akum.GetString("DirectionLabelsFullNm"), ref this.akum)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.akus.Zone.Direction)))]);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
@@ -311,15 +311,15 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             // The correction is followed by TimeUnitLabels[0] as its unit suffix.
             run.Text = (" " + this.TimeUnitLabels[0]);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -349,8 +349,8 @@ namespace Horoscope {
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -443,8 +443,8 @@ namespace Horoscope {
             System.Windows.Controls.StackPanel panel = new System.Windows.Controls.StackPanel();
             panel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle06);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle06);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
             run.FontFamily = this.Fonts.TextFamily06;
@@ -510,8 +510,8 @@ namespace Horoscope {
             innerPanel.Height = (height * this.HeightScale);
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle06);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle06);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
             run.FontFamily = this.Fonts.TextFamily06;

@@ -139,8 +139,8 @@ namespace Horoscope
             System.Windows.Controls.TextBlock txtRowhRowheaderP = new System.Windows.Controls.TextBlock();
             txtRowhRowheaderP.FontSize = TitleFontSize2;
             txtRowhRowheaderP.FontFamily = Fonts.TextFamily06;
-            txtRowhRowheaderP.FontWeight = amsk(Fonts.TextStyle06);
-            txtRowhRowheaderP.FontStyle = amsj(Fonts.TextStyle06);
+            txtRowhRowheaderP.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtRowhRowheaderP.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(txtRowhRowheaderP, 0);
             Grid.SetColumn(txtRowhRowheaderP, 0);
             Grid.SetColumnSpan(txtRowhRowheaderP, 8);
@@ -163,8 +163,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtAgasiAvastam = new System.Windows.Controls.TextBlock();
                 txtAgasiAvastam.FontSize = HeaderFontSize;
                 txtAgasiAvastam.FontFamily = Fonts.TextFamily08;
-                txtAgasiAvastam.FontWeight = amsk(Fonts.TextStyle08);
-                txtAgasiAvastam.FontStyle = amsj(Fonts.TextStyle08);
+                txtAgasiAvastam.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txtAgasiAvastam.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(txtAgasiAvastam, tRow);
                 System.Windows.Controls.Grid.SetColumn(txtAgasiAvastam, i);
                 txtAgasiAvastam.HorizontalAlignment = HorizontalAlignment.Left;
@@ -188,8 +188,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtPlName = new System.Windows.Controls.TextBlock();
                 txtPlName.FontSize = LabelFontSize;
                 txtPlName.FontFamily = Fonts.TextFamily03;
-                txtPlName.FontWeight = amsk(Fonts.TextStyle03);
-                txtPlName.FontStyle = amsj(Fonts.TextStyle03);
+                txtPlName.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txtPlName.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txtPlName, tRow);
                 Grid.SetColumn(txtPlName, 0);
                 txtPlName.HorizontalAlignment = HorizontalAlignment.Left;
@@ -202,8 +202,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtPlRetro = new System.Windows.Controls.TextBlock();
                 txtPlRetro.FontSize = SmallFontSize2;
                 txtPlRetro.FontFamily = Fonts.TextFamily05;
-                txtPlRetro.FontWeight = amsk(Fonts.TextStyle05);
-                txtPlRetro.FontStyle = amsj(Fonts.TextStyle05);
+                txtPlRetro.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtPlRetro.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtPlRetro, tRow);
                 Grid.SetColumn(txtPlRetro, 1);
                 txtPlRetro.HorizontalAlignment = HorizontalAlignment.Left;
@@ -218,8 +218,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtPlsub = new System.Windows.Controls.TextBlock();
                 txtPlsub.FontSize = SmallFontSize2;
                 txtPlsub.FontFamily = Fonts.TextFamily05;
-                txtPlsub.FontWeight = amsk(Fonts.TextStyle05);
-                txtPlsub.FontStyle = amsj(Fonts.TextStyle05);
+                txtPlsub.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtPlsub.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtPlsub, tRow);
                 Grid.SetColumn(txtPlsub, 2);
                 txtPlsub.HorizontalAlignment = HorizontalAlignment.Left;
@@ -237,8 +237,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtPldeg = new System.Windows.Controls.TextBlock();
                 txtPldeg.FontSize = CellFontSize;
                 txtPldeg.FontFamily = Fonts.TextFamily25;
-                txtPldeg.FontWeight = amsk(Fonts.TextStyle05);
-                txtPldeg.FontStyle = amsj(Fonts.TextStyle05);
+                txtPldeg.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtPldeg.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtPldeg, tRow);
                 Grid.SetColumn(txtPldeg, 3);
                 txtPldeg.HorizontalAlignment = HorizontalAlignment.Left;
@@ -253,8 +253,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspSub = new System.Windows.Controls.TextBlock();
                 txtCuspSub.FontSize = SmallFontSize2;
                 txtCuspSub.FontFamily = Fonts.TextFamily05;
-                txtCuspSub.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspSub.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspSub.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspSub.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspSub, tRow);
                 Grid.SetColumn(txtCuspSub, 4);
                 txtCuspSub.HorizontalAlignment = HorizontalAlignment.Left;
@@ -267,8 +267,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspStar = new System.Windows.Controls.TextBlock();
                 txtCuspStar.FontSize = SmallFontSize2;
                 txtCuspStar.FontFamily = Fonts.TextFamily05;
-                txtCuspStar.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspStar.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspStar.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspStar.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspStar, tRow);
                 Grid.SetColumn(txtCuspStar, 5);
                 txtCuspStar.HorizontalAlignment = HorizontalAlignment.Left;
@@ -281,8 +281,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspScu = new System.Windows.Controls.TextBlock();
                 txtCuspScu.FontSize = SmallFontSize2;
                 txtCuspScu.FontFamily = Fonts.TextFamily05;
-                txtCuspScu.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspScu.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspScu.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspScu.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspScu, tRow);
                 Grid.SetColumn(txtCuspScu, 6);
                 txtCuspScu.HorizontalAlignment = HorizontalAlignment.Left;
@@ -438,8 +438,8 @@ namespace Horoscope
             System.Windows.Controls.TextBlock txtRowhRowheader = new System.Windows.Controls.TextBlock();
             txtRowhRowheader.FontSize = TitleFontSize2;
             txtRowhRowheader.FontFamily = Fonts.TextFamily06;
-            txtRowhRowheader.FontWeight = amsk(Fonts.TextStyle06);
-            txtRowhRowheader.FontStyle = amsj(Fonts.TextStyle06);
+            txtRowhRowheader.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtRowhRowheader.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(txtRowhRowheader, 0);
             Grid.SetColumn(txtRowhRowheader, 0);
             // Unlike the body table, the title takes row 0 alone, so the headers sit on row 1 and
@@ -461,8 +461,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtAgasiAvastam = new System.Windows.Controls.TextBlock();
                 txtAgasiAvastam.FontSize = HeaderFontSize;
                 txtAgasiAvastam.FontFamily = Fonts.TextFamily08;
-                txtAgasiAvastam.FontWeight = amsk(Fonts.TextStyle08);
-                txtAgasiAvastam.FontStyle = amsj(Fonts.TextStyle08);
+                txtAgasiAvastam.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txtAgasiAvastam.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txtAgasiAvastam, tRow);
                 Grid.SetColumn(txtAgasiAvastam, i);
                 txtAgasiAvastam.HorizontalAlignment = HorizontalAlignment.Left;
@@ -484,8 +484,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspp = new System.Windows.Controls.TextBlock();
                 txtCuspp.FontSize = CellFontSize;
                 txtCuspp.FontFamily = Fonts.TextFamily25;
-                txtCuspp.FontWeight = amsk(Fonts.TextStyle03);
-                txtCuspp.FontStyle = amsj(Fonts.TextStyle03);
+                txtCuspp.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txtCuspp.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txtCuspp, tRow);
                 Grid.SetColumn(txtCuspp, 0);
                 txtCuspp.HorizontalAlignment = HorizontalAlignment.Center;
@@ -497,8 +497,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtPlsubP = new System.Windows.Controls.TextBlock();
                 txtPlsubP.FontSize = SmallFontSize2;
                 txtPlsubP.FontFamily = Fonts.TextFamily05;
-                txtPlsubP.FontWeight = amsk(Fonts.TextStyle05);
-                txtPlsubP.FontStyle = amsj(Fonts.TextStyle05);
+                txtPlsubP.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtPlsubP.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtPlsubP, tRow);
                 Grid.SetColumn(txtPlsubP, 1);
                 txtPlsubP.HorizontalAlignment = HorizontalAlignment.Left;
@@ -514,8 +514,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCusp = new System.Windows.Controls.TextBlock();
                 txtCusp.FontSize = CellFontSize;
                 txtCusp.FontFamily = Fonts.TextFamily25;
-                txtCusp.FontWeight = amsk(Fonts.TextStyle05);
-                txtCusp.FontStyle = amsj(Fonts.TextStyle05);
+                txtCusp.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCusp.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCusp, tRow);
                 Grid.SetColumn(txtCusp, 2);
                 txtCusp.HorizontalAlignment = HorizontalAlignment.Left;
@@ -528,8 +528,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspSub = new System.Windows.Controls.TextBlock();
                 txtCuspSub.FontSize = SmallFontSize2;
                 txtCuspSub.FontFamily = Fonts.TextFamily05;
-                txtCuspSub.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspSub.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspSub.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspSub.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspSub, tRow);
                 Grid.SetColumn(txtCuspSub, 3);
                 txtCuspSub.HorizontalAlignment = HorizontalAlignment.Left;
@@ -544,8 +544,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspStar = new System.Windows.Controls.TextBlock();
                 txtCuspStar.FontSize = SmallFontSize2;
                 txtCuspStar.FontFamily = Fonts.TextFamily05;
-                txtCuspStar.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspStar.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspStar.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspStar.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspStar, tRow);
                 Grid.SetColumn(txtCuspStar, 4);
                 txtCuspStar.HorizontalAlignment = HorizontalAlignment.Left;
@@ -558,8 +558,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspScu = new System.Windows.Controls.TextBlock();
                 txtCuspScu.FontSize = SmallFontSize2;
                 txtCuspScu.FontFamily = Fonts.TextFamily05;
-                txtCuspScu.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspScu.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspScu.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspScu.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspScu, tRow);
                 Grid.SetColumn(txtCuspScu, 5);
                 txtCuspScu.HorizontalAlignment = HorizontalAlignment.Left;
@@ -572,8 +572,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspSubSub = new System.Windows.Controls.TextBlock();
                 txtCuspSubSub.FontSize = SmallFontSize2;
                 txtCuspSubSub.FontFamily = Fonts.TextFamily05;
-                txtCuspSubSub.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspSubSub.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspSubSub.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspSubSub.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspSubSub, tRow);
                 Grid.SetColumn(txtCuspSubSub, 6);
                 txtCuspSubSub.HorizontalAlignment = HorizontalAlignment.Left;

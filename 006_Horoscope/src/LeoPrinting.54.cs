@@ -53,8 +53,8 @@ namespace Horoscope
 			System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
 			text.FontSize = (double)TitleFontSize;
 			text.FontFamily = Fonts.TextFamily26;
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			// The template is expanded into segments and only index 9 is shown, so the resource
 			// must yield at least ten segments.
@@ -124,8 +124,8 @@ namespace Horoscope
 			System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
 			text.FontSize = (double)TitleFontSize;
 			text.FontFamily = Fonts.TextFamily26;
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			text.Text = leftText;
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -145,8 +145,8 @@ namespace Horoscope
 			// The middle glyph "@" comes from the LeoPalmSymbol font, so it shows as intended only
 			// when that font is installed.
 			text.FontFamily = new System.Windows.Media.FontFamily("LeoPalmSymbol");
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			text.Text = "@";
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -164,8 +164,8 @@ namespace Horoscope
 			text = new System.Windows.Controls.TextBlock();
 			text.FontSize = (double)TitleFontSize;
 			text.FontFamily = Fonts.TextFamily26;
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			text.Text = rightText;
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -250,12 +250,12 @@ namespace Horoscope
 		/// </summary>
 		private void AddPredictionParagraphs(double left, double right, double top, double bottom, double width, double height)
 		{
-			// albr is recorded in aldc once, so repeated calls for the same key do not add
+			// albr is recorded in RenderedKeys once, so repeated calls for the same key do not add
 			// duplicates.
-			bool isNewKey = !aldc.Contains(albr);
+			bool isNewKey = !RenderedKeys.Contains(albr);
 			if (isNewKey)
 			{
-				aldc.Add(albr);
+				RenderedKeys.Add(albr);
 			}
 			// An edited prediction, if one is printed, replaces the generated text completely, and
 			// nothing else is added for this block.
@@ -277,8 +277,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = System.Windows.TextWrapping.Wrap;
             akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
             lalKitab.CallGetLkVarshReadingSpl(3, ChartType, 16, StartYear);
             string line;
             ThemePalette palette = default(ThemePalette);
@@ -375,10 +375,10 @@ namespace Horoscope
 		/// </summary>
 		private void AddPredictionSections(double left, double right, double top, double bottom, double width, double height)
 		{
-			bool isNewKey = !aldc.Contains(albr);
+			bool isNewKey = !RenderedKeys.Contains(albr);
 			if (isNewKey)
 			{
-				aldc.Add(albr);
+				RenderedKeys.Add(albr);
 			}
 			bool printedEdited = TryPrintEditedPrediction(left, right, top, bottom, width, height);
 			if (printedEdited)
@@ -395,8 +395,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = System.Windows.TextWrapping.Wrap;
             akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string line;
             string fittedText;
             System.Windows.Controls.TextBlock spacer;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using RepFunc;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Linq;
@@ -12,7 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
-using ImageProcessor;
 
 
 using System.Data.SQLite;

@@ -96,8 +96,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)this.TitleFontSize2;
             textBlock.FontFamily = this.Fonts.TextFamily06;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle06);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle06);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -129,8 +129,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.HeaderFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily08;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle08);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle08);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i + 1);
@@ -152,8 +152,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.LabelFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily03;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle03);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle03);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
@@ -177,8 +177,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = (double)this.SmallFontSize2;
                     textBlock.FontFamily = this.Fonts.TextFamily05;
-                    textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, (int)j + 1);
@@ -295,8 +295,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)this.TitleFontSize2;
             textBlock.FontFamily = this.Fonts.TextFamily06;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle06);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle06);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -328,8 +328,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.HeaderFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily08;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle08);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle08);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i);
@@ -349,8 +349,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.LabelFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily03;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle03);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle03);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
@@ -374,8 +374,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.LabelFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily03;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle03);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle03);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
@@ -400,8 +400,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = (double)this.SmallFontSize2;
                     textBlock.FontFamily = this.Fonts.TextFamily05;
-                    textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, (int)j + 1);
@@ -425,8 +425,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.CellFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily25;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i);
@@ -447,7 +447,7 @@ namespace Horoscope
                 textBlock.FontFamily = this.Fonts.TextFamily25;
                 // This row sets only FontStyle, so it keeps the default weight instead of the
                 // TextStyle05 weight used by the rows around it.
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i);
@@ -466,8 +466,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.CellFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily25;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i);
@@ -485,8 +485,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.TextFamily05;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i);

@@ -98,8 +98,8 @@ namespace Horoscope
 			TextBlock text = new TextBlock();
 			text.FontSize = TitleFontSize2;
 			text.FontFamily = Fonts.TextFamily06;
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			Grid.SetRow(text, 0);
 			Grid.SetColumn(text, 0);
 			Grid.SetColumnSpan(text, 7);
@@ -118,8 +118,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = HeaderFontSize;
 				text.FontFamily = Fonts.TextFamily08;
-				text.FontWeight = amsk(Fonts.TextStyle08);
-				text.FontStyle = amsj(Fonts.TextStyle08);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, i);
 				if (i < 3)
@@ -140,8 +140,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = HeaderFontSize;
 			text.FontFamily = Fonts.TextFamily08;
-			text.FontWeight = amsk(Fonts.TextStyle08);
-			text.FontStyle = amsj(Fonts.TextStyle08);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 5);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -153,8 +153,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = HeaderFontSize;
 			text.FontFamily = Fonts.TextFamily08;
-			text.FontWeight = amsk(Fonts.TextStyle08);
-			text.FontStyle = amsj(Fonts.TextStyle08);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 6);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -172,8 +172,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = LabelFontSize;
 				text.FontFamily = Fonts.TextFamily03;
-				text.FontWeight = amsk(Fonts.TextStyle03);
-				text.FontStyle = amsj(Fonts.TextStyle03);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 0);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -235,8 +235,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 1);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -250,8 +250,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 2);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -264,8 +264,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 3);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -279,8 +279,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 4);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -301,8 +301,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 5);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -314,8 +314,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 6);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -341,8 +341,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = FooterFontSize;
 			text.FontFamily = Fonts.TextFamily01;
-			text.FontWeight = amsk(Fonts.TextStyle01);
-			text.FontStyle = amsj(Fonts.TextStyle01);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle01);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle01);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 0);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -355,8 +355,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = AdjustedFontSize;
 			text.FontFamily = Fonts.TextFamily25;
-			text.FontWeight = amsk(Fonts.TextStyle01);
-			text.FontStyle = amsj(Fonts.TextStyle01);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle01);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle01);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 3);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -370,8 +370,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = CellFontSize;
 			text.FontFamily = Fonts.TextFamily25;
-			text.FontWeight = amsk(Fonts.TextStyle01);
-			text.FontStyle = amsj(Fonts.TextStyle01);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle01);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle01);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 4);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;

@@ -82,8 +82,8 @@ namespace Horoscope
       cell = new System.Windows.Controls.TextBlock();
       cell.FontSize = TitleFontSize2;
       cell.FontFamily = Fonts.TextFamily06;
-      cell.FontWeight = amsk(Fonts.TextStyle06);
-      cell.FontStyle = amsj(Fonts.TextStyle06);
+      cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
+      cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
       cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
       cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
       cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -112,8 +112,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = HeaderFontSize;
         cell.FontFamily = Fonts.TextFamily08;
-        cell.FontWeight = amsk(Fonts.TextStyle08);
-        cell.FontStyle = amsj(Fonts.TextStyle08);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
@@ -132,8 +132,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = LabelFontSize;
         cell.FontFamily = Fonts.TextFamily03;
-        cell.FontWeight = amsk(Fonts.TextStyle03);
-        cell.FontStyle = amsj(Fonts.TextStyle03);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 0);
@@ -153,8 +153,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = LabelFontSize;
         cell.FontFamily = Fonts.TextFamily03;
-        cell.FontWeight = amsk(Fonts.TextStyle03);
-        cell.FontStyle = amsj(Fonts.TextStyle03);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 0);
@@ -178,8 +178,8 @@ namespace Horoscope
           cell = new System.Windows.Controls.TextBlock();
           cell.FontSize = SmallFontSize2;
           cell.FontFamily = Fonts.TextFamily05;
-          cell.FontWeight = amsk(Fonts.TextStyle05);
-          cell.FontStyle = amsj(Fonts.TextStyle05);
+          cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+          cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
           cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
           System.Windows.Controls.Grid.SetRow(cell, row);
           // Positions are indexed by planet 0-6 and placed in columns 1-7. This is unlike the
@@ -204,8 +204,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = CellFontSize;
         cell.FontFamily = Fonts.TextFamily25;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
@@ -222,8 +222,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = CellFontSize;
         cell.FontFamily = Fonts.TextFamily25;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
@@ -240,8 +240,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = CellFontSize;
         cell.FontFamily = Fonts.TextFamily25;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
@@ -257,8 +257,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = SmallFontSize2;
         cell.FontFamily = Fonts.TextFamily05;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
@@ -381,8 +381,8 @@ namespace Horoscope
       akye.Width = akyd.Width;
       akye.TextWrapping = System.Windows.TextWrapping.Wrap;
       akye.TextAlignment = System.Windows.TextAlignment.Justify;
-      akye.FontWeight = amsk(Fonts.TextStyle11);
-      akye.FontStyle = amsj(Fonts.TextStyle11);
+      akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
       int consumed = 0;
       double usedHeight = 0;
       bool retried = false;
@@ -441,8 +441,8 @@ namespace Horoscope
       akye.Width = akyd.Width;
       akye.TextWrapping = System.Windows.TextWrapping.Wrap;
       akye.TextAlignment = System.Windows.TextAlignment.Justify;
-      akye.FontWeight = amsk(Fonts.TextStyle11);
-      akye.FontStyle = amsj(Fonts.TextStyle11);
+      akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
       for (int index = 0; index < lines.Length; index++)
       {
         line = lines[index];
@@ -541,8 +541,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = HeaderFontSize;
         cell.FontFamily = Fonts.TextFamily08;
-        cell.FontWeight = amsk(Fonts.TextStyle08);
-        cell.FontStyle = amsj(Fonts.TextStyle08);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
@@ -562,8 +562,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = LabelFontSize;
         cell.FontFamily = Fonts.TextFamily03;
-        cell.FontWeight = amsk(Fonts.TextStyle03);
-        cell.FontStyle = amsj(Fonts.TextStyle03);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 0);
@@ -575,8 +575,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = SmallFontSize2;
         cell.FontFamily = Fonts.TextFamily05;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -592,8 +592,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = CellFontSize;
         cell.FontFamily = Fonts.TextFamily25;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 2);
@@ -605,8 +605,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = SmallFontSize2;
         cell.FontFamily = Fonts.TextFamily05;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 3);
@@ -622,8 +622,8 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = CellFontSize;
         cell.FontFamily = Fonts.TextFamily25;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 4);

@@ -89,8 +89,8 @@ namespace Horoscope
             TextBlock element = new TextBlock();
             element.FontSize = this.LabelFontSize;
             element.FontFamily = this.Fonts.TextFamily03;
-            element.FontWeight = this.amsk(this.Fonts.TextStyle03);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle03);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
             element.HorizontalAlignment = HorizontalAlignment.Left;
             Thickness thickness = new Thickness(albd, 0.0, 0.0, 0.0);
             element.Margin = thickness;
@@ -119,8 +119,8 @@ namespace Horoscope
             }
             table.Children.Add(element);
             element = new TextBlock();
-            element.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             element.HorizontalAlignment = HorizontalAlignment.Left;
             thickness = new Thickness(albd, 0.0, 0.0, 0.0);
             element.Margin = thickness;
@@ -240,8 +240,8 @@ namespace Horoscope
             element = new TextBlock();
             element.FontSize = this.LabelFontSize;
             element.FontFamily = this.Fonts.TextFamily03;
-            element.FontWeight = this.amsk(this.Fonts.TextStyle03);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle03);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
             element.HorizontalAlignment = HorizontalAlignment.Left;
             thickness = new Thickness(albd, 0.0, 0.0, 0.0);
             element.Margin = thickness;
@@ -295,8 +295,8 @@ namespace Horoscope
                 date = this.WeekdayNames[index] + this.Separator + this.DayNames[dayNum];
             }
             element = new TextBlock();
-            element.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             element.HorizontalAlignment = HorizontalAlignment.Left;
             thickness = new Thickness(albd, 0.0, 0.0, 0.0);
             element.Margin = thickness;
@@ -381,8 +381,8 @@ namespace Horoscope
             element = new TextBlock();
             element.FontSize = this.LabelFontSize;
             element.FontFamily = this.Fonts.TextFamily03;
-            element.FontWeight = this.amsk(this.Fonts.TextStyle03);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle03);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
             element.HorizontalAlignment = HorizontalAlignment.Left;
             thickness = new Thickness(albd, 0.0, 0.0, 0.0);
             element.Margin = thickness;
@@ -429,16 +429,16 @@ namespace Horoscope
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = date;
             run.FontSize = this.CellFontSize;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             element.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.Fonts.TextFamily05;
             run.Text = " " + this.TimeUnitLabels[1];
             run.FontSize = this.SmallFontSize2;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             element.Inlines.Add(run);
             table.Children.Add(element);
@@ -504,8 +504,8 @@ namespace Horoscope
                 element = new TextBlock();
                 element.FontSize = this.LabelFontSize;
                 element.FontFamily = this.Fonts.TextFamily03;
-                element.FontWeight = this.amsk(this.Fonts.TextStyle03);
-                element.FontStyle = this.amsj(this.Fonts.TextStyle03);
+                element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+                element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
                 element.HorizontalAlignment = HorizontalAlignment.Left;
                 thickness = new Thickness(albd, 0.0, 0.0, 0.0);
                 element.Margin = thickness;
@@ -532,8 +532,8 @@ namespace Horoscope
                 }
                 table.Children.Add(element);
                 element = new TextBlock();
-                element.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                element.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 element.HorizontalAlignment = HorizontalAlignment.Left;
                 thickness = new Thickness(albd, 0.0, 0.0, 0.0);
                 element.Margin = thickness;
@@ -559,8 +559,8 @@ namespace Horoscope
             element = new TextBlock();
             element.FontSize = this.LabelFontSize;
             element.FontFamily = this.Fonts.TextFamily03;
-            element.FontWeight = this.amsk(this.Fonts.TextStyle03);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle03);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
             element.HorizontalAlignment = HorizontalAlignment.Left;
             thickness = new Thickness(albd, 0.0, 0.0, 0.0);
             element.Margin = thickness;
@@ -587,8 +587,8 @@ namespace Horoscope
             }
             table.Children.Add(element);
             element = new TextBlock();
-            element.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             element.HorizontalAlignment = HorizontalAlignment.Left;
             thickness = new Thickness(albd, 0.0, 0.0, 0.0);
             element.Margin = thickness;

@@ -190,8 +190,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = HeaderFontSize;
 				tb.FontFamily = Fonts.TextFamily08;
-				tb.FontWeight = amsk(Fonts.TextStyle08);
-				tb.FontStyle = amsj(Fonts.TextStyle08);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, i);
 				// The degree heading is centred to match the centred degree values in column 3.
@@ -219,8 +219,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = LabelFontSize;
 				tb.FontFamily = Fonts.TextFamily03;
-				tb.FontWeight = amsk(Fonts.TextStyle03);
-				tb.FontStyle = amsj(Fonts.TextStyle03);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 0);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -232,8 +232,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 1);
 				tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -246,8 +246,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 2);
 				tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -258,8 +258,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 4);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -273,8 +273,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = CellFontSize;
 				tb.FontFamily = Fonts.TextFamily25;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 3);
 				tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -285,8 +285,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 5);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -298,8 +298,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = CellFontSize;
 				tb.FontFamily = Fonts.TextFamily25;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 6);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -311,8 +311,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 7);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -324,8 +324,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 8);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -337,8 +337,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 9);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -363,8 +363,8 @@ namespace Horoscope
 					tb = new TextBlock();
 					tb.FontSize = CellFontSize;
 					tb.FontFamily = Fonts.TextFamily25;
-					tb.FontWeight = amsk(Fonts.TextStyle05);
-					tb.FontStyle = amsj(Fonts.TextStyle05);
+					tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tb, row);
 					Grid.SetColumn(tb, 10);
 					tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -379,8 +379,8 @@ namespace Horoscope
 					tb = new TextBlock();
 					tb.FontSize = CellFontSize;
 					tb.FontFamily = Fonts.TextFamily25;
-					tb.FontWeight = amsk(Fonts.TextStyle05);
-					tb.FontStyle = amsj(Fonts.TextStyle05);
+					tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tb, row);
 					Grid.SetColumn(tb, 10);
 					tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -397,8 +397,8 @@ namespace Horoscope
 					tb = new TextBlock();
 					tb.FontSize = SmallFontSize2;
 					tb.FontFamily = Fonts.TextFamily05;
-					tb.FontWeight = amsk(Fonts.TextStyle05);
-					tb.FontStyle = amsj(Fonts.TextStyle05);
+					tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tb, row);
 					Grid.SetColumn(tb, 12);
 					tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -410,8 +410,8 @@ namespace Horoscope
 					tb = new TextBlock();
 					tb.FontSize = SmallFontSize2;
 					tb.FontFamily = Fonts.TextFamily05;
-					tb.FontWeight = amsk(Fonts.TextStyle05);
-					tb.FontStyle = amsj(Fonts.TextStyle05);
+					tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tb, row);
 					Grid.SetColumn(tb, 11);
 					tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -425,8 +425,8 @@ namespace Horoscope
 					tb = new TextBlock();
 					tb.FontSize = SmallFontSize2;
 					tb.FontFamily = Fonts.TextFamily05;
-					tb.FontWeight = amsk(Fonts.TextStyle05);
-					tb.FontStyle = amsj(Fonts.TextStyle05);
+					tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tb, row);
 					Grid.SetColumn(tb, 13);
 					tb.HorizontalAlignment = HorizontalAlignment.Left;

@@ -66,8 +66,8 @@ namespace Horoscope
             title = new TextBlock();
             title.FontSize = SmallFontSize2;
             title.FontFamily = Fonts.TextFamily13;
-            title.FontWeight = amsk(Fonts.TextStyle13);
-            title.FontStyle = amsj(Fonts.TextStyle13);
+            title.FontWeight = GetFontWeight(Fonts.TextStyle13);
+            title.FontStyle = GetFontStyle(Fonts.TextStyle13);
             title.HorizontalAlignment = HorizontalAlignment.Center;
             title.VerticalAlignment = VerticalAlignment.Center;
             title.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

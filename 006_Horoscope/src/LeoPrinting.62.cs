@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows;
-using Multilingual;
 using System.Printing;
 using DallaRa;
 using System.Resources;

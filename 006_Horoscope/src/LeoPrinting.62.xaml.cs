@@ -45,8 +45,8 @@ namespace Horoscope
             TextBlock textBlock = new TextBlock();
             textBlock.FontSize = (double)TitleFontSize;
             textBlock.FontFamily = family;
-            textBlock.FontStyle = amsj(Fonts.TextStyle09);
-            textBlock.FontWeight = amsk(Fonts.TextStyle09);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.Text = text;
             textBlock.TextAlignment = TextAlignment.Center;
@@ -87,8 +87,8 @@ namespace Horoscope
             TextBlock textBlock = new TextBlock();
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.TextAlignment = TextAlignment.Justify;
-            textBlock.FontStyle = amsj(Fonts.TextStyle09);
-            textBlock.FontWeight = amsk(Fonts.TextStyle09);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
             Run run;
             int runSize = 0;
             // texts, families and sizes are read by the same index. families and sizes must have
@@ -131,8 +131,8 @@ namespace Horoscope
             headingBlock.Width = akyd.Width;
             headingBlock.FontSize = (double)HeadingFontSize;
             headingBlock.FontFamily = Fonts.TextFamily12;
-            headingBlock.FontWeight = amsk(Fonts.TextStyle12);
-            headingBlock.FontStyle = amsj(Fonts.TextStyle12);
+            headingBlock.FontWeight = GetFontWeight(Fonts.TextStyle12);
+            headingBlock.FontStyle = GetFontStyle(Fonts.TextStyle12);
             headingBlock.LineHeight = LineSpacing * FontScale;
             headingBlock.HorizontalAlignment = HorizontalAlignment.Center;
             headingBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);
@@ -204,23 +204,14 @@ namespace Horoscope
             textBlock.Width = akyd.Width;
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = family;
-            textBlock.FontWeight = amsk(Fonts.TextStyle04);
-            textBlock.FontStyle = amsj(Fonts.TextStyle04);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle04);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle04);
             textBlock.LineHeight = LineSpacing * FontScale;
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             textBlock.Text = text;
             textBlock.TextAlignment = TextAlignment.Center;
             akye.Inlines.Add(textBlock);
-        }
-
-        /// <summary>
-        /// Single quotes are doubled so the value can sit inside a quoted SQL literal. A null value
-        /// is passed through as null.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
         }
 
         /// <summary>

@@ -100,7 +100,7 @@ namespace Horoscope
             TextBlock ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -114,7 +114,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = CellFontSize;
             ltxt.FontFamily = Fonts.TextFamily25;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle05);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -132,7 +132,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -146,7 +146,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = CellFontSize;
             ltxt.FontFamily = Fonts.TextFamily25;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle05);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -162,7 +162,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -187,14 +187,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             // The direction enum, mapped through DirectionLbl, is used as an index into the
             // localised DirectionLabelsFullNm list, so the list order must match those values.
@@ -209,7 +209,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -231,14 +231,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Text = " " + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("DirectionLabelsFullNm"), ref resmgrLng)[(int)GlobalFunction.DirectionLbl(activeSet.Longitude.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -250,7 +250,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -272,14 +272,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Text = " " + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("DirectionLabelsFullNm"), ref resmgrLng)[(int)GlobalFunction.DirectionLbl(activeSet.Zone.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -291,7 +291,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -316,14 +316,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             // Both correction rows take their unit from TimeUnitLabels[0].
             run1.Text = " " + TimeUnitLabels[0];
@@ -336,7 +336,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -358,14 +358,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Text = " " + TimeUnitLabels[0];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -456,7 +456,7 @@ namespace Horoscope
             TextBlock hdrtxt = new TextBlock();
             hdrtxt.FontSize = TitleFontSize2;
             hdrtxt.FontFamily = Fonts.TextFamily06;
-            hdrtxt.FontWeight = GetFontWt(Fonts.TextStyle06);
+            hdrtxt.FontWeight = GetFontWeight(Fonts.TextStyle06);
             hdrtxt.FontStyle = GetFontStyle(Fonts.TextStyle06);
             hdrtxt.HorizontalAlignment = HorizontalAlignment.Center;
             hdrtxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

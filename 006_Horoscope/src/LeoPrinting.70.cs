@@ -381,7 +381,7 @@ namespace Horoscope
 
             DallaRa.GlobalFunction.ActiveSet = null;
 
-            aldv.Visibility = System.Windows.Visibility.Visible;
+            PrintButton.Visibility = System.Windows.Visibility.Visible;
         }
 
         private void LayoutTwoColumnPages(double left, double right, double top, double bottom, double width, double height)
@@ -563,7 +563,7 @@ namespace Horoscope
 
             DallaRa.GlobalFunction.ActiveSet = null;
 
-            aldv.Visibility = System.Windows.Visibility.Visible;
+            PrintButton.Visibility = System.Windows.Visibility.Visible;
         }
 
         /// <summary>

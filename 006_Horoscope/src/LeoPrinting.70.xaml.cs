@@ -136,8 +136,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = TitleFontSize2;
             txb.FontFamily = Fonts.TextFamily06;
-            txb.FontWeight = amsk(Fonts.TextStyle06);
-            txb.FontStyle = amsj(Fonts.TextStyle06);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(txb, 0);
             Grid.SetColumn(txb, 0);
             Grid.SetColumnSpan(txb, 10);
@@ -161,8 +161,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = HeaderFontSize;
                 txb.FontFamily = Fonts.TextFamily08;
-                txb.FontWeight = amsk(Fonts.TextStyle08);
-                txb.FontStyle = amsj(Fonts.TextStyle08);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, j);
                 // The second header skips column 1 and spans columns 2..6. The first header stays
@@ -192,8 +192,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = CellFontSize;
                 txb.FontFamily = Fonts.TextFamily25;
-                txb.FontWeight = amsk(Fonts.TextStyle03);
-                txb.FontStyle = amsj(Fonts.TextStyle03);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 0);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -233,8 +233,8 @@ namespace Horoscope
                     txb = new TextBlock();
                     txb.FontSize = SmallFontSize2;
                     txb.FontFamily = Fonts.TextFamily05;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(txb, r);
                     Grid.SetColumn(txb, i + 1);
                     txb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -403,8 +403,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = TitleFontSize2;
             txb.FontFamily = Fonts.TextFamily06;
-            txb.FontWeight = amsk(Fonts.TextStyle06);
-            txb.FontStyle = amsj(Fonts.TextStyle06);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(txb, 0);
             Grid.SetColumn(txb, 0);
             Grid.SetColumnSpan(txb, 2);
@@ -425,8 +425,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = HeaderFontSize;
                 txb.FontFamily = Fonts.TextFamily08;
-                txb.FontWeight = amsk(Fonts.TextStyle08);
-                txb.FontStyle = amsj(Fonts.TextStyle08);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, j);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -448,8 +448,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = LabelFontSize;
                 txb.FontFamily = Fonts.TextFamily03;
-                txb.FontWeight = amsk(Fonts.TextStyle03);
-                txb.FontStyle = amsj(Fonts.TextStyle03);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 0);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -494,8 +494,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = CellFontSize;
                 txb.FontFamily = Fonts.TextFamily25;
-                txb.FontWeight = amsk(Fonts.TextStyle05);
-                txb.FontStyle = amsj(Fonts.TextStyle05);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 1);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;

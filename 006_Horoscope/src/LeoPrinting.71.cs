@@ -210,7 +210,7 @@ namespace Horoscope
 
                     // In this mode the full page is already added to Page when the limit is hit.
                     // The return then skips the final page add, the clearing of
-                    // GlobalFunction.ActiveSet and the aldv visibility change.
+                    // GlobalFunction.ActiveSet and the PrintButton visibility change.
                     if (alcy == true)
                     {
                         if (MaxPages == PageNumber2)
@@ -479,7 +479,7 @@ namespace Horoscope
                                     cell.FontSize = CellFontSize;
                                     cell.FontFamily = Fonts.TextFamily25;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.yzb);
+                                        new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 0);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -489,7 +489,7 @@ namespace Horoscope
                                     cell.FontSize = SmallFontSize2;
                                     cell.FontFamily = Fonts.TextFamily11;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.yzb);
+                                        new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 1);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -503,7 +503,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.yzb);
+                                    new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 2);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -515,7 +515,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.yzb);
+                                    new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 3);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -553,7 +553,7 @@ namespace Horoscope
                                     cell.FontSize = CellFontSize;
                                     cell.FontFamily = Fonts.TextFamily25;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.yzb);
+                                        new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 0);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -563,7 +563,7 @@ namespace Horoscope
                                     cell.FontSize = SmallFontSize2;
                                     cell.FontFamily = Fonts.TextFamily11;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.yzb);
+                                        new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 1);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -575,7 +575,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.yzb);
+                                    new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 2);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -587,7 +587,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.yzb);
+                                    new SolidColorBrush(GlobalState.Palette.ThemeColor08);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 3);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -613,7 +613,7 @@ namespace Horoscope
 
             GlobalFunction.ActiveSet = null;
 
-            aldv.Visibility = Visibility.Visible;
+            PrintButton.Visibility = Visibility.Visible;
         }
     }
 }

@@ -134,8 +134,8 @@ namespace Horoscope
 
             txtServerity.FontSize = TitleFontSize2;
             txtServerity.FontFamily = Fonts.TextFamily06;
-            txtServerity.FontWeight = amsk(Fonts.TextStyle06);
-            txtServerity.FontStyle = amsj(Fonts.TextStyle06);
+            txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle06);
 
             Grid.SetRow(txtServerity, 0);
             Grid.SetColumn(txtServerity, 0);
@@ -158,8 +158,8 @@ namespace Horoscope
 
                 txtServerity.FontSize = HeaderFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily08;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle08);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle08);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 // rowBasic is 2 here, so the two headers share row 2; the second header is moved
                 // to column 2 and spans five columns.
@@ -188,8 +188,8 @@ namespace Horoscope
 
                 txtServerity.FontSize = LabelFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily03;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle03);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle03);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 0);
@@ -222,8 +222,8 @@ namespace Horoscope
 
                     txtServerity.FontSize = CellFontSize;
                     txtServerity.FontFamily = Fonts.TextFamily25;
-                    txtServerity.FontWeight = amsk(Fonts.TextStyle05);
-                    txtServerity.FontStyle = amsj(Fonts.TextStyle05);
+                    txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     Grid.SetRow(txtServerity, (int)rowBasic);
                     Grid.SetColumn(txtServerity, k + 1);
@@ -383,8 +383,8 @@ namespace Horoscope
 
             txtServerity.FontSize = TitleFontSize2;
             txtServerity.FontFamily = Fonts.TextFamily06;
-            txtServerity.FontWeight = amsk(Fonts.TextStyle06);
-            txtServerity.FontStyle = amsj(Fonts.TextStyle06);
+            txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle06);
 
             Grid.SetRow(txtServerity, 0);
             Grid.SetColumn(txtServerity, 0);
@@ -408,8 +408,8 @@ namespace Horoscope
 
                 txtServerity.FontSize = LabelFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily03;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle03);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle03);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 0);
@@ -424,8 +424,8 @@ namespace Horoscope
 
                 txtServerity.FontSize = SmallFontSize2;
                 txtServerity.FontFamily = Fonts.TextFamily05;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle05);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle05);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 1);
@@ -549,8 +549,8 @@ namespace Horoscope
 
             txtServerity.FontSize = TitleFontSize2;
             txtServerity.FontFamily = Fonts.TextFamily06;
-            txtServerity.FontWeight = amsk(Fonts.TextStyle06);
-            txtServerity.FontStyle = amsj(Fonts.TextStyle06);
+            txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle06);
 
             // No row span here and no second header row is added, so planet rows begin at row 1
             // directly under the title.
@@ -574,8 +574,8 @@ namespace Horoscope
 
                 txtServerity.FontSize = LabelFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily03;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle03);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle03);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 0);
@@ -590,8 +590,8 @@ namespace Horoscope
 
                 txtServerity.FontSize = SmallFontSize2;
                 txtServerity.FontFamily = Fonts.TextFamily05;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle05);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle05);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 1);

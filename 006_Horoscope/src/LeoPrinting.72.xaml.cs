@@ -138,8 +138,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily06;
-            textBlock.FontWeight = amsk( Fonts.TextStyle06 );
-            textBlock.FontStyle = amsj( Fonts.TextStyle06 );
+            textBlock.FontWeight = GetFontWeight( Fonts.TextStyle06 );
+            textBlock.FontStyle = GetFontStyle( Fonts.TextStyle06 );
             Grid.SetRow(textBlock, 0 );
             Grid.SetColumn(textBlock, 0 );
             Grid.SetColumnSpan(textBlock, 5 );
@@ -163,8 +163,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor03 );
                 textBlock.FontSize = HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = amsk( Fonts.TextStyle08 );
-                textBlock.FontStyle = amsj( Fonts.TextStyle08 );
+                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle08 );
+                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle08 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, i);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -185,8 +185,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor05 );
                 textBlock.FontSize = LabelFontSize;
                 textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = amsk( Fonts.TextStyle03 );
-                textBlock.FontStyle = amsj( Fonts.TextStyle03 );
+                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle03 );
+                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle03 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -201,8 +201,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk( Fonts.TextStyle05 );
-                    textBlock.FontStyle = amsj( Fonts.TextStyle05 );
+                    textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
+                    textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
                     Grid.SetRow(textBlock, rn);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -215,8 +215,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk( Fonts.TextStyle05 );
-                    textBlock.FontStyle = amsj( Fonts.TextStyle05 );
+                    textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
+                    textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
                     Grid.SetRow(textBlock, rn);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -228,8 +228,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk( Fonts.TextStyle05 );
-                textBlock.FontStyle = amsj( Fonts.TextStyle05 );
+                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
+                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -240,8 +240,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily05;
-                textBlock.FontWeight = amsk( Fonts.TextStyle05 );
-                textBlock.FontStyle = amsj( Fonts.TextStyle05 );
+                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
+                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -254,8 +254,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk( Fonts.TextStyle05 );
-                textBlock.FontStyle = amsj( Fonts.TextStyle05 );
+                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
+                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 4);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;

@@ -391,7 +391,7 @@ namespace Horoscope
 
                 Run run0 = new Run();
                 run0.FontSize = this.TitleFontSize;
-                run0.FontFamily = this.Fonts.zch;
+                run0.FontFamily = this.Fonts.TextFamily11;
                 run0.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 run0.FontWeight = FontWeights.Bold;
                 run0.Text = str;
@@ -400,14 +400,14 @@ namespace Horoscope
 
                 run0 = new Run();
                 run0.FontSize = this.TitleFontSize - 4;
-                run0.FontFamily = this.Fonts.zdx;
+                run0.FontFamily = this.Fonts.TextFamily25;
                 run0.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 run0.Text = " - " + StartDate.Year + ", ";
                 tx.Inlines.Add(run0);
 
                 run0 = new Run();
                 run0.FontSize = this.TitleFontSize;
-                run0.FontFamily = this.Fonts.zch;
+                run0.FontFamily = this.Fonts.TextFamily11;
                 run0.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 run0.FontWeight = FontWeights.Bold;
                 run0.Text = "fnYYkh";
@@ -420,7 +420,7 @@ namespace Horoscope
 
                 tx.FontSize = this.TitleFontSize;
                 tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                tx.FontFamily = this.Fonts.zdx;
+                tx.FontFamily = this.Fonts.TextFamily25;
                 tx.FontWeight = FontWeights.Bold;
 
                 Grid.SetRow(tx, rw - 1);
@@ -459,7 +459,7 @@ namespace Horoscope
                     tx = new TextBlock();
                     tx.FontSize = this.TitleFontSize2;
                     tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                    tx.FontFamily = this.Fonts.zch;
+                    tx.FontFamily = this.Fonts.TextFamily11;
                     tx.FontWeight = FontWeights.Bold;
                     tx.Margin = new Thickness(2,0,0,0);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -648,7 +648,7 @@ namespace Horoscope
                         tx = new TextBlock();
                         tx.FontSize = (this.SmallFontSize2);
                         tx.Foreground = new SolidColorBrush(ChartData.ChartColors.yzg);
-                        tx.FontFamily = this.Fonts.zch;
+                        tx.FontFamily = this.Fonts.TextFamily11;
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -762,7 +762,7 @@ namespace Horoscope
                         tx = new TextBlock();
                         tx.FontSize = (this.SmallFontSize2);
                         tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                        tx.FontFamily = this.Fonts.zch;
+                        tx.FontFamily = this.Fonts.TextFamily11;
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -862,7 +862,7 @@ namespace Horoscope
                         tx = new TextBlock();
                         tx.FontSize = (this.CellFontSize);
                         tx.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
-                        tx.FontFamily = this.Fonts.zdx;
+                        tx.FontFamily = this.Fonts.TextFamily25;
                         tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         tx.Text = rs[i]["Date"].ToString();
@@ -899,7 +899,7 @@ namespace Horoscope
                         tx = new TextBlock();
                         tx.FontSize = (this.CellFontSize);
                         tx.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
-                        tx.FontFamily = this.Fonts.zdx;
+                        tx.FontFamily = this.Fonts.TextFamily25;
                         tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         tx.Text = rs[i]["Time"].ToString();
@@ -1000,7 +1000,7 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = this.SmallFontSize2;
             tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-            tx.FontFamily = this.Fonts.zch;
+            tx.FontFamily = this.Fonts.TextFamily11;
             tx.FontWeight = FontWeights.Bold;
             tx.Margin = new System.Windows.Thickness(10, 0, 0, 0);
             Grid.SetRow(tx, rw);

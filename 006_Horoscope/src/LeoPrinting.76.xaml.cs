@@ -65,8 +65,8 @@ namespace Horoscope
             TextBlock cell = new TextBlock();
             cell.FontSize = TitleFontSize2;
             cell.FontFamily = Fonts.TextFamily06;
-            cell.FontWeight = amsk(Fonts.TextStyle06);
-            cell.FontStyle = amsj(Fonts.TextStyle06);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
@@ -91,8 +91,8 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(cell, rowIndex);
             Grid.SetColumn(cell, 0);
@@ -104,8 +104,8 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(cell, rowIndex);
             Grid.SetColumn(cell, 1);
@@ -119,8 +119,8 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(cell, rowIndex);
             Grid.SetColumn(cell, 2);
@@ -139,8 +139,8 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = amsk(Fonts.TextStyle03);
-                cell.FontStyle = amsj(Fonts.TextStyle03);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(cell, rowIndex);
                 Grid.SetColumn(cell, 0);
@@ -152,8 +152,8 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(cell, rowIndex);
                 Grid.SetColumn(cell, 2);
@@ -169,8 +169,8 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(cell, rowIndex);
                 Grid.SetColumn(cell, 1);
@@ -279,8 +279,8 @@ namespace Horoscope
             commentBlock.TextWrapping = TextWrapping.Wrap;
             commentBlock.FontSize = SmallFontSize2;
             commentBlock.FontFamily = Fonts.TextFamily01;
-            commentBlock.FontWeight = amsk(Fonts.TextStyle01);
-            commentBlock.FontStyle = amsj(Fonts.TextStyle01);
+            commentBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            commentBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
             commentBlock.HorizontalAlignment = HorizontalAlignment.Center;
             commentBlock.VerticalAlignment = VerticalAlignment.Top;
             commentBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
@@ -319,8 +319,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-            predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             // Trailing line breaks are removed so the final Split does not produce empty lines
             // that would print as blank lines or force extra page breaks.
             while (heading.EndsWith("\r\n"))
@@ -473,8 +473,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-            predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             // Readings 0 to 8 are printed with section headers numbered from 1, because header
             // index 0 is the table title used by PrintLalKitabTable.
             for (byte reading = 0; reading <= 8; reading++)
@@ -513,8 +513,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-            predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             // Only the first two readings are printed, and unlike PrintLalKitabReadings this
             // method does not check renderedKeys or edited text.
             for (byte reading = 0; reading <= 1; reading++)

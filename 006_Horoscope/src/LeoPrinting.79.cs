@@ -1,5 +1,3 @@
-using daycalendar;
-using HindiCounter;
 using DallaRa;
 using Newtonsoft.Json;
 using PdfSharp.Pdf;

@@ -1,4 +1,3 @@
-using RibbonControlsLibrary;
 using System;
 using System.Resources;
 using System.Windows.Controls;
@@ -101,8 +100,8 @@ namespace Horoscope
             TextBlock tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -115,8 +114,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -134,8 +133,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -148,8 +147,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -167,8 +166,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -181,8 +180,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -201,8 +200,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -215,8 +214,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -230,8 +229,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -244,8 +243,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -259,8 +258,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
@@ -277,8 +276,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);

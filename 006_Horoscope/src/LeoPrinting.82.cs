@@ -1,7 +1,6 @@
 using DallaRa;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
-using RibbonControlsLibrary;
 using System;
 using System.Data;
 using System.Text;
@@ -196,8 +195,8 @@ namespace Horoscope
             TextBlock dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily06;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             // The title joins segment 9 of the print header with segment 1 of the package name;
             // fewer segments in either resource string makes the index throw.
@@ -218,8 +217,8 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             // The names are read from the global male and female sets, not passed in, so they must
             // be filled before a page is drawn.
@@ -261,8 +260,8 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.Text = DallaRa.GlobalFunction.FemaleSet.Name;
             dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor10);
@@ -334,8 +333,8 @@ namespace Horoscope
             TextBlock dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily06;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.Text = ChartData.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[9].Trim() + " " + ChartData.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[1].Trim();
             dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.PrimaryBrushColor);
@@ -354,8 +353,8 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.Text = DallaRa.GlobalFunction.MaleSet.Name;
             dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor10);
@@ -393,8 +392,8 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.Text = DallaRa.GlobalFunction.FemaleSet.Name;
             dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor10);
@@ -592,8 +591,8 @@ namespace Horoscope
             txt.TextWrapping = TextWrapping.Wrap;
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFamily01;
-            txt.FontWeight = amsk(Fonts.TextStyle01);
-            txt.FontStyle = amsj(Fonts.TextStyle01);
+            txt.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            txt.FontStyle = GetFontStyle(Fonts.TextStyle01);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Top;
             txt.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor25);

@@ -15,35 +15,10 @@ namespace Horoscope
 {
     public sealed partial class LeoPrinting : System.Windows.Controls.UserControl
     {
-        private byte ChartType;
-
-        private ThemePalette Fonts;
-
-        private System.Windows.Documents.FixedPage Page;
-
-        private DallaRa.VarshPhal varshPhal;
-
-        private int SmallFontSize2;
-
-        private int OverflowState;
-
-        private double EmptyLineCount;
-
-        private double LineSpacing2;
-
-        private double BlockHeight2;
 
         private System.Windows.Controls.StackPanel sectionStack;
 
         private System.Windows.Controls.StackPanel contentPanel;
-
-        private double paddingUnit;
-
-        private System.Windows.Media.FontFamily PredictionFont;
-
-        private int LineSpacing;
-
-        private double FontScale;
 
         private System.Windows.Controls.TextBlock predictionBlock;
 
@@ -88,8 +63,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             // The section order is fixed: 0 is the notes, 1 is the separator, 2 is the reading.
             // Section 1 overwrites gPredictionText, so the reading in section 2 has to be fetched
@@ -327,8 +302,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             for (byte section = 0; section < 3; section++)
             {
@@ -522,8 +497,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             for (byte section = 0; section < 3; section++)
             {
@@ -714,8 +689,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             for (byte section = 0; section < 3; section++)
             {
@@ -908,8 +883,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             // Yoga indexes run from 1 to 16 inclusive. Index 0 belongs to the section header.
             for (byte yoga = 1; yoga < 17; yoga++)

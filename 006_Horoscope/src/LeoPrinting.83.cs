@@ -4,10 +4,8 @@ using System.Text;
 using System.Data;
 using System.Windows.Controls;
 using System.Windows.Media;
-using nu.DrawingPrinting;
 using System.Windows;
 using System.Windows.Xps;
-using ImageProcessor;
 using System.Windows.Documents;
 using System.Resources;
 
@@ -46,8 +44,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
             while (true)
             {
                 for (int k = 0; k < breakLine.Length; k++)
@@ -127,8 +125,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             for (int k = 0; k < breakLine.Length; k++)
             {
@@ -167,8 +165,8 @@ namespace Horoscope
             CurrentPageContent = new PageContent();
             Page = new FixedPage();
             // Width and height are swapped to lay out the page in landscape.
-            Page.Height = aldn.DocumentPaginator.PageSize.Width;
-            Page.Width = aldn.DocumentPaginator.PageSize.Height;
+            Page.Height = Document.DocumentPaginator.PageSize.Width;
+            Page.Width = Document.DocumentPaginator.PageSize.Height;
             LoadPageLayout();
         }
     }

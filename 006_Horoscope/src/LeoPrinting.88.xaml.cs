@@ -107,8 +107,8 @@ namespace Horoscope
             {
                 FontSize = (double)this.TitleFontSize,
                 FontFamily = headerFont,
-                FontWeight = this.amsk(scheme.TextStyle09),
-                FontStyle = this.amsj(scheme.TextStyle09),
+                FontWeight = this.GetFontWeight(scheme.TextStyle09),
+                FontStyle = this.GetFontStyle(scheme.TextStyle09),
                 HorizontalAlignment = HorizontalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                 Text = header,
@@ -135,8 +135,8 @@ namespace Horoscope
                 FontSize = (double)this.SmallFontSize2,
                 LineHeight = (double)this.LineSpacing * num,
                 FontFamily = this.PredictionFont,
-                FontWeight = this.amsk(this.Fonts.TextStyle11),
-                FontStyle = this.amsj(this.Fonts.TextStyle11),
+                FontWeight = this.GetFontWeight(this.Fonts.TextStyle11),
+                FontStyle = this.GetFontStyle(this.Fonts.TextStyle11),
                 HorizontalAlignment = HorizontalAlignment.Center,
                 VerticalAlignment = VerticalAlignment.Top,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27),
@@ -203,8 +203,8 @@ namespace Horoscope
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             textBlock.FontSize = (double)this.HeaderFontSize;
             textBlock.FontFamily = this.Fonts.TextFamily08;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle08);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle08);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Text = text;
@@ -231,8 +231,8 @@ namespace Horoscope
             TextBlock textBlock2 = new TextBlock();
             textBlock2.FontSize = (double)this.SmallFontSize2;
             textBlock2.FontFamily = this.Fonts.TextFamily05;
-            textBlock2.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock2.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock2.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock2.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock2.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock2.VerticalAlignment = VerticalAlignment.Center;
             textBlock2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -296,8 +296,8 @@ namespace Horoscope
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             textBlock.FontSize = (double)this.HeaderFontSize;
             textBlock.FontFamily = this.Fonts.TextFamily08;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle08);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle08);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             // ExpandTemplateSegments may split the resource string; only the first segment is
@@ -319,8 +319,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)this.CellFontSize;
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -341,8 +341,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)this.SmallFontSize2;
             textBlock.FontFamily = this.Fonts.TextFamily05;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);

@@ -97,8 +97,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.HeaderFamily;
-            cell.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-            cell.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+            cell.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+            cell.FontStyle = GetFontStyle(Fonts.HeaderStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Each cell gets its own brush built from the current colour scheme, so a scheme
@@ -117,8 +117,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -156,8 +156,8 @@ namespace Horoscope
             // The value cell leaves its own FontSize unset. Each run carries CellFontSize or
             // SmallFontSize2 directly.
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -183,8 +183,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -212,8 +212,8 @@ namespace Horoscope
             // time row in this panel.
             helper.FormatHourMinuteSecondRound(values[5], out text);
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -237,8 +237,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -266,8 +266,8 @@ namespace Horoscope
             // time.
             text = values[6].ToString();
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -291,8 +291,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -320,8 +320,8 @@ namespace Horoscope
             // negative value, or one at or past the array length, throws.
             text = NakshatraNames3[(System.Int32)values[9]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -347,8 +347,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -391,8 +391,8 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
@@ -401,8 +401,8 @@ namespace Horoscope
             // are separate runs with no gap between them.
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
@@ -411,8 +411,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -440,8 +440,8 @@ namespace Horoscope
             table.Children.Add(cell);
             text = NakshatraNames3[(System.Int32)values[11]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -465,8 +465,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -494,8 +494,8 @@ namespace Horoscope
             // inside that array's bounds.
             text = YogaNames[(System.Int32)values[12]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -519,8 +519,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -561,16 +561,16 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily;
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
@@ -579,8 +579,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -606,8 +606,8 @@ namespace Horoscope
             table.Children.Add(cell);
             text = YogaNames[(System.Int32)values[14]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -631,8 +631,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -660,8 +660,8 @@ namespace Horoscope
             // after the next end time reads the next entry from values[17].
             text = KaranNames[(System.Int32)values[15]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -685,8 +685,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -727,16 +727,16 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily;
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle);
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
@@ -745,8 +745,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -772,8 +772,8 @@ namespace Horoscope
             table.Children.Add(cell);
             text = KaranNames[(System.Int32)values[17]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -797,8 +797,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -830,8 +830,8 @@ namespace Horoscope
             System.Double period = panchang.GetBhayat(DallaRa.GlobalFunction.ActiveSet.DOB);
             helper.FormatHourMinuteSecondRound(period, out text);
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -855,8 +855,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -885,8 +885,8 @@ namespace Horoscope
             period = panchang.GetBhabhog(DallaRa.GlobalFunction.ActiveSet.DOB);
             helper.FormatHourMinuteSecondRound(period, out text);
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -910,8 +910,8 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.LabelFamily;
-            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
-            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
+            cell.FontWeight = GetFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = GetFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -950,8 +950,8 @@ namespace Horoscope
             AppendDashaRunsFromResources(1, 0, ref cell, SmallFontSize2, CellFontSize);
             // The cell-level weight and style are set after the runs are in place. They apply to
             // runs that do not set their own, and any the helper sets explicitly take precedence.
-            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
-            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;

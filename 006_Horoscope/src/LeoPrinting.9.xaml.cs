@@ -424,8 +424,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle25);
-            label.FontStyle = amsj(Fonts.TextStyle25);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle25);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle25);
             label.HorizontalAlignment = HorizontalAlignment.Center;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -445,8 +445,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle25);
-            label.FontStyle = amsj(Fonts.TextStyle25);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle25);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle25);
             label.HorizontalAlignment = HorizontalAlignment.Right;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -459,8 +459,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle25);
-            label.FontStyle = amsj(Fonts.TextStyle25);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle25);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle25);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -518,8 +518,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = TitleFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle06);
-            label.FontStyle = amsj(Fonts.TextStyle06);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle06);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -566,8 +566,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = TitleFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle06);
-            label.FontStyle = amsj(Fonts.TextStyle06);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle06);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor16);
@@ -616,8 +616,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = TitleFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle06);
-            label.FontStyle = amsj(Fonts.TextStyle06);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle06);
             label.HorizontalAlignment = HorizontalAlignment.Center;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);

@@ -146,8 +146,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = HeaderFontSize;
                         gmdtxt.FontFamily = Fonts.HeaderFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -185,8 +185,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -203,8 +203,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -226,8 +226,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -244,8 +244,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -273,8 +273,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = CellFontSize;
                         gmdtxt.FontFamily = Fonts.NumberFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -322,8 +322,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = CellFontSize;
                         gmdtxt.FontFamily = Fonts.NumberFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -342,8 +342,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = CellFontSize;
                         gmdtxt.FontFamily = Fonts.NumberFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -364,8 +364,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = SmallFontSize2;
                         gmdtxt.FontFamily = Fonts.TextFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -400,8 +400,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = CellFontSize;
                         gmdtxt.FontFamily = Fonts.NumberFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -418,8 +418,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = SmallFontSize2;
                         gmdtxt.FontFamily = Fonts.TextFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -438,8 +438,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = SmallFontSize2;
                         gmdtxt.FontFamily = Fonts.TextFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -459,8 +459,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = SmallFontSize2;
                         gmdtxt.FontFamily = Fonts.TextFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -586,8 +586,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = HeaderFontSize;
                         gmdtxt.FontFamily = Fonts.HeaderFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -624,8 +624,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -642,8 +642,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -660,8 +660,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -678,8 +678,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -696,8 +696,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -765,8 +765,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = SmallFontSize2;
                         gmdtxt.FontFamily = Fonts.TextFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -790,8 +790,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = CellFontSize;
                         gmdtxt.FontFamily = Fonts.NumberFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -845,8 +845,8 @@ namespace Horoscope
                         ((Run)infy).FontFamily = Fonts.NumberFont;
                         ((Run)infy).Text = cdest;
                         ((Run)infy).FontSize = CellFontSize;
-                        ((Run)infy).FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        ((Run)infy).FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        ((Run)infy).FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         ((Run)infy).Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
                         gmdtxt.Inlines.Add(infy);
@@ -866,8 +866,8 @@ namespace Horoscope
                         infy = new Run();
                         ((Run)infy).FontSize = SmallFontSize2;
                         ((Run)infy).FontFamily = Fonts.TextFont;
-                        ((Run)infy).FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        ((Run)infy).FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        ((Run)infy).FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         ((Run)infy).Text = cdest;
 
@@ -878,8 +878,8 @@ namespace Horoscope
                         ((Run)infy).FontFamily = Fonts.NumberFont;
                         ((Run)infy).Text = "-";
                         ((Run)infy).FontSize = CellFontSize;
-                        ((Run)infy).FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        ((Run)infy).FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        ((Run)infy).FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         ((Run)infy).Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
                         gmdtxt.Inlines.Add(infy);
@@ -887,8 +887,8 @@ namespace Horoscope
                         infy = new Run();
                         ((Run)infy).FontSize = SmallFontSize2;
                         ((Run)infy).FontFamily = Fonts.TextFont;
-                        ((Run)infy).FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        ((Run)infy).FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        ((Run)infy).FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         ((Run)infy).Text = paksha;
 
@@ -905,8 +905,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = SmallFontSize2;
                         gmdtxt.FontFamily = Fonts.TextFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -925,8 +925,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = SmallFontSize2;
                         gmdtxt.FontFamily = Fonts.TextFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -956,8 +956,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = CellFontSize;
                         gmdtxt.FontFamily = Fonts.NumberFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -992,8 +992,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = SmallFontSize2;
                         gmdtxt.FontFamily = Fonts.TextFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -1017,8 +1017,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = CellFontSize;
                         gmdtxt.FontFamily = Fonts.NumberFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -1040,8 +1040,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = CellFontSize;
                         gmdtxt.FontFamily = Fonts.NumberFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -1057,8 +1057,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = CellFontSize;
                         gmdtxt.FontFamily = Fonts.NumberFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -1076,8 +1076,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = CellFontSize;
                         gmdtxt.FontFamily = Fonts.NumberFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -1093,8 +1093,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = SmallFontSize2;
                         gmdtxt.FontFamily = Fonts.TextFont;
-                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 

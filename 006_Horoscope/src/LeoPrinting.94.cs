@@ -18,13 +18,9 @@ using br = System.Windows.Controls;
 
 using ct = System.Windows.Controls.TreeView;
 using Microsoft.Win32;
-using RibbonControlsLibrary;
 
 using CityDB;
 using DallaRa;
-using IP;
-using ClsTamilFont;
-using clsCommonINI;
 using gog= System.Windows;
 
 

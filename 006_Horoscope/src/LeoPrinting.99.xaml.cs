@@ -149,7 +149,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = TitleFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zch;
+                cell.FontFamily = Fonts.TextFamily11;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 // The title starts one row above row and spans two rows across all 12 columns, so
                 // it fills rows 0 and 1.
@@ -177,7 +177,7 @@ namespace Horoscope
                     cell = new System.Windows.Controls.TextBlock();
                     cell.FontSize = SmallFontSize2;
                     cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                    cell.FontFamily = Fonts.zch;
+                    cell.FontFamily = Fonts.TextFamily11;
                     cell.FontWeight = System.Windows.FontWeights.Bold;
                     System.Windows.Controls.Grid.SetRow(cell, row);
                     if (i == 2)
@@ -205,7 +205,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zdx;
+                cell.FontFamily = Fonts.TextFamily25;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
@@ -217,7 +217,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zch;
+                cell.FontFamily = Fonts.TextFamily11;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 2);
@@ -229,7 +229,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zch;
+                cell.FontFamily = Fonts.TextFamily11;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
@@ -239,7 +239,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zch;
+                cell.FontFamily = Fonts.TextFamily11;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 10);
@@ -249,7 +249,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zch;
+                cell.FontFamily = Fonts.TextFamily11;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 11);
@@ -285,7 +285,7 @@ namespace Horoscope
                         // With alcy set, only PageNumber2 advances, and the method returns once it
                         // equals MaxPages. That return happens after the current page was added to
                         // Page, but it skips the steps after the loops, so ActiveSet stays set and
-                        // aldv is not made visible. Without alcy, PageNumber advances,
+                        // PrintButton is not made visible. Without alcy, PageNumber advances,
                         // AddCurrentPage runs, and the new page is labelled PageLabelPrefix plus
                         // "-[n]". For example, the label ends in "-[2]" when PageNumber2 becomes
                         // 2.
@@ -402,7 +402,7 @@ namespace Horoscope
                         System.Windows.Controls.Grid.SetColumnSpan(cell, 12);
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         System.Windows.Documents.Run run = new System.Windows.Documents.Run();
-                        run.FontFamily = Fonts.zch;
+                        run.FontFamily = Fonts.TextFamily11;
                         // akst is 0-based while month is 1-based, so month 3 reads akst[2]. The
                         // name and the ",year" text are separate runs so each can use its own font
                         // and size: Fonts.zch for the name, Fonts.zdx for the number.
@@ -411,7 +411,7 @@ namespace Horoscope
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                         cell.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
-                        run.FontFamily = Fonts.zdx;
+                        run.FontFamily = Fonts.TextFamily25;
                         run.Text = "," + year;
                         run.FontSize = CellFontSize;
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -552,7 +552,7 @@ namespace Horoscope
                         {
                             cell = new System.Windows.Controls.TextBlock();
                             cell.FontSize = CellFontSize;
-                            cell.FontFamily = Fonts.zdx;
+                            cell.FontFamily = Fonts.TextFamily25;
                             // The date and weekday take their colour from the date's code in the
                             // last dateTable column. The window cells after them use that window's
                             // timeBuffer code.
@@ -564,7 +564,7 @@ namespace Horoscope
                             table.Children.Add(cell);
                             cell = new System.Windows.Controls.TextBlock();
                             cell.FontSize = SmallFontSize2;
-                            cell.FontFamily = Fonts.zch;
+                            cell.FontFamily = Fonts.TextFamily11;
                             cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(System.Convert.ToByte(dateTable.Rows[i][dateTable.Columns.Count - 1])));
                             System.Windows.Controls.Grid.SetRow(cell, row);
                             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -576,7 +576,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][0].ToString();
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.zdx;
+                        cell.FontFamily = Fonts.TextFamily25;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 2);
@@ -586,7 +586,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][1].ToString();
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.zdx;
+                        cell.FontFamily = Fonts.TextFamily25;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 3);
@@ -598,7 +598,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][2].ToString() + "%";
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.zdx;
+                        cell.FontFamily = Fonts.TextFamily25;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 4);
@@ -637,7 +637,7 @@ namespace Horoscope
 
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 5);
@@ -646,7 +646,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 6);
@@ -657,7 +657,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 7);
@@ -666,7 +666,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 8);
@@ -675,7 +675,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 9);
@@ -684,7 +684,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 10);
@@ -699,7 +699,7 @@ namespace Horoscope
                         number = (muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] - muhurtaProcess.Alf[CurrentIndex].Lagna + 12) % 12;
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 11);
@@ -771,7 +771,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = TitleFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zch;
+                cell.FontFamily = Fonts.TextFamily11;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row - 1);
                 System.Windows.Controls.Grid.SetRowSpan(cell, 2);
@@ -794,7 +794,7 @@ namespace Horoscope
                     cell = new System.Windows.Controls.TextBlock();
                     cell.FontSize = SmallFontSize2;
                     cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                    cell.FontFamily = Fonts.zch;
+                    cell.FontFamily = Fonts.TextFamily11;
                     cell.FontWeight = System.Windows.FontWeights.Bold;
                     System.Windows.Controls.Grid.SetRow(cell, row);
                     if (i == 2)
@@ -822,7 +822,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zdx;
+                cell.FontFamily = Fonts.TextFamily25;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
@@ -833,7 +833,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zch;
+                cell.FontFamily = Fonts.TextFamily11;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 2);
@@ -843,7 +843,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zch;
+                cell.FontFamily = Fonts.TextFamily11;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
@@ -853,7 +853,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zch;
+                cell.FontFamily = Fonts.TextFamily11;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 10);
@@ -863,7 +863,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.zch;
+                cell.FontFamily = Fonts.TextFamily11;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 11);
@@ -993,13 +993,13 @@ namespace Horoscope
                         System.Windows.Controls.Grid.SetColumnSpan(cell, 13);
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         System.Windows.Documents.Run run = new System.Windows.Documents.Run();
-                        run.FontFamily = Fonts.zch;
+                        run.FontFamily = Fonts.TextFamily11;
                         run.Text = akst[month - 1];
                         run.FontSize = SmallFontSize2;
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                         cell.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
-                        run.FontFamily = Fonts.zdx;
+                        run.FontFamily = Fonts.TextFamily25;
                         run.Text = "," + year;
                         run.FontSize = CellFontSize;
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -1133,7 +1133,7 @@ namespace Horoscope
                         {
                             cell = new System.Windows.Controls.TextBlock();
                             cell.FontSize = CellFontSize;
-                            cell.FontFamily = Fonts.zdx;
+                            cell.FontFamily = Fonts.TextFamily25;
                             cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(System.Convert.ToByte(dateTable.Rows[i][dateTable.Columns.Count - 1])));
                             System.Windows.Controls.Grid.SetRow(cell, row);
                             System.Windows.Controls.Grid.SetColumn(cell, 0);
@@ -1143,7 +1143,7 @@ namespace Horoscope
                             table.Children.Add(cell);
                             cell = new System.Windows.Controls.TextBlock();
                             cell.FontSize = SmallFontSize2;
-                            cell.FontFamily = Fonts.zch;
+                            cell.FontFamily = Fonts.TextFamily11;
                             cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(System.Convert.ToByte(dateTable.Rows[i][dateTable.Columns.Count - 1])));
                             System.Windows.Controls.Grid.SetRow(cell, row);
                             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -1156,7 +1156,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][0].ToString();
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.zdx;
+                        cell.FontFamily = Fonts.TextFamily25;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 2);
@@ -1167,7 +1167,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][1].ToString();
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.zdx;
+                        cell.FontFamily = Fonts.TextFamily25;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 3);
@@ -1178,7 +1178,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][2].ToString() + "%";
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.zdx;
+                        cell.FontFamily = Fonts.TextFamily25;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 4);
@@ -1214,7 +1214,7 @@ namespace Horoscope
 
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 5);
@@ -1224,7 +1224,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 6);
@@ -1234,7 +1234,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 7);
@@ -1244,7 +1244,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 8);
@@ -1254,7 +1254,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 9);
@@ -1264,7 +1264,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 10);
@@ -1277,7 +1277,7 @@ namespace Horoscope
                         number = (muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] - muhurtaProcess.Alf[CurrentIndex].Lagna + 12) % 12;
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.zch;
+                        cell.FontFamily = Fonts.TextFamily11;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 11);
@@ -1295,7 +1295,7 @@ namespace Horoscope
                         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         cell.Text = vivah.RekhaTotal.ToString();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.zdx;
+                        cell.FontFamily = Fonts.TextFamily25;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         table.Children.Add(cell);
                         row = row + 1;
@@ -1312,7 +1312,7 @@ namespace Horoscope
             // Releases the ActiveSet set at the start; the alcy return above leaves before
             // reaching this line.
             DallaRa.GlobalFunction.ActiveSet = null;
-            aldv.Visibility = System.Windows.Visibility.Visible;
+            PrintButton.Visibility = System.Windows.Visibility.Visible;
         }
     }
 }

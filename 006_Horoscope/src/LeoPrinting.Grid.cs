@@ -134,8 +134,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily06;
-            textBlock.FontWeight = amsk(Fonts.TextStyle06);
-            textBlock.FontStyle = amsj(Fonts.TextStyle06);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -173,8 +173,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 textBlock.FontSize = (double)LabelFontSize;
                 textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -189,8 +189,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 textBlock.FontSize = (double)CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -212,8 +212,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = (double)HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, columnIndex);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -225,8 +225,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = (double)CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, columnIndex);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -243,8 +243,8 @@ namespace Horoscope
                     textBlock.Foreground =new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = (double)SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, columnIndex);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -258,8 +258,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = (double)CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, columnIndex);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -455,8 +455,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily06;
-            textBlock.FontWeight = amsk(Fonts.TextStyle06);
-            textBlock.FontStyle = amsj(Fonts.TextStyle06);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -489,8 +489,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 textBlock.FontSize = (double)LabelFontSize;
                 textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -504,8 +504,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 textBlock.FontSize = (double)CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -522,8 +522,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = (double)HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 // Here the planet number is used directly as the column index, which is why column
                 // 0 is kept for the labels.
@@ -537,8 +537,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = (double)CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, planet);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -553,8 +553,8 @@ namespace Horoscope
                     textBlock.Foreground =new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = (double)SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, planet);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -566,8 +566,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = (double)CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, planet);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;

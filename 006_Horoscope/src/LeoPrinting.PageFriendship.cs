@@ -88,7 +88,7 @@ namespace Horoscope
             mm++;
             TextBlock vrn = new TextBlock();
             vrn.FontSize = TitleFontSize2;
-            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = ToFontWeight(Fonts.TextStyle06); vrn.FontStyle = ToFontStyle(Fonts.TextStyle06);
+            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = GetFontWeight(Fonts.TextStyle06); vrn.FontStyle = GetFontStyle(Fonts.TextStyle06);
             vrn.HorizontalAlignment = HorizontalAlignment.Center; vrn.VerticalAlignment = VerticalAlignment.Center;
             vrn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(vrn, 0); Grid.SetRowSpan(vrn, 2); Grid.SetColumn(vrn, 0); Grid.SetColumnSpan(vrn, 8);
@@ -116,7 +116,7 @@ namespace Horoscope
             {
                 tvh = new TextBlock();
                 tvh.FontSize = HeaderFontSize;
-                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = ToFontWeight(Fonts.TextStyle08); tvh.FontStyle = ToFontStyle(Fonts.TextStyle08);
+                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = GetFontWeight(Fonts.TextStyle08); tvh.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, (int)lyu);
                 tvh.HorizontalAlignment = HorizontalAlignment.Left; tvh.VerticalAlignment = VerticalAlignment.Center;
@@ -132,7 +132,7 @@ namespace Horoscope
                 mm++;
                 tvh = new TextBlock();
                 tvh.FontSize = LabelFontSize;
-                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = ToFontWeight(Fonts.TextStyle03); tvh.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = GetFontWeight(Fonts.TextStyle03); tvh.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, 0);
                 tvh.HorizontalAlignment = HorizontalAlignment.Left;
@@ -165,7 +165,7 @@ namespace Horoscope
                     vtd = svt[luc[(int)lyu][(int)mc]];
                     tvh = new TextBlock();
                     tvh.FontSize = LabelFontSize;
-                    tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = ToFontWeight(Fonts.TextStyle03); tvh.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                    tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = GetFontWeight(Fonts.TextStyle03); tvh.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, (int)mc + 1);
                     tvh.HorizontalAlignment = HorizontalAlignment.Left; tvh.VerticalAlignment = VerticalAlignment.Center;
@@ -273,7 +273,7 @@ namespace Horoscope
             mm++;
             TextBlock vrn = new TextBlock();
             vrn.FontSize = TitleFontSize2;
-            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = ToFontWeight(Fonts.TextStyle06); vrn.FontStyle = ToFontStyle(Fonts.TextStyle06);
+            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = GetFontWeight(Fonts.TextStyle06); vrn.FontStyle = GetFontStyle(Fonts.TextStyle06);
             vrn.HorizontalAlignment = HorizontalAlignment.Center; vrn.VerticalAlignment = VerticalAlignment.Center;
             vrn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(vrn, 0); Grid.SetRowSpan(vrn, 2); Grid.SetColumn(vrn, 0); Grid.SetColumnSpan(vrn, 8);
@@ -294,7 +294,7 @@ namespace Horoscope
             {
                 tvh = new TextBlock();
                 tvh.FontSize = HeaderFontSize;
-                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = ToFontWeight(Fonts.TextStyle08); tvh.FontStyle = ToFontStyle(Fonts.TextStyle08);
+                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = GetFontWeight(Fonts.TextStyle08); tvh.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, (int)lyu);
                 tvh.HorizontalAlignment = HorizontalAlignment.Left; tvh.VerticalAlignment = VerticalAlignment.Center;
@@ -310,7 +310,7 @@ namespace Horoscope
                 mm++;
                 tvh = new TextBlock();
                 tvh.FontSize = LabelFontSize;
-                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = ToFontWeight(Fonts.TextStyle03); tvh.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = GetFontWeight(Fonts.TextStyle03); tvh.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, 0);
                 tvh.HorizontalAlignment = HorizontalAlignment.Left;
@@ -341,7 +341,7 @@ namespace Horoscope
                     // Cells here use SmallFontSize2 and TextFamily05 rather than the label font
                     // used by the stretched table.
                     tvh.FontSize = SmallFontSize2;
-                    tvh.FontFamily = Fonts.TextFamily05; tvh.FontWeight = ToFontWeight(Fonts.TextStyle05); tvh.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                    tvh.FontFamily = Fonts.TextFamily05; tvh.FontWeight = GetFontWeight(Fonts.TextStyle05); tvh.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, (int)mc + 1);
                     tvh.HorizontalAlignment = HorizontalAlignment.Left; tvh.VerticalAlignment = VerticalAlignment.Center;
@@ -442,7 +442,7 @@ namespace Horoscope
             mm++;
             TextBlock vrn = new TextBlock();
             vrn.FontSize = TitleFontSize2;
-            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = ToFontWeight(Fonts.TextStyle06); vrn.FontStyle = ToFontStyle(Fonts.TextStyle06);
+            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = GetFontWeight(Fonts.TextStyle06); vrn.FontStyle = GetFontStyle(Fonts.TextStyle06);
             vrn.HorizontalAlignment = HorizontalAlignment.Center; vrn.VerticalAlignment = VerticalAlignment.Center;
             vrn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(vrn, 0); Grid.SetRowSpan(vrn, 2); Grid.SetColumn(vrn, 0); Grid.SetColumnSpan(vrn, 9);
@@ -468,7 +468,7 @@ namespace Horoscope
             {
                 tvh = new TextBlock();
                 tvh.FontSize = HeaderFontSize;
-                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = ToFontWeight(Fonts.TextStyle08); tvh.FontStyle = ToFontStyle(Fonts.TextStyle08);
+                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = GetFontWeight(Fonts.TextStyle08); tvh.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 // This overrides the weight from TextStyle08 set on the line above, so these
                 // headers are always bold; it must stay after that line.
                 tvh.FontWeight = FontWeights.Bold;
@@ -488,7 +488,7 @@ namespace Horoscope
                 vtd = HeaderTexts[(int)lyu];
                 tvh = new TextBlock();
                 tvh.FontSize = LabelFontSize;
-                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = ToFontWeight(Fonts.TextStyle03); tvh.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = GetFontWeight(Fonts.TextStyle03); tvh.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, 0);
                 tvh.HorizontalAlignment = HorizontalAlignment.Left;
@@ -510,7 +510,7 @@ namespace Horoscope
                 {
                     tvh = new TextBlock();
                     tvh.FontSize = SmallFontSize2;
-                    tvh.FontFamily = Fonts.TextFamily05; tvh.FontWeight = ToFontWeight(Fonts.TextStyle05); tvh.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                    tvh.FontFamily = Fonts.TextFamily05; tvh.FontWeight = GetFontWeight(Fonts.TextStyle05); tvh.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, (int)mc + 1);
                     tvh.HorizontalAlignment = HorizontalAlignment.Left; tvh.VerticalAlignment = VerticalAlignment.Center;

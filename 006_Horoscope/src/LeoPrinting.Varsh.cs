@@ -119,8 +119,8 @@ namespace Horoscope
             tm = new TextBlock();
             tm.FontSize = TitleFontSize2;
             tm.FontFamily = Fonts.TextFamily06;
-            tm.FontWeight = ToFontWeight(Fonts.TextStyle06);
-            tm.FontStyle = ToFontStyle(Fonts.TextStyle06);
+            tm.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tm.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tm.HorizontalAlignment = HorizontalAlignment.Center;
             tm.VerticalAlignment = VerticalAlignment.Center;
             tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -159,8 +159,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = HeaderFontSize;
                 tm.FontFamily = Fonts.TextFamily08;
-                tm.FontWeight = ToFontWeight(Fonts.TextStyle08);
-                tm.FontStyle = ToFontStyle(Fonts.TextStyle08);
+                tm.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tm.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(tm, jm);
                 Grid.SetColumn(tm, zZz);
@@ -181,8 +181,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = LabelFontSize;
                 tm.FontFamily = Fonts.TextFamily03;
-                tm.FontWeight = ToFontWeight(Fonts.TextStyle03);
-                tm.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                tm.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tm.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(tm, jm);
                 Grid.SetColumn(tm, 0);
@@ -211,8 +211,8 @@ namespace Horoscope
                     tm = new TextBlock();
                     tm.FontSize = CellFontSize;
                     tm.FontFamily = Fonts.TextFamily25;
-                    tm.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                    tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                    tm.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 
                     Grid.SetRow(tm, jm);
@@ -246,8 +246,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = CellFontSize;
                 tm.FontFamily = Fonts.TextFamily25;
-                tm.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                tm.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 
                 Grid.SetRow(tm, jm);
@@ -266,8 +266,8 @@ namespace Horoscope
             tm = new TextBlock();
             tm.FontSize = FooterFontSize;
             tm.FontFamily = Fonts.TextFamily01;
-            tm.FontWeight = ToFontWeight(Fonts.TextStyle01);
-            tm.FontStyle = ToFontStyle(Fonts.TextStyle01);
+            tm.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            tm.FontStyle = GetFontStyle(Fonts.TextStyle01);
             tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
             Grid.SetRow(tm, jm);
             Grid.SetRowSpan(tm, 2);
@@ -302,8 +302,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = FooterFontSize;
                 tm.FontFamily = Fonts.TextFamily01;
-                tm.FontWeight = ToFontWeight(Fonts.TextStyle01);
-                tm.FontStyle = ToFontStyle(Fonts.TextStyle01);
+                tm.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                tm.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                 tm.HorizontalAlignment = HorizontalAlignment.Center;
                 tm.VerticalAlignment = VerticalAlignment.Center;
@@ -436,8 +436,8 @@ namespace Horoscope
             tm = new TextBlock();
             tm.FontSize = TitleFontSize2;
             tm.FontFamily = Fonts.TextFamily06;
-            tm.FontWeight = ToFontWeight(Fonts.TextStyle06);
-            tm.FontStyle = ToFontStyle(Fonts.TextStyle06);
+            tm.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tm.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tm.HorizontalAlignment = HorizontalAlignment.Center;
             tm.VerticalAlignment = VerticalAlignment.Center;
             tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -476,8 +476,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = HeaderFontSize;
                 tm.FontFamily = Fonts.TextFamily08;
-                tm.FontWeight = ToFontWeight(Fonts.TextStyle08);
-                tm.FontStyle = ToFontStyle(Fonts.TextStyle08);
+                tm.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tm.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(tm, jm);
                 // The loop counter is the column here. In the next loop it is the row label index.
@@ -515,8 +515,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = LabelFontSize;
                 tm.FontFamily = Fonts.TextFamily03;
-                tm.FontWeight = ToFontWeight(Fonts.TextStyle03);
-                tm.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                tm.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tm.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(tm, jm);
                 Grid.SetColumn(tm, 0);
@@ -539,8 +539,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = SmallFontSize2;
                 tm.FontFamily = Fonts.TextFamily05;
-                tm.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                tm.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(tm, jm);
                 Grid.SetColumn(tm, 1);
@@ -562,8 +562,8 @@ namespace Horoscope
 
                 tm.FontSize = CellFontSize;
                 tm.FontFamily = Fonts.TextFamily25;
-                tm.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                tm.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 
                 Grid.SetRow(tm, jm);
@@ -580,8 +580,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = SmallFontSize2;
                 tm.FontFamily = Fonts.TextFamily05;
-                tm.FontWeight = ToFontWeight(Fonts.TextStyle05);
-                tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                tm.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(tm, jm);
                 Grid.SetColumn(tm, 3);
@@ -599,7 +599,7 @@ namespace Horoscope
             tm.FontSize = SmallFontSize2;
             tm.FontFamily = Fonts.TextFamily05;
             tm.FontWeight = FontWeights.Bold;
-            tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
+            tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tm.HorizontalAlignment = HorizontalAlignment.Center;
             tm.VerticalAlignment = VerticalAlignment.Center;

@@ -957,14 +957,5 @@ namespace Horoscope
                 System.Windows.MessageBox.Show(ex.Message+" "+new StackFrame().GetMethod().Name);
             }
         }
-
-        /// <summary>
-        /// Doubles each single quote so that a name can sit inside a quoted SQL literal. The LIKE
-        /// wildcards % and _ are left as they are, so a name containing them can match other rows.
-        /// </summary>
-        private static string EscapeSqlText(string value)
-        {
-            return value==null?null:value.Replace("'","''");
-        }
     }
 }

@@ -400,9 +400,9 @@ namespace Horoscope {
 
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
 
-            textBlock.FontWeight = amsk(this.Fonts.TextStyle08);
+            textBlock.FontWeight = GetFontWeight(this.Fonts.TextStyle08);
 
-            textBlock.FontStyle = amsj(this.Fonts.TextStyle08);
+            textBlock.FontStyle = GetFontStyle(this.Fonts.TextStyle08);
 
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
@@ -500,9 +500,9 @@ namespace Horoscope {
 
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
 
-            textBlock.FontWeight = amsk(this.Fonts.TextStyle08);
+            textBlock.FontWeight = GetFontWeight(this.Fonts.TextStyle08);
 
-            textBlock.FontStyle = amsj(this.Fonts.TextStyle08);
+            textBlock.FontStyle = GetFontStyle(this.Fonts.TextStyle08);
 
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 

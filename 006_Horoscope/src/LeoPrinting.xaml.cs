@@ -269,7 +269,7 @@ namespace Horoscope
 
 		private int CellFontSize = 20;
 
-		private FontSettings Fonts;
+		private ThemePalette Fonts;
 
 		private byte FontIndex;
 
@@ -693,7 +693,7 @@ namespace Horoscope
 
 		private string ReportSubtitle = "";
 
-		public string ReportText = "";
+		public string ReportTextValue = "";
 
 		private byte layoutMode = 1;
 
@@ -776,52 +776,6 @@ namespace Horoscope
 		private int RenderPass = 1;
 
 		private Email_Composer EmailComposer;
-
-		internal System.Windows.Controls.Grid LayoutRoot;
-
-		internal System.Windows.Controls.Grid ContentGrid;
-
-		internal System.Windows.Controls.StackPanel ToolbarPanel;
-
-		internal System.Windows.Controls.Button ToolbarButton;
-
-		internal System.Windows.Controls.StackPanel EditorPanel;
-
-		internal System.Windows.Controls.TextBox MeasureBox;
-
-		internal System.Windows.Controls.TextBlock MeasureText;
-
-		internal System.Windows.Controls.RichTextBox Editor;
-
-		internal System.Windows.Controls.DocumentViewer Viewer;
-
-		internal System.Windows.Documents.FixedDocument Document;
-
-		internal System.Windows.Controls.TextBox PageBox;
-
-		internal System.Windows.Controls.Label PageLabel;
-
-		internal System.Windows.Controls.Label DateLabel;
-
-		internal System.Windows.Controls.Button PrevButton;
-
-		internal System.Windows.Controls.Button NextButton;
-
-		internal System.Windows.Controls.ComboBox PrinterCombo;
-
-		internal System.Windows.Controls.Button SaveButton;
-
-		internal System.Windows.Controls.Button PrintButton;
-
-		internal System.Windows.Controls.Button ExportButton;
-
-		internal System.Windows.Controls.Button MailButton;
-
-		internal System.Windows.Controls.Button EditButton;
-
-		internal System.Windows.Controls.Button CloseButton;
-
-		private bool contentLoaded = false;
 
 		public LeoPrinting()
 		{

@@ -139,8 +139,8 @@ namespace Horoscope
       text = new System.Windows.Controls.TextBlock();
       text.FontSize = TitleFontSize2;
       text.FontFamily = Fonts.TextFamily06;
-      text.FontWeight = amsk(Fonts.TextStyle06);
-      text.FontStyle = amsj(Fonts.TextStyle06);
+      text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+      text.FontStyle = GetFontStyle(Fonts.TextStyle06);
       text.HorizontalAlignment = HorizontalAlignment.Center;
       text.VerticalAlignment = VerticalAlignment.Center;
       text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -166,8 +166,8 @@ namespace Horoscope
         text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
         text.FontSize = CellFontSize;
         text.FontFamily = Fonts.TextFamily25;
-        text.FontWeight = amsk(Fonts.TextStyle08);
-        text.FontStyle = amsj(Fonts.TextStyle08);
+        text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+        text.FontStyle = GetFontStyle(Fonts.TextStyle08);
         Grid.SetRow(text, row);
         Grid.SetColumn(text, column + 1);
         text.HorizontalAlignment = HorizontalAlignment.Right;
@@ -187,8 +187,8 @@ namespace Horoscope
         text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         text.FontSize = LabelFontSize;
         text.FontFamily = Fonts.TextFamily03;
-        text.FontWeight = amsk(Fonts.TextStyle03);
-        text.FontStyle = amsj(Fonts.TextStyle03);
+        text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+        text.FontStyle = GetFontStyle(Fonts.TextStyle03);
         Grid.SetRow(text, row);
         Grid.SetColumn(text, 0);
         text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -211,8 +211,8 @@ namespace Horoscope
           text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
           text.FontSize = CellFontSize;
           text.FontFamily = Fonts.TextFamily25;
-          text.FontWeight = amsk(Fonts.TextStyle05);
-          text.FontStyle = amsj(Fonts.TextStyle05);
+          text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+          text.FontStyle = GetFontStyle(Fonts.TextStyle05);
           Grid.SetRow(text, row);
           Grid.SetColumn(text, column + 1);
           text.HorizontalAlignment = HorizontalAlignment.Right;

@@ -297,8 +297,6 @@ namespace Horoscope {
 			theTitle.Foreground = new SolidColorBrush(theme.ThemeColor03);
 			theTitle.FontWeight = FontWeights.Bold;
 
-			Run myRunChunk;
-
 			myRunChunk = new Run();
 			myRunChunk.Text = header;
 			myRunChunk.FontFamily = theme.TextFamily08;

@@ -12,7 +12,7 @@ using System.Windows.Input;
 
 namespace Horoscope
     {
-    public sealed partial class LeoPrintingEditingForm : Window, System.Windows.Markup.IComponentConnector
+    public sealed partial class LeoPrintingEditingForm : Window
         {
         /// <summary>
         /// Escapes a value for use inside a single-quoted SQL literal.
@@ -399,282 +399,7 @@ namespace Horoscope
             SecondaryBorder.Child = SecondaryTextBlock;
             }
 
-        [System.Diagnostics.DebuggerNonUserCode, System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-            {
-            if (IsInitialized)
-                {
-                return;
-                }
-            IsInitialized = true;
-            Uri resourceLocater = new Uri("/LeoStar;component/leoprintingeditingform.xaml", UriKind.Relative);
 
-            Application.LoadComponent(this, resourceLocater);
-            }
-
-        /// <summary>
-        /// Maps each connection id from the loaded XAML to its field and wires the handlers. The
-        /// ids must match the order of the named elements in the markup.
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCode, System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0"), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, System.Object target)
-            {
-            switch (connectionId)
-                {
-                case 1:
-                RootGrid = (System.Windows.Controls.Grid)target;
-                break;
-                case 2:
-                TitleBlock = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 3:
-                PageLabel = (System.Windows.Controls.Label)target;
-                break;
-                case 4:
-                PageComboBox = (System.Windows.Controls.ComboBox)target;
-                PageComboBox.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.OnPageSelectionChanged);
-                break;
-                case 5:
-                PageNameLabel = (System.Windows.Controls.Label)target;
-                break;
-                case 6:
-                IncreaseFontButton = (System.Windows.Controls.Button)target;
-
-                IncreaseFontButton.Click += new System.Windows.RoutedEventHandler((object sender, RoutedEventArgs e) =>
-                {
-                    try
-                        {
-                        // There is no upper limit. Every text element is resized, and if any of
-                        // them is null, the exception message is shown and the remaining elements
-                        // are not resized.
-                        FontSizeLevel = FontSizeLevel + 1;
-                        PredictionTextBlock.FontSize = FontSizeLevel;
-                        amys.FontSize = FontSizeLevel;
-                        PreviewDocument.FontSize = FontSizeLevel;
-                        SecondaryTextBlock.FontSize = FontSizeLevel;
-                        }
-                    catch (Exception ex)
-                        {
-                        MessageBox.Show(ex.Message);
-                        }
-                });
-                break;
-                case 7:
-                DecreaseFontButton = (System.Windows.Controls.Button)target;
-
-                DecreaseFontButton.Click += new System.Windows.RoutedEventHandler((object sender, RoutedEventArgs e) =>
-                {
-                    try
-                        {
-                        // The size never drops below 1; a value under 2 is set to 1 rather than
-                        // decremented.
-                        if (FontSizeLevel<2)
-                            FontSizeLevel = 1;
-                        else
-                            FontSizeLevel = FontSizeLevel-1;
-                        PredictionTextBlock.FontSize = FontSizeLevel;
-                        amys.FontSize = FontSizeLevel;
-                        PreviewDocument.FontSize = FontSizeLevel;
-                        SecondaryTextBlock.FontSize = FontSizeLevel;
-                        }
-                    catch (Exception ex)
-                        {
-                        MessageBox.Show(ex.Message);
-                        }
-                });
-                break;
-                case 8:
-                amxt = (System.Windows.Controls.Label)target;
-                break;
-                case 9:
-                FontComboBox = (System.Windows.Controls.ComboBox)target;
-                FontComboBox.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler((object sender, System.Windows.Controls.SelectionChangedEventArgs e) =>
-                {
-
-                if (IsUpdating)
-                    return;
-                // Only the displayed prediction block gets the new font immediately. The editor
-                // and later renders use ImageSource when they are next built.
-                ImageSource = FontComboBox.SelectedItem.ToString();
-                PredictionTextBlock.FontFamily = new System.Windows.Media.FontFamily(ImageSource);
-                });
-                break;
-                case 10:
-                FontFamilyLabel = (System.Windows.Controls.Label)target;
-                break;
-                case 11:
-                FontFamilyBlock = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 12:
-                NameLabel = (System.Windows.Controls.Label)target;
-                break;
-                case 13:
-                PredictionNameBlock = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 14:
-                SrNoLabel = (System.Windows.Controls.Label)target;
-                break;
-                case 15:
-                ModifyDateBlock = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 16:
-                EditToggleButton = (System.Windows.Controls.Button)target;
-
-                EditToggleButton.Click += new System.Windows.RoutedEventHandler((object sender, RoutedEventArgs e) =>
-                {
-
-                IsEditing = !IsEditing;
-                if (IsEditing)
-                    {
-                    EditToggleButton.Content = "Edit OFF";
-                    amyp.Visibility = System.Windows.Visibility.Collapsed;
-                    amyo.Visibility = System.Windows.Visibility.Collapsed;
-                    amyr.Visibility = System.Windows.Visibility.Visible;
-                    amys.Blocks.Clear();
-                    // The editor is reloaded from ReportText each time edit mode turns on, so
-                    // unsaved edits from an earlier session are discarded. The whole text goes
-                    // into one Run, and SavePrediction reads the first Run back.
-                    amys.Blocks.Add(new System.Windows.Documents.Paragraph(new System.Windows.Documents.Run(ReportText)));
-                    amys.FontFamily = new System.Windows.Media.FontFamily(ImageSource);
-                    amys.FontSize = FontSizeLevel;
-                    amys.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzs);
-                    amys.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yys);
-                    amyt.IsEnabled = true;
-                    }
-                else
-                    {
-                    EditToggleButton.Content = "Edit ON";
-                    amyp.Visibility = System.Windows.Visibility.Visible;
-                    amyo.Visibility = System.Windows.Visibility.Visible;
-                    amyr.Visibility = System.Windows.Visibility.Collapsed;
-
-                    amyt.IsEnabled = false;
-                    }
-                });
-                break;
-                case 17:
-                amyc = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 18:
-                amyd = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 19:
-                amye = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 20:
-                PageIndexBlock = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 21:
-                amyg = (System.Windows.Controls.Button)target;
-
-                amyg.Click += new System.Windows.RoutedEventHandler((object sender, RoutedEventArgs e) =>
-                {
-
-                // Toggles only visibility between the secondary view and its editor; nothing is
-                // copied or saved on either switch.
-                IsEditingSecondary = !IsEditingSecondary;
-                if (IsEditingSecondary)
-                    {
-                    amyg.Content = "Edit OFF";
-                    SecondaryBorder.Visibility = System.Windows.Visibility.Collapsed;
-                    SecondaryScrollViewer.Visibility = System.Windows.Visibility.Collapsed;
-                    amyy.Visibility = System.Windows.Visibility.Visible;
-                    }
-                else
-                    {
-                    amyg.Content = "Edit ON";
-                    SecondaryBorder.Visibility = System.Windows.Visibility.Visible;
-                    SecondaryScrollViewer.Visibility = System.Windows.Visibility.Visible;
-                    amyy.Visibility = System.Windows.Visibility.Collapsed;
-                    }
-                });
-                break;
-                case 22:
-                SecondaryNameBlock = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 23:
-                SerialNumberComboBox = (System.Windows.Controls.ComboBox)target;
-                SerialNumberComboBox.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.OnSerialNumberSelectionChanged);
-                break;
-                case 24:
-                SecondaryLabelBlock = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 25:
-                NameComboBox = (System.Windows.Controls.ComboBox)target;
-                NameComboBox.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler((object sender, System.Windows.Controls.SelectionChangedEventArgs e) =>
-                {
-
-                if (IsUpdating)
-                    return;
-                // Matches by name with LIKE and takes the first row, so several rows with the same
-                // name resolve to whichever the query returns first.
-                String sTmpCmdId = BaseQuery + " and Name like '" + EscapeSqlText(NameComboBox.SelectedItem.ToString()) + "'";
-                DataTable sSrNodt = DBModule.GetDataTable(sTmpCmdId, ConnectionString, false);
-                if (sSrNodt.Rows.Count > 0)
-                    {
-                    IsUpdating = true;
-                    SerialNumberComboBox.SelectedItem = Convert.ToInt32(sSrNodt.Rows[0]["SrNo"]);
-                    amym.SelectedItem = sSrNodt.Rows[0]["ModifyDate"].ToString();
-                    IsUpdating = false;
-                    ShowPredictionText();
-                    }
-                });
-                break;
-                case 26:
-                amyl = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 27:
-                amym = (System.Windows.Controls.ComboBox)target;
-                amym.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.OnModifyDateSelectionChanged);
-                break;
-                case 28:
-                amyn = (System.Windows.Controls.Grid)target;
-                break;
-                case 29:
-                amyo = (System.Windows.Controls.ScrollViewer)target;
-                break;
-                case 30:
-                amyp = (System.Windows.Controls.Border)target;
-                break;
-                case 31:
-                PredictionTextBlock = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 32:
-                amyr = (System.Windows.Controls.RichTextBox)target;
-                break;
-                case 33:
-                amys = (System.Windows.Documents.FlowDocument)target;
-                break;
-                case 34:
-                amyt = (System.Windows.Controls.Button)target;
-
-                amyt.Click += new System.Windows.RoutedEventHandler(this.SavePrediction);
-                break;
-                case 35:
-                DiscardButton = (System.Windows.Controls.Button)target;
-
-                DiscardButton.Click += new System.Windows.RoutedEventHandler(this.OnCloseClicked);
-                break;
-                case 36:
-                SecondaryScrollViewer = (System.Windows.Controls.ScrollViewer)target;
-                break;
-                case 37:
-                SecondaryBorder = (System.Windows.Controls.Border)target;
-                break;
-                case 38:
-                SecondaryTextBlock = (System.Windows.Controls.TextBlock)target;
-                break;
-                case 39:
-                amyy = (System.Windows.Controls.RichTextBox)target;
-                break;
-                case 40:
-                PreviewDocument = (System.Windows.Documents.FlowDocument)target;
-                break;
-                }
-            // Connect sets IsInitialized again after wiring, and InitializeComponent also sets it
-            // before loading, so a second call returns early.
-            IsInitialized = true;
-            }
 
         /// <summary>
         /// True when the GDI+ family name starts with "Leo"; the comparison is culture-sensitive
@@ -689,5 +414,124 @@ namespace Horoscope
             {
             return (ft.Name);
             }
-        }
+            // Handlers that the decompiled Connect wired inline
+        private void IncreaseFontButton_Click(object sender, RoutedEventArgs e)
+        {
+                            try
+                                {
+                                // There is no upper limit. Every text element is resized, and if any of
+                                // them is null, the exception message is shown and the remaining elements
+                                // are not resized.
+                                FontSizeLevel = FontSizeLevel + 1;
+                                PredictionTextBlock.FontSize = FontSizeLevel;
+                                amys.FontSize = FontSizeLevel;
+                                PreviewDocument.FontSize = FontSizeLevel;
+                                SecondaryTextBlock.FontSize = FontSizeLevel;
+                                }
+                            catch (Exception ex)
+                                {
+                                MessageBox.Show(ex.Message);
+                                }
+                        }
+        private void DecreaseFontButton_Click(object sender, RoutedEventArgs e)
+        {
+                            try
+                                {
+                                // The size never drops below 1; a value under 2 is set to 1 rather than
+                                // decremented.
+                                if (FontSizeLevel<2)
+                                    FontSizeLevel = 1;
+                                else
+                                    FontSizeLevel = FontSizeLevel-1;
+                                PredictionTextBlock.FontSize = FontSizeLevel;
+                                amys.FontSize = FontSizeLevel;
+                                PreviewDocument.FontSize = FontSizeLevel;
+                                SecondaryTextBlock.FontSize = FontSizeLevel;
+                                }
+                            catch (Exception ex)
+                                {
+                                MessageBox.Show(ex.Message);
+                                }
+                        }
+        private void FontComboBox_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+        
+                        if (IsUpdating)
+                            return;
+                        // Only the displayed prediction block gets the new font immediately. The editor
+                        // and later renders use ImageSource when they are next built.
+                        ImageSource = FontComboBox.SelectedItem.ToString();
+                        PredictionTextBlock.FontFamily = new System.Windows.Media.FontFamily(ImageSource);
+                        }
+        private void EditToggleButton_Click(object sender, RoutedEventArgs e)
+        {
+        
+                        IsEditing = !IsEditing;
+                        if (IsEditing)
+                            {
+                            EditToggleButton.Content = "Edit OFF";
+                            amyp.Visibility = System.Windows.Visibility.Collapsed;
+                            amyo.Visibility = System.Windows.Visibility.Collapsed;
+                            amyr.Visibility = System.Windows.Visibility.Visible;
+                            amys.Blocks.Clear();
+                            // The editor is reloaded from ReportText each time edit mode turns on, so
+                            // unsaved edits from an earlier session are discarded. The whole text goes
+                            // into one Run, and SavePrediction reads the first Run back.
+                            amys.Blocks.Add(new System.Windows.Documents.Paragraph(new System.Windows.Documents.Run(ReportText)));
+                            amys.FontFamily = new System.Windows.Media.FontFamily(ImageSource);
+                            amys.FontSize = FontSizeLevel;
+                            amys.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzs);
+                            amys.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yys);
+                            amyt.IsEnabled = true;
+                            }
+                        else
+                            {
+                            EditToggleButton.Content = "Edit ON";
+                            amyp.Visibility = System.Windows.Visibility.Visible;
+                            amyo.Visibility = System.Windows.Visibility.Visible;
+                            amyr.Visibility = System.Windows.Visibility.Collapsed;
+        
+                            amyt.IsEnabled = false;
+                            }
+                        }
+        private void amyg_Click(object sender, RoutedEventArgs e)
+        {
+        
+                        // Toggles only visibility between the secondary view and its editor; nothing is
+                        // copied or saved on either switch.
+                        IsEditingSecondary = !IsEditingSecondary;
+                        if (IsEditingSecondary)
+                            {
+                            amyg.Content = "Edit OFF";
+                            SecondaryBorder.Visibility = System.Windows.Visibility.Collapsed;
+                            SecondaryScrollViewer.Visibility = System.Windows.Visibility.Collapsed;
+                            amyy.Visibility = System.Windows.Visibility.Visible;
+                            }
+                        else
+                            {
+                            amyg.Content = "Edit ON";
+                            SecondaryBorder.Visibility = System.Windows.Visibility.Visible;
+                            SecondaryScrollViewer.Visibility = System.Windows.Visibility.Visible;
+                            amyy.Visibility = System.Windows.Visibility.Collapsed;
+                            }
+                        }
+        private void NameComboBox_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+        
+                        if (IsUpdating)
+                            return;
+                        // Matches by name with LIKE and takes the first row, so several rows with the same
+                        // name resolve to whichever the query returns first.
+                        String sTmpCmdId = BaseQuery + " and Name like '" + EscapeSqlText(NameComboBox.SelectedItem.ToString()) + "'";
+                        DataTable sSrNodt = DBModule.GetDataTable(sTmpCmdId, ConnectionString, false);
+                        if (sSrNodt.Rows.Count > 0)
+                            {
+                            IsUpdating = true;
+                            SerialNumberComboBox.SelectedItem = Convert.ToInt32(sSrNodt.Rows[0]["SrNo"]);
+                            amym.SelectedItem = sSrNodt.Rows[0]["ModifyDate"].ToString();
+                            IsUpdating = false;
+                            ShowPredictionText();
+                            }
+                        }
+    }
     }

@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace Horoscope;
 
-public sealed partial class LeoPrintingEditingForm : System.Windows.Window, System.Windows.Markup.IComponentConnector
+public sealed partial class LeoPrintingEditingForm : System.Windows.Window
 {
     private DallaRa.SetClass maleSet;
 

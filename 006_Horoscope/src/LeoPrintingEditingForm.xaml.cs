@@ -86,46 +86,6 @@ namespace Horoscope
         private string ImageSource;
         private bool IsEditingSecondary;
 
-        internal Grid RootGrid;
-        internal TextBlock TitleBlock;
-        internal Label PageLabel;
-        internal ComboBox PageComboBox;
-        internal Label PageNameLabel;
-        internal Button IncreaseFontButton;
-        internal Button DecreaseFontButton;
-        internal Label FontSizeLabel;
-        internal ComboBox FontComboBox;
-        internal Label FontFamilyLabel;
-        internal TextBlock FontFamilyBlock;
-        internal Label NameLabel;
-        internal TextBlock PredictionNameBlock;
-        internal Label SrNoLabel;
-        internal TextBlock ModifyDateBlock;
-        internal Button EditToggleButton;
-        internal TextBlock CaptionBlock;
-        internal TextBlock HeaderBlock;
-        internal TextBlock SubHeaderBlock;
-        internal TextBlock PageIndexBlock;
-        internal Button DeleteButton;
-        internal TextBlock SecondaryNameBlock;
-        internal ComboBox SerialNumberComboBox;
-        internal TextBlock SecondaryLabelBlock;
-        internal ComboBox NameComboBox;
-        internal TextBlock ModifyDateLabelBlock;
-        internal ComboBox ModifyDateComboBox;
-        internal Grid EditorGrid;
-        internal ScrollViewer PredictionScrollViewer;
-        internal Border PredictionBorder;
-        internal TextBlock PredictionTextBlock;
-        internal RichTextBox PredictionRichTextBox;
-        internal FlowDocument PredictionDocument;
-        internal Button SaveButton;
-        internal Button DiscardButton;
-        internal ScrollViewer SecondaryScrollViewer;
-        internal Border SecondaryBorder;
-        internal TextBlock SecondaryTextBlock;
-        internal RichTextBox EditorRichTextBox;
-        internal FlowDocument PreviewDocument;
         #endregion Fields
 
         #region Methods
@@ -544,12 +504,6 @@ namespace Horoscope
             }
         }
 
-        private static string EscapeSqlText(string value)
-        {
-            // Doubles each single quote so that names containing an apostrophe stay inside the
-            // quoted SQL literal. A null value is returned as null.
-            return value == null ? null : value.Replace("'", "''");
-        }
         #endregion Methods
     }
 }

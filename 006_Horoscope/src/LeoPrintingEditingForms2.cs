@@ -9,7 +9,7 @@ namespace Horoscope
 	/// <summary>
 	/// Interaction logic for LeoPrintingEditingForm.xaml
 	/// </summary>
-	public sealed partial class LeoPrintingEditingForm : Window, IComponentConnector
+	public sealed partial class LeoPrintingEditingForm : Window
 	{
 		/// <summary>
 		/// Adds entry to this.entries only when the first comma-separated field of line is one of

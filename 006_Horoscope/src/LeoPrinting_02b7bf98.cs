@@ -99,8 +99,8 @@ namespace Horoscope
             mtb = new System.Windows.Controls.TextBlock();
             mtb.FontSize = TitleFontSize2;
             mtb.FontFamily = Fonts.TextFamily06;
-            mtb.FontWeight = amsk(Fonts.TextStyle06);
-            mtb.FontStyle = amsj(Fonts.TextStyle06);
+            mtb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            mtb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(mtb, 0);
             Grid.SetColumn(mtb, 0);
             Grid.SetColumnSpan(mtb, 2);
@@ -126,8 +126,8 @@ namespace Horoscope
                 mtb = new System.Windows.Controls.TextBlock();
                 mtb.FontSize = LabelFontSize;
                 mtb.FontFamily = Fonts.TextFamily03;
-                mtb.FontWeight = amsk(Fonts.TextStyle03);
-                mtb.FontStyle = amsj(Fonts.TextStyle03);
+                mtb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                mtb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, 0);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -140,8 +140,8 @@ namespace Horoscope
                 mtb = new System.Windows.Controls.TextBlock();
                 mtb.FontSize = SmallFontSize2;
                 mtb.FontFamily = Fonts.TextFamily05;
-                mtb.FontWeight = amsk(Fonts.TextStyle05);
-                mtb.FontStyle = amsj(Fonts.TextStyle05);
+                mtb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                mtb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, 1);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -280,8 +280,8 @@ namespace Horoscope
             mtb = new System.Windows.Controls.TextBlock();
             mtb.FontSize = TitleFontSize2;
             mtb.FontFamily = Fonts.TextFamily06;
-            mtb.FontWeight = amsk(Fonts.TextStyle06);
-            mtb.FontStyle = amsj(Fonts.TextStyle06);
+            mtb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            mtb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(mtb, 0);
             Grid.SetColumn(mtb, 0);
             // The title spans all five columns and rows 0 to 1. The column headers follow in row 2
@@ -307,8 +307,8 @@ namespace Horoscope
                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 mtb.FontSize = HeaderFontSize;
                 mtb.FontFamily = Fonts.TextFamily08;
-                mtb.FontWeight = amsk(Fonts.TextStyle08);
-                mtb.FontStyle = amsj(Fonts.TextStyle08);
+                mtb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                mtb.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, i);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -325,8 +325,8 @@ namespace Horoscope
                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 mtb.FontSize = CellFontSize;
                 mtb.FontFamily = Fonts.TextFamily25;
-                mtb.FontWeight = amsk(Fonts.TextStyle03);
-                mtb.FontStyle = amsj(Fonts.TextStyle03);
+                mtb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                mtb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, 0);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -391,8 +391,8 @@ namespace Horoscope
                                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 mtb.FontSize = CellFontSize;
                                 mtb.FontFamily = Fonts.TextFamily25;
-                                mtb.FontWeight = amsk(Fonts.TextStyle05);
-                                mtb.FontStyle = amsj(Fonts.TextStyle05);
+                                mtb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                mtb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 Grid.SetRow(mtb, k);
                                 Grid.SetColumn(mtb, col);
                                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -417,8 +417,8 @@ namespace Horoscope
                     mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     mtb.FontSize = SmallFontSize2;
                     mtb.FontFamily = Fonts.TextFamily05;
-                    mtb.FontWeight = amsk(Fonts.TextStyle05);
-                    mtb.FontStyle = amsj(Fonts.TextStyle05);
+                    mtb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    mtb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(mtb, k);
                     Grid.SetColumn(mtb, col);
                     mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;

@@ -366,7 +366,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)aldm.Document;
+         FixedDocument document = (FixedDocument)Viewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -405,7 +405,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)aldm.Document;
+         FixedDocument document = (FixedDocument)Viewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -576,24 +576,24 @@ namespace Horoscope
 
       /// <summary>
       /// The earlier composer, found by its name "lEmail", is removed first so only one is ever
-      /// shown. An empty attachment first exports a PDF into aldb to attach.
+      /// shown. An empty attachment first exports a PDF into ExportPath to attach.
       /// </summary>
       private void ShowEmailComposer(string attachment)
       {
          if (attachment == "")
          {
-            ExportPdf("print", ref aldb);
+            ExportPdf("print", ref ExportPath);
          }
-         Email_Composer oldComposer = (Email_Composer)LogicalTreeHelper.FindLogicalNode(alde, "lEmail");
-         alde.Children.Remove(oldComposer);
-         alda = new Email_Composer();
-         alda.Name = "lEmail";
-         alda.AttachmentsTextBox.Text = aldb;
-         alda.RemoveAttachmentButton.IsEnabled = true;
-         alda.SetLanguage(ChartType);
-         aldf.Visibility = Visibility.Collapsed;
-         Grid.SetRow(alda, 0);
-         alde.Children.Add(alda);
+         Email_Composer oldComposer = (Email_Composer)LogicalTreeHelper.FindLogicalNode(LayoutRoot, "lEmail");
+         LayoutRoot.Children.Remove(oldComposer);
+         EmailComposer = new Email_Composer();
+         EmailComposer.Name = "lEmail";
+         EmailComposer.AttachmentsTextBox.Text = ExportPath;
+         EmailComposer.RemoveAttachmentButton.IsEnabled = true;
+         EmailComposer.SetLanguage(ChartType);
+         ContentGrid.Visibility = Visibility.Collapsed;
+         Grid.SetRow(EmailComposer, 0);
+         LayoutRoot.Children.Add(EmailComposer);
       }
 
       /// <summary>
@@ -608,7 +608,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)aldm.Document;
+         FixedDocument document = (FixedDocument)Viewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -627,15 +627,15 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         aldb = pdfPath;
-         ShowEmailComposer(aldb);
+         ExportPath = pdfPath;
+         ShowEmailComposer(ExportPath);
          PageNumber3 = LogPrintAccount("EMail");
          return PageNumber3;
       }
 
       private void OnPdfClick(object sender, RoutedEventArgs e)
       {
-         PageNumber3 = ExportPdf("PDF", ref aldb);
+         PageNumber3 = ExportPdf("PDF", ref ExportPath);
       }
 
       /// <summary>
@@ -643,7 +643,7 @@ namespace Horoscope
       /// </summary>
       private void OnPrintClick(object sender, RoutedEventArgs e)
       {
-         ExportPdf("print", ref aldb);
+         ExportPdf("print", ref ExportPath);
          amsp();
       }
 
@@ -663,7 +663,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)aldm.Document;
+         FixedDocument document = (FixedDocument)Viewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -717,10 +717,10 @@ namespace Horoscope
 
       private void UpdatePrintButton()
       {
-         aldu.Visibility = Visibility.Collapsed;
+         EditButton.Visibility = Visibility.Collapsed;
          if (GlobalState.ShowGrid || GlobalState.CompactMode)
          {
-            aldu.Visibility = Visibility.Collapsed;
+            EditButton.Visibility = Visibility.Collapsed;
          }
       }
    }

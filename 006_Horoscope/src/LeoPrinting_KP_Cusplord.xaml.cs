@@ -72,7 +72,7 @@ namespace Horoscope
             houseKp.DispDepositedInSub(ref subInfo1, ref subInfo2, ref subInfo3);
             table.RowDefinitions.Add(new RowDefinition()); row++;
             cell = new TextBlock(); cell.FontSize = TitleFontSize2;
-            cell.FontFamily = Fonts.TextFamily06; cell.FontWeight = amsk(Fonts.TextStyle06); cell.FontStyle = amsj(Fonts.TextStyle06);
+            cell.FontFamily = Fonts.TextFamily06; cell.FontWeight = GetFontWeight(Fonts.TextStyle06); cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(cell, 0); Grid.SetColumn(cell, 0); Grid.SetColumnSpan(cell, 7);
             Grid.SetRowSpan(cell, 2); cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -87,7 +87,7 @@ namespace Horoscope
             for (byte col = 0; col < 4; col++)
             {
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, col);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[col]; table.Children.Add(cell);
             }
@@ -97,16 +97,16 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition()); row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[4]; table.Children.Add(cell);
 
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[5]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[6]; table.Children.Add(cell);
             }
@@ -116,17 +116,17 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition()); row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[7]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[8]; table.Children.Add(cell);
                 if (count > 8)
                 {
                     cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                    cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                    cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     Grid.SetRow(cell, row); Grid.SetColumn(cell, 3);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[9]; table.Children.Add(cell);
                 }
@@ -136,19 +136,19 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition()); row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
-                cell.FontSize = LabelFontSize; cell.FontFamily = Fonts.TextFamily03; cell.FontWeight = amsk(Fonts.TextStyle03); cell.FontStyle = amsj(Fonts.TextStyle03);
+                cell.FontSize = LabelFontSize; cell.FontFamily = Fonts.TextFamily03; cell.FontWeight = GetFontWeight(Fonts.TextStyle03); cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = PlanetNames2[planet]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = starInfo1[planet]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = starInfo2[planet]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = starInfo3[planet]; table.Children.Add(cell);
             }
@@ -163,7 +163,7 @@ namespace Horoscope
             for (byte col = 1; col < 4; col++)
             {
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, col + 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[col]; table.Children.Add(cell);
             }
@@ -176,15 +176,15 @@ namespace Horoscope
                 // section, otherwise the cell sits in the last row.
                 row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[4]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[5]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 6);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[6]; table.Children.Add(cell);
             }
@@ -194,17 +194,17 @@ namespace Horoscope
             {
                 row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[7]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[8]; table.Children.Add(cell);
                 if (count > 8)
                 {
                     cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                    cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                    cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     Grid.SetRow(cell, row); Grid.SetColumn(cell, 6);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[9]; table.Children.Add(cell);
                 }
@@ -215,15 +215,15 @@ namespace Horoscope
             {
                 row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = subInfo1[planet]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = subInfo2[planet]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 6);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = subInfo3[planet]; table.Children.Add(cell);
             }
@@ -300,18 +300,18 @@ namespace Horoscope
             DallaRa.House_KP houseKp = new DallaRa.House_KP(); houseKp.CallFortuna(out fortunaDegree, out fortunaLord); RestoreAyanamsa();
             string text = ""; text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum)[6];
             TextBlock line = new TextBlock(); Run run = new Run();
-            run.FontFamily = Fonts.TextFamily06; run.FontWeight = amsk(Fonts.TextStyle06); run.FontStyle = amsj(Fonts.TextStyle06);
+            run.FontFamily = Fonts.TextFamily06; run.FontWeight = GetFontWeight(Fonts.TextStyle06); run.FontStyle = GetFontStyle(Fonts.TextStyle06);
             run.Text = text; run.FontSize = SmallFontSize2;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); line.Inlines.Add(run);
-            run = new Run(); run.FontFamily = Fonts.TextFamily25; run.FontWeight = amsk(Fonts.TextStyle06); run.FontStyle = amsj(Fonts.TextStyle06);
+            run = new Run(); run.FontFamily = Fonts.TextFamily25; run.FontWeight = GetFontWeight(Fonts.TextStyle06); run.FontStyle = GetFontStyle(Fonts.TextStyle06);
             run.Text = "  : "; run.FontSize = CellFontSize;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); line.Inlines.Add(run);
-            run = new Run(); run.FontFamily = Fonts.TextFamily06; run.FontWeight = amsk(Fonts.TextStyle06); run.FontStyle = amsj(Fonts.TextStyle06);
+            run = new Run(); run.FontFamily = Fonts.TextFamily06; run.FontWeight = GetFontWeight(Fonts.TextStyle06); run.FontStyle = GetFontStyle(Fonts.TextStyle06);
             // fortunaLord is 1-based here. A value of 0 would index -1 and throw.
             run.Text = akpr[fortunaLord - 1] + " "; run.FontSize = SmallFontSize2;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); line.Inlines.Add(run);
             DallaRa.Astronomy astronomy = new DallaRa.Astronomy(); formatter.FormatSignedHms(fortunaDegree, out text);
-            run = new Run(); run.FontFamily = Fonts.TextFamily25; run.FontWeight = amsk(Fonts.TextStyle06); run.FontStyle = amsj(Fonts.TextStyle06);
+            run = new Run(); run.FontFamily = Fonts.TextFamily25; run.FontWeight = GetFontWeight(Fonts.TextStyle06); run.FontStyle = GetFontStyle(Fonts.TextStyle06);
             run.Text = text; run.FontSize = CellFontSize;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); line.Inlines.Add(run);
             StackPanel panel = new StackPanel(); panel.HorizontalAlignment = HorizontalAlignment.Center; line.HorizontalAlignment = HorizontalAlignment.Center; panel.Children.Add(line); viewbox.Child = panel; grid.Children.Add(viewbox);

@@ -458,8 +458,8 @@ namespace Horoscope {
             akye.Width = akyd.Width;
             akye.TextWrapping = System.Windows.TextWrapping.Wrap;
             akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle02);
 
             int consumed = 0;
             double measuredHeight = 0;
@@ -544,8 +544,8 @@ namespace Horoscope {
             akye.Width = akyd.Width;
             akye.TextWrapping = System.Windows.TextWrapping.Wrap;
             akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle02);
 
             for (int i = 0; i < lines.Length; i++) {
                 line = lines[i];

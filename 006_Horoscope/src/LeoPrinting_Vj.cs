@@ -355,8 +355,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = System.Windows.TextWrapping.Wrap;
             akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string line;
 
             string fittedLine;
@@ -715,8 +715,8 @@ namespace Horoscope
             TextBlock titleText = new TextBlock();
             titleText.FontSize = TitleFontSize;
             titleText.FontFamily = Fonts.TextFamily06;
-            titleText.FontWeight = amsk(Fonts.TextStyle06);
-            titleText.FontStyle = amsj(Fonts.TextStyle06);
+            titleText.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            titleText.FontStyle = GetFontStyle(Fonts.TextStyle06);
             titleText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             titleText.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKHeadStr"), ref akum)[5];
             titleText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -765,8 +765,8 @@ namespace Horoscope
             commentBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             commentBlock.FontSize = SmallFontSize2;
             commentBlock.FontFamily = Fonts.TextFamily01;
-            commentBlock.FontWeight = amsk(Fonts.TextStyle01);
-            commentBlock.FontStyle = amsj(Fonts.TextStyle01);
+            commentBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            commentBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
             commentBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             commentBlock.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             commentBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);

@@ -79,7 +79,7 @@ namespace Horoscope
             linePanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = CellFontSize;
-            textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -97,7 +97,7 @@ namespace Horoscope
             linePanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = CellFontSize;
-            textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -120,7 +120,7 @@ namespace Horoscope
             linePanel.Children.Add(textBlock); dayIndex = (short)CalculationHelpers.FloorRemainder(akus.DayNum + akus.dZone / 360d - 1, 7);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = SmallFontSize2;
-            textBlock.FontFamily = Fonts.TextFamily05; textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontFamily = Fonts.TextFamily05; textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -139,7 +139,7 @@ namespace Horoscope
             textBlock.Text = HeaderTexts[3];
             linePanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.FontSize = CellFontSize; textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontSize = CellFontSize; textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -178,7 +178,7 @@ namespace Horoscope
             // HeaderTexts has already been split from it.
             calc.FormatSignedHms(ayanamsaValue, out text);
             textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.FontSize = CellFontSize; textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontSize = CellFontSize; textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -214,7 +214,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;
@@ -244,7 +244,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;
@@ -274,7 +274,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;
@@ -304,7 +304,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;

@@ -9,7 +9,7 @@ using System.Windows.Media;
 using DallaRa;
 namespace Horoscope
 {
-public sealed partial class MuhurtaControl : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
+public sealed partial class MuhurtaControl : System.Windows.Controls.UserControl
 {
 	private void AppendPlanetRuns(DallaRa._VivahArray vivah, ref TextBlock textBlock, System.Windows.Media.Color color)
 	{
@@ -281,194 +281,66 @@ public sealed partial class MuhurtaControl : System.Windows.Controls.UserControl
 		RefreshWithActiveSet();
 	}
 
-	[System.Diagnostics.DebuggerNonUserCode]
-	[System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-	public void InitializeComponent()
-	{
-		if (isInitialized)
-		{
-			return;
-		}
-		isInitialized = true;
-		System.Uri resourceLocator = new System.Uri("/LeoStar;component/muhurtacontrol.xaml", System.UriKind.Relative);
-		System.Windows.Application.LoadComponent(this, resourceLocator);
-	}
 
-	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-	[System.Diagnostics.DebuggerNonUserCode]
-	[System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-	void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-	{
-		switch (connectionId)
-		{
-			case 1:
-			{
-				rootGrid = (Grid)target;
-				return;
-			}
-			case 2:
-			{
-				backgroundBorder = (Border)target;
-				return;
-			}
-			case 3:
-			{
-				headerContextMenu = (ContextMenu)target;
-				return;
-			}
-			case 4:
-			{
-				contentGrid = (Grid)target;
-				return;
-			}
-			case 5:
-			{
-				muhuratButton = (Button)target;
-				muhuratButton.Click += OnToggleClick;
-				return;
-			}
-			case 6:
-			{
-				headerPanel = (StackPanel)target;
-				return;
-			}
-			case 7:
-			{
-				mainMenu = (Menu)target;
-				return;
-			}
-			case 8:
-			{
-				apze = (MenuItem)target;
-				return;
-			}
-			case 9:
-			{
-				placeMenuItem = (MenuItem)target;
-				return;
-			}
-			case 10:
-			{
-				navPanel = (StackPanel)target;
-				return;
-			}
-			case 11:
-			{
-				leftButton = (Button)target;
-				leftButton.Click += delegate(object sender, RoutedEventArgs e)
-				{
-					System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-					if (viewMode == 1 || viewMode == 2)
-					{
-						dayIndex--;
-						if (dayIndex < 0)
-						{
-							dayIndex = 0;
-						}
-						apwr = 0;
-					}
-					else if (viewMode == 6)
-					{
-						MuhurtaIndex--;
-						if (MuhurtaIndex <= 0)
-						{
-							MuhurtaIndex = 1;
-						}
-					}
-					else if (viewMode == 3)
-					{
-						apwr--;
-						if (apwr < 0)
-						{
-							apwr = 0;
-						}
-					}
-					else if (viewMode == 7)
-					{
-						apws--;
-						if (apws <= 0)
-						{
-							apws = 1;
-						}
-					}
-					else if (viewMode == 4)
-					{
-						if (apys - 15 < 0)
-						{
-							apys = 0;
-						}
-						else
-						{
-							apys -= 15;
-						}
-					}
-					FrmMuhurat frmMuhurat = ArrayHelpers.FindAncestor<FrmMuhurat>(this);
-					if (viewMode == 1 || viewMode == 2 || viewMode == 3)
-					{
-						FrmMuhurat.SetMuhurtaMode(viewMode);
-						frmMuhurat.SetTimeIndex(dayIndex, apwr);
-					}
-					else
-					{
-						RefreshWithActiveSet();
-					}
-					System.Windows.Input.Mouse.OverrideCursor = null;
-				};
-				return;
-			}
-			case 12:
-			{
-				nextButton = (Button)target;
-				nextButton.Click += OnNextClick;
-				return;
-			}
-			case 13:
-			{
-				chartViewbox = (Viewbox)target;
-				return;
-			}
-			case 14:
-			{
-				dayPanel = (StackPanel)target;
-				return;
-			}
-			case 15:
-			{
-				dayContextMenu = (ContextMenu)target;
-				return;
-			}
-			case 16:
-			{
-				graphScrollViewer = (ScrollViewer)target;
-				return;
-			}
-			case 17:
-			{
-				detailViewbox = (Viewbox)target;
-				return;
-			}
-			case 18:
-			{
-				detailStack = (StackPanel)target;
-				return;
-			}
-			case 19:
-			{
-				detailContextMenu = (ContextMenu)target;
-				return;
-			}
-			case 20:
-			{
-				bottomGrid = (Grid)target;
-				return;
-			}
-			case 21:
-			{
-				bottomContextMenu = (ContextMenu)target;
-				return;
-			}
-		}
-		isInitialized = true;
-	}
-}
+    // Handlers that the decompiled Connect wired inline
+        private void leftButton_Click(object sender, RoutedEventArgs e)
+        {
+        					System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
+        					if (viewMode == 1 || viewMode == 2)
+        					{
+        						dayIndex--;
+        						if (dayIndex < 0)
+        						{
+        							dayIndex = 0;
+        						}
+        						apwr = 0;
+        					}
+        					else if (viewMode == 6)
+        					{
+        						MuhurtaIndex--;
+        						if (MuhurtaIndex <= 0)
+        						{
+        							MuhurtaIndex = 1;
+        						}
+        					}
+        					else if (viewMode == 3)
+        					{
+        						apwr--;
+        						if (apwr < 0)
+        						{
+        							apwr = 0;
+        						}
+        					}
+        					else if (viewMode == 7)
+        					{
+        						apws--;
+        						if (apws <= 0)
+        						{
+        							apws = 1;
+        						}
+        					}
+        					else if (viewMode == 4)
+        					{
+        						if (apys - 15 < 0)
+        						{
+        							apys = 0;
+        						}
+        						else
+        						{
+        							apys -= 15;
+        						}
+        					}
+        					FrmMuhurat frmMuhurat = ArrayHelpers.FindAncestor<FrmMuhurat>(this);
+        					if (viewMode == 1 || viewMode == 2 || viewMode == 3)
+        					{
+        						FrmMuhurat.SetMuhurtaMode(viewMode);
+        						frmMuhurat.SetTimeIndex(dayIndex, apwr);
+        					}
+        					else
+        					{
+        						RefreshWithActiveSet();
+        					}
+        					System.Windows.Input.Mouse.OverrideCursor = null;
+        				}
+    }
 }

@@ -8,7 +8,7 @@ using DallaRa;
 
 namespace Horoscope
 {
-   public sealed partial class MuhurtaControl : UserControl, IComponentConnector
+   public sealed partial class MuhurtaControl : UserControl
     {
         /// <summary>
         /// Rebuilds the detail grid for the entry at position apws in muhurtaProcess.Alf. The

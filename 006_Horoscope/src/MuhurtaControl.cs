@@ -182,8 +182,6 @@ namespace Horoscope
 
         String Separator, minusText;
 
-        Grid grdForm;
-
         PrintControl convertPrint;
         double mdStackWidth = 250;
         double mdStackHeight = 180;

@@ -434,7 +434,7 @@ namespace Horoscope
                 ComboBox7.FontSize          = GlobalState.FontScheme.TextFontSize;
 
                 // Language codes 0, 4, 5 and 6 use the button font for the notes box. Every other
-                // code restores oldFontFam. The size is set to BaseFontSize in every branch.
+                // code restores BaseFontFamily, the language's face. The size is set to BaseFontSize in every branch.
                 if (LanguageCode == 0)
                 {
                     NotesTextBox.FontFamily = GlobalState.FontScheme.ButtonFont;
@@ -445,7 +445,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    NotesTextBox.FontFamily = oldFontFam;
+                    NotesTextBox.FontFamily = BaseFontFamily;
                 }
                 NotesTextBox.FontSize = BaseFontSize;
                 // The checkbox values and option lists are refreshed last, after all fonts are

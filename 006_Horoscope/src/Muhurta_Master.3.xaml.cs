@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using HClass;
 
 namespace Horoscope
 {
@@ -135,7 +134,7 @@ namespace Horoscope
 
 		private void cmbCategory_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if (SW)
+			if (IsComboLoading)
 				return;
 
 			// isSyncing marks this reload so that handlers fired by the combo resets below can
@@ -148,11 +147,11 @@ namespace Horoscope
 			ComboBox2.SelectedIndex = 0;
 
 			MuhurtaValues = GetSettings((Byte)categoryIndex, 1);
-			MuhurtaValues.Clone(out MVselected);
+			MuhurtaValues.Clone(out PreviousValues);
 
-			// MVselected is rebuilt through a string round trip, so it does not share buffers with
+			// PreviousValues is rebuilt through a string round trip, so it does not share buffers with
 			// MuhurtaValues and later ticks leave the stored selection unchanged.
-			MVselected = StringtoMV(MVtoString(MuhurtaValues));
+			PreviousValues = StringtoMV(MVtoString(MuhurtaValues));
 
 			ComboBox3.SelectedIndex = 0;
 

@@ -248,7 +248,7 @@ namespace Horoscope
 						{
 							"Enter the name of the new Group you want to create.","Group",apns.Text.ToString()+"-1"};
 						{
-							objval=InputDialog.GetValue(v1,apnc,BaseFontSize);
+							objval=InputDialog.ShowWithFont(v1,BaseFontFamily,BaseFontSize);
 						}
 						if (objval.Result==MessageBoxResult.OK)
 						{
@@ -270,7 +270,7 @@ namespace Horoscope
 							DialogOutcome objvals;
 							string[] v1={"Enter the name of the new Muhurta you want to create","Muhurta",ComboBox2.Text.ToString()+"-1"};
 
-							objvals=InputDialog.GetValue(v1,apnc,BaseFontSize);
+							objvals=InputDialog.ShowWithFont(v1,BaseFontFamily,BaseFontSize);
 							if (objvals.Result==MessageBoxResult.OK)
 							{
 								AddNewSubCat(MuhurtaValues.Flag,maxsubCatIndex,!string.IsNullOrEmpty(objvals.Message)? objvals.Message : ComboBox2.Text.ToString()+"-1");
@@ -399,7 +399,7 @@ namespace Horoscope
 				if (resultEdit==MessageBoxResult.Yes)
 				{
 					{string[] v1={"Edit the name of the Group","Group",apns.Text.ToString()};
-						objValue=InputDialog.GetValue(v1,apnc,BaseFontSize);
+						objValue=InputDialog.ShowWithFont(v1,BaseFontFamily,BaseFontSize);
 					}
 					if (objValue.Result==MessageBoxResult.OK)
 					{
@@ -412,7 +412,7 @@ namespace Horoscope
 				else if (resultEdit == MessageBoxResult.No)
 				{
 					{string[] v1={"Edit the Muhurta","Muhurta",ComboBox2.Text.ToString()};
-						objValue=InputDialog.GetValue(v1,apnc,BaseFontSize);
+						objValue=InputDialog.ShowWithFont(v1,BaseFontFamily,BaseFontSize);
 					}
 					if (objValue.Result==MessageBoxResult.OK)
 					{

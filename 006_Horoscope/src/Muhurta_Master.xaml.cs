@@ -53,319 +53,168 @@ namespace Horoscope
 
         private bool isResultShown;
 
-        internal System.Windows.Controls.Grid ContentGrid;
+        /// <summary>Set while ComboBox3 is refilled, so that its handler ignores the changes.</summary>
+        private bool IsOptionsLoading;
 
-        internal System.Windows.Controls.Label FirstDayLabel;
+        /// <summary>Set while the category list is rebound, so that cmbCategory_SelectionChanged ignores it.</summary>
+        private bool IsComboLoading;
 
-        internal System.Windows.Controls.Label FirstTimeLabel;
 
-        internal System.Windows.Controls.ComboBox ComboBox1;
 
-        internal System.Windows.Controls.Label ThirdTitleLabel;
 
-        internal System.Windows.Controls.ComboBox ComboBox2;
 
-        internal System.Windows.Controls.Label FourthTitleLabel;
 
-        internal System.Windows.Controls.ComboBox ComboBox3;
 
-        internal System.Windows.Controls.Button ApplyButton;
 
-        internal System.Windows.Controls.Button ClearButton;
 
-        internal System.Windows.Controls.Grid CheckBoxGrid;
 
-        internal ColorCheckBox ZodiacCheck01;
 
-        internal ColorCheckBox ZodiacCheck02;
 
-        internal ColorCheckBox ZodiacCheck03;
 
-        internal ColorCheckBox ZodiacCheck04;
 
-        internal ColorCheckBox ZodiacCheck05;
 
-        internal ColorCheckBox ZodiacCheck06;
 
-        internal ColorCheckBox ZodiacCheck07;
 
-        internal ColorCheckBox ZodiacCheck08;
 
-        internal ColorCheckBox ZodiacCheck09;
 
-        internal ColorCheckBox ZodiacCheck10;
 
-        internal ColorCheckBox ZodiacCheck11;
 
-        internal ColorCheckBox ZodiacCheck12;
 
-        internal ColorCheckBox ZodiacCheck13;
 
-        internal ColorCheckBox ZodiacCheck14;
 
-        internal ColorCheckBox ZodiacCheck15;
 
-        internal ColorCheckBox ZodiacCheck16;
 
-        internal ColorCheckBox ZodiacCheck17;
 
-        internal ColorCheckBox ZodiacCheck18;
 
-        internal ColorCheckBox ZodiacCheck19;
 
-        internal ColorCheckBox ZodiacCheck20;
 
-        internal ColorCheckBox ZodiacCheck21;
 
-        internal ColorCheckBox ZodiacCheck22;
 
-        internal ColorCheckBox ZodiacCheck23;
 
-        internal ColorCheckBox ZodiacCheck24;
 
-        internal ColorCheckBox ZodiacCheck25;
 
-        internal ColorCheckBox ZodiacCheck26;
 
-        internal ColorCheckBox ZodiacCheck27;
 
-        internal ColorCheckBox ZodiacCheck28;
 
-        internal ColorCheckBox ZodiacCheck29;
 
-        internal ColorCheckBox ZodiacCheck30;
 
-        internal System.Windows.Controls.Grid FirstPanel;
 
-        internal System.Windows.Controls.RadioButton FirstPanelRadioA;
 
-        internal System.Windows.Controls.RadioButton FirstPanelRadioB;
 
-        internal System.Windows.Controls.RadioButton FirstPanelRadioC;
 
-        internal System.Windows.Controls.Grid CalendarPanel;
 
-        internal System.Windows.Controls.RadioButton CalendarRadio1;
 
-        internal System.Windows.Controls.RadioButton CalendarRadio2;
 
-        internal System.Windows.Controls.Grid ItemGrid;
 
-        internal System.Windows.Controls.Label ItemLabel2;
 
-        internal System.Windows.Controls.ComboBox StartTimeComboBox;
 
-        internal System.Windows.Controls.Label ItemLabel4;
 
-        internal System.Windows.Controls.ComboBox EndTimeComboBox;
 
-        internal System.Windows.Controls.Label ItemLabel6;
 
-        internal System.Windows.Controls.ComboBox LagnaCountComboBox;
 
-        internal System.Windows.Controls.Label ItemLabel8;
 
-        internal System.Windows.Controls.RadioButton DirectionRadio1;
 
-        internal System.Windows.Controls.RadioButton DirectionRadio2;
 
-        internal System.Windows.Controls.RadioButton DirectionRadio3;
 
-        internal System.Windows.Controls.RadioButton DirectionRadio4;
 
-        internal System.Windows.Controls.RadioButton DirectionRadio5;
 
-        internal System.Windows.Controls.Label DirectionLabel;
 
-        internal System.Windows.Controls.RadioButton Direction8Radio1;
 
-        internal System.Windows.Controls.RadioButton Direction8Radio2;
 
-        internal System.Windows.Controls.RadioButton Direction8Radio3;
 
-        internal System.Windows.Controls.RadioButton Direction8Radio4;
 
-        internal System.Windows.Controls.RadioButton Direction8Radio5;
 
-        internal System.Windows.Controls.RadioButton Direction8Radio6;
 
-        internal System.Windows.Controls.RadioButton Direction8Radio7;
 
-        internal System.Windows.Controls.RadioButton Direction8Radio8;
 
-        internal System.Windows.Controls.RadioButton Direction8Radio9;
 
-        internal System.Windows.Controls.Grid FourthPanel;
 
-        internal System.Windows.Controls.RichTextBox NotesTextBox;
 
-        internal System.Windows.Controls.Grid FilterGrid;
 
-        internal ColorCheckBox ColorCheck1;
 
-        internal System.Windows.Controls.RadioButton FifthPanelRadioA;
 
-        internal System.Windows.Controls.RadioButton FifthPanelRadioB;
 
-        internal System.Windows.Controls.RadioButton FifthPanelRadioC;
 
-        internal System.Windows.Controls.RadioButton FifthPanelRadioD;
 
-        internal System.Windows.Controls.RadioButton FifthPanelRadioE;
 
-        internal System.Windows.Controls.RadioButton FifthPanelRadioF;
 
-        internal System.Windows.Controls.RadioButton FifthPanelRadioG;
 
-        internal System.Windows.Controls.RadioButton FifthPanelRadioH;
 
-        internal ColorCheckBox ColorCheck2;
 
-        internal System.Windows.Controls.Grid HoraGrid;
 
-        internal ColorCheckBox ColorCheck3;
 
-        internal System.Windows.Controls.RadioButton HoraRadio01;
 
-        internal System.Windows.Controls.RadioButton HoraRadio02;
 
-        internal System.Windows.Controls.RadioButton HoraRadio03;
 
-        internal System.Windows.Controls.RadioButton HoraRadio04;
 
-        internal System.Windows.Controls.RadioButton HoraRadio05;
 
-        internal System.Windows.Controls.RadioButton HoraRadio06;
 
-        internal System.Windows.Controls.RadioButton HoraRadio07;
 
-        internal System.Windows.Controls.RadioButton HoraRadio08;
 
-        internal ColorCheckBox ColorCheck4;
 
-        internal System.Windows.Controls.RadioButton HoraRadio09;
 
-        internal System.Windows.Controls.RadioButton HoraRadio10;
 
-        internal System.Windows.Controls.RadioButton HoraRadio11;
 
-        internal System.Windows.Controls.RadioButton HoraRadio12;
 
-        internal System.Windows.Controls.RadioButton HoraRadio13;
 
-        internal System.Windows.Controls.RadioButton HoraRadio14;
 
-        internal System.Windows.Controls.RadioButton HoraRadio15;
 
-        internal System.Windows.Controls.RadioButton HoraRadio16;
 
-        internal System.Windows.Controls.Grid ColorGrid;
 
-        internal ColorCheckBox ColorCheck5;
 
-        internal ColorCheckBox ColorCheck6;
 
-        internal ColorCheckBox ColorCheck7;
 
-        internal ColorCheckBox ColorCheck8;
 
-        internal ColorCheckBox ColorCheck9;
 
-        internal ColorCheckBox ColorCheck10;
 
-        internal System.Windows.Controls.Grid PointGrid1;
 
-        internal ColorCheckBox PointCheck1;
 
-        internal System.Windows.Controls.ComboBox ComboBox5;
 
-        internal System.Windows.Controls.ComboBox ComboBox6;
 
-        internal System.Windows.Controls.ComboBox ComboBox7;
 
-        internal System.Windows.Controls.Grid PointGrid2;
 
-        internal ColorCheckBox AyanamsaCheck;
 
-        internal System.Windows.Controls.ComboBox ComboBox8;
 
-        internal System.Windows.Controls.ComboBox ComboBox9;
 
-        internal System.Windows.Controls.ComboBox ComboBox10;
 
-        internal System.Windows.Controls.Grid PointGrid3;
 
-        internal ColorCheckBox PointCheck3;
 
-        internal System.Windows.Controls.ComboBox ComboBox11;
 
-        internal System.Windows.Controls.ComboBox ComboBox12;
 
-        internal System.Windows.Controls.ComboBox ComboBox13;
 
-        internal System.Windows.Controls.Grid PointGrid4;
 
-        internal ColorCheckBox PointCheck4;
 
-        internal System.Windows.Controls.ComboBox ComboBox14;
 
-        internal System.Windows.Controls.ComboBox ComboBox15;
 
-        internal System.Windows.Controls.ComboBox ComboBox16;
 
-        internal System.Windows.Controls.Grid PointGrid5;
 
-        internal ColorCheckBox PointCheck5;
 
-        internal System.Windows.Controls.ComboBox ComboBox17;
 
-        internal System.Windows.Controls.ComboBox ComboBox18;
 
-        internal System.Windows.Controls.ComboBox ComboBox19;
 
-        internal System.Windows.Controls.Grid AspectGrid;
 
-        internal ColorCheckBox AspectCheck;
 
-        internal System.Windows.Controls.ComboBox AspectCombo01;
 
-        internal System.Windows.Controls.ComboBox AspectCombo02;
 
-        internal System.Windows.Controls.ComboBox AspectCombo03;
 
-        internal System.Windows.Controls.Grid RemedyGrid;
 
-        internal System.Windows.Controls.RadioButton RemedyRadio1;
 
-        internal System.Windows.Controls.RadioButton RemedyRadio2;
 
-        internal System.Windows.Controls.StackPanel NavigationPanel;
 
-        internal System.Windows.Controls.Button NavButton1;
 
-        internal System.Windows.Controls.Button NavButton2;
 
-        internal System.Windows.Controls.Button NavButton3;
 
-        internal System.Windows.Controls.Button NavButton4;
 
-        internal System.Windows.Controls.Button NavButton5;
 
-        internal System.Windows.Controls.Label InfoLabel01;
 
-        internal System.Windows.Controls.Label InfoLabel02;
 
-        internal System.Windows.Controls.Label InfoLabel03;
 
-        internal System.Windows.Controls.Label InfoLabel04;
 
-        internal System.Windows.Controls.Label InfoLabel05;
 
-        internal System.Windows.Controls.Grid DocumentGrid;
 
-        internal System.Windows.Controls.DocumentViewer DocumentViewerControl;
 
-        internal System.Windows.Controls.Button CloseDocumentButton;
+
+
 
         /// <summary>
         /// Starts at 1, so the first category is taken as selected before any user input.

@@ -376,7 +376,7 @@ namespace Horoscope
             GlobalFunction.MaleSet.CopyCalculations(ref GlobalFunction.ActiveSet);
             // This runs only after both FemaleSet and MaleSet are filled. It fills the values,
             // weights, labels, names and MatchingMarksText used below.
-            Calculator.CallAshtakootChartCalc_Research(ref AshtakootValues, ref AshtakootWeights, ref AshtakootLabels, ref AshtakootNames, ref arrarrUnobe, ref MatchingMarksText);
+            Calculator.CallAshtakootChartCalc_Research(out AshtakootValues, out AshtakootWeights, out AshtakootLabels, out AshtakootNames, out arrarrUnobe, out MatchingMarksText);
             //
             //
             ChartGrid.Children.Clear();

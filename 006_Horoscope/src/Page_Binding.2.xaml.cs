@@ -10,7 +10,6 @@ namespace Horoscope
 {
     public partial class Page_Binding : UserControl
     {
-        internal ComboBox PagesPerSheetCombo;
 
         #region startup
         #region "TextBox setup"

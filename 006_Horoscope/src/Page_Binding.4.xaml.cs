@@ -320,10 +320,10 @@ namespace Horoscope
             double X = 0; double Y = 0;
             double X2 = 0; double Y2 = 0;
 
-            // CellWidth and aqin set the size of each placed page. CutGapX and CutGapY come from
+            // CellWidth and CellHeight set the size of each placed page. CutGapX and CutGapY come from
             // ComputeGridLayout and set the size of the cut-mark rectangle.
             MBY1 = TwipsToRatio(CellWidth) * 72d;
-            Qe = TwipsToRatio(aqin) * 72d;
+            Qe = TwipsToRatio(CellHeight) * 72d;
             SM = TwipsToRatio(CutGapX) * 72d;
             ys11 = TwipsToRatio(CutGapY) * 72d;
 

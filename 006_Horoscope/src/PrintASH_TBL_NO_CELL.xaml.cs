@@ -94,8 +94,8 @@ namespace Horoscope
             TextBlock tx = new TextBlock();
             tx.FontSize = TitleFontSize2;
             tx.FontFamily = Fonts.TextFamily06;
-            tx.FontWeight = amsk(Fonts.TextStyle06);
-            tx.FontStyle = amsj(Fonts.TextStyle06);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -154,8 +154,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = LabelFontSize;
                 tx.FontFamily = Fonts.TextFamily03;
-                tx.FontWeight = amsk(Fonts.TextStyle03);
-                tx.FontStyle = amsj(Fonts.TextStyle03);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -172,8 +172,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = LabelFontSize;
             tx.FontFamily = Fonts.TextFamily03;
-            tx.FontWeight = amsk(Fonts.TextStyle03);
-            tx.FontStyle = amsj(Fonts.TextStyle03);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -188,8 +188,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = LabelFontSize;
             tx.FontFamily = Fonts.TextFamily03;
-            tx.FontWeight = amsk(Fonts.TextStyle03);
-            tx.FontStyle = amsj(Fonts.TextStyle03);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -210,8 +210,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = HeaderFontSize;
                 tx.FontFamily = Fonts.TextFamily08;
-                tx.FontWeight = amsk(Fonts.TextStyle08);
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, i);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -237,8 +237,8 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = CellFontSize;
                     tx.FontFamily = Fonts.TextFamily25;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -258,8 +258,8 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = CellFontSize;
                     tx.FontFamily = Fonts.TextFamily25;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -367,8 +367,8 @@ namespace Horoscope
             TextBlock tx = new TextBlock();
             tx.FontSize = TitleFontSize2;
             tx.FontFamily = Fonts.TextFamily06;
-            tx.FontWeight = amsk(Fonts.TextStyle06);
-            tx.FontStyle = amsj(Fonts.TextStyle06);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -451,8 +451,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = HeaderFontSize;
                 tx.FontFamily = Fonts.TextFamily08;
-                tx.FontWeight = amsk(Fonts.TextStyle08);
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, iCol);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -466,8 +466,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.FontSize = HeaderFontSize;
             tx.FontFamily = Fonts.TextFamily08;
-            tx.FontWeight = amsk(Fonts.TextStyle08);
-            tx.FontStyle = amsj(Fonts.TextStyle08);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             // gElements is still 2 here, so both summary headings stay on the heading row.
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, iCol);
@@ -481,8 +481,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.FontSize = HeaderFontSize;
             tx.FontFamily = Fonts.TextFamily08;
-            tx.FontWeight = amsk(Fonts.TextStyle08);
-            tx.FontStyle = amsj(Fonts.TextStyle08);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, iCol);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -502,8 +502,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = LabelFontSize;
                 tx.FontFamily = Fonts.TextFamily03;
-                tx.FontWeight = amsk(Fonts.TextStyle03);
-                tx.FontStyle = amsj(Fonts.TextStyle03);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -531,8 +531,8 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = CellFontSize;
                     tx.FontFamily = Fonts.TextFamily25;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, iCol);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -550,8 +550,8 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = CellFontSize;
                     tx.FontFamily = Fonts.TextFamily25;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, iCol);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;

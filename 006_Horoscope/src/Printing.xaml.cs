@@ -88,8 +88,8 @@ namespace Horoscope
                 FontSize = (double)TitleFontSize
             };
             titleText.FontFamily = Fonts.TextFamily26;
-            titleText.FontWeight = amsk(Fonts.TextStyle09);
-            titleText.FontStyle = amsj(Fonts.TextStyle09);
+            titleText.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            titleText.FontStyle = GetFontStyle(Fonts.TextStyle09);
             titleText.HorizontalAlignment = HorizontalAlignment.Center;
             // The title is the 13th comma-separated entry of the Hindi header string. An entry
             // with fewer than 13 parts throws IndexOutOfRangeException.
@@ -148,8 +148,8 @@ namespace Horoscope
                 FontSize = (double)TitleFontSize
             };
             packageText.FontFamily = Fonts.TextFamily09;
-            packageText.FontWeight = amsk(Fonts.TextStyle09);
-            packageText.FontStyle = amsj(Fonts.TextStyle09);
+            packageText.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            packageText.FontStyle = GetFontStyle(Fonts.TextStyle09);
             packageText.HorizontalAlignment = HorizontalAlignment.Center;
             // The package name is the fifth segment returned by ExpandTemplateSegments, trimmed.
             // The resource manager is passed by ref, so the call can replace akum.
@@ -213,8 +213,8 @@ namespace Horoscope
                 FontSize = (double)TitleFontSize
             };
             labelText.FontFamily = Fonts.TextFamily09;
-            labelText.FontWeight = amsk(Fonts.TextStyle09);
-            labelText.FontStyle = amsj(Fonts.TextStyle09);
+            labelText.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            labelText.FontStyle = GetFontStyle(Fonts.TextStyle09);
             labelText.HorizontalAlignment = HorizontalAlignment.Center;
             labelText.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[4].Trim();
             labelText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -321,8 +321,8 @@ namespace Horoscope
             var headingText = new TextBlock();
             headingText.FontSize = (double)TitleFontSize2;
             headingText.FontFamily = Fonts.TextFamily06;
-            headingText.FontWeight = amsk(Fonts.TextStyle06);
-            headingText.FontStyle = amsj(Fonts.TextStyle06);
+            headingText.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            headingText.FontStyle = GetFontStyle(Fonts.TextStyle06);
             headingText.HorizontalAlignment = HorizontalAlignment.Center;
             headingText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             headingText.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKHeadStr"), ref akum)[0];

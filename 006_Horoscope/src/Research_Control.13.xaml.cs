@@ -11,7 +11,6 @@ using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 using System.IO.Compression;
 using PdfSharp.Pdf;
-using RibbonControlsLibrary;
 using System.Data.OleDb;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf.IO;

@@ -7,7 +7,7 @@ using System.Windows.Markup;
 
 namespace Horoscope
 {
-    public partial class Research_Control : UserControl, IComponentConnector
+    public partial class Research_Control : UserControl
     {
         /// <summary>
         /// Fills dtData with 1200 monthly rows, 100 years, and returns the larger per-chart

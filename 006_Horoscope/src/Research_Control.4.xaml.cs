@@ -6,7 +6,7 @@ using System.Windows;
 
 namespace Horoscope {
 
-    public partial class Research_Control : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+    public partial class Research_Control : System.Windows.Controls.UserControl {
 
         /// <summary>
         /// Rebuilds the research result grid for one saved rule set: every stored chart is run

@@ -49,21 +49,6 @@ namespace Horoscope
         public int CurrentSetNo1;
         public int CurrentSetNo2;
         private int[] indexArray;
-        internal Grid LayoutRoot;
-        internal Grid GraphPanel;
-        internal DataGrid ResultGrid;
-        internal Grid GrandTotalPanel;
-        internal Viewbox GrandTotalViewbox;
-        internal DataGrid GrandTotalGrid;
-        internal Viewbox PeekTableViewbox;
-        internal DataGrid PeekTableGrid;
-        internal Grid DbPanel;
-        internal DataGrid MatchGrid;
-        internal Grid DetailPanel;
-        internal DataGrid DetailGrid;
-        internal DataGrid DetailSubGrid;
-        internal Grid ExtraPanel;
-        internal DataGrid ExtraGrid;
         private bool initialized = false;
 
         #endregion

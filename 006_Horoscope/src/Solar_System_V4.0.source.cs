@@ -9,11 +9,11 @@ namespace Horoscope
         void LayoutCells(double heightValue, double widthValue)    //calculates scaling for single page
         {
             double usableHeight, usableWidth;
-            Size pageSize = aldn.DocumentPaginator.PageSize;
+            Size pageSize = Document.DocumentPaginator.PageSize;
             // Convert.ToSingle cuts the result to float precision before it is stored back as a
             // double.
             usableHeight = Convert.ToSingle(pageSize.Height - (MarginLeft + ActiveOffsetY));
-            usableWidth = Convert.ToSingle(aldn.DocumentPaginator.PageSize.Width - (LeftMargin + akuy + ColumnGap + BlockHeight + FooterHeight + BindingWidth));
+            usableWidth = Convert.ToSingle(Document.DocumentPaginator.PageSize.Width - (LeftMargin + akuy + ColumnGap + BlockHeight + FooterHeight + BindingWidth));
             // This is double division, so a zero MaxHeight gives infinity or NaN instead of
             // throwing.
             alci = usableHeight / MaxHeight;

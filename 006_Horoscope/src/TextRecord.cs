@@ -16,7 +16,6 @@ using System.Windows.Threading;
 using Microsoft.Win32;
 using System.Windows.Interop;
 using WPFLocalizeExtension.Engine;
-using RibbonControlsLibrary;
 using Horoscope;
 using System.Xml.Serialization;
 using Newtonsoft.Json;

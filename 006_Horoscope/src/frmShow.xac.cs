@@ -963,8 +963,8 @@ namespace Horoscope
                 {
                     predictionView = new LeoPrediction();
                 }
-                predictionView.akiv.IsReadOnly = true;
-                predictionView.akiv.Focusable = false;
+                predictionView.PredictionTextBox.IsReadOnly = true;
+                predictionView.PredictionTextBox.Focusable = false;
                 affy = 0;
 
                 CancelButton.Visibility = Visibility.Collapsed;

@@ -67,7 +67,7 @@ namespace ChartMaster
                         lastLine.LayoutTransform = new RotateTransform(Convert.ToDouble(geoTable.Rows[i]["Polygon"]));
                         lastLine.Stroke = GetColorBrush(geoTable.Rows[i]["LineColor"].ToString());
                         lastLine.StrokeThickness = Convert.ToDouble(geoTable.Rows[i]["LineWidth"].ToString());
-                        lastLine.StrokeDashArray = ButtonColors.setLineStyle(geoTable.Rows[i]["LineStyle"].ToString());
+                        lastLine.StrokeDashArray = ButtonColors.ParseDashArray(geoTable.Rows[i]["LineStyle"].ToString());
                         lastLine.X1 = new_X1;
                         lastLine.Y1 = new_Y1;
                         lastLine.X2 = new_X2;
@@ -102,7 +102,7 @@ namespace ChartMaster
                         lastRectangle.LayoutTransform = new RotateTransform(Convert.ToDouble(geoTable.Rows[i]["Polygon"]));
                         lastRectangle.Stroke = GetColorBrush(geoTable.Rows[i]["LineColor"].ToString());
                         lastRectangle.StrokeThickness = Convert.ToDouble(geoTable.Rows[i]["LineWidth"].ToString());
-                        lastRectangle.StrokeDashArray = ButtonColors.setLineStyle(geoTable.Rows[i]["LineStyle"].ToString());
+                        lastRectangle.StrokeDashArray = ButtonColors.ParseDashArray(geoTable.Rows[i]["LineStyle"].ToString());
                         lastRectangle.Width = Math.Abs(new_X2 - new_X1);
                         lastRectangle.Height = Math.Abs(new_Y2 - new_Y1);
                         ChartCanvas.Children.Add(lastRectangle);
@@ -135,7 +135,7 @@ namespace ChartMaster
                         lastRectangle.Stroke = GetColorBrush(geoTable.Rows[i]["LineColor"].ToString());
 
                         lastRectangle.StrokeThickness = Convert.ToDouble(geoTable.Rows[i]["LineWidth"].ToString());
-                        lastRectangle.StrokeDashArray = ButtonColors.setLineStyle(geoTable.Rows[i]["LineStyle"].ToString());
+                        lastRectangle.StrokeDashArray = ButtonColors.ParseDashArray(geoTable.Rows[i]["LineStyle"].ToString());
                         lastRectangle.Width = Math.Abs(new_X2 - new_X1);
                         lastRectangle.Height = Math.Abs(new_Y2 - new_Y1);
                         ChartCanvas.Children.Add(lastRectangle);
@@ -165,7 +165,7 @@ namespace ChartMaster
                         ellipseShape.LayoutTransform = new RotateTransform(Convert.ToDouble(geoTable.Rows[i]["Polygon"]));
                         ellipseShape.Stroke = GetColorBrush(geoTable.Rows[i]["LineColor"].ToString());
                         ellipseShape.StrokeThickness = Convert.ToDouble(geoTable.Rows[i]["LineWidth"].ToString());
-                        ellipseShape.StrokeDashArray = ButtonColors.setLineStyle(geoTable.Rows[i]["LineStyle"].ToString());
+                        ellipseShape.StrokeDashArray = ButtonColors.ParseDashArray(geoTable.Rows[i]["LineStyle"].ToString());
                         ellipseShape.Width = Math.Abs(new_X2 - new_X1);
                         // Circles use the horizontal extent for both width and height, so the Y
                         // coordinates only set the top edge. For example, X from 10 to 50 and Y
@@ -199,7 +199,7 @@ namespace ChartMaster
                         ellipseShape.LayoutTransform = new RotateTransform(Convert.ToDouble(geoTable.Rows[i]["Polygon"]));
                         ellipseShape.Stroke = GetColorBrush(geoTable.Rows[i]["LineColor"].ToString());
                         ellipseShape.StrokeThickness = Convert.ToDouble(geoTable.Rows[i]["LineWidth"].ToString());
-                        ellipseShape.StrokeDashArray = ButtonColors.setLineStyle(geoTable.Rows[i]["LineStyle"].ToString());
+                        ellipseShape.StrokeDashArray = ButtonColors.ParseDashArray(geoTable.Rows[i]["LineStyle"].ToString());
                         ellipseShape.Width = Math.Abs(new_X2 - new_X1);
                         // As for "Circle", the height follows the X extent so the result stays
                         // round.
@@ -232,7 +232,7 @@ namespace ChartMaster
                         ellipseShape.Stroke = GetColorBrush(geoTable.Rows[i]["LineColor"].ToString());
 
                         ellipseShape.StrokeThickness = Convert.ToDouble(geoTable.Rows[i]["LineWidth"].ToString());
-                        ellipseShape.StrokeDashArray = ButtonColors.setLineStyle(geoTable.Rows[i]["LineStyle"].ToString());
+                        ellipseShape.StrokeDashArray = ButtonColors.ParseDashArray(geoTable.Rows[i]["LineStyle"].ToString());
                         ellipseShape.Width = Math.Abs(new_X2 - new_X1);
                         // Unlike "Circle", an oval keeps independent width and height.
                         ellipseShape.Height = Math.Abs(new_Y2 - new_Y1);
@@ -264,7 +264,7 @@ namespace ChartMaster
                         ellipseShape.LayoutTransform = new RotateTransform(Convert.ToDouble(geoTable.Rows[i]["Polygon"]));
                         ellipseShape.Stroke = GetColorBrush(geoTable.Rows[i]["LineColor"].ToString());
                         ellipseShape.StrokeThickness = Convert.ToDouble(geoTable.Rows[i]["LineWidth"].ToString());
-                        ellipseShape.StrokeDashArray = ButtonColors.setLineStyle(geoTable.Rows[i]["LineStyle"].ToString());
+                        ellipseShape.StrokeDashArray = ButtonColors.ParseDashArray(geoTable.Rows[i]["LineStyle"].ToString());
                         ellipseShape.Width = Math.Abs(new_X2 - new_X1);
                         ellipseShape.Height = Math.Abs(new_Y2 - new_Y1);
                         ChartCanvas.Children.Add(ellipseShape);
@@ -305,7 +305,7 @@ namespace ChartMaster
                         lastPath.Stroke = GetColorBrush(geoTable.Rows[i]["LineColor"].ToString());
 
                         lastPath.StrokeThickness = Convert.ToDouble(geoTable.Rows[i]["LineWidth"].ToString());
-                        lastPath.StrokeDashArray = ButtonColors.setLineStyle(geoTable.Rows[i]["LineStyle"].ToString());
+                        lastPath.StrokeDashArray = ButtonColors.ParseDashArray(geoTable.Rows[i]["LineStyle"].ToString());
                         lastPath.Data = pathgeometry;
                         ChartCanvas.Children.Add(lastPath);
                     }

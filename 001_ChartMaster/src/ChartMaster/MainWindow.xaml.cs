@@ -82,6 +82,11 @@ namespace ChartMaster
 
         private string _FrDesignName;
 
+        public MainWindow()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Doubles single quotes so a value can sit inside a quoted SQL literal. null becomes an
         /// empty literal.
@@ -664,7 +669,7 @@ namespace ChartMaster
                     {
                         _LineObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
-                    _LineObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _LineObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _LineObj.X1 = num;
                     _LineObj.Y1 = num2;
                     _LineObj.X2 = num3;
@@ -705,7 +710,7 @@ namespace ChartMaster
                     {
                         _RectObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
-                    _RectObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _RectObj.Width = Math.Abs(num3 - num);
                     _RectObj.Height = Math.Abs(num4 - num2);
                     DrawingCanvas.Children.Add(_RectObj);
@@ -745,7 +750,7 @@ namespace ChartMaster
                     {
                         _RectObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
-                    _RectObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _RectObj.Width = Math.Abs(num3 - num);
                     _RectObj.Height = Math.Abs(num4 - num2);
                     DrawingCanvas.Children.Add(_RectObj);
@@ -784,7 +789,7 @@ namespace ChartMaster
                     {
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _OvalObj.Width = Math.Abs(num3 - num);
                     _OvalObj.Height = Math.Abs(num3 - num);
                     DrawingCanvas.Children.Add(_OvalObj);
@@ -824,7 +829,7 @@ namespace ChartMaster
                     {
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _OvalObj.Width = Math.Abs(num3 - num);
                     _OvalObj.Height = Math.Abs(num3 - num);
                     DrawingCanvas.Children.Add(_OvalObj);
@@ -863,7 +868,7 @@ namespace ChartMaster
                     {
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _OvalObj.Width = Math.Abs(num3 - num);
                     _OvalObj.Height = Math.Abs(num4 - num2);
                     DrawingCanvas.Children.Add(_OvalObj);
@@ -903,7 +908,7 @@ namespace ChartMaster
                     {
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _OvalObj.Width = Math.Abs(num3 - num);
                     _OvalObj.Height = Math.Abs(num4 - num2);
                     DrawingCanvas.Children.Add(_OvalObj);
@@ -939,7 +944,7 @@ namespace ChartMaster
                     {
                         _Poly.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
-                    _Poly.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _Poly.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _Poly.Data = pathGeometry;
                     DrawingCanvas.Children.Add(_Poly);
                 }
@@ -992,7 +997,7 @@ namespace ChartMaster
                     LayoutTransform = new RotateTransform(Convert.ToDouble(_Polygon)),
                     Stroke = new SolidColorBrush(Colors.Black),
                     StrokeThickness = Convert.ToDouble(LineWidthComboBox.SelectedItem.ToString()),
-                    StrokeDashArray = ButtonColors.pc(_LineStyle),
+                    StrokeDashArray = ButtonColors.ParseDashArray(_LineStyle),
                     X1 = _X1Inp,
                     Y1 = _Y1Inp,
                     X2 = _X2Inp,
@@ -1035,7 +1040,7 @@ namespace ChartMaster
                 _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(_Polygon));
                 _RectObj.Stroke = new SolidColorBrush(Colors.Black);
                 _RectObj.StrokeThickness = Convert.ToDouble(LineWidthComboBox.SelectedItem.ToString());
-                _RectObj.StrokeDashArray = ButtonColors.pc(_LineStyle);
+                _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(_LineStyle);
                 _RectObj.Width = Math.Abs(_X2Inp - _X1Inp);
                 _RectObj.Height = Math.Abs(_Y2Inp - _Y1Inp);
                 DrawingCanvas.Children.Add(_RectObj);
@@ -1075,7 +1080,7 @@ namespace ChartMaster
                 _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(_Polygon));
                 _RectObj.Stroke = new SolidColorBrush(Colors.Black);
                 _RectObj.StrokeThickness = Convert.ToDouble(LineWidthComboBox.SelectedItem.ToString());
-                _RectObj.StrokeDashArray = ButtonColors.pc(_LineStyle);
+                _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(_LineStyle);
                 _RectObj.Width = Math.Abs(_X2Inp - _X1Inp);
                 _RectObj.Height = Math.Abs(_Y2Inp - _Y1Inp);
                 DrawingCanvas.Children.Add(_RectObj);
@@ -1112,7 +1117,7 @@ namespace ChartMaster
                 _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(_Polygon));
                 _OvalObj.Stroke = new SolidColorBrush(Colors.Black);
                 _OvalObj.StrokeThickness = Convert.ToDouble(LineWidthComboBox.SelectedItem.ToString());
-                _OvalObj.StrokeDashArray = ButtonColors.pc(_LineStyle);
+                _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(_LineStyle);
                 _OvalObj.Width = Math.Abs(_X2Inp - _X1Inp);
                 // A circle takes both its width and its height from the horizontal drag distance,
                 // so the vertical drag only moves its top edge. Example: (10,10) to (70,200) draws
@@ -1153,7 +1158,7 @@ namespace ChartMaster
                 _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(_Polygon));
                 _OvalObj.Stroke = new SolidColorBrush(Colors.Black);
                 _OvalObj.StrokeThickness = Convert.ToDouble(LineWidthComboBox.SelectedItem.ToString());
-                _OvalObj.StrokeDashArray = ButtonColors.pc(_LineStyle);
+                _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(_LineStyle);
                 _OvalObj.Width = Math.Abs(_X2Inp - _X1Inp);
                 _OvalObj.Height = Math.Abs(_X2Inp - _X1Inp);
                 DrawingCanvas.Children.Add(_OvalObj);
@@ -1190,7 +1195,7 @@ namespace ChartMaster
                 _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(_Polygon));
                 _OvalObj.Stroke = new SolidColorBrush(Colors.Black);
                 _OvalObj.StrokeThickness = Convert.ToDouble(LineWidthComboBox.SelectedItem.ToString());
-                _OvalObj.StrokeDashArray = ButtonColors.pc(_LineStyle);
+                _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(_LineStyle);
                 _OvalObj.Width = Math.Abs(_X2Inp - _X1Inp);
                 _OvalObj.Height = Math.Abs(_Y2Inp - _Y1Inp);
                 DrawingCanvas.Children.Add(_OvalObj);
@@ -1228,7 +1233,7 @@ namespace ChartMaster
                 _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(_Polygon));
                 _OvalObj.Stroke = new SolidColorBrush(Colors.Black);
                 _OvalObj.StrokeThickness = Convert.ToDouble(LineWidthComboBox.SelectedItem.ToString());
-                _OvalObj.StrokeDashArray = ButtonColors.pc(_LineStyle);
+                _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(_LineStyle);
                 _OvalObj.Width = Math.Abs(_X2Inp - _X1Inp);
                 _OvalObj.Height = Math.Abs(_Y2Inp - _Y1Inp);
                 DrawingCanvas.Children.Add(_OvalObj);
@@ -1282,7 +1287,7 @@ namespace ChartMaster
                 pathGeometry.Figures.Add(pathFigure);
                 _Poly.Stroke = new SolidColorBrush(Colors.Black);
                 _Poly.StrokeThickness = Convert.ToDouble(LineWidthComboBox.SelectedItem.ToString());
-                _Poly.StrokeDashArray = ButtonColors.pc(_LineStyle);
+                _Poly.StrokeDashArray = ButtonColors.ParseDashArray(_LineStyle);
                 _Poly.Data = pathGeometry;
                 DrawingCanvas.Children.Add(_Poly);
             }
@@ -1349,7 +1354,7 @@ namespace ChartMaster
                         Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString()),
                         StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString())
                     };
-                    _LineObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _LineObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _LineObj.X1 = num3;
                     _LineObj.Y1 = num4;
                     _LineObj.X2 = num5;
@@ -1382,7 +1387,7 @@ namespace ChartMaster
                     _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _RectObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _RectObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
-                    _RectObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _RectObj.Width = Math.Abs(num5 - num3);
                     _RectObj.Height = Math.Abs(num6 - num4);
                     DrawingCanvas.Children.Add(_RectObj);
@@ -1414,7 +1419,7 @@ namespace ChartMaster
                     _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _RectObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _RectObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
-                    _RectObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _RectObj.Width = Math.Abs(num5 - num3);
                     _RectObj.Height = Math.Abs(num6 - num4);
                     DrawingCanvas.Children.Add(_RectObj);
@@ -1445,7 +1450,7 @@ namespace ChartMaster
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _OvalObj.Width = Math.Abs(num5 - num3);
                     _OvalObj.Height = Math.Abs(num5 - num3);
                     DrawingCanvas.Children.Add(_OvalObj);
@@ -1477,7 +1482,7 @@ namespace ChartMaster
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _OvalObj.Width = Math.Abs(num5 - num3);
                     _OvalObj.Height = Math.Abs(num5 - num3);
                     DrawingCanvas.Children.Add(_OvalObj);
@@ -1508,7 +1513,7 @@ namespace ChartMaster
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _OvalObj.Width = Math.Abs(num5 - num3);
                     _OvalObj.Height = Math.Abs(num6 - num4);
                     DrawingCanvas.Children.Add(_OvalObj);
@@ -1540,7 +1545,7 @@ namespace ChartMaster
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _OvalObj.Width = Math.Abs(num5 - num3);
                     _OvalObj.Height = Math.Abs(num6 - num4);
                     DrawingCanvas.Children.Add(_OvalObj);
@@ -1568,7 +1573,7 @@ namespace ChartMaster
                     pathGeometry.Figures.Add(pathFigure);
                     _Poly.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _Poly.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
-                    _Poly.StrokeDashArray = ButtonColors.pc(dataView.Table.Rows[i]["Style"].ToString());
+                    _Poly.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
                     _Poly.Data = pathGeometry;
                     DrawingCanvas.Children.Add(_Poly);
                 }
@@ -1627,7 +1632,7 @@ namespace ChartMaster
                             Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString()),
                             StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString())
                         };
-                        _LineObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _LineObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _LineObj.X1 = num3;
                         _LineObj.Y1 = num5;
                         _LineObj.X2 = num4;
@@ -1660,7 +1665,7 @@ namespace ChartMaster
                         _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _RectObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _RectObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _RectObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _RectObj.Width = Math.Abs(num4 - num3);
                         _RectObj.Height = Math.Abs(num6 - num5);
                         canvas.Children.Add(_RectObj);
@@ -1692,7 +1697,7 @@ namespace ChartMaster
                         _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _RectObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _RectObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _RectObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _RectObj.Width = Math.Abs(num4 - num3);
                         _RectObj.Height = Math.Abs(num6 - num5);
                         canvas.Children.Add(_RectObj);
@@ -1723,7 +1728,7 @@ namespace ChartMaster
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _OvalObj.Width = Math.Abs(num4 - num3);
                         _OvalObj.Height = Math.Abs(num4 - num3);
                         canvas.Children.Add(_OvalObj);
@@ -1755,7 +1760,7 @@ namespace ChartMaster
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _OvalObj.Width = Math.Abs(num4 - num3);
                         _OvalObj.Height = Math.Abs(num4 - num3);
                         canvas.Children.Add(_OvalObj);
@@ -1786,7 +1791,7 @@ namespace ChartMaster
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _OvalObj.Width = Math.Abs(num4 - num3);
                         _OvalObj.Height = Math.Abs(num6 - num5);
                         canvas.Children.Add(_OvalObj);
@@ -1818,7 +1823,7 @@ namespace ChartMaster
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _OvalObj.Width = Math.Abs(num4 - num3);
                         _OvalObj.Height = Math.Abs(num6 - num5);
                         canvas.Children.Add(_OvalObj);
@@ -1856,7 +1861,7 @@ namespace ChartMaster
                         pathGeometry.Figures.Add(pathFigure);
                         _Poly.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _Poly.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _Poly.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _Poly.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _Poly.Data = pathGeometry;
                         canvas.Children.Add(_Poly);
                     }
@@ -2232,43 +2237,43 @@ namespace ChartMaster
             Brush result = new SolidColorBrush(Colors.Black);
             if (Style == "ChartLineColor1")
             {
-                result = new SolidColorBrush(ButtonColors.ChartColors.bv);
+                result = new SolidColorBrush(ButtonColors.ChartColors.lineColor1);
             }
             else if (Style == "ChartLineColor2")
             {
-                result = new SolidColorBrush(ButtonColors.ChartColors.bw);
+                result = new SolidColorBrush(ButtonColors.ChartColors.lineColor2);
             }
             else if (Style == "ChartLineColor3")
             {
-                result = new SolidColorBrush(ButtonColors.ChartColors.bx);
+                result = new SolidColorBrush(ButtonColors.ChartColors.lineColor3);
             }
             else if (Style == "ChartLineColor4")
             {
-                result = new SolidColorBrush(ButtonColors.ChartColors.bz);
+                result = new SolidColorBrush(ButtonColors.ChartColors.lineColor4);
             }
             else if (Style == "ChartLineColor5")
             {
-                result = new SolidColorBrush(ButtonColors.ChartColors.ca);
+                result = new SolidColorBrush(ButtonColors.ChartColors.lineColor5);
             }
             else if (Style == "ChartFillColor1")
             {
-                result = new SolidColorBrush(ButtonColors.ChartColors.cb);
+                result = new SolidColorBrush(ButtonColors.ChartColors.fillColor1);
             }
             else if (Style == "ChartFillColor2")
             {
-                result = new SolidColorBrush(ButtonColors.ChartColors.cc);
+                result = new SolidColorBrush(ButtonColors.ChartColors.fillColor2);
             }
             else if (Style == "ChartFillColor3")
             {
-                result = new SolidColorBrush(ButtonColors.ChartColors.cd);
+                result = new SolidColorBrush(ButtonColors.ChartColors.fillColor3);
             }
             else if (Style == "ChartFillColor4")
             {
-                result = new SolidColorBrush(ButtonColors.ChartColors.ce);
+                result = new SolidColorBrush(ButtonColors.ChartColors.fillColor4);
             }
             else if (Style == "ChartBackColor")
             {
-                result = new SolidColorBrush(ButtonColors.ChartColors.cf);
+                result = new SolidColorBrush(ButtonColors.ChartColors.backColor);
             }
             return result;
         }
@@ -2339,7 +2344,7 @@ namespace ChartMaster
                         Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString()),
                         StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString())
                     };
-                    _LineObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                    _LineObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                     _LineObj.X1 = x1;
                     _LineObj.Y1 = y1;
                     _LineObj.X2 = x2;
@@ -2370,7 +2375,7 @@ namespace ChartMaster
                     }
                     _RectObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                     _RectObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                    _RectObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                    _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                     _RectObj.Width = w;
                     _RectObj.Height = h;
                     DrawingCanvas.Children.Add(_RectObj);
@@ -2401,7 +2406,7 @@ namespace ChartMaster
                     _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                     _RectObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                     _RectObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                    _RectObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                    _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                     _RectObj.Width = w;
                     _RectObj.Height = h;
                     DrawingCanvas.Children.Add(_RectObj);
@@ -2431,7 +2436,7 @@ namespace ChartMaster
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                     _OvalObj.Width = w;
                     // A circle uses the scaled horizontal size for both width and height.
                     _OvalObj.Height = w;
@@ -2463,7 +2468,7 @@ namespace ChartMaster
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                     _OvalObj.Width = w;
                     _OvalObj.Height = w;
                     DrawingCanvas.Children.Add(_OvalObj);
@@ -2493,7 +2498,7 @@ namespace ChartMaster
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                     _OvalObj.Width = w;
                     _OvalObj.Height = h;
                     DrawingCanvas.Children.Add(_OvalObj);
@@ -2524,7 +2529,7 @@ namespace ChartMaster
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                    _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                    _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                     _OvalObj.Width = w;
                     _OvalObj.Height = h;
                     DrawingCanvas.Children.Add(_OvalObj);
@@ -2560,7 +2565,7 @@ namespace ChartMaster
                     pathGeometry.Figures.Add(pathFigure);
                     _Poly.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                     _Poly.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                    _Poly.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                    _Poly.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                     _Poly.Data = pathGeometry;
                     DrawingCanvas.Children.Add(_Poly);
                 }
@@ -2634,7 +2639,7 @@ namespace ChartMaster
                             Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString()),
                             StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString())
                         };
-                        _LineObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _LineObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _LineObj.X1 = x1;
                         _LineObj.Y1 = y1;
                         _LineObj.X2 = x2;
@@ -2666,7 +2671,7 @@ namespace ChartMaster
                         _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _RectObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _RectObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _RectObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _RectObj.Width = Math.Abs(x2 - x1);
                         _RectObj.Height = Math.Abs(y2 - y1);
                         canvas.Children.Add(_RectObj);
@@ -2697,7 +2702,7 @@ namespace ChartMaster
                         _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _RectObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _RectObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _RectObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _RectObj.Width = Math.Abs(x2 - x1);
                         _RectObj.Height = Math.Abs(y2 - y1);
                         canvas.Children.Add(_RectObj);
@@ -2727,7 +2732,7 @@ namespace ChartMaster
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _OvalObj.Width = Math.Abs(x2 - x1);
                         _OvalObj.Height = Math.Abs(x2 - x1);
                         canvas.Children.Add(_OvalObj);
@@ -2758,7 +2763,7 @@ namespace ChartMaster
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _OvalObj.Width = Math.Abs(x2 - x1);
                         _OvalObj.Height = Math.Abs(x2 - x1);
                         canvas.Children.Add(_OvalObj);
@@ -2788,7 +2793,7 @@ namespace ChartMaster
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _OvalObj.Width = Math.Abs(x2 - x1);
                         _OvalObj.Height = Math.Abs(y2 - y1);
                         canvas.Children.Add(_OvalObj);
@@ -2819,7 +2824,7 @@ namespace ChartMaster
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _OvalObj.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _OvalObj.Width = Math.Abs(x2 - x1);
                         _OvalObj.Height = Math.Abs(y2 - y1);
                         canvas.Children.Add(_OvalObj);
@@ -2855,7 +2860,7 @@ namespace ChartMaster
                         pathGeometry.Figures.Add(pathFigure);
                         _Poly.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _Poly.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
-                        _Poly.StrokeDashArray = ButtonColors.pc(dataTable.Rows[i]["LineStyle"].ToString());
+                        _Poly.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
                         _Poly.Data = pathGeometry;
                         canvas.Children.Add(_Poly);
                     }

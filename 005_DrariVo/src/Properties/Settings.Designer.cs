@@ -15,7 +15,7 @@ namespace DrariVo.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://service.example/ActivationWebService/ActivationService.asmx" +
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:58431/ActivationWebService/ActivationService.asmx" +
             "")]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
         public string DrariVo_remotehost_LeoStarActivationService {

@@ -1,0 +1,10 @@
+namespace DallaRa.bBinaryData
+{
+    /// <summary>
+    /// Copies of the muhurta and vivah rows that MuhurtaProcess inserts while it splits a time
+    /// span. Written from its callers.
+    /// </summary>
+    public partial class AccessingBinaryFile
+    {
+    }
+}

@@ -1,0 +1,366 @@
+using System;
+
+namespace DallaRa
+{
+    /// <summary>
+    /// Members of Astronomy that its pieces and callers use and no file held. Several are the
+    /// short names under which callers reach the named methods of the other pieces (akx, aky, akz,
+    /// ala, Fn_*): those forward to the named method. The rest are written from their callers.
+    /// Day numbers are days from 0h UT of 1 January 2000 (Julian day less 2451544.5), as Days gives.
+    /// </summary>
+    public partial class Astronomy
+    {
+        /// <summary>Month lengths of the year that akx(int) was last given, by month 1..12.</summary>
+        public int[] akq = new int[] { 0, 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
+
+        internal const string EPHE_PATH_OFFSET = "";
+        internal const string PLANSEL_OFFSET = "0123456789mtABC";
+        internal const string CTR_OFFSET = "0";
+
+        internal double SiderealOffset
+        {
+            get { return siderealOffset; }
+        }
+
+        // ---- modulo and its other names ----
+        /// <summary>a modulo b, in [0, b).</summary>
+        public static double akx(double a, double b)
+        {
+            double r = a - Math.Floor(a / b) * b;
+            return r >= b ? 0 : r;
+        }
+
+        public static double Modulo(double a, double b) { return akx(a, b); }
+        public static double Amod(double a, double b) { return akx(a, b); }
+        public static double amod(double a, double b) { return akx(a, b); }
+        public static double mod(double a, double b) { return akx(a, b); }
+        public static double MyMod(double a, double b) { return akx(a, b); }
+        public static double EvenMod(double a, double b) { return akx(a, b); }
+        public static double getdegval(double a, double b) { return akx(a, b); }
+        public static double CDegree360(double a, double b) { return akx(a, b); }
+        public static double ModDiv(double a, double b) { return akx(a, b); }
+        public static double ROUND(double a, double b) { return akx(a, b); }
+
+        /// <summary>The whole part (floor) of x.</summary>
+        internal double alc(double x)
+        {
+            return Math.Floor(x);
+        }
+
+        // ---- lords ----
+        private static readonly byte[] SignLords = { 0, 3, 6, 4, 2, 1, 4, 6, 3, 5, 7, 7, 5 };
+
+        /// <summary>The lord (1 Sun .. 7 Saturn) of a sign 1..12.</summary>
+        public static byte RLord(int Sign)
+        {
+            return SignLords[(int)akx(Sign - 1, 12) + 1];
+        }
+
+        /// <summary>Vimshottari order of the nakshatra lords and their years.</summary>
+        private static readonly byte[] DashaLords = { 9, 6, 1, 2, 3, 8, 5, 7, 4 };
+        private static readonly double[] DashaYears = { 7, 20, 6, 10, 7, 18, 16, 19, 17 };
+
+        /// <summary>The lord of the nakshatra whose place in the cycle of nine is N (1..9).</summary>
+        public static byte nLord(int N)
+        {
+            return DashaLords[(int)akx(N - 1, 9)];
+        }
+
+        /// <summary>
+        /// The KP lords of a longitude: of its sign, its nakshatra, its sub (the nakshatra shared
+        /// among the nine lords by their years, from the nakshatra lord on) and its sub-sub.
+        /// </summary>
+        public void akx(double Degree, out byte RasiLord, out byte NakshatraLord, out byte SubLord, out byte SubSubLord)
+        {
+            double deg = akx(Degree, 360);
+            RasiLord = RLord((int)Math.Floor(deg / 30) + 1);
+            double span = 40.0 / 3.0;
+            int nak = (int)Math.Floor(deg / span);
+            int start = nak % 9;
+            NakshatraLord = DashaLords[start];
+            double rest = deg - nak * span;
+            int sub = start;
+            double subSpan = 0;
+            for (int i = 0; i < 9; i++)
+            {
+                sub = (start + i) % 9;
+                subSpan = span * DashaYears[sub] / 120.0;
+                if (rest < subSpan || i == 8)
+                    break;
+                rest -= subSpan;
+            }
+            SubLord = DashaLords[sub];
+            int subSub = sub;
+            for (int i = 0; i < 9; i++)
+            {
+                subSub = (sub + i) % 9;
+                double ss = subSpan * DashaYears[subSub] / 120.0;
+                if (rest < ss || i == 8)
+                    break;
+                rest -= ss;
+            }
+            SubSubLord = DashaLords[subSub];
+        }
+
+        /// <summary>The KP lords of a longitude: sign, nakshatra and sub.</summary>
+        public void akx(double Degree, out byte RasiLord, out byte NakshatraLord, out byte SubLord)
+        {
+            byte subSub;
+            akx(Degree, out RasiLord, out NakshatraLord, out SubLord, out subSub);
+        }
+
+        // ---- ayanamsa names ----
+        private const string AyanamsaChars = "LKZ";
+
+        /// <summary>The index of an ayanamsa letter: L the built-in one (0), K, Z (none, sayana).</summary>
+        public byte GetAyanamsaIndex(char AType)
+        {
+            int i = AyanamsaChars.IndexOf(char.ToUpper(AType));
+            return (byte)(i < 0 ? 0 : i);
+        }
+
+        public static char GetAyanamsaChar(int Index)
+        {
+            return (Index >= 0 && Index < AyanamsaChars.Length) ? AyanamsaChars[Index] : AyanamsaChars[0];
+        }
+
+        // ---- the short names of the named methods ----
+        /// <summary>The ascendant at a day number.</summary>
+        public double akx(double DayNum) { return CalcAscendant(DayNum); }
+        public double Lagna(double DayNum) { return CalcAscendant(DayNum); }
+        /// <summary>The built-in ayanamsa at a day number.</summary>
+        public double aky(double DayNum) { return CalcAyanamsa(DayNum); }
+        public double Trues(double DayNum) { return CalcAyanamsa(DayNum); }
+        /// <summary>The nutation in longitude at a day number.</summary>
+        public double akz(double DayNum) { return CalcNutation(DayNum); }
+        public double Nutation(double DayNum) { return CalcNutation(DayNum); }
+        /// <summary>The ayanamsa of index n at a day number.</summary>
+        public double akx(double DayNum, byte n) { return CalcCustomAyanamsa(DayNum, n); }
+        public double Ayanamsa(double DayNum, byte n) { return CalcCustomAyanamsa(DayNum, n); }
+        /// <summary>Longitude, latitude, distance and speed of a planet into x; gives the longitude.</summary>
+        public double akx(byte Planet, double DayNum, ref double[] x) { return PlanetPosition(Planet, DayNum, ref x); }
+
+        /// <summary>The longitude of a planet and its speed.</summary>
+        public double akx(double DayNum, int Planet, ref double Speed)
+        {
+            double[] x = new double[4];
+            double deg = PlanetPosition((byte)Planet, DayNum, ref x);
+            Speed = x[3];
+            return deg;
+        }
+
+        internal double akx(double Eps, double Longitude, double Latitude) { return Declination(Eps, Longitude, Latitude); }
+        internal double aky(double Eps, double Longitude, double Latitude) { return RightAscension(Eps, Longitude, Latitude); }
+        internal double akz(double Latitude, double Declination, double RightAscension) { return ZenithDistance(Latitude, Declination, RightAscension); }
+        internal double ala(double Latitude, double Declination, double RightAscension) { return Azimuth(Latitude, Declination, RightAscension); }
+        internal double akx(double Latitude, double Declination, double SunDeclination, double RightAscension, double SunRightAscension) { return HorizonArc(Latitude, Declination, SunDeclination, RightAscension, SunRightAscension); }
+        internal byte akx(int Planet, double Arc, double Speed, double PlanetAzi, double SunAzi) { return IsCombust(Planet, Arc, Speed, PlanetAzi, SunAzi); }
+
+        /// <summary>The next station of a planet after a day: its day, degree and the direction before it.</summary>
+        public void aky(byte Planet, double StartDay, ref byte Direction, ref double Day, ref double Degree) { FindStation(Planet, StartDay, ref Direction, ref Day, ref Degree); }
+        /// <summary>The start of the division (sign, nakshatra, ...) that a degree lies in.</summary>
+        public double aky(double Degree, byte DivisionType) { return DivisionStart(Degree, DivisionType); }
+        /// <summary>The end of the division that a degree lies in.</summary>
+        public double akz(double Degree, byte DivisionType) { return DivisionEnd(Degree, DivisionType); }
+        /// <summary>The day on which a planet reaches a longitude between two known positions.</summary>
+        public void aky(double Date1, double Longitude1, double Date2, double Longitude2, ref double ResultDay, double TargetLongitude, byte Planet) { RefineTransitTime(Date1, Longitude1, Date2, Longitude2, ref ResultDay, TargetLongitude, Planet); }
+
+        /// <summary>Rise and set of the moon on a date at a place, as text.</summary>
+        public void akx(LatLongType Latitude, LatLongType Longitude, DtType Date, ref string RiseTime, ref string SetTime) { CalculateSunTimes(Latitude, Longitude, Date, ref RiseTime, ref SetTime); }
+
+        /// <summary>Moon rise on a date at the active set's place.</summary>
+        public TmType MoonRise(DtType MyDate)
+        {
+            string rise = string.Empty, set = string.Empty;
+            CalculateSunTimes(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, MyDate, ref rise, ref set);
+            TmType t = new TmType();
+            t.StrToTmType(rise);
+            return t;
+        }
+
+        /// <summary>Positions with their signs, nakshatras, nakshatra lords, retrograde and combust flags.</summary>
+        public double[] CalcPlnDegreeSayan(double DayNum, int geoFlag, ref byte[] PRasi, ref byte[] PNakshatra, ref byte[] PNakshatraLord, ref byte[] PRetro, ref byte[] PCombust)
+        {
+            return ComputePlanetAndHouseData(DayNum, geoFlag, ref PRasi, ref PNakshatra, ref PNakshatraLord, ref PRetro, ref PCombust);
+        }
+
+        public double GetSunAyanamsa(double DayNum) { return CalcAyanamsa(DayNum); }
+        public double GetKPAyanamsa(double DayNum) { return CalcNutation(DayNum); }
+        public double GetSunAyanamsa(double DayNum, byte n) { return CalcCustomAyanamsa(DayNum, n); }
+        /// <summary>The sun's longitude at a day number.</summary>
+        public double GetSunDegree(double DayNum) { return CalcDegree(1, DayNum); }
+        /// <summary>Builds the divisional charts of the active set.</summary>
+        public void alb() { BuildShodashCharts(); }
+
+        /// <summary>Prepares the friendship tables of the active set.</summary>
+        public void ala() { BuildFriendshipTables(); }
+        /// <summary>Works out the strengths (SHAD, Bhava) of the active set.</summary>
+        public void akz() { CalculateChartStrengths(); }
+
+        // ---- dates and times ----
+        /// <summary>
+        /// The day number of a local date and clock time at the active set's place (zone dZone,
+        /// time correction TCor).
+        /// </summary>
+        public double Days(DtType MyDate, TmType MyTime)
+        {
+            double year = MyDate.Year, month = MyDate.Month, day = MyDate.Day;
+            double monthAdjust = Math.Floor((14.0 - month) / 12d);
+            double dayNumber = day + Math.Floor(367.0 * (month + monthAdjust * 12.0 - 2.0) / 12.0) + Math.Floor(1461.0 * (year + 4800.0 - monthAdjust) / 4.0) - 32113.0;
+            if (dayNumber > 2299170.0)
+                dayNumber -= Math.Floor(3.0 * Math.Floor((year + 100.0 - monthAdjust) / 100.0) / 4.0) - 2.0;
+            double hours = MyTime.Hour + MyTime.Minute / 60d + MyTime.Second / 3600d;
+            return dayNumber + (hours - GlobalFunction.ActiveSet.dZone / 15d + GlobalFunction.ActiveSet.TCor) / 24d - 2451545.0;
+        }
+
+        /// <summary>The day number of the local midnight that begins a date.</summary>
+        public double akx(DtType MyDate)
+        {
+            return Days(MyDate, new TmType());
+        }
+
+        /// <summary>The date N days after a date.</summary>
+        public DtType akx(DtType MyDate, int N)
+        {
+            return AddDays(MyDate, N);
+        }
+
+        /// <summary>
+        /// The local clock hours on a date at which the ascendant leaves the sign Sign (1..12),
+        /// found by halving from the hour in which it crosses the sign's end; -1 if it does not on that date.
+        /// </summary>
+        public double akx(DtType MyDate, ushort Sign)
+        {
+            double start = akx(MyDate);
+            double end = Sign * 30.0;
+            double prev = akx(CalcAscendant(start) - end + 180, 360);
+            for (int h = 1; h <= 24; h++)
+            {
+                double t1 = start + h / 24d;
+                double cur = akx(CalcAscendant(t1) - end + 180, 360);
+                if (prev < 180 && cur >= 180 && cur - prev < 90)
+                {
+                    double lo = t1 - 1 / 24d, hi = t1;
+                    for (int i = 0; i < 20; i++)
+                    {
+                        double mid = (lo + hi) / 2;
+                        if (akx(CalcAscendant(mid) - end + 180, 360) < 180) lo = mid; else hi = mid;
+                    }
+                    return (hi - start) * 24d;
+                }
+                prev = cur;
+            }
+            return -1;
+        }
+
+        public DtType AddDays(DtType MyDate, int N)
+        {
+            DateTime d = new DateTime(MyDate.Year, MyDate.Month, MyDate.Day).AddDays(N);
+            DtType r = new DtType();
+            r.Year = d.Year; r.Month = d.Month; r.Day = d.Day;
+            return r;
+        }
+
+        /// <summary>Fills akq with the month lengths of a year.</summary>
+        public void akx(int Year)
+        {
+            for (int m = 1; m <= 12; m++)
+                akq[m] = DateTime.DaysInMonth(Year, m);
+        }
+
+        /// <summary>The local clock hours (0..24) of a day number at the active set's zone.</summary>
+        public double TimeNum(double DayNum)
+        {
+            double d = DayNum + GlobalFunction.ActiveSet.dZone / 360d;
+            return (d - Math.Floor(d)) * 24d;
+        }
+
+        /// <summary>Ghatis (2.5 an hour) from the sunrise of the day to a date and time.</summary>
+        public double TimeToGhati(DtType MyDate, TmType MyTime)
+        {
+            double d = Days(MyDate, MyTime);
+            double sunrise = SunRise(d);
+            if (sunrise > d)
+                sunrise = SunRise(d - 1);
+            return (d - sunrise) * 24d * 2.5;
+        }
+
+        // ---- the sun: low-precision apparent position ----
+        private static void SunPosition(double DayNum, out double Declination, out double EquationOfTime)
+        {
+            double n = DayNum - 0.5;
+            double L = akx(280.460 + 0.9856474 * n, 360);
+            double g = (357.528 + 0.9856003 * n) * DegToRad;
+            double lambda = (L + 1.915 * Math.Sin(g) + 0.020 * Math.Sin(2 * g)) * DegToRad;
+            double eps = (23.439 - 0.0000004 * n) * DegToRad;
+            double ra = Math.Atan2(Math.Cos(eps) * Math.Sin(lambda), Math.Cos(lambda)) * RadToDeg;
+            Declination = Math.Asin(Math.Sin(eps) * Math.Sin(lambda)) * RadToDeg;
+            double e = akx(L - ra + 180, 360) - 180;
+            EquationOfTime = e / 15d;
+        }
+
+        /// <summary>The equation of time (hours) at a day number.</summary>
+        public double EquTime(double DayNum)
+        {
+            double dec, eot;
+            SunPosition(DayNum, out dec, out eot);
+            return eot;
+        }
+
+        /// <summary>
+        /// The day number of the sun's rise (Sign -1) or set (Sign 1) on the local date of a day
+        /// number, at the active set's place; the upper limb on the horizon with refraction.
+        /// </summary>
+        private double SunRiseSet(double DayNum, int Sign)
+        {
+            double lat = GlobalFunction.ActiveSet.dLatitude * DegToRad;
+            double lon = GlobalFunction.ActiveSet.dLongitude;
+            double zone = GlobalFunction.ActiveSet.dZone;
+            double localDay = Math.Floor(DayNum + zone / 360d);
+            double t = localDay + 0.5 - lon / 360d;
+            for (int i = 0; i < 4; i++)
+            {
+                double dec, eot;
+                SunPosition(t, out dec, out eot);
+                double transit = localDay + 0.5 - lon / 360d - eot / 24d;
+                double cosH = (Math.Sin(-0.833 * DegToRad) - Math.Sin(lat) * Math.Sin(dec * DegToRad)) / (Math.Cos(lat) * Math.Cos(dec * DegToRad));
+                cosH = Math.Max(-1, Math.Min(1, cosH));
+                t = transit + Sign * Math.Acos(cosH) * RadToDeg / 360d;
+            }
+            return t;
+        }
+
+        public double SunRise(double DayNum)
+        {
+            return SunRiseSet(DayNum, -1);
+        }
+
+        public double SunSet(double DayNum)
+        {
+            return SunRiseSet(DayNum, 1);
+        }
+
+        /// <summary>Sunrise and sunset of a date at a place, as "HH:MM:SS".</summary>
+        public void SunRiseSet_Lalkitab(LatLongType Latitude, LatLongType Longitude, DtType MyDate, ref string RiseTime, ref string SetTime)
+        {
+            double d = Days(MyDate, new TmType());
+            TmType t = new TmType();
+            t.NumToTimeType(SunRise(d));
+            RiseTime = t.TimeToStrFull();
+            t.NumToTimeType(SunSet(d));
+            SetTime = t.TimeToStrFull();
+        }
+
+        /// <summary>Combustion by distance from the sun: within each planet's orb (a smaller one when retrograde).</summary>
+        internal void CalcCombustion()
+        {
+            double[] orb = { 0, 0, 12, 17, 14, 11, 10, 15, 0, 0, 0, 0, 0 };
+            double[] orbRetro = { 0, 0, 12, 17, 12, 11, 8, 15, 0, 0, 0, 0, 0 };
+            for (int p = 0; p < 13; p++)
+            {
+                double limit = GlobalFunction.ActiveSet.PlanetSpeed[p] < 0 ? orbRetro[p] : orb[p];
+                GlobalFunction.ActiveSet.Combust[p] = (byte)(limit > 0 && Separation(1, p) < limit ? 1 : 0);
+            }
+        }
+    }
+}

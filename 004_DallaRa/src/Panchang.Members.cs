@@ -1,0 +1,99 @@
+using System;
+using System.Data;
+using DallaRa.bBinaryData;
+
+namespace DallaRa
+{
+    /// <summary>
+    /// Fields of Panchang that its pieces use and Panchang.cs does not declare. Written from the
+    /// pieces that read and set them.
+    /// </summary>
+    public partial class Panchang
+    {
+        /// <summary>Sunrise day numbers of the twelve months, by kind, and their counters.</summary>
+        internal double[] bbl = new double[12], bbm = new double[12], bbo = new double[12], bbq = new double[12], bbs = new double[12], bbu = new double[12], bbw = new double[12];
+        internal int bbn, bbp, bbr, bbt, bbv, bbx;
+        /// <summary>The festival strings of the current row.</summary>
+        internal string bca = string.Empty;
+        /// <summary>The row of DTBinaryFile that the last read reached, and its sunrise.</summary>
+        internal int bcb;
+        internal double bcc;
+        /// <summary>Working tables: festivals found (bcd), rows read from PanchangData (bce), matches (bcl).</summary>
+        internal DataTable bcd = new DataTable(), bce = new DataTable(), bcl = new DataTable();
+        /// <summary>Name lists (samvatsara, nakshatra, ...) that the string properties set.</summary>
+        internal string[] bcf, bcg, bch, bci, bcj;
+        /// <summary>The reader of the transit data.</summary>
+        internal AccessingBinaryFile bck;
+        internal byte bcm;
+        /// <summary>The active set's latitude, longitude and zone as text, kept while another place is used.</summary>
+        internal string bcn, bco, bcp;
+        internal double bcq;
+        /// <summary>The sunrise that the current search starts from.</summary>
+        internal double dblSunRise;
+    
+
+        /// <summary>
+        /// A day number as clock hours from the local midnight that begins the day of sunRiseTime,
+        /// so an end after the next midnight reads past 24 (26.5 is 02:30 the next day).
+        /// </summary>
+        internal double BdltoDou(ref double DayNum)
+        {
+            double zone = GlobalFunction.ActiveSet.dZone / 360d;
+            return (DayNum + zone - Math.Floor(sunRiseTime + zone)) * 24d;
+        }
+
+        internal double ccd(ref double DayNum) { return BdltoDou(ref DayNum); }
+
+        /// <summary>Rounds clock hours to the whole minute.</summary>
+        internal void AscdeltoDou(ref double Hours)
+        {
+            Hours = Math.Round(Hours * 60d) / 60d;
+        }
+
+        internal void bcr(ref double Hours) { AscdeltoDou(ref Hours); }
+
+        /// <summary>The first day of the ephemeris reports: the day given.</summary>
+        internal DateTime AddPanchangStartDays(DateTime StartDate)
+        {
+            return StartDate;
+        }
+
+        /// <summary>
+        /// The solar calendar of a date (calendar modes 1 to 7): the month is the sidereal sign of
+        /// the sun at the date's sunrise (1 Mesha .. 12 Meena), the day counts from the day on
+        /// whose sunrise the sun was first in that sign, Saka years begin at Mesha and Samvat is
+        /// Saka + 135. Sets the fields that ByWeek sets for the national calendar.
+        /// </summary>
+        private void SolarCalendar(DtType d)
+        {
+            Astronomy astro = new Astronomy();
+            double rise = astro.SunRise(astro.akx(d));
+            int sign = (int)Math.Floor(astro.CalcDegreePanchang(1, rise) / 30d);
+            int day = 1;
+            double r = rise;
+            while (day < 33)
+            {
+                r = astro.SunRise(r - 0.5);
+                if ((int)Math.Floor(astro.CalcDegreePanchang(1, r) / 30d) != sign)
+                    break;
+                day++;
+            }
+            spareInt3 = sign + 1;
+            spareInt4 = day;
+            spareInt5 = d.Year - ((spareInt3 >= 10 && d.Month <= 4) ? 79 : 78);
+            spareInt6 = spareInt5 + 135;
+            double next = rise;
+            int length = day;
+            while ((int)Math.Floor(astro.CalcDegreePanchang(1, next) / 30d) == sign && length < 33)
+            {
+                next = astro.SunRise(next + 1.5);
+                length++;
+            }
+            spareInt7 = length - 1;
+        }
+
+        void Surya(DtType d, TmType t) { SolarCalendar(d); }
+        void SauramSGU(DtType d, TmType t) { SolarCalendar(d); }
+        void DrikSGU(DtType d, TmType t) { SolarCalendar(d); }
+    }
+}

@@ -1,0 +1,186 @@
+using System;
+using System.Data;
+using System.IO;
+using DallaRa;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The engine's jobs, called as the programs call them, on charts the tests make.</summary>
+    [Collection("DallaRa engine")]
+    public class DallaRaEngineTests
+    {
+        /// <summary>A birth at New Delhi (28:36N 77:12E, zone 82:30E), as the birth screens fill a set.</summary>
+        internal static SetClass Birth(string date, string time, byte sex = 1)
+        {
+            SetClass set = new SetClass();
+            set.DOB.StrToDtType(date);
+            set.TOB.StrToTmType(time);
+            set.Latitude.StrToLatLongType("28:36N");
+            set.Longitude.StrToLatLongType("77:12E");
+            set.Zone.StrToLatLongType("82:30E");
+            set.Sex = sex;
+            return set;
+        }
+
+        internal static void Calculate(SetClass set)
+        {
+            GlobalFunction.ActiveSet = set;
+            GlobalFunction.OptAyanamsaIndex = 0;
+            GlobalFunction.ModernCalculationFlag = 0;
+            new Astronomy().SetAstroData();
+        }
+
+        [Fact]
+        public void PlanetPositionsAndAscendant()
+        {
+            // 1 May 2000, noon: the sun is about 41 degrees tropical, 17 sidereal, in Aries.
+            SetClass set = Birth("01/05/2000", "12:00:00");
+            Calculate(set);
+            Assert.Equal(1, set.Rasi[1]);
+            Assert.InRange(set.PlanetDegree[1], 10.0, 24.0);
+            // At local noon in spring the ascendant is in Cancer or Leo, sidereal.
+            Assert.InRange(set.Rasi[0], (byte)4, (byte)5);
+            Assert.Equal((byte)(Math.Floor(set.PlanetDegree[2] * 3 / 40) + 1), set.Nakshatra[2]);
+            // The sun's lord in Aries is Mars (3).
+            Assert.Equal(3, set.RasiLord[1]);
+            Assert.True(set.PlanetDegreeCalcFlag);
+        }
+
+        [Fact]
+        public void HousesKP()
+        {
+            SetClass set = Birth("01/05/2000", "12:00:00");
+            Calculate(set);
+            Assert.Equal(set.PlanetDegree[0], set.Cusp[1], 6);
+            new House_KP().CallChalitDegreesCalc(out double[] middle, out double[] start, out byte[] startRasi, out byte[] middleRasi);
+            for (int i = 1; i <= 12; i++)
+                Assert.InRange(set.PlanetIncusp[i], (byte)1, (byte)12);
+            Assert.Equal((byte)(Math.Floor(set.Cusp[1] / 30) + 1), set.Rasi[0]);
+        }
+
+        [Fact]
+        public void PanchangWithSunriseAndSunset()
+        {
+            SetClass set = Birth("21/06/2000", "12:00:00");
+            Calculate(set);
+            Astronomy astro = new Astronomy();
+            double rise = astro.SunRise(set.DayNum);
+            double set1 = astro.SunSet(set.DayNum);
+            // New Delhi at the June solstice: sunrise about 05:24, sunset about 19:22 IST.
+            Assert.InRange(astro.TimeNum(rise), 5.2, 5.6);
+            Assert.InRange(astro.TimeNum(set1), 19.2, 19.6);
+            new Panchang().CallPanchangCalc(set.DOB, out double[] panchang);
+            // 21 June 2000 was a Wednesday (index 3 from Sunday).
+            Assert.Equal(3, panchang[7]);
+            Assert.InRange(panchang[4], 1, 15);
+            Assert.InRange(panchang[9], 0, 26);
+        }
+
+        [Fact]
+        public void VimshottariDashas()
+        {
+            SetClass set = Birth("01/05/2000", "12:00:00");
+            Calculate(set);
+            new DashasApp().CallDashaCalc(0, 0, 1, 0, set.PlanetDegree, set.Rasi, set.DOB, set.TOB, set.DOB, 0,
+                set.dLongitude, set.dZone, set.dLatitude, set.TCor, set.Zone, set.Longitude, set.Latitude,
+                out double[] dasha, out int count);
+            Assert.True(count > 0);
+            Assert.NotNull(dasha);
+        }
+
+        [Fact]
+        public void MatchingPoints()
+        {
+            GlobalFunction.MaleSet = Birth("01/05/1990", "10:00:00", 1);
+            GlobalFunction.FemaleSet = Birth("15/08/1992", "18:30:00", 2);
+            Calculate(GlobalFunction.MaleSet);
+            Calculate(GlobalFunction.FemaleSet);
+            new Matrimony().CallAshtakootChartCalc(out short[] male, out short[] female, out string[] dosha, out string[] melapak, out string total);
+            // The eight koots give at most 1+2+3+4+5+6+7+8 = 36 marks, and varna, vashya,
+            // tara... each stay within their own maximum.
+            float marks = 0;
+            for (int i = 0; i < 8; i++)
+            {
+                Assert.InRange(GlobalFunction.MaleSet.Melapak[i], 0f, i + 1f);
+                marks += GlobalFunction.MaleSet.Melapak[i];
+            }
+            Assert.InRange(marks, 0f, 36f);
+        }
+
+        [Fact]
+        public void Numerology()
+        {
+            SetClass set = Birth("18/07/1985", "06:00:00");
+            set.Name = "ABC";
+            Calculate(set);
+            new Numerology().FillNumerology(set.DOB, set.Name, out short radical, out short lucky, out short naamank,
+                out ushort[] years, out short[] ages, out short naamankTotal, out string naamankNumber, out short best,
+                out short worst, out string good, out string bad, out short naamankRadical, out short naamankLucky);
+            // The radical number of the 18th is 1 + 8 = 9.
+            Assert.Equal(9, radical);
+            Assert.Equal(8, years.Length);
+        }
+
+        [Fact]
+        public void JaiminiKarakas()
+        {
+            SetClass set = Birth("01/05/2000", "12:00:00");
+            Calculate(set);
+            new Jamini().CallKarakCalc(out short[] karaka);
+            // The atmakaraka is the planet furthest into its sign among sun to saturn.
+            int best = 1;
+            for (int p = 2; p <= 7; p++)
+                if (set.PlanetDegree[p] % 30 > set.PlanetDegree[best] % 30) best = p;
+            Assert.Contains((short)best, karaka);
+        }
+
+        [Fact]
+        public void VarshphalYearChart()
+        {
+            SetClass natal = Birth("01/05/1990", "10:00:00");
+            GlobalFunction.MaleSet = natal;
+            Calculate(natal);
+            GlobalFunction.VarshPhalSet = Birth("01/05/1990", "10:00:00");
+            GlobalFunction.VarshPhalSet.OptPredictionYear = 2020;
+            GlobalFunction.VarshPhalSet.OptVarshphalMethod = 3;
+            GlobalFunction.CurrentVarshYear = 2020;
+            GlobalFunction.VarshPhalLocalDateFlag = false;
+            GlobalFunction.PrevVarshYear = 0;
+            GlobalFunction.ActiveSet = GlobalFunction.VarshPhalSet;
+            new VarshPhal().SetVarshphalDateTime();
+            SetClass year = GlobalFunction.VarshPhalSet;
+            // The year chart is cast for the solar return: the sun back at its natal longitude,
+            // on or about the birthday of 2020.
+            double diff = Math.Abs(Astronomy.akx(year.PlanetDegree[1] - natal.PlanetDegree[1] + 180, 360) - 180);
+            Assert.True(diff < 0.05, "sun " + year.PlanetDegree[1] + " natal " + natal.PlanetDegree[1]);
+            Assert.Equal(2020, year.DOB.Year);
+            Assert.InRange(year.DOB.Month, 4, 5);
+        }
+
+        [Fact]
+        public void DBModuleRoundTripByName()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "dallara" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                DBModule.CreateSqLiteDB(Path.Combine(folder, "LeoTest.db"));
+                DBModule.GetExecuteNonQuery("create table T(Name TEXT, Value INTEGER)", "LeoTest", true);
+                DBModule.GetExecuteNonQuery("insert into T(Name, Value) values(@p1, @p2)", new string[] { "@p1", "@p2" }, new object[] { "a'b", 7 }, "LeoTest", true);
+                Assert.Equal(1, DBModule.CountRecord("select count(*) from T", "LeoTest", true));
+                DataTable dt = DBModule.GetDataTable("select * from T", "LeoTest", true);
+                Assert.Equal("a'b", dt.Rows[0]["Name"]);
+                Assert.Equal(7L, Convert.ToInt64(DBModule.GetExecuteScalar("select Value from T", "LeoTest", true)));
+                Assert.True(DBModule.CheckTableExist("T", "LeoTest"));
+                Assert.Equal("Hello world", DBModule.DecodeString(DBModule.EncodeString("Hello world")));
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+    }
+}
