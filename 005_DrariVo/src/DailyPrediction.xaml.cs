@@ -146,8 +146,7 @@ namespace DrariVo
         }
         private void SetLabelColors()
         {
-            // The theme is read again from ThemeId on every load and stored in
-            // Globals.CurrentTheme.
+            // The colour scheme is read again on every load and stored in ag.abr.
             ag.abr = ag.afb(ag.abq);
             Naks.Foreground = new SolidColorBrush(ag.abr.gt);
             Naks.Background = new SolidColorBrush(ag.abr.gs);

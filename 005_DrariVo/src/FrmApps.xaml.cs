@@ -230,19 +230,19 @@ namespace DrariVo {
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.dailyPredictionWindow = new DailyPrediction();
-                this.dailyPredictionWindow.lancode = this.LanguageCode;
-                // Lanchan and lancode are set before Application_Load so the view loads in the
+                this.dailyPredictionWindow.languageId = this.LanguageCode;
+                // displayMode and languageId are set before LooadData so the view loads in the
                 // current language.
-                this.dailyPredictionWindow.Lanchan = this.LanguageChangeFlag;
-                this.dailyPredictionWindow.Application_Load();
+                this.dailyPredictionWindow.displayMode = this.LanguageChangeFlag;
+                this.dailyPredictionWindow.LooadData();
                 maingrid.Children.Add(this.dailyPredictionWindow);
             } else {
-                this.dailyPredictionWindow.lancode = this.LanguageCode;
-                this.dailyPredictionWindow.Lanchan = this.LanguageChangeFlag;
-                this.dailyPredictionWindow.Application_Load();
-                // Passing the view's own FilValue re-renders the selection the user already made,
+                this.dailyPredictionWindow.languageId = this.LanguageCode;
+                this.dailyPredictionWindow.displayMode = this.LanguageChangeFlag;
+                this.dailyPredictionWindow.LooadData();
+                // Passing the view's own selectedRashi re-renders the selection the user already made,
                 // now in the new language.
-                this.dailyPredictionWindow.SetDailyReport(this.dailyPredictionWindow.FilValue);
+                this.dailyPredictionWindow.Intialize(this.dailyPredictionWindow.selectedRashi);
             }
 
         }
@@ -255,18 +255,18 @@ namespace DrariVo {
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.weeklyPredictionWindow = new WeeklyPrediction();
-                this.weeklyPredictionWindow.lancode = this.LanguageCode;
-                this.weeklyPredictionWindow.Lanchan = this.LanguageChangeFlag;
-                this.weeklyPredictionWindow.Application_Load();
+                this.weeklyPredictionWindow.LanguageCode = this.LanguageCode;
+                this.weeklyPredictionWindow.CurrentPageFlag = this.LanguageChangeFlag;
+                this.weeklyPredictionWindow.ChangeLanguage();
                 maingrid.Children.Add(this.weeklyPredictionWindow);
             } else {
                 // A view is created here if none exists yet, so the refresh calls below have a
                 // target.
                 if (this.weeklyPredictionWindow == null){ this.weeklyPredictionWindow = new WeeklyPrediction();}
-                this.weeklyPredictionWindow.lancode = this.LanguageCode;
-                this.weeklyPredictionWindow.Lanchan = this.LanguageChangeFlag;
-                this.weeklyPredictionWindow.Application_Load();
-                this.weeklyPredictionWindow.SetWeeklyReport(this.weeklyPredictionWindow.FilValue);
+                this.weeklyPredictionWindow.LanguageCode = this.LanguageCode;
+                this.weeklyPredictionWindow.CurrentPageFlag = this.LanguageChangeFlag;
+                this.weeklyPredictionWindow.ChangeLanguage();
+                this.weeklyPredictionWindow.DrawPanel(this.weeklyPredictionWindow.RashiIndex);
             }
         }
 
@@ -278,18 +278,18 @@ namespace DrariVo {
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.monthlyPredictionWindow = new MonthlyPrediction();
-                this.monthlyPredictionWindow.lancode = this.LanguageCode;
-                this.monthlyPredictionWindow.Lanchan = this.LanguageChangeFlag;
-                this.monthlyPredictionWindow.Application_Load();
+                this.monthlyPredictionWindow.select = this.LanguageCode;
+                this.monthlyPredictionWindow.isClicked = this.LanguageChangeFlag;
+                this.monthlyPredictionWindow.UpdateLanguage();
                 maingrid.Children.Add(this.monthlyPredictionWindow);
             } else {
                 if (this.monthlyPredictionWindow == null){ this.monthlyPredictionWindow = new MonthlyPrediction();}
-                this.monthlyPredictionWindow.lancode = this.LanguageCode;
-                this.monthlyPredictionWindow.Lanchan = this.LanguageChangeFlag;
-                this.monthlyPredictionWindow.Application_Load();
-                // strFN is the monthly view's current selection, re-rendered after the language
+                this.monthlyPredictionWindow.select = this.LanguageCode;
+                this.monthlyPredictionWindow.isClicked = this.LanguageChangeFlag;
+                this.monthlyPredictionWindow.UpdateLanguage();
+                // m_rashi is the monthly view's current selection, re-rendered after the language
                 // change.
-                this.monthlyPredictionWindow.setMonthlyReport(this.monthlyPredictionWindow.strFN);
+                this.monthlyPredictionWindow.SetDetailValues(this.monthlyPredictionWindow.m_rashi);
             }
 
         }
@@ -302,18 +302,18 @@ namespace DrariVo {
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.yearlyPredictionWindow = new YearlyPrediction();
-                this.yearlyPredictionWindow.lancode = this.LanguageCode;
-                this.yearlyPredictionWindow.Lanchan = this.LanguageChangeFlag;
-                this.yearlyPredictionWindow.Application_Load();
+                this.yearlyPredictionWindow.iRashiID = this.LanguageCode;
+                this.yearlyPredictionWindow.iViewOpt = this.LanguageChangeFlag;
+                this.yearlyPredictionWindow.Prop_Load();
                 maingrid.Children.Add(this.yearlyPredictionWindow);
             } else {
                 if (this.yearlyPredictionWindow == null) { this.yearlyPredictionWindow = new YearlyPrediction(); }
-                this.yearlyPredictionWindow.lancode = this.LanguageCode;
-                this.yearlyPredictionWindow.Lanchan = this.LanguageChangeFlag;
-                this.yearlyPredictionWindow.Application_Load();
-                // Vfyear is the yearly view's current selection, re-rendered after the language
+                this.yearlyPredictionWindow.iRashiID = this.LanguageCode;
+                this.yearlyPredictionWindow.iViewOpt = this.LanguageChangeFlag;
+                this.yearlyPredictionWindow.Prop_Load();
+                // iIndex is the yearly view's current selection, re-rendered after the language
                 // change.
-                this.yearlyPredictionWindow.setYearlyReport(this.yearlyPredictionWindow.Vfyear);
+                this.yearlyPredictionWindow.GetMoreDetails(this.yearlyPredictionWindow.iIndex);
             }
 
         }
@@ -344,7 +344,7 @@ namespace DrariVo {
             maingrid.Children.Clear();
             FrmBio frmbio = new FrmBio();
             frmbio.LanguageCode = this.LanguageCode;
-            frmbio.Application_Load();
+            frmbio.frreset();
             maingrid.Children.Add(frmbio);
         }
 

@@ -339,8 +339,6 @@ namespace DrariVo
         /// </summary>
         private bool ConnectToSqlPointDB()
         { 
-            d dbcon = new d();
-
             string temp1 = "<db-user>", temp2 = "<db-password>";
             bool valid=true;
 

@@ -58,15 +58,15 @@ namespace DrariVo
                 ShowSerialNumber();
                 // The validity label stays hidden unless programMode exactly equals "IModePaid".
                 lblModePaidValidUpto.Visibility = Visibility.Hidden;
-                if(Variables.programMode == "IModePaid")
+                if(ag.acs == "IModePaid")
                 {
                     lblModePaidValidUpto.Content = "Valid Upto: " + Variables.licValidUpto;
                     lblModePaidValidUpto.Visibility = Visibility.Visible;
                 }
-                Strings.InitializeTables();
+                ag.afd();
                 // This needs at least one row marked selected. Its theme name is also used as the
                 // folder name for theme images.
-                string themes = DBModule.GetExecuteScalar("select themes from thememaster where selected = 'True'", Strings.ConnectionString).ToString();
+                string themes = DBModule.GetExecuteScalar("select themes from thememaster where selected = 'True'", "LeoMaster").ToString();
                 ShowBgDesign(themes, SearchVisualTree.FindElement<MainWindow>(this));
 
                 // Names are de-duplicated because several rows may share a theme name, then sorted
@@ -136,7 +136,7 @@ namespace DrariVo
             para.TextAlignment = TextAlignment.Center;
             para.Foreground = new SolidColorBrush(Colors.White);
             para.Inlines.Add(new Bold(new Run("S.No.: ")));
-            para.Inlines.Add(new Run(Variables.vSNo));
+            para.Inlines.Add(new Run(ag.aer));
             para.Margin = new Thickness(0);
             flowDocument.Blocks.Add(para);
             rtbSNo.Document = flowDocument;
@@ -267,7 +267,7 @@ namespace DrariVo
                 string itheme = lb.Content.ToString();
                 // All rows are cleared first, so only rows with this theme name end up selected.
                 // The name is quote-doubled because it is spliced into the SQL literal.
-                DBModule.GetExecuteNonQuery("update thememaster set selected = 'False'; update thememaster set selected = 'True' where themes = '" + itheme.Replace("'", "''") + "';", Strings.ConnectionString);
+                DBModule.GetExecuteNonQuery("update thememaster set selected = 'False'; update thememaster set selected = 'True' where themes = '" + itheme.Replace("'", "''") + "';", "LeoMaster");
                 ShowBgDesign(itheme, oScheme);                
                 oScheme.RefreshBg();
             }
@@ -292,140 +292,140 @@ namespace DrariVo
                         {
                             FrmTarot fTarot = (FrmTarot)oScheme.stackUserControl.Children[i];
                             fTarot.LanguageCode = this.lCode;
-                            fTarot.RefreshControlPropertyValue();
+                            fTarot.ApplyResource();
                         }
                         else if (oScheme.stackUserControl.Children[i].GetType() == typeof(FrmMantra))
                         {
                             FrmMantra fMantra = (FrmMantra)oScheme.stackUserControl.Children[i];
                             fMantra.LanguageCode = this.lCode;
-                            fMantra.ShowPalam();
+                            fMantra.SetControlsLanguageFont();
                         }
                         else if (oScheme.stackUserControl.Children[i].GetType() == typeof(FrmBio))
                         {
                             FrmBio fBio = (FrmBio)oScheme.stackUserControl.Children[i];
                             fBio.LanguageCode = this.lCode;
-                            fBio.ShowPalam();
+                            fBio.frreset();
                         }
                         else if (oScheme.stackUserControl.Children[i].GetType() == typeof(FrmHorary))
                         {
                             FrmHorary fHorary = (FrmHorary)oScheme.stackUserControl.Children[i];
                             fHorary.LanguageCode = this.lCode;
-                            fHorary.ShowPalam();
-                            if (fHorary.cmb.Children.Count > i)
+                            fHorary.SetButtonStyle();
+                            if (fHorary.Grid1.Children.Count > i)
                             {
-                                if (fHorary.cmb.Children[i].GetType() == typeof(FrmRamShalaka))
+                                if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamShalaka))
                                 {
-                                    FrmRamShalaka fRamShalaka = (FrmRamShalaka)fHorary.cmb.Children[i];
+                                    FrmRamShalaka fRamShalaka = (FrmRamShalaka)fHorary.Grid1.Children[i];
                                     fRamShalaka.LanguageCode = this.lCode;
-                                    fRamShalaka.ShowPalam();
+                                    fRamShalaka.cfill();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmGautamKevliMahaVidya))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmGautamKevliMahaVidya))
                                 {
-                                    FrmGautamKevliMahaVidya fGkm = (FrmGautamKevliMahaVidya)fHorary.cmb.Children[i];
+                                    FrmGautamKevliMahaVidya fGkm = (FrmGautamKevliMahaVidya)fHorary.Grid1.Children[i];
                                     fGkm.LanguageCode = this.lCode;
-                                    fGkm.ShowPalam();
+                                    fGkm.LanguageComp();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmPasavli))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmPasavli))
                                 {
-                                    FrmPasavli fPasavli = (FrmPasavli)fHorary.cmb.Children[i];
+                                    FrmPasavli fPasavli = (FrmPasavli)fHorary.Grid1.Children[i];
                                     fPasavli.LanguageCode = this.lCode;
-                                    fPasavli.ShowPalam();
+                                    fPasavli.LoadCulture();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmBoxof15))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmBoxof15))
                                 {
-                                    FrmBoxof15 fBox = (FrmBoxof15)fHorary.cmb.Children[i];
+                                    FrmBoxof15 fBox = (FrmBoxof15)fHorary.Grid1.Children[i];
                                     fBox.LanguageCode = this.lCode;
-                                    fBox.ShowPannels();
+                                    fBox.LanguageChange();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmRamalPrashna))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamalPrashna))
                                 {
-                                    FrmRamalPrashna fRamalPrashna = (FrmRamalPrashna)fHorary.cmb.Children[i];
+                                    FrmRamalPrashna fRamalPrashna = (FrmRamalPrashna)fHorary.Grid1.Children[i];
                                     fRamalPrashna.LanguageCode = this.lCode;
-                                    fRamalPrashna.ShowPalam();
+                                    fRamalPrashna.FontLangChange();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmJinKevliShakunavli))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmJinKevliShakunavli))
                                 {
-                                    FrmJinKevliShakunavli fJinKevliShakunavli = (FrmJinKevliShakunavli)fHorary.cmb.Children[i];
+                                    FrmJinKevliShakunavli fJinKevliShakunavli = (FrmJinKevliShakunavli)fHorary.Grid1.Children[i];
                                     fJinKevliShakunavli.LanguageCode = this.lCode;
-                                    fJinKevliShakunavli.ShowPalam();
+                                    fJinKevliShakunavli.FetchLanguageEntry();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(Frm16AnkShakunavli))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(Frm16AnkShakunavli))
                                 {
-                                    Frm16AnkShakunavli f16AnkShakunavli = (Frm16AnkShakunavli)fHorary.cmb.Children[i];
+                                    Frm16AnkShakunavli f16AnkShakunavli = (Frm16AnkShakunavli)fHorary.Grid1.Children[i];
                                     f16AnkShakunavli.LanguageCode = this.lCode;
-                                    f16AnkShakunavli.ShowPalam();
+                                    f16AnkShakunavli.setform();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmSantanPrashna))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmSantanPrashna))
                                 {
-                                    FrmSantanPrashna fSantan = (FrmSantanPrashna)fHorary.cmb.Children[i];
+                                    FrmSantanPrashna fSantan = (FrmSantanPrashna)fHorary.Grid1.Children[i];
                                     fSantan.LanguageCode = this.lCode;
-                                    fSantan.ShowPalam();
+                                    fSantan.ApplyResource();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmAnkShakunavli))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmAnkShakunavli))
                                 {
-                                    FrmAnkShakunavli fAnkShakunavli = (FrmAnkShakunavli)fHorary.cmb.Children[i];
+                                    FrmAnkShakunavli fAnkShakunavli = (FrmAnkShakunavli)fHorary.Grid1.Children[i];
                                     fAnkShakunavli.LanguageCode = this.lCode;
-                                    fAnkShakunavli.ShowPalam();
+                                    fAnkShakunavli.setform();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmKaryaPrichha))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmKaryaPrichha))
                                 {
-                                    FrmKaryaPrichha fkp = (FrmKaryaPrichha)fHorary.cmb.Children[i];
+                                    FrmKaryaPrichha fkp = (FrmKaryaPrichha)fHorary.Grid1.Children[i];
                                     fkp.LanguageCode = this.lCode;
-                                    fkp.ShowPalam();
+                                    fkp.FetchLanguageEntry();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmYugadiDevi))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmYugadiDevi))
                                 {
-                                    FrmYugadiDevi fyu = (FrmYugadiDevi)fHorary.cmb.Children[i];
+                                    FrmYugadiDevi fyu = (FrmYugadiDevi)fHorary.Grid1.Children[i];
                                     fyu.LanguageCode = this.lCode;
-                                    fyu.ShowPalam();
+                                    fyu.setLanguage();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmSagarChakra))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmSagarChakra))
                                 {
-                                    FrmSagarChakra fsagar = (FrmSagarChakra)fHorary.cmb.Children[i];
+                                    FrmSagarChakra fsagar = (FrmSagarChakra)fHorary.Grid1.Children[i];
                                     fsagar.LanguageCode = this.lCode;
-                                    fsagar.ShowPalam();
+                                    fsagar.cfill();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmRamalChart))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamalChart))
                                 {
-                                    FrmRamalChart frc = (FrmRamalChart)fHorary.cmb.Children[i];
+                                    FrmRamalChart frc = (FrmRamalChart)fHorary.Grid1.Children[i];
                                     frc.LanguageCode = this.lCode;
-                                    frc.ShowPalam();
+                                    frc.LoadCulture();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmRamalNakshatra))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamalNakshatra))
                                 {
-                                    FrmRamalNakshatra frm = (FrmRamalNakshatra)fHorary.cmb.Children[i];
+                                    FrmRamalNakshatra frm = (FrmRamalNakshatra)fHorary.Grid1.Children[i];
                                     frm.LanguageCode = this.lCode;
-                                    frm.ShowPalam();
+                                    frm.SetFont();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmVinodManjari))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmVinodManjari))
                                 {
-                                    FrmVinodManjari fvinod = (FrmVinodManjari)fHorary.cmb.Children[i];
+                                    FrmVinodManjari fvinod = (FrmVinodManjari)fHorary.Grid1.Children[i];
                                     fvinod.LanguageCode = this.lCode;
-                                    fvinod.ShowPalam();
+                                    fvinod.LoadVinodManjari();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmRamalShakunavli))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamalShakunavli))
                                 {
-                                    FrmRamalShakunavli frs = (FrmRamalShakunavli)fHorary.cmb.Children[i];
+                                    FrmRamalShakunavli frs = (FrmRamalShakunavli)fHorary.Grid1.Children[i];
                                     frs.LanguageCode = this.lCode;
-                                    frs.ShowPalam();
+                                    frs.FontLangChange();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmGarbiniPrashna))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmGarbiniPrashna))
                                 {
-                                    FrmGarbiniPrashna fgarbini = (FrmGarbiniPrashna)fHorary.cmb.Children[i];
+                                    FrmGarbiniPrashna fgarbini = (FrmGarbiniPrashna)fHorary.Grid1.Children[i];
                                     fgarbini.LanguageCode = this.lCode;
-                                    fgarbini.ShowPalam();
+                                    fgarbini.LanguageComp();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmRamalNumber))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamalNumber))
                                 {
-                                    FrmRamalNumber frn = (FrmRamalNumber)fHorary.cmb.Children[i];
+                                    FrmRamalNumber frn = (FrmRamalNumber)fHorary.Grid1.Children[i];
                                     frn.LanguageCode = this.lCode;
-                                    frn.ShowPalam();
+                                    frn.SetFont();
                                 }
-                                else if (fHorary.cmb.Children[i].GetType() == typeof(FrmTeesaYantra))
+                                else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmTeesaYantra))
                                 {
-                                    FrmTeesaYantra ftys = (FrmTeesaYantra)fHorary.cmb.Children[i];
+                                    FrmTeesaYantra ftys = (FrmTeesaYantra)fHorary.Grid1.Children[i];
                                     ftys.LanguageCode = this.lCode;
-                                    ftys.ShowPalam();
+                                    ftys.LoadTeesaYantra();
                                 }
                             }
                         }
@@ -463,7 +463,7 @@ namespace DrariVo
                 // Theme images are read from Database\Images\Themes\<theme> under the application
                 // path. Any exception from the main window setters or the header image switches
                 // every image to the embedded resources instead.
-                strPathSelectedImage = System.IO.Path.Combine(new string[] { Variables.applicationPath, "Database", "Images", "Themes", themes });
+                strPathSelectedImage = System.IO.Path.Combine(new string[] { ag.abv, "Database", "Images", "Themes", themes });
 
                 oScheme.SetTitleBarBrush(System.IO.Path.Combine(strPathSelectedImage, "icon-title-bg.png"));
                 oScheme.SetBgImage(System.IO.Path.Combine(strPathSelectedImage, "bg.jpg"));
@@ -489,7 +489,7 @@ namespace DrariVo
             // must run after the selection update; with no match, ToString on the null result
             // throws. The colour string must split into at least four entries, read in order as
             // button background, button font, panel background and panel font.
-            Brush[] SchmeBrush = FrmHeader.SplitColor(DBModule.GetExecuteScalar("select color from thememaster where selected = 'True' and themes = '" + themes.Replace("'", "''") + "'", Strings.ConnectionString).ToString());
+            Brush[] SchmeBrush = FrmHeader.SplitColor(DBModule.GetExecuteScalar("select color from thememaster where selected = 'True' and themes = '" + themes.Replace("'", "''") + "'", "LeoMaster").ToString());
             
             BtnBgColor = SchmeBrush[0];
             BtnFontColor = SchmeBrush[1];
@@ -509,19 +509,19 @@ namespace DrariVo
                    
                     uc.Background = null;
 
-                    uc.Background = Variables.BackgroundImage;
+                    uc.Background = ag.aei;
 
                     if (uc.GetType() == typeof(FrmHorary))
                     {
                         FrmHorary fH = (FrmHorary)uc;
-                        if (fH.cmb.Children.Count > 0)
+                        if (fH.Grid1.Children.Count > 0)
                         {
-                            foreach (UserControl uchilds in fH.cmb.Children)
+                            foreach (UserControl uchilds in fH.Grid1.Children)
                             {
                               
                                 uchilds.Background = null;
 
-                                uchilds.Background = Variables.BackgroundImage;
+                                uchilds.Background = ag.aei;
                             }
                         }
                     }
@@ -575,7 +575,7 @@ namespace DrariVo
                 switch (lCode)
                 {
                     case 2:
-                        Variables.programLanguage = "Gujarati";
+                        ag.abm = "Gujarati";
                         rm = Globals.GetResourceManager("Gujarati");
                         this.fontFamily = new FontFamily(Enum.Fonts.LeoPalmGuj.ToString());
                         this.fontSize = 18;
@@ -588,14 +588,14 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        Variables.programLanguage = "Hindi";
+                        ag.abm = "Hindi";
                         rm = Globals.GetResourceManager("Hindi");
                         fontFamily = new System.Windows.Media.FontFamily(Enum.Fonts.LeoPalmHindi01K010.ToString());
                         fontSize = 18;
                         lCode = (byte)1;
                         break;
                     default:
-                        Variables.programLanguage = "English";
+                        ag.abm = "English";
                         rm = Globals.GetResourceManager("English");
                         fontFamily = new System.Windows.Media.FontFamily(Enum.Fonts.LeopalmEng01.ToString());
                         fontSize = 12;
@@ -605,9 +605,9 @@ namespace DrariVo
 
                 // programLanguage must be set by the switch before this line, because the query
                 // filters fonts by it. Only schemes with schselect of 1 or more are loaded.
-                Variables.ArrLangStr = Variables.CreateArrayfromString("Select schname from fontmaster where schlang='" + Variables.programLanguage + "' and schselect>=1");
-                Variables.SetLanguageCode();
-                Variables.InitializeTables();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
                 ChangeControlLanguage();
             }
             catch (Exception exc)
@@ -705,43 +705,43 @@ namespace DrariVo
         {
             if (themes == Enum.Themes.Astro.ToString())
             {
-                Variables.selectedControlColor = "Purple-1";
+                ag.abq = "Purple-1";
             }
             else if (themes == Enum.Themes.Cloud.ToString())
             {
-                Variables.selectedControlColor = "Blue-1";
+                ag.abq = "Blue-1";
             }
             else if (themes == Enum.Themes.Crystal.ToString())
             {
-                Variables.selectedControlColor = "Purple-2";
+                ag.abq = "Purple-2";
             }
             else if (themes == Enum.Themes.Grass.ToString())
             {
-                Variables.selectedControlColor = "Green-1";
+                ag.abq = "Green-1";
             }
             else if (themes == Enum.Themes.Leaf.ToString())
             {
-                Variables.selectedControlColor = "Green-1";
+                ag.abq = "Green-1";
             }
             else if (themes == Enum.Themes.Ocean.ToString())
             {
-                Variables.selectedControlColor = Enum.ControlColor.SkyBlue.ToString();
+                ag.abq = Enum.ControlColor.SkyBlue.ToString();
             }
             else if (themes == Enum.Themes.Ruby.ToString())
             {
-                Variables.selectedControlColor = Enum.ControlColor.Red.ToString();
+                ag.abq = Enum.ControlColor.Red.ToString();
             }
             else if (themes == Enum.Themes.Standard.ToString())
             {
-                Variables.selectedControlColor = Enum.ControlColor.Yellow.ToString();
+                ag.abq = Enum.ControlColor.Yellow.ToString();
             }
             else if (themes == Enum.Themes.Sunflower.ToString())
             {
-                Variables.selectedControlColor = Enum.ControlColor.Standard.ToString();
+                ag.abq = Enum.ControlColor.Standard.ToString();
             }
             else if (themes == Enum.Themes.Wave.ToString())
             {
-                Variables.selectedControlColor = Enum.ControlColor.Standard.ToString();
+                ag.abq = Enum.ControlColor.Standard.ToString();
             }
             
         }

@@ -63,7 +63,7 @@ namespace DrariVo {
                     case 7:
                     case 8:
                     case 9:
-                        // This is shared state on FrmLogin, so the choice made here also applies
+                        // This is shared state in ag, so the choice made here also applies
                         // to any other screen that reads it. It must be set before the query
                         // below, which embeds it.
                         ag.abm = "Hindi";

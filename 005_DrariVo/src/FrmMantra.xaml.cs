@@ -71,12 +71,12 @@ namespace DrariVo {
                 sldmantra.Value = sldmantra.Value + 1;
             };
 
-            this.Background = Module.BackgrndImage;
-            LanguageSettings.SetLanguage();
+            this.Background = ag.aei;
+            InputLanguageSelector.LanguageSelector.SetKeyBoardLanguage(ag.abm);
         }
         private void frmMatra_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            mPath = System.IO.Path.Combine(Module.ApplicationPath, @"Database\Mantra");
+            mPath = System.IO.Path.Combine(ag.abv, @"Database\Mantra");
             SetControlsLanguageFont();
         }
 
@@ -100,28 +100,28 @@ namespace DrariVo {
                 // English.
                 switch (LanguageCode)
                 {
-                    case (byte)enmLanguage.Hindi:
-                    case (byte)enmLanguage.Marathi:
-                    case (byte)enmLanguage.Bangle:
-                    case (byte)enmLanguage.Urdu:
-                    case (byte)enmLanguage.Arabic:
-                    case (byte)enmLanguage.Oriya:
-                    case (byte)enmLanguage.Tamil:
-                    case (byte)enmLanguage.Telegu:
-                    case (byte)enmLanguage.Malayalam:
-                        Module.Language = "Hindi";
-                        RM = Module.GetLabelsForSelectedLanguage("Hindi");
+                    case (byte)EnumLanguage.Hindi:
+                    case (byte)EnumLanguage.Marathi:
+                    case (byte)EnumLanguage.Bangle:
+                    case (byte)EnumLanguage.Urdu:
+                    case (byte)EnumLanguage.Arabic:
+                    case (byte)EnumLanguage.Oriya:
+                    case (byte)EnumLanguage.Tamil:
+                    case (byte)EnumLanguage.Telegu:
+                    case (byte)EnumLanguage.Malayalam:
+                        ag.abm = "Hindi";
+                        RM = Globals.GetResourceManager("Hindi");
                         ContentFontSize = 18; //18
                         break;
                     default:
-                        Module.Language = "English";
-                        RM = Module.GetLabelsForSelectedLanguage(Module.Language);
+                        ag.abm = "English";
+                        RM = Globals.GetResourceManager(ag.abm);
                         ContentFontSize = 12;
                         break;
                 }
-                Module.Font = Module.GetScalarValue("Select schname from fontmaster where schlang='" + Module.Language + "' and schselect>=1");
-                Module.SetFontSize();
-                Module.SetStyles();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
 
                 SetLanguageFont();
             }
@@ -135,7 +135,7 @@ namespace DrariVo {
         {
             // English, Bangle, Urdu and Arabic read the English-named columns. All other languages
             // read the H columns.
-            if (LanguageCode == (byte)enmLanguage.English || LanguageCode == (byte)enmLanguage.Bangle || LanguageCode == (byte)enmLanguage.Urdu || LanguageCode == (byte)enmLanguage.Arabic)
+            if (LanguageCode == (byte)EnumLanguage.English || LanguageCode == (byte)EnumLanguage.Bangle || LanguageCode == (byte)EnumLanguage.Urdu || LanguageCode == (byte)EnumLanguage.Arabic)
             {
                 sldblock.Text = "Duration";
                 groupByField = "GroupName";
@@ -155,7 +155,7 @@ namespace DrariVo {
             {
                 this.cboNoOfRepeat.Items.Add(i);
             }
-            this.cboNoOfRepeat.Items.Add(LanguageCode == (byte)enmLanguage.English ? "Infinite" : "@cã_");
+            this.cboNoOfRepeat.Items.Add(LanguageCode == (byte)EnumLanguage.English ? "Infinite" : "@cã_");
 
             // Index i holds repeat count i+1. The last item is the infinite option.
             this.cboNoOfRepeat.SelectedIndex = isinfinite ? cboNoOfRepeat.Items.Count - 1 : repeat - 1;
@@ -182,7 +182,7 @@ namespace DrariVo {
 
         private void SetFontSizeForControls()
         {
-            if (LanguageCode == (byte)enmLanguage.English || LanguageCode == (byte)enmLanguage.Bangle || LanguageCode == (byte)enmLanguage.Urdu || LanguageCode == (byte)enmLanguage.Arabic)
+            if (LanguageCode == (byte)EnumLanguage.English || LanguageCode == (byte)EnumLanguage.Bangle || LanguageCode == (byte)EnumLanguage.Urdu || LanguageCode == (byte)EnumLanguage.Arabic)
             {
                 cboGroup.FontFamily = fnteng;
                 cboGroup.FontSize = 9;
@@ -210,7 +210,7 @@ namespace DrariVo {
 
         private void SetStackPanelGroup()
         {
-            string subgrpname = LanguageCode == (byte)enmLanguage.English || LanguageCode == (byte)enmLanguage.Bangle || LanguageCode == (byte)enmLanguage.Urdu || LanguageCode == (byte)enmLanguage.Arabic ? "SubGroupName" : "SubGroupNameH";
+            string subgrpname = LanguageCode == (byte)EnumLanguage.English || LanguageCode == (byte)EnumLanguage.Bangle || LanguageCode == (byte)EnumLanguage.Urdu || LanguageCode == (byte)EnumLanguage.Arabic ? "SubGroupName" : "SubGroupNameH";
 
             sSql = "Select Distinct [" + subgrpname + "] as SubGroupName, SubGroupNo from LeoMantra where GroupNo=" + groupno + " order by SubGroupNo";
             tbl = DallaRa.DBModule.GetDataTable(sSql, "LeoMaster", true);
@@ -224,7 +224,7 @@ namespace DrariVo {
                 // Because of this, the name must keep this form.
                 btEdit.Name = "btn_" + tbl.Rows[i]["SubGroupNo"].ToString();
                 btEdit.Content = tbl.Rows[i]["SubGroupName"].ToString();
-                btEdit.FontFamily = (LanguageCode == (byte)enmLanguage.English || LanguageCode == (byte)enmLanguage.Bangle || LanguageCode == (byte)enmLanguage.Urdu || LanguageCode == (byte)enmLanguage.Arabic ? fnteng : fnthindikrutidev);
+                btEdit.FontFamily = (LanguageCode == (byte)EnumLanguage.English || LanguageCode == (byte)EnumLanguage.Bangle || LanguageCode == (byte)EnumLanguage.Urdu || LanguageCode == (byte)EnumLanguage.Arabic ? fnteng : fnthindikrutidev);
                 btEdit.FontSize = ContentFontSize;
 
                 btEdit.Click += delegate(object sender, RoutedEventArgs e)

@@ -29,7 +29,7 @@ namespace DrariVo
         public FrmRamShalaka()
         {
             InitializeComponent();
-            this.Background = ag.transparentwhitecolor;
+            this.Background = ag.aei;
         }
 
         void btns_Click(object sender, System.Windows.RoutedEventArgs e)

@@ -19,7 +19,7 @@ namespace DrariVo
         public FrmRamalNakshatra()
         {
             InitializeComponent();
-            Background = ag.LeoAppBackGroundColor;
+            Background = ag.aei;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)

@@ -22,7 +22,7 @@ namespace DrariVo
         public FrmRamalNumber()
         {
             InitializeComponent();
-            Background = ag.LeoAppBackGroundColor;
+            Background = ag.aei;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)

@@ -25,7 +25,7 @@ namespace DrariVo
         public FrmSagarChakra()
         {
             InitializeComponent();
-            this.Background = ag.transparentwhitecolor;
+            this.Background = ag.aei;
         }
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {

@@ -79,7 +79,7 @@ namespace DrariVo
 
         /// <summary>
         /// Codes 1 to 9 all select Hindi and are turned into 1; any other code selects English and
-        /// becomes 0. This also writes shared AppGlobals values, not only this control's fields.
+        /// becomes 0. This also writes shared ag values, not only this control's fields.
         /// </summary>
         internal void ApplyResource()
         {

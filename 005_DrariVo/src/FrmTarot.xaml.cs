@@ -272,7 +272,7 @@ namespace DrariVo
             {
                 btnTitle1.FontFamily = btnTitle2.FontFamily = btnTitle3.FontFamily = btnTarotAgain.FontFamily = txtAns.FontFamily = ag.abr.iz;
                 // Size is 18 for Hindi and 12 for English. The family comes from
-                // AppGlobals.CurrentFont, not LanguageFontName.
+                // ag.abr, not LanguageFontName.
                 btnTitle1.FontSize = btnTitle2.FontSize = btnTitle3.FontSize = btnTarotAgain.FontSize = txtAns.FontSize = LanguageFontSize;
             }
             catch (Exception ex)

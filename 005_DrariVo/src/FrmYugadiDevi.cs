@@ -35,7 +35,7 @@ namespace DrariVo
         public FrmYugadiDevi()
         {
             InitializeComponent();
-            this.Background = ag.formBackground;
+            this.Background = ag.aei;
         }
         private void hinButtonsEvent(object sender, RoutedEventArgs e)
         {

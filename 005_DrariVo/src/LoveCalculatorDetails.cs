@@ -1422,7 +1422,7 @@ namespace DrariVo
             return massageValue;
         }
         /// <summary>
-        /// Recomputes the selected colour set from ColorSelectIntValue, stores it back in AppData,
+        /// Recomputes the selected colour set from ag.abq, stores it back in ag.abr,
         /// and gives each control its own new brush.
         /// </summary>
         private void SettingMainStackPanelColors()

@@ -19,6 +19,7 @@ namespace DrariVo
         internal byte mLCode;
 
         private readonly List<KeyValuePair<string, Func<byte, UIElement>>> screens = new List<KeyValuePair<string, Func<byte, UIElement>>>();
+        private Func<byte, UIElement> shownScreen;
 
         public MainWindow()
         {
@@ -36,7 +37,13 @@ namespace DrariVo
         private void AddScreens()
         {
             Add("Prashna", code => new FrmHorary { LanguageCode = code });
+            Add("Yearly prediction", code => { var yearly = new YearlyPrediction { iRashiID = code }; yearly.Prop_Load(); return yearly; });
+            Add("Love calculator", code => { var love = new LoveCalculatorDetails { engreg = code }; love.InitializeComp(); return love; });
+            Add("Biorhythm", code => new FrmBio { LanguageCode = code });
             Add("Tarot", code => new FrmTarot { LanguageCode = code });
+            Add("Mantra", code => new FrmMantra { LanguageCode = code });
+            Add("Mantra (list)", code => new FrmMantra_old { Language = code });
+            Add("Books", code => new FrmBooks());
             Add("Horoscope", code => new FrmLeoHoro { LanguageCode = code });
             Add("Android Apps", code => new FrmAndroidApps { lngcod = code });
             Add("Shop", code => new FrmShop { LanguageCode = code });
@@ -51,6 +58,7 @@ namespace DrariVo
 
         private void OpenScreen(Func<byte, UIElement> create)
         {
+            shownScreen = create;
             stackUserControl.Children.Clear();
             stackUserControl.Children.Add(create(mLCode));
         }
@@ -74,17 +82,8 @@ namespace DrariVo
         /// <summary>Reopens the shown screen in the language mLCode.</summary>
         internal void RefreshLanguageControl()
         {
-            if (stackUserControl.Children.Count == 0)
-                return;
-            UIElement shown = stackUserControl.Children[stackUserControl.Children.Count - 1];
-            foreach (KeyValuePair<string, Func<byte, UIElement>> screen in screens)
-            {
-                if (screen.Value(mLCode).GetType() == shown.GetType())
-                {
-                    OpenScreen(screen.Value);
-                    return;
-                }
-            }
+            if (shownScreen != null)
+                OpenScreen(shownScreen);
         }
 
         internal void SetTitleBarBrush(string path)

@@ -163,6 +163,6 @@ internal sealed class StyleSheet
 				tagName = selector;
 			}
 		}
-		return (tagName == null || !(tagName != element.LocalName)) && (id == null || be.arz(element, "id") == id) && (className == null || be.arz(element, "class") == className);
+		return (tagName == null || !(tagName != element.LocalName)) && (id == null || element.GetAttribute("id") == id) && (className == null || element.GetAttribute("class") == className);
 	}
 }

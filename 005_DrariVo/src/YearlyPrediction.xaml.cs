@@ -173,7 +173,7 @@ namespace DrariVo
 
         void ExecProp()
         {
-            // Refreshes the shared CommClass.DispClr from iClrIndex, so other readers of DispClr
+            // Refreshes the shared ag.abr from ag.abq, so other readers of ag.abr
             // see this change too.
             ag.abr = ag.afb(ag.abq);
 

@@ -24,11 +24,8 @@ namespace DrariVo
         internal static readonly string[] arrStatusEng = { "Aries", "Taurus", "Gemini", "Cancer", "Leo", "Virgo", "Libra", "Scorpio", "Sagittarius", "Capricorn", "Aquarius", "Pisces" };
         // Separator of the items of one resource text.
         internal const char aeh = '~';
+        // Background of the screens.
         internal static Brush aei = Brushes.White;
-        internal static Brush LeoAppBackGroundColor = Brushes.White;
-        internal static Brush formBackground = Brushes.White;
-        internal static Brush gBlue = Brushes.AliceBlue;
-        internal static Brush transparentwhitecolor = new SolidColorBrush(Color.FromArgb(0x80, 0xFF, 0xFF, 0xFF));
 
         // The view that FrmApps reopens: 1 daily, 2 love calculator, 3 biorhythm, 4 weekly, 5 monthly, 6 yearly.
         internal static int Page_Name;
@@ -73,7 +70,10 @@ namespace DrariVo
             return abr;
         }
 
-        /// <summary>The colour set of a scheme: gs/gt label background and text, he/hf prediction text.</summary>
+        /// <summary>
+        /// The colour set of a scheme: gs/gt label background and text, he/hf prediction text. The
+        /// schemes' colour tables are not in the sources, so every scheme has the plain set.
+        /// </summary>
         internal static l afb(string scheme)
         {
             l set = abr;

@@ -21,7 +21,7 @@ namespace DrariVo
         public FrmAnkShakunavli()
         {
             this.InitializeComponent();
-            this.Background = ag.gBlue;
+            this.Background = ag.aei;
         }
 
         private void UserControl_Loaded(object Sender, RoutedEventArgs e)

@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Linq;
+using CityDB;
+using DallaRa;
+using Xunit;
+
+namespace Tests
+{
+    // DBModule.DBPath is one static setting: tests that set it share this collection.
+    [Collection("DBModule.DBPath")]
+    public class CityDBTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "CityDBTests" + Guid.NewGuid().ToString("N"));
+
+        public CityDBTests()
+        {
+            Directory.CreateDirectory(folder);
+            DBModule.DBPath = folder;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void CountryStatesComeWithTheirCodes()
+        {
+            StateCode states = new StateCode();
+            states.InitializeStateArray("USA", 15026574);
+            string[] names = states.GetStateName();
+            Assert.Equal("Any State", names[0]);
+            Assert.Contains("Texas", names);
+            Assert.Equal("TX", states.GetStateCodeOnStateName("Texas"));
+            Assert.Equal("Texas", states.GetStateNameOnStateCode("TX"));
+        }
+
+        [Fact]
+        public void StateCitiesComeWithTheirData()
+        {
+            GlobalCityVar cities = new GlobalCityVar();
+            CityIndia state = new CityIndia();
+            state.InitializeCityArray("Ker.", 15026574);
+            state.CopyCityData(ref cities);
+            int azhikal = cities.GlobalCityName.IndexOf("Azhikal");
+            Assert.True(azhikal >= 0);
+            Assert.Equal("Ker.##11:59N#75:21E#", cities.GlobalCityData[azhikal]);
+            Assert.DoesNotContain("Azimganj", cities.GlobalCityName.Cast<string>());
+            Assert.All(cities.GlobalCityData.Cast<string>(), d => Assert.StartsWith("Ker.#", d));
+        }
+
+        [Fact]
+        public void PlaceAddedByTheUserIsFoundAgain()
+        {
+            GlobalCityVar cities = new GlobalCityVar();
+            GlobalCityVar.CityFileExists = true;
+            new NewAdditionOnCity().ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Cessnock*','Hunter','32:50S','151:21E','Astr','NSW')");
+            CityAstr state = new CityAstr();
+            state.InitializeCityArray("NSW", 15026574);
+            state.CopyCityData(ref cities);
+            int added = cities.GlobalCityName.IndexOf("Cessnock*");
+            Assert.Equal("Casino", cities.GlobalCityName[added - 1]);
+            Assert.Equal("Cobar", cities.GlobalCityName[added + 1]);
+            Assert.Equal("NSW#Hunter#32:50S#151:21E#", cities.GlobalCityData[added]);
+            Assert.Equal(cities.GlobalCityName.Count, cities.GlobalCityData.Count);
+        }
+
+        [Fact]
+        public void TimeCorrectionFollowsTheRuleOfTheBirthDate()
+        {
+            DBModule.GetExecuteNonQuery("CREATE TABLE [TimeCorrection]([Code] TEXT,[TCor] TEXT,[FromDate] TEXT,[TCorZone] TEXT,[ModifyDate] TEXT)", "LeoMaster");
+            string insert = "insert into [TimeCorrection]([Code],[TCor],[FromDate],[TCorZone]) values(@c,@t,@f,@z)";
+            string[] names = { "@c", "@t", "@f", "@z" };
+            DBModule.GetExecuteNonQuery(insert, names, new object[] { "TST001", "XA203/A6010/D", "01/01/1967", "075:00W" }, "LeoMaster");
+            DBModule.GetExecuteNonQuery(insert, names, new object[] { "TST001", "S", "01/01/1900", "075:00W" }, "LeoMaster");
+            TimeCorrection tc = new TimeCorrection();
+            string zone = "";
+            Assert.Equal("S", tc.GetTimeCorrectionCode("TST001", "15/06/1950", -74.0, ref zone, false));
+            Assert.Equal("075:00W", zone);
+            Assert.Equal("D", tc.GetTimeCorrectionCode("TST001", "04/07/1980", -74.0, ref zone, false));
+            Assert.Equal("S", tc.GetTimeCorrectionCode("TST001", "04/12/1980", -74.0, ref zone, false));
+            Assert.Equal("L", tc.GetTimeCorrectionCode("TST001", "04/12/1880", -74.0, ref zone, false));
+            Assert.Equal("060:00W", zone);
+        }
+    }
+}
