@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using DallaRa;
 using Xunit;
 
@@ -42,6 +44,63 @@ namespace Tests
             Assert.Equal(9, set.Rasi[1]);
             Assert.InRange(set.PlanetDegree[1], 255.5, 256.5);
             Assert.Equal(7, set.Rasi[2]);
+        }
+
+        [Fact]
+        public void ChartDrawn_HousesAndSignsOfRasiAndNavamsa()
+        {
+            EnterBirth();
+            new Astronomy().SetAstroData();
+            VarshPhal varsh = null;
+            byte[] signs, bhava, cusps;
+
+            // LeoChart.LoadChartArray: the sign of the ascendant (0) and of each planet (1..9).
+            new DallaRa.LeoChart().ShowChart(0, out signs, out bhava, out cusps, ref varsh);
+            Assert.Equal(12, signs[0]);
+            Assert.Equal(9, signs[1]);
+            Assert.Equal(7, signs[2]);
+            // LeoChart draws a planet in house (sign - ascendant sign) mod 12 + 1: Sun in 10, Moon in 8.
+            Assert.Equal(10, (signs[1] - signs[0] + 12) % 12 + 1);
+            Assert.Equal(8, (signs[2] - signs[0] + 12) % 12 + 1);
+
+            // The navamsa (D9): ascendant Pisces 13 deg -> Libra, Sun Sagittarius 16 deg -> Leo,
+            // Moon Libra 15.5 deg -> Aquarius.
+            new DallaRa.LeoChart().ShowChart(9, out signs, out bhava, out cusps, ref varsh);
+            Assert.Equal(7, signs[0]);
+            Assert.Equal(5, signs[1]);
+            Assert.Equal(11, signs[2]);
+        }
+
+        [Fact]
+        public void PredictionLookedUp_ForTheBirthNakshatra()
+        {
+            EnterBirth();
+            new Astronomy().SetAstroData();
+            string oldPath = DBModule.DBPath;
+            DBModule.DBPath = Path.Combine(Path.GetTempPath(), "BirthChartTests" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                // The prediction database of the table language, with one Nakshatra_Reading text
+                // for Swati (15), pada 3, topic 1, and one for another pada.
+                string db = GlobalFunction.PredictionDBName;
+                DBModule.CreateSqLiteDB(DBModule.GetDBFileName(db));
+                DBModule.GetExecuteNonQuery("CREATE TABLE Nakshatra_Reading (K1 INTEGER, K2 INTEGER, K3 INTEGER, K4 INTEGER, K5 INTEGER, K6 INTEGER, K7 INTEGER, K8 INTEGER, K9 INTEGER, Text TEXT)", db, true);
+                DBModule.GetExecuteNonQuery("INSERT INTO Nakshatra_Reading VALUES (15,3,1,0,0,0,0,0,0,'Swati pada 3')", db, true);
+                DBModule.GetExecuteNonQuery("INSERT INTO Nakshatra_Reading VALUES (15,2,1,0,0,0,0,0,0,'Swati pada 2')", db, true);
+
+                // LeoPrediction: the avakhada gives the moon's nakshatra (0-based) and pada.
+                byte[] avakhada;
+                new Teva().CallAvakhadaCalc(out avakhada);
+                Assert.Equal(14, avakhada[4]);
+                Assert.Equal(3, avakhada[5]);
+                GlobalFunction.GetNakshatraPrediction("Nakshatra_Reading", (ushort)(avakhada[4] + 1), (ushort)avakhada[5], 1, 0);
+                Assert.Equal("Swati pada 3", GlobalFunction.gPredictionText);
+            }
+            finally
+            {
+                Directory.Delete(DBModule.DBPath, true);
+                DBModule.DBPath = oldPath;
+            }
         }
     }
 }

@@ -159,6 +159,31 @@ namespace Tests
         }
 
         [Fact]
+        public void MundaneSamvatCycle()
+        {
+            SetClass set = Birth("15/06/2020", "12:00:00");
+            Calculate(set);
+            GlobalFunction.OptCalanderMode = 0;
+            new Mundane().CallGetSunDeg(out DataTable council, 0);
+            // Row 0 is the samvat year of the date (Gregorian year + 57 after the national new
+            // year), row 1 its place in the sixty-year cycle, counted from 1.
+            int samvat = Convert.ToInt32(council.Rows[0][0]);
+            Assert.InRange(samvat, 2076, 2077);
+            Assert.Equal((samvat + 9) % 60 + 1, Convert.ToInt32(council.Rows[1][1]));
+        }
+
+        [Fact]
+        public void ChartDataNavamsa()
+        {
+            SetClass set = Birth("01/05/2000", "12:00:00");
+            Calculate(set);
+            GlobalFunction.gPackageType = 1;
+            new LeoChart().ShowChart(9, out byte[] chart, out byte[] bhava, out byte[] cusps);
+            for (int p = 0; p <= 9; p++)
+                Assert.Equal((byte)(Math.Floor(set.PlanetDegree[p] * 9 / 30) % 12 + 1), chart[p]);
+        }
+
+        [Fact]
         public void DBModuleRoundTripByName()
         {
             string folder = Path.Combine(Path.GetTempPath(), "dallara" + Guid.NewGuid().ToString("N"));

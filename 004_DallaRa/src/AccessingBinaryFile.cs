@@ -1,4 +1,4 @@
-namespace DallaRa.bBinaryData
+namespace DallaRa
 {
     /// <summary>
     /// Copies of the muhurta and vivah rows that MuhurtaProcess inserts while it splits a time

@@ -140,14 +140,33 @@ namespace DallaRa
         /// <summary>Longitude, latitude, distance and speed of a planet into x; gives the longitude.</summary>
         public double akx(byte Planet, double DayNum, ref double[] x) { return PlanetPosition(Planet, DayNum, ref x); }
 
-        /// <summary>The longitude of a planet and its speed.</summary>
-        public double akx(double DayNum, int Planet, ref double Speed)
+        /// <summary>The retrograde state of each planet at the day of the last akx(day, planet, ref ...) call.</summary>
+        public bool[] ako = new bool[13];
+
+        /// <summary>The combustion state of a planet on a day (CombustStatus), its arc in Zenith; ako gets its retrograde state.</summary>
+        public byte akx(double DayNum, byte Planet, ref double Zenith)
         {
             double[] x = new double[4];
-            double deg = PlanetPosition((byte)Planet, DayNum, ref x);
+            PlanetPosition(Planet, DayNum, ref x);
+            ako[Planet] = x[3] < 0;
+            return CombustStatus(DayNum, Planet, ref Zenith);
+        }
+
+        /// <summary>The longitude of a planet on a day, and its speed.</summary>
+        public double akx(byte Planet, double DayNum, ref double Speed)
+        {
+            double[] x = new double[4];
+            double deg = PlanetPosition(Planet, DayNum, ref x);
             Speed = x[3];
             return deg;
         }
+
+        /// <summary>The next station of a planet, searched in long steps.</summary>
+        public void akx(byte Planet, double StartDay, ref byte Direction, ref double Day, ref double Degree) { FindStationLongStep(Planet, StartDay, ref Direction, ref Day, ref Degree); }
+
+        /// <summary>The moon's and the sun's longitudes at a day number.</summary>
+        public double moon1(double DayNum) { return CalcDegree(2, DayNum); }
+        public double earth(double DayNum) { return CalcDegree(1, DayNum); }
 
         internal double akx(double Eps, double Longitude, double Latitude) { return Declination(Eps, Longitude, Latitude); }
         internal double aky(double Eps, double Longitude, double Latitude) { return RightAscension(Eps, Longitude, Latitude); }
@@ -191,6 +210,9 @@ namespace DallaRa
         public double GetSunDegree(double DayNum) { return CalcDegree(1, DayNum); }
         /// <summary>Builds the divisional charts of the active set.</summary>
         public void alb() { BuildShodashCharts(); }
+
+        /// <summary>Works out the ashtakavarga tables of the active set.</summary>
+        public bool CalculateAshtakVarga() { return CalcAshtakVarga(); }
 
         /// <summary>Prepares the friendship tables of the active set.</summary>
         public void ala() { BuildFriendshipTables(); }

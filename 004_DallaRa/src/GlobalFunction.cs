@@ -68,9 +68,23 @@ namespace DallaRa
         internal static PredictionReader apg = PredictionDB;
         public static int[] Lk = new int[12];
 
-        public enum LeoFontFamily : byte { Body = 1, Heading = 2 }
-        public enum packageType : long { PLANET_DETAILS = 1 }
-        public enum PackageList : long { DB_Demo = 0 }
+        /// <summary>The prediction font families (PredictionFontFamily).</summary>
+        public static class LeoFontFamily
+        {
+            public const byte Body = 1;
+            public const byte Heading = 2;
+        }
+
+        /// <summary>The package types that gPackageType holds (6 is KP, as House_KP compares).</summary>
+        public static class packageType
+        {
+            public const long PLANET_DETAILS = 1;
+        }
+
+        public static class PackageList
+        {
+            public const long DB_Demo = 0;
+        }
 
         // ---- research, varshphal, dasha ----
         public static byte ResearchMatch_SignCalculationFlag;
@@ -173,10 +187,15 @@ namespace DallaRa
         }
 
         // ---- time corrections ----
-        private static readonly char[] TCorCodes = { 'S', 'D', 'W', 'H' };
-        private static readonly double[] TCorValues = { 0, 1, 2, 0.5 };
+        /// <summary>
+        /// The time-correction codes and the hours they add to the clock time (as Days adds TCor):
+        /// S standard 0, D daylight saving -1, W war time -1, H half hour -0.5, N -1, E -2, as the
+        /// research formulas set them; L (local mean time) depends on the place and gives 0 here.
+        /// </summary>
+        private static readonly char[] TCorCodes = { 'S', 'D', 'W', 'H', 'N', 'E', 'L' };
+        private static readonly double[] TCorValues = { 0, -1, -1, -0.5, -1, -2, 0 };
 
-        /// <summary>The index of a time-correction code: S standard, D daylight, W war time, H half hour.</summary>
+        /// <summary>The index of a time-correction code in TCorCodes (0 for an unknown code).</summary>
         public static int GetTCorListIndex(char Code)
         {
             int i = Array.IndexOf(TCorCodes, char.ToUpper(Code));

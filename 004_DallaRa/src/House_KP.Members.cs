@@ -29,6 +29,41 @@ namespace DallaRa
         internal void atj() { CalcChalitRasi(); }
 
         internal void atk(short KPNo) { SaveCusps(KPNo); }
+
+        /// <summary>The sign of each cusp 1..12 (slot 0 the first cusp's), after CalculatePlanetInCusp.</summary>
+        internal byte[] arrCuspRasi = new byte[13];
+        /// <summary>For planets 1..12, the sign of the cusp of the house (between cusps) it lies in; slot 0 the first cusp's sign.</summary>
+        internal byte[] arrPlanetInCusp = new byte[13];
+
+        /// <summary>The house (1..12) between the cusps that holds a longitude.</summary>
+        private static byte HouseBetweenCusps(double Degree)
+        {
+            double[] cusp = GlobalFunction.ActiveSet.Cusp;
+            for (int h = 1; h <= 12; h++)
+            {
+                double from = cusp[h], to = cusp[h % 12 + 1];
+                if (Astronomy.akx(Degree - from, 360) < Astronomy.akx(to - from, 360)) return (byte)h;
+            }
+            return 1;
+        }
+
+        internal void CalculatePlanetInCusp()
+        {
+            double[] cusp = GlobalFunction.ActiveSet.Cusp;
+            for (int h = 1; h <= 12; h++)
+                arrCuspRasi[h] = (byte)(Math.Floor(cusp[h] / 30.0) + 1);
+            arrCuspRasi[0] = arrCuspRasi[1];
+            arrPlanetInCusp[0] = arrCuspRasi[1];
+            for (int p = 1; p <= 12; p++)
+                arrPlanetInCusp[p] = arrCuspRasi[HouseBetweenCusps(GlobalFunction.ActiveSet.PlanetDegree[p])];
+        }
+
+        /// <summary>Sets the house (1..12, between the cusps) of each planet in PlanetIncusp.</summary>
+        internal void CalculatePlanetHouse()
+        {
+            for (int p = 1; p <= 12; p++)
+                GlobalFunction.ActiveSet.PlanetIncusp[p] = HouseBetweenCusps(GlobalFunction.ActiveSet.PlanetDegree[p]);
+        }
         internal void atl() { CalcCuspTables(); }
         internal void Calc() { CalcChalitRasi(); }
 

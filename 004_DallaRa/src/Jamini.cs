@@ -2,7 +2,7 @@ using System;
 
 namespace DallaRa
 {
-    public class Jamini
+    public partial class Jamini
     {
         public Jamini()
         {

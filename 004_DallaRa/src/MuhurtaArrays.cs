@@ -56,10 +56,7 @@ namespace DallaRa
         public _MuhurtaArray MuArr = new _MuhurtaArray();
         public _VivahArray VivArr = new _VivahArray();
     }
-}
 
-namespace DallaRa.bBinaryData
-{
     public partial class AccessingBinaryFile
     {
         /// <summary>A copy of a muhurta row with its own arrays.</summary>

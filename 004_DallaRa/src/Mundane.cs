@@ -3,7 +3,7 @@ using System.Data;
 
 namespace DallaRa
 {
-	public class Mundane
+	public partial class Mundane
     {
         #region Fields
 

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using DallaRa.bBinaryData;
 
 namespace DallaRa
 {
@@ -95,5 +94,40 @@ namespace DallaRa
         void Surya(DtType d, TmType t) { SolarCalendar(d); }
         void SauramSGU(DtType d, TmType t) { SolarCalendar(d); }
         void DrikSGU(DtType d, TmType t) { SolarCalendar(d); }
+    
+
+        /// <summary>A day number (or, below 100, clock hours) as clock time "HH:MM".</summary>
+        internal void bcr(double Value, out string Text)
+        {
+            double hours = Math.Abs(Value) > 100 ? new Astronomy().TimeNum(Value) : Value;
+            int minutes = (int)Math.Round(hours * 60);
+            Text = string.Format("{0:D2}:{1:D2}", minutes / 60, minutes % 60);
+        }
+
+        /// <summary>A longitude as degrees and minutes within its sign, "DD:MM".</summary>
+        internal void FormatDegreeToString(double Degree, out string Text)
+        {
+            double inSign = Astronomy.akx(Degree, 30);
+            int minutes = (int)Math.Floor(inSign * 60);
+            Text = string.Format("{0:D2}:{1:D2}", minutes / 60, minutes % 60);
+        }
+
+        /// <summary>The sunset of the day of a sunrise.</summary>
+        internal double CalculateSetTime(ref double SunRise)
+        {
+            return new Astronomy().SunSet(SunRise);
+        }
+    }
+
+    /// <summary>What CalculateTransit follows: 1 the sun, 2 the moon (signs, nakshatras), 3 moon less sun (tithi, karana), 4 moon plus sun (yoga).</summary>
+    internal enum Body
+    {
+        Sun = 1, Nakshatra = 2, Moon = 3, SunMoon = 4
+    }
+
+    /// <summary>The direction CalculateTransit searches in.</summary>
+    internal enum Directions
+    {
+        ANY_DIRECTION = 1
     }
 }

@@ -1,4 +1,3 @@
-using DallaRa.bBinaryData;
 using System;
 using System.Data;
 

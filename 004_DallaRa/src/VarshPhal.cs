@@ -2,7 +2,7 @@ using System;
 
 namespace DallaRa
 {
-    public class VarshPhal
+    public partial class VarshPhal
     {
         private short[][] yogaPlanet;
         private short[][] yogaPosition;

@@ -360,13 +360,13 @@ namespace DrariVo {
             if (CheckInternet()) {
                 // The row table is loaded lazily, only on the first store or channel tap made
                 // while online.
-                if (AssemblyFileData.rowArr == null) { AssemblyFileData.getValueFromXML(); }
-                if (AssemblyFileData.rowArr.Length > 0) {
+                if (SoftwareUrlLoader.SectionNames == null) { SoftwareUrlLoader.LoadUrls(); }
+                if (SoftwareUrlLoader.SectionNames.Length > 0) {
                     // The loop does not stop at a match, so the last "androidapps" row wins.
                     // resultArr must stay index-aligned with rowArr.
-                    for (int i = 0; i < AssemblyFileData.rowArr.Length; i++) {
-                        if (AssemblyFileData.rowArr[i] == "androidapps")
-                            uri = AssemblyFileData.resultArr[i];
+                    for (int i = 0; i < SoftwareUrlLoader.SectionNames.Length; i++) {
+                        if (SoftwareUrlLoader.SectionNames[i] == "androidapps")
+                            uri = SoftwareUrlLoader.WebUrls[i];
                     }
                 }
             }
@@ -385,11 +385,11 @@ namespace DrariVo {
             // exists.
             string uri = "https://apps.example/iphone/leo-star";
             if (CheckInternet()) {
-                if (AssemblyFileData.rowArr == null) { AssemblyFileData.getValueFromXML(); }
-                if (AssemblyFileData.rowArr.Length > 0) {
-                    for (int i = 0; i < AssemblyFileData.rowArr.Length; i++) {
-                        if (AssemblyFileData.rowArr[i] == "iphoneapps")
-                            uri = AssemblyFileData.resultArr[i];
+                if (SoftwareUrlLoader.SectionNames == null) { SoftwareUrlLoader.LoadUrls(); }
+                if (SoftwareUrlLoader.SectionNames.Length > 0) {
+                    for (int i = 0; i < SoftwareUrlLoader.SectionNames.Length; i++) {
+                        if (SoftwareUrlLoader.SectionNames[i] == "iphoneapps")
+                            uri = SoftwareUrlLoader.WebUrls[i];
                     }
                 }
             }
@@ -406,11 +406,11 @@ namespace DrariVo {
             // exists.
             string uri = "https://video.example/c/AstroChannel";
             if (CheckInternet()) {
-                if (AssemblyFileData.rowArr == null) { AssemblyFileData.getValueFromXML(); }
-                if (AssemblyFileData.rowArr.Length > 0) {
-                    for (int i = 0; i < AssemblyFileData.rowArr.Length; i++) {
-                        if (AssemblyFileData.rowArr[i] == "youtubechannel")
-                            uri = AssemblyFileData.resultArr[i];
+                if (SoftwareUrlLoader.SectionNames == null) { SoftwareUrlLoader.LoadUrls(); }
+                if (SoftwareUrlLoader.SectionNames.Length > 0) {
+                    for (int i = 0; i < SoftwareUrlLoader.SectionNames.Length; i++) {
+                        if (SoftwareUrlLoader.SectionNames[i] == "youtubechannel")
+                            uri = SoftwareUrlLoader.WebUrls[i];
                     }
                 }
             }

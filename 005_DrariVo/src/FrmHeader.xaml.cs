@@ -446,7 +446,7 @@ namespace DrariVo
                             FrmApps fApp = (FrmApps)oScheme.stackUserControl.Children[i];
                             fApp.LanguageCode = this.lCode;
                             fApp.LanguageChangeFlag = 1;
-                            fApp.AppsWithLangChange();
+                            fApp.Application_Loade();
                         }
                     }
                 }

@@ -50,10 +50,11 @@ CREATE TABLE IF NOT EXISTS [FontCategoryMaster] ([FontCategoryName], [FontCode],
 CREATE TABLE IF NOT EXISTS [Fontmaster] ([DisplayFlag], [ModifyDate], [schlang], [SchLangCode], [Schname], [SchSelect], [Schval]);
 CREATE TABLE IF NOT EXISTS [LangTransCharSet] ([Destination_font_name], [RightReplaceWith], [RightShiftChar], [Source_font_name]);
 CREATE TABLE IF NOT EXISTS [LeoPalmAO] ([OptName], [Set0], [Set1]);
-CREATE TABLE IF NOT EXISTS [LinkedTable] ([Tables]);
+CREATE TABLE IF NOT EXISTS [LinkedTable] ([Bengali], [English], [Gujarati], [Hindi], [Malayalam], [Marathi], [Nepali], [Oriya], [Punjabi], [Spanish], [Tables], [Tamil], [Telugu], [Thai]);
 CREATE TABLE IF NOT EXISTS [MassOfPlanets] ([Jup], [Mar], [Mer], [Mon], [Sat], [SelectFlag], [Sun], [Ven]);
 CREATE TABLE IF NOT EXISTS [ModelMaster] ([DisplayFlag], [ModelName], [PackageNo], [StartPageNo], [value]);
 CREATE TABLE IF NOT EXISTS [MuhurthaAccess] ([AuspiciousTithi], [AuspiciousYoga], [CategoryIndex], [ChandraBala], [Chaugharia], [Direction_TimeSetting], [Eclipse], [FromTime], [Hora], [InauspiciousTithi], [InauspiciousYoga], [InfoE], [InfoH], [Karan], [LagnaNature], [MahPaksh], [MoonInHouse], [MoonInSign], [Nakshatra], [Period], [PlanetCombust], [PlanetInHouse], [RahuKaal], [SpecialCheck], [SubCategory], [SubCategoryH], [SubCategoryOriya], [SubIndex], [SunInSign], [SunInSign_Sayan], [SuryaBala], [TaraBala], [Tithi], [ToTime], [Vaar], [VastuSpecial], [VivahSpecial], [YatraSpecialCheck], [Yoga]);
+CREATE TABLE IF NOT EXISTS [MuhurthaMaster] ([Category], [CategoryIndex], [SubCategory], [SubIndex], [Text]);
 CREATE TABLE IF NOT EXISTS [Page_Binding] ([DisplayFlag], [Margin], [Modifydate], [orientation], [PageType], [value]);
 CREATE TABLE IF NOT EXISTS [PageDesign_SetUpMaster] ([DisplayFlag], [PageSize], [PageType], [PaperName]);
 CREATE TABLE IF NOT EXISTS [PageDesignMaster] ([DesignName], [DisplayFlag]);
@@ -61,7 +62,7 @@ CREATE TABLE IF NOT EXISTS [PageMaster] ([DisplayFlag], [GroupName], [Location],
 CREATE TABLE IF NOT EXISTS [PageSetUp] ([DisplayFlag], [Modifydate], [PageType], [value]);
 CREATE TABLE IF NOT EXISTS [PanchangHouseMuhurat] ([Date], [Month], [MuhuratName], [MuhuratType], [SNo], [Time], [Year]);
 CREATE TABLE IF NOT EXISTS [PredictionKeys] ([DebtsNo]);
-CREATE TABLE IF NOT EXISTS [PredictionTableGroup] ([GroupName], [Tables]);
+CREATE TABLE IF NOT EXISTS [PredictionTableGroup] ([Bengali], [English], [GroupName], [Gujarati], [Hindi], [Malayalam], [Marathi], [Nepali], [Oriya], [Punjabi], [Spanish], [Tables], [Tamil], [Telugu], [Thai]);
 CREATE TABLE IF NOT EXISTS [Printer_Master_New] ([Binding], [Cascading], [DisplayFlag], [ModifyDate], [Orientation], [Page_Print], [Printer_Name], [Printer_Type], [Printing_Mode], [Sequencing], [Stack], [Stappling], [Total_Pages]);
 CREATE TABLE IF NOT EXISTS [PrintingStyle] ([AddToPageNo], [Ashtakvarga], [Ashtottari], [Ayanamsa], [Calender], [ChartDeg], [ChartStyle], [Combust], [DisplayBorder], [DisplayColor], [DisplayFlag], [EndPage], [ForKPAyan], [HouseAsPer], [HouseDeg], [LanguageCode], [MatchingStyle], [ModifyDate], [Paper], [PaperSide], [PlanetOrder], [PrintBorder], [PrintColor], [PrinterType], [PrintFont], [Rahu], [RasiOrder], [StyleName], [StylesForChartDesign], [TableFormat], [Varshphal]);
 CREATE TABLE IF NOT EXISTS [PrintingText_Master] ([ColorSch], [DisplayFlag], [FontSch], [IsDefault], [ModifyDate], [SchLang], [SchLangCode], [TextAlign], [TextName], [Value]);
@@ -74,16 +75,16 @@ CREATE TABLE IF NOT EXISTS [StyleMaster] ([BorderName], [BorderType], [Chart], [
 CREATE TABLE IF NOT EXISTS [TabData] ([HeaderLanguage], [PackageType], [PageLanguage], [TemplateName]);
 CREATE TABLE IF NOT EXISTS [TableIndexGroup] ([DisplayAs_H], [GroupMember]);
 CREATE TABLE IF NOT EXISTS [TimeCorrection] ([Code], [FromDate], [ModifyDate], [TCor], [TCorZone]);
-CREATE TABLE IF NOT EXISTS [TransitEclipseNakshatra] ([EclipseNo], [RecNo], [SNo]);
+CREATE TABLE IF NOT EXISTS [TransitEclipseNakshatra] ([SNo], [EclipseNo], [RecNo], [Nakshatra], [StartDate], [EndDate]);
 CREATE TABLE IF NOT EXISTS [TransitHeader] ([EndDate], [EndDateStr], [FileType], [StartDate], [StartDateStr], [TotalRec]);
-CREATE TABLE IF NOT EXISTS [TransitJupiterInLeoSign] ([SNO], [StartDate]);
-CREATE TABLE IF NOT EXISTS [TransitKrantiSamya] ([EndDate], [SNo], [StartDate]);
-CREATE TABLE IF NOT EXISTS [TransitMasterEclipse] ([EndDate], [Percent], [SNo], [StartDate], [VisibleInIndia]);
-CREATE TABLE IF NOT EXISTS [TransitMasterRec1_2000] ([Date], [EndDate], [Sno], [StartDate], [TotalRec], [value]);
-CREATE TABLE IF NOT EXISTS [TransitMasterRec2_2000] ([SNo]);
-CREATE TABLE IF NOT EXISTS [TransitMasterRec3_2000] ([Date], [SNo]);
-CREATE TABLE IF NOT EXISTS [TransitMasterRec4_2000] ([SNo]);
-CREATE TABLE IF NOT EXISTS [Translation] ([destination_font_name], [destination_font_num], [destination_font_string], [Source_font_name], [source_font_num], [source_font_string]);
+CREATE TABLE IF NOT EXISTS [TransitJupiterInLeoSign] ([SNo], [StartDate], [EndDate]);
+CREATE TABLE IF NOT EXISTS [TransitKrantiSamya] ([SNo], [StartDate], [EndDate]);
+CREATE TABLE IF NOT EXISTS [TransitMasterEclipse] ([SNo], [StartDate], [EndDate], [Percent], [EclipseType], [Eclipse], [VisibleIn], [VisibleInH], [VisibleInIndia]);
+CREATE TABLE IF NOT EXISTS [TransitMasterRec1_2000] ([SNo], [Date], [Value]);
+CREATE TABLE IF NOT EXISTS [TransitMasterRec2_2000] ([SNo], [Date], [Value]);
+CREATE TABLE IF NOT EXISTS [TransitMasterRec3_2000] ([SNo], [Date], [Value]);
+CREATE TABLE IF NOT EXISTS [TransitMasterRec4_2000] ([SNo], [Date], [Value]);
+CREATE TABLE IF NOT EXISTS [Translation] ([Source_font_name], [destination_font_name], [source_font_string], [destination_font_string], [source_font_num], [destination_font_num]);
 CREATE TABLE IF NOT EXISTS [UserTemplate] ([column], [columnspan], [columnwidth], [DisplayFlag], [extraoptions], [languagecode], [ModifyDate], [optmain], [optsub], [optsubsub], [Package], [packageno], [Pagedesign], [Research_Type], [row], [rowheight], [rowspan], [screenheight], [screenwidth], [setno], [templatename]);
 -- database: ChartMaster
 CREATE TABLE IF NOT EXISTS [BorderDesign] ([BorderH], [BorderName], [BorderW], [ChartStyle], [Extension], [InnerH], [InnerW], [InnerX], [InnerY], [SelectedFlag]);
@@ -101,3 +102,5 @@ CREATE TABLE IF NOT EXISTS [ResearchFormula] ([RuleName], [RuleNo]);
 CREATE TABLE IF NOT EXISTS [EditedPrediction] ([LanguageCode], [ModifyDate], [Name], [PageIndex], [PageName], [SrNo], [Text]);
 -- database: LeoTemplate
 CREATE TABLE IF NOT EXISTS [SetDetails] ([SetDetails], [SetNo]);
+-- database: LeoEnglish
+CREATE TABLE IF NOT EXISTS [MuhurthaMaster] ([Category], [CategoryIndex], [SubCategory], [SubIndex], [Text]);

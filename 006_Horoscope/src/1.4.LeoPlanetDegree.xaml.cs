@@ -78,7 +78,7 @@ namespace Horoscope
                 Grid.SetColumnSpan(Txt, 2);
                 Txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 Txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                Txt.Margin = new Thickness(RecLeftMarg, 0, marginRight, 0);
+                Txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 Txt.Text = HeaderLabels[i];
 
                 ChartGrid.Children.Add(Txt);
@@ -126,7 +126,7 @@ namespace Horoscope
                 Grid.SetColumn(Txt, i);
                 Txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 Txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                Txt.Margin = new Thickness(RecLeftMarg, 0, marginRight, 0);
+                Txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 Txt.Text = HeaderLabels[i % 2];
 
                 ChartGrid.Children.Add(Txt);
@@ -209,7 +209,7 @@ namespace Horoscope
                             Grid.SetColumn(Txt, 0);
                             Grid.SetColumnSpan(Txt, 4);
                             Txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                            Txt.Margin = new Thickness(RecLeftMarg, 0, marginRight, 0);
+                            Txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                             Txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                             Rn = new System.Windows.Documents.Run();
                             Rn.FontFamily = fontSettings.TextFamily25;
@@ -267,7 +267,7 @@ namespace Horoscope
                         Grid.SetRow(Txt, Row);
                         Grid.SetColumn(Txt, 0);
                         Txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        Txt.Margin = new Thickness(RecLeftMarg, 0, marginRight, 0);
+                        Txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         Txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         Rn = new System.Windows.Documents.Run();
                         Rn.FontFamily = fontSettings.TextFamily25;
@@ -299,7 +299,7 @@ namespace Horoscope
                         Grid.SetRow(Txt, Row);
                         Grid.SetColumn(Txt, 1);
                         Txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        Txt.Margin = new Thickness(RecLeftMarg, 0, marginRight, 0);
+                        Txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         Txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         Txt.Text = Val;
                         ChartGrid.Children.Add(Txt);
@@ -334,7 +334,7 @@ namespace Horoscope
                             Grid.SetColumn(Txt, 0);
                             Grid.SetColumnSpan(Txt, 4);
                             Txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                            Txt.Margin = new Thickness(RecLeftMarg, 0, marginRight, 0);
+                            Txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                             Txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                             Rn = new System.Windows.Documents.Run();
                             Rn.FontFamily = fontSettings.TextFamily25;
@@ -392,7 +392,7 @@ namespace Horoscope
                         Grid.SetRow(Txt, Row);
                         Grid.SetColumn(Txt, 2);
                         Txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        Txt.Margin = new Thickness(RecLeftMarg, 0, marginRight, 0);
+                        Txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         Txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         Rn = new System.Windows.Documents.Run();
                         Rn.FontFamily = fontSettings.TextFamily25;
@@ -422,7 +422,7 @@ namespace Horoscope
                         Grid.SetRow(Txt, Row);
                         Grid.SetColumn(Txt, 3);
                         Txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        Txt.Margin = new Thickness(RecLeftMarg, 0, marginRight, 0);
+                        Txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         Txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         Txt.Text = Val;
                         ChartGrid.Children.Add(Txt);

@@ -333,80 +333,80 @@ namespace Horoscope
         {
             try
             {
-                brdGhati.Background = new SolidColorBrush(ChartData.ChartPalette.yys);
-                calWeekLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.yyw);
+                brdGhati.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
+                calWeekLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
-                lblHourStr.Foreground = new SolidColorBrush(ChartData.ChartPalette.yyw);
-                lblGhtStr.Foreground = new SolidColorBrush(ChartData.ChartPalette.yyw);
-                calDayLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.yyw);
-                calHintLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.yyw);
-                calHeaderLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.yyw);
-                calFooterLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.yyw);
-                calNoteLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.yyw);
-                calTimeLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.yyw);
+                lblHourStr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                lblGhtStr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                calDayLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                calHintLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                calHeaderLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                calFooterLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                calNoteLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                calTimeLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
-                GhatiHoursBox.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzb);
-                HoursBox.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzb);
-                txtMMin.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzb);
-                GhatiMinutesBox.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzb);
-                txtMSec.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzb);
-                GhatiSecondsBox.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzb);
+                GhatiHoursBox.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                HoursBox.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtMMin.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                GhatiMinutesBox.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                txtMSec.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                GhatiSecondsBox.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
-                GhatiHoursBox.Background = new SolidColorBrush(ChartData.ChartPalette.yza);
-                HoursBox.Background = new SolidColorBrush(ChartData.ChartPalette.yza);
-                txtMMin.Background = new SolidColorBrush(ChartData.ChartPalette.yza);
-                GhatiMinutesBox.Background = new SolidColorBrush(ChartData.ChartPalette.yza);
-                txtMSec.Background = new SolidColorBrush(ChartData.ChartPalette.yza);
-                GhatiSecondsBox.Background = new SolidColorBrush(ChartData.ChartPalette.yza);
+                GhatiHoursBox.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor09);
+                HoursBox.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor09);
+                txtMMin.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor09);
+                GhatiMinutesBox.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor09);
+                txtMSec.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor09);
+                GhatiSecondsBox.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor09);
 
-                calResetButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                calZoneButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                EnteredMeridiemButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                calTimeButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
+                calResetButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                calZoneButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                EnteredMeridiemButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                calTimeButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-                calResetButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
-                calZoneButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
-                EnteredMeridiemButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
-                calTimeButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                calResetButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+                calZoneButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+                EnteredMeridiemButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+                calTimeButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                zoomInButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                zoomInButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                zoomInButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                zoomInButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                zoomOutButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                zoomOutButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                zoomOutButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                zoomOutButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                zoomResetButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                zoomResetButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                zoomResetButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                zoomResetButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                panLeftButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                panLeftButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                panLeftButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                panLeftButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                rotateLeftButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                rotateLeftButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                rotateLeftButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                rotateLeftButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                panRightButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                panRightButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                panRightButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                panRightButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                panDownButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                panDownButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                panDownButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                panDownButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                panUpButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                panUpButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                panUpButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                panUpButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                saveChartButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                saveChartButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                saveChartButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                saveChartButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                deleteChartButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                deleteChartButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                deleteChartButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                deleteChartButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                loadChartButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                loadChartButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                loadChartButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                loadChartButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                renameChartButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.yzg);
-                renameChartButton.Background = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                renameChartButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+                renameChartButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-                chartLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.yyw);
-                zoomSlider.BorderBrush = new SolidColorBrush(ChartData.ChartPalette.yzf);
+                chartLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                zoomSlider.BorderBrush = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
             }
             catch (Exception err)
             {

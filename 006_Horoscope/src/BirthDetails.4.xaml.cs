@@ -617,9 +617,9 @@ namespace Horoscope
                 CityData = new GlobalCityVar();
                 StateLookup = new StateCode();
 
-                CityDBModule.DBPath = GlobalFunction.SetDBPath;
+                DallaRa.DBModule.DBPath = GlobalFunction.SetDBPath;
 
-                CityDBModule.DBPassword = GlobalFunction.SetDBPassword;
+                DallaRa.DBModule.DBPassword = GlobalFunction.SetDBPassword;
 
                 GlobalCityVar.CityFileExists = true; // true: CityDB file is present;
 

@@ -189,14 +189,14 @@ namespace Horoscope
                     val.Direction = 'N';
                 LatitudeBox.Text = val.LatLongToStrShort();
                 ChartData.LatitudeDirectionIndex = GlobalFunction.DirectionLbl(val.Direction);
-                LatitudeDirectionBox.Text = ChartData.SplitLines(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.LatitudeDirectionIndex];
+                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.LatitudeDirectionIndex];
 
                 val.StrToLatLongType(lon);
                 if (val.Direction != 'W')
                     val.Direction = 'E';
                 LongitudeBox2.Text = val.LatLongToStrShort();
                 ChartData.LongitudeDirectionIndex = GlobalFunction.DirectionLbl(val.Direction);
-                LongitudeDirectionBox.Text = ChartData.SplitLines(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.LongitudeDirectionIndex];
+                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.LongitudeDirectionIndex];
                 LongitudeBox.Text = "";
                 ZoneBox.Text = "";
                 val.StrToLatLongType(Sdt);
@@ -204,7 +204,7 @@ namespace Horoscope
                     val.Direction = 'E';
                 TimeZoneBox.Text = val.LatLongToStrShort();
                 ChartData.ZoneDirectionIndex = GlobalFunction.DirectionLbl(val.Direction);
-                DirectionLabelBox.Text = ChartData.SplitLines(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.ZoneDirectionIndex];
+                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.ZoneDirectionIndex];
 
                 ActiveSet.StateTimeCorr = "";
                 GetCountryDataOnDisplay();
@@ -408,7 +408,7 @@ namespace Horoscope
                     using (var ms = new MemoryStream(imageBuffer))
                     {
                         var bitmap = new Bitmap(ms);
-                        BirthImage.Source = PageFinder.ToImageSource(bitmap);
+                        BirthImage.Source = ArrayHelpers.ToImageSource(bitmap);
                     }
                 }
                 else
@@ -416,7 +416,7 @@ namespace Horoscope
                     using (var ms = new MemoryStream(ChartData.DefaultPhoto))
                     {
                         var bitmap = new Bitmap(ms);
-                        BirthImage.Source = PageFinder.ToImageSource(bitmap);
+                        BirthImage.Source = ArrayHelpers.ToImageSource(bitmap);
                     }
 
                     // Both buffers get their own copy of the default photo, so writing to one does
@@ -477,7 +477,7 @@ namespace Horoscope
             // GetDataFilePath.
             if (this.Parent != null && this.Parent.GetType() == typeof(StackPanel))
             {
-                PrintControl parentActivePanel = PageFinder.FindAncestor<PrintControl>(this);
+                PrintControl parentActivePanel = ArrayHelpers.FindAncestor<PrintControl>(this);
                 parentActivePanel.subTitleTextBox.Text = DetailLine2;
                 parentActivePanel.contentTextTwo.Text = DetailLine3;
                 parentActivePanel.titleTextBox.Text = CountryName;
@@ -503,7 +503,7 @@ namespace Horoscope
         {
             if (this.Parent != null && this.Parent.GetType() == typeof(StackPanel))
             {
-                PrintControl parentActivePanel = PageFinder.FindAncestor<PrintControl>(this);
+                PrintControl parentActivePanel = ArrayHelpers.FindAncestor<PrintControl>(this);
                 parentActivePanel.subTitleTextBox.Text = DetailLine2;
                 parentActivePanel.contentTextTwo.Text = DetailLine3;
                 parentActivePanel.titleTextBox.Text = CountryName;
@@ -589,7 +589,7 @@ namespace Horoscope
                     using (var ms = new MemoryStream(imageBuffer))
                     {
                         var bitmap = new Bitmap(ms);
-                        BirthImage.Source = PageFinder.ToImageSource(bitmap);
+                        BirthImage.Source = ArrayHelpers.ToImageSource(bitmap);
                     }
                 }
                 else
@@ -597,7 +597,7 @@ namespace Horoscope
                     using (var ms = new MemoryStream(ChartData.DefaultPhoto))
                     {
                         var bitmap = new Bitmap(ms);
-                        BirthImage.Source = PageFinder.ToImageSource(bitmap);
+                        BirthImage.Source = ArrayHelpers.ToImageSource(bitmap);
                     }
 
                     imageBuffer = new byte[ChartData.DefaultPhoto.Length];
@@ -610,7 +610,7 @@ namespace Horoscope
                 }
                 // ActiveSet.img is taken from the image actually shown, so it holds either the
                 // stored photo or the default photo.
-                ActiveSet.img = PageFinder.ToBitmap(BirthImage.Source as BitmapSource);
+                ActiveSet.img = ArrayHelpers.ToBitmap(BirthImage.Source as BitmapSource);
 
                 SetDefaultInfo();
                 LoadInfoandResearchDetails();

@@ -251,194 +251,194 @@ namespace Horoscope
         public void SetControlsColor()
         {
             // for Datagrid
-            ResultsGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
-            ResultsGrid.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+            ResultsGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor01);
+            ResultsGrid.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
             ResultsGrid.FontSize = 15;
             //for PaliG
-            aake.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
-            aake.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-            HistoryFirstButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            HistoryPrevButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            HistoryDeleteButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            HistoryAddButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            HistoryEditButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            HistoryFirstButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            HistoryPrevButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            HistoryDeleteButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            HistoryAddButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            HistoryEditButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
+            aake.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor01);
+            aake.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+            HistoryFirstButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            HistoryPrevButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            HistoryDeleteButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            HistoryAddButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            HistoryEditButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            HistoryFirstButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            HistoryPrevButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            HistoryDeleteButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            HistoryAddButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            HistoryEditButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
 
             //birth data
-            MainGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
-            LocationGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.yys);
+            MainGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor01);
+            LocationGrid.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor01);
 
             //sett bottom button
             //foreground
-            ResultsSaveButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ResultsPrintButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ResultsCopyButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ChartInfoButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ChartExportButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ChartSaveButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ChartPrintButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ChartCopyButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            aagr.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ChartRefreshButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ResultsEditButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ResultsRefreshButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ResultsDeleteButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ChartSettingsButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            ChartHelpButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            HistoryNextButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            HistoryLastButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
+            ResultsSaveButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ResultsPrintButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ResultsCopyButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ChartInfoButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ChartExportButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ChartSaveButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ChartPrintButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ChartCopyButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            aagr.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ChartRefreshButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ResultsEditButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ResultsRefreshButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ResultsDeleteButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ChartSettingsButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            ChartHelpButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            HistoryNextButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            HistoryLastButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
             //Background
-            ResultsSaveButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ResultsPrintButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ResultsCopyButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ChartInfoButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ChartExportButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ChartSaveButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ChartPrintButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ChartCopyButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            aagr.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ChartRefreshButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ResultsEditButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ResultsRefreshButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ResultsDeleteButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ChartSettingsButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            ChartHelpButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            HistoryNextButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
-            HistoryLastButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
+            ResultsSaveButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ResultsPrintButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ResultsCopyButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ChartInfoButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ChartExportButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ChartSaveButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ChartPrintButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ChartCopyButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            aagr.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ChartRefreshButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ResultsEditButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ResultsRefreshButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ResultsDeleteButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ChartSettingsButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            ChartHelpButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            HistoryNextButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
+            HistoryLastButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
             //birth details
-            PathTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
-            PathTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yyt);
+            PathTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
+            PathTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor02);
 
-            DirectoryCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
-            DirectoryCombo.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            DirectoryCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+            DirectoryCombo.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            CityButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            LatitudeButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            aage.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            CityPickButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            ZoneButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            aagg.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            LocationBrowseButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            DatabaseOpenButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            DatabaseBrowseButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            CountryButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            SexButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            EraButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            BirthMeridiemButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
-            DatabaseCreateButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyw);
+            CityButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            LatitudeButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            aage.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            CityPickButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            ZoneButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            aagg.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            LocationBrowseButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            DatabaseOpenButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            DatabaseBrowseButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            CountryButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            SexButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            EraButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            BirthMeridiemButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            DatabaseCreateButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            DatabaseCreateButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            BirthMeridiemButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            CityButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            LatitudeButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            aage.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            CityPickButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            ZoneButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            aagg.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            LocationBrowseButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            DatabaseOpenButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            DatabaseBrowseButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            CountryButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            SexButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
-            EraButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yyv);
+            DatabaseCreateButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            BirthMeridiemButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            CityButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            LatitudeButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            aage.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            CityPickButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            ZoneButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            aagg.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            LocationBrowseButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            DatabaseOpenButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            DatabaseBrowseButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            CountryButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            SexButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
+            EraButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor04);
 
-            nameComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            nameComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            nameTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            nameTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            CountryCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            CountryCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            LongitudeBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            LongitudeBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            CityBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            CityBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            ZoneBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            ZoneBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            CityTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            CityTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            StateCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            StateCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            CityTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            CityTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            dayTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            dayTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            FirstNameLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            FirstNameLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            monthTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            monthTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            LastNameLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            LastNameLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            YearBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            YearBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            hourTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            hourTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            DateLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            DateLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
             
-            minuteTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            minuteTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
             
-            TimeLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            TimeLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
             
-            secondTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            secondTextBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            LatitudeBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            LatitudeBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            LongitudeBox2.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            LongitudeBox2.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            aagh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            aagh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            LatitudeDirectionBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            LatitudeDirectionBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            LongitudeDirectionBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            LongitudeDirectionBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-            DirectionLabelBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzb);
+            DirectionLabelBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
             
             //back ground
 
-            LatitudeDirectionBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            LatitudeDirectionBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            LongitudeDirectionBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            LongitudeDirectionBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            DirectionLabelBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            DirectionLabelBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            nameComboBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            nameComboBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            nameTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            nameTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            CountryCombo.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            CountryCombo.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            LongitudeBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            LongitudeBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            CityBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            CityBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            ZoneBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            ZoneBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            CityTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            CityTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            StateCombo.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            StateCombo.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            CityTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            CityTextBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            DatabaseBorder.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            DatabaseBorder.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            aafe.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            aafe.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            LatitudeBox.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            LatitudeBox.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            LongitudeBox2.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            LongitudeBox2.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
 
-            aagh.Background = new SolidColorBrush(GlobalState.ThemeColors.yza);
+            aagh.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor09);
             BirthDatePicker.CalendarStyle = LanguageHelpers.CalendarStyle();
-            TimeCorrectionCombo.Background = new SolidColorBrush(GlobalState.ThemeColors.yzk);
-            TimeCorrectionCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzl);
+            TimeCorrectionCombo.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor19);
+            TimeCorrectionCombo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor20);
             SetGhatiColor();
             SetCalenderDialogColor();
-            StateButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yzg);
-            StateButton.Background = new SolidColorBrush(GlobalState.ThemeColors.yzf);
+            StateButton.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor15);
+            StateButton.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor14);
 
         }
         #endregion

@@ -236,6 +236,10 @@ namespace Horoscope
         internal DallaRa.DtType aacl;
         internal DallaRa.DtType m_DOBT;
         internal DallaRa.TmType m_TOBTA;
+        internal DallaRa.TmType aack;
+        internal TextBox CalendarTextBox;
+        internal DataTable m_DateTable;
+        internal byte[] savedImageBuffer;
 
         /// <summary>
         /// This loads the chosen entry set into ActiveSet and fills the screen from it. It then

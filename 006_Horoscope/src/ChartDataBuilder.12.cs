@@ -43,7 +43,7 @@ public sealed partial class ChartDataBuilder
             byte[] chartRc = new byte[13];
             byte[] chartTx = new byte[13];
             VarshPhal varshPhal = new VarshPhal();
-            LeoChart leoChart = new LeoChart();
+            DallaRa.LeoChart leoChart = new DallaRa.LeoChart();
             string[] planetNames = { "Asc", "Sun", "Mon", "Mar", "Mer", "Jup", "Ven", "Sat", "Rah", "Ket", "Ura", "Nep", "Plu" };
             string[] signNames = { "None", "Ari", "Tau", "Gem", "Can", "Leo", "Vir", "Lib", "Sco", "Sag", "Cap", "Aqu", "Pis" };
             state.Names = new string[] { "All", "Sun", "Mon", "Mar", "Mer", "Jup", "Ven", "Sat", "Rah", "Ket" };

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Horoscope;
+using DallaRa;
 
 public sealed partial class ChartDataBuilder
 {

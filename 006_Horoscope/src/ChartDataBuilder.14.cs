@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Horoscope;
+using DallaRa;
 
 public sealed partial class ChartDataBuilder
 {

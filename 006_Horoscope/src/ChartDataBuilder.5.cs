@@ -292,7 +292,7 @@ public sealed partial class ChartDataBuilder {
             byte[] numArray2 = new byte[13];
             byte[] numArray3 = new byte[13];
             VarshPhal varshPhal = new VarshPhal();
-            LeoChart leoChart = new LeoChart();
+            DallaRa.LeoChart leoChart = new DallaRa.LeoChart();
             SetClass setClass = new SetClass();
             DallaRa.DtType dob = new DallaRa.DtType();
             dob.StrToDtType(strArray[1]);

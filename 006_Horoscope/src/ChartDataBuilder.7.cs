@@ -201,13 +201,13 @@ public sealed partial class ChartDataBuilder
                 byte[] CdTableRasi = new byte[13];
                 byte[] CdTableNakshatra = new byte[13];
                 VarshPhal IJunk = new VarshPhal();
-                LeoChart TCPC = new LeoChart();
+                DallaRa.LeoChart TCPC = new DallaRa.LeoChart();
 
                 // BokNavamsa starts as the same array as ActiveSet.Rasi, not a copy. ShowChart
                 // takes it by ref and can replace or change it, and the partner's Rasi is then set
                 // from what comes back.
                 BokNavamsa = GlobalFunction.ActiveSet.Rasi;
-                TCPC.ShowChart(GlobalState.ReportCache.ScoreLevel, ref BokNavamsa, ref CdTableRasi, ref CdTableNakshatra, ref IJunk);
+                TCPC.ShowChart(GlobalState.ReportCache.ScoreLevel, out BokNavamsa, out CdTableRasi, out CdTableNakshatra, ref IJunk);
                 // Sex 0 fills slot 0 of each 2x13 table and any other value fills slot 1. If both
                 // rows of a couple carry the same sex, one slot is written twice and the other
                 // keeps the previous couple's values or zeros.

@@ -19,6 +19,33 @@ namespace Horoscope
 {
     public sealed partial class Data_Master : UserControl
     {
+        // Fields that the pieces read and set and that none of them declared.
+        private TreeViewItem tree_itemLocal;
+        private TreeViewItem item;
+        private TreeViewItem targetItem;
+        private TreeViewItem abej;
+        private TreeViewItem abek;
+
+        // Fields that the pieces read and set and that none of them declared.
+        private List<string> abdy = new List<string>();
+        private List<string> abdi = new List<string>();
+        private string abeg;
+        private int abcy;
+        private bool aben;
+        private DataTable abdd;
+        private System.Data.OleDb.OleDbConnection abed;
+        private CityDB.Country abei;
+        private System.Data.OleDb.OleDbDataAdapter abef;
+        private int abcu;
+        private int abeb;
+        private Microsoft.Win32.OpenFileDialog abdr;
+        private string aber;
+        private string abeh;
+        private bool abea;
+        private ProcessState abec;
+        private string abct;
+        internal static string abeq;
+
         public string PrimaryText;
         public string SecondaryText;
         public string TertiaryText;

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Security.Cryptography;
 using DallaRa;
-using Horoscope.KundliPlanet;
 using System.Windows.Threading;
 namespace Horoscope
 {
@@ -174,13 +173,13 @@ namespace Horoscope
                 string UpdateString = "";
                 UpdateString = "select subdirname from leopalmdata where SubDirNo=" + SubDirNo + " and subdirname like '\\%'";
                 // The same scalar query runs twice: once to test for null, once to read the value.
-                if (DBModule.GetExecuteScalar(UpdateString, BackString, 0) == null) { Validate = false; }
+                if (DBModule.GetExecuteScalar(UpdateString, BackString, false) == null) { Validate = false; }
                 else
                 {
-                    UpdateString = Convert.ToString(DBModule.GetExecuteScalar(UpdateString, BackString, 0));
+                    UpdateString = Convert.ToString(DBModule.GetExecuteScalar(UpdateString, BackString, false));
                     FrontString = UpdateString + "@" + FrontString;
                     UpdateString = "select dirno from leopalmdata where SubDirNo=" + SubDirNo + " and subdirname='" + EscapeSqlText(UpdateString) + "'";
-                    SubDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(UpdateString, BackString, 0));
+                    SubDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(UpdateString, BackString, false));
                     if (SubDirNo == 0) { Validate = false; }
                 }
 

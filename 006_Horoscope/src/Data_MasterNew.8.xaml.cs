@@ -46,11 +46,11 @@ namespace Horoscope
 
         void OnItemLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            abli = true;
+            open = true;
             if (isSyncing)
                 return;
             TreeViewItem sel = (TreeViewItem)sender;
-            ablf = sel;
+            selectedNode = sel;
             TreeViewItem ti = sel;
             ti.IsSelected = true;
 
@@ -82,20 +82,20 @@ namespace Horoscope
             if (((TreeViewItem)sender).Tag == null)
             {
                 CurrentDirNo = 0;
-                // abjs of 0 means no cut or copy is pending, so the paste target source abjo
+                // typeop of 0 means no cut or copy is pending, so the paste target source id
                 // follows the selection.
-                if (abjs == 0)
+                if (typeop == 0)
                 {
-                    abjo = CurrentDirNo;
+                    id = CurrentDirNo;
                     return;
                 }
             }
             else
             {
                 CurrentDirNo = Convert.ToInt32(((TreeViewItem)sender).Tag);
-                if (abjs == 0)
+                if (typeop == 0)
                 {
-                    abjo = CurrentDirNo;
+                    id = CurrentDirNo;
                     return;
                 }
             }
@@ -103,19 +103,19 @@ namespace Horoscope
 
         void OnFileItemLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            abli = false;
+            open = false;
             if (isSyncing)
                 return;
             TreeViewItem sel = (TreeViewItem)sender;
-            ablf = sel;
+            selectedNode = sel;
 
             this.dataFileName = BuildItemPath(sel);
             // An entry's directory is its parent item's Tag. An entry directly under a database
             // root has a null Tag, which converts to 0.
             CurrentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)sender).Parent).Tag);
-            if (abjs == 0)
+            if (typeop == 0)
             {
-                abjo = CurrentDirNo;
+                id = CurrentDirNo;
             }
             abjn = GetHeaderText(((TreeViewItem)sender).Header);
         }
@@ -463,7 +463,7 @@ namespace Horoscope
         {
             string title = ((MenuItem)sender).Tag.ToString();
             // The menu is shared by all items, so PlacementTarget is the item that was
-            // right-clicked. The handlers act on ablf, the last left-clicked item, instead.
+            // right-clicked. The handlers act on selectedNode, the last left-clicked item, instead.
             TreeViewItem tvi = (TreeViewItem)((ContextMenu)((MenuItem)sender).Parent).PlacementTarget;
 
             switch (title)
@@ -492,14 +492,14 @@ namespace Horoscope
 
         void MoveItems()
         {
-            if (abli)
+            if (open)
             {
-                ti = ablf;
+                ti = selectedNode;
             }
             else
             {
                 // When an entry is selected, the paste target is its containing folder.
-                ti = (TreeViewItem)ablf.Parent;
+                ti = (TreeViewItem)selectedNode.Parent;
             }
             bool Ok = false;
 
@@ -521,11 +521,11 @@ namespace Horoscope
                 // A cut folder row sits under the folder's parent, so the source directory is the
                 // parent's Tag, not the folder's own number.
                 if (currentSubDirName.StartsWith("\\"))
-                    abjo = Convert.ToInt32(((TreeViewItem)able.Parent).Tag);
+                    id = Convert.ToInt32(((TreeViewItem)tag.Parent).Tag);
                 // The move is a single update: only the cut row's DirNo changes. Its descendants
                 // follow because they still point at its SubDirNo. The LIKE pattern escapes quotes
                 // but not % or _.
-                string query = "Update LeoPalmData set DirNo=" + CurrentDirNo + " where DirNo=" + abjo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
+                string query = "Update LeoPalmData set DirNo=" + CurrentDirNo + " where DirNo=" + id + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
 
                 DBModule.GetExecuteNonQuery(query, "Data\\" + dataFileName, false);
             }
@@ -544,10 +544,10 @@ namespace Horoscope
             // number here and the source number before the second reload.
             PopulateChildrenFrom(dataFileName, ref ti);
             isSyncing = true;
-            CurrentDirNo = abjo;
+            CurrentDirNo = id;
             // The source folder is reloaded as well so the moved entry disappears from its old
             // place.
-            ti = (TreeViewItem)able.Parent;
+            ti = (TreeViewItem)tag.Parent;
             ti.Items.Clear();
             isSyncing = false;
             PopulateChildrenFrom(dataFileName, ref ti);
@@ -555,7 +555,7 @@ namespace Horoscope
 
             // Resetting to 0 ends the cut, so a second Paste does nothing until the next Cut or
             // Copy.
-            abjs = 0;
+            typeop = 0;
         }
 
         private DataTable LoadDirectoryTable(TreeViewItem tpp)
@@ -591,13 +591,13 @@ namespace Horoscope
             {
                 if (lst.Rows[i]["SubDirName"].ToString().StartsWith("\\"))
                 {
-                    // The recursion descends before the folder row itself is added, so abjx holds
+                    // The recursion descends before the folder row itself is added, so bfrel holds
                     // the deepest rows first. PasteItems re-sorts by DirNo for this reason.
                     CopyRowsRecursive(System.Convert.ToInt32(lst.Rows[i]["SubDirNo"]));
                 }
                 // Rows keep their original DirNo and SubDirNo. Renumbering happens only at paste
                 // time.
-                DataRow pm = abjx.NewRow();
+                DataRow pm = bfrel.NewRow();
                 pm["DirNo"] = lst.Rows[i]["DirNo"];
                 pm["SubDirName"] = lst.Rows[i]["SubDirName"];
                 pm["SubDirNo"] = lst.Rows[i]["SubDirNo"];
@@ -605,7 +605,7 @@ namespace Horoscope
                 pm["Buffer"] = lst.Rows[i]["Buffer"];
                 pm["BufferImg"] = lst.Rows[i]["BufferImg"];
                 pm["ModifyDate"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
-                abjx.Rows.Add(pm);
+                bfrel.Rows.Add(pm);
             }
         }
 
@@ -616,13 +616,13 @@ namespace Horoscope
                 string query;
 
                 lastDbName = dataFileName;
-                able = ablf;
-                abjo = CurrentDirNo;
-                if (abli)
+                tag = selectedNode;
+                id = CurrentDirNo;
+                if (open)
                 {
                     // Folder rows are stored with a leading backslash in SubDirName, and that
                     // marks them apart from entries.
-                    currentSubDirName = "\\" + GetHeaderText(able.Header);
+                    currentSubDirName = "\\" + GetHeaderText(tag.Header);
 
                     // For a folder the lookup is by SubDirNo, because CurrentDirNo was set from
                     // the folder's own Tag when it was clicked.
@@ -630,20 +630,20 @@ namespace Horoscope
                 }
                 else
                 {
-                    currentSubDirName = GetHeaderText(able.Header);
+                    currentSubDirName = GetHeaderText(tag.Header);
                     query = "Select * from LeoPalmData where DirNo=" + CurrentDirNo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
                 }
 
-                abjx = new DataTable();
-                abjx = DBModule.GetDataTable(query, "Data\\" + dataFileName, false);
+                bfrel = new DataTable();
+                bfrel = DBModule.GetDataTable(query, "Data\\" + dataFileName, false);
 
                 // Only folders need their subtree gathered. A single entry is just its own row.
                 if (currentSubDirName.StartsWith("\\"))
                 {
-                    CopyRowsRecursive(Convert.ToInt32(able.Tag));
+                    CopyRowsRecursive(Convert.ToInt32(tag.Tag));
                 }
                 // 1 marks a pending cut. ExecutePaste treats 2 as copy and 0 as nothing pending.
-                abjs = 1;
+                typeop = 1;
             }
             catch (Exception ts)
             {
@@ -656,14 +656,14 @@ namespace Horoscope
             try
             {
                 // A paste into another database file is handled wholesale by SaveDirectoryEntries,
-                // whatever the value of abjs.
+                // whatever the value of typeop.
                 if (lastDbName == dataFileName)
                 {
-                    if (abjs == 1)
+                    if (typeop == 1)
                     {
                         MoveItems();
                     }
-                    else if (abjs == 2)
+                    else if (typeop == 2)
                     {
                         PasteItems();
                     }
@@ -681,13 +681,13 @@ namespace Horoscope
 
         void PasteItems()
         {
-            if (abli)
+            if (open)
             {
-                ti = ablf;
+                ti = selectedNode;
             }
             else
             {
-                ti = (TreeViewItem)ablf.Parent;
+                ti = (TreeViewItem)selectedNode.Parent;
             }
 
             bool Ok = false;
@@ -714,7 +714,7 @@ namespace Horoscope
                 // Sorting by DirNo ascending makes a parent folder's row come before its children,
                 // so its new SubDirNo is already in the hash when the children are written. This
                 // assumes copied folders have higher numbers than their parents.
-                DataRow[] rows = abjx.Select("", "DirNo Asc");
+                DataRow[] rows = bfrel.Select("", "DirNo Asc");
 
                 for (int i10 = 0; i10 < rows.Length; i10++)
                 {
@@ -722,7 +722,7 @@ namespace Horoscope
                     {
                         // Maps the folder's old SubDirNo to its newly allocated number, so rows
                         // whose DirNo pointed to the old folder are written under the new one. A
-                        // duplicate old SubDirNo in abjx makes Hashtable.Add throw, and the paste
+                        // duplicate old SubDirNo in bfrel makes Hashtable.Add throw, and the paste
                         // ends in the catch message.
                         hash.Add(rows[i10]["SubDirNo"], nn);
                         // Rows whose parent is not in the copied set are top-level and land in the

@@ -29,6 +29,35 @@ namespace Horoscope
     /// </summary>
     public partial class Data_MasterNew : UserControl
     {
+        // Fields that the pieces read and set and that none of them declared.
+        private string ablb;
+        private string ablc;
+        private DataRow[] dr;
+        private DataRow[] abjw;
+        private List<string> abks = new List<string>();
+        private List<string> what = new List<string>();
+        private ArrayList sqr_SqlCommandAry = new ArrayList();
+        private TreeViewItem ti;
+        private TreeViewItem tp;
+        private TreeViewItem item;
+        private TreeViewItem parentItem;
+        private TreeViewItem tag;
+        private TreeViewItem selectedNode;
+        /// <summary>The pending tree operation: 0 none, 1 cut, 2 copy.</summary>
+        private int typeop;
+        private bool open;
+        private int id;
+        private DataTable bfrel;
+        private OleDbConnection abky;
+        private CityDB.Country abld;
+        private OleDbDataAdapter abla;
+        private bool DataImport;
+        private StreamReader abke;
+        private StreamReader strin;
+        private string OnlineTableName;
+        private string OnlineLeolatsTable;
+        private string abjn;
+
         public string bkpEmail;
         public string bkpNotes;
         public string bkpPhone;

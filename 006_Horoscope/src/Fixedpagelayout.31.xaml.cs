@@ -486,8 +486,8 @@ namespace Horoscope
                 BuildGridDefinitions();
                 LoadTemplateNames3();
                 isSyncingSelection = true;
-                LayoutControls.TemplateNameTextBox.Text = "";
-                LayoutControls.TemplateComboBox.SelectedIndex = -1;
+                yogaControl.TemplateNameTextBox.Text = "";
+                yogaControl.TemplateComboBox.SelectedIndex = -1;
                 isSyncingSelection = false;
             }
             else

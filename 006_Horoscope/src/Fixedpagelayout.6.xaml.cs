@@ -28,15 +28,15 @@ namespace Horoscope
         {
 
             string selectcommand;
-            if (acot == 14)
+            if (optionByte1 == 14)
             {
                 // Single quotes in the research type are doubled so the value stays inside its SQL
                 // string literal.
-                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
+                selectcommand = "select distinct templatename from usertemplate where package=" + optionByte1 + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
             }
             else
             {
-                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
+                selectcommand = "select distinct templatename from usertemplate where package=" + optionByte1 + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
             }
             
 
@@ -44,89 +44,89 @@ namespace Horoscope
             DataTable dt = new DataTable();
             dt = DallaRa.DBModule.GetDataTable(selectcommand, "LeoMaster", true);
 
-            // acrc marks the time while the combos are being refilled and reselected in code. It
+            // stateFlag2 marks the time while the combos are being refilled and reselected in code. It
             // is cleared again once every selection is set.
-            acrc = true;
+            stateFlag2 = true;
 
-            if (acot == 14)
+            if (optionByte1 == 14)
             {
-                acur.PageComboBox.Items.Clear();
+                researchControl.PageComboBox.Items.Clear();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    acur.PageComboBox.Items.Add(dt.Rows[i][0]);
+                    researchControl.PageComboBox.Items.Add(dt.Rows[i][0]);
                 }
-                // The saved template name in adce is reselected after the refill. If it is not in
+                // The saved template name in TemplateNameBox is reselected after the refill. If it is not in
                 // the new list, nothing is selected.
-                acur.PageComboBox.SelectedItem = adce.Text;
-                acur.PageTextBox.Text = adce.Text;
-                adcd.SelectedItem = adce.Text;
+                researchControl.PageComboBox.SelectedItem = TemplateNameBox.Text;
+                researchControl.PageTextBox.Text = TemplateNameBox.Text;
+                TemplateListCombo.SelectedItem = TemplateNameBox.Text;
                 LoadTemplate();
             }
-            else if (acot == 17)
+            else if (optionByte1 == 17)
             {
-                acrx.DetailsSecondCombo.Items.Clear();
+                yogaControl.DetailsSecondCombo.Items.Clear();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    acrx.DetailsSecondCombo.Items.Add(dt.Rows[i][0]);
+                    yogaControl.DetailsSecondCombo.Items.Add(dt.Rows[i][0]);
                 }
-                acrx.DetailsSecondCombo.SelectedItem = adce.Text;
-                acrx.ayev.Text = adce.Text;
-                adcd.SelectedItem = adce.Text;
+                yogaControl.DetailsSecondCombo.SelectedItem = TemplateNameBox.Text;
+                yogaControl.ayev.Text = TemplateNameBox.Text;
+                TemplateListCombo.SelectedItem = TemplateNameBox.Text;
                 LoadTemplateGrid2();
             }
 
 
             else
             {
-                acye.Items.Clear();
+                TemplateComboBox.Items.Clear();
                 StyleCombo.Items.Clear();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    acye.Items.Add(dt.Rows[i][0]);
+                    TemplateComboBox.Items.Add(dt.Rows[i][0]);
                     StyleCombo.Items.Add(dt.Rows[i][0]);
                 }
-                acye.SelectedItem = adce.Text;
-                NameTextBox.Text = adce.Text;
-                adcd.SelectedItem = adce.Text;
-                StyleCombo.SelectedItem = adce.Text;
-                StyleText.Text = adce.Text;
+                TemplateComboBox.SelectedItem = TemplateNameBox.Text;
+                NameTextBox.Text = TemplateNameBox.Text;
+                TemplateListCombo.SelectedItem = TemplateNameBox.Text;
+                StyleCombo.SelectedItem = TemplateNameBox.Text;
+                StyleText.Text = TemplateNameBox.Text;
                 LoadTemplateGrid();
 
             }
 
-            acrc = false;
+            stateFlag2 = false;
         }
 
         private void LoadTemplateList()
         {
             string selectcommand;
-            if (acot == 14)
+            if (optionByte1 == 14)
             {
-                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
+                selectcommand = "select distinct templatename from usertemplate where package=" + optionByte1 + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
             }
             else
             {
-                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
+                selectcommand = "select distinct templatename from usertemplate where package=" + optionByte1 + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
             }
 
             DataTable dt = new DataTable();
             dt = DallaRa.DBModule.GetDataTable(selectcommand, "LeoMaster", true);
 
-            acrc = true;
+            stateFlag2 = true;
 
 
-            // Refills only the template list adcd, without loading a template.
-            adcd.Items.Clear();
+            // Refills only the template list TemplateListCombo, without loading a template.
+            TemplateListCombo.Items.Clear();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                adcd.Items.Add(dt.Rows[i][0]);
+                TemplateListCombo.Items.Add(dt.Rows[i][0]);
 
             }
-            adcd.SelectedItem = adce.Text;
+            TemplateListCombo.SelectedItem = TemplateNameBox.Text;
 
 
 
-            acrc = false;
+            stateFlag2 = false;
         }
 
 
@@ -154,7 +154,7 @@ namespace Horoscope
                     dc = vf.checkdaysoverplus(1);
                     // An online check is attempted only when either counter is a multiple of 10,
                     // which keeps network calls infrequent.
-                    if ((dc % 10 == 0) || (acos % 10 == 0))
+                    if ((dc % 10 == 0) || (stateValue1 % 10 == 0))
                     {
                         if (GlobalState.IsInternetConnected())
                         {
@@ -166,10 +166,10 @@ namespace Horoscope
                             }
                         }
                     }
-                    // At or beyond the acos limit, the program cannot continue without a
+                    // At or beyond the stateValue1 limit, the program cannot continue without a
                     // successful online check. Going offline or failing the check shuts the
                     // application down.
-                    if ((dc >= acos) || (GlobalState.PageOffsetX >= acos))
+                    if ((dc >= stateValue1) || (GlobalState.PageOffsetX >= stateValue1))
                     {
 
                         bool connectconfirmation_num = true;
@@ -201,7 +201,7 @@ namespace Horoscope
 
                         if (GlobalState.IsInternetConnected() == false)
                         {
-                            acoq = false;
+                            stateFlag1 = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -214,13 +214,13 @@ namespace Horoscope
                         }
                         else
                         {
-                            acoq = false;
+                            stateFlag1 = false;
                             Application.Current.Shutdown();
                             return;
                         }
 
                     }
-                    else if ((dc > acos - 50) || (GlobalState.PageOffsetX > acos - 50))
+                    else if ((dc > stateValue1 - 50) || (GlobalState.PageOffsetX > stateValue1 - 50))
                     {
                         if (dc % 5 == 0)
                         {
@@ -247,12 +247,12 @@ namespace Horoscope
 
 
                     // The hardware key is checked according to ChartFontName. Any failure shuts
-                    // the application down and clears acoq.
+                    // the application down and clears stateFlag1.
                     if (GlobalState.ChartFontName == "Flas")
                     {
                         if (vf.ReturnMasterKey() == -1)
                         {
-                            acoq = false;
+                            stateFlag1 = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -261,7 +261,7 @@ namespace Horoscope
                     {
                         if (vf.ReturnMasterKey("Opt2") != "true")
                         {
-                            acoq = false;
+                            stateFlag1 = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -270,7 +270,7 @@ namespace Horoscope
                     {
                         if (vf.ReturnMasterKey2() == -1)
                         {
-                            acoq = false;
+                            stateFlag1 = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -279,7 +279,7 @@ namespace Horoscope
                     {
                         if (vf.ReturnMasterKey1() == -1)
                         {
-                            acoq = false;
+                            stateFlag1 = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -306,7 +306,7 @@ namespace Horoscope
                     {
                         if (vf.ReturnMasterKey("Opt2") != "true")
                         {
-                            acoq = false;
+                            stateFlag1 = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -316,28 +316,28 @@ namespace Horoscope
             }
 
 
-            acpp = null;
-            // Selector index 13 maps to package acrb[14] and opens its tab. Every other index maps
-            // to acrb at the same position.
-            if (acyc.SelectedIndex == 13)
+            showWindow = null;
+            // Selector index 13 maps to package byteBuffer[14] and opens its tab. Every other index maps
+            // to byteBuffer at the same position.
+            if (PackageComboBox.SelectedIndex == 13)
             {
-                acot = acrb[14];
-                acou = acot;
-                adfd.IsSelected = true;
-                if (acrx != null)
+                optionByte1 = byteBuffer[14];
+                optionByte2 = optionByte1;
+                TableRibbonTab.IsSelected = true;
+                if (yogaControl != null)
                 {
-                    if (acrx.ayer.Items.Count > 0)
+                    if (yogaControl.ayer.Items.Count > 0)
                     {
-                        acrx.ayer.SelectedItem = acra[acyc.SelectedIndex];
+                        yogaControl.ayer.SelectedItem = itemList1[PackageComboBox.SelectedIndex];
                     }
                 }
             }
             else
             {
-                acot = acrb[acyc.SelectedIndex];
-                acou = acot;
+                optionByte1 = byteBuffer[PackageComboBox.SelectedIndex];
+                optionByte2 = optionByte1;
                 SyncPackageSelection();
-                if (acye.Items.Count > 0)
+                if (TemplateComboBox.Items.Count > 0)
                 {
                     LoadTemplateGrid();
                 }
@@ -348,17 +348,17 @@ namespace Horoscope
 
         }
         /// <summary>
-        /// Selects, in both package combos, the first index whose package equals acou. isUpdating
+        /// Selects, in both package combos, the first index whose package equals optionByte2. isUpdating
         /// is raised so these assignments are ignored by their own change handlers.
         /// </summary>
         private void SyncPackageSelection()
         {
             isUpdating = true;
-            for (int i = 0; i < acrb.Length; i++)
+            for (int i = 0; i < byteBuffer.Length; i++)
             {
-                if (acrb[i] == acou)
+                if (byteBuffer[i] == optionByte2)
                 {
-                    acyc.SelectedIndex = i;
+                    PackageComboBox.SelectedIndex = i;
                     StyleFilterCombo.SelectedIndex = i;
                     break;
                 }
@@ -377,21 +377,21 @@ namespace Horoscope
 
             isUpdating = true;
             FontComboBox.ItemsSource = null;
-            if (acot == 14)
+            if (optionByte1 == 14)
             {
-                FontComboBox.ItemsSource = acur.FirstComboBox.ItemsSource;
-                FontComboBox.SelectedIndex = acur.FirstComboBox.SelectedIndex;
+                FontComboBox.ItemsSource = researchControl.FirstComboBox.ItemsSource;
+                FontComboBox.SelectedIndex = researchControl.FirstComboBox.SelectedIndex;
             }
-            else if (acot == 17)
+            else if (optionByte1 == 17)
             {
-                FontComboBox.ItemsSource = acrx.ayer.ItemsSource;
-                FontComboBox.SelectedIndex = acrx.ayer.SelectedIndex;
+                FontComboBox.ItemsSource = yogaControl.ayer.ItemsSource;
+                FontComboBox.SelectedIndex = yogaControl.ayer.SelectedIndex;
             }
             else
             {
 
-                FontComboBox.ItemsSource = acyc.ItemsSource;
-                FontComboBox.SelectedIndex = acyc.SelectedIndex;
+                FontComboBox.ItemsSource = PackageComboBox.ItemsSource;
+                FontComboBox.SelectedIndex = PackageComboBox.SelectedIndex;
             }
             isUpdating = false;
 
@@ -405,9 +405,9 @@ namespace Horoscope
             }
             // Packages 14 and 17 keep their package number. Only the others take it from the
             // research-type selection.
-            if ((acot != 14) && (acot != 17))
+            if ((optionByte1 != 14) && (optionByte1 != 17))
             {
-                acot = acrb[FontComboBox.SelectedIndex];
+                optionByte1 = byteBuffer[FontComboBox.SelectedIndex];
             }
             LoadTemplatesForSelection(0);
 
@@ -424,26 +424,26 @@ namespace Horoscope
             }
             // For packages 14 and 17, the page is rebuilt with their own layout and the method
             // returns before the general chart grid is built.
-            acrd = true;
-            if (acot == 14)
+            stateFlag3 = true;
+            if (optionByte1 == 14)
             {
                 ClearPageGrid();
-                adce.Text = "";
+                TemplateNameBox.Text = "";
                 BuildDefaultGrid();
                 PopulateSelectors();
                 return;
             }
-            if (acot == 17)
+            if (optionByte1 == 17)
             {
                 ClearGrid();
-                adce.Text = "";
+                TemplateNameBox.Text = "";
                 BuildGridDefinitions();
                 PopulateSelectors2();
                 return;
             }
             
             ClearContent();
-            adce.Text = "";
+            TemplateNameBox.Text = "";
             BuildChartGrid();
 
             RefreshIndexItems();
@@ -455,12 +455,12 @@ namespace Horoscope
         {
             // Rows and columns are cleared only when content exists, which leaves an empty grid's
             // definitions untouched.
-            if (acre.Children.Count > 0)
+            if (HostGrid.Children.Count > 0)
             {
-                acre.Children.Clear();
-                acre.RowDefinitions.Clear();
+                HostGrid.Children.Clear();
+                HostGrid.RowDefinitions.Clear();
 
-                acre.ColumnDefinitions.Clear();
+                HostGrid.ColumnDefinitions.Clear();
             }
         }
         /// <summary>
@@ -468,11 +468,11 @@ namespace Horoscope
         /// </summary>
         bool HasCalculationForm()
         {
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() == typeof(FrmShow))
+                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
                 {
-                    if (((FrmShow)(acre.Children[i])).gPackageType == 11)
+                    if (((FrmShow)(HostGrid.Children[i])).gPackageType == 11)
                     {
                         return true;
                     }
@@ -499,7 +499,7 @@ namespace Horoscope
             {
                 if (vf.ReturnMasterKey() == -1)
                 {
-                    acoq = false;
+                    stateFlag1 = false;
                     Application.Current.Shutdown();
                     return;
                 }
@@ -508,7 +508,7 @@ namespace Horoscope
             {
                 if (vf.ReturnMasterKey("Opt2") != "true")
                 {
-                    acoq = false;
+                    stateFlag1 = false;
                     Application.Current.Shutdown();
                     return;
                 }
@@ -517,13 +517,13 @@ namespace Horoscope
             {
                 if (vf.ReturnMasterKey3() == -1)
                 {
-                    acoq = false;
+                    stateFlag1 = false;
                     Application.Current.Shutdown();
                     return;
                 }
                 if (am.ValidateCard() == -1)
                 {
-                    acoq = false;
+                    stateFlag1 = false;
                     Application.Current.Shutdown();
                     return;
                 }
@@ -532,7 +532,7 @@ namespace Horoscope
             {
                 if (vf.ReturnMasterKey2() == -1)
                 {
-                    acoq = false;
+                    stateFlag1 = false;
                     Application.Current.Shutdown();
                     return;
                 }
@@ -541,14 +541,14 @@ namespace Horoscope
             {
                 if (vf.ReturnMasterKey1() == -1)
                 {
-                    acoq = false;
+                    stateFlag1 = false;
                     Application.Current.Shutdown();
                     return;
                 }
             }
 
 
-            if (acoq == false)
+            if (stateFlag1 == false)
             {
                 return;
             }
@@ -561,20 +561,20 @@ namespace Horoscope
                 return;
             }
 
-            // acrf toggles on each click. When true, the page is re-enabled and the popup closed;
+            // stateFlag4 toggles on each click. When true, the page is re-enabled and the popup closed;
             // when false, the print popup is shown.
-            acrf = !acrf;
+            stateFlag4 = !stateFlag4;
             // Set selections are cleared only when the page was disabled, that is, when leaving
             // the popup state.
-            if (acre.IsEnabled == false)
+            if (HostGrid.IsEnabled == false)
             {
                 GlobalState.SetNames.Clear();
                 GlobalState.SetGroups.Clear();
             }
 
-            if (acrf)
+            if (stateFlag4)
             {
-                acre.IsEnabled = true;
+                HostGrid.IsEnabled = true;
                 SetPopup.IsOpen = false;
                 GlobalState.ReportPageIndex = 0;
                 return;
@@ -592,14 +592,14 @@ namespace Horoscope
         public void RebuildValueGrid()
         {
             canvasWidth = Convert.ToInt32(this.Width) + 500;
-            acrl = Convert.ToInt32(this.Height) + 500;
-            adfx.Children.Clear();
-            adfx.ColumnDefinitions.Clear();
+            canvasHeight = Convert.ToInt32(this.Height) + 500;
+            PreviewGrid.Children.Clear();
+            PreviewGrid.ColumnDefinitions.Clear();
 
 
             for (int i = 0; i < GlobalState.SetEntries.Count; i++)
             {
-                acrg = new ContextMenu();
+                gridContextMenu = new ContextMenu();
                 int j = 0;
                 while (j < GlobalState.SetEntries.Count)
                 {
@@ -643,7 +643,7 @@ namespace Horoscope
                             }
                             else
                             {
-                                Label l = (Label)LogicalTreeHelper.FindLogicalNode(adfx, it.Name);
+                                Label l = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, it.Name);
                                 string s = l.Content.ToString();
                                 char[] sp ={ '-' };
                                 st = s.Split(sp);
@@ -656,12 +656,12 @@ namespace Horoscope
                                 }
                                 SwapSets(mxi, value);
                                 RebuildValueGrid();
-                                if (acot == 14)
+                                if (optionByte1 == 14)
                                 {
                                     ApplyChartSettings();
                                     UpdatePageStates();
                                 }
-                                else if (acot == 17)
+                                else if (optionByte1 == 17)
                                 {
                                     ApplySettingsToCharts();
                                     UpdateTabFlags();
@@ -686,12 +686,12 @@ namespace Horoscope
 
 
 
-                    acrg.Items.Add(mi);
+                    gridContextMenu.Items.Add(mi);
                     j++;
                 }
 
 
-                adfx.ColumnDefinitions.Add(new ColumnDefinition());
+                PreviewGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 MoveableLabel label_name = new MoveableLabel();
                 label_name.Name = "lbl" + i.ToString();
                 label_name.Content = "";
@@ -714,20 +714,20 @@ namespace Horoscope
                     try
                     {
                         string nme = ((Label)b).Name;
-                        acrm = (Label)LogicalTreeHelper.FindLogicalNode(adfx, nme);
+                        infoLabel = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, nme);
                         // Records the left X of every label in child order at the moment of the
                         // press. The drag and drop handlers compare against these positions, so
                         // they stay fixed for the whole drag even while labels move.
-                        Grid.GetColumn(acrm);
+                        Grid.GetColumn(infoLabel);
 
-                        acrh = new double[GlobalState.SetEntries.Count];
+                        valueArray = new double[GlobalState.SetEntries.Count];
                         int count = 0;
-                        foreach (UIElement el in adfx.Children)
+                        foreach (UIElement el in PreviewGrid.Children)
                         {
 
                             if (el.GetType() == typeof(MoveableLabel))
                             {
-                                acrh[count] = el.TranslatePoint(new Point(), MainLayoutGrid).X;
+                                valueArray[count] = el.TranslatePoint(new Point(), MainLayoutGrid).X;
                                 count++;
                             }
 
@@ -744,32 +744,32 @@ namespace Horoscope
 
                     if (e.LeftButton == MouseButtonState.Pressed)
                     {
-                        // acrm is null when no press was recorded or after a drop has completed,
+                        // infoLabel is null when no press was recorded or after a drop has completed,
                         // so mouse movement without an active drag does nothing.
-                        if (acrm == null)
+                        if (infoLabel == null)
                         {
                             return;
                         }
-                        Point point = acrm.TranslatePoint(new Point(), MainLayoutGrid);
+                        Point point = infoLabel.TranslatePoint(new Point(), MainLayoutGrid);
                         double currrentpoint = point.X;
                         double boundarypoint = 0;
                         int identifier = 0;
                         // Finds the first label whose recorded left edge lies to the right of the
                         // dragged label. If none does, identifier ends at the label count. For
-                        // example, with acrh {0,100,200} and x=150, the loop stops at k=2, so
+                        // example, with valueArray {0,100,200} and x=150, the loop stops at k=2, so
                         // identifier=3 and the boundary is 200.
-                        for (int k = 0; k < acrh.Length; k++)
+                        for (int k = 0; k < valueArray.Length; k++)
                         {
-                            if (currrentpoint < acrh[k])
+                            if (currrentpoint < valueArray[k])
                             {
                                 identifier = k + 1;
-                                boundarypoint = acrh[k];
+                                boundarypoint = valueArray[k];
                                 break;
                             }
                             else
                             {
                                 identifier = k + 1;
-                                boundarypoint = acrh[k];
+                                boundarypoint = valueArray[k];
 
                             }
 
@@ -794,10 +794,10 @@ namespace Horoscope
                         {
                             identifier = 1;
                         }
-                        foreach (UIElement el in adfx.Children)
+                        foreach (UIElement el in PreviewGrid.Children)
                         {
 
-                            if (el.GetType() == typeof(MoveableLabel) && acrm != el)
+                            if (el.GetType() == typeof(MoveableLabel) && infoLabel != el)
                             {
 
                                 // Only the label in the target column (identifier - 1, zero-based)
@@ -825,8 +825,8 @@ namespace Horoscope
                 label_name.MouseLeftButtonUp += new MouseButtonEventHandler(OnLabelMouseUp);
                 label_name.ToolTip = "Right click to change value.";
                 Grid.SetColumn(label_name, i);
-                label_name.ContextMenu = acrg;
-                adfx.Children.Add(label_name);
+                label_name.ContextMenu = gridContextMenu;
+                PreviewGrid.Children.Add(label_name);
 
 
 
@@ -854,13 +854,13 @@ namespace Horoscope
             byte value = 0;
             string nme = ((Label)sender).Name;
             string[] st = null;
-            var control = (Label)LogicalTreeHelper.FindLogicalNode(adfx, nme);
+            var control = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, nme);
             Grid.GetColumn(control);
             string s = control.Content.ToString();
             char[] sp ={ '-' };
             st = s.Split(sp);
             value = Convert.ToByte(st[0]);
-            if (acot == 14)
+            if (optionByte1 == 14)
             {
                 ReassignSetNumbers(GlobalState.DisplayMode, value, 1);
             }
@@ -881,9 +881,9 @@ namespace Horoscope
             try
             {
                 string nme = ((Label)sender).Name;
-                acrm = (Label)LogicalTreeHelper.FindLogicalNode(adfx, nme);
-                Grid.GetColumn(acrm);
-                acrm.Background = System.Windows.Media.Brushes.DarkGoldenrod;
+                infoLabel = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, nme);
+                Grid.GetColumn(infoLabel);
+                infoLabel.Background = System.Windows.Media.Brushes.DarkGoldenrod;
             }
             catch (Exception ex)
             {
@@ -898,29 +898,29 @@ namespace Horoscope
 
             try
             {
-                var pnt = acrm.TranslatePoint(new Point(), MainLayoutGrid);
+                var pnt = infoLabel.TranslatePoint(new Point(), MainLayoutGrid);
 
                 double x = pnt.X;
                 double q = 0;
                 int identifier = 0;
                 int i;
-                for (i = 0; i < acrh.Length; i++)
+                for (i = 0; i < valueArray.Length; i++)
                 {
-                    if (x < acrh[i])
+                    if (x < valueArray[i])
                     {
                         identifier = i + 1;
-                        q = acrh[i];
+                        q = valueArray[i];
                         break;
                     }
                     else
                     {
                         identifier = i + 1;
-                        q = acrh[i];
+                        q = valueArray[i];
 
                     }
 
                 }
-                acrm.Background = null;
+                infoLabel.Background = null;
                 string[] st = null;
                 string oldname = ((Label)sender).Name;
                 // Same boundary rule as the drag highlight in RebuildValueGrid, so the drop lands
@@ -944,7 +944,7 @@ namespace Horoscope
 
                 // Label text has the form "number - caption". Only the part before the first '-'
                 // is parsed, so a '-' inside the caption does not matter.
-                string s = acrm.Content.ToString();
+                string s = infoLabel.Content.ToString();
                 char[] sp ={ '-' };
                 st = s.Split(sp);
                 var value = Convert.ToInt32(st[0]);
@@ -957,12 +957,12 @@ namespace Horoscope
                 }
                 SwapSets(value, identifier);
                 RebuildValueGrid();
-                if (acot == 14)
+                if (optionByte1 == 14)
                 {
                     ApplySetChange((byte)value, (byte)identifier);
                     UpdatePageStates();
                 }
-                else if (acot == 17)
+                else if (optionByte1 == 17)
                 {
                     ApplySetNoToForms((byte)value, (byte)identifier);
                     UpdateTabFlags();
@@ -974,8 +974,8 @@ namespace Horoscope
                 }
                 RefreshPrintForms(0);
                 ShowPrintingOptions(1);
-                // Clearing acrm ends the drag, so later mouse moves stop highlighting.
-                acrm = null;
+                // Clearing infoLabel ends the drag, so later mouse moves stop highlighting.
+                infoLabel = null;
 
             }
             catch (Exception ex)

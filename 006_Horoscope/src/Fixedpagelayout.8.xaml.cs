@@ -18,21 +18,21 @@ namespace Horoscope
         public void ApplyYear(int year)
         {
             CurrentYear = year;
-            acym.Label = year.ToString();
+            StartYearSplitButton.Label = year.ToString();
             // Raised for the whole loop and lowered after it, so each view's setter can tell the
             // change comes from this window.
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
                 // The test is on the exact type, so a class derived from FrmShow is skipped.
-                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
+                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
                 // SetVarshYear is assigned only when it differs, so a view already on this year
                 // has its setter left untouched.
-                if (packageType == 3 && CurrentYear != ((FrmShow)acre.Children[i]).SetVarshYear)
+                if (packageType == 3 && CurrentYear != ((FrmShow)HostGrid.Children[i]).SetVarshYear)
                 {
-                    ((FrmShow)acre.Children[i]).SetVarshYear = CurrentYear;
+                    ((FrmShow)HostGrid.Children[i]).SetVarshYear = CurrentYear;
                 }
             }
             FrmShow.OuterCall = false;
@@ -41,28 +41,28 @@ namespace Horoscope
         private void OnYearSelected(object sender, RoutedEventArgs e)
         {
             var button = (RibbonButton)sender;
-            acym.Label = button.Label;
+            StartYearSplitButton.Label = button.Label;
             BirthYearSplitButton.Label = button.Label;
             string label = button.Label;
             // The label must be numeric; Convert.ToInt32 throws FormatException otherwise.
             CurrentYear = Convert.ToInt32(label);
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
-                byte optMain = ((FrmShow)acre.Children[i]).optMain;
-                byte optSub = ((FrmShow)acre.Children[i]).optSub;
+                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                byte optMain = ((FrmShow)HostGrid.Children[i]).optMain;
+                byte optSub = ((FrmShow)HostGrid.Children[i]).optSub;
 
                 // The year goes to package types 5, 3 and 11, to type 1 only at option 10/4, and
                 // to type 15 only when optMain is above 1. Any other view keeps its own year.
                 if (packageType == 5 || packageType == 3 || packageType == 11 || (packageType == 1 && optMain == 10 && optSub == 4) ||
                     (packageType == 15 && optMain > 1))
                 {
-                    if (CurrentYear != ((FrmShow)acre.Children[i]).SetVarshYear)
+                    if (CurrentYear != ((FrmShow)HostGrid.Children[i]).SetVarshYear)
                     {
-                        ((FrmShow)acre.Children[i]).SetVarshYear = CurrentYear;
+                        ((FrmShow)HostGrid.Children[i]).SetVarshYear = CurrentYear;
                     }
                 }
             }
@@ -116,29 +116,29 @@ namespace Horoscope
         private void OnKpNoSelected(object sender, RoutedEventArgs e)
         {
             var button = (RibbonButton)sender;
-            acyp.Label = button.Label;
-            acxt.Label = button.Label;
+            YearGallerySplitButton.Label = button.Label;
+            YearSplitButton.Label = button.Label;
 
             // The label must be numeric. Values above 255 would make the Convert.ToByte calls
             // below throw OverflowException.
             int kpNumber = Convert.ToInt32(button.Label);
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
+                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
 
                 if (packageType == 6)
                 {
-                    if (kpNumber != ((FrmShow)acre.Children[i]).SetKPNo)
+                    if (kpNumber != ((FrmShow)HostGrid.Children[i]).SetKPNo)
                     {
-                        ((FrmShow)acre.Children[i]).SetKPNo = Convert.ToByte(kpNumber);
+                        ((FrmShow)HostGrid.Children[i]).SetKPNo = Convert.ToByte(kpNumber);
                     }
                 }
                 else
                 {
-                    ((FrmShow)acre.Children[i]).KpNumber = Convert.ToByte(kpNumber);
+                    ((FrmShow)HostGrid.Children[i]).KpNumber = Convert.ToByte(kpNumber);
                 }
             }
 
@@ -172,7 +172,7 @@ namespace Horoscope
             // The first segment of the resource text is dropped and at most three are kept. A
             // button's Tag i then equals the OptLKCalc value it selects.
             string[] chartTypes = GlobalState.ExpandTemplateSegments(resourceManager.GetString("AstroChartTypeNm"), ref resourceManager).Skip(1).Take(3).ToArray();
-            acyt.Items.Clear();
+            SystemGalleryCategory.Items.Clear();
             for (int i = 0; i < chartTypes.Length; i++)
             {
                 var item = new RibbonGalleryItem();
@@ -182,32 +182,32 @@ namespace Horoscope
                 button.Label = chartTypes[i];
                 button.Tag = i;
                 item.Content = button;
-                acyt.Items.Add(item);
+                SystemGalleryCategory.Items.Add(item);
             }
 
             // OptLKCalc indexes the trimmed array, so it must be below chartTypes.Length (at most
             // 3).
-            acys.Label = chartTypes[GlobalFunction.OptLKCalc];
+            SystemSplitButton.Label = chartTypes[GlobalFunction.OptLKCalc];
         }
 
         private void OnChartTypeSelected(object sender, RoutedEventArgs e)
         {
             var button = (RibbonButton)sender;
-            acys.Label = button.Label;
+            SystemSplitButton.Label = button.Label;
             // The Tag is the gallery index boxed as int; Convert.ToByte turns it into the
             // OptLKCalc value.
             DallaRa.GlobalFunction.OptLKCalc = Convert.ToByte(button.Tag);
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < acre.Children.Count; i++)
+            for (int i = 0; i < HostGrid.Children.Count; i++)
             {
-                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
+                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
 
                 // Only package type 5 views are redrawn for a chart-type change.
                 if (packageType == 5)
                 {
-                    ((FrmShow)acre.Children[i]).CallShow();
+                    ((FrmShow)HostGrid.Children[i]).CallShow();
                 }
             }
 
@@ -252,11 +252,11 @@ namespace Horoscope
 
         /// <summary>
         /// This hides Window.UpdateLayout, so it runs only when called through this type. The first
-        /// call only sets acrv and widths; later calls also resize the tracks.
+        /// call only sets stateFlag5 and widths; later calls also resize the tracks.
         /// </summary>
         private new void UpdateLayout()
         {
-            if (acrv == true)
+            if (stateFlag5 == true)
             {
                 ResizeTrack("row", 10);
                 ResizeTrack("col", 10);
@@ -269,9 +269,9 @@ namespace Horoscope
                 }
             }
 
-            acrv = true;
+            stateFlag5 = true;
             if (masterControl != null) { masterControl.Width = MainRibbon.ActualWidth; }
-            if (acur != null) { acur.Width = MainRibbon.ActualWidth; }
+            if (researchControl != null) { researchControl.Width = MainRibbon.ActualWidth; }
         }
 
         /// <summary>
@@ -281,45 +281,45 @@ namespace Horoscope
         /// </summary>
         public void ShowPrintingOptions(byte mode)
         {
-            if (acrr == null)
+            if (PrintingOptions == null)
             {
-                acrr = new LeoPrintingOpt();
-                acrr.Name = "lPrint";
-                acrr.SetLanguageIndex(LanguageCode);
-                acrr.SetPackageType(acot);
-                acrr.SetBaseSetNo(acrs);
-                acrr.SetCurrentSetNo(acrt);
-                acrr.SetAlternateSetNo(acru);
-                acrr.aneg = acrg;
-                Grid.SetColumn(acrr, 1);
-                adgh.Children.Add(acrr);
-                acrr.LoadPageData();
+                PrintingOptions = new LeoPrintingOpt();
+                PrintingOptions.Name = "lPrint";
+                PrintingOptions.SetLanguageIndex(LanguageCode);
+                PrintingOptions.SetPackageType(optionByte1);
+                PrintingOptions.SetBaseSetNo(DisplayOption2);
+                PrintingOptions.SetCurrentSetNo(DisplayOption3);
+                PrintingOptions.SetAlternateSetNo(DisplayOption4);
+                PrintingOptions.aneg = gridContextMenu;
+                Grid.SetColumn(PrintingOptions, 1);
+                chartHostGrid.Children.Add(PrintingOptions);
+                PrintingOptions.LoadPageData();
             }
             else
             {
                 if (mode == 1)
                 {
-                    acrr.SetLanguageIndex(LanguageCode);
-                    acrr.SetBaseSetNo(acrs);
-                    acrr.SetCurrentSetNo(acrt);
-                    acrr.SetAlternateSetNo(acru);
-                    acrr.aneg = acrg;
-                    acrr.RefreshAllData();
+                    PrintingOptions.SetLanguageIndex(LanguageCode);
+                    PrintingOptions.SetBaseSetNo(DisplayOption2);
+                    PrintingOptions.SetCurrentSetNo(DisplayOption3);
+                    PrintingOptions.SetAlternateSetNo(DisplayOption4);
+                    PrintingOptions.aneg = gridContextMenu;
+                    PrintingOptions.RefreshAllData();
                 }
                 else
                 {
-                    acrr.SetBaseSetNo(acrs);
-                    acrr.SetCurrentSetNo(acrt);
-                    acrr.SetAlternateSetNo(acru);
-                    acrr.aneg = acrg;
-                    acrr.UpdateBirthPanels(true);
+                    PrintingOptions.SetBaseSetNo(DisplayOption2);
+                    PrintingOptions.SetCurrentSetNo(DisplayOption3);
+                    PrintingOptions.SetAlternateSetNo(DisplayOption4);
+                    PrintingOptions.aneg = gridContextMenu;
+                    PrintingOptions.UpdateBirthPanels(true);
                 }
             }
         }
 
         /// <summary>
         /// Any print forms left from an earlier build are removed by name first, so each name
-        /// occurs once in adgi. RefreshPrintForms and UpdateBirthPrint find the forms by these
+        /// occurs once in tableHostGrid. RefreshPrintForms and UpdateBirthPrint find the forms by these
         /// names.
         /// </summary>
         public void BuildPrintForms()
@@ -327,22 +327,22 @@ namespace Horoscope
             FrmShow birth = null, chart = null;
             try
             {
-                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintBirth");
+                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintBirth");
                 if (birth != null)
                 {
-                    adgi.Children.Remove(birth);
+                    tableHostGrid.Children.Remove(birth);
                 }
 
-                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintChart");
+                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintChart");
                 if (chart != null)
                 {
-                    adgi.Children.Remove(chart);
+                    tableHostGrid.Children.Remove(chart);
                 }
 
-                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintDasha");
+                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintDasha");
                 if (chart != null)
                 {
-                    adgi.Children.Remove(chart);
+                    tableHostGrid.Children.Remove(chart);
                 }
 
                 // OuterCall stays raised from construction through CallShow and is lowered before
@@ -352,23 +352,23 @@ namespace Horoscope
                 {
                     Name = "frmPrintBirth",
                     SetPackageType = 11,
-                    SetLanguageCode = acro,
-                    SetCurrentActiveSetNo = acrs,
+                    SetLanguageCode = DisplayOption1,
+                    SetCurrentActiveSetNo = DisplayOption2,
                     SetMuPrintFlag = 1,
 
                     SetDisplayCancelFlag = false,
                     SetDisplayPrintFlag = true,
                     FixedChartViewbox = { Stretch = Stretch.Fill },
                     SetFontSize = GlobalState.DefaultFontSize,
-                    Native1Button = { ContextMenu = acrg },
-                    CloseButton = { ContextMenu = acrg },
+                    Native1Button = { ContextMenu = gridContextMenu },
+                    CloseButton = { ContextMenu = gridContextMenu },
                 };
                 // Option indexes are set before CallShow, which draws with them.
                 tempFrmShow.CallSetOptIndex(0, 0, 0);
                 tempFrmShow.CallShow();
 
-                // The right and bottom margin of acoy leaves a gap between the panels.
-                tempFrmShow.Margin = new Thickness(0, 0, acoy, acoy);
+                // The right and bottom margin of stateValue2 leaves a gap between the panels.
+                tempFrmShow.Margin = new Thickness(0, 0, stateValue2, stateValue2);
                 FrmShow.OuterCall = false;
 
                 // The birth panel spans rows 0 to 1 and columns 0 to 2. Row 2 is split between the
@@ -377,43 +377,43 @@ namespace Horoscope
                 Grid.SetColumn(tempFrmShow, 0);
                 Grid.SetColumnSpan(tempFrmShow, 3);
                 Grid.SetRowSpan(tempFrmShow, 2);
-                adgi.Children.Add(tempFrmShow);
+                tableHostGrid.Children.Add(tempFrmShow);
 
                 FrmShow.OuterCall = true;
                 tempFrmShow = new FrmShow()
                 {
                     Name = "frmPrintChart",
                     SetPackageType = 12,
-                    SetLanguageCode = acro,
-                    SetCurrentActiveSetNo = acrs,
+                    SetLanguageCode = DisplayOption1,
+                    SetCurrentActiveSetNo = DisplayOption2,
 
                     FixedChartViewbox = { Stretch = Stretch.Fill },
                     lChartNo = 0x41,
                     ChartType = (byte)(GlobalFunction.OptChartStyle + 1),
                     ChartStyle = GlobalFunction.OptChartStyle,
                     SetFontSize = GlobalState.DefaultFontSize,
-                    Native1Button = { ContextMenu = acrg },
-                    CloseButton = { ContextMenu = acrg },
+                    Native1Button = { ContextMenu = gridContextMenu },
+                    CloseButton = { ContextMenu = gridContextMenu },
                 };
 
                 tempFrmShow.CallSetOptIndex(0, 0, 0);
                 tempFrmShow.CallShow();
 
-                tempFrmShow.Margin = new Thickness(0, 0, acoy, acoy);
+                tempFrmShow.Margin = new Thickness(0, 0, stateValue2, stateValue2);
                 FrmShow.OuterCall = false;
 
                 Grid.SetRow(tempFrmShow, 2);
                 Grid.SetColumn(tempFrmShow, 0);
                 Grid.SetColumnSpan(tempFrmShow, 2);
-                adgi.Children.Add(tempFrmShow);
+                tableHostGrid.Children.Add(tempFrmShow);
 
                 FrmShow.OuterCall = true;
                 tempFrmShow = new FrmShow()
                 {
                     Name = "frmPrintDasha",
                     SetPackageType = 12,
-                    SetLanguageCode = acro,
-                    SetCurrentActiveSetNo = acrs,
+                    SetLanguageCode = DisplayOption1,
+                    SetCurrentActiveSetNo = DisplayOption2,
                     FixedChartViewbox = { Stretch = Stretch.Fill },
                     DashaLevel = 2,
                     optSub = 0,
@@ -421,19 +421,19 @@ namespace Horoscope
 
                     settingType = Convert.ToByte(1),
                     SetFontSize = GlobalState.DefaultFontSize,
-                    Native1Button = { ContextMenu = acrg },
-                    CloseButton = { ContextMenu = acrg },
+                    Native1Button = { ContextMenu = gridContextMenu },
+                    CloseButton = { ContextMenu = gridContextMenu },
                 };
                 // The periods panel uses option index 1, while the other two panels use 0.
                 tempFrmShow.CallSetOptIndex(1, 0, 0);
                 tempFrmShow.CallShow();
 
-                tempFrmShow.Margin = new Thickness(0, 0, acoy, acoy);
+                tempFrmShow.Margin = new Thickness(0, 0, stateValue2, stateValue2);
                 FrmShow.OuterCall = false;
 
                 Grid.SetRow(tempFrmShow, 2);
                 Grid.SetColumn(tempFrmShow, 2);
-                adgi.Children.Add(tempFrmShow);
+                tableHostGrid.Children.Add(tempFrmShow);
 
                 // Mode 1 makes an existing options panel reload fully for the new forms.
                 ShowPrintingOptions(1);
@@ -451,12 +451,12 @@ namespace Horoscope
             FrmShow birth = null;
             try
             {
-                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintBirth");
+                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintBirth");
                 if (birth == null) return;
 
                 if (col == 0)
                 {
-                    adgi.Children.Remove(birth);
+                    tableHostGrid.Children.Remove(birth);
 
                     var frm = new FrmShow();
 
@@ -464,13 +464,13 @@ namespace Horoscope
 
                     frm.Name = "frmPrintBirth";
                     frm.SetPackageType = 11;
-                    frm.SetLanguageCode = acro;
+                    frm.SetLanguageCode = DisplayOption1;
 
-                    frm.SetCurrentActiveSetNo = acrs;
+                    frm.SetCurrentActiveSetNo = DisplayOption2;
                     // A set number beyond the number of stored sets falls back to the number shown
-                    // in adft. That content must convert to a byte.
+                    // in RowsButton. That content must convert to a byte.
                     if (frm.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
-                        frm.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
+                        frm.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
 
                     frm.SetMuPrintFlag = 1;
 
@@ -478,40 +478,40 @@ namespace Horoscope
                     frm.SetDisplayPrintFlag = true;
                     frm.FixedChartViewbox.Stretch = Stretch.Fill;
                     frm.SetFontSize = GlobalState.DefaultFontSize;
-                    frm.Native1Button.ContextMenu = acrg;
-                    frm.CloseButton.ContextMenu = acrg;
+                    frm.Native1Button.ContextMenu = gridContextMenu;
+                    frm.CloseButton.ContextMenu = gridContextMenu;
                     frm.SetShowColor();
 
                     frm.CallSetOptIndex(0, 0, 0);
                     frm.CallShow();
 
-                    frm.Margin = new Thickness(0, 0, acoy, acoy);
+                    frm.Margin = new Thickness(0, 0, stateValue2, stateValue2);
                     FrmShow.OuterCall = false;
 
                     Grid.SetRow(frm, 0);
                     Grid.SetColumn(frm, 0);
                     Grid.SetColumnSpan(frm, 3);
                     Grid.SetRowSpan(frm, 2);
-                    adgi.Children.Add(frm);
+                    tableHostGrid.Children.Add(frm);
                 }
 
-                var chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintChart");
+                var chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintChart");
 
                 FrmShow.OuterCall = true;
                 chart.SetPackageType = 12;
-                chart.SetLanguageCode = acro;
+                chart.SetLanguageCode = DisplayOption1;
 
-                chart.SetCurrentActiveSetNo = acrs;
+                chart.SetCurrentActiveSetNo = DisplayOption2;
                 if (chart.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
-                    chart.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
+                    chart.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
 
                 chart.FixedChartViewbox.Stretch = Stretch.Fill;
                 chart.lChartNo = 0x41;
                 chart.ChartType = (byte)(GlobalFunction.OptChartStyle + 1);
                 chart.ChartStyle = GlobalFunction.OptChartStyle;
                 chart.SetFontSize = GlobalState.DefaultFontSize;
-                chart.Native1Button.ContextMenu = acrg;
-                chart.CloseButton.ContextMenu = acrg;
+                chart.Native1Button.ContextMenu = gridContextMenu;
+                chart.CloseButton.ContextMenu = gridContextMenu;
                 // Reset to -1 before CallSetOptIndex and CallShow on every refresh.
                 chart.bkpOptMain = -1;
                 chart.SetShowColor();
@@ -519,7 +519,7 @@ namespace Horoscope
                 chart.CallSetOptIndex(0, 0, 0);
                 chart.CallShow();
 
-                chart.Margin = new Thickness(0, 0, acoy, acoy);
+                chart.Margin = new Thickness(0, 0, stateValue2, stateValue2);
                 FrmShow.OuterCall = false;
 
                 // The grid position is set again to the same cells used when the panel was first
@@ -528,15 +528,15 @@ namespace Horoscope
                 Grid.SetColumn(chart, 0);
                 Grid.SetColumnSpan(chart, 2);
 
-                var dasha = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintDasha");
+                var dasha = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintDasha");
 
                 FrmShow.OuterCall = true;
                 dasha.SetPackageType = 12;
-                dasha.SetLanguageCode = acro;
+                dasha.SetLanguageCode = DisplayOption1;
 
-                dasha.SetCurrentActiveSetNo = acrs;
+                dasha.SetCurrentActiveSetNo = DisplayOption2;
                 if (dasha.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
-                    dasha.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
+                    dasha.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
 
                 dasha.FixedChartViewbox.Stretch = Stretch.Fill;
                 dasha.DashaLevel = 2;
@@ -544,14 +544,14 @@ namespace Horoscope
                 dasha.NextSet = 0;
                 dasha.settingType = Convert.ToByte(1);
                 dasha.SetFontSize = GlobalState.DefaultFontSize;
-                dasha.Native1Button.ContextMenu = acrg;
-                dasha.CloseButton.ContextMenu = acrg;
+                dasha.Native1Button.ContextMenu = gridContextMenu;
+                dasha.CloseButton.ContextMenu = gridContextMenu;
                 dasha.SetShowColor();
 
                 dasha.CallSetOptIndex(1, 0, 0);
                 dasha.CallShow();
 
-                dasha.Margin = new Thickness(0, 0, acoy, acoy);
+                dasha.Margin = new Thickness(0, 0, stateValue2, stateValue2);
                 FrmShow.OuterCall = false;
 
                 Grid.SetRow(dasha, 2);
@@ -571,15 +571,15 @@ namespace Horoscope
         {
             try
             {
-                FrmShow birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintBirth");
+                FrmShow birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintBirth");
                 if (birth != null)
                 {
                     FrmShow.OuterCall = true;
                     birth.Name = "frmPrintBirth";
                     birth.SetPackageType = 11;
-                    birth.SetLanguageCode = acro;
+                    birth.SetLanguageCode = DisplayOption1;
 
-                    birth.SetCurrentActiveSetNo = acrs;
+                    birth.SetCurrentActiveSetNo = DisplayOption2;
 
                     birth.SetMuPrintFlag = 1;
 
@@ -589,13 +589,13 @@ namespace Horoscope
                     birth.PCnt.SetDetailIndex = detailIndex;
                     birth.FixedChartViewbox.Stretch = Stretch.Fill;
                     birth.SetFontSize = GlobalState.DefaultFontSize;
-                    birth.Native1Button.ContextMenu = acrg;
-                    birth.CloseButton.ContextMenu = acrg;
+                    birth.Native1Button.ContextMenu = gridContextMenu;
+                    birth.CloseButton.ContextMenu = gridContextMenu;
 
                     birth.CallSetOptIndex(0, 0, 0);
                     birth.CallShow();
 
-                    birth.Margin = new Thickness(0, 0, acoy, acoy);
+                    birth.Margin = new Thickness(0, 0, stateValue2, stateValue2);
                     FrmShow.OuterCall = false;
 
                     Grid.SetRow(birth, 0);

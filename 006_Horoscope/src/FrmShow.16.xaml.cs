@@ -247,7 +247,7 @@ public partial class FrmShow : UserControl, IComponentConnector
 	{
 		Mouse.OverrideCursor = Cursors.Wait;
 		DoCalculationFlag = true;
-		((Control)SearchButton).Background = (Brush)new SolidColorBrush(GlobalState.ThemeColors.HighlightColor);
+		((Control)SearchButton).Background = (Brush)new SolidColorBrush(GlobalState.ThemeColors.ThemeColor16);
 		ShowResearchModule();
 		Mouse.OverrideCursor = null;
 	}

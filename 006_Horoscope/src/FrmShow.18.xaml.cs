@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Controls;
+using DallaRa;
 
 namespace Horoscope
 {

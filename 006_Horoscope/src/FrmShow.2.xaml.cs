@@ -28,275 +28,275 @@ namespace Horoscope
         public void SetShowColor()
         {
             // The control's own background uses the form colour, unlike every other element here.
-            Background = new SolidColorBrush(ChartData.ChartPalette.FormBackground);
+            Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
 
-            MainBorder.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ChartBorder.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ListDeleteButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ListRefreshButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ChartStyleButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            RefreshButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ExportButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            MuhuratToggleButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
+            MainBorder.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ChartBorder.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ListDeleteButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ListRefreshButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ChartStyleButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            RefreshButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ExportButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            MuhuratToggleButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
             // MuhuratComboBox is a picker, so it takes list colours even though it sits among the
             // buttons.
-            MuhuratComboBox.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
+            MuhuratComboBox.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
 
-            ListNextButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ListLastButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ListFirstButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ListPrevButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            EditButton2.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            CancelButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            SettingsButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ListAddButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ListSaveButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ListEditButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ListCancelButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            Native1Button.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            CloseButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            LoadButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            AboutButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            FooterOkButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            FooterNextButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            FooterPrevButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ResetButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ShiftForwardButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            CollapseButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            FromButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ToButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            SaveFileButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            CountButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
+            ListNextButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ListLastButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ListFirstButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ListPrevButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            EditButton2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            CancelButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            SettingsButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ListAddButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ListSaveButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ListEditButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ListCancelButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            Native1Button.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            CloseButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            LoadButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            AboutButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            FooterOkButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            FooterNextButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            FooterPrevButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ResetButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ShiftForwardButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            CollapseButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            FromButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ToButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            SaveFileButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            CountButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-            ListDeleteButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ListRefreshButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ChartStyleButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            RefreshButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ExportButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            MuhuratToggleButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            MuhuratComboBox.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            ListDeleteButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ListRefreshButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ChartStyleButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            RefreshButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ExportButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            MuhuratToggleButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            MuhuratComboBox.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            ListNextButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ListLastButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ListFirstButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ListPrevButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            EditButton2.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            CancelButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            SettingsButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ListAddButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ListSaveButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ListEditButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ListCancelButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            Native1Button.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            CloseButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            LoadButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            AboutButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            FooterOkButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            FooterNextButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            FooterPrevButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ResetButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ShiftForwardButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            CollapseButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            FromButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            ToButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            SaveFileButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
-            CountButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ListNextButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ListLastButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ListFirstButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ListPrevButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            EditButton2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            CancelButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            SettingsButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ListAddButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ListSaveButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ListEditButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ListCancelButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            Native1Button.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            CloseButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            LoadButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            AboutButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            FooterOkButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            FooterNextButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            FooterPrevButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ResetButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ShiftForwardButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            CollapseButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            FromButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            ToButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            SaveFileButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+            CountButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            MainContextMenu.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            MainContextMenu.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            MainContextMenu.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            MainContextMenu.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            HeaderMenuItem.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            HeaderMenuItem.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            HeaderMenuItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            HeaderMenuItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            OptionsMenuItem.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            OptionsMenuItem.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            OptionsMenuItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            OptionsMenuItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            FourthMenu.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            FourthMenu.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            FourthMenu.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            FourthMenu.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ViewMenu.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ViewMenu.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ViewMenu.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ViewMenu.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            InfoText.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            InfoText.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            InfoText.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            InfoText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            TopMenuItem.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            TopMenuItem.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            TopMenuItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            TopMenuItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ListMenuItem.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ListMenuItem.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ListMenuItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ListMenuItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            SideMenuItem.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            SideMenuItem.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            SideMenuItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            SideMenuItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            HelpButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            HelpButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            HelpButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            HelpButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportTableContextMenu.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            ReportTableContextMenu.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            ReportTableContextMenu.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            ReportTableContextMenu.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            ReportChartContextMenu.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            ReportChartContextMenu.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            ReportChartContextMenu.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            ReportChartContextMenu.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            ReportContextMenu.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            ReportContextMenu.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            ReportContextMenu.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            ReportContextMenu.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            RuleMenuItem.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            RuleMenuItem.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            RuleMenuItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            RuleMenuItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportCombo.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            ReportCombo.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            ReportCombo.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            ReportCombo.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            ThirdMenuItem.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ThirdMenuItem.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ThirdMenuItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ThirdMenuItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
             // ReportFooterPanel gets only a background. Its text colour is left to whatever it
             // inherits or holds.
-            ReportFooterPanel.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
+            ReportFooterPanel.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
 
-            ReportExportButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportExportButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportExportButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportExportButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            PageUpButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            PageUpButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            PageUpButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            PageUpButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportSaveButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportSaveButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportSaveButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportSaveButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportCloseButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportCloseButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportCloseButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportCloseButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportStatusLabel.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            ReportStatusLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            ReportStatusLabel.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            ReportStatusLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            PageNextButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            PageNextButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            PageNextButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            PageNextButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportZoomOutButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportZoomOutButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportZoomOutButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportZoomOutButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportFitButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportFitButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportFitButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportFitButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportResetButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportResetButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportResetButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportResetButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            OutputLabel.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            OutputLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            OutputLabel.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            OutputLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportRowAddButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportRowAddButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportRowAddButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportRowAddButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportRowRemoveButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportRowRemoveButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportRowRemoveButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportRowRemoveButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            PreviousButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            PreviousButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            PreviousButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            PreviousButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            NextButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            NextButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            NextButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            NextButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ResetButton2.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ResetButton2.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ResetButton2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ResetButton2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            TitleLabel.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            TitleLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            TitleLabel.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            TitleLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            PrintButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            PrintButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            PrintButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            PrintButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            SaveButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            SaveButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            SaveButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            SaveButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ExportButton2.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ExportButton2.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ExportButton2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ExportButton2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ClearButton2.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ClearButton2.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ClearButton2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ClearButton2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            RuleLabel.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            RuleLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            RuleLabel.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            RuleLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            FromLabel.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            FromLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            FromLabel.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            FromLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ToLabel.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ToLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ToLabel.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ToLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportFilterLabel.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportFilterLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportFilterLabel.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportFilterLabel.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            MonthComboBox.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            MonthComboBox.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            MonthComboBox.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            MonthComboBox.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            ReportStartPicker.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            ReportStartPicker.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            ReportStartPicker.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            ReportStartPicker.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            ToDatePicker.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            ToDatePicker.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            ToDatePicker.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            ToDatePicker.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            EditButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            EditButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            EditButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            EditButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            MoveUpButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            MoveUpButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            MoveUpButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            MoveUpButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            RemoveButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            RemoveButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            RemoveButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            RemoveButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            CopyButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            CopyButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            CopyButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            CopyButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            MoveDownButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            MoveDownButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            MoveDownButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            MoveDownButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            PasteButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            PasteButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            PasteButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            PasteButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            UndoButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            UndoButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            UndoButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            UndoButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            SearchBox.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            SearchBox.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            SearchBox.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            SearchBox.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            CaptionText.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            CaptionText.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            CaptionText.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            CaptionText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportColMoveRightButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportColMoveRightButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportColMoveRightButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportColMoveRightButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            RedoButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            RedoButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            RedoButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            RedoButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ClearButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ClearButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ClearButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ClearButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportColAddButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportColAddButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportColAddButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportColAddButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ZoomOutButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ZoomOutButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ZoomOutButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ZoomOutButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ReportColSortButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            ReportColSortButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            ReportColSortButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            ReportColSortButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            ResearchTableList.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            ResearchTableList.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            ResearchTableList.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            ResearchTableList.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            DeleteTableList.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            DeleteTableList.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            DeleteTableList.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            DeleteTableList.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            HourCombo.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            HourCombo.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            HourCombo.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            HourCombo.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            DayCombo.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-            DayCombo.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+            DayCombo.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+            DayCombo.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
-            OpenChartButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            OpenChartButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            OpenChartButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            OpenChartButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
 
-            SearchButton.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
-            SearchButton.Foreground = new SolidColorBrush(ChartData.ChartPalette.ButtonForeground);
+            SearchButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+            SearchButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
         }
 
         private void BuildPackageMenu()
@@ -327,8 +327,8 @@ namespace Horoscope
                 // convertible to byte.
                 item.Tag = ChartData.PlanetCodeSequence[i];
 
-                item.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-                item.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
+                item.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+                item.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
 
                 // Preview fires before the item's own Click. Only package code 11 is acted on
                 // here; for any other code this handler only stores temppackageType.
@@ -359,8 +359,8 @@ namespace Horoscope
                 MainContextMenu.Items.Add(item);
                 // Setting the font inside the loop reapplies the same values on every pass. Only
                 // the final assignment matters.
-                MainContextMenu.FontFamily = fontSettings.MenuFontFamily;
-                MainContextMenu.FontSize = fontSettings.MenuFontSize;
+                MainContextMenu.FontFamily = fontSettings.TextFamily15;
+                MainContextMenu.FontSize = fontSettings.TextSize15;
             }
         }
 
@@ -422,9 +422,9 @@ namespace Horoscope
                 // it minus 3 points. With a size of 14, other languages get 11. The cast to int
                 // drops any fraction.
                 if (LanguageCode == 0 | LanguageCode == 11)
-                    menuFontSize = (int)fontSettings.MenuFontSize;
+                    menuFontSize = (int)fontSettings.TextSize15;
                 else
-                    menuFontSize = (int)(fontSettings.MenuFontSize - 3d);
+                    menuFontSize = (int)(fontSettings.TextSize15 - 3d);
 
                 for (int i = 0; i < 10; i++)
                 {
@@ -434,9 +434,9 @@ namespace Horoscope
                     // Tag is the decade's position from 0 to 9, not the year. The year is carried
                     // only in the header text.
                     item.Tag = i;
-                    item.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-                    item.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
-                    item.FontFamily = fontSettings.NumberFontFamily;
+                    item.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+                    item.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+                    item.FontFamily = fontSettings.TextFamily25;
                     item.FontSize = menuFontSize;
 
                     FillYearSubMenu(ref item, startVarshYear + i * 10);
@@ -480,9 +480,9 @@ namespace Horoscope
             // Same language-based size rule as the decade list, so both levels share one font
             // size.
             if (LanguageCode == 0 | LanguageCode == 11)
-                menuFontSize = (int)fontSettings.MenuFontSize;
+                menuFontSize = (int)fontSettings.TextSize15;
             else
-                menuFontSize = (int)(fontSettings.MenuFontSize - 3d);
+                menuFontSize = (int)(fontSettings.TextSize15 - 3d);
 
             for (int i = 0; i < 10; i++)
             {
@@ -491,9 +491,9 @@ namespace Horoscope
                 item.Header = Convert.ToString(startYear + i);
                 // Tag is the offset 0 to 9 within the decade, not the year itself.
                 item.Tag = i;
-                item.Background = new SolidColorBrush(ChartData.ChartPalette.ListBackground);
-                item.Foreground = new SolidColorBrush(ChartData.ChartPalette.ListForeground);
-                item.FontFamily = fontSettings.NumberFontFamily;
+                item.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+                item.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+                item.FontFamily = fontSettings.TextFamily25;
                 item.FontSize = menuFontSize;
 
                 // Preview fires before the menu's own Click. Every year item shares

@@ -8,6 +8,7 @@ using System.Windows.Ink;
 using System.Windows.Markup;
 using System.Windows.Media.Animation;
 using System.Windows.Shell;
+using DallaRa;
 
 
 namespace Horoscope {

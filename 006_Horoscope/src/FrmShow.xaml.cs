@@ -71,7 +71,7 @@ namespace Horoscope
 		public byte LanguageCode;
 		public byte PackageMenuLangCode;
 		private int CouncilIndex;
-		private FontSettings fontSettings;
+		private ThemePalette fontSettings;
 		public byte LanguageChangeFlag;
 
 		private System.Resources.ResourceManager YogaLsttResourceManager;
@@ -362,6 +362,8 @@ namespace Horoscope
 		internal DataTable TableGraphComb;
 		internal bool afge;
 		internal bool showKpGroup;
+		internal System.Windows.Media.FontFamily GlobalFormat;
+		internal int afeg;
 
 		public FrmShow()
 		{

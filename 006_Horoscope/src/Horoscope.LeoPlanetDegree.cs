@@ -57,7 +57,7 @@ namespace Horoscope
             Grid.SetColumn(label, 0);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             label.VerticalAlignment = VerticalAlignment.Center;
-            label.Margin = new Thickness(ajng, 0, marginRight, 0);
+            label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             label.Text = HeaderLabels[0];
             ChartGrid.Children.Add(label);
 
@@ -68,7 +68,7 @@ namespace Horoscope
                 Grid.SetColumn(label, index);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
                 label.VerticalAlignment = VerticalAlignment.Center;
-                label.Margin = new Thickness(ajng, 0, marginRight, 0);
+                label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 label.Text = HeaderLabels[index];
                 ChartGrid.Children.Add(label);
             } label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03) };
@@ -76,7 +76,7 @@ namespace Horoscope
             Grid.SetColumn(label, 3);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             label.VerticalAlignment = VerticalAlignment.Center;
-            label.Margin = new Thickness(ajng, 0, marginRight, 0);
+            label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             label.Text = GlobalFunction.ActiveSet.TOB.TimeToStrFull();
             ChartGrid.Children.Add(label);
 
@@ -94,7 +94,7 @@ namespace Horoscope
                 Grid.SetColumn(label, 0);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
                 label.VerticalAlignment = VerticalAlignment.Center;
-                label.Margin = new Thickness(ajng, 0, marginRight, 0);
+                label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 label.Text = PlanetNames[index];
                 ChartGrid.Children.Add(label);
 
@@ -107,7 +107,7 @@ namespace Horoscope
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
                 label.VerticalAlignment = VerticalAlignment.Center;
-                label.Margin = new Thickness(ajng, 0, marginRight, 0);
+                label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 label.Text = text;
                 ChartGrid.Children.Add(label);
 
@@ -117,7 +117,7 @@ namespace Horoscope
                 Grid.SetColumn(label, 2);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
                 label.VerticalAlignment = VerticalAlignment.Center;
-                label.Margin = new Thickness(ajng, 0, marginRight, 0);
+                label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 label.Text = text;
                 ChartGrid.Children.Add(label);
 
@@ -127,7 +127,7 @@ namespace Horoscope
                 Grid.SetColumn(label, 3);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
                 label.VerticalAlignment = VerticalAlignment.Center;
-                label.Margin = new Thickness(ajng, 0, marginRight, 0);
+                label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 label.Text = text;
                 ChartGrid.Children.Add(label);
             }
@@ -184,7 +184,7 @@ namespace Horoscope
                 Grid.SetColumn(label, index);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
                 label.VerticalAlignment = VerticalAlignment.Center;
-                label.Margin = new Thickness(ajng, 0, marginRight, 0);
+                label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 label.Text = HeaderLabels[labelIndex];
                 ChartGrid.Children.Add(label);
                 labelIndex += 2;
@@ -226,7 +226,7 @@ namespace Horoscope
                     Grid.SetColumn(label, half * 2);
                     label.HorizontalAlignment = HorizontalAlignment.Left;
                     label.VerticalAlignment = VerticalAlignment.Center;
-                    label.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     label.Text = text;
                     ChartGrid.Children.Add(label);
 
@@ -236,7 +236,7 @@ namespace Horoscope
                     Grid.SetColumn(label, (half * 2) + 1);
                     label.HorizontalAlignment = HorizontalAlignment.Left;
                     label.VerticalAlignment = VerticalAlignment.Center;
-                    label.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     label.Text = text;
                     ChartGrid.Children.Add(label);
                 }
@@ -289,7 +289,7 @@ namespace Horoscope
                 Grid.SetColumn(label, index);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
                 label.VerticalAlignment = VerticalAlignment.Center;
-                label.Margin = new Thickness(ajng, 0, marginRight, 0);
+                label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 label.Text = HeaderLabels[labelIndex];
                 ChartGrid.Children.Add(label);
                 labelIndex++;
@@ -326,7 +326,7 @@ namespace Horoscope
                     Grid.SetColumn(label, half * 2);
                     label.HorizontalAlignment = HorizontalAlignment.Left;
                     label.VerticalAlignment = VerticalAlignment.Center;
-                    label.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     label.Text = text;
                     ChartGrid.Children.Add(label);
 
@@ -336,7 +336,7 @@ namespace Horoscope
                     Grid.SetColumn(label, (half * 2) + 1);
                     label.HorizontalAlignment = HorizontalAlignment.Left;
                     label.VerticalAlignment = VerticalAlignment.Center;
-                    label.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     label.Text = text;
                     ChartGrid.Children.Add(label);
                 }

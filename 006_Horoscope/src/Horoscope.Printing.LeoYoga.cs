@@ -18,15 +18,15 @@ namespace Horoscope
         {
             BaseOffset = 0;
             UpdatePageScale(pageWidth, pageHeight);
-            double marginLeft = ScaleX(left);
+            double marginLeft = PaddingUnit(left);
             double marginTop = ScaleY(top);
 
             // Fonts use paddingUnit capped at MaxScale, but the column widths below use the
             // uncapped paddingUnit.
             double scale = paddingUnit;
-            if (paddingUnit > MaxScale)
+            if (paddingUnit > MarginUnit)
             {
-                scale = MaxScale;
+                scale = MarginUnit;
             }
             // FontScale sits halfway between the clamped scale and 1, so spacing grows more slowly
             // than fonts. For example, a scale of 1.4 gives 1.2.

@@ -24,7 +24,7 @@ namespace Horoscope
                 {
                     // The theme background is applied first so that an image row can still
                     // override it.
-                    canv.Background = new SolidColorBrush(GlobalState.Palette.BackgroundBrushColor);
+                    canv.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor32);
                 }
                 // Fills GlobalState.CuspDesignTable for this design before any row is read. The
                 // loop relies on that table only.

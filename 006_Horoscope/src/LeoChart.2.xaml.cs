@@ -107,19 +107,19 @@ namespace Horoscope
                 left_Top = (M + n) / 2;
                 // Symbol font size before scaling: the base size minus the bit-field width plus
                 // the user adjustment.
-                double xpoint = ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust;
-                SmallFontSize = (int)ChartFonts.BaseFontSize;
+                double xpoint = aisf.TextSize10 - GlobalState.BitFieldWidth + aisa;
+                aisd = (int)aisf.TextSize10;
                 // Variants other than 0 and 11 use a text size 5 points smaller.
                 if (ChartVariant != 0 && ChartVariant != 11)
                 {
-                    SmallFontSize = (int)(ChartFonts.BaseFontSize - 5);
+                    aisd = (int)(aisf.TextSize10 - 5);
                 }
 
-                SmallFontSize = SmallFontSize + FontSizeAdjust;
-                double marker = ChartFonts.NameFontSize + FontSizeAdjust;
+                aisd = aisd + aisa;
+                double marker = aisf.TextSize07 + aisa;
                 // The truncation to int happens after scaling, so small fonts lose up to one
                 // point.
-                SmallFontSize = (int)(SmallFontSize * left_Top);
+                aisd = (int)(aisd * left_Top);
                 xpoint = (int)(xpoint * left_Top);
                 Grid gdh = new Grid();
                 TextBlock tbl, tbl2;
@@ -158,13 +158,13 @@ namespace Horoscope
 
                             tbl = new TextBlock();
                             r = new Run();
-                            r.FontFamily = ChartFonts.SymbolFont;
+                            r.FontFamily = aisf.TextFamily10;
                             r.Text = PlanetLabels[HouseIndex];
                             r.FontSize = marker;
-                            r.Foreground = new SolidColorBrush(ChartColors.PlanetColors[HouseIndex]);
+                            r.Foreground = new SolidColorBrush(airi.ColorRampA[HouseIndex]);
                             tbl.Inlines.Add(r);
                             r = new Run();
-                            r.FontFamily = ChartFonts.TextFont;
+                            r.FontFamily = aisf.TextFamily25;
                             r.Text = " " + PlanetInfoTexts[HouseIndex];
                             if (ChartVariant != 0 && ChartVariant != 11)
                             {
@@ -176,7 +176,7 @@ namespace Horoscope
                             {
                                 r.FontSize = marker;
                             }
-                            r.Foreground = new SolidColorBrush(ChartColors.PlanetColors[HouseIndex]);
+                            r.Foreground = new SolidColorBrush(airi.ColorRampA[HouseIndex]);
                             tbl.Inlines.Add(r);
                             tbl.Uid = Convert.ToString(HouseIndex);
                             tbl.TextAlignment = TextAlignment.Center;
@@ -275,10 +275,10 @@ namespace Horoscope
                                 // from the previous pass.
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                    SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        SmallFontSize = (int)(SmallFontSize * 0.75);
+                                        aisd = (int)(aisd * 0.75);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
@@ -287,16 +287,16 @@ namespace Horoscope
                                 tbl.Uid = "tx" + HouseIndex;
                                 // Colour comes from the cusp's sign code, which also selects the
                                 // symbol shown after the numeral.
-                                tbl.Foreground = new SolidColorBrush(ChartColors.HouseColors[(int)CuspSigns[AltCounter]]);
+                                tbl.Foreground = new SolidColorBrush(airi.ColorRampB[(int)CuspSigns[AltCounter]]);
                                 r = new Run();
                                 r.Text = wd[HouseIndex - 1] + " ";
-                                r.FontFamily = ChartFonts.TextFont;
-                                r.FontSize = SmallFontSize;
+                                r.FontFamily = aisf.TextFamily25;
+                                r.FontSize = aisd;
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)CuspSigns[AltCounter]];
                                 r.FontSize = xpoint;
-                                r.FontFamily = ChartFonts.SymbolFont;
+                                r.FontFamily = aisf.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 // Options is created lazily. The Show paths further down also use
                                 // Options without creating it, so they rely on this branch or an
@@ -309,8 +309,8 @@ namespace Horoscope
                                 Options.FormatDegreeMinute(CuspDegrees[AltCounter], out degree);
                                 r = new Run();
                                 r.Text = " " + degree;
-                                r.FontFamily = ChartFonts.TextFont;
-                                r.FontSize = SmallFontSize;
+                                r.FontFamily = aisf.TextFamily25;
+                                r.FontSize = aisd;
                                 tbl.Inlines.Add(r);
                                 if (characterrows.Length > 0)
                                 {
@@ -331,26 +331,26 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                    SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        SmallFontSize = (int)(SmallFontSize * 0.75);
+                                        aisd = (int)(aisd * 0.75);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
                                 tbl = new TextBlock();
                                 tbl.Uid = "tx" + HouseIndex;
-                                tbl.Foreground = new SolidColorBrush(ChartColors.HouseColors[(int)PlanetCodes[AltCounter]]);
+                                tbl.Foreground = new SolidColorBrush(airi.ColorRampB[(int)PlanetCodes[AltCounter]]);
                                 r = new Run();
                                 r.Text = wd[HouseIndex - 1] + " ";
-                                r.FontFamily = ChartFonts.TextFont;
-                                r.FontSize = SmallFontSize;
+                                r.FontFamily = aisf.TextFamily25;
+                                r.FontSize = aisd;
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)PlanetCodes[AltCounter]];
                                 r.FontSize = xpoint;
-                                r.FontFamily = ChartFonts.SymbolFont;
+                                r.FontFamily = aisf.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 if (Options == null)
                                 {
@@ -360,8 +360,8 @@ namespace Horoscope
                                 Options.FormatDegreeMinute(PlanetLongitudes[AltCounter], out degree);
                                 r = new Run();
                                 r.Text = " " + degree;
-                                r.FontFamily = ChartFonts.TextFont;
-                                r.FontSize = SmallFontSize;
+                                r.FontFamily = aisf.TextFamily25;
+                                r.FontSize = aisd;
                                 tbl.Inlines.Add(r);
                                 if (characterrows.Length > 0)
                                 {
@@ -390,26 +390,26 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                    SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        SmallFontSize = (int)(SmallFontSize * 0.75);
+                                        aisd = (int)(aisd * 0.75);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
                                 tbl = new TextBlock();
                                 tbl.Uid = "tx" + HouseIndex;
-                                tbl.Foreground = new SolidColorBrush(ChartColors.HouseColors[CenterY - 1]);
+                                tbl.Foreground = new SolidColorBrush(airi.ColorRampB[CenterY - 1]);
                                 r = new Run();
                                 r.Text = wd[HouseIndex - 1] + " ";
-                                r.FontFamily = ChartFonts.TextFont;
-                                r.FontSize = SmallFontSize;
+                                r.FontFamily = aisf.TextFamily25;
+                                r.FontSize = aisd;
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)CuspSigns[AltCounter]];
                                 r.FontSize = xpoint;
-                                r.FontFamily = ChartFonts.SymbolFont;
+                                r.FontFamily = aisf.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 if (Options == null)
                                 {
@@ -419,8 +419,8 @@ namespace Horoscope
                                 Options.FormatDegreeMinute(CuspDegrees[AltCounter], out degree);
                                 r = new Run();
                                 r.Text = " " + degree;
-                                r.FontFamily = ChartFonts.TextFont;
-                                r.FontSize = SmallFontSize;
+                                r.FontFamily = aisf.TextFamily25;
+                                r.FontSize = aisd;
                                 tbl.Inlines.Add(r);
                                 if (characterrows.Length > 0)
                                 {
@@ -441,26 +441,26 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                    SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        SmallFontSize = (int)(SmallFontSize * 0.75);
+                                        aisd = (int)(aisd * 0.75);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
                                 tbl = new TextBlock();
                                 tbl.Uid = "tx" + HouseIndex;
-                                tbl.Foreground = new SolidColorBrush(ChartColors.HouseColors[CenterY - 1]);
+                                tbl.Foreground = new SolidColorBrush(airi.ColorRampB[CenterY - 1]);
                                 r = new Run();
                                 r.Text = wd[HouseIndex - 1] + " ";
-                                r.FontFamily = ChartFonts.TextFont;
-                                r.FontSize = SmallFontSize;
+                                r.FontFamily = aisf.TextFamily25;
+                                r.FontSize = aisd;
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)PlanetCodes[AltCounter]];
                                 r.FontSize = xpoint;
-                                r.FontFamily = ChartFonts.SymbolFont;
+                                r.FontFamily = aisf.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 if (Options == null)
                                 {
@@ -470,8 +470,8 @@ namespace Horoscope
                                 Options.FormatDegreeMinute(PlanetLongitudes[AltCounter], out degree);
                                 r = new Run();
                                 r.Text = " " + degree;
-                                r.FontFamily = ChartFonts.TextFont;
-                                r.FontSize = SmallFontSize;
+                                r.FontFamily = aisf.TextFamily25;
+                                r.FontSize = aisd;
                                 tbl.Inlines.Add(r);
                                 if (characterrows.Length > 0)
                                 {
@@ -569,21 +569,21 @@ namespace Horoscope
                             {
                                 if (ShowAspects || ShowPlanets)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
                                     // When degree or aspect marks are shown, symbols and text
                                     // shrink to 90% to make room for them.
                                     xpoint *= 0.9;
-                                    SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
-                                    SmallFontSize = (int)(SmallFontSize * 0.9);
+                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                    aisd = (int)(aisd * 0.9);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        SmallFontSize = (int)(SmallFontSize * 0.8);
+                                        aisd = (int)(aisd * 0.8);
                                 }
                                 else
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                    SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        SmallFontSize = (int)(SmallFontSize * 0.8);
+                                        aisd = (int)(aisd * 0.8);
                                 }
                                 var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                 posX = Convert.ToInt32(pLoc[0]);
@@ -597,9 +597,9 @@ namespace Horoscope
                             tbl = new TextBlock();
                             tbl.Uid = "tx" + HouseIndex;
                             tbl.Text = SignLabels[CurrentSign - 1].ToString();
-                            tbl.Foreground = new SolidColorBrush(ChartColors.HouseColors[CurrentSign - 1]);
-                            tbl.FontFamily = ChartFonts.TextFont;
-                            tbl.FontSize = SmallFontSize;
+                            tbl.Foreground = new SolidColorBrush(airi.ColorRampB[CurrentSign - 1]);
+                            tbl.FontFamily = aisf.TextFamily25;
+                            tbl.FontSize = aisd;
                             if (characterrows.Length > 0)
                             {
                                 ApplyTextLayout(characterrows[0]["Align"].ToString(), M, n, Convert.ToDouble(characterrows[0]["Width"]), Convert.ToDouble(characterrows[0]["Height"]), Convert.ToInt32(characterrows[0]["Angle"]), ref tbl);
@@ -664,19 +664,19 @@ namespace Horoscope
                                         {
                                             if (ShowAspects || ShowPlanets)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
                                                 xpoint *= 0.9;
-                                                SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
-                                                SmallFontSize = (int)(SmallFontSize * 0.9);
+                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                                aisd = (int)(aisd * 0.9);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    SmallFontSize = (int)(SmallFontSize * 0.8);
+                                                    aisd = (int)(aisd * 0.8);
                                             }
                                             else
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                                SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    SmallFontSize = (int)(SmallFontSize * 0.8);
+                                                    aisd = (int)(aisd * 0.8);
                                             }
                                             var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                             posX = Convert.ToInt32(pLoc[0]);
@@ -694,13 +694,13 @@ namespace Horoscope
                                         {
                                             r.FontSize = xpoint * 0.75;
                                             r.BaselineAlignment = BaselineAlignment.Center;
-                                            r.FontFamily = ChartFonts.TextFont;
+                                            r.FontFamily = aisf.TextFamily25;
                                             tbl.Inlines.Add(r);
                                         }
                                         r = new Run(PlanetLabels[PlanetIndex]);
 
                                         r.FontSize = xpoint;
-                                        r.FontFamily = ChartFonts.SymbolFont;
+                                        r.FontFamily = aisf.TextFamily10;
                                         tbl.Inlines.Add(r);
                                         // With marks on, a 2×3 grid holds the symbol across both
                                         // rows in column 0, a 2·M gap in column 1, and the marks
@@ -710,7 +710,7 @@ namespace Horoscope
                                             tbl.TextAlignment = TextAlignment.Left;
                                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
                                             tbl.VerticalAlignment = VerticalAlignment.Center;
-                                            tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                             Grid.SetRow(tbl, 0); Grid.SetRowSpan(tbl, 2);
                                             Grid.SetColumn(tbl, 0);
                                             gdh.Children.Add(tbl);
@@ -725,7 +725,7 @@ namespace Horoscope
                                                     r2.FontSize = xpoint * 0.7;
                                                 else
                                                     r2.FontSize = xpoint * 0.6;
-                                                r2.FontFamily = ChartFonts.SymbolFont;
+                                                r2.FontFamily = aisf.TextFamily10;
                                                 tbl2.Inlines.Add(r2);
                                                 if (PlanetIndex < 10)
                                                 {
@@ -749,7 +749,7 @@ namespace Horoscope
                                                 tbl2.VerticalAlignment = VerticalAlignment.Top;
                                                 tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                 tbl2.TextAlignment = TextAlignment.Center;
-                                                tbl2.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                                tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                                 Grid.SetRow(tbl2, 0);
                                                 Grid.SetColumn(tbl2, 2);
                                                 gdh.Children.Add(tbl2);
@@ -761,13 +761,13 @@ namespace Horoscope
                                                 // position within its sign.
                                                 Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[PlanetIndex], 30), out label);
                                                 r = new Run(label);
-                                                r.FontSize = SmallFontSize * 0.6;
-                                                r.FontFamily = ChartFonts.TextFont;
+                                                r.FontSize = aisd * 0.6;
+                                                r.FontFamily = aisf.TextFamily25;
                                                 tbl2.Inlines.Add(r);
                                                 tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                 tbl2.VerticalAlignment = VerticalAlignment.Bottom;
                                                 tbl2.TextAlignment = TextAlignment.Center;
-                                                tbl2.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                                tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                                 Grid.SetRow(tbl2, 1);
                                                 Grid.SetColumn(tbl2, 2);
                                                 gdh.Children.Add(tbl2);
@@ -804,7 +804,7 @@ namespace Horoscope
                                             {
                                                 tbl.TextAlignment = TextAlignment.Center;
                                             }
-                                            tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                             Canvas.SetLeft(tbl, posX);
                                             Canvas.SetTop(tbl, posY);
                                             ChartCanvas.Children.Add(tbl);
@@ -840,10 +840,10 @@ namespace Horoscope
                                 // fewer, the number is drawn at 0,0.
                                 if (characterrows.Length > 1)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                    SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        SmallFontSize = (int)(SmallFontSize * 0.8);
+                                        aisd = (int)(aisd * 0.8);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
@@ -852,8 +852,8 @@ namespace Horoscope
                                 tbl.Uid = Convert.ToString(HouseIndex);
                                 tbl.Text = ed;
                                 tbl.Uid = Convert.ToString(HouseIndex);
-                                tbl.FontFamily = ChartFonts.TextFont;
-                                tbl.FontSize = SmallFontSize;
+                                tbl.FontFamily = aisf.TextFamily25;
+                                tbl.FontSize = aisd;
 
                                 tbl.FontWeight = FontWeights.Bold;
 
@@ -866,7 +866,7 @@ namespace Horoscope
                                     tbl.TextAlignment = TextAlignment.Center;
                                 }
 
-                                tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[3]);
+                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[3]);
                                 Canvas.SetLeft(tbl, posX);
                                 Canvas.SetTop(tbl, posY);
                                 ChartCanvas.Children.Add(tbl);
@@ -931,19 +931,19 @@ namespace Horoscope
                                         {
                                             if (ShowAspects || ShowPlanets)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
                                                 xpoint *= 0.9;
-                                                SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
-                                                SmallFontSize = (int)(SmallFontSize * 0.9);
+                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                                aisd = (int)(aisd * 0.9);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    SmallFontSize = (int)(SmallFontSize * 0.8);
+                                                    aisd = (int)(aisd * 0.8);
                                             }
                                             else
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                                SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    SmallFontSize = (int)(SmallFontSize * 0.8);
+                                                    aisd = (int)(aisd * 0.8);
                                             }
                                             var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                             posX = Convert.ToInt32(pLoc[0]);
@@ -959,11 +959,11 @@ namespace Horoscope
                                         r = new Run(ed);
                                         r.FontSize = xpoint * 0.75;
                                         r.BaselineAlignment = BaselineAlignment.Center;
-                                        r.FontFamily = ChartFonts.TextFont;
+                                        r.FontFamily = aisf.TextFamily25;
                                         tbl.Inlines.Add(r);
                                         r = new Run(PlanetLabels[PlanetIndex]);
                                         r.FontSize = xpoint;
-                                        r.FontFamily = ChartFonts.SymbolFont;
+                                        r.FontFamily = aisf.TextFamily10;
                                         tbl.Inlines.Add(r);
                                         if (ShowAspects || ShowPlanets)
                                         {
@@ -975,7 +975,7 @@ namespace Horoscope
                                                     r2.FontSize = xpoint * 0.7;
                                                 else
                                                     r2.FontSize = xpoint * 0.6;
-                                                r2.FontFamily = ChartFonts.SymbolFont;
+                                                r2.FontFamily = aisf.TextFamily10;
                                                 tbl2.Inlines.Add(r2);
                                                 if (PlanetIndex < 10)
                                                 {
@@ -999,7 +999,7 @@ namespace Horoscope
                                                 tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                 tbl2.VerticalAlignment = VerticalAlignment.Top;
                                                 tbl2.TextAlignment = TextAlignment.Center;
-                                                tbl2.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                                tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                                 Grid.SetRow(tbl2, 0);
                                                 Grid.SetColumn(tbl2, 2);
                                                 gdh.Children.Add(tbl2);
@@ -1010,13 +1010,13 @@ namespace Horoscope
                                                 Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[PlanetIndex], 30), out label);
                                                 r = new Run(label);
                                                 r.BaselineAlignment = BaselineAlignment.Bottom;
-                                                r.FontSize = SmallFontSize * 0.6;
-                                                r.FontFamily = ChartFonts.TextFont;
+                                                r.FontSize = aisd * 0.6;
+                                                r.FontFamily = aisf.TextFamily25;
                                                 tbl2.Inlines.Add(r);
                                                 tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                 tbl2.VerticalAlignment = VerticalAlignment.Bottom;
                                                 tbl2.TextAlignment = TextAlignment.Center;
-                                                tbl2.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                                tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                                 Grid.SetRow(tbl2, 1);
                                                 Grid.SetColumn(tbl2, 2);
                                                 gdh.Children.Add(tbl2);
@@ -1024,7 +1024,7 @@ namespace Horoscope
                                             tbl.TextAlignment = TextAlignment.Left;
                                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
                                             tbl.VerticalAlignment = VerticalAlignment.Center;
-                                            tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                             Grid.SetRow(tbl, 0); Grid.SetRowSpan(tbl, 2);
                                             Grid.SetColumn(tbl, 0);
                                             gdh.Children.Add(tbl);
@@ -1056,7 +1056,7 @@ namespace Horoscope
                                             {
                                                 tbl.TextAlignment = TextAlignment.Center;
                                             }
-                                            tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                             Canvas.SetLeft(tbl, posX);
                                             Canvas.SetTop(tbl, posY);
                                             ChartCanvas.Children.Add(tbl);
@@ -1087,10 +1087,10 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 1)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                    SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        SmallFontSize = (int)(SmallFontSize * 0.8);
+                                        aisd = (int)(aisd * 0.8);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
@@ -1099,8 +1099,8 @@ namespace Horoscope
                                 tbl.Uid = Convert.ToString(HouseIndex);
                                 tbl.Text = ed;
                                 tbl.Uid = Convert.ToString(HouseIndex);
-                                tbl.FontFamily = ChartFonts.TextFont;
-                                tbl.FontSize = SmallFontSize;
+                                tbl.FontFamily = aisf.TextFamily25;
+                                tbl.FontSize = aisd;
 
                                 tbl.FontWeight = FontWeights.Bold;
 
@@ -1115,7 +1115,7 @@ namespace Horoscope
 
                                 // In style 6, the number takes the colour of the planet slot
                                 // matching its sign index.
-                                tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[AspectCode]);
+                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[AspectCode]);
                                 Canvas.SetLeft(tbl, posX);
                                 Canvas.SetTop(tbl, posY);
                                 ChartCanvas.Children.Add(tbl);
@@ -1152,7 +1152,7 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
@@ -1170,8 +1170,8 @@ namespace Horoscope
                                 {
                                     tbl.TextAlignment = TextAlignment.Center;
                                 }
-                                tbl.Foreground = new SolidColorBrush(ChartColors.HouseColors[AspectCode]);
-                                tbl.FontFamily = ChartFonts.SymbolFont;
+                                tbl.Foreground = new SolidColorBrush(airi.ColorRampB[AspectCode]);
+                                tbl.FontFamily = aisf.TextFamily10;
                                 tbl.FontSize = (double)xpoint;
                                 Canvas.SetLeft(tbl, posX);
                                 Canvas.SetTop(tbl, posY);
@@ -1318,10 +1318,10 @@ namespace Horoscope
                                             posX = 0; posY = 0;
                                             if (characterrows.Length > 0)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                                SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    SmallFontSize = (int)(SmallFontSize * 0.8);
+                                                    aisd = (int)(aisd * 0.8);
                                                 var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                 posX = Convert.ToInt32(pLoc[0]);
                                                 posY = Convert.ToInt32(pLoc[1]);
@@ -1332,17 +1332,17 @@ namespace Horoscope
                                             tbl.Uid = Convert.ToString(HouseIndex);
                                             r = new Run(label);
                                             r.FontSize = xpoint;
-                                            r.FontFamily = ChartFonts.SymbolFont;
+                                            r.FontFamily = aisf.TextFamily10;
                                             tbl.Inlines.Add(r);
                                             tbl2 = new TextBlock();
                                             Options.FormatWholeDegrees(lv[TopPadding], out label);
                                             r = new Run(label);
-                                            r.FontSize = SmallFontSize * 0.6;
-                                            r.FontFamily = ChartFonts.TextFont;
+                                            r.FontSize = aisd * 0.6;
+                                            r.FontFamily = aisf.TextFamily25;
                                             tbl2.Inlines.Add(r);
                                             tbl2.VerticalAlignment = VerticalAlignment.Bottom;
                                             tbl2.TextAlignment = TextAlignment.Center;
-                                            tbl2.Foreground = new SolidColorBrush(ChartColors.PlanetColors[pointIds[TopPadding]]);
+                                            tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[pointIds[TopPadding]]);
                                             Grid.SetRow(tbl2, 1);
                                             Grid.SetColumn(tbl2, 2);
                                             gdh.Children.Add(tbl2);
@@ -1350,7 +1350,7 @@ namespace Horoscope
                                             tbl.TextAlignment = TextAlignment.Left;
                                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
                                             tbl.VerticalAlignment = VerticalAlignment.Center;
-                                            tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[pointIds[TopPadding]]);
+                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[pointIds[TopPadding]]);
                                             Grid.SetRow(tbl, 0); Grid.SetRowSpan(tbl, 2);
                                             Grid.SetColumn(tbl, 0);
                                             gdh.Children.Add(tbl);
@@ -1381,10 +1381,10 @@ namespace Horoscope
                                             posX = 0; posY = 0;
                                             if (characterrows.Length > 0)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                                SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    SmallFontSize = (int)(SmallFontSize * 0.8);
+                                                    aisd = (int)(aisd * 0.8);
                                                 var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                 posX = Convert.ToInt32(pLoc[0]);
                                                 posY = Convert.ToInt32(pLoc[1]);
@@ -1394,11 +1394,11 @@ namespace Horoscope
                                             tbl = new TextBlock();
                                             tbl.Uid = "tx" + HouseIndex;
                                             r = new Run(ed);
-                                            r.FontSize = (double)SmallFontSize;
-                                            r.FontFamily = ChartFonts.TextFont;
+                                            r.FontSize = (double)aisd;
+                                            r.FontFamily = aisf.TextFamily25;
                                             tbl.Inlines.Add(r);
                                             tbl.TextAlignment = TextAlignment.Center;
-                                            tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[pointIds[TopPadding] - 12 - 1]);
+                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[pointIds[TopPadding] - 12 - 1]);
                                             Grid.SetRow(tbl, 0); Grid.SetRowSpan(tbl, 2);
                                             Grid.SetColumn(tbl, 0);
                                             gdh.Children.Add(tbl);
@@ -1406,12 +1406,12 @@ namespace Horoscope
                                             tbl2 = new TextBlock();
                                             Options.FormatWholeDegrees(lv[TopPadding], out label);
                                             r = new Run(label);
-                                            r.FontSize = SmallFontSize * 0.6;
-                                            r.FontFamily = ChartFonts.TextFont;
+                                            r.FontSize = aisd * 0.6;
+                                            r.FontFamily = aisf.TextFamily25;
                                             tbl2.Inlines.Add(r);
                                             tbl2.VerticalAlignment = VerticalAlignment.Bottom;
                                             tbl2.TextAlignment = TextAlignment.Center;
-                                            tbl2.Foreground = new SolidColorBrush(ChartColors.PlanetColors[pointIds[TopPadding] - 12 - 1]);
+                                            tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[pointIds[TopPadding] - 12 - 1]);
                                             Grid.SetRow(tbl2, 1);
                                             Grid.SetColumn(tbl2, 2);
                                             gdh.Children.Add(tbl2);
@@ -1480,19 +1480,19 @@ namespace Horoscope
                                                 {
                                                     if (ShowAspects || ShowPlanets)
                                                     {
-                                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
+                                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
                                                         xpoint *= 0.9;
-                                                        SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
-                                                        SmallFontSize = (int)(SmallFontSize * 0.9);
+                                                        aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                                        aisd = (int)(aisd * 0.9);
                                                         if (ChartVariant != 0 && ChartVariant != 11)
-                                                            SmallFontSize = (int)(SmallFontSize * 0.8);
+                                                            aisd = (int)(aisd * 0.8);
                                                     }
                                                     else
                                                     {
-                                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                                        SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                                        aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                                         if (ChartVariant != 0 && ChartVariant != 11)
-                                                            SmallFontSize = (int)(SmallFontSize * 0.8);
+                                                            aisd = (int)(aisd * 0.8);
                                                     }
                                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                     posX = Convert.ToInt32(pLoc[0]);
@@ -1511,9 +1511,9 @@ namespace Horoscope
                                                 {
                                                     tbl.TextAlignment = TextAlignment.Center;
                                                 }
-                                                tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[CurrentSign - 1]);
-                                                tbl.FontFamily = ChartFonts.TextFont;
-                                                tbl.FontSize = SmallFontSize;
+                                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[CurrentSign - 1]);
+                                                tbl.FontFamily = aisf.TextFamily25;
+                                                tbl.FontSize = aisd;
                                                 Canvas.SetLeft(tbl, posX);
                                                 Canvas.SetTop(tbl, posY);
                                                 ChartCanvas.Children.Add(tbl);
@@ -1587,19 +1587,19 @@ namespace Horoscope
                                             {
                                                 if (ShowAspects || ShowPlanets)
                                                 {
-                                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
+                                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
                                                     xpoint *= 0.9;
-                                                    SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
-                                                    SmallFontSize = (int)(SmallFontSize * 0.9);
+                                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                                    aisd = (int)(aisd * 0.9);
                                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                                        SmallFontSize = (int)(SmallFontSize * 0.8);
+                                                        aisd = (int)(aisd * 0.8);
                                                 }
                                                 else
                                                 {
-                                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                                    SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                                        SmallFontSize = (int)(SmallFontSize * 0.8);
+                                                        aisd = (int)(aisd * 0.8);
                                                 }
                                                 var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                 posX = Convert.ToInt32(pLoc[0]);
@@ -1613,11 +1613,11 @@ namespace Horoscope
                                             r = new Run(ed);
                                             r.FontSize = xpoint * 0.75;
                                             r.BaselineAlignment = BaselineAlignment.Center;
-                                            r.FontFamily = ChartFonts.TextFont;
+                                            r.FontFamily = aisf.TextFamily25;
                                             tbl.Inlines.Add(r);
                                             r = new Run(PlanetLabels[PlanetIndex]);
                                             r.FontSize = xpoint;
-                                            r.FontFamily = ChartFonts.SymbolFont;
+                                            r.FontFamily = aisf.TextFamily10;
                                             tbl.Inlines.Add(r);
                                             if (ShowAspects || ShowPlanets)
                                             {
@@ -1630,7 +1630,7 @@ namespace Horoscope
                                                         r2.FontSize = xpoint * 0.7;
                                                     else
                                                         r2.FontSize = xpoint * 0.6;
-                                                    r2.FontFamily = ChartFonts.SymbolFont;
+                                                    r2.FontFamily = aisf.TextFamily10;
                                                     tbl2.Inlines.Add(r2);
                                                     if (PlanetIndex < 10)
                                                     {
@@ -1654,7 +1654,7 @@ namespace Horoscope
                                                     tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                     tbl2.VerticalAlignment = VerticalAlignment.Top;
                                                     tbl2.TextAlignment = TextAlignment.Center;
-                                                    tbl2.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                                    tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                                     Grid.SetRow(tbl2, 0);
                                                     Grid.SetColumn(tbl2, 2);
                                                     gdh.Children.Add(tbl2);
@@ -1664,13 +1664,13 @@ namespace Horoscope
                                                     tbl2 = new TextBlock();
                                                     Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[PlanetIndex], 30), out label);
                                                     r = new Run(label);
-                                                    r.FontSize = SmallFontSize * 0.6;
-                                                    r.FontFamily = ChartFonts.TextFont;
+                                                    r.FontSize = aisd * 0.6;
+                                                    r.FontFamily = aisf.TextFamily25;
                                                     tbl2.Inlines.Add(r);
                                                     tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                     tbl2.VerticalAlignment = VerticalAlignment.Bottom;
                                                     tbl2.TextAlignment = TextAlignment.Center;
-                                                    tbl2.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                                    tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                                     Grid.SetRow(tbl2, 1);
                                                     Grid.SetColumn(tbl2, 2);
                                                     gdh.Children.Add(tbl2);
@@ -1678,7 +1678,7 @@ namespace Horoscope
                                                 tbl.TextAlignment = TextAlignment.Left;
                                                 tbl.HorizontalAlignment = HorizontalAlignment.Left;
                                                 tbl.VerticalAlignment = VerticalAlignment.Center;
-                                                tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                                 Grid.SetRow(tbl, 0); Grid.SetRowSpan(tbl, 2);
                                                 Grid.SetColumn(tbl, 0);
                                                 gdh.Children.Add(tbl);
@@ -1710,7 +1710,7 @@ namespace Horoscope
                                                 {
                                                     tbl.TextAlignment = TextAlignment.Center;
                                                 }
-                                                tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[PlanetIndex]);
+                                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
                                                 Canvas.SetLeft(tbl, posX);
                                                 Canvas.SetTop(tbl, posY);
                                                 ChartCanvas.Children.Add(tbl);
@@ -1745,10 +1745,10 @@ namespace Horoscope
                                     posX = 0; posY = 0;
                                     if (characterrows.Length > 0)
                                     {
-                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                        SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                        aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                         if (ChartVariant != 0 && ChartVariant != 11)
-                                            SmallFontSize = (int)(SmallFontSize * 0.8);
+                                            aisd = (int)(aisd * 0.8);
                                         var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                         posX = Convert.ToInt32(pLoc[0]);
                                         posY = Convert.ToInt32(pLoc[1]);
@@ -1759,7 +1759,7 @@ namespace Horoscope
                                     TextBlock xtbl = new TextBlock();
                                     xtbl.Uid = Convert.ToString(HouseIndex);
                                     xtbl.Text = ed;
-                                    xtbl.FontFamily = ChartFonts.SymbolFont;
+                                    xtbl.FontFamily = aisf.TextFamily10;
                                     xtbl.FontSize = xpoint;
                                     if (characterrows.Length > 0)
                                     {
@@ -1769,7 +1769,7 @@ namespace Horoscope
                                     {
                                         xtbl.TextAlignment = TextAlignment.Center;
                                     }
-                                    xtbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[0]);
+                                    xtbl.Foreground = new SolidColorBrush(airi.ColorRampA[0]);
                                     Canvas.SetLeft(xtbl, posX);
                                     Canvas.SetTop(xtbl, posY);
                                     ChartCanvas.Children.Add(xtbl);
@@ -1782,10 +1782,10 @@ namespace Horoscope
                                 // only when more than one row exists.
                                 if (characterrows.Length > 1)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top;
-                                    SmallFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.BaseFontSize - GlobalState.BitFieldWidth + FontSizeAdjust)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        SmallFontSize = (int)(SmallFontSize * 0.8);
+                                        aisd = (int)(aisd * 0.8);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
@@ -1797,7 +1797,7 @@ namespace Horoscope
                                 tbl.Text = ed;
 
                                 tbl.FontWeight = FontWeights.Bold;
-                                tbl.FontFamily = ChartFonts.SymbolFont;
+                                tbl.FontFamily = aisf.TextFamily10;
                                 tbl.FontSize = xpoint;
                                 if (characterrows.Length > 0)
                                 {
@@ -1807,7 +1807,7 @@ namespace Horoscope
                                 {
                                     tbl.TextAlignment = TextAlignment.Center;
                                 }
-                                tbl.Foreground = new SolidColorBrush(ChartColors.PlanetColors[AspectCode]);
+                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[AspectCode]);
                                 Canvas.SetLeft(tbl, posX);
                                 Canvas.SetTop(tbl, posY);
                                 ChartCanvas.Children.Add(tbl);

@@ -80,16 +80,16 @@ namespace Horoscope
                 // The starting font sizes are truncated to whole numbers after scaling. These are
                 // only the values used when a house finds no population row; the per-row code
                 // below recomputes them.
-                double fontSize = aisf.zcf - GlobalState.BitFieldWidth + aisa;
-                aisd = (int)aisf.zcf;
+                double fontSize = aisf.TextSize10 - GlobalState.BitFieldWidth + aisa;
+                aisd = (int)aisf.TextSize10;
                 // Chart variants other than 0 and 11 start 5 points smaller here, and are reduced
                 // again by 0.8 wherever a row is applied.
                 if (ChartVariant != 0 && ChartVariant != 11)
                 {
-                    aisd = (int)(aisf.zcf - 5);
+                    aisd = (int)(aisf.TextSize10 - 5);
                 }
                 aisd += aisa;
-                double baseSize = aisf.zbw + aisa;
+                double baseSize = aisf.TextSize07 + aisa;
                 aisd = (int)(aisd * meanScale);
                 fontSize = (int)(fontSize * meanScale);
                 baseSize = (int)(baseSize * meanScale);
@@ -131,7 +131,7 @@ namespace Horoscope
                 var infoBlock = new System.Windows.Controls.TextBlock();
                 // aipd is the sign shown in the first house. Chart type 62 takes it from
                 // HouseSequence, and other types take the sign stored in aiod[0]. aipd must be in
-                // the range 1 to 12, because aioo and airi.yzz are read at aipd - 1.
+                // the range 1 to 12, because aioo and airi.ColorRampB are read at aipd - 1.
                 if (aiom == 62)
                 {
                     aipd = HouseSequence[1];
@@ -240,9 +240,9 @@ namespace Horoscope
                             // = 12, then 9.
                             if (ShowAspects || ShowPlanets)
                             {
-                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
                                 fontSize *= 0.9;
-                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                 aisd = (int)(aisd * 0.9);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                 {
@@ -252,8 +252,8 @@ namespace Horoscope
                             }
                             else
                             {
-                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                 {
                                     aisd = (int)(aisd * 0.8);
@@ -284,10 +284,10 @@ namespace Horoscope
                             textBlock.TextAlignment = System.Windows.TextAlignment.Center;
                         }
 
-                        // House labels are colored by sign through airi.yzz. Planet labels are
-                        // colored through airi.yzy.
-                        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.yzz[aipd - 1]);
-                        textBlock.FontFamily = aisf.zdx;
+                        // House labels are colored by sign through airi.ColorRampB. Planet labels are
+                        // colored through airi.ColorRampA.
+                        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampB[aipd - 1]);
+                        textBlock.FontFamily = aisf.TextFamily25;
                         textBlock.FontSize = aisd;
                         System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                         System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -374,9 +374,9 @@ namespace Horoscope
 
                                         if (ShowAspects == true || ShowPlanets == true)
                                         {
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
                                             fontSize *= 0.9;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                             aisd = (int)(aisd * 0.9);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
@@ -385,8 +385,8 @@ namespace Horoscope
                                         }
                                         else
                                         {
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
                                                 aisd = (int)(aisd * 0.8);
@@ -410,11 +410,11 @@ namespace Horoscope
                                     var run = new System.Windows.Documents.Run(prefix);
                                     run.FontSize = fontSize * 0.75;
                                     run.BaselineAlignment = System.Windows.BaselineAlignment.Center;
-                                    run.FontFamily = aisf.zdx;
+                                    run.FontFamily = aisf.TextFamily25;
                                     textBlock.Inlines.Add(run);
                                     run = new System.Windows.Documents.Run(aion[aipa]);
                                     run.FontSize = fontSize;
-                                    run.FontFamily = aisf.zce;
+                                    run.FontFamily = aisf.TextFamily10;
                                     textBlock.Inlines.Add(run);
 
                                     if (ShowAspects == true || ShowPlanets == true)
@@ -430,7 +430,7 @@ namespace Horoscope
                                             run = new System.Windows.Documents.Run(airt[(int)DallaRa.GlobalFunction.ActiveSet.Retro[aipa]] +
                                                                                     AspectNamesLong[(int)DallaRa.GlobalFunction.ActiveSet.Combust[aipa]]);
                                             run.FontSize = fontSize * 0.7;
-                                            run.FontFamily = aisf.zce;
+                                            run.FontFamily = aisf.TextFamily10;
 
                                             infoBlock.Inlines.Add(run);
                                             if (aipa < 10)
@@ -459,7 +459,7 @@ namespace Horoscope
                                             }
 
                                             infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
-                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
                                             System.Windows.Controls.Grid.SetRow(infoBlock, 0);
                                             System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
                                             grid.Children.Add(infoBlock);
@@ -473,11 +473,11 @@ namespace Horoscope
 
                                             run = new System.Windows.Documents.Run(text);
                                             run.FontSize = aisd * 0.6;
-                                            run.FontFamily = aisf.zdx;
+                                            run.FontFamily = aisf.TextFamily25;
 
                                             infoBlock.Inlines.Add(run);
                                             infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
-                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
                                             System.Windows.Controls.Grid.SetRow(infoBlock, 1);
                                             System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
                                             grid.Children.Add(infoBlock);
@@ -491,7 +491,7 @@ namespace Horoscope
                                         textBlock.VerticalAlignment =
                                                     System.Windows.VerticalAlignment.Center;
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
 
                                         System.Windows.Controls.Grid.SetRow(textBlock, 0);
                                         System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
@@ -543,7 +543,7 @@ namespace Horoscope
                                         }
 
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
 
                                         System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                                         System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -635,9 +635,9 @@ namespace Horoscope
 
                                         if (ShowAspects == true || ShowPlanets == true)
                                         {
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
                                             fontSize *= 0.9;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                             aisd = (int)(aisd * 0.9);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
@@ -646,8 +646,8 @@ namespace Horoscope
                                         }
                                         else
                                         {
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
                                                 aisd = (int)(aisd * 0.8);
@@ -669,11 +669,11 @@ namespace Horoscope
                                     var run = new System.Windows.Documents.Run(prefix);
                                     run.FontSize = fontSize * 0.75;
                                     run.BaselineAlignment = System.Windows.BaselineAlignment.Center;
-                                    run.FontFamily = aisf.zdx;
+                                    run.FontFamily = aisf.TextFamily25;
                                     textBlock.Inlines.Add(run);
                                     run = new System.Windows.Documents.Run(aion[aipa]);
                                     run.FontSize = fontSize;
-                                    run.FontFamily = aisf.zce;
+                                    run.FontFamily = aisf.TextFamily10;
                                     textBlock.Inlines.Add(run);
 
                                     if (ShowAspects == true || ShowPlanets == true)
@@ -685,7 +685,7 @@ namespace Horoscope
                                             run = new System.Windows.Documents.Run(airt[(int)DallaRa.GlobalFunction.ActiveSet.Retro[aipa]] +
                                                AspectNamesLong[(int)DallaRa.GlobalFunction.ActiveSet.Combust[aipa]]);
                                             run.FontSize = fontSize * 0.7;
-                                            run.FontFamily = aisf.zce;
+                                            run.FontFamily = aisf.TextFamily10;
 
                                             infoBlock.Inlines.Add(run);
 
@@ -711,7 +711,7 @@ namespace Horoscope
                                                 }
                                             }
                                             infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
-                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
                                             System.Windows.Controls.Grid.SetRow(infoBlock, 0);
                                             System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
                                             grid.Children.Add(infoBlock);
@@ -725,11 +725,11 @@ namespace Horoscope
 
                                             run = new System.Windows.Documents.Run(text);
                                             run.FontSize = aisd * 0.6;
-                                            run.FontFamily = aisf.zdx;
+                                            run.FontFamily = aisf.TextFamily25;
 
                                             infoBlock.Inlines.Add(run);
                                             infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
-                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
                                             System.Windows.Controls.Grid.SetRow(infoBlock, 1);
                                             System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
                                             grid.Children.Add(infoBlock);
@@ -743,7 +743,7 @@ namespace Horoscope
                                         textBlock.VerticalAlignment =
                                                     System.Windows.VerticalAlignment.Center;
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
 
                                         System.Windows.Controls.Grid.SetRow(textBlock, 0);
                                         System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
@@ -788,7 +788,7 @@ namespace Horoscope
                                         }
 
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
 
                                         System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                                         System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -825,7 +825,7 @@ namespace Horoscope
                             if (rows.Length > 1)
                             {
                                 textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
                                 // This size leaves out the font-base term used elsewhere, so the
                                 // bold sign number scales only from the row's FontSize plus aisa.
                                 aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + aisa) * meanScale);
@@ -845,7 +845,7 @@ namespace Horoscope
                             textBlock.Uid = HouseIndex.ToString();
                             textBlock.Text = prefix;
                             textBlock.Uid = HouseIndex.ToString();
-                            textBlock.FontFamily = aisf.zdx;
+                            textBlock.FontFamily = aisf.TextFamily25;
                             textBlock.FontSize = aisd;
                             textBlock.FontWeight = System.Windows.FontWeights.Bold;
                             if (rows.Length > 0)
@@ -862,7 +862,7 @@ namespace Horoscope
                             }
 
                             textBlock.Foreground =
-                                new System.Windows.Media.SolidColorBrush(airi.yzy[AspectCode]);
+                                new System.Windows.Media.SolidColorBrush(airi.ColorRampA[AspectCode]);
 
                             System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                             System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -884,7 +884,7 @@ namespace Horoscope
 
 
                             // Chart type 62 uses aiod[0] as the index into AspectNamesShort and
-                            // airi.yzz. Other types subtract one, so their aiod[0] is taken as a
+                            // airi.ColorRampB. Other types subtract one, so their aiod[0] is taken as a
                             // 1-based sign.
                             if (aiom == 62)
                             {
@@ -901,7 +901,7 @@ namespace Horoscope
                             if (rows.Length > 0)
                             {
                                 textScale = System.Convert.ToDouble(rows[0]["FontSize"]) / 10 * fontScale;
-                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
 
 
                                 position = CalculatePopulationOffset(System.Convert.ToInt32(rows[0]["X"]), System.Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(),
@@ -923,8 +923,8 @@ namespace Horoscope
                                 textBlock.TextAlignment = System.Windows.TextAlignment.Center;
                             }
 
-                            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.yzz[AspectCode]);
-                            textBlock.FontFamily = aisf.zce;
+                            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampB[AspectCode]);
+                            textBlock.FontFamily = aisf.TextFamily10;
                             textBlock.FontSize = fontSize;
                             System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                             System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -1081,8 +1081,8 @@ namespace Horoscope
                                         if (rows.Length > 0)
                                         {
                                             textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
                                                 aisd = (int)(aisd * 0.8);
@@ -1101,7 +1101,7 @@ namespace Horoscope
 
                                         var run = new System.Windows.Documents.Run(text);
                                         run.FontSize = fontSize;
-                                        run.FontFamily = aisf.zce;
+                                        run.FontFamily = aisf.TextFamily10;
                                         textBlock.Inlines.Add(run);
 
                                         infoBlock = new System.Windows.Controls.TextBlock();
@@ -1110,14 +1110,14 @@ namespace Horoscope
 
                                         run = new System.Windows.Documents.Run(text);
                                         run.FontSize = aisd * 0.6;
-                                        run.FontFamily = aisf.zdx;
+                                        run.FontFamily = aisf.TextFamily25;
                                         infoBlock.Inlines.Add(run);
 
                                         infoBlock.VerticalAlignment =
                                                     System.Windows.VerticalAlignment.Bottom;
                                         infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
                                         infoBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.yzy[keys[TopPadding]]);
+                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[keys[TopPadding]]);
 
                                         System.Windows.Controls.Grid.SetRow(infoBlock, 1);
                                         System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
@@ -1130,7 +1130,7 @@ namespace Horoscope
                                         textBlock.VerticalAlignment =
                                                     System.Windows.VerticalAlignment.Center;
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.yzy[keys[TopPadding]]);
+                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[keys[TopPadding]]);
 
                                         System.Windows.Controls.Grid.SetRow(textBlock, 0);
                                         System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
@@ -1168,8 +1168,8 @@ namespace Horoscope
                                         if (rows.Length > 0)
                                         {
                                             textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
                                                 aisd = (int)(aisd * 0.8);
@@ -1188,12 +1188,12 @@ namespace Horoscope
 
                                         var run = new System.Windows.Documents.Run(prefix);
                                         run.FontSize = aisd;
-                                        run.FontFamily = aisf.zdx;
+                                        run.FontFamily = aisf.TextFamily25;
                                         textBlock.Inlines.Add(run);
                                         textBlock.TextAlignment =
                                                     System.Windows.TextAlignment.Center;
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.yzy[keys[TopPadding] - 12 - 1]);
+                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[keys[TopPadding] - 12 - 1]);
 
                                         System.Windows.Controls.Grid.SetRow(textBlock, 0);
                                         System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
@@ -1208,14 +1208,14 @@ namespace Horoscope
                                         // Cusp degrees are drawn at 55% of the label size. Planet
                                         // degrees are drawn at 60%.
                                         run.FontSize = aisd * 0.55;
-                                        run.FontFamily = aisf.zdx;
+                                        run.FontFamily = aisf.TextFamily25;
                                         infoBlock.Inlines.Add(run);
 
                                         infoBlock.VerticalAlignment =
                                                     System.Windows.VerticalAlignment.Bottom;
                                         infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
                                         infoBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.yzy[keys[TopPadding] - 12 - 1]);
+                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[keys[TopPadding] - 12 - 1]);
 
                                         System.Windows.Controls.Grid.SetRow(infoBlock, 1);
                                         System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
@@ -1290,8 +1290,8 @@ namespace Horoscope
                                             if (rows.Length > 0)
                                             {
                                                 textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                 {
                                                     aisd = (int)(aisd * 0.8);
@@ -1321,9 +1321,9 @@ namespace Horoscope
                                             }
 
                                             textBlock.Foreground =
-                                                new System.Windows.Media.SolidColorBrush(airi.yzy[aipd - 1]);
+                                                new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipd - 1]);
 
-                                            textBlock.FontFamily = aisf.zdx;
+                                            textBlock.FontFamily = aisf.TextFamily25;
                                             textBlock.FontSize = aisd;
                                             System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                                             System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -1412,9 +1412,9 @@ namespace Horoscope
                                             textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
                                             if (ShowAspects == true || ShowPlanets == true)
                                             {
-                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
                                                 fontSize *= 0.9;
-                                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                                 aisd = (int)(aisd * 0.9);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                 {
@@ -1423,8 +1423,8 @@ namespace Horoscope
                                             }
                                             else
                                             {
-                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                 {
                                                     aisd = (int)(aisd * 0.8);
@@ -1445,11 +1445,11 @@ namespace Horoscope
                                         var run = new System.Windows.Documents.Run(prefix);
                                         run.FontSize = fontSize * 0.75;
                                         run.BaselineAlignment = System.Windows.BaselineAlignment.Center;
-                                        run.FontFamily = aisf.zdx;
+                                        run.FontFamily = aisf.TextFamily25;
                                         textBlock.Inlines.Add(run);
                                         run = new System.Windows.Documents.Run(aion[aipa]);
                                         run.FontSize = fontSize;
-                                        run.FontFamily = aisf.zce;
+                                        run.FontFamily = aisf.TextFamily10;
                                         textBlock.Inlines.Add(run);
 
                                         if (ShowAspects == true || ShowPlanets == true)
@@ -1472,7 +1472,7 @@ namespace Horoscope
                                                     run.FontSize = fontSize * 0.6;
                                                 }
 
-                                                run.FontFamily = aisf.zce;
+                                                run.FontFamily = aisf.TextFamily10;
 
                                                 infoBlock.Inlines.Add(run);
                                                 if (aipa < 10)
@@ -1502,7 +1502,7 @@ namespace Horoscope
                                                             System.Windows.VerticalAlignment.Top;
                                                 infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
                                                 infoBlock.Foreground =
-                                                    new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                                    new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
 
                                                 System.Windows.Controls.Grid.SetRow(infoBlock, 0);
                                                 System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
@@ -1517,7 +1517,7 @@ namespace Horoscope
 
                                                 run = new System.Windows.Documents.Run(text);
                                                 run.FontSize = aisd * 0.6;
-                                                run.FontFamily = aisf.zdx;
+                                                run.FontFamily = aisf.TextFamily25;
 
                                                 infoBlock.Inlines.Add(run);
                                                 infoBlock.HorizontalAlignment =
@@ -1525,7 +1525,7 @@ namespace Horoscope
                                                 infoBlock.VerticalAlignment =
                                                             System.Windows.VerticalAlignment.Bottom;
                                                 infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
-                                                infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                                infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
                                                 System.Windows.Controls.Grid.SetRow(infoBlock, 1);
                                                 System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
                                                 grid.Children.Add(infoBlock);
@@ -1535,7 +1535,7 @@ namespace Horoscope
                                             textBlock.VerticalAlignment =
                                                         System.Windows.VerticalAlignment.Center;
                                             textBlock.Foreground =
-                                                new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                                new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
 
                                             System.Windows.Controls.Grid.SetRow(textBlock, 0);
                                             System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
@@ -1580,7 +1580,7 @@ namespace Horoscope
                                             }
 
                                             textBlock.Foreground =
-                                                new System.Windows.Media.SolidColorBrush(airi.yzy[aipa]);
+                                                new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
 
                                             System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                                             System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -1621,8 +1621,8 @@ namespace Horoscope
                                 if (rows.Length > 0)
                                 {
                                     textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                    fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                    aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                    fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                    aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                     {
                                         aisd = (int)(aisd * 0.8);
@@ -1639,7 +1639,7 @@ namespace Horoscope
                                 var labelBlock = new System.Windows.Controls.TextBlock();
                                 labelBlock.Uid = HouseIndex.ToString();
                                 labelBlock.Text = prefix;
-                                labelBlock.FontFamily = aisf.zce;
+                                labelBlock.FontFamily = aisf.TextFamily10;
                                 labelBlock.FontSize = fontSize;
                                 if (rows.Length > 0)
                                 {
@@ -1655,7 +1655,7 @@ namespace Horoscope
                                 }
 
                                 labelBlock.Foreground =
-                                    new System.Windows.Media.SolidColorBrush(airi.yzy[0]);
+                                    new System.Windows.Media.SolidColorBrush(airi.ColorRampA[0]);
 
                                 System.Windows.Controls.Canvas.SetLeft(labelBlock, posX);
                                 System.Windows.Controls.Canvas.SetTop(labelBlock, posY);
@@ -1670,8 +1670,8 @@ namespace Horoscope
                             if (rows.Length > 1)
                             {
                                 textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.zcf - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                 {
                                     aisd = (int)(aisd * 0.8);
@@ -1689,7 +1689,7 @@ namespace Horoscope
                             textBlock.Uid = HouseIndex.ToString();
                             textBlock.Text = prefix;
                             textBlock.FontWeight = System.Windows.FontWeights.Bold;
-                            textBlock.FontFamily = aisf.zce;
+                            textBlock.FontFamily = aisf.TextFamily10;
                             textBlock.FontSize = fontSize;
                             if (rows.Length > 0)
                             {
@@ -1704,7 +1704,7 @@ namespace Horoscope
                             }
 
                             textBlock.Foreground =
-                                new System.Windows.Media.SolidColorBrush(airi.yzy[AspectCode]);
+                                new System.Windows.Media.SolidColorBrush(airi.ColorRampA[AspectCode]);
 
                             System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                             System.Windows.Controls.Canvas.SetTop(textBlock, posY);

@@ -146,7 +146,7 @@ namespace Horoscope
                 DallaRa.LeoChart calculator = new DallaRa.LeoChart();
                 // The calculator fills aiod, aioe and houses in place. The house order is kept
                 // only for chart type 62.
-                calculator.ShowChart(aiom, ref aiod, ref aioe, ref houses, ref YearlyForecast);
+                calculator.ShowChart(aiom, out aiod, out aioe, out houses, ref YearlyForecast);
                 if (aiom == 62)
                 {
                     HouseSequence = houses;
@@ -240,7 +240,7 @@ namespace Horoscope
 
                 DallaRa.LeoChart calculator = new DallaRa.LeoChart();
                 byte[] houses = new byte[13];
-                calculator.ShowChart(aiom, ref aiod, ref aioe, ref houses, ref YearlyForecast);
+                calculator.ShowChart(aiom, out aiod, out aioe, out houses, ref YearlyForecast);
                 if (aiom == 62)
                 {
                     HouseSequence = houses;

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using DallaRa;
 
 namespace Horoscope
 {
@@ -48,7 +49,7 @@ namespace Horoscope
         int CenterY;
         int Cursor;
         static float gfNnarr1x1;
-        static float ScaleY;
+        static double ScaleY;
         static float OffsetX;
         static float gfNnarr2y1;
         int mpnx;
@@ -203,7 +204,7 @@ namespace Horoscope
         internal System.Windows.Shapes.Path aitc;
         internal double aitd;
         internal string aite;
-        internal double BaseHeight;
+        internal float BaseHeight;
         internal float CanvasHeight;
         internal float ChartHeight;
         internal int ChartLayout;
@@ -237,7 +238,6 @@ namespace Horoscope
         internal int RecalcMode;
         internal float ShiftY;
         internal string[] SignLabels;
-        internal int SmallFontSize;
         internal int StyleIndex;
         internal double ZoomX;
         internal int ZoomY;
@@ -247,8 +247,6 @@ namespace Horoscope
         internal double aisl;
         internal double aism;
         internal string[] AltPlanetLabels;
-        internal int FontSizeAdjust;
-        internal double FontSizeOffset;
         internal string[] HoraLabels;
         internal int[] PlanetSigns;
         internal float RatioX;
@@ -265,6 +263,18 @@ namespace Horoscope
         internal byte[] CuspStars;
         internal byte[] CuspSubLords;
         internal byte[] CuspSubSubLords;
+        internal float BaseWidth;
+        internal float CanvasWidth;
+        internal string[] LegendValues;
+        internal string LegendText;
+        internal string[] PlanetInfoTexts;
+        internal string CurrentLabel;
+        internal string[] RetroMarks;
+        internal string[] RetroSymbols;
+        internal int[,] MidGlyphPoints;
+        internal byte[] aioe;
+        internal ThemePalette aisf;
+        internal ThemePalette airi;
         #endregion
 
         public LeoChart()
@@ -388,7 +398,7 @@ namespace Horoscope
 
                 if (border == "Rect" && UseAltTheme)
                 {
-                    mycanvasInner.Background = new SolidColorBrush(GlobalState.Palette.BackgroundBrushColor);
+                    mycanvasInner.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor32);
                 }
 
                 string sStyle;

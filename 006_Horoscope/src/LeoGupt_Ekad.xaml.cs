@@ -42,12 +42,12 @@ namespace Horoscope
             double bottom = marginBottom;
             StartPage();
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
-            double scaledLeft = amrx(left);
-            double scaledTop = amry(marginTop);
+            ComputeScale(pageWidth, pageHeight);
+            double scaledLeft = ScaleHorizontal(left);
+            double scaledTop = ScaleVertical(marginTop);
             double scale = paddingUnit;
             // The scale is paddingUnit capped at alcl, so fonts stop growing past that factor.
-            if (paddingUnit > alcl) { scale = alcl; }
+            if (paddingUnit > MarginUnit) { scale = MarginUnit; }
             // Chart types 0 and 11 take one set of font sizes and every other type takes the
             // second set. The same split chooses the city label further down. Sizes are truncated
             // to int after scaling.
@@ -79,7 +79,7 @@ namespace Horoscope
             // adding or removing a column means changing those spans too. Widths are only
             // relative, because the Viewbox stretches the table to the container.
             var table = new Grid();
-            table.Width = pageWidth * alci;
+            table.Width = pageWidth * WidthScale;
             table.Height = pageHeight * HeightScale;
             var column = new System.Windows.Controls.ColumnDefinition();
             column.Width = new System.Windows.GridLength((double)((42d) * paddingUnit));
@@ -134,7 +134,7 @@ namespace Horoscope
             var viewBox = new Viewbox();
             // Only left and top pass through amrx and amry; right and bottom are used as given.
             container.Margin = new Thickness(scaledLeft, scaledTop, right, bottom);
-            container.Width = (pageWidth * alci);
+            container.Width = (pageWidth * WidthScale);
             container.Height = pageHeight * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewBox, 0);
@@ -150,7 +150,7 @@ namespace Horoscope
             fnt += 1;
             clr = new TextBlock();
             clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            clr.Margin = new Thickness((double)(albd), 0, (double)(albe), 0);
+            clr.Margin = new Thickness((double)(BorderPadLeft), 0, (double)(BorderPadRight), 0);
             // fnt is 1 here, so the title starts at row 0 and covers rows 0 and 1.
             Grid.SetRow(clr, (fnt - 1));
             Grid.SetRowSpan(clr, 2);
@@ -168,14 +168,14 @@ namespace Horoscope
             // below.
             if (ChartType == 1)
             {
-                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[1];
+                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[1];
                 clr.Inlines.Add(img);
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize);
                 img.FontWeight = System.Windows.FontWeights.Bold;
                 img.FontFamily = Fonts.TextFamily05;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                img.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 clr.Inlines.Add(img);
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize - 3);
@@ -189,7 +189,7 @@ namespace Horoscope
                 img.FontWeight = System.Windows.FontWeights.Bold;
                 img.FontFamily = Fonts.TextFamily05;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 clr.Inlines.Add(img);
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize - 3);
@@ -203,7 +203,7 @@ namespace Horoscope
                 img.FontWeight = System.Windows.FontWeights.Bold;
                 img.FontFamily = Fonts.TextFamily05;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 clr.Inlines.Add(img);
                 table.Children.Add(clr);
             }
@@ -214,7 +214,7 @@ namespace Horoscope
                 img.FontWeight = System.Windows.FontWeights.Bold;
                 img.FontFamily = Fonts.TextFamily05;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[1] + " - " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + rc.Year + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] + " " + (rc.Year + 49);
+                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[1] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + rc.Year + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (rc.Year + 49);
                 clr.Inlines.Add(img);
                 table.Children.Add(clr);
             }
@@ -230,7 +230,7 @@ namespace Horoscope
                 if (ChartType != 0 && ChartType != 11) { cty = "mTtSu"; }
                 timG = " : 23:11 ";
                 timN = " : 82:30 ";
-                noT = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchCompareRpt"), ref akum)[1];
+                noT = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
             }
             else
             {
@@ -257,7 +257,7 @@ namespace Horoscope
             img.FontWeight = System.Windows.FontWeights.Bold;
             img.FontFamily = Fonts.TextFamily08;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            img.Text = cty + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+            img.Text = cty + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             clr.Inlines.Add(img);
             img = new Run();
             img.FontSize = (double)(CellFontSize);
@@ -271,7 +271,7 @@ namespace Horoscope
             img.FontWeight = System.Windows.FontWeights.Bold;
             img.FontFamily = Fonts.TextFamily08;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[0] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
+            img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             clr.Inlines.Add(img);
             img = new Run();
             img.FontSize = (double)(CellFontSize);
@@ -285,7 +285,7 @@ namespace Horoscope
             img.FontWeight = System.Windows.FontWeights.Bold;
             img.FontFamily = Fonts.TextFamily08;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[2];
+            img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
             clr.Inlines.Add(img);
             table.Children.Add(clr);
             clr = new TextBlock();
@@ -323,7 +323,7 @@ namespace Horoscope
             clr.TextWrapping = System.Windows.TextWrapping.Wrap;
             Grid.SetRow(clr, fnt);
             Grid.SetColumn(clr, 0);
-            clr.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            clr.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             table.Children.Add(clr);
             for (int i = 0; i < 13; i++)
             {
@@ -668,7 +668,7 @@ namespace Horoscope
             }
             var bkt = new Border();
             bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+            bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
             bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             // These are the rules under the city line (row 2) and under the month header (row 3).
@@ -678,7 +678,7 @@ namespace Horoscope
             table.Children.Add(bkt);
             bkt = new Border();
             bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+            bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
             bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bkt, 3);
@@ -692,7 +692,7 @@ namespace Horoscope
             {
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5);
-                bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+                bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
                 bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 Grid.SetRow(bkt, ((i * 5) + 4));
@@ -727,7 +727,7 @@ namespace Horoscope
             // When albc is false, the outer frame is drawn as separate rules: right of column 13,
             // left of column 0, and bottom of the last row. When albc is true, the enclosing
             // Border draws the frame instead, so only one of the two frames appears.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
@@ -747,7 +747,7 @@ namespace Horoscope
                 table.Children.Add(bkt);
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-                bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+                bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
                 bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(bkt, fnt);
@@ -758,11 +758,11 @@ namespace Horoscope
             // bl wraps the table in both cases. Without albc it has no thickness and only passes
             // the table on to the Viewbox.
             var bl = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 bl.BorderThickness = new Thickness((double)(1), 1, (double)(1), 1);
                 bl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                bl.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+                bl.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
             }
             int sd = 14;
             AddRangeRowRules(ref table, 2, (sd + 1), fnt);

@@ -49,7 +49,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[0];
             this.ChartGrid.Children.Add(textBlock);
             // num2 runs from 4 to 6 so it can index HeaderLabels directly, while num2 - 3 maps it
@@ -64,7 +64,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, num2 - 3);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.HeaderLabels[num2];
                 this.ChartGrid.Children.Add(textBlock);
             }
@@ -80,7 +80,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 // planetNames is offset by one, so entry 0 is skipped and rows 0 to 8 show planets
                 // 1 to 9. The other arrays in this row are zero-based.
                 textBlock.Text = this.planetNames[num2 + 1];
@@ -94,7 +94,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = str2;
                 this.ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -105,7 +105,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.FavColorNames[num2];
                 this.ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -116,7 +116,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.ajce[num2];
                 this.ChartGrid.Children.Add(textBlock);
             }
@@ -154,7 +154,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             // This table has one column, and its only header is template segment 5, centred above
             // the list. The template must therefore expand to at least 6 segments.
             textBlock.Text = this.HeaderLabels[5];
@@ -171,7 +171,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 // ExtraLabels must hold at least 9 entries. It is zero-based, unlike planetNames.
                 textBlock.Text = this.ExtraLabels[num2];
                 this.ChartGrid.Children.Add(textBlock);
@@ -231,7 +231,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, num3);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.HeaderLabels[num3];
                 this.ChartGrid.Children.Add(textBlock);
             }
@@ -255,7 +255,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.planetNames[num3];
                 this.ChartGrid.Children.Add(textBlock);
                 str2 = "";
@@ -279,7 +279,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = str2;
                 this.ChartGrid.Children.Add(textBlock);
                 str2 = string.Empty;
@@ -300,7 +300,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = str2;
                 this.ChartGrid.Children.Add(textBlock);
                 str2 = string.Empty;
@@ -321,7 +321,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = str2;
                 this.ChartGrid.Children.Add(textBlock);
             }
@@ -369,7 +369,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[0];
             this.ChartGrid.Children.Add(textBlock);
             textBlock = new TextBlock();
@@ -380,7 +380,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[5];
             this.ChartGrid.Children.Add(textBlock);
             textBlock = new TextBlock();
@@ -391,7 +391,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 2);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[6];
             this.ChartGrid.Children.Add(textBlock);
             // Sign indexes 0 and 11 keep the full size, and every other sign gets a size 3 points
@@ -421,7 +421,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.planetNames[num6];
                 this.ChartGrid.Children.Add(textBlock);
                 // The "--" placeholder is set only when the count is 0. When the count is
@@ -453,7 +453,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = str2;
                 this.ChartGrid.Children.Add(textBlock);
                 str2 = "--";
@@ -469,7 +469,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = str2;
                 this.ChartGrid.Children.Add(textBlock);
             }
@@ -505,7 +505,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[0];
             this.ChartGrid.Children.Add(textBlock);
             textBlock = new TextBlock();
@@ -516,7 +516,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 2);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[1];
             this.ChartGrid.Children.Add(textBlock);
             // strArray and HouseNames must each hold at least 12 entries, one per house row.
@@ -546,7 +546,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = System.Convert.ToString((int)(index2 + 1));
                 this.ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -557,7 +557,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.HouseNames[(int)index2];
                 this.ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -568,7 +568,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = strArray[(int)index2];
                 this.ChartGrid.Children.Add(textBlock);
             }

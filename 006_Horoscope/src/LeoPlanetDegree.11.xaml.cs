@@ -73,7 +73,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[0];
                 this.ChartGrid.Children.Add(tb);
                 // V starts at 1 because HeaderLabels[0] was already placed in column 0 with a
@@ -88,7 +88,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, V);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = HeaderLabels[V];
                     this.ChartGrid.Children.Add(tb);
                 }
@@ -105,7 +105,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = aizg[x];
                     this.ChartGrid.Children.Add(tb);
                 }
@@ -126,7 +126,7 @@ namespace Horoscope
                         Grid.SetColumn(tb, i1 + 1);
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
-                        tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                        tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         // sectionIndexTable holds 1-based indexes into aizi, so a value of 1
                         // selects aizi[0]. A 0 in the table would index -1 and throw, which the
                         // catch below then reports.
@@ -192,7 +192,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, i);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = HeaderLabels[i];
                     this.ChartGrid.Children.Add(tb);
                 }
@@ -210,7 +210,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, V);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = HeaderLabels[5];
                     this.ChartGrid.Children.Add(tb);
                 }
@@ -230,7 +230,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = aizg[x];
                     this.ChartGrid.Children.Add(tb);
 
@@ -242,7 +242,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, 1);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // Each column indexes a different name table through its own index array, and
                     // each of those arrays is read at positions 1..9.
                     tb.Text = rulerNames[column1Indexes[x]];
@@ -256,7 +256,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, 2);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = rulerNames[column2Indexes[x]];
                     this.ChartGrid.Children.Add(tb);
 
@@ -268,7 +268,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, 3);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = lordNames[column3Indexes[x]];
                     this.ChartGrid.Children.Add(tb);
 
@@ -280,7 +280,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, 4);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = dignityNames[column4Indexes[x]];
                     this.ChartGrid.Children.Add(tb);
                 }
@@ -335,7 +335,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, i);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = HeaderLabels[i];
                     this.ChartGrid.Children.Add(tb);
                 }
@@ -351,7 +351,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, V);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = HeaderLabels[5];
                     this.ChartGrid.Children.Add(tb);
                 }
@@ -378,7 +378,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = aizg[x];
                     this.ChartGrid.Children.Add(tb);
 
@@ -390,7 +390,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, 1);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // F2 rounds to two decimals, so 12.345 shows as "12.35" and 7 shows as "7.00".
                     // The decimal separator follows the current culture.
                     tb.Text = $"{strengthColumn1[x]:F2}";
@@ -404,7 +404,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, 2);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = $"{strengthColumn2[x]:F2}";
                     this.ChartGrid.Children.Add(tb);
 
@@ -416,7 +416,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, 3);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = $"{strengthColumn3[x]:F2}";
                     this.ChartGrid.Children.Add(tb);
 
@@ -428,7 +428,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, 4);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = $"{strengthColumn4[x]:F2}";
                     this.ChartGrid.Children.Add(tb);
                 }

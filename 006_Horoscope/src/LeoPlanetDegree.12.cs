@@ -46,7 +46,7 @@ namespace Horoscope
           Grid.SetColumn(textBlock, 1);
           textBlock.HorizontalAlignment = HorizontalAlignment.Left;
           textBlock.VerticalAlignment = VerticalAlignment.Center;
-          textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+          textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
           // The header uses HeaderLabels[0] and [2]. Index 1 is skipped, so the resource must
           // split into at least three segments.
           textBlock.Text = HeaderLabels [0];
@@ -60,7 +60,7 @@ namespace Horoscope
           Grid.SetColumn(textBlock, 2);
           textBlock.HorizontalAlignment = HorizontalAlignment.Left;
           textBlock.VerticalAlignment = VerticalAlignment.Center;
-          textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+          textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
           textBlock.Text = HeaderLabels [2];
           ChartGrid.Children.Add(textBlock);
 
@@ -87,7 +87,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 0);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               textBlock.Text = Convert.ToString(j + 1);
               ChartGrid.Children.Add(textBlock);
 
@@ -99,7 +99,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 1);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               textBlock.Text = HouseNames [j];
               ChartGrid.Children.Add(textBlock);
 
@@ -121,7 +121,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 2);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               textBlock.Text = s;
               ChartGrid.Children.Add(textBlock);
           }
@@ -184,7 +184,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 0);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               textBlock.Text = ajak [i];
               ChartGrid.Children.Add(textBlock);
 
@@ -196,7 +196,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 1);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               // Segments are trimmed so spacing around separators in the resource text does not
               // shift the alignment.
               textBlock.Text = sb[i].Trim ();
@@ -250,7 +250,7 @@ namespace Horoscope
           Grid.SetColumnSpan(textBlock, 2);
           textBlock.HorizontalAlignment = HorizontalAlignment.Center;
           textBlock.VerticalAlignment = VerticalAlignment.Center;
-          textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+          textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
           textBlock.Text = HeaderLabels[0];
           ChartGrid.Children.Add(textBlock);
 
@@ -262,7 +262,7 @@ namespace Horoscope
           Grid.SetColumn(textBlock, 2);
           textBlock.HorizontalAlignment = HorizontalAlignment.Left;
           textBlock.VerticalAlignment = VerticalAlignment.Center;
-          textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+          textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
           textBlock.Text = HeaderLabels[1];
           ChartGrid.Children.Add(textBlock);
 
@@ -274,7 +274,7 @@ namespace Horoscope
           Grid.SetColumn(textBlock, 3);
           textBlock.HorizontalAlignment = HorizontalAlignment.Left;
           textBlock.VerticalAlignment = VerticalAlignment.Center;
-          textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+          textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
           textBlock.Text = HeaderLabels[2];
           ChartGrid.Children.Add(textBlock);
 
@@ -286,7 +286,7 @@ namespace Horoscope
           Grid.SetColumn(textBlock, 4);
           textBlock.HorizontalAlignment = HorizontalAlignment.Left;
           textBlock.VerticalAlignment = VerticalAlignment.Center;
-          textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+          textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
           textBlock.Text = HeaderLabels[3];
           ChartGrid.Children.Add(textBlock);
 
@@ -309,7 +309,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 0);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               textBlock.Text = Convert.ToString(j + 1);
               ChartGrid.Children.Add(textBlock);
 
@@ -321,7 +321,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 1);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               // aizh must hold at least 12 entries, one per sign.
               textBlock.Text = aizh [j];
               ChartGrid.Children.Add(textBlock);
@@ -334,7 +334,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 2);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               // The value returned by RLord is used directly as an index into planetNames.
               textBlock.Text = planetNames[Astronomy .RLord ((byte)(j + 1))];
               ChartGrid.Children.Add(textBlock);
@@ -347,7 +347,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 3);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               // This cycles with period 4 and starts at index 1. Sign 1 gives ajad[1], sign 3
               // gives ajad[3], and sign 4 wraps to ajad[0]. ajad must have at least 4 entries.
               textBlock.Text = ajad[(j + 1) % 4];
@@ -361,7 +361,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 4);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               // This also cycles with period 4 but starts at index 0, one step behind column 3.
               // Sign 1 gives MonthNames[0] and sign 5 gives MonthNames[0] again.
               textBlock.Text = MonthNames[j % 4];
@@ -416,7 +416,7 @@ namespace Horoscope
           Grid.SetColumnSpan(textBlock, 2);
           textBlock.HorizontalAlignment = HorizontalAlignment.Center;
           textBlock.VerticalAlignment = VerticalAlignment.Center;
-          textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+          textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
           textBlock.Text = HeaderLabels[0];
           ChartGrid.Children.Add(textBlock);
 
@@ -428,7 +428,7 @@ namespace Horoscope
           Grid.SetColumn(textBlock, 2);
           textBlock.HorizontalAlignment = HorizontalAlignment.Left;
           textBlock.VerticalAlignment = VerticalAlignment.Center;
-          textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+          textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
           textBlock.Text = HeaderLabels[1];
           ChartGrid.Children.Add(textBlock);
           
@@ -440,7 +440,7 @@ namespace Horoscope
           Grid.SetColumn(textBlock, 3);
           textBlock.HorizontalAlignment = HorizontalAlignment.Left;
           textBlock.VerticalAlignment = VerticalAlignment.Center;
-          textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+          textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
           textBlock.Text = HeaderLabels[4];
           ChartGrid.Children.Add(textBlock);
 
@@ -452,7 +452,7 @@ namespace Horoscope
           Grid.SetColumn(textBlock, 4);
           textBlock.HorizontalAlignment = HorizontalAlignment.Left;
           textBlock.VerticalAlignment = VerticalAlignment.Center;
-          textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+          textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
           textBlock.Text = HeaderLabels[5];
           ChartGrid.Children.Add(textBlock);
 
@@ -474,7 +474,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 0);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               textBlock.Text = Convert.ToString(j + 1);
               ChartGrid.Children.Add(textBlock);
 
@@ -486,7 +486,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 1);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               textBlock.Text = aizh [j];
               ChartGrid.Children.Add(textBlock);
 
@@ -498,7 +498,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 2);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               textBlock.Text = planetNames[Astronomy .RLord ((byte)(j + 1))];
               ChartGrid.Children.Add(textBlock);
 
@@ -510,7 +510,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 3);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               // The subtraction converts the 1-based value in nn to an array index. For example,
               // sign 8 has nn[7] = 5, which gives YogaLordNames[4].
               textBlock.Text = YogaLordNames[nn[j] - 1];
@@ -524,7 +524,7 @@ namespace Horoscope
               Grid.SetColumn(textBlock, 4);
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
-              textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+              textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
               // ajar is read per sign without wrapping, so it needs 12 entries.
               textBlock.Text = ajar[j];
               ChartGrid.Children.Add(textBlock);

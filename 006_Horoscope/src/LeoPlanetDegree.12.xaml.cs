@@ -70,7 +70,7 @@ namespace Horoscope
 					Grid.SetColumn(cell, 0);
 					cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 					cell.VerticalAlignment = VerticalAlignment.Center;
-					cell.Margin = new Thickness(ajng, 0, marginRight, 0);
+					cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					cell.Text = aizg[ajgr[(int)(Cntr)]];
 					ChartGrid.Children.Add(cell);
 				}
@@ -83,7 +83,7 @@ namespace Horoscope
 				Grid.SetColumn(cell, 0);
 				cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				cell.VerticalAlignment = VerticalAlignment.Center;
-				cell.Margin = new Thickness(ajng, 0, marginRight, 0);
+				cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				cell.Text = HeaderLabels[3];
 				ChartGrid.Children.Add(cell);
 				// PIdx is the 1-based sign shown in the current column. It starts at sign 1 unless
@@ -123,7 +123,7 @@ namespace Horoscope
 					Grid.SetColumn(cell, col);
 					cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 					cell.VerticalAlignment = VerticalAlignment.Center;
-					cell.Margin = new Thickness(ajng, 0, marginRight, 0);
+					cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					if (col < 13)
 					{
 						// aizi is 0-based while PIdx is 1-based, hence the -1.
@@ -147,7 +147,7 @@ namespace Horoscope
 							Grid.SetColumn(cell, col);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 							cell.VerticalAlignment = VerticalAlignment.Center;
-							cell.Margin = new Thickness(ajng, 0, marginRight, 0);
+							cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 							// Rows 0-7 go through ajgr to match the label order. Row 8 is read
 							// directly, because index 8 of PPOS is the total row, the same one the
 							// bar graph plots.
@@ -175,7 +175,7 @@ namespace Horoscope
 							Grid.SetColumn(cell, col);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 							cell.VerticalAlignment = VerticalAlignment.Center;
-							cell.Margin = new Thickness(ajng, 0, marginRight, 0);
+							cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 							if (totalRow < 8)
 							{
 								// The totals column uses col (13) as the data index rather than
@@ -316,7 +316,7 @@ namespace Horoscope
 					Grid.SetColumn(cell, 0);
 					cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 					cell.VerticalAlignment = VerticalAlignment.Center;
-					cell.Margin = new Thickness(ajng, 0, marginRight, 0);
+					cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					cell.Text = aizg[ajgr[(int)rasi]];
 					ChartGrid.Children.Add(cell);
 				}
@@ -329,7 +329,7 @@ namespace Horoscope
 				Grid.SetColumn(cell, 0);
 				cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				cell.VerticalAlignment = VerticalAlignment.Center;
-				cell.Margin = new Thickness(ajng, 0, marginRight, 0);
+				cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				// The row label uses HeaderLabels[2] while the column header uses HeaderLabels[3].
 				cell.Text = HeaderLabels[2];
 				ChartGrid.Children.Add(cell);
@@ -353,7 +353,7 @@ namespace Horoscope
 					Grid.SetColumn(cell, (int)num);
 					cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 					cell.VerticalAlignment = VerticalAlignment.Center;
-					cell.Margin = new Thickness(ajng, 0, marginRight, 0);
+					cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					if (num < 13)
 					{
 						cell.Text = aizi[(int)(num - 1)];
@@ -375,7 +375,7 @@ namespace Horoscope
 						Grid.SetColumn(cell, (int)num);
 						cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 						cell.VerticalAlignment = VerticalAlignment.Center;
-						cell.Margin = new Thickness(ajng, 0, marginRight, 0);
+						cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 						// Trikona is indexed [contributor via ajgr, sign]. Sign index num runs
 						// 1-13, and 13 is the total column.
 						cell.Text = GlobalFunction.ActiveSet.Trikona[(int)ajgr[(int)(drw)], (int)num].ToString();
@@ -395,7 +395,7 @@ namespace Horoscope
 						Grid.SetColumn(cell, (int)num);
 						cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 						cell.VerticalAlignment = VerticalAlignment.Center;
-						cell.Margin = new Thickness(ajng, 0, marginRight, 0);
+						cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 						cell.Text = GlobalFunction.ActiveSet.Trikona[(int)drwSav, (int)num].ToString();
 						ChartGrid.Children.Add(cell);
 					}

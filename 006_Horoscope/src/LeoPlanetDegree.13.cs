@@ -77,7 +77,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 1);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[0];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -88,7 +88,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 2);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[1];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -99,7 +99,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 3);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[2];
 			this.ChartGrid.Children.Add(textBlock);
 			array = GlobalState.ExpandTemplateSegments(this.resources.GetString("PanchYogaLordNm"), ref this.resources);
@@ -130,7 +130,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = Convert.ToString(b + 1);
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -141,7 +141,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.YogaNames[b];
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -152,7 +152,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 2);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = array[b];
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -163,7 +163,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 3);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				// Looks up the verdict in two steps: the yoga index picks an entry of array3, and
 				// that 0 or 1 picks the label.
 				textBlock.Text = array2[array3[b]];
@@ -207,7 +207,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 1);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[0];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -218,7 +218,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 2);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[1];
 			this.ChartGrid.Children.Add(textBlock);
 			array = GlobalState.ExpandTemplateSegments(this.resources.GetString("PanchKaranLordNm"), ref this.resources);
@@ -246,7 +246,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = Convert.ToString((int)(b + 1));
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -257,7 +257,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.aizx[(int)b];
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -268,7 +268,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 2);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = array[(int)b];
 				this.ChartGrid.Children.Add(textBlock);
 				b += 1;
@@ -320,7 +320,7 @@ namespace Horoscope
 			Grid.SetColumnSpan(textBlock, 2);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[0];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -331,7 +331,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 2);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[1];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -342,7 +342,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 3);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[2];
 			this.ChartGrid.Children.Add(textBlock);
 			string[] array = GlobalState.ExpandTemplateSegments(this.resources.GetString("PanchKaranTithiNm"), ref this.resources);
@@ -369,7 +369,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = Convert.ToString((int)(b2 + 1));
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -380,7 +380,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = array[(int)b2];
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -391,7 +391,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 2);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				// Reads the karana for the first half of the lunar day. This must happen before b
 				// is advanced.
 				textBlock.Text = this.aizx[(int)(b - 1)];
@@ -423,7 +423,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 3);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				// Reads the karana for the second half of the same lunar day, using the b already
 				// advanced and wrapped above.
 				textBlock.Text = this.aizx[(int)(b - 1)];
@@ -593,7 +593,7 @@ namespace Horoscope
 				
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				
 				textBlock.Text = b4.ToString();
 				
@@ -615,7 +615,7 @@ namespace Horoscope
 				
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				
 				textBlock.Text = text;
 				
@@ -668,7 +668,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = i.ToString();
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -679,7 +679,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.ajas[i - 1];
 				this.ChartGrid.Children.Add(textBlock);
 				i++;

@@ -86,7 +86,7 @@ namespace Horoscope
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 0);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Left;
 					my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-					my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+					my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					my_rsimg.Text = aizg[ajgr[j]];
 					ChartGrid.Children.Add(my_rsimg);
 				}
@@ -101,7 +101,7 @@ namespace Horoscope
 				Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 0);
 				my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
 				my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-				my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+				my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				my_rsimg.Text = HeaderLabels[2];
 				ChartGrid.Children.Add(my_rsimg);
 
@@ -130,7 +130,7 @@ namespace Horoscope
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, j);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
 					my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-					my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+					my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
 					if (j < 13)
 					{
@@ -153,7 +153,7 @@ namespace Horoscope
 						Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, j);
 						my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
 						my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-						my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+						my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 						// Rows are read through ajgr, the same mapping used for the labels, so
 						// each value lines up with its label in column 0.
 						my_rsimg.Text = GlobalFunction.ActiveSet.Ekadhipatya[ajgr[k], j].ToString();
@@ -172,7 +172,7 @@ namespace Horoscope
 						Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, j);
 						my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
 						my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-						my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+						my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 						my_rsimg.Text = GlobalFunction.ActiveSet.Ekadhipatya[k, j].ToString();
 						ChartGrid.Children.Add(my_rsimg);
 					}
@@ -289,7 +289,7 @@ namespace Horoscope
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, i + 1);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
 					my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-					my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+					my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					my_rsimg.Text = HeaderLabels[i];
 					ChartGrid.Children.Add(my_rsimg);
 				}
@@ -305,7 +305,7 @@ namespace Horoscope
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, i + 1);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
 					my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-					my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+					my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					my_rsimg.Text = HeaderLabels[3];
 					ChartGrid.Children.Add(my_rsimg);
 				}
@@ -329,7 +329,7 @@ namespace Horoscope
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 0);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Left;
 					my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-					my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+					my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					my_rsimg.Text = planetNames[j];
 					ChartGrid.Children.Add(my_rsimg);
 
@@ -340,7 +340,7 @@ namespace Horoscope
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 1);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
 					my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-					my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+					my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					my_rsimg.Text = GlobalFunction.ActiveSet.RASHIPINDA[j].ToString();
 					ChartGrid.Children.Add(my_rsimg);
 
@@ -351,7 +351,7 @@ namespace Horoscope
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 2);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
 					my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-					my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+					my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					my_rsimg.Text = GlobalFunction.ActiveSet.GRAHAPINDA[j].ToString();
 					ChartGrid.Children.Add(my_rsimg);
 
@@ -362,7 +362,7 @@ namespace Horoscope
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 3);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
 					my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-					my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+					my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					my_rsimg.Text = GlobalFunction.ActiveSet.SHODYAPINDA[j].ToString();
 					ChartGrid.Children.Add(my_rsimg);
 				}
@@ -464,7 +464,7 @@ namespace Horoscope
 				Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 0);
 				my_rsimg.HorizontalAlignment = HorizontalAlignment.Left;
 				my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-				my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+				my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				my_rsimg.Text = HeaderLabels[0];
 				ChartGrid.Children.Add(my_rsimg);
 
@@ -488,7 +488,7 @@ namespace Horoscope
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 0);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Left;
 					my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-					my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+					my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					my_rsimg.Text = SignNames3[i];
 					ChartGrid.Children.Add(my_rsimg);
 
@@ -522,7 +522,7 @@ namespace Horoscope
 							Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, j);
 							my_rsimg.HorizontalAlignment = HorizontalAlignment.Left;
 							my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-							my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+							my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 							my_rsimg.Text = aizg[bStart_rss];
 							ChartGrid.Children.Add(my_rsimg);
 						}
@@ -536,7 +536,7 @@ namespace Horoscope
 							Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, j);
 							my_rsimg.HorizontalAlignment = HorizontalAlignment.Left;
 							my_rsimg.VerticalAlignment = VerticalAlignment.Center;
-							my_rsimg.Margin = new Thickness(ajng, 0, marginRight, 0);
+							my_rsimg.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 							my_rsimg.Text = dicename;
 							ChartGrid.Children.Add(my_rsimg);
 							break ;

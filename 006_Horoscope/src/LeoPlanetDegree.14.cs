@@ -48,7 +48,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Year1"), ref resources)[0];
             ChartGrid.Children.Add(tb);
 
@@ -60,7 +60,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 1);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Day1"), ref resources)[0];
             ChartGrid.Children.Add(tb);
 
@@ -72,7 +72,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 2);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // Columns 2 and 3 take segments 0 and 2 of the same GhatiStrings resource, so that
             // resource must expand to at least three segments.
             tb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[0];
@@ -86,7 +86,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 3);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("GhatiStrings"), ref resources)[2];
             ChartGrid.Children.Add(tb);
 
@@ -118,7 +118,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = (i + 1).ToString();
                 ChartGrid.Children.Add(tb);
 
@@ -134,7 +134,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = sno;
                 ChartGrid.Children.Add(tb);
 
@@ -152,7 +152,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 2);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = sno;
                 ChartGrid.Children.Add(tb);
 
@@ -170,7 +170,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 3);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = sno;
                 ChartGrid.Children.Add(tb);
 
@@ -244,7 +244,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 int tttt = i + 1;
                 tb.Text = (mgt = tttt).ToString();
                 ChartGrid.Children.Add(tb);
@@ -261,7 +261,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, mgt);
                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = DallaRa.GlobalFunction.Lk[j].ToString();
                     ChartGrid.Children.Add(tb);
                     ++mgt;
@@ -364,7 +364,7 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // The letter cell gets 10 extra right margin and the number cell 20, to keep each
                 // pair apart from the next one.
-                tb.Margin = new Thickness(ajng, 0, marginRight + 10, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight + 10, 0);
                 tb.Text = z1[i];
                 ChartGrid.Children.Add(tb);
 
@@ -376,7 +376,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, mm + 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight + 20, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight + 20, 0);
                 tb.Text = z2[i];
                 ChartGrid.Children.Add(tb);
                 // After every 12th entry the row index goes back to -1, so the next entry lands in
@@ -441,7 +441,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight + 10, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight + 10, 0);
                 tb.Text = (i).ToString();
                 ChartGrid.Children.Add(tb);
 
@@ -453,7 +453,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng + 10, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft + 10, 0, marginRight, 0);
                 tb.Text = ajck[i - 1];
                 ChartGrid.Children.Add(tb);
             }
@@ -512,7 +512,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, i);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[i];
                 ChartGrid.Children.Add(tb);
             }
@@ -530,7 +530,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, i);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[0];
                 ChartGrid.Children.Add(tb);
             }
@@ -559,7 +559,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight + 10, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight + 10, 0);
                 tb.Text = j.ToString();
                 ChartGrid.Children.Add(tb);
 
@@ -580,7 +580,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight + 10, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight + 10, 0);
                 tb.Text = t;
                 ChartGrid.Children.Add(tb);
 
@@ -599,7 +599,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 2);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight + 10, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight + 10, 0);
                 tb.Text = t;
                 ChartGrid.Children.Add(tb);
 
@@ -620,7 +620,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 3);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = t;
                 ChartGrid.Children.Add(tb);
             }

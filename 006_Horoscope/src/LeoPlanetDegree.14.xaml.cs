@@ -62,7 +62,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, i);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = this.HeaderLabels[i];
                 this.ChartGrid.Children.Add(txt);
             }
@@ -83,7 +83,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, i);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = this.HeaderLabels[7];
                 this.ChartGrid.Children.Add(txt);
             }
@@ -99,7 +99,7 @@ namespace Horoscope
             Grid.SetColumn(txt, 5);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+            txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
             txt.Text = this.HeaderLabels[8];
             this.ChartGrid.Children.Add(txt);
 
@@ -111,7 +111,7 @@ namespace Horoscope
             Grid.SetColumn(txt, 6);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+            txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
             txt.Text = this.HeaderLabels[9];
             this.ChartGrid.Children.Add(txt);
             
@@ -155,7 +155,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 // The displayed item number is the loop index itself, so it runs from 1 to 249
                 // with no offset.
                 txt.Text = i.ToString();
@@ -172,7 +172,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 // The three planet columns read stored indexes and look the name up in aizg. Each
                 // stored value must therefore be a valid index into aizg.
                 txt.Text = this.aizg[this.FirstPlanetIndexes[i]];
@@ -189,7 +189,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 2);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = this.aizg[this.SecondPlanetIndexes[i]];
                 this.ChartGrid.Children.Add(txt);
 
@@ -203,7 +203,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 3);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = this.aizg[this.ThirdPlanetIndexes[i]];
                 this.ChartGrid.Children.Add(txt);
 
@@ -218,7 +218,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 4);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 // Column 4 looks its text up in aizi instead of aizg, using ajem as the index
                 // source.
                 txt.Text = this.aizi[this.ajem[i]];
@@ -247,7 +247,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 5);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = tstr;
                 this.ChartGrid.Children.Add(txt);
 
@@ -264,7 +264,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 6);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = tstr;
                 this.ChartGrid.Children.Add(txt);
             }
@@ -341,7 +341,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = this.HeaderLabels[0];
                 this.ChartGrid.Children.Add(txt);
 
@@ -356,7 +356,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = this.HeaderLabels[1];
                 this.ChartGrid.Children.Add(txt);
 
@@ -370,7 +370,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 2);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = this.HeaderLabels[2];
                 this.ChartGrid.Children.Add(txt);
 
@@ -389,7 +389,7 @@ namespace Horoscope
                     Grid.SetColumn(txt, 0);
                     txt.HorizontalAlignment = HorizontalAlignment.Left;
                     txt.VerticalAlignment = VerticalAlignment.Center;
-                    txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                    txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                     txt.Text = this.planetNames[i];
                     this.ChartGrid.Children.Add(txt);
 
@@ -403,7 +403,7 @@ namespace Horoscope
                     Grid.SetColumn(txt, 1);
                     txt.HorizontalAlignment = HorizontalAlignment.Left;
                     txt.VerticalAlignment = VerticalAlignment.Center;
-                    txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                    txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                     // KarakaTitles is zero-based, so planet i reads entry i - 1, and nine entries
                     // are required.
                     txt.Text = this.KarakaTitles[i - 1];
@@ -419,7 +419,7 @@ namespace Horoscope
                     Grid.SetColumn(txt, 2);
                     txt.HorizontalAlignment = HorizontalAlignment.Left;
                     txt.VerticalAlignment = VerticalAlignment.Center;
-                    txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                    txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                     // KarakaIndexes holds values starting at 1, and the minus one turns each into
                     // a zero-based index into KarakaSubLabels. A stored 0 would give -1 and throw,
                     // and the catch below would report it.
@@ -502,7 +502,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = this.HeaderLabels[0];
                 this.ChartGrid.Children.Add(txt);
 
@@ -517,7 +517,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = this.HeaderLabels[1];
                 this.ChartGrid.Children.Add(txt);
 
@@ -531,7 +531,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 2);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = this.HeaderLabels[2];
                 this.ChartGrid.Children.Add(txt);
 
@@ -545,7 +545,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 3);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                 txt.Text = this.HeaderLabels[3];
                 this.ChartGrid.Children.Add(txt);
 
@@ -562,7 +562,7 @@ namespace Horoscope
                     Grid.SetColumn(txt, 0);
                     txt.HorizontalAlignment = HorizontalAlignment.Left;
                     txt.VerticalAlignment = VerticalAlignment.Center;
-                    txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                    txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                     txt.Text = this.planetNames[i];
                     this.ChartGrid.Children.Add(txt);
 
@@ -576,7 +576,7 @@ namespace Horoscope
                     Grid.SetColumn(txt, 1);
                     txt.HorizontalAlignment = HorizontalAlignment.Left;
                     txt.VerticalAlignment = VerticalAlignment.Center;
-                    txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                    txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                     // Unlike the previous table, these index arrays hold direct indexes with no
                     // minus one. FirstAvasthaIndexes, ajhe and ThirdAvasthaIndexes each need
                     // entries 1 to 9, and each value must fall inside its label array.
@@ -593,7 +593,7 @@ namespace Horoscope
                     Grid.SetColumn(txt, 2);
                     txt.HorizontalAlignment = HorizontalAlignment.Left;
                     txt.VerticalAlignment = VerticalAlignment.Center;
-                    txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                    txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                     txt.Text = this.SecondaryAvasthaLabels[this.ajhe[i]];
                     this.ChartGrid.Children.Add(txt);
 
@@ -606,7 +606,7 @@ namespace Horoscope
                     Grid.SetColumn(txt, 3);
                     txt.HorizontalAlignment = HorizontalAlignment.Left;
                     txt.VerticalAlignment = VerticalAlignment.Center;
-                    txt.Margin = new Thickness(this.ajng, 0, this.marginRight, 0);
+                    txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                     txt.Text = this.TertiaryAvasthaLabels[this.ThirdAvasthaIndexes[i]];
                     this.ChartGrid.Children.Add(txt);
 

@@ -50,7 +50,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, column);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.HeaderLabels[column];
                 this.ChartGrid.Children.Add(textBlock);
             }
@@ -83,7 +83,7 @@ namespace Horoscope
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 // The number cell gets 10 more right margin than the header cells, leaving room
                 // before the sign list.
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight + 10.0, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight + 10.0, 0.0);
                 textBlock.Text = number.ToString();
                 this.ChartGrid.Children.Add(textBlock);
                 text = string.Empty;
@@ -113,7 +113,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight + 10.0, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight + 10.0, 0.0);
                 textBlock.Text = text;
                 this.ChartGrid.Children.Add(textBlock);
                 text = string.Empty;
@@ -141,7 +141,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = text;
                 this.ChartGrid.Children.Add(textBlock);
             }
@@ -196,7 +196,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[0];
             this.ChartGrid.Children.Add(textBlock);
             textBlock = new TextBlock();
@@ -207,7 +207,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[3];
             this.ChartGrid.Children.Add(textBlock);
             textBlock = new TextBlock();
@@ -218,7 +218,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 2);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[4];
             this.ChartGrid.Children.Add(textBlock);
             // Unlike the other tables, this one bases the number and birth-date font on
@@ -244,7 +244,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = number.ToString();
                 this.ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -255,7 +255,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = birthDates[number - 1];
                 this.ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -266,7 +266,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 // FavoriteStoneNames is read by number - 1, so the expanded resource needs at
                 // least nine entries, in order from number 1 to number 9.
                 textBlock.Text = this.FavoriteStoneNames[number - 1];
@@ -310,7 +310,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[0];
             this.ChartGrid.Children.Add(textBlock);
             textBlock = new TextBlock();
@@ -321,7 +321,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[5];
             this.ChartGrid.Children.Add(textBlock);
             if ((this.SignIndex == 0) || (this.SignIndex == 11))
@@ -347,7 +347,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = number.ToString();
                 this.ChartGrid.Children.Add(textBlock);
                 text = string.Empty;
@@ -374,7 +374,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = text;
                 this.ChartGrid.Children.Add(textBlock);
             }
@@ -414,7 +414,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[0];
             this.ChartGrid.Children.Add(textBlock);
             textBlock = new TextBlock();
@@ -425,7 +425,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[6];
             this.ChartGrid.Children.Add(textBlock);
             textBlock = new TextBlock();
@@ -436,7 +436,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 2);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[7];
             this.ChartGrid.Children.Add(textBlock);
             textBlock = new TextBlock();
@@ -447,7 +447,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 3);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[8];
             this.ChartGrid.Children.Add(textBlock);
             if ((this.SignIndex == 0) || (this.SignIndex == 11))
@@ -471,7 +471,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = number.ToString();
                 this.ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -482,7 +482,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 // GodNames, FavoriteMetalNames and FavoriteColorNames are each read by number - 1,
                 // so each expanded resource needs at least nine entries in numeric order.
                 textBlock.Text = this.GodNames[number - 1];
@@ -495,7 +495,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.FavoriteMetalNames[number - 1];
                 this.ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -506,7 +506,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.FavoriteColorNames[number - 1];
                 this.ChartGrid.Children.Add(textBlock);
             }

@@ -22,7 +22,7 @@ namespace Horoscope
             e.VerticalAlignment = VerticalAlignment.Center;
             // Only the left and right margins are set; top and bottom stay 0, and every cell is
             // left-aligned and vertically centred.
-            e.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            e.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             e.Text = text;
             this.ChartGrid.Children.Add(e);
         }

@@ -39,7 +39,7 @@ namespace Horoscope
             Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
             jrt.HorizontalAlignment = HorizontalAlignment.Left;
             jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             jrt.Text = HeaderLabels[1];
             ChartGrid.Children.Add(jrt);
             jrt = new TextBlock();
@@ -49,7 +49,7 @@ namespace Horoscope
             Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
             jrt.HorizontalAlignment = HorizontalAlignment.Left;
             jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // Only the first segment of Date1 is used as the second column heading.
             jrt.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Date1"), ref resources)[0];
             ChartGrid.Children.Add(jrt);
@@ -65,7 +65,7 @@ namespace Horoscope
                 Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
                 jrt.HorizontalAlignment = HorizontalAlignment.Left;
                 jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 jrt.Text = festNms[i];
                 ChartGrid.Children.Add(jrt);
                 jrt = new TextBlock();
@@ -75,7 +75,7 @@ namespace Horoscope
                 Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
                 jrt.HorizontalAlignment = HorizontalAlignment.Left;
                 jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // tithins is indexed in step with festNms, so the TablesJkTithiNm resource needs
                 // at least as many segments as TablesJKFestNm. A shorter list throws at the first
                 // missing index.
@@ -119,7 +119,7 @@ namespace Horoscope
             Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
             jrt.HorizontalAlignment = HorizontalAlignment.Left;
             jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             jrt.Text = HeaderLabels[1];
             ChartGrid.Children.Add(jrt);
             jrt = new TextBlock();
@@ -129,7 +129,7 @@ namespace Horoscope
             Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
             jrt.HorizontalAlignment = HorizontalAlignment.Left;
             jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             jrt.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Date1"), ref resources)[0];
             ChartGrid.Children.Add(jrt);
             var tithins = GlobalState.ExpandTemplateSegments(resources.GetString("TablesSaurTiyhiNm"), ref resources);
@@ -144,7 +144,7 @@ namespace Horoscope
                 Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
                 jrt.HorizontalAlignment = HorizontalAlignment.Left;
                 jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 jrt.Text = festNms[i];
                 ChartGrid.Children.Add(jrt);
                 jrt = new TextBlock();
@@ -154,7 +154,7 @@ namespace Horoscope
                 Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
                 jrt.HorizontalAlignment = HorizontalAlignment.Left;
                 jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // The date list must have at least as many segments as festNms, because each
                 // festival row reads the date at the same index.
                 jrt.Text = tithins[i];
@@ -193,7 +193,7 @@ namespace Horoscope
             Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
             jrt.HorizontalAlignment = HorizontalAlignment.Left;
             jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             jrt.Text = HeaderLabels[1];
             ChartGrid.Children.Add(jrt);
             jrt = new TextBlock();
@@ -203,7 +203,7 @@ namespace Horoscope
             Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
             jrt.HorizontalAlignment = HorizontalAlignment.Left;
             jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             jrt.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Date1"), ref resources)[0];
             ChartGrid.Children.Add(jrt);
             var tithins = GlobalState.ExpandTemplateSegments(resources.GetString("TablesMiscTithiNm"), ref resources);
@@ -218,7 +218,7 @@ namespace Horoscope
                 Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
                 jrt.HorizontalAlignment = HorizontalAlignment.Left;
                 jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 jrt.Text = festNms[i];
                 ChartGrid.Children.Add(jrt);
                 jrt = new TextBlock();
@@ -228,7 +228,7 @@ namespace Horoscope
                 Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
                 jrt.HorizontalAlignment = HorizontalAlignment.Left;
                 jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // The date list must have at least as many segments as festNms, because each
                 // festival row reads the date at the same index.
                 jrt.Text = tithins[i];
@@ -288,7 +288,7 @@ namespace Horoscope
             Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 9);
             jrt.HorizontalAlignment = HorizontalAlignment.Right;
             jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             jrt.Text = rshmTbl;
             ChartGrid.Children.Add(jrt);
             GridSplitter spl;
@@ -318,7 +318,7 @@ namespace Horoscope
                 Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
                 jrt.HorizontalAlignment = HorizontalAlignment.Left;
                 jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Grid rows 0 to 6 take planetNames[1] to [7] and the last row takes
                 // planetNames[0], so the first name is listed last. planetNames needs at least
                 // eight entries.
@@ -333,7 +333,7 @@ namespace Horoscope
                     Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, jrc+1);
                     jrt.HorizontalAlignment = HorizontalAlignment.Right;
                     jrt.VerticalAlignment = VerticalAlignment.Center;
-                    jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+                    jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // Each row string must split into exactly nine fields. Empty fields between
                     // commas become blank cells, so a shorter row still fills columns 1 to 9. The
                     // ninth field is the count of non-empty entries before it: "3,6,10,11,,,,,4"
@@ -361,7 +361,7 @@ namespace Horoscope
             Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
             jrt.HorizontalAlignment = HorizontalAlignment.Left;
             jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             jrt.Text = rshmTbl;
             ChartGrid.Children.Add(jrt);
             // The same size rule as the cells above, based on TextSize21 for the total row.
@@ -375,7 +375,7 @@ namespace Horoscope
             Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 9);
             jrt.HorizontalAlignment = HorizontalAlignment.Right;
             jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(sidthRw, 0, marginRight, 0);
+            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // This is the sum of the ninth field over all eight rows: 8+4+8+7+4+3+8+6 = 48. Edit
             // it together with jmKhnts, or the total row will no longer match.
             jrt.Text = "48";

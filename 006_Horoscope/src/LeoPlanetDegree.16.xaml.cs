@@ -64,7 +64,7 @@ namespace Horoscope
                         HorizontalAlignment.Left;
                     textBlock.VerticalAlignment =
                         VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     textBlock.Text = HeaderLabels[i];
                     ChartGrid.Children.Add(textBlock);
                 }
@@ -99,7 +99,7 @@ namespace Horoscope
                         textBlock.VerticalAlignment =
                             VerticalAlignment.Center;
                         textBlock.Margin =
-                            new Thickness(ajng, 0, marginRight, 0);
+                            new Thickness(marginLeft, 0, marginRight, 0);
                         textBlock.Text = RowOrdinals[i];
                         ChartGrid.Children.Add(textBlock);
                         textBlock = new TextBlock();
@@ -114,7 +114,7 @@ namespace Horoscope
                         textBlock.VerticalAlignment =
                             VerticalAlignment.Center;
                         textBlock.Margin =
-                            new Thickness(ajng, 0, marginRight, 0);
+                            new Thickness(marginLeft, 0, marginRight, 0);
                         textBlock.Text = RowValues[i];
                         ChartGrid.Children.Add(textBlock);
                     }
@@ -132,7 +132,7 @@ namespace Horoscope
                         textBlock.VerticalAlignment =
                             VerticalAlignment.Center;
                         textBlock.Margin =
-                            new Thickness(ajng, 0, marginRight, 0);
+                            new Thickness(marginLeft, 0, marginRight, 0);
                         textBlock.Text = s;
                         ChartGrid.Children.Add(textBlock);
                         textBlock = new TextBlock();
@@ -147,7 +147,7 @@ namespace Horoscope
                         textBlock.VerticalAlignment =
                             VerticalAlignment.Center;
                         textBlock.Margin =
-                            new Thickness(ajng, 0, marginRight, 0);
+                            new Thickness(marginLeft, 0, marginRight, 0);
                         textBlock.Text = s;
                         ChartGrid.Children.Add(textBlock);
                     }
@@ -162,7 +162,7 @@ namespace Horoscope
                         HorizontalAlignment.Left;
                     textBlock.VerticalAlignment =
                         VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     textBlock.Text = aizh[SignIndices[i]];
                     ChartGrid.Children.Add(textBlock);
                     degreeFormatter.FormatHourMinuteSecondRound(Longitudes[i], out ato);
@@ -177,7 +177,7 @@ namespace Horoscope
                         HorizontalAlignment.Left;
                     textBlock.VerticalAlignment =
                         VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     textBlock.Text = ato;
                     ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
@@ -191,7 +191,7 @@ namespace Horoscope
                         HorizontalAlignment.Left;
                     textBlock.VerticalAlignment =
                         VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     textBlock.Text = aizo[PrimaryPlanets[i]];
                     ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
@@ -205,7 +205,7 @@ namespace Horoscope
                         HorizontalAlignment.Left;
                     textBlock.VerticalAlignment =
                         VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     textBlock.Text = aizo[SecondaryPlanets[i]];
                     ChartGrid.Children.Add(textBlock);
                 }

@@ -200,7 +200,7 @@ namespace Horoscope
                 Grid.SetColumn(txtblk, col);
                 txtblk.HorizontalAlignment = HorizontalAlignment.Center;
                 txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(ajng, 0, marginRight, 0);
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 txtblk.Text = HeaderLabels[col];
                 ChartGrid.Children.Add(txtblk);
                 txt += HeaderLabels[col].Replace(":", TimeSeparator) + "\t";
@@ -216,7 +216,7 @@ namespace Horoscope
             Grid.SetColumn(txtblk, 3);
             txtblk.HorizontalAlignment = HorizontalAlignment.Center;
             txtblk.VerticalAlignment = VerticalAlignment.Center;
-            txtblk.Margin = new Thickness(ajng, 0, marginRight, 0);
+            txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The last header column shows the birth time next to the fixed 00:00:00 and 12:00:00
             // columns.
             txtblk.Text = GlobalFunction.ActiveSet.TOB.TimeToStrFull();
@@ -255,7 +255,7 @@ namespace Horoscope
                 Grid.SetRow(txtblk, row);
                 Grid.SetColumn(txtblk, 0);
                 txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(ajng, 0, marginRight, 0);
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 txtblk.HorizontalAlignment = HorizontalAlignment.Left;
                 txtblk.Text = PlanetNames[i];
                 ChartGrid.Children.Add(txtblk);
@@ -270,7 +270,7 @@ namespace Horoscope
                 Grid.SetRow(txtblk, row);
                 Grid.SetColumn(txtblk, 1);
                 txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(ajng, 0, marginRight, 0);
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 txtblk.HorizontalAlignment = HorizontalAlignment.Left;
                 txtblk.Text = sr;
                 ChartGrid.Children.Add(txtblk);
@@ -283,7 +283,7 @@ namespace Horoscope
                 Grid.SetRow(txtblk, row);
                 Grid.SetColumn(txtblk, 2);
                 txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(ajng, 0, marginRight, 0);
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 txtblk.HorizontalAlignment = HorizontalAlignment.Left;
                 txtblk.Text = sr;
                 ChartGrid.Children.Add(txtblk);
@@ -296,7 +296,7 @@ namespace Horoscope
                 Grid.SetRow(txtblk, row);
                 Grid.SetColumn(txtblk, 3);
                 txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(ajng, 0, marginRight, 0);
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 txtblk.HorizontalAlignment = HorizontalAlignment.Left;
                 txtblk.Text = sr;
                 ChartGrid.Children.Add(txtblk);
@@ -361,7 +361,7 @@ namespace Horoscope
                 Grid.SetColumn(txtblk, col);
                 txtblk.HorizontalAlignment = HorizontalAlignment.Center;
                 txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(ajng, 0, marginRight, 0);
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 txtblk.Text = HeaderLabels[col * 2];
                 ChartGrid.Children.Add(txtblk);
                 // Unlike the birth-details table, the header text is exported as-is, without
@@ -398,7 +398,7 @@ namespace Horoscope
                 Grid.SetRow(txtblk, row);
                 Grid.SetColumn(txtblk, 0);
                 txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(ajng, 0, marginRight, 0);
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 txtblk.HorizontalAlignment = HorizontalAlignment.Left;
                 txtblk.Text = st;
                 ChartGrid.Children.Add(txtblk);
@@ -411,7 +411,7 @@ namespace Horoscope
                 Grid.SetRow(txtblk, row);
                 Grid.SetColumn(txtblk, 1);
                 txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(ajng, 0, marginRight, 0);
+                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 txtblk.HorizontalAlignment = HorizontalAlignment.Left;
                 txtblk.Text = st;
                 ChartGrid.Children.Add(txtblk);

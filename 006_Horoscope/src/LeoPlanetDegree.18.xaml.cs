@@ -74,7 +74,7 @@ namespace Horoscope
                             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             // Every cell shares the same left and right margins, so the columns
                             // line up under their headers.
-                            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                             textBlock.Text = HeaderLabels[Cols];
                             ChartGrid.Children.Add(textBlock);
                         }
@@ -93,7 +93,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(textBlock0, 0);
                     textBlock0.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock0.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock0.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    textBlock0.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     textBlock0.Text = StoneNames[stone];
                     ChartGrid.Children.Add(textBlock0);
 
@@ -105,7 +105,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(textBlock1, 1);
                     textBlock1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock1.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    textBlock1.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     // aize is read at stone + 1, not at stone. Its slot 0 is skipped, so it needs
                     // at least ten entries, indexed 1 to 9.
                     textBlock1.Text = aize[stone + 1];
@@ -137,7 +137,7 @@ namespace Horoscope
                         System.Windows.Controls.Grid.SetColumn(textBlock, 2);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                        textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                         textBlock.Text = nakshatraText;
                         ChartGrid.Children.Add(textBlock);
                     }
@@ -211,7 +211,7 @@ namespace Horoscope
                         System.Windows.Controls.Grid.SetColumn(textBlock, Cols);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                        textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                         textBlock.Text = HeaderLabels[Cols];
                         ChartGrid.Children.Add(textBlock);
                     }
@@ -227,7 +227,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     textBlock.Text = StoneNames[stone];
                     ChartGrid.Children.Add(textBlock);
 
@@ -239,7 +239,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     // secondaryNames is indexed directly by stone, with no offset as aize has in
                     // the first table, so it needs nine entries.
                     textBlock.Text = secondaryNames[stone];
@@ -313,7 +313,7 @@ namespace Horoscope
                         System.Windows.Controls.Grid.SetColumn(textBlock, Cols);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                        textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                         textBlock.Text = HeaderLabels[Cols];
                         ChartGrid.Children.Add(textBlock);
                     }
@@ -331,7 +331,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     textBlock.Text = StoneNames[stone];
                     ChartGrid.Children.Add(textBlock);
 
@@ -369,7 +369,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     textBlock.Text = relatedStones;
                     ChartGrid.Children.Add(textBlock);
                 }
@@ -439,7 +439,7 @@ namespace Horoscope
                         System.Windows.Controls.Grid.SetColumn(textBlock, Cols);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                        textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                         textBlock.Text = HeaderLabels[Cols];
                         ChartGrid.Children.Add(textBlock);
                     }
@@ -456,7 +456,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     textBlock.Text = StoneNames[stone];
                     ChartGrid.Children.Add(textBlock);
 
@@ -491,7 +491,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     textBlock.Text = itemText;
                     ChartGrid.Children.Add(textBlock);
                 }

@@ -173,7 +173,7 @@ namespace Horoscope {
 				Grid.SetColumn(tb, i);
 				tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.Text = HeaderLabels[i];
 				ChartGrid.Children.Add(tb);
 				b = b + HeaderLabels[i] + "\t";
@@ -220,7 +220,7 @@ namespace Horoscope {
 				Grid.SetRow(tb, rc);
 				Grid.SetColumn(tb, 0);
 				tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				// ajke[j][0] is the day number and ajke[j][1] is the index into SignNames2. The
 				// day number is padded to two digits, so 5 shows as "05".
@@ -234,7 +234,7 @@ namespace Horoscope {
 				Grid.SetRow(tb, rc);
 				Grid.SetColumn(tb, 1);
 				tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				tb.Text = SignNames2[(int)ajke[(int)j][1]];
 				ChartGrid.Children.Add(tb);
@@ -254,7 +254,7 @@ namespace Horoscope {
 				Grid.SetRow(tb, rc);
 				Grid.SetColumn(tb, 2);
 				tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				tb.Text = b;
 				ChartGrid.Children.Add(tb);
@@ -273,7 +273,7 @@ namespace Horoscope {
 				Grid.SetRow(tb, rc);
 				Grid.SetColumn(tb, 3);
 				tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				tb.Text = b;
 				ChartGrid.Children.Add(tb);

@@ -188,7 +188,7 @@ namespace Horoscope
                     Grid.SetColumn(_tb, 0);
                     _tb.HorizontalAlignment = HorizontalAlignment.Left;
                     _tb.VerticalAlignment = VerticalAlignment.Center;
-                    _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // HeaderLabels[3] heads the type column in this view because aizd equals 3 in
                     // this branch. Entries 4 and 5 head the result and area columns.
                     _tb.Text = HeaderLabels[aizd];
@@ -202,7 +202,7 @@ namespace Horoscope
                     Grid.SetColumn(_tb, 1);
                     _tb.HorizontalAlignment = HorizontalAlignment.Left;
                     _tb.VerticalAlignment = VerticalAlignment.Center;
-                    _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     _tb.Text = HeaderLabels[4];
                     ChartGrid.Children.Add(_tb);
 
@@ -214,7 +214,7 @@ namespace Horoscope
                     Grid.SetColumn(_tb, 2);
                     _tb.HorizontalAlignment = HorizontalAlignment.Left;
                     _tb.VerticalAlignment = VerticalAlignment.Center;
-                    _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     _tb.Text = HeaderLabels[5];
                     ChartGrid.Children.Add(_tb);
 
@@ -229,7 +229,7 @@ namespace Horoscope
                         Grid.SetColumn(_tb, 0);
                         _tb.HorizontalAlignment = HorizontalAlignment.Left;
                         _tb.VerticalAlignment = VerticalAlignment.Center;
-                        _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                        _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         _tb.Text = ajak[System.Convert.ToInt32(ajid.Rows[i]["TypeOfSadesati"]) - 1];
                         ChartGrid.Children.Add(_tb);
 
@@ -241,7 +241,7 @@ namespace Horoscope
                         Grid.SetColumn(_tb, 1);
                         _tb.HorizontalAlignment = HorizontalAlignment.Left;
                         _tb.VerticalAlignment = VerticalAlignment.Center;
-                        _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                        _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         // Result and Area are also stored 1-based, like TypeOfSadesati, so the
                         // index is shifted down by one before the lookup.
                         _tb.Text = resultNames[System.Convert.ToInt32(ajid.Rows[i]["Result"]) - 1];
@@ -255,7 +255,7 @@ namespace Horoscope
                         Grid.SetColumn(_tb, 2);
                         _tb.HorizontalAlignment = HorizontalAlignment.Left;
                         _tb.VerticalAlignment = VerticalAlignment.Center;
-                        _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                        _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         _tb.Text = areaNames[System.Convert.ToInt32(ajid.Rows[i]["Area"]) - 1];
                         ChartGrid.Children.Add(_tb);
                     }
@@ -321,7 +321,7 @@ namespace Horoscope
                 Grid.SetColumn(_tb, 0);
                 _tb.HorizontalAlignment = HorizontalAlignment.Left;
                 _tb.VerticalAlignment = VerticalAlignment.Center;
-                _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 _tb.Text = HeaderLabels[0];
                 ChartGrid.Children.Add(_tb);
 
@@ -336,7 +336,7 @@ namespace Horoscope
                 Grid.SetColumn(_tb, 0);
                 _tb.HorizontalAlignment = HorizontalAlignment.Left;
                 _tb.VerticalAlignment = VerticalAlignment.Center;
-                _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 _tb.Text = HeaderLabels[2];
                 ChartGrid.Children.Add(_tb);
 
@@ -350,7 +350,7 @@ namespace Horoscope
                     Grid.SetColumn(_tb, j + 1);
                     _tb.HorizontalAlignment = HorizontalAlignment.Left;
                     _tb.VerticalAlignment = VerticalAlignment.Center;
-                    _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // ajie[0] and ajie[1] must each hold at least three entries, and every entry
                     // must be a valid index into planetNames.
                     _tb.Text = planetNames[ajie[0][j]];
@@ -366,7 +366,7 @@ namespace Horoscope
                 Grid.SetColumn(_tb, 0);
                 _tb.HorizontalAlignment = HorizontalAlignment.Left;
                 _tb.VerticalAlignment = VerticalAlignment.Center;
-                _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 _tb.Text = HeaderLabels[3];
                 ChartGrid.Children.Add(_tb);
 
@@ -380,7 +380,7 @@ namespace Horoscope
                     Grid.SetColumn(_tb, j + 1);
                     _tb.HorizontalAlignment = HorizontalAlignment.Left;
                     _tb.VerticalAlignment = VerticalAlignment.Center;
-                    _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     _tb.Text = planetNames[ajie[1][j]];
                     ChartGrid.Children.Add(_tb);
                 }
@@ -394,7 +394,7 @@ namespace Horoscope
                 Grid.SetColumn(_tb, 0);
                 _tb.HorizontalAlignment = HorizontalAlignment.Left;
                 _tb.VerticalAlignment = VerticalAlignment.Center;
-                _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 _tb.Text = HeaderLabels[1];
                 ChartGrid.Children.Add(_tb);
 
@@ -407,7 +407,7 @@ namespace Horoscope
                 Grid.SetColumn(_tb, 0);
                 _tb.HorizontalAlignment = HorizontalAlignment.Left;
                 _tb.VerticalAlignment = VerticalAlignment.Center;
-                _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 _tb.Text = HeaderLabels[2];
                 ChartGrid.Children.Add(_tb);
 
@@ -421,7 +421,7 @@ namespace Horoscope
                     Grid.SetColumn(_tb, j + 1);
                     _tb.HorizontalAlignment = HorizontalAlignment.Left;
                     _tb.VerticalAlignment = VerticalAlignment.Center;
-                    _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // The second group reads its planets from cycleSignsB in the same layout as
                     // ajie: two arrays of three planet indexes.
                     _tb.Text = planetNames[cycleSignsB[0][j]];
@@ -437,7 +437,7 @@ namespace Horoscope
                 Grid.SetColumn(_tb, 0);
                 _tb.HorizontalAlignment = HorizontalAlignment.Left;
                 _tb.VerticalAlignment = VerticalAlignment.Center;
-                _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 _tb.Text = HeaderLabels[3];
                 ChartGrid.Children.Add(_tb);
 
@@ -451,7 +451,7 @@ namespace Horoscope
                     Grid.SetColumn(_tb, j + 1);
                     _tb.HorizontalAlignment = HorizontalAlignment.Left;
                     _tb.VerticalAlignment = VerticalAlignment.Center;
-                    _tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     _tb.Text = planetNames[cycleSignsB[1][j]];
                     ChartGrid.Children.Add(_tb);
                 }

@@ -48,7 +48,7 @@ namespace Horoscope
                     Grid.SetColumn(tJuicePlanet, 0);
                     tJuicePlanet.HorizontalAlignment = HorizontalAlignment.Left;
                     tJuicePlanet.VerticalAlignment = VerticalAlignment.Center;
-                    tJuicePlanet.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    tJuicePlanet.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 
                     tJuicePlanet.Text = this.ajak[i2];
                     this.ChartGrid.Children.Add(tJuicePlanet);
@@ -61,7 +61,7 @@ namespace Horoscope
                     Grid.SetColumn(tCzEn, 1);
                     tCzEn.HorizontalAlignment = HorizontalAlignment.Left;
                     tCzEn.VerticalAlignment = VerticalAlignment.Center;
-                    tCzEn.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);    
+                    tCzEn.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);    
           
                     // RulerSignIndexes holds indexes into aize, so each of its first seven values
                     // must be a valid index into aize.
@@ -177,7 +177,7 @@ namespace Horoscope
                 Grid.SetColumn(uNPTextBlockOption, 0);
                 uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
           
                 uNPTextBlockOption.Text = this.planetNames[uNPI];
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
@@ -190,7 +190,7 @@ namespace Horoscope
                 Grid.SetColumn(uNPTextBlockOption, 1);
                 uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
          
                 // ajep, DignityIndexes, ajem, ajen and HouseIndexes hold lookup indexes, not text.
                 // Each value must be in range for the name table it selects from.
@@ -205,7 +205,7 @@ namespace Horoscope
                 Grid.SetColumn(uNPTextBlockOption, 2);
                 uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
          
                 uNPTextBlockOption.Text = this.aizl[this.DignityIndexes[uNPI]];
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
@@ -218,7 +218,7 @@ namespace Horoscope
                 Grid.SetColumn(uNPTextBlockOption, 3);
                 uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 uNPTextBlockOption.Text = this.aizh[this.ajem[uNPI]];
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
 
@@ -236,7 +236,7 @@ namespace Horoscope
                 Grid.SetColumn(uNPTextBlockOption, 4);
                 uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 uNPTextBlockOption.Text = simParm;
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
 
@@ -248,7 +248,7 @@ namespace Horoscope
                 Grid.SetColumn(uNPTextBlockOption, 5);
                 uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 uNPTextBlockOption.Text = this.NakshatraNames2[this.ajen[uNPI]];
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
 
@@ -260,7 +260,7 @@ namespace Horoscope
                 Grid.SetColumn(uNPTextBlockOption, 6);
                 uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
     
                 uNPTextBlockOption.Text = this.ajer[uNPI].ToString();
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
@@ -273,7 +273,7 @@ namespace Horoscope
                 Grid.SetColumn(uNPTextBlockOption, 7);
                 uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 
                 uNPTextBlockOption.Text = this.aizg[this.HouseIndexes[uNPI]];
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
@@ -286,7 +286,7 @@ namespace Horoscope
                 Grid.SetColumn(uNPTextBlockOption, 8);
                 uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 
                 // Rows from index 10 on exist only when OptUNP is set. Those rows show the first
                 // aizn entry instead of looking up ajel.
@@ -345,7 +345,7 @@ namespace Horoscope
 
                     uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Left;
                     uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                    uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 
                     uNPRunInLine = new Run();
                     uNPRunInLine.FontFamily = fontSettings.TextFamily24;
@@ -389,7 +389,7 @@ namespace Horoscope
 
                     uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Left;
                     uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                    uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 
                     uNPRunInLine = new Run();
                     uNPRunInLine.FontFamily = fontSettings.TextFamily24;
@@ -486,7 +486,7 @@ namespace Horoscope
                     Grid.SetColumn(uNPTextBlockOption, 0);
                     uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                     uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                    uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
           
                     uNPTextBlockOption.Text = this.planetNames[i2];
                     this.ChartGrid.Children.Add(uNPTextBlockOption);
@@ -499,7 +499,7 @@ namespace Horoscope
                     Grid.SetColumn(uNPTextBlockOption, 1);
                     uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                     uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                    uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 
                     // Non-negative values get a leading space so they line up with negative values
                     // that start with a minus sign.
@@ -521,7 +521,7 @@ namespace Horoscope
                     Grid.SetColumn(uNPTextBlockOption, 2);
                     uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                     uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                    uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 
                     // The two-digit integer part is zero-padded: 1.5 is shown as "01.50000".
                     // Values of 100 or more simply print with more digits.
@@ -536,7 +536,7 @@ namespace Horoscope
                     Grid.SetColumn(uNPTextBlockOption, 3);
                     uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                     uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
-                    uNPTextBlockOption.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 
                     // DateNumbers uses the same sign padding as the latitude column, so the values
                     // line up in this column too.

@@ -650,38 +650,6 @@ namespace Horoscope
         }
 
 
-        /// <summary>
-        /// This returns the stored DtType reference as it is. Callers share the same instance that
-        /// the calculations read.
-        /// </summary>
-        public DtType GetDateType()
-        {
-            return this.BirthDate;
-        }
-
-
-        /// <summary>
-        /// Set the DTType Propertieds, like local time etc.
-        /// </summary>
-
-        public void SetDateType(DtType b_dtType)
-        {
-            // The value is stored by reference, and every later calculation reads BirthDate at
-            // call time. Set it before running any phase.
-            this.BirthDate = b_dtType;
-        }
-
-
-        /// <summary>
-        /// Set The Panchang Propertied
-        /// </summary>
-
-        public void SetPanchang(Panchang b_g)
-        {
-            // All compute methods dereference panchang without a null check. It must be set before
-            // any phase runs with languageChange and DisplayMode both 0.
-            this.panchang = b_g;
-        }
 
 
         /// <summary>

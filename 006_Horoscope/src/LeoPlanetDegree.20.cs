@@ -321,7 +321,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+            textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
             textBlock.Text = this.HeaderLabels[0];
             this.ChartGrid.Children.Add(textBlock);
             this.ExportText.Append(this.HeaderLabels[0] + "\t");
@@ -340,7 +340,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, (int)(2 * column));
                 textBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.HeaderLabels[1];
                 this.ChartGrid.Children.Add(textBlock);
             }
@@ -359,7 +359,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, (int)(2 * planet + 1));
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.planetNames[(int)(planet + 1)];
                 this.ChartGrid.Children.Add(textBlock);
             }
@@ -402,7 +402,7 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 run = new Run
                 {
@@ -446,7 +446,7 @@ namespace Horoscope
                     // columns 1 and 2 and planet 9 uses 17 and 18.
                     Grid.SetColumn(textBlock, 2 * column2 + 1);
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     // The degree within the sign, as two digits, is put in front of the formatted
                     // minutes and seconds. The export copy uses TimeSeparator instead of ":".
@@ -458,7 +458,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 2 * column2 + 2);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     run = new Run
                     {
                         FontFamily = this.fontSettings.TextFamily23,

@@ -65,7 +65,7 @@ namespace Horoscope
                     Grid.SetColumn(t1, 0);
                     t1.HorizontalAlignment = HorizontalAlignment.Left;
                     t1.VerticalAlignment = VerticalAlignment.Center;
-                    t1.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    t1.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // aizg is read with W from 1 to 9, so it needs at least ten entries and its
                     // slot 0 is never used here. fingerIndexes and ajie are read zero-based with W
                     // - 1.
@@ -80,7 +80,7 @@ namespace Horoscope
                     Grid.SetColumn(t2, 1);
                     t2.HorizontalAlignment = HorizontalAlignment.Left;
                     t2.VerticalAlignment = VerticalAlignment.Center;
-                    t2.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    t2.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // The value is printed as it stands with a percent sign appended; no rounding
                     // or range check is applied, so 72 becomes "72%".
                     t2.Text = fingerIndexes[W - 1] + "%";
@@ -107,7 +107,7 @@ namespace Horoscope
                     Grid.SetColumn(t3, 2);
                     t3.HorizontalAlignment = HorizontalAlignment.Left;
                     t3.VerticalAlignment = VerticalAlignment.Center;
-                    t3.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    t3.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     t3.Text = s;
                     ChartGrid.Children.Add(t3);
                 }
@@ -185,7 +185,7 @@ namespace Horoscope
                 Grid.SetColumn(t1, 0);
                 t1.HorizontalAlignment = HorizontalAlignment.Left;
                 t1.VerticalAlignment = VerticalAlignment.Center;
-                t1.Margin = new Thickness(ajng, 0, marginRight, 0);
+                t1.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 t1.Text = HeaderLabels[4];
                 ChartGrid.Children.Add(t1);
 
@@ -197,7 +197,7 @@ namespace Horoscope
                 Grid.SetColumn(t2, 1);
                 t2.HorizontalAlignment = HorizontalAlignment.Left;
                 t2.VerticalAlignment = VerticalAlignment.Center;
-                t2.Margin = new Thickness(ajng, 0, marginRight, 0);
+                t2.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 t2.Text = HeaderLabels[5];
                 ChartGrid.Children.Add(t2);
 
@@ -213,7 +213,7 @@ namespace Horoscope
                     Grid.SetColumn(t3, W + 1);
                     t3.HorizontalAlignment = HorizontalAlignment.Left;
                     t3.VerticalAlignment = VerticalAlignment.Center;
-                    t3.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    t3.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     t3.Text = aizg[W];
                     ChartGrid.Children.Add(t3);
                 }
@@ -236,7 +236,7 @@ namespace Horoscope
                     Grid.SetColumn(t1q, 0);
                     t1q.HorizontalAlignment = HorizontalAlignment.Left;
                     t1q.VerticalAlignment = VerticalAlignment.Center;
-                    t1q.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    t1q.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // ajem gives, for each display row, the index into planetNames. Row order
                     // therefore follows ajem, not the planet numbering.
                     t1q.Text = planetNames[ajem[W - 1]];
@@ -250,7 +250,7 @@ namespace Horoscope
                     Grid.SetColumn(t2q, 1);
                     t2q.HorizontalAlignment = HorizontalAlignment.Left;
                     t2q.VerticalAlignment = VerticalAlignment.Center;
-                    t2q.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    t2q.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // ChartValues and CellIndexes use the same row index W - 1, so row k of
                     // CellIndexes is meant to belong to planet row k here.
                     t2q.Text = ChartValues[W - 1];
@@ -266,7 +266,7 @@ namespace Horoscope
                         Grid.SetColumn(t8, w + 1);
                         t8.HorizontalAlignment = HorizontalAlignment.Left;
                         t8.VerticalAlignment = VerticalAlignment.Center;
-                        t8.Margin = new Thickness(ajng, 0, marginRight, 0);
+                        t8.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         // Concatenating with an empty string turns the score into text.
                         // CellIndexes must be at least 9 × 9.
                         t8.Text = CellIndexes[W - 1][w - 1] + "";

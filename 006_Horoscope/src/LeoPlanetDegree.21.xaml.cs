@@ -68,7 +68,7 @@ namespace Horoscope
                     Align.VerticalAlignment = VerticalAlignment.Center;
                     // Labels and values share the same margins, so both columns start their text
                     // at the same offset.
-                    Align.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    Align.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     Align.Text = ajak[rast];
                     ChartGrid.Children.Add(Align);
                 }
@@ -95,7 +95,7 @@ namespace Horoscope
                 Grid.SetColumn(fts, 1);
                 fts.HorizontalAlignment = HorizontalAlignment.Left;
                 fts.VerticalAlignment = VerticalAlignment.Center;
-                fts.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts.Text = ChartValues[0];
                 ChartGrid.Children.Add(fts);
 
@@ -108,7 +108,7 @@ namespace Horoscope
                 Grid.SetColumn(fts1, 1);
                 fts1.HorizontalAlignment = HorizontalAlignment.Left;
                 fts1.VerticalAlignment = VerticalAlignment.Center;
-                fts1.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts1.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts1.Text = ChartValues[1];
                 ChartGrid.Children.Add(fts1);
 
@@ -121,7 +121,7 @@ namespace Horoscope
                 Grid.SetColumn(fts2, 1);
                 fts2.HorizontalAlignment = HorizontalAlignment.Left;
                 fts2.VerticalAlignment = VerticalAlignment.Center;
-                fts2.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts2.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts2.Text = ChartValues[2];
                 ChartGrid.Children.Add(fts2);
 
@@ -134,7 +134,7 @@ namespace Horoscope
                 Grid.SetColumn(fts3, 1);
                 fts3.HorizontalAlignment = HorizontalAlignment.Left;
                 fts3.VerticalAlignment = VerticalAlignment.Center;
-                fts3.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts3.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts3.Text = ChartValues[3];
                 ChartGrid.Children.Add(fts3);
 
@@ -147,7 +147,7 @@ namespace Horoscope
                 Grid.SetColumn(fts4, 1);
                 fts4.HorizontalAlignment = HorizontalAlignment.Left;
                 fts4.VerticalAlignment = VerticalAlignment.Center;
-                fts4.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts4.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts4.Text = ChartValues[4];
                 ChartGrid.Children.Add(fts4);
                 string vstr = ChartValues[5];
@@ -175,7 +175,7 @@ namespace Horoscope
                 Grid.SetColumn(fts5, 1);
                 fts5.HorizontalAlignment = HorizontalAlignment.Left;
                 fts5.VerticalAlignment = VerticalAlignment.Center;
-                fts5.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts5.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts5.Text = vstrarr;
                 ChartGrid.Children.Add(fts5);
 
@@ -195,7 +195,7 @@ namespace Horoscope
                 Grid.SetColumn(fts6, 1);
                 fts6.HorizontalAlignment = HorizontalAlignment.Left;
                 fts6.VerticalAlignment = VerticalAlignment.Center;
-                fts6.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts6.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts6.Text = vstrarr;
                 ChartGrid.Children.Add(fts6);
 
@@ -217,7 +217,7 @@ namespace Horoscope
                 Grid.SetColumn(fts7, 1);
                 fts7.HorizontalAlignment = HorizontalAlignment.Left;
                 fts7.VerticalAlignment = VerticalAlignment.Center;
-                fts7.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts7.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts7.Text = vstrarr;
                 ChartGrid.Children.Add(fts7);
 
@@ -237,7 +237,7 @@ namespace Horoscope
                 Grid.SetColumn(fts8, 1);
                 fts8.HorizontalAlignment = HorizontalAlignment.Left;
                 fts8.VerticalAlignment = VerticalAlignment.Center;
-                fts8.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts8.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts8.Text = vstrarr;
                 ChartGrid.Children.Add(fts8);
 
@@ -250,7 +250,7 @@ namespace Horoscope
                 Grid.SetColumn(fts9, 1);
                 fts9.HorizontalAlignment = HorizontalAlignment.Left;
                 fts9.VerticalAlignment = VerticalAlignment.Center;
-                fts9.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts9.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // A single index, not a list. Convert.ToInt32 returns 0 for a null string, so a
                 // null entry picks the first name. An empty or non-numeric entry throws instead.
                 fts9.Text = Gods[Convert.ToInt32(ChartValues[9])];
@@ -265,7 +265,7 @@ namespace Horoscope
                 Grid.SetColumn(fts10, 1);
                 fts10.HorizontalAlignment = HorizontalAlignment.Left;
                 fts10.VerticalAlignment = VerticalAlignment.Center;
-                fts10.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts10.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts10.Text = StoneNames[Convert.ToInt32(ChartValues[10])];
                 ChartGrid.Children.Add(fts10);
 
@@ -285,7 +285,7 @@ namespace Horoscope
                 Grid.SetColumn(fts11, 1);
                 fts11.HorizontalAlignment = HorizontalAlignment.Left;
                 fts11.VerticalAlignment = VerticalAlignment.Center;
-                fts11.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts11.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts11.Text = vstrarr;
                 ChartGrid.Children.Add(fts11);
 
@@ -298,7 +298,7 @@ namespace Horoscope
                 Grid.SetColumn(fts12, 1);
                 fts12.HorizontalAlignment = HorizontalAlignment.Left;
                 fts12.VerticalAlignment = VerticalAlignment.Center;
-                fts12.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts12.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Row 12 reads from StoneNames, the same list as row 10, not from OtherStones.
                 fts12.Text = StoneNames[Convert.ToInt32(ChartValues[12])];
                 ChartGrid.Children.Add(fts12);
@@ -312,7 +312,7 @@ namespace Horoscope
                 Grid.SetColumn(fts13, 1);
                 fts13.HorizontalAlignment = HorizontalAlignment.Left;
                 fts13.VerticalAlignment = VerticalAlignment.Center;
-                fts13.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts13.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts13.Text = FavouriteMetals[Convert.ToInt32(ChartValues[13])];
                 ChartGrid.Children.Add(fts13);
 
@@ -325,7 +325,7 @@ namespace Horoscope
                 Grid.SetColumn(fts14, 1);
                 fts14.HorizontalAlignment = HorizontalAlignment.Left;
                 fts14.VerticalAlignment = VerticalAlignment.Center;
-                fts14.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts14.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts14.Text = FavColorNames[Convert.ToInt32(ChartValues[14])];
                 ChartGrid.Children.Add(fts14);
 
@@ -338,7 +338,7 @@ namespace Horoscope
                 Grid.SetColumn(fts15, 1);
                 fts15.HorizontalAlignment = HorizontalAlignment.Left;
                 fts15.VerticalAlignment = VerticalAlignment.Center;
-                fts15.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts15.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // ChartValues[15] indexes ajce, which is expanded from the direction-name resource
                 // above.
                 fts15.Text = ajce[Convert.ToInt32(ChartValues[15])];
@@ -353,7 +353,7 @@ namespace Horoscope
                 Grid.SetColumn(fts16, 1);
                 fts16.HorizontalAlignment = HorizontalAlignment.Left;
                 fts16.VerticalAlignment = VerticalAlignment.Center;
-                fts16.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts16.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts16.Text = Times[Convert.ToInt32(ChartValues[16])];
                 ChartGrid.Children.Add(fts16);
 
@@ -373,7 +373,7 @@ namespace Horoscope
                 Grid.SetColumn(fts17, 1);
                 fts17.HorizontalAlignment = HorizontalAlignment.Left;
                 fts17.VerticalAlignment = VerticalAlignment.Center;
-                fts17.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts17.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts17.Text = vstrarr;
                 ChartGrid.Children.Add(fts17);
 
@@ -386,7 +386,7 @@ namespace Horoscope
                 Grid.SetColumn(fts18, 1);
                 fts18.HorizontalAlignment = HorizontalAlignment.Left;
                 fts18.VerticalAlignment = VerticalAlignment.Center;
-                fts18.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts18.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Rows 18 and 19 are single indexes into the cereal and liquid lists built at the
                 // top.
                 fts18.Text = CerealNames[Convert.ToInt32(ChartValues[18])];
@@ -401,7 +401,7 @@ namespace Horoscope
                 Grid.SetColumn(fts19, 1);
                 fts19.HorizontalAlignment = HorizontalAlignment.Left;
                 fts19.VerticalAlignment = VerticalAlignment.Center;
-                fts19.Margin = new Thickness(ajng, 0, marginRight, 0);
+                fts19.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 fts19.Text = Liquids[Convert.ToInt32(ChartValues[19])];
                 ChartGrid.Children.Add(fts19);
 

@@ -71,7 +71,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 0);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			ApiTxt.Text = HeaderLabels[0];
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -83,7 +83,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 1);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			ApiTxt.Text = HeaderLabels[1];
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -95,7 +95,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 2);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			ApiTxt.Text = HeaderLabels[6];
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -107,7 +107,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 3);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			// In this layout the column 3 heading comes from ajak[9] rather than from
 			// HeaderLabels. It uses the label colour and font, not the header style.
 			ApiTxt.Text = ajak[9];
@@ -121,7 +121,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 4);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			ApiTxt.Text = HeaderLabels[5];
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -145,7 +145,7 @@ namespace Horoscope
 				Grid.SetColumn(ApiTxt, 0);
 				ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 				ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-				ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				ApiTxt.Text = planetNames[i + 1];
 				ChartGrid.Children.Add(ApiTxt);
 
@@ -157,7 +157,7 @@ namespace Horoscope
 				Grid.SetColumn(ApiTxt, 1);
 				ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 				ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-				ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				// pindaYears, ColumnTwoValues and ColumnThreeValues must each hold at least 7 entries,
 				// indexed from 0 to 6.
 				AppendDegreeText(pindaYears[i], ref ApiTxt);
@@ -171,7 +171,7 @@ namespace Horoscope
 				Grid.SetColumn(ApiTxt, 2);
 				ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 				ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-				ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				AppendDegreeText(ColumnTwoValues[i], ref ApiTxt);
 				ChartGrid.Children.Add(ApiTxt);
 
@@ -183,7 +183,7 @@ namespace Horoscope
 				Grid.SetColumn(ApiTxt, 4);
 				ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 				ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-				ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				AppendDegreeText(ColumnThreeValues[i], ref ApiTxt);
 				ChartGrid.Children.Add(ApiTxt);
 			}
@@ -199,7 +199,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 0);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			ApiTxt.Text = ajak[7];
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -211,7 +211,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 1);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			AppendDegreeText(BaseDegree, ref ApiTxt);
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -220,7 +220,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 2);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			// Column 2 shows BaseDegree minus SpanDegree, and column 4 shows SpanDegree plus
 			// CycleDegree. For example, with Base 80, Span 20 and Cycle 10, the cells show 60 and
 			// 30.
@@ -232,7 +232,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 3);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			AppendDegreeText(CycleDegree, ref ApiTxt);
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -241,7 +241,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 4);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			AppendDegreeText(SpanDegree + CycleDegree, ref ApiTxt);
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -305,7 +305,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 0);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			ApiTxt.Text = HeaderLabels[0];
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -317,7 +317,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 1);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			ApiTxt.Text = HeaderLabels[1];
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -329,7 +329,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 2);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			ApiTxt.Text = HeaderLabels[8];
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -341,7 +341,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 3);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			ApiTxt.Text = HeaderLabels[6];
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -353,7 +353,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 4);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			ApiTxt.Text = HeaderLabels[5];
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -372,7 +372,7 @@ namespace Horoscope
 				Grid.SetColumn(ApiTxt, 0);
 				ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 				ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-				ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				ApiTxt.Text = planetNames[i];
 				ChartGrid.Children.Add(ApiTxt);
 
@@ -383,7 +383,7 @@ namespace Horoscope
 				Grid.SetColumn(ApiTxt, 1);
 				ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 				ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-				ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				AppendDegreeText(yrs[i], ref ApiTxt);
 				ChartGrid.Children.Add(ApiTxt);
 
@@ -395,7 +395,7 @@ namespace Horoscope
 				Grid.SetColumn(ApiTxt, 2);
 				ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 				ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-				ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				AppendDegreeText(ColumnTwoAltValues[i], ref ApiTxt);
 				ChartGrid.Children.Add(ApiTxt);
 
@@ -407,7 +407,7 @@ namespace Horoscope
 				Grid.SetColumn(ApiTxt, 3);
 				ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 				ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-				ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				// ColumnTwoValues appears in column 3 here, while the compact layout puts it in
 				// column 2.
 				AppendDegreeText(ColumnTwoValues[i], ref ApiTxt);
@@ -421,7 +421,7 @@ namespace Horoscope
 				Grid.SetColumn(ApiTxt, 4);
 				ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 				ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-				ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				AppendDegreeText(ColumnThreeValues[i], ref ApiTxt);
 				ChartGrid.Children.Add(ApiTxt);
 			}
@@ -444,7 +444,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 0);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			ApiTxt.Text = HeaderLabels[5];
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -456,7 +456,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 1);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			// Columns 1 to 4 of the totals row show BaseDegree, LastDegreeC, LastDegreeB and
 			// LastDegreeA, in that order from left to right.
 			AppendDegreeText(BaseDegree, ref ApiTxt);
@@ -470,7 +470,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 2);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			AppendDegreeText(LastDegreeC, ref ApiTxt);
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -482,7 +482,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 3);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			AppendDegreeText(LastDegreeB, ref ApiTxt);
 			ChartGrid.Children.Add(ApiTxt);
 
@@ -494,7 +494,7 @@ namespace Horoscope
 			Grid.SetColumn(ApiTxt, 4);
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Center;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
-			ApiTxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			AppendDegreeText(LastDegreeA, ref ApiTxt);
 			ChartGrid.Children.Add(ApiTxt);
 

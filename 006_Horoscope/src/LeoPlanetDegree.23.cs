@@ -171,7 +171,7 @@ namespace Horoscope
 				Grid.SetColumn(oTextBlock, j);
 				oTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				oTextBlock.VerticalAlignment = VerticalAlignment.Center;
-				oTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				oTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				oTextBlock.Text = HeaderLabels[j];
 				ChartGrid.Children.Add(oTextBlock);
 				str += HeaderLabels[j] + "\t";
@@ -224,7 +224,7 @@ namespace Horoscope
 				Grid.SetRow(oTextBlock, i);
 				Grid.SetColumn(oTextBlock, 0);
 				oTextBlock.VerticalAlignment = VerticalAlignment.Center;
-				oTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				oTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				oTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				oTextBlock.Text = str;
 				ChartGrid.Children.Add(oTextBlock);
@@ -249,7 +249,7 @@ namespace Horoscope
 				Grid.SetColumn(oTextBlock, 1);
 				oTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				oTextBlock.VerticalAlignment = VerticalAlignment.Center;
-				oTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				oTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				oTextBlock.Text = str;
 				ChartGrid.Children.Add(oTextBlock);
 				ExportText.Append(str + "\t");
@@ -261,7 +261,7 @@ namespace Horoscope
 				Grid.SetColumn(oTextBlock, 2);
 				oTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				oTextBlock.VerticalAlignment = VerticalAlignment.Center;
-				oTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				oTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				oTextBlock.Margin = new Thickness(5, 0, 5, 0);
 				// D2 pads the degree to two digits, so 5 shows as "05", keeping the column width
 				// steady.
@@ -293,7 +293,7 @@ namespace Horoscope
 				Grid.SetColumn(oTextBlock, 3);
 				oTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				oTextBlock.VerticalAlignment = VerticalAlignment.Center;
-				oTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				oTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				oTextBlock.Text = str;
 				ChartGrid.Children.Add(oTextBlock);
 				ExportText.Append(str + "\t");
@@ -313,7 +313,7 @@ namespace Horoscope
 				Grid.SetRow(oTextBlock, i);
 				Grid.SetColumn(oTextBlock, 4);
 				oTextBlock.VerticalAlignment = VerticalAlignment.Center;
-				oTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				oTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				oTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				oTextBlock.Text = str;
 				ChartGrid.Children.Add(oTextBlock);

@@ -189,7 +189,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
             Run run = new Run();
             run.FontFamily = fontSettings.TextFamily22;
@@ -222,7 +222,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
             run = new Run();
             run.FontFamily = fontSettings.TextFamily23;
@@ -258,7 +258,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
             run = new Run();
             run.FontFamily = fontSettings.TextFamily22;
@@ -316,7 +316,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The effect text is set as plain Text with the block's own font, unlike the headings,
             // which are built from runs.
             textBlock.Text = noteText;
@@ -329,7 +329,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
             run = new Run();
             run.FontFamily = fontSettings.TextFamily22;
@@ -363,7 +363,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = ajak[i];
                 ChartGrid.Children.Add(textBlock);
             }

@@ -49,7 +49,7 @@ GlobalState.FontScheme.ThemeColor03);
             Grid.SetColumn(tc, 0);
             tc.HorizontalAlignment = HorizontalAlignment.Left;
             tc.VerticalAlignment = VerticalAlignment.Center;
-            tc.Margin = new Thickness(ajng, 0,
+            tc.Margin = new Thickness(marginLeft, 0,
 marginRight, 0);
             tc.Text = ajak[0];
             ChartGrid.Children.Add(tc); colIndex = 1; for (; colIndex <= 7; 
@@ -67,7 +67,7 @@ GlobalState.FontScheme.ThemeColor03);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 // The column header text comes from aizg, not HeaderLabels. HeaderLabels is used
                 // only for the legend.
                 tc.Text = aizg[colIndex];
@@ -94,7 +94,7 @@ GlobalState.FontScheme.ThemeColor05);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = ajak[colIndex + 1];
                 ChartGrid.Children.Add(tc);
             }
@@ -137,7 +137,7 @@ GlobalState.FontScheme.ThemeColor10);
 HorizontalAlignment.Left;
                     tc.VerticalAlignment =
 VerticalAlignment.Center;
-                    tc.Margin = new Thickness(ajng,
+                    tc.Margin = new Thickness(marginLeft,
 0, marginRight, 0);
                     tc.Text = text;
                     ChartGrid.Children.Add(tc);
@@ -187,7 +187,7 @@ GlobalState.FontScheme.ThemeColor10);
 HorizontalAlignment.Left;
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
-                tc.Margin = new Thickness(ajng,
+                tc.Margin = new Thickness(marginLeft,
 0, marginRight, 0);
                 tc.Text = text;
                 ChartGrid.Children.Add(tc);
@@ -226,7 +226,7 @@ RowDefinition());
 HorizontalAlignment.Left;
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
-                tc.Margin = new Thickness(ajng, 0,
+                tc.Margin = new Thickness(marginLeft, 0,
 marginRight, 0); run1 = new Run();
                 run1.FontFamily = fontSettings.TextFamily25;
                 run1.Text = text + " ";
@@ -295,7 +295,7 @@ GlobalState.FontScheme.ThemeColor03);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = HeaderLabels[colIndex];
                 ChartGrid.Children.Add(tc);
             } colIndex++; for (; colIndex < 4; colIndex++)
@@ -312,7 +312,7 @@ GlobalState.FontScheme.ThemeColor03);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = HeaderLabels[colIndex];
                 ChartGrid.Children.Add(tc);
             }
@@ -332,7 +332,7 @@ GlobalState.FontScheme.ThemeColor05);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = ajak[colIndex];
                 ChartGrid.Children.Add(tc);
             }
@@ -367,7 +367,7 @@ GlobalState.FontScheme.ThemeColor10);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = planetNames[PlanetIndices[colIndex]];
                 ChartGrid.Children.Add(tc);
                 // The strength is shown with two decimals, so 12.345 is displayed as "12.35" (the
@@ -385,7 +385,7 @@ GlobalState.FontScheme.ThemeColor10);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = text;
                 ChartGrid.Children.Add(tc);
                 tc = new TextBlock();
@@ -400,7 +400,7 @@ GlobalState.FontScheme.ThemeColor10);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 // AspectIndices selects from the localized aspect names, so each value must be a
                 // valid index into AstroVPLagnaAspectNm.
                 tc.Text = ceArray[AspectIndices[colIndex]];
@@ -419,7 +419,7 @@ GlobalState.FontScheme.ThemeColor05);
 HorizontalAlignment.Center;
             tc.VerticalAlignment =
 VerticalAlignment.Center;
-            tc.Margin = new Thickness(ajng,
+            tc.Margin = new Thickness(marginLeft,
 0, marginRight, 0);
             // The footer spans all four columns and joins the label prefix to the lagna planet's
             // name.
@@ -474,7 +474,7 @@ GlobalState.FontScheme.ThemeColor03);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = HeaderLabels[colIndex];
                 ChartGrid.Children.Add(tc);
             } colIndex++; for (; colIndex < HeaderLabels.Length; colIndex++)
@@ -491,7 +491,7 @@ GlobalState.FontScheme.ThemeColor03);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = HeaderLabels[colIndex];
                 ChartGrid.Children.Add(tc);
             } DallaRa.DtType rt1 = new DallaRa.DtType();
@@ -522,7 +522,7 @@ GlobalState.FontScheme.ThemeColor05);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = ceArray[colIndex];
                 ChartGrid.Children.Add(tc);
 
@@ -538,7 +538,7 @@ GlobalState.FontScheme.ThemeColor10);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = aizh[PanchangIndices[colIndex]];
                 ChartGrid.Children.Add(tc);
                 // The longitude is reduced to the degree within its sign. For example, 75.5
@@ -557,7 +557,7 @@ GlobalState.FontScheme.ThemeColor10);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = text;
                 ChartGrid.Children.Add(tc);
 
@@ -573,7 +573,7 @@ GlobalState.FontScheme.ThemeColor10);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 // PanchangIndices holds a 0-based sign, while RLord is passed the 1-based value.
                 // The result indexes planetNames.
                 tc.Text = planetNames[
@@ -596,7 +596,7 @@ GlobalState.FontScheme.ThemeColor10);
                 tc.VerticalAlignment =
 VerticalAlignment.Center;
                 tc.Margin = new
-Thickness(ajng, 0, marginRight, 0);
+Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = text;
                 ChartGrid.Children.Add(tc);
             }

@@ -44,7 +44,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 0);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             nameTb.Text = ajaj[0];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
@@ -55,7 +55,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 1);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             nameTb.Text = ajaj[1];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
@@ -66,7 +66,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 2);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The header columns are not in caption order: the third column shows ajaj[6] and the
             // fourth shows ajaj[5]. The same ajaj[5] caption also labels the closing row.
             nameTb.Text = ajaj[6];
@@ -79,7 +79,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 3);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             nameTb.Text = ajaj[5];
             ChartGrid.Children.Add(nameTb);
             // ajde is recomputed from TextSize23 here and from TextSize22 again before the closing
@@ -99,7 +99,7 @@ namespace Horoscope {
                 Grid.SetColumn(nameTb, 0);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 nameTb.Text = aizf[mi + 1];
                 ChartGrid.Children.Add(nameTb);
                 nameTb = new TextBlock();
@@ -110,7 +110,7 @@ namespace Horoscope {
                 Grid.SetColumn(nameTb, 1);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // The block is passed by ref and filled before it is added to the grid. Its font,
                 // colour, margin and alignment are already set at this point.
                 AppendDegreeParts(yrs[mi], ref nameTb);
@@ -123,7 +123,7 @@ namespace Horoscope {
                 Grid.SetColumn(nameTb, 2);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 AppendDegreeParts(ColumnTwoValues[mi], ref nameTb);
                 ChartGrid.Children.Add(nameTb);
                 nameTb = new TextBlock();
@@ -134,7 +134,7 @@ namespace Horoscope {
                 Grid.SetColumn(nameTb, 3);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 AppendDegreeParts(ColumnThreeValues[mi], ref nameTb);
                 ChartGrid.Children.Add(nameTb);
             }
@@ -152,7 +152,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 0);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             nameTb.Text = ajaj[5];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
@@ -163,7 +163,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 1);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The closing row takes the single values BaseDegree, LastDegreeB and LastDegreeA, in that column order,
             // rather than indexed array entries.
             AppendDegreeParts(BaseDegree, ref nameTb);
@@ -176,7 +176,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 2);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             AppendDegreeParts(LastDegreeB, ref nameTb);
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
@@ -187,7 +187,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 3);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             AppendDegreeParts(LastDegreeA, ref nameTb);
             ChartGrid.Children.Add(nameTb);
             // iy is always 0 here, so both separator calls receive 1 as their third argument.
@@ -231,7 +231,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 0);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             nameTb.Text = ajaj[0];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
@@ -242,7 +242,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 1);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             nameTb.Text = ajaj[1];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
@@ -253,7 +253,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 2);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             nameTb.Text = ajaj[6];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
@@ -264,7 +264,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 3);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             nameTb.Text = ajaj[5];
             ChartGrid.Children.Add(nameTb);
             if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize23;
@@ -282,7 +282,7 @@ namespace Horoscope {
                 Grid.SetColumn(nameTb, 0);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 nameTb.Text = aizf[mi + 1];
                 ChartGrid.Children.Add(nameTb);
                 nameTb = new TextBlock();
@@ -293,7 +293,7 @@ namespace Horoscope {
                 Grid.SetColumn(nameTb, 1);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // The block's styling is set before AppendDegreeText fills it and before it is
                 // added to the grid.
                 AppendDegreeText(yrs[mi], ref nameTb);
@@ -306,7 +306,7 @@ namespace Horoscope {
                 Grid.SetColumn(nameTb, 2);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 AppendDegreeText(ColumnTwoValues[mi], ref nameTb);
                 ChartGrid.Children.Add(nameTb);
                 nameTb = new TextBlock();
@@ -317,7 +317,7 @@ namespace Horoscope {
                 Grid.SetColumn(nameTb, 3);
                 nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+                nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 AppendDegreeText(ColumnThreeValues[mi], ref nameTb);
                 ChartGrid.Children.Add(nameTb);
             }
@@ -333,7 +333,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 0);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // This is the same ajaj[5] caption that heads the fourth column.
             nameTb.Text = ajaj[5];
             ChartGrid.Children.Add(nameTb);
@@ -345,7 +345,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 1);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             AppendDegreeText(BaseDegree, ref nameTb);
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
@@ -356,7 +356,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 2);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             AppendDegreeText(LastDegreeB, ref nameTb);
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
@@ -367,7 +367,7 @@ namespace Horoscope {
             Grid.SetColumn(nameTb, 3);
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            nameTb.Margin = new Thickness(ajng, 0, ajnh, 0);
+            nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             AppendDegreeText(LastDegreeA, ref nameTb);
             ChartGrid.Children.Add(nameTb);
             int iy = 0;

@@ -66,9 +66,9 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)0);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            // Every cell takes the same left and right margin from ajng and marginRight, so all
+            // Every cell takes the same left and right margin from marginLeft and marginRight, so all
             // five columns keep the same spacing.
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             textblock.Text = HeaderLabels[0];
             ChartGrid.Children.Add(textblock);
 
@@ -80,7 +80,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)1);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             textblock.Text = HeaderLabels[1];
             ChartGrid.Children.Add(textblock);
 
@@ -92,7 +92,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)2);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             // The headers are not read in order. Columns 2, 3 and 4 show labels 8, 6 and 5, and
             // these must match the value arrays placed under them in the loop below.
             textblock.Text = HeaderLabels[8];
@@ -106,7 +106,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)3);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             textblock.Text = HeaderLabels[6];
             ChartGrid.Children.Add(textblock);
 
@@ -118,7 +118,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)4);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             // Label 5 appears both as the heading of column 4 and as the caption of the totals
             // row.
             textblock.Text = HeaderLabels[5];
@@ -146,7 +146,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)0);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 // The name array is read from index 1, so index 0 is never shown here and
                 // planetNames needs at least eight entries.
                 textblock.Text = planetNames[_loop_1 + 1];
@@ -160,7 +160,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)1);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 // AppendDegreeText receives the cell by reference and fills in its text. It has to
                 // run before the cell is added, so that the grid receives the finished block.
                 AppendDegreeText(yrs[_loop_1], ref textblock);
@@ -174,7 +174,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)2);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 // Each value array (yrs, ColumnTwoAltValues, ColumnTwoValues, ColumnThreeValues)
                 // must have at least seven entries. Indices 0 to 6 line up with planetNames 1 to
                 // 7.
@@ -189,7 +189,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)3);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 AppendDegreeText(ColumnTwoValues[_loop_1], ref textblock);
                 ChartGrid.Children.Add(textblock);
 
@@ -201,7 +201,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)4);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 AppendDegreeText(ColumnThreeValues[_loop_1], ref textblock);
                 ChartGrid.Children.Add(textblock);
             }
@@ -227,7 +227,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)0);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             // The totals caption uses the planet-name style (ThemeColor05, TextSize21), not the
             // header style, so it reads as a row label.
             textblock.Text = HeaderLabels[5];
@@ -241,7 +241,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)1);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             // The totals follow the column order of the values above them: BaseDegree sits under
             // yrs, and LastDegreeC, B and A sit under columns 2, 3 and 4.
             AppendDegreeText(BaseDegree, ref textblock);
@@ -255,7 +255,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)2);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             AppendDegreeText(LastDegreeC, ref textblock);
             ChartGrid.Children.Add(textblock);
 
@@ -267,7 +267,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)3);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             AppendDegreeText(LastDegreeB, ref textblock);
             ChartGrid.Children.Add(textblock);
 
@@ -279,7 +279,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)4);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             AppendDegreeText(LastDegreeA, ref textblock);
             ChartGrid.Children.Add(textblock);
 
@@ -340,7 +340,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)0);
             textblock.HorizontalAlignment = HorizontalAlignment.Left;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             textblock.Text = HeaderLabels[0];
             ChartGrid.Children.Add(textblock);
 
@@ -352,7 +352,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)1);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             textblock.Text = HeaderLabels[1];
             ChartGrid.Children.Add(textblock);
 
@@ -378,7 +378,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)0);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 textblock.Text = planetNames[_loop_1 + 1];
                 ChartGrid.Children.Add(textblock);
 
@@ -390,7 +390,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)1);
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 AppendDegreeText(yrs[_loop_1], ref textblock);
                 ChartGrid.Children.Add(textblock);
             }
@@ -416,7 +416,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)0);
             textblock.HorizontalAlignment = HorizontalAlignment.Left;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             textblock.Text = HeaderLabels[5];
             ChartGrid.Children.Add(textblock);
 
@@ -428,7 +428,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)1);
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             AppendDegreeText(BaseDegree, ref textblock);
             ChartGrid.Children.Add(textblock);
 
@@ -488,7 +488,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)_sloop);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 textblock.Text = HeaderLabels[_sloop];
                 ChartGrid.Children.Add(textblock);
             }
@@ -507,7 +507,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)0);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 textblock.Text = ajak[_sloop];
                 ChartGrid.Children.Add(textblock);
             }
@@ -581,7 +581,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)1);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 textblock.Text = temptext1;
                 ChartGrid.Children.Add(textblock);
 
@@ -593,7 +593,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)2);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 textblock.Text = temptext2;
                 ChartGrid.Children.Add(textblock);
 
@@ -605,7 +605,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)3);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 // Column 3 holds the entry of SignNames3 that matches the factor's position, so
                 // SignNames3 needs at least eight entries.
                 textblock.Text = SignNames3[_sloop];
@@ -619,7 +619,7 @@ namespace Horoscope
                 Grid.SetColumn(textblock, (int)4);
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
-                textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+                textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
                 // Column 4 joins two strings with no separator between them. Any spacing has to
                 // come from the strings themselves.
                 textblock.Text = AshtakootNames[_sloop] + AshtakootLabels[_sloop];
@@ -637,7 +637,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)0);
             textblock.HorizontalAlignment = HorizontalAlignment.Left;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             textblock.Text = HeaderLabels[5];
             ChartGrid.Children.Add(textblock);
 
@@ -649,7 +649,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)3);
             textblock.HorizontalAlignment = HorizontalAlignment.Left;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             // 36 is the sum of the maximum points of the eight factors. It is written as a fixed
             // string, not added up from the rows.
             textblock.Text = "36";
@@ -663,7 +663,7 @@ namespace Horoscope
             Grid.SetColumn(textblock, (int)4);
             textblock.HorizontalAlignment = HorizontalAlignment.Left;
             textblock.VerticalAlignment = VerticalAlignment.Center;
-            textblock.Margin = new Thickness((double)ajng, 0, (double)marginRight, 0);
+            textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
             // The score in column 4 comes from MatchingMarksText as given; nothing here computes
             // it.
             textblock.Text = MatchingMarksText;

@@ -97,7 +97,7 @@ namespace Horoscope
             Grid.SetColumn(mydgtxt, 0);
             mydgtxt.HorizontalAlignment = HorizontalAlignment.Left;
             mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-            mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+            mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             mydgtxt.Text = HeaderLabels[0];
             ChartGrid.Children.Add(mydgtxt);
 
@@ -110,7 +110,7 @@ namespace Horoscope
             Grid.SetColumn(mydgtxt, 2);
             mydgtxt.HorizontalAlignment = HorizontalAlignment.Left;
             mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-            mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+            mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             mydgtxt.Text = HeaderLabels[1];
             ChartGrid.Children.Add(mydgtxt);
             
@@ -122,7 +122,7 @@ namespace Horoscope
             Grid.SetColumn(mydgtxt, 3);
             mydgtxt.HorizontalAlignment = HorizontalAlignment.Left;
             mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-            mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+            mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             mydgtxt.Text = HeaderLabels[2];
             ChartGrid.Children.Add(mydgtxt);
 
@@ -134,7 +134,7 @@ namespace Horoscope
             Grid.SetColumn(mydgtxt, 4);
             mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
             mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-            mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+            mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             mydgtxt.Text = HeaderLabels[3];
             ChartGrid.Children.Add(mydgtxt);
             // The degree column uses TextSize23 at full size only when SignIndex is 0 or 11. For
@@ -156,7 +156,7 @@ namespace Horoscope
                 Grid.SetColumn(mydgtxt, 0);
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Left;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-                mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+                mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 mydgtxt.Text = planetNames[i];
                 ChartGrid.Children.Add(mydgtxt);
 
@@ -168,7 +168,7 @@ namespace Horoscope
                 Grid.SetColumn(mydgtxt, 1);
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-                mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+                mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // The Retro value is used directly as an index into aizk, so it must lie within
                 // that array's bounds.
                 mydgtxt.Text = aizk[DallaRa.GlobalFunction.ActiveSet.Retro[i]];
@@ -182,7 +182,7 @@ namespace Horoscope
                 Grid.SetColumn(mydgtxt, 2);
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Left;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-                mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+                mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // ajem holds 1-based values. A 0 would index -1 and throw
                 // IndexOutOfRangeException.
                 mydgtxt.Text = aizh[ajem[i] - 1];
@@ -205,7 +205,7 @@ namespace Horoscope
                 Grid.SetColumn(mydgtxt, 3);
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Left;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-                mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+                mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 mydgtxt.Text = localDegreeText;
                 ChartGrid.Children.Add(mydgtxt);
 
@@ -217,7 +217,7 @@ namespace Horoscope
                 Grid.SetColumn(mydgtxt, 4);
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Left;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-                mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+                mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // ajel[i] is used as a 0-based index, unlike ajem above.
                 mydgtxt.Text = NakshatraNames[ajel[i]];
                 ChartGrid.Children.Add(mydgtxt);
@@ -284,7 +284,7 @@ namespace Horoscope
             Grid.SetColumn(mydgtxt, 0);
             mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
             mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-            mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+            mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             mydgtxt.Text = HeaderLabels[0];
             ChartGrid.Children.Add(mydgtxt);
 
@@ -296,7 +296,7 @@ namespace Horoscope
             Grid.SetColumn(mydgtxt, 1);
             mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
             mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-            mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+            mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             mydgtxt.Text = HeaderLabels[1];
             ChartGrid.Children.Add(mydgtxt);
 
@@ -308,7 +308,7 @@ namespace Horoscope
             Grid.SetColumn(mydgtxt, 2);
             mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
             mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-            mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+            mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             mydgtxt.Text = HeaderLabels[2];
             ChartGrid.Children.Add(mydgtxt);
 
@@ -320,7 +320,7 @@ namespace Horoscope
             Grid.SetColumn(mydgtxt, 3);
             mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
             mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-            mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+            mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             mydgtxt.Text = HeaderLabels[3];
             ChartGrid.Children.Add(mydgtxt);
 
@@ -332,7 +332,7 @@ namespace Horoscope
             Grid.SetColumn(mydgtxt, 4);
             mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
             mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-            mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+            mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             mydgtxt.Text = HeaderLabels[4];
             ChartGrid.Children.Add(mydgtxt);
 
@@ -354,7 +354,7 @@ namespace Horoscope
                 Grid.SetColumn(mydgtxt, 0);
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-                mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+                mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 mydgtxt.Text = planetNames[i];
                 ChartGrid.Children.Add(mydgtxt);
 
@@ -376,7 +376,7 @@ namespace Horoscope
                 Grid.SetColumn(mydgtxt, 1);
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-                mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+                mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 mydgtxt.Text = cellText;
                 ChartGrid.Children.Add(mydgtxt);
 
@@ -396,7 +396,7 @@ namespace Horoscope
                 Grid.SetColumn(mydgtxt, 2);
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-                mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+                mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 mydgtxt.Text = cellText;
                 ChartGrid.Children.Add(mydgtxt);
 
@@ -416,7 +416,7 @@ namespace Horoscope
                 Grid.SetColumn(mydgtxt, 3);
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-                mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+                mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 mydgtxt.Text = cellText;
                 ChartGrid.Children.Add(mydgtxt);
 
@@ -438,7 +438,7 @@ namespace Horoscope
                 Grid.SetColumn(mydgtxt, 4);
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Center;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
-                mydgtxt.Margin = new Thickness(ajng, 0, marginRight, 0);
+                mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 mydgtxt.Text = cellText;
                 ChartGrid.Children.Add(mydgtxt);
             } // end of for loop

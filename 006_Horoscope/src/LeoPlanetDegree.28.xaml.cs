@@ -105,7 +105,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[0];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -116,7 +116,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 1);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[1];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -127,7 +127,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 2);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[2];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -138,7 +138,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 3);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[3];
 			this.ChartGrid.Children.Add(textBlock);
 			// The second header row leaves column 1 empty and places labels 4..6 in columns 0, 2
@@ -153,7 +153,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[4];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -164,7 +164,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 2);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[5];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -175,7 +175,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 3);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[6];
 			this.ChartGrid.Children.Add(textBlock);
 			// Rows whose sign index is 0 or 11 keep the full TextSize23 for the house numbers, and
@@ -203,7 +203,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = Convert.ToString(i + 1);
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -214,7 +214,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.planetNames[(int)p[i]];
 				this.ChartGrid.Children.Add(textBlock);
 				if (e[i] != 0)
@@ -233,7 +233,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 2);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = text2;
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -244,7 +244,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 3);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.planetNames[(int)s[i]];
 				this.ChartGrid.Children.Add(textBlock);
 			}
@@ -325,7 +325,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[0];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -336,7 +336,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 1);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[1];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -347,7 +347,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 2);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[2];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -358,7 +358,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 3);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[3];
 			this.ChartGrid.Children.Add(textBlock);
 			if ((this.SignIndex == 0 || this.SignIndex == 11) ? true : false)
@@ -383,7 +383,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = i.ToString();
 				this.ChartGrid.Children.Add(textBlock);
 				// Only a flag equal to 1 shows ajch[0]. Any other value shows "--".
@@ -403,7 +403,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = text;
 				this.ChartGrid.Children.Add(textBlock);
 				// A zero in b marks an empty cell, so this column falls back to "--". This differs
@@ -428,7 +428,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 2);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = text;
 				this.ChartGrid.Children.Add(textBlock);
 				// Column 3 follows the same rule with p as the first name and s as the optional
@@ -453,7 +453,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 3);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = text;
 				this.ChartGrid.Children.Add(textBlock);
 			}
@@ -505,7 +505,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			// ajag[0] fills the top-left corner cell.
 			textBlock.Text = this.ajag[0];
 			this.ChartGrid.Children.Add(textBlock);
@@ -521,7 +521,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, num2);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.aizg[num2];
 				this.ChartGrid.Children.Add(textBlock);
 			}
@@ -547,7 +547,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.aizg[num3 + 1];
 				this.ChartGrid.Children.Add(textBlock);
 				for (int num4 = 0; num4 < 9; num4++)
@@ -562,7 +562,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, num4 + 1);
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = text;
 					this.ChartGrid.Children.Add(textBlock);
 				}
@@ -580,7 +580,7 @@ namespace Horoscope
 				Grid.SetColumnSpan(textBlock, 3);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				Run run = new Run();
 				run.FontFamily = this.fontSettings.TextFamily25;
 				// The legend skips the blank symbol and pairs symbols 1..3 with HeaderLabels 0..2

@@ -30,24 +30,24 @@ namespace Horoscope
 			this.HeaderLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("tLKGraha&RashiPhal"), ref this.resources);
 			this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[0], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 0, num);
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[1], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[2], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 2, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[0], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 0, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[1], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[2], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 2, num);
 			for (int b3 = 1; b3 <= 9; b3++)
 			{
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
-				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.planetNames[b3], this.fontSettings.TextSize21, this.fontSettings.TextFamily21, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 0, num);
+				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.planetNames[b3], this.fontSettings.TextSize21, this.fontSettings.TextFamily21, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 0, num);
 				// The value in SecondaryPlanets is used directly as an index into grahaRashiNames,
 				// so it has to fall inside that resource list.
-				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.grahaRashiNames[(int)this.SecondaryPlanets[b3]], this.fontSettings.TextSize21, this.fontSettings.TextFamily21, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.grahaRashiNames[(int)this.SecondaryPlanets[b3]], this.fontSettings.TextSize21, this.fontSettings.TextFamily21, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 				// The reading list is laid out as nine blocks of twelve, one block per planet,
 				// with one entry per sign numbered 1 to 12. For example, planet 3 with ajem value
 				// 5 gives (3-1)*12+5-1 = 28. A value of 0 or above 12 in ajem would pick an entry
 				// from another planet's block, or run past the end of the 108 entries.
 				int b2 = (b3 - 1) * 12 + (int)this.ajem[b3] - 1;
 				string b = array[b2];
-				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, b, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 2, num);
+				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, b, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 2, num);
 			}
 			// The value 2 is passed as the row argument to all three separator helpers, and one
 			// past it, 3, is the column count built above. If a column is added or removed, this
@@ -77,14 +77,14 @@ namespace Horoscope
 			this.HeaderLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("tLalKitabTeva"), ref this.resources);
 			this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[0], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 0, num);
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[1], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[0], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 0, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[1], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			for (int i = 2; i < 5; i++)
 			{
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
-				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[i], this.fontSettings.TextSize21, this.fontSettings.TextFamily21, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 0, num);
-				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.ajch[(int)this.SecondaryPlanets[i - 2]], this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[i], this.fontSettings.TextSize21, this.fontSettings.TextFamily21, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 0, num);
+				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.ajch[(int)this.SecondaryPlanets[i - 2]], this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			}
 			byte row = 1;
 			this.AddVerticalSeparators(ref this.ChartGrid, 0, num + 1, row);
@@ -112,8 +112,8 @@ namespace Horoscope
 			this.HeaderLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("tLKVarshHouse"), ref this.resources);
 			this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[0], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 0, num);
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[1], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[0], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 0, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.HeaderLabels[1], this.fontSettings.TextSize22, this.fontSettings.TextFamily22, new SolidColorBrush(GlobalState.FontScheme.ThemeColor03), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			// Signs 0 and 11 keep the full TextSize23, and every other sign uses a size 3 points
 			// smaller. The cast to int drops any fraction, so 17.5 becomes 17, or 14 after the
 			// reduction. The same rule is repeated in the numerology table, so the two must be
@@ -130,7 +130,7 @@ namespace Horoscope
 			{
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
-				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, b.ToString(), (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 0, num);
+				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, b.ToString(), (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 0, num);
 				if (this.ajem[(int)b] == 1)
 				{
 					text = this.ajch[0];
@@ -139,7 +139,7 @@ namespace Horoscope
 				{
 					text = "--";
 				}
-				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			}
 			byte row = 1;
 			this.AddVerticalSeparators(ref this.ChartGrid, 0, num + 1, row);
@@ -256,7 +256,7 @@ namespace Horoscope
 			{
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
-				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.ajak[(int)b], this.fontSettings.TextSize21, this.fontSettings.TextFamily21, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 0, num);
+				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.ajak[(int)b], this.fontSettings.TextSize21, this.fontSettings.TextFamily21, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 0, num);
 			}
 			if (this.SignIndex == 0 || this.SignIndex == 11)
 			{
@@ -267,25 +267,25 @@ namespace Horoscope
 				this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
 			}
 			num = 0;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, DallaRa.GlobalFunction.ActiveSet.Name, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, DallaRa.GlobalFunction.ActiveSet.Name, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			string text2 = DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr();
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = this.PlanetNumber.ToString();
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = this.birthNumberTwo.ToString();
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = this.SecondaryDegree.ToString();
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = this.ajck[this.PlanetNumber - 1];
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = this.ajck[this.birthNumberTwo - 1];
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			// SecondaryDegree can be 0, which shows an empty cell instead of reading ajck[-1].
 			// PlanetNumber and birthNumberTwo have no such guard, so both must be at least 1.
 			if (this.SecondaryDegree > 0)
@@ -297,7 +297,7 @@ namespace Horoscope
 				text2 = "";
 			}
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			bool flag = false;
 			text2 = string.Empty;
 			// The pair is always shown. birthNumberTwo is added as a third value only if it is not
@@ -321,7 +321,7 @@ namespace Horoscope
 				text2 += this.birthNumberTwo.ToString();
 			}
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = string.Empty;
 			// Entries equal to birthNumberTwo are left out. The separator is added only after
 			// index 0, so if the first entry is kept and the second is dropped, the text ends in
@@ -338,7 +338,7 @@ namespace Horoscope
 				}
 			}
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = string.Empty;
 			// This is the same filter over four entries, with a separator added after each kept
 			// entry at index 0 to 2. If the last entry is dropped, the text can end with a
@@ -355,7 +355,7 @@ namespace Horoscope
 				}
 			}
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.ajng, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			// Only vertical lines and horizontal lines from row 0 are drawn here. Unlike the other
 			// tables, this one has no header row that needs a separate line.
 			byte row = 1;

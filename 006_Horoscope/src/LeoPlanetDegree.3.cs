@@ -64,7 +64,7 @@ namespace Horoscope {
                     Grid.SetColumn(tk, 0);
                     tk.HorizontalAlignment = HorizontalAlignment.Left;
                     tk.VerticalAlignment = VerticalAlignment.Center;
-                    tk.Margin=new Thickness(ajng, 0, marginRight, 0);
+                    tk.Margin=new Thickness(marginLeft, 0, marginRight, 0);
                     tk.Text = ajak[i];
                     ChartGrid.Children.Add(tk);
                 }
@@ -82,7 +82,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tText.Text = aizh[ajem[0]] + " " + LabelSeparator + " " + aize[ajem[1]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
@@ -94,7 +94,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tText.Text = aizh[ajem[2]] + " " + LabelSeparator + " " + aize[ajem[3]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
@@ -107,7 +107,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 Run inline = new Run();
                 inline.FontFamily = fontSettings.TextFamily23;
                 inline.Text = NakshatraNames3[ajem[4]];
@@ -132,7 +132,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tText.Text = aize[ajem[6]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
@@ -144,7 +144,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tText.Text = YogaNames[ajem[7]] + " " + LabelSeparator + " " + aizx[ajem[8]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
@@ -156,7 +156,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tText.Text = ajab[ajem[9]] + " " + LabelSeparator + " " + ajal[ajem[10]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
@@ -168,7 +168,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tText.Text = ajac[ajem[11]] + " " + LabelSeparator + " " + ajad[ajem[12]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
@@ -180,7 +180,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tText.Text = YogaLordNames[ajem[13]] + " " + LabelSeparator + " " + StarNames[ajem[14]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
@@ -192,7 +192,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tText.Text = ajap[ajem[15]] + " " + LabelSeparator + " " + MonthNames[ajem[16]];
                 ChartGrid.Children.Add(tText);
 
@@ -217,7 +217,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tText.Text = tst;
                 ChartGrid.Children.Add(tText);
                 intcount++;
@@ -229,7 +229,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Both halves of this row come from the same table, ajar, read with two different
                 // indexes.
                 tText.Text = ajar[ajem[18]]+" "+LabelSeparator+" "+ajar[ajem[19]];
@@ -243,7 +243,7 @@ namespace Horoscope {
                 Grid.SetColumn(tText, 1);
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
-                tText.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tText.Text = RasiNames[ajem[20]];
                 ChartGrid.Children.Add(tText);
                 int intsttt = 1;

@@ -198,7 +198,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 0);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
             #endregion
@@ -214,7 +214,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(headerText, 0);
                 headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                headerText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                headerText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 headerText.Text = ajak[(int)cnt];
                 ChartGrid.Children.Add(headerText);
             }
@@ -244,7 +244,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 1);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 
@@ -266,7 +266,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 1);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 
@@ -291,7 +291,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 1);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 
@@ -315,7 +315,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 1);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 
@@ -331,7 +331,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 1);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 
@@ -345,7 +345,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 1);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 
@@ -369,7 +369,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 1);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 
@@ -383,7 +383,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 1);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 
@@ -397,7 +397,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 1);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 
@@ -411,7 +411,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 1);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 
@@ -426,7 +426,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(headerText, 1);
             headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            headerText.Margin = new System.Windows.Thickness((ajng), 0, marginRight, 0);
+            headerText.Margin = new System.Windows.Thickness((marginLeft), 0, marginRight, 0);
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 

@@ -111,7 +111,7 @@ namespace Horoscope
                 Grid.SetColumnSpan(leoLabelText, columnSpan);
             leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             leoLabelText.Text = text;
             ChartGrid.Children.Add(leoLabelText);
         }
@@ -167,7 +167,7 @@ namespace Horoscope
                 Grid.SetColumn(leoLabelText, i);
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 leoLabelText.Text = HeaderLabels[i];
                 ChartGrid.Children.Add(leoLabelText);
             }
@@ -183,7 +183,7 @@ namespace Horoscope
                 Grid.SetColumn(leoLabelText, 0);
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // planetNames is read from index 1, so entry 0 is never shown here. At least ten
                 // entries are needed.
                 leoLabelText.Text = planetNames[i + 1];
@@ -198,7 +198,7 @@ namespace Horoscope
                 Grid.SetColumn(leoLabelText, 1);
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 leoLabelText.Text = StoneNames[i];
                 ChartGrid.Children.Add(leoLabelText);
                 leoLabelText = new TextBlock();
@@ -209,7 +209,7 @@ namespace Horoscope
                 Grid.SetColumn(leoLabelText, 2);
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // Column 2 goes through rmClr row 0 and columns 3 through row 1, so several
                 // planets can share one metal or one exaltation name.
                 leoLabelText.Text = metaList[rmClr[0, i]];
@@ -222,7 +222,7 @@ namespace Horoscope
                 Grid.SetColumn(leoLabelText, 3);
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 leoLabelText.Text = ExaltationNames[rmClr[1, i]];
                 ChartGrid.Children.Add(leoLabelText);
                 leoLabelText = new TextBlock();
@@ -233,7 +233,7 @@ namespace Horoscope
                 Grid.SetColumn(leoLabelText, 4);
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 leoLabelText.Text = CerealNames[i];
                 ChartGrid.Children.Add(leoLabelText);
             }
@@ -283,7 +283,7 @@ namespace Horoscope
                 Grid.SetColumn(leoLabelText, i);
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 leoLabelText.Text = HeaderLabels[i];
                 ChartGrid.Children.Add(leoLabelText);
             }
@@ -304,14 +304,14 @@ namespace Horoscope
                 Grid.SetColumn(leoLabelText, 0);
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 leoLabelText.Text = planetNames[i + 1];
                 ChartGrid.Children.Add(leoLabelText);
 
                 leoLabelText = new TextBlock();
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 var r1 = new System.Windows.Documents.Run();
                 r1.FontFamily = fontSettings.TextFamily23;
@@ -342,7 +342,7 @@ namespace Horoscope
                 Grid.SetColumn(leoLabelText, 1);
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 ChartGrid.Children.Add(leoLabelText);
                 /*************Rashi*******************/
                 ushort tRashi = (ushort)((prDebil2[i] + 6) % 12);
@@ -350,7 +350,7 @@ namespace Horoscope
                 leoLabelText = new TextBlock();
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 r1 = new System.Windows.Documents.Run();
                 r1.FontFamily = fontSettings.TextFamily23;
@@ -380,12 +380,12 @@ namespace Horoscope
                 Grid.SetColumn(leoLabelText, 2);
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 ChartGrid.Children.Add(leoLabelText);
                 leoLabelText = new TextBlock();
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 r1 = new System.Windows.Documents.Run();
                 r1.FontFamily = fontSettings.TextFamily23;
@@ -414,7 +414,7 @@ namespace Horoscope
                 Grid.SetColumn(leoLabelText, 3);
                 leoLabelText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 leoLabelText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                leoLabelText.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                leoLabelText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 ChartGrid.Children.Add(leoLabelText);
             }
             // Four columns, so the last column index is 3.

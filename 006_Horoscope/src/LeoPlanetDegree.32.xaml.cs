@@ -70,7 +70,7 @@ namespace Horoscope
 			Grid.SetColumnSpan(textBlock, 2);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			textBlock.Text = HeaderLabels[0];
 			ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -81,7 +81,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 2);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			textBlock.Text = HeaderLabels[1];
 			ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -92,7 +92,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 3);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			textBlock.Text = HeaderLabels[2];
 			ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -103,7 +103,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 4);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			textBlock.Text = HeaderLabels[3];
 			ChartGrid.Children.Add(textBlock);
 			// Signs 0 and 11 use the full size for the number column; every other sign uses 3
@@ -129,7 +129,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = Convert.ToString((nakshatra + 1));
 				ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -140,7 +140,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = NakshatraNames2[nakshatra];
 				ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -151,7 +151,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 2);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = ajal[nameIndexes[nakshatra]];
 				ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -162,7 +162,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 3);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = ajab[groupIndexes[nakshatra] - 1];
 				ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -173,7 +173,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 4);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = ajac[orderIndexes[nakshatra] - 1];
 				ChartGrid.Children.Add(textBlock);
 			} // for (index = 0;
@@ -224,7 +224,7 @@ namespace Horoscope
 			Grid.SetColumnSpan(textBlock, 2);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			textBlock.Text = HeaderLabels[0];
 			ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -235,7 +235,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 2);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			textBlock.Text = HeaderLabels[4];
 			ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -246,7 +246,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 3);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			textBlock.Text = HeaderLabels[5];
 			ChartGrid.Children.Add(textBlock);
 
@@ -282,7 +282,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = Convert.ToString((index + 1));
 				ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -293,7 +293,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = NakshatraNames2[index];
 				ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -304,7 +304,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 2);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = ajap[groupIndex];
 				ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -315,7 +315,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 3);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = ajar[classIndexes[index]];
 				ChartGrid.Children.Add(textBlock);
 			}
@@ -358,7 +358,7 @@ namespace Horoscope
 			Grid.SetColumnSpan(textBlock, 2);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			textBlock.Text = HeaderLabels[0];
 			ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -369,7 +369,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 2);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			textBlock.Text = HeaderLabels[6];
 			ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -380,7 +380,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 3);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			textBlock.Text = HeaderLabels[7];
 			ChartGrid.Children.Add(textBlock);
 
@@ -408,7 +408,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = Convert.ToString((nakshatra + 1));
 				ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -419,7 +419,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = NakshatraNames2[nakshatra];
 				ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -430,7 +430,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 2);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = planetNames[lord];
 				ChartGrid.Children.Add(textBlock);
 				// Reset for each row, so quarters from the previous mansion never carry over.
@@ -454,7 +454,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 3);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = padaText;
 				ChartGrid.Children.Add(textBlock);
 			} // for (index = 0;
@@ -533,7 +533,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = NakshatraNames3[headerIndexes[gandmool]];
 				ChartGrid.Children.Add(textBlock);
 
@@ -554,7 +554,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, 0);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+					textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					run = new Run();
 					run.FontFamily = fontSettings.TextFamily23;
 					// The prefix comes from segment 5 of a separate template, so that template

@@ -72,7 +72,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, headerIndex + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = RasiNames[ headerIndex ];
             ChartGrid.Children.Add( cell );
 
@@ -120,7 +120,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, 0 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = ajak[ labelIndex ];
             ChartGrid.Children.Add( cell );
 
@@ -138,7 +138,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             // Month names come from ajas through monthIndices, so the sign-to-month mapping lives
             // in the table, not in ajas's order.
             cell.Text = ajas[ monthIndices[ column ] ];
@@ -167,7 +167,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = tithiText;
             ChartGrid.Children.Add( cell );
 
@@ -177,7 +177,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = ajat[ weekdayIndices[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -187,7 +187,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = NakshatraNames3[ nakshatraIndices[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -197,7 +197,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = YogaNames[ yogaIndices[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -207,7 +207,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = aizx[ karanaIndices[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -218,7 +218,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = praharNumbers[ column ].ToString();
             ChartGrid.Children.Add( cell );
 
@@ -228,7 +228,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = RasiNames[ rasiIndices1[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -238,7 +238,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = RasiNames[ rasiIndices2[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -248,7 +248,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = RasiNames[ rasiIndices3[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -258,7 +258,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = RasiNames[ rasiIndices4[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -268,7 +268,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = RasiNames[ rasiIndices5[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -278,7 +278,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = RasiNames[ rasiIndices6[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -288,7 +288,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = RasiNames[ rasiIndices7[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -298,7 +298,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = RasiNames[ rasiIndices8[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -308,7 +308,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = RasiNames[ rasiIndices9[ column ] ];
             ChartGrid.Children.Add( cell );
 
@@ -318,7 +318,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness( ajng, 0, marginRight, 0 );
+            cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
             cell.Text = RasiNames[ rasiIndices10[ column ] ];
             ChartGrid.Children.Add( cell );
 

@@ -63,7 +63,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(textBlock, 2);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = text;
             ChartGrid.Children.Add(textBlock);
 
@@ -79,7 +79,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[0];
             ChartGrid.Children.Add(textBlock);
 
@@ -93,7 +93,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[1];
             ChartGrid.Children.Add(textBlock);
 
@@ -115,7 +115,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = SignNames2[dayIndex];
                 ChartGrid.Children.Add(textBlock);
 
@@ -133,7 +133,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = text;
                 ChartGrid.Children.Add(textBlock);
 
@@ -159,7 +159,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(textBlock, 2);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = text;
             ChartGrid.Children.Add(textBlock);
 
@@ -219,7 +219,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[0];
             ChartGrid.Children.Add(textBlock);
 
@@ -235,7 +235,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(textBlock, 6);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[1];
             ChartGrid.Children.Add(textBlock);
 
@@ -256,7 +256,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = NakshatraNames2[nakshatraIndex];
                 ChartGrid.Children.Add(textBlock);
 
@@ -285,7 +285,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(textBlock, offsetIndex + 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     textBlock.Text = NakshatraNames2[targetIndex];
                     ChartGrid.Children.Add(textBlock);
                 }
@@ -349,7 +349,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Day1"), ref resources)[0];
             ChartGrid.Children.Add(textBlock);
 
@@ -365,7 +365,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[0];
             ChartGrid.Children.Add(textBlock);
 
@@ -387,7 +387,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = SignNames2[dayIndex];
                 ChartGrid.Children.Add(textBlock);
 
@@ -433,7 +433,7 @@ namespace Horoscope
                         System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                        textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                         textBlock.Text = line;
                         ChartGrid.Children.Add(textBlock);
                         line = "";
@@ -455,7 +455,7 @@ namespace Horoscope
                         System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                        textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                         textBlock.Text = line;
                         ChartGrid.Children.Add(textBlock);
                         line = "";
@@ -477,7 +477,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = line;
                 ChartGrid.Children.Add(textBlock);
 
@@ -532,7 +532,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Day1"), ref resources)[0];
             ChartGrid.Children.Add(textBlock);
 
@@ -547,7 +547,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             // Header segment 15 is used, so the PanchMuhutatTableHead resource must expand to at
             // least 16 segments.
             textBlock.Text = HeaderLabels[15];
@@ -578,7 +578,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = ajat[dayIndex];
                 ChartGrid.Children.Add(textBlock);
 
@@ -593,7 +593,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = aspectNames[aspectIndexes[dayIndex]];
                 ChartGrid.Children.Add(textBlock);
             }
@@ -644,7 +644,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Day1"), ref resources)[0];
             ChartGrid.Children.Add(textBlock);
 
@@ -658,7 +658,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[2];
             ChartGrid.Children.Add(textBlock);
 
@@ -684,7 +684,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = SignNames2[dayIndex];
                 ChartGrid.Children.Add(textBlock);
 
@@ -719,7 +719,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = line;
                 ChartGrid.Children.Add(textBlock);
 
@@ -769,7 +769,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = line;
                 ChartGrid.Children.Add(textBlock);
             }

@@ -47,7 +47,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // Only the first segment of the expanded "Day1" text is used as the header of column
             // 0.
             text.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Day1"), ref resources)[0];
@@ -61,7 +61,7 @@ namespace Horoscope
             Grid.SetColumn(text, 1);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // HeaderLabels must expand to at least four segments for index 3 to exist.
             text.Text = HeaderLabels[3];
             ChartGrid.Children.Add(text);
@@ -92,7 +92,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = HorizontalAlignment.Left;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(ajng, 0, marginRight, 0);
+                text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // SignNames2 must hold at least seven entries, one per weekday row.
                 text.Text = SignNames2[k];
                 ChartGrid.Children.Add(text);
@@ -125,7 +125,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 1);
                 text.HorizontalAlignment = HorizontalAlignment.Left;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(ajng, 0, marginRight, 0);
+                text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 text.Text = s;
                 ChartGrid.Children.Add(text);
 
@@ -165,7 +165,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 1);
                 text.HorizontalAlignment = HorizontalAlignment.Left;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(ajng, 0, marginRight, 0);
+                text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 text.Text = s;
                 ChartGrid.Children.Add(text);
             }
@@ -213,7 +213,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Day1"), ref resources)[0];
             ChartGrid.Children.Add(text);
 
@@ -225,7 +225,7 @@ namespace Horoscope
             Grid.SetColumn(text, 1);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // Header indices 16 to 18 require the expanded header text to have at least nineteen
             // segments.
             text.Text = HeaderLabels[16];
@@ -239,7 +239,7 @@ namespace Horoscope
             Grid.SetColumn(text, 2);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = HeaderLabels[17];
             ChartGrid.Children.Add(text);
 
@@ -251,7 +251,7 @@ namespace Horoscope
             Grid.SetColumn(text, 3);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = HeaderLabels[18];
             ChartGrid.Children.Add(text);
 
@@ -275,7 +275,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = HorizontalAlignment.Left;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(ajng, 0, marginRight, 0);
+                text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 text.Text = SignNames2[k];
                 ChartGrid.Children.Add(text);
 
@@ -287,7 +287,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 1);
                 text.HorizontalAlignment = HorizontalAlignment.Left;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(ajng, 0, marginRight, 0);
+                text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 text.Text = cityNames[calcOrder[k]];
                 ChartGrid.Children.Add(text);
 
@@ -299,7 +299,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 2);
                 text.HorizontalAlignment = HorizontalAlignment.Left;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(ajng, 0, marginRight, 0);
+                text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 text.Text = cityNames[calcOrder1[k]];
                 ChartGrid.Children.Add(text);
 
@@ -311,7 +311,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 3);
                 text.HorizontalAlignment = HorizontalAlignment.Left;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(ajng, 0, marginRight, 0);
+                text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 text.Text = cityNames[calcOrder2[k]];
                 ChartGrid.Children.Add(text);
             }
@@ -354,7 +354,7 @@ namespace Horoscope
             Grid.SetColumn(text, 1);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // Only column 1 gets a header; the header cell of column 0, above the row numbers, is
             // left empty.
             text.Text = HeaderLabels[19];
@@ -381,7 +381,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = HorizontalAlignment.Left;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(ajng, 0, marginRight, 0);
+                text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // The shown number is k + 1, so the numbering starts at 1 while aizs is read from
                 // index 0.
                 text.Text = Convert.ToString(k + 1);
@@ -395,7 +395,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 1);
                 text.HorizontalAlignment = HorizontalAlignment.Left;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(ajng, 0, marginRight, 0);
+                text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 text.Text = aizs[k];
                 ChartGrid.Children.Add(text);
             }
@@ -440,7 +440,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = NakshatraNames3[0];
             ChartGrid.Children.Add(text);
 
@@ -454,7 +454,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = NakshatraNames3[9];
             ChartGrid.Children.Add(text);
 
@@ -468,7 +468,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = NakshatraNames3[18];
             ChartGrid.Children.Add(text);
 
@@ -482,7 +482,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = NakshatraNames3[8];
             ChartGrid.Children.Add(text);
 
@@ -496,7 +496,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = NakshatraNames3[17];
             ChartGrid.Children.Add(text);
 
@@ -510,7 +510,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = NakshatraNames3[26];
             ChartGrid.Children.Add(text);
 
@@ -548,7 +548,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = NakshatraNames3[22];
             ChartGrid.Children.Add(text);
 
@@ -562,7 +562,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = NakshatraNames3[23];
             ChartGrid.Children.Add(text);
 
@@ -576,7 +576,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = NakshatraNames3[24];
             ChartGrid.Children.Add(text);
 
@@ -590,7 +590,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = NakshatraNames3[25];
             ChartGrid.Children.Add(text);
 
@@ -604,7 +604,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = HorizontalAlignment.Left;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(ajng, 0, marginRight, 0);
+            text.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             text.Text = NakshatraNames3[26];
             ChartGrid.Children.Add(text);
 

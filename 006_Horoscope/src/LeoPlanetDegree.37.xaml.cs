@@ -35,7 +35,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[20];
             ChartGrid.Children.Add(textBlock);
 
@@ -45,7 +45,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // Only the first segment of the expanded Tithi resource is used as the second column
             // heading.
             textBlock.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Tithi"), ref resources)[0];
@@ -65,7 +65,7 @@ namespace Horoscope {
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = typeNames[index];
                 ChartGrid.Children.Add(textBlock);
 
@@ -75,7 +75,7 @@ namespace Horoscope {
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // The three day numbers for a type are taken five apart. Type 2 shows entries 2, 7
                 // and 12. So the number list must hold at least the type count plus 10 entries, or
                 // this index goes out of range. With 5 types, entries 0 to 14 are read.
@@ -114,7 +114,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The table lists only the names at positions 3, 5, 7, 8, 11 and 13 of the list, each
             // on its own row in one column. The list must hold at least 14 entries.
             textBlock.Text = karanNames[3];
@@ -128,7 +128,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = karanNames[5];
             ChartGrid.Children.Add(textBlock);
 
@@ -140,7 +140,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = karanNames[7];
             ChartGrid.Children.Add(textBlock);
 
@@ -152,7 +152,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = karanNames[8];
             ChartGrid.Children.Add(textBlock);
 
@@ -164,7 +164,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = karanNames[11];
             ChartGrid.Children.Add(textBlock);
 
@@ -176,7 +176,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = karanNames[13];
             ChartGrid.Children.Add(textBlock);
             // There is no header row here, so the horizontal rules start from row 0 rather than
@@ -214,7 +214,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[22];
             ChartGrid.Children.Add(textBlock);
 
@@ -224,7 +224,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The planet headings read planetNames entries 1 to 8, one per column, and skip entry
             // 0. Column 0 is the mansion the row starts from.
             textBlock.Text = planetNames[1] + " " + HeaderLabels[12];
@@ -236,7 +236,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 2);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The column 2 heading also carries entry 14 of the PanchKaranTithiNm3 list, after the
             // separator. That list must therefore hold at least 15 entries.
             textBlock.Text = planetNames[2] + " " + HeaderLabels[12] + LabelSeparator + GlobalState.ExpandTemplateSegments(resources.GetString("PanchKaranTithiNm3"), ref resources)[14];
@@ -248,7 +248,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 3);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = planetNames[3] + " " + HeaderLabels[12];
             ChartGrid.Children.Add(textBlock);
 
@@ -258,7 +258,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 4);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = planetNames[4] + " " + HeaderLabels[12];
             ChartGrid.Children.Add(textBlock);
 
@@ -268,7 +268,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 5);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = planetNames[5] + " " + HeaderLabels[12];
             ChartGrid.Children.Add(textBlock);
 
@@ -278,7 +278,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 6);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = planetNames[6] + " " + HeaderLabels[12];
             ChartGrid.Children.Add(textBlock);
 
@@ -288,7 +288,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 7);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = planetNames[7] + " " + HeaderLabels[12];
             ChartGrid.Children.Add(textBlock);
 
@@ -298,7 +298,7 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 8);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = planetNames[8] + " " + HeaderLabels[12];
             ChartGrid.Children.Add(textBlock);
             // The nakshatra counter advances in step with the loop index, so it runs from 0 to 26.
@@ -315,7 +315,7 @@ namespace Horoscope {
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = NakshatraNames3[nakshatra];
                 ChartGrid.Children.Add(textBlock);
                 // Each column after the first shows the mansion a fixed number of places ahead of
@@ -334,7 +334,7 @@ namespace Horoscope {
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = NakshatraNames3[targetIndex];
                 ChartGrid.Children.Add(textBlock);
                 // Column 2 uses an offset of 6. Mansion 23 gives 29, which wraps to 2.
@@ -348,7 +348,7 @@ namespace Horoscope {
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = NakshatraNames3[targetIndex];
                 ChartGrid.Children.Add(textBlock);
                 // Column 3 uses an offset of 25, which wraps for every mansion from 2 upward.
@@ -363,7 +363,7 @@ namespace Horoscope {
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = NakshatraNames3[targetIndex];
                 ChartGrid.Children.Add(textBlock);
                 // Column 4 uses the same offset of 6 as column 2, so these two columns always show
@@ -378,7 +378,7 @@ namespace Horoscope {
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 4);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = NakshatraNames3[targetIndex];
                 ChartGrid.Children.Add(textBlock);
                 // Column 5 uses an offset of 22. Mansion 4 gives 26, which still fits, and mansion
@@ -393,7 +393,7 @@ namespace Horoscope {
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 5);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = NakshatraNames3[targetIndex];
                 ChartGrid.Children.Add(textBlock);
                 // Column 6 uses an offset of 4. Only mansions 23 to 26 wrap, so mansion 26 gives
@@ -408,7 +408,7 @@ namespace Horoscope {
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 6);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = NakshatraNames3[targetIndex];
                 ChartGrid.Children.Add(textBlock);
                 // Column 7 uses an offset of 20. Mansion 10 gives 30, which wraps to 3.
@@ -422,7 +422,7 @@ namespace Horoscope {
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 7);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = NakshatraNames3[targetIndex];
                 ChartGrid.Children.Add(textBlock);
                 // Column 8 uses an offset of 8. Mansion 19 gives 27, which wraps to 0.
@@ -436,7 +436,7 @@ namespace Horoscope {
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row); Grid.SetColumn(textBlock, 8);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = NakshatraNames3[targetIndex];
                 ChartGrid.Children.Add(textBlock);
                 nakshatra++;

@@ -38,7 +38,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = GlobalState.ExpandTemplateSegments(this.resources.GetString("Tithi"), ref  this.resources)[0];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -49,7 +49,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 1);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[2];
 			this.ChartGrid.Children.Add(textBlock);
 			array = new int[]
@@ -96,7 +96,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				// Entries of strKaran are picked by index, so the localized list must hold at
 				// least 12 entries.
 				textBlock.Text = strKaran[array[i]];
@@ -109,7 +109,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				// Each cell pairs two entries of aizh with the localized separator between them,
 				// the left one taken from array2 and the right one from array3 at the same row.
 				textBlock.Text = string.Concat(new string[]
@@ -159,7 +159,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.RasiNames[i];
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -170,7 +170,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.ajak[i];
 				this.ChartGrid.Children.Add(textBlock);
 				i++;
@@ -215,7 +215,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[0];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -227,7 +227,7 @@ namespace Horoscope
 			Grid.SetColumnSpan(textBlock, 6);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[1];
 			this.ChartGrid.Children.Add(textBlock);
 			// These offsets must stay in the range 0 to 26 and there must be exactly six of them,
@@ -258,7 +258,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, num3);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.NakshatraNames2[num];
 				this.ChartGrid.Children.Add(textBlock);
 				num3++;
@@ -286,7 +286,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, num3);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.NakshatraNames2[num2];
 					this.ChartGrid.Children.Add(textBlock);
 					num3++;
@@ -347,7 +347,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[0];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -359,7 +359,7 @@ namespace Horoscope
 			Grid.SetColumnSpan(textBlock, 6);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[1];
 			this.ChartGrid.Children.Add(textBlock);
 			// Every position here must be between 0 and 27 and be a valid index into ChakraNames,
@@ -399,7 +399,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, num3);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.ChakraNames[num];
 				this.ChartGrid.Children.Add(textBlock);
 				num3++;
@@ -450,7 +450,7 @@ namespace Horoscope
 						Grid.SetColumn(textBlock, num3);
 						textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 						textBlock.VerticalAlignment = VerticalAlignment.Center;
-						textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+						textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 						textBlock.Text = this.ChakraNames[num4];
 						this.ChartGrid.Children.Add(textBlock);
 						num3++;
@@ -512,7 +512,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[0];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -526,7 +526,7 @@ namespace Horoscope
 			Grid.SetColumnSpan(textBlock, 7);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[1];
 			this.ChartGrid.Children.Add(textBlock);
 			column = 0;
@@ -547,7 +547,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, column);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.NakshatraNames2[num];
 				this.ChartGrid.Children.Add(textBlock);
 				column++;
@@ -572,7 +572,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, column);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.NakshatraNames2[num3];
 					this.ChartGrid.Children.Add(textBlock);
 					num2++;
@@ -608,7 +608,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, column);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.NakshatraNames2[num3];
 					this.ChartGrid.Children.Add(textBlock);
 					num2++;
@@ -661,7 +661,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[7];
 			this.ChartGrid.Children.Add(textBlock);
 			textBlock = new TextBlock();
@@ -672,7 +672,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 1);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+			textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 			textBlock.Text = this.HeaderLabels[8];
 			this.ChartGrid.Children.Add(textBlock);
 			// These are the fixed labels of the first column, one for each of the eight rows
@@ -712,7 +712,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.ajak[i];
 				this.ChartGrid.Children.Add(textBlock);
 				string text = array2[i];
@@ -724,7 +724,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = text;
 				this.ChartGrid.Children.Add(textBlock);
 			}

@@ -61,7 +61,7 @@ namespace Horoscope
                     Grid.SetColumn(p, 0);
                     p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     p.Text = ajak[i];                    
                     ChartGrid.Children.Add(p);
                 }
@@ -92,7 +92,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 p.Text = ss3;
                 ChartGrid.Children.Add(p);
 
@@ -112,7 +112,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 p.Text = ss;
                 ChartGrid.Children.Add(p);
 
@@ -134,7 +134,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 p.Text = ss;
                 ChartGrid.Children.Add(p);
 
@@ -149,7 +149,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 p.Text = ss;
                 ChartGrid.Children.Add(p);
 
@@ -173,7 +173,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 p.Text = ss;
                 ChartGrid.Children.Add(p);
 
@@ -188,7 +188,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 Run rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily23;
@@ -225,7 +225,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 p.Text = ss;
                 ChartGrid.Children.Add(p);
 
@@ -237,7 +237,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily23;
@@ -273,7 +273,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 p.Text = ss;
                 ChartGrid.Children.Add(p);
 
@@ -285,7 +285,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily23;
@@ -321,7 +321,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 p.Text = ss;
                 ChartGrid.Children.Add(p);
 
@@ -344,7 +344,7 @@ namespace Horoscope
                     Grid.SetColumn(p, 0);
                     p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     p.Text = ajak[11];
                     ChartGrid.Children.Add(p);
 
@@ -361,7 +361,7 @@ namespace Horoscope
                     Grid.SetColumn(p, 1);
                     p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                     rr = new Run();
                     rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
@@ -395,7 +395,7 @@ namespace Horoscope
                 Grid.SetColumn(p1, 0);
                 p1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p1.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p1.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 p1.Text = ajak[12];
                 ChartGrid.Children.Add(p1);
 
@@ -407,7 +407,7 @@ namespace Horoscope
                 Grid.SetColumn(p, 1);
                 p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                p.Margin = new Thickness(ajng, 0, marginRight, 0);
+                p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 p.Text = agnivaasNames[birthNumberTwo];
                 ChartGrid.Children.Add(p);
 

@@ -64,7 +64,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 9);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
             tx.VerticalAlignment = VerticalAlignment.Center;
-            tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = stnn;
             ChartGrid.Children.Add(tx);
             GridSplitter spl = new GridSplitter();
@@ -101,7 +101,7 @@ namespace Horoscope
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
                 tx.VerticalAlignment = VerticalAlignment.Center;
-                tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Rows 0 to 6 take planetNames[1] to [7], and the last row takes planetNames[0].
                 // planetNames therefore needs at least eight entries.
                 if (i < 7)
@@ -123,7 +123,7 @@ namespace Horoscope
                     Grid.SetColumn(tx, x + 1);
                     tx.HorizontalAlignment = HorizontalAlignment.Right;
                     tx.VerticalAlignment = VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // Empty fields between commas become empty cells, so the count always lands in
                     // the last column, column 9.
                     tx.Text = stse[i].Split(',')[x];
@@ -151,7 +151,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
             tx.VerticalAlignment = VerticalAlignment.Center;
-            tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = stnn;
             ChartGrid.Children.Add(tx);
             // ajde is set again, now from TextSize21, so the total cell is sized differently from
@@ -172,7 +172,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 9);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
             tx.VerticalAlignment = VerticalAlignment.Center;
-            tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // This total is the sum of the last field of every row in the table above:
             // 6+6+7+8+7+7+4+4 = 49. If a row changes, this literal has to be changed with it.
             tx.Text = "49";
@@ -229,7 +229,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 8);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
             tx.VerticalAlignment = VerticalAlignment.Center;
-            tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = stnn;
             ChartGrid.Children.Add(tx);
             GridSplitter spl = new GridSplitter();
@@ -261,7 +261,7 @@ namespace Horoscope
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
                 tx.VerticalAlignment = VerticalAlignment.Center;
-                tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 if (i < 7)
                 {
                     tx.Text = planetNames[i + 1];
@@ -283,7 +283,7 @@ namespace Horoscope
                     Grid.SetColumn(tx, x + 1);
                     tx.HorizontalAlignment = HorizontalAlignment.Right;
                     tx.VerticalAlignment = VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = stse[i].Split(',')[x];
                     ChartGrid.Children.Add(tx);
                 }
@@ -307,7 +307,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
             tx.VerticalAlignment = VerticalAlignment.Center;
-            tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = stnn;
             ChartGrid.Children.Add(tx);
             // As in the first table, the total cell is sized from TextSize21, reduced by 3 for
@@ -328,7 +328,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 8);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
             tx.VerticalAlignment = VerticalAlignment.Center;
-            tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The total equals the sum of the row counts: 5+3+7+4+4+4+7+5 = 39.
             tx.Text = "39";
             ChartGrid.Children.Add(tx);
@@ -375,7 +375,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 9);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
             tx.VerticalAlignment = VerticalAlignment.Center;
-            tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = stnn;
             ChartGrid.Children.Add(tx);
             GridSplitter spl = new GridSplitter();
@@ -409,7 +409,7 @@ namespace Horoscope
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
                 tx.VerticalAlignment = VerticalAlignment.Center;
-                tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 if (i < 7)
                 {
                     tx.Text = planetNames[i + 1];
@@ -429,7 +429,7 @@ namespace Horoscope
                     Grid.SetColumn(tx, x + 1);
                     tx.HorizontalAlignment = HorizontalAlignment.Right;
                     tx.VerticalAlignment = VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = stse[i].Split(',')[x];
                     ChartGrid.Children.Add(tx);
                 }
@@ -453,7 +453,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
             tx.VerticalAlignment = VerticalAlignment.Center;
-            tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = stnn;
             ChartGrid.Children.Add(tx);
             if ((SignIndex == 0) || (SignIndex == 11))
@@ -472,7 +472,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 9);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
             tx.VerticalAlignment = VerticalAlignment.Center;
-            tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The total equals the sum of the row counts: 5+6+8+8+4+8+8+7 = 54.
             tx.Text = "54";
             ChartGrid.Children.Add(tx);

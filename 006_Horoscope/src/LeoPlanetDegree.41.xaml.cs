@@ -58,7 +58,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 10);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = shr;
             ChartGrid.Children.Add(tx);
             // A 1-pixel GridSplitter, bottom-aligned across all 11 columns, draws the rule under
@@ -97,7 +97,7 @@ namespace Horoscope
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // Rows 0 to 6 take planetNames[1] to [7], and the last row wraps around to
                 // planetNames[0]. planetNames therefore needs at least eight entries.
                 if (rq < 7)
@@ -119,7 +119,7 @@ namespace Horoscope
                     Grid.SetColumn(tx, rr + 1);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     // Empty fields render as blank cells. The tenth field lands in column 10,
                     // under the header.
                     tx.Text = rashmi[rq].Split(',')[rr];
@@ -146,7 +146,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = shr;
             ChartGrid.Children.Add(tx);
             // The total's size follows the same sign rule as the cells, but it is based on
@@ -167,7 +167,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 10);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             // The fixed total is the sum of the ten-th fields: 9+5+7+8+8+6+4+9 = 56. Editing any
             // row's count means updating this value.
             tx.Text = "56";
@@ -219,7 +219,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 10);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = shr;
             ChartGrid.Children.Add(tx);
             System.Windows.Controls.GridSplitter sp = new GridSplitter();
@@ -253,7 +253,7 @@ namespace Horoscope
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // As in the main chart, the eighth row wraps to planetNames[0].
                 if (rq < 7)
                 {
@@ -274,7 +274,7 @@ namespace Horoscope
                     Grid.SetColumn(tx, rr + 1);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = rashmi[rq].Split(',')[rr];
                     ChartGrid.Children.Add(tx);
                 }
@@ -298,7 +298,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = shr;
             ChartGrid.Children.Add(tx);
             if (SignIndex == 0 || SignIndex == 11)
@@ -317,7 +317,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 10);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             // Sum of the counts: 3+9+6+5+5+9+7+8 = 52. Keep it in step with the table above.
             tx.Text = "52";
             ChartGrid.Children.Add(tx);
@@ -366,7 +366,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 8);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = shr;
             ChartGrid.Children.Add(tx);
             System.Windows.Controls.GridSplitter sp = new GridSplitter();
@@ -402,7 +402,7 @@ namespace Horoscope
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 if (rq < 7)
                 {
                     tx.Text = planetNames[rq + 1];
@@ -423,7 +423,7 @@ namespace Horoscope
                     Grid.SetColumn(tx, rr + 1);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = rashmi[rq].Split(',')[rr];
                     ChartGrid.Children.Add(tx);
                 }
@@ -447,7 +447,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = shr;
             ChartGrid.Children.Add(tx);
             if (SignIndex == 0 || SignIndex == 11)
@@ -466,7 +466,7 @@ namespace Horoscope
             Grid.SetColumn(tx, 8);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             // Sum of the counts: 7+3+6+6+4+3+4+6 = 39. Keep it in step with the table above.
             tx.Text = "39";
             ChartGrid.Children.Add(tx);
@@ -518,7 +518,7 @@ namespace Horoscope
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // Unlike the wider tables, planetNames[0] is never shown here.
                 tx.Text = planetNames[rq + 1];
                 ChartGrid.Children.Add(tx);
@@ -530,7 +530,7 @@ namespace Horoscope
                 Grid.SetColumn(tx, 1);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tx.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 tx.Text = rashmi[rq];
                 ChartGrid.Children.Add(tx);
             }

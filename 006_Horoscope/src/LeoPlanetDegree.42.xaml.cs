@@ -75,7 +75,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 0);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 xTextBlock.Text = ajak[labelIndex];
                 ChartGrid.Children.Add(xTextBlock);
 
@@ -109,7 +109,7 @@ namespace Horoscope
             Grid.SetColumn(xTextBlock, 1);
             xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // Row 0 shows the first two index values joined by " / ", as they come, without any
             // lookup.
             xTextBlock.Text = PanchangIndices[0] + " / " + PanchangIndices[1];
@@ -121,7 +121,7 @@ namespace Horoscope
             Grid.SetColumn(xTextBlock, 1);
             xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
             // Row 1 mixes fonts inside one TextBlock: each symbol is its own Run in TextFamily23,
             // and the " / " between them is a TextFamily25 run. Because of this, a single Text
@@ -164,7 +164,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
 
                 xRun = new Run();
@@ -202,7 +202,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 xTextBlock.Text = pWork;
                 ChartGrid.Children.Add(xTextBlock);
 
@@ -223,7 +223,7 @@ namespace Horoscope
             Grid.SetColumn(xTextBlock, 1);
             xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             xTextBlock.Text = pWork;
             ChartGrid.Children.Add(xTextBlock);
 
@@ -237,7 +237,7 @@ namespace Horoscope
             Grid.SetColumn(xTextBlock, 1);
             xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             xRun = new Run();
             xRun.FontFamily = fontSettings.TextFamily23;
             // The lookup here is not followed by a space, and the next run starts with "/ ". The
@@ -265,7 +265,7 @@ namespace Horoscope
             Grid.SetColumn(xTextBlock, 1);
             xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // Row 5 shows the moonrise and moonset text exactly as it is stored. Any empty or
             // missing value has to be handled where that text is set.
             xTextBlock.Text = MoonriseText + "/ " + MoonsetText;
@@ -284,7 +284,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily23;
@@ -316,7 +316,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily23;
@@ -347,7 +347,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily23;
@@ -379,7 +379,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily23;
@@ -407,7 +407,7 @@ namespace Horoscope
             Grid.SetColumn(xTextBlock, 1);
             xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+            xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
             xRun = new Run();
             xRun.FontFamily = fontSettings.TextFamily23;
@@ -443,7 +443,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily23;
@@ -475,7 +475,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily23;
@@ -506,7 +506,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily23;
@@ -538,7 +538,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily23;
@@ -577,7 +577,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily23;
@@ -604,7 +604,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily23;
@@ -640,7 +640,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 xTextBlock.Text = pWork;
                 ChartGrid.Children.Add(xTextBlock);
 
@@ -657,7 +657,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 xTextBlock.Text = pWork;
                 ChartGrid.Children.Add(xTextBlock);
 
@@ -674,7 +674,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily25;
@@ -706,7 +706,7 @@ namespace Horoscope
                 Grid.SetColumn(xTextBlock, 1);
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                xTextBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 xTextBlock.Text = pWork;
                 ChartGrid.Children.Add(xTextBlock);
             }

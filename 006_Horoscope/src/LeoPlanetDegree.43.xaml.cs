@@ -45,7 +45,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, column);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = HeaderLabels[column];
                 ChartGrid.Children.Add(textBlock);
             }
@@ -75,7 +75,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x00);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 // D2 pads to two digits: 7 becomes "07" and 12 stays "12". A value with three or
                 // more digits is shown in full and is not truncated.
                 textBlock.Text = string.Format("{0:D2}", ajke[row][0x00]);
@@ -88,7 +88,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x01);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 // The value in ajke[row][1] is used directly as an index into SignNames2. It must
                 // lie inside that array's range, because no bounds check is done here.
                 textBlock.Text = SignNames2[ajke[row][0x01]];
@@ -109,7 +109,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x02);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = timeText;
                 ChartGrid.Children.Add(textBlock);
                 if (!DallaRa.GlobalFunction.OptCalculationMode)
@@ -124,7 +124,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x03);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = timeText;
                 ChartGrid.Children.Add(textBlock);
             }
@@ -175,7 +175,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, column);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = HeaderLabels[column];
                 ChartGrid.Children.Add(textBlock);
             }
@@ -201,7 +201,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x00);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = string.Format("{0:D2}", ajke[row][0x00]);
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -212,7 +212,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x01);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = SignNames2[ajke[row][0x01]];
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -223,7 +223,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x02);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 // PlanetTimes[row] must hold at least two strings. A null entry simply leaves the
                 // cell empty.
                 textBlock.Text = PlanetTimes[row][0x00];
@@ -236,7 +236,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x03);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = PlanetTimes[row][0x01];
                 ChartGrid.Children.Add(textBlock);
             }
@@ -279,7 +279,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, column);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = HeaderLabels[column];
                 ChartGrid.Children.Add(textBlock);
             }
@@ -303,7 +303,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x00);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = string.Format("{0:D2}", ajke[row][0x00]);
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -314,7 +314,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x01);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = SignNames2[ajke[row][0x01]];
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -325,7 +325,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x02);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 // The value in ajke[row][2] indexes KaranaNames and ajke[row][3] indexes
                 // YogaNames2, so both must lie within their arrays. Each row of ajke therefore
                 // needs at least five entries here.
@@ -339,7 +339,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x03);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = YogaNames2[ajke[row][0x03]];
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -350,7 +350,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x04);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = string.Format("{0:D2}", ajke[row][0x04]);
                 ChartGrid.Children.Add(textBlock);
                 // An exact 0.0 is treated as "no value" and shown as "--". As a result, a true
@@ -367,7 +367,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = degreeText;
                 ChartGrid.Children.Add(textBlock);
             }
@@ -410,7 +410,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, column);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = HeaderLabels[column];
                 ChartGrid.Children.Add(textBlock);
             }
@@ -434,7 +434,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x00);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = string.Format("{0:D2}", ajke[row][0x00]);
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -445,7 +445,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x01);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = SignNames2[ajke[row][0x01]];
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -456,7 +456,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x02);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = string.Format("{0:D2}", ajke[row][0x02]);
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
@@ -467,7 +467,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x03);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 // The value in ajke[row][3] indexes NakshatraNames3 and must lie within that
                 // array.
                 textBlock.Text = NakshatraNames3[ajke[row][0x03]];
@@ -486,7 +486,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0x04);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 textBlock.Text = degreeText;
                 ChartGrid.Children.Add(textBlock);
             }

@@ -58,7 +58,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, i);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = HeaderLabels[i];
                 ChartGrid.Children.Add(textBlock);
             }
@@ -86,7 +86,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // D2 pads to two digits, so 7 shows as "07". The "D" format only accepts integer
                 // types, so ajke[i][0] must hold an integer.
                 textBlock.Text = String.Format("{0:D2}", ajke[i][0]);
@@ -101,7 +101,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // ajke[i][1] is used directly as an index into SignNames2. It must lie within that
                 // array's bounds, or building the panel throws.
                 textBlock.Text = SignNames2[ajke[i][1]];
@@ -116,7 +116,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // Same two-digit padding as column 0, applied to ajke[i][2].
                 textBlock.Text = String.Format("{0:D2}", ajke[i][2]);
                 ChartGrid.Children.Add(textBlock);
@@ -130,7 +130,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // ajke[i][3] must be a valid index into YogaNames.
                 textBlock.Text = YogaNames[ajke[i][3]];
                 ChartGrid.Children.Add(textBlock);
@@ -149,7 +149,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 4);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // stringValue is set on both branches above before it is read here.
                 textBlock.Text = stringValue;
                 ChartGrid.Children.Add(textBlock);
@@ -212,7 +212,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, i);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = HeaderLabels[i];
                 ChartGrid.Children.Add(textBlock);
             }
@@ -240,7 +240,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // The "D" format needs an integer value. For example, 3 shows as "03".
                 textBlock.Text = String.Format("{0:D2}", ajke[i][0]);
                 ChartGrid.Children.Add(textBlock);
@@ -254,7 +254,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 // ajke[i][1] must be a valid index into SignNames2.
                 textBlock.Text = SignNames2[ajke[i][1]];
@@ -270,7 +270,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = String.Format("{0:D2}", ajke[i][2]);
                 ChartGrid.Children.Add(textBlock);
 
@@ -283,7 +283,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // The karana name comes from aizx, indexed by ajke[i][3], which must be in range.
                 textBlock.Text = aizx[ajke[i][3]];
                 ChartGrid.Children.Add(textBlock);
@@ -302,7 +302,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 4);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = stringValue;
                 ChartGrid.Children.Add(textBlock);
             }
@@ -363,7 +363,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, i);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = HeaderLabels[i];
                 ChartGrid.Children.Add(textBlock);
             }
@@ -391,7 +391,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // The integer must suit the "D2" format. For example, 12 stays "12" and 4 becomes
                 // "04".
                 textBlock.Text = String.Format("{0:D2}", ajke[i][0]);
@@ -406,7 +406,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // ajke[i][1] indexes SignNames2 and must be in range.
                 textBlock.Text = SignNames2[ajke[i][1]];
                 ChartGrid.Children.Add(textBlock);
@@ -420,7 +420,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = String.Format("{0:D2}", ajke[i][2]);
                 ChartGrid.Children.Add(textBlock);
 
@@ -433,7 +433,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // The rasi name is looked up from RasiNames by ajke[i][3], which must be in range.
                 textBlock.Text = RasiNames[ajke[i][3]];
                 ChartGrid.Children.Add(textBlock);
@@ -452,7 +452,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 4);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = stringValue;
                 ChartGrid.Children.Add(textBlock);
             }
@@ -509,7 +509,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             // Column 0 header, taken from label 2.
             textBlock.Text = HeaderLabels[2];
             ChartGrid.Children.Add(textBlock);
@@ -522,7 +522,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             // Column 1 header, taken from label 3.
             textBlock.Text = HeaderLabels[3];
             ChartGrid.Children.Add(textBlock);
@@ -535,7 +535,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 2);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             // Column 2 header, taken from label 0.
             textBlock.Text = HeaderLabels[0];
             ChartGrid.Children.Add(textBlock);
@@ -548,7 +548,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 3);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             // Column 3 header, taken from label 1.
             textBlock.Text = HeaderLabels[1];
             ChartGrid.Children.Add(textBlock);
@@ -580,7 +580,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // Plain ToString with no two-digit padding, unlike the D2 columns in the other
                 // panels.
                 textBlock.Text = ajke[i][0].ToString();
@@ -595,7 +595,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // ajke[i][1] indexes aizh here, not SignNames2, and must be in range.
                 textBlock.Text = aizh[ajke[i][1]];
                 ChartGrid.Children.Add(textBlock);
@@ -613,7 +613,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = PlanetNames[i];
                 ChartGrid.Children.Add(textBlock);
 
@@ -630,7 +630,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = stringValue;
                 ChartGrid.Children.Add(textBlock);
                 #endregion

@@ -46,7 +46,7 @@ namespace Horoscope
 			Grid.SetColumn(label,0);
 			label.HorizontalAlignment=HorizontalAlignment.Left;
 			label.VerticalAlignment=VerticalAlignment.Center;
-			label.Margin=new Thickness(ajng,0,marginRight,0);
+			label.Margin=new Thickness(marginLeft,0,marginRight,0);
 			// The header columns are not in segment order. Columns 0 to 3 show segments 2, 3, 0
 			// and 1. The data cells below follow the same layout: names in column 0, degrees in
 			// column 1, ajke[index][0] in column 2, and the nakshatra in column 3.
@@ -61,7 +61,7 @@ namespace Horoscope
 			Grid.SetColumn(label,1);
 			label.HorizontalAlignment=HorizontalAlignment.Left;
 			label.VerticalAlignment=VerticalAlignment.Center;
-			label.Margin=new Thickness(ajng,0,marginRight,0);
+			label.Margin=new Thickness(marginLeft,0,marginRight,0);
 			label.Text=HeaderLabels[3];
 			ChartGrid.Children.Add(label);
 
@@ -73,7 +73,7 @@ namespace Horoscope
 			Grid.SetColumn(label,2);
 			label.HorizontalAlignment=HorizontalAlignment.Left;
 			label.VerticalAlignment=VerticalAlignment.Center;
-			label.Margin=new Thickness(ajng,0,marginRight,0);
+			label.Margin=new Thickness(marginLeft,0,marginRight,0);
 			label.Text=HeaderLabels[0];
 			ChartGrid.Children.Add(label);
 
@@ -85,7 +85,7 @@ namespace Horoscope
 			Grid.SetColumn(label,3);
 			label.HorizontalAlignment=HorizontalAlignment.Left;
 			label.VerticalAlignment=VerticalAlignment.Center;
-			label.Margin=new Thickness(ajng,0,marginRight,0);
+			label.Margin=new Thickness(marginLeft,0,marginRight,0);
 			label.Text=HeaderLabels[1];
 			ChartGrid.Children.Add(label);
 
@@ -112,7 +112,7 @@ namespace Horoscope
 				Grid.SetColumn(label,2);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=ajke[index][0].ToString();
 				ChartGrid.Children.Add(label);
 
@@ -124,7 +124,7 @@ namespace Horoscope
 				Grid.SetColumn(label,3);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				// Here ajke[index][1] indexes NakshatraNames2 directly, with no minus one. This is
 				// unlike the ephemeris views, which subtract 1 from ajen.
 				label.Text=NakshatraNames2[ajke[index][1]];
@@ -138,7 +138,7 @@ namespace Horoscope
 				Grid.SetColumn(label,0);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=PlanetNames[index];
 				ChartGrid.Children.Add(label);
 
@@ -151,7 +151,7 @@ namespace Horoscope
 				Grid.SetColumn(label,1);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=degreeText;
 				ChartGrid.Children.Add(label);
 				}
@@ -207,7 +207,7 @@ namespace Horoscope
 				Grid.SetColumn(label,index);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=HeaderLabels[index];
 				ChartGrid.Children.Add(label);
 				}
@@ -236,7 +236,7 @@ namespace Horoscope
 				Grid.SetColumn(label,0);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=planetNames[index];
 				ChartGrid.Children.Add(label);
 
@@ -248,7 +248,7 @@ namespace Horoscope
 				Grid.SetColumn(label,1);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				// This cell joins two lookups into one string: the middleIndexes entry picks from
 				// aizk, and the DayNumbers entry picks from aizl.
 				label.Text=aizk[middleIndexes[index]]+aizl[DayNumbers[index]];
@@ -262,7 +262,7 @@ namespace Horoscope
 				Grid.SetColumn(label,2);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=aizh[ajem[index]];
 				ChartGrid.Children.Add(label);
 
@@ -275,7 +275,7 @@ namespace Horoscope
 				Grid.SetColumn(label,3);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=degreeText;
 				ChartGrid.Children.Add(label);
 
@@ -287,7 +287,7 @@ namespace Horoscope
 				Grid.SetColumn(label,4);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				// ajen holds one-based values. Subtracting 1 turns them into an index into
 				// NakshatraNames2, so a value of 1 picks element 0. A zero in ajen gives index -1
 				// and throws.
@@ -302,7 +302,7 @@ namespace Horoscope
 				Grid.SetColumn(label,5);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=ajen[index].ToString();
 				ChartGrid.Children.Add(label);
 
@@ -314,7 +314,7 @@ namespace Horoscope
 				Grid.SetColumn(label,6);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=ajer[index].ToString();
 				ChartGrid.Children.Add(label);
 
@@ -326,7 +326,7 @@ namespace Horoscope
 				Grid.SetColumn(label,7);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				// HouseIndexes is used as an index back into planetNames, so each value must be a
 				// valid planetNames index.
 				label.Text=planetNames[HouseIndexes[index]];
@@ -380,7 +380,7 @@ namespace Horoscope
 				Grid.SetColumn(label,index);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=HeaderLabels[index];
 				ChartGrid.Children.Add(label);
 				}
@@ -407,7 +407,7 @@ namespace Horoscope
 				Grid.SetColumn(label,0);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				// "D2" pads to two digits, so 7 shows as "07". Values of 100 or more are not cut.
 				label.Text=DayNumbers[index].ToString("D2");
 				ChartGrid.Children.Add(label);
@@ -420,7 +420,7 @@ namespace Horoscope
 				Grid.SetColumn(label,1);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				// PlanetIndexes is used to index SignNames2 here, not a planet table, so its
 				// values must be valid sign indexes.
 				label.Text=SignNames2[PlanetIndexes[index]];
@@ -434,7 +434,7 @@ namespace Horoscope
 				Grid.SetColumn(label,2);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=aizh[ajem[index]];
 				ChartGrid.Children.Add(label);
 
@@ -447,7 +447,7 @@ namespace Horoscope
 				Grid.SetColumn(label,3);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=degreeText;
 				ChartGrid.Children.Add(label);
 
@@ -459,7 +459,7 @@ namespace Horoscope
 				Grid.SetColumn(label,4);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				// As in the full ephemeris view, ajen is one-based and is shifted down by one to
 				// index NakshatraNames2. The unshifted number is shown as-is in column 5.
 				label.Text=NakshatraNames2[ajen[index]-1];
@@ -473,7 +473,7 @@ namespace Horoscope
 				Grid.SetColumn(label,5);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=ajen[index].ToString();
 				ChartGrid.Children.Add(label);
 
@@ -485,7 +485,7 @@ namespace Horoscope
 				Grid.SetColumn(label,6);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=ajer[index].ToString();
 				ChartGrid.Children.Add(label);
 
@@ -497,7 +497,7 @@ namespace Horoscope
 				Grid.SetColumn(label,7);
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
-				label.Margin=new Thickness(ajng,0,marginRight,0);
+				label.Margin=new Thickness(marginLeft,0,marginRight,0);
 				label.Text=planetNames[HouseIndexes[index]];
 				ChartGrid.Children.Add(label);
 				}

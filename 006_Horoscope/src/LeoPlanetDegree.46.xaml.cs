@@ -45,7 +45,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, b);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[b];
                 ChartGrid.Children.Add(tb);
             }
@@ -57,7 +57,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 2);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The third header combines the selected ayanamsa name with the second suffix. ajes
             // must be a valid index into AyanamsaNames.
             tb.Text = AyanamsaNames[ajes] + " " + AyanamsaSuffixes[1];
@@ -80,7 +80,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // D2 pads to two digits, so 7 shows as "07". This format needs an integral value
                 // in DayNumbers.
                 tb.Text = String.Format("{0:D2}", DayNumbers[b]);
@@ -93,7 +93,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // PlanetIndexes values select a sign name, so each must be a valid index into
                 // SignNames2.
                 tb.Text = SignNames2[PlanetIndexes[b]];
@@ -107,7 +107,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 2);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = s;
                 ChartGrid.Children.Add(tb);
             }
@@ -162,7 +162,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, b);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = headers[b];
                 ChartGrid.Children.Add(tb);
             }
@@ -187,7 +187,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = s;
                 ChartGrid.Children.Add(tb);
                 ot.NumToTimeType(DateNumbers[b]);
@@ -200,7 +200,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = s;
                 ChartGrid.Children.Add(tb);
                 tb = new TextBlock();
@@ -211,7 +211,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 2);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // RulerIndexes values must be valid indexes into aizi.
                 tb.Text = aizi[RulerIndexes[b]];
                 ChartGrid.Children.Add(tb);
@@ -224,7 +224,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 3);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = s;
                 ChartGrid.Children.Add(tb);
                 tb = new TextBlock();
@@ -235,7 +235,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 4);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // ajen holds a lunar mansion index per row, which must be valid for
                 // NakshatraNames2.
                 tb.Text = NakshatraNames2[ajen[b]];
@@ -253,7 +253,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 5);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 Run nr = new Run();
                 nr.FontSize = fontSettings.TextSize23;
                 nr.FontFamily = fontSettings.TextFamily23;
@@ -315,7 +315,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, k);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[k];
                 ChartGrid.Children.Add(tb);
             }
@@ -335,7 +335,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = s;
                 ChartGrid.Children.Add(tb);
                 s = ot.TimeStrFull(PlanetDegrees[k]);
@@ -347,7 +347,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = s;
                 ChartGrid.Children.Add(tb);
                 tb = new TextBlock();
@@ -358,7 +358,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 2);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Even k shows the first rise/set label and odd k the second, so the twelve values
                 // must be ordered in rise/set pairs.
                 tb.Text = riseSetNames[k % 2];
@@ -382,7 +382,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 3);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = s;
                 ChartGrid.Children.Add(tb);
             }
@@ -427,7 +427,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, b);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[b];
                 ChartGrid.Children.Add(tb);
             }
@@ -445,7 +445,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = String.Format("{0:D2}", DayNumbers[b]);
                 ChartGrid.Children.Add(tb);
                 tb = new TextBlock();
@@ -456,7 +456,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = SignNames2[PlanetIndexes[b]];
                 ChartGrid.Children.Add(tb);
                 // The first range pairs PlanetDegrees with degrees at the same index, start before
@@ -472,7 +472,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 2);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = t;
                 ChartGrid.Children.Add(tb);
                 // The second range pairs Distances with DateNumbers, both formatted as
@@ -488,7 +488,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 3);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = t;
                 ChartGrid.Children.Add(tb);
             }

@@ -47,7 +47,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, movCol);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.Text = HeaderLabels[i];
 				ChartGrid.Children.Add(tb);
 				movCol++;
@@ -66,7 +66,7 @@ namespace Horoscope
 			Grid.SetColumn(tb, 4);
 			tb.HorizontalAlignment = HorizontalAlignment.Left;
 			tb.VerticalAlignment = VerticalAlignment.Center;
-			tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+			tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			// Fills the column left empty by the skip above. It uses entry 10 of the expanded
 			// "PanchangSubOptNm" list, so that list must have at least eleven entries.
 			tb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchangSubOptNm"), ref resources)[10];
@@ -94,7 +94,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, 0);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				// D2 zero-pads to two digits, so 7 shows as "07". This format specifier throws for
 				// non-integer types.
 				tb.Text = string.Format("{0:D2}", ajke[i][0]);
@@ -108,7 +108,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, 1);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				// ajke[i][1], [2] and [3] are used as indexes into the name arrays and must fall
 				// within those arrays' bounds.
 				tb.Text = SignNames2[ajke[i][1]];
@@ -122,7 +122,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, 2);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.Text = KaranaNames[ajke[i][2]];
 				ChartGrid.Children.Add(tb);
 
@@ -134,7 +134,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, 3);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.Text = YogaNames2[ajke[i][3]];
 				ChartGrid.Children.Add(tb);
 
@@ -146,7 +146,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, 4);
 				tb.HorizontalAlignment = HorizontalAlignment.Center;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				// Slot 5 goes to column 4 and slot 4 goes to column 5, so the on-screen column
 				// order is not the slot order. This column is the only centred one.
 				tb.Text = string.Format("{0:D2}", ajke[i][5]);
@@ -160,7 +160,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, 5);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.Text = string.Format("{0:D2}", ajke[i][4]);
 				ChartGrid.Children.Add(tb);
 
@@ -181,7 +181,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, 6);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.Text = sgn;
 				ChartGrid.Children.Add(tb);
 			}
@@ -229,7 +229,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, movCol);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.Text = HeaderLabels[i];
 				ChartGrid.Children.Add(tb);
 				movCol++;
@@ -242,7 +242,7 @@ namespace Horoscope
 			Grid.SetColumn(tb, movCol);
 			tb.HorizontalAlignment = HorizontalAlignment.Left;
 			tb.VerticalAlignment = VerticalAlignment.Center;
-			tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+			tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			// Takes entry 11 of "TevaCommonStr", so that list needs at least twelve entries.
 			tb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[11];
 			ChartGrid.Children.Add(tb);
@@ -256,7 +256,7 @@ namespace Horoscope
 			Grid.SetColumn(tb, movCol);
 			tb.HorizontalAlignment = HorizontalAlignment.Left;
 			tb.VerticalAlignment = VerticalAlignment.Center;
-			tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+			tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			// Takes entry 11 of "PanchangSubOptNm", whereas BuildPanchangGrid2 takes entry 10 of
 			// the same list.
 			tb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchangSubOptNm"), ref resources)[11];
@@ -279,7 +279,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, 0);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.Text = string.Format("{0:D2}", ajke[i][0]);
 				ChartGrid.Children.Add(tb);
 
@@ -291,7 +291,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, 1);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.Text = SignNames2[ajke[i][1]];
 				ChartGrid.Children.Add(tb);
 
@@ -303,7 +303,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, 2);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				// Shown as a plain number without zero padding, unlike the D2 cells.
 				tb.Text = ajke[i][3].ToString();
 				ChartGrid.Children.Add(tb);
@@ -316,7 +316,7 @@ namespace Horoscope
 				Grid.SetColumn(tb, 3);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.Text = yogaJain[ajke[i][2]];
 				ChartGrid.Children.Add(tb);
 			}

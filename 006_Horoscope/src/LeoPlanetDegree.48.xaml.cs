@@ -243,7 +243,7 @@ namespace Horoscope
                 d1.HorizontalAlignment = HorizontalAlignment.Center;
                 d1.Text = this.HeaderLabels[i];
                 d1.VerticalAlignment = VerticalAlignment.Center;
-                d1.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                d1.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 this.ChartGrid.Children.Add(d1);
             }
 
@@ -267,7 +267,7 @@ namespace Horoscope
                 d1.HorizontalAlignment = HorizontalAlignment.Center;
                 d1.Text = this.aizh[i];
                 d1.VerticalAlignment = VerticalAlignment.Center;
-                d1.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                d1.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 this.ChartGrid.Children.Add(d1);
                 str = str + this.aizh[i] + "\t";
             }
@@ -333,7 +333,7 @@ namespace Horoscope
                 d1.Inlines.Add(run1);
 
                 d1.VerticalAlignment = VerticalAlignment.Center;
-                d1.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                d1.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 this.ChartGrid.Children.Add(d1);
                 hms += this.HeaderLabels[0] +  this.TimeSeparator + this.HeaderLabels[1] + this.TimeSeparator + this.HeaderLabels[2] + "\t" ;
             }
@@ -381,7 +381,7 @@ namespace Horoscope
                 d1.HorizontalAlignment = HorizontalAlignment.Center;
                 d1.Text = type.Day.ToString("D2");
                 d1.VerticalAlignment = VerticalAlignment.Center;
-                d1.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                d1.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 this.ChartGrid.Children.Add(d1);
                 // The export writes the full date string with slashSeparator, while the screen
                 // shows only the two-digit day.
@@ -397,7 +397,7 @@ namespace Horoscope
                 // within that array's bounds.
                 d1.Text = this.SignNames2[Convert.ToInt32(this.SignIndexes[i])];
                 d1.VerticalAlignment = VerticalAlignment.Center;
-                d1.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                d1.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 this.ChartGrid.Children.Add(d1);
                 this.ExportText.Append(this.SignNames2[Convert.ToInt32(this.SignIndexes[i])] + "\t");
                 // DegreeRows[i] must be a double[] with at least 12 values, one for each time slot
@@ -478,7 +478,7 @@ namespace Horoscope
                         d1.HorizontalAlignment = HorizontalAlignment.Center;
                         d1.Text = str;
                         d1.VerticalAlignment = VerticalAlignment.Center;
-                        d1.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                        d1.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                         this.ChartGrid.Children.Add(d1);
                         this.ExportText.Append(str.Replace(":", this.TimeSeparator) + "\t");
                     }

@@ -116,7 +116,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, i);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.Text = this.HeaderLabels[i];
                 this.ChartGrid.Children.Add(textBlock);
                 value = value + this.HeaderLabels[i] + "\t";
@@ -169,7 +169,7 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.Text = value;
                 this.ChartGrid.Children.Add(textBlock);
@@ -184,7 +184,7 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.Text = value;
                 this.ChartGrid.Children.Add(textBlock);

@@ -206,7 +206,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, (int)headerColumn);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.Text = this.HeaderLabels[(int)headerColumn];
                     this.ChartGrid.Children.Add(textBlock);
                     // Each heading is followed by a tab, and one more tab is added after the loop,
@@ -267,7 +267,7 @@ namespace Horoscope
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 0);
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     // Pads the day to two digits, so 5 is shown as "05".
                     textBlock.Text = string.Format("{0:D2}", dtType.Day);
@@ -293,7 +293,7 @@ namespace Horoscope
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.Text = strBirthDtlTok;
                     this.ChartGrid.Children.Add(textBlock);
@@ -313,7 +313,7 @@ namespace Horoscope
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 2);
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.Text = strBirthDtlTok;
                     this.ChartGrid.Children.Add(textBlock);
@@ -325,7 +325,7 @@ namespace Horoscope
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 3);
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     // The moon columns show the stored values as they are, with no time
                     // formatting. Only the export copy swaps ":" for TimeSeparator.
@@ -339,7 +339,7 @@ namespace Horoscope
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 4);
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.Text = this.moonDetailTable[i].ToString();
                     this.ChartGrid.Children.Add(textBlock);

@@ -177,7 +177,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, j);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[j];
                 ChartGrid.Children.Add(tb);
                 clmnNm += HeaderLabels[j] + "\t";
@@ -233,7 +233,7 @@ namespace Horoscope
                 Grid.SetRow(tb, rn);
                 Grid.SetColumn(tb, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 // Column 0 shows the day number from ajke[j][0], padded to two digits, for example
                 // 7 becomes "07".
@@ -248,7 +248,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // ajke[j][1] indexes SignNames2, so it must stay within that array's bounds.
                 tb.Text = SignNames2[ajke[j][1]];
                 ChartGrid.Children.Add(tb);
@@ -261,7 +261,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 2);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = PlanetTimes[j][0];
                 ChartGrid.Children.Add(tb);
                 // Colons are swapped for TimeSeparator only in the export. The grid shows
@@ -274,7 +274,7 @@ namespace Horoscope
                 Grid.SetRow(tb, rn);
                 Grid.SetColumn(tb, 3);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Text = PlanetTimes[j][1];
                 ChartGrid.Children.Add(tb);

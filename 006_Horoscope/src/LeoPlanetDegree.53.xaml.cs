@@ -215,7 +215,7 @@ namespace Horoscope
             Grid.SetColumnSpan(tb, 2);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(lm, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = HeaderLabels[7];
             ChartGrid.Children.Add(tb);
             // The five leading tabs skip export columns 0 to 4. Each group label is followed by
@@ -233,7 +233,7 @@ namespace Horoscope
             Grid.SetColumnSpan(tb, 2);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(lm, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = HeaderLabels[8];
             ChartGrid.Children.Add(tb);
             ExportText.Append(HeaderLabels[8] + "\t\t");
@@ -248,7 +248,7 @@ namespace Horoscope
             Grid.SetColumnSpan(tb, 2);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(lm, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = HeaderLabels[9];
             ChartGrid.Children.Add(tb);
             // Row 1 of the export ends here; row 2 is written after this line break.
@@ -269,7 +269,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, jjj);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[jjj];
                 ChartGrid.Children.Add(tb);
                 ExportText.Append(HeaderLabels[jjj] + "\t");
@@ -286,7 +286,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 5);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(lm, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = HeaderLabels[5];
             ChartGrid.Children.Add(tb);
             ExportText.Append(HeaderLabels[5] + "\t");
@@ -300,7 +300,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 6);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(lm, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = HeaderLabels[6];
             ChartGrid.Children.Add(tb);
             ExportText.Append(HeaderLabels[6] + "\t");
@@ -314,7 +314,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 7);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(lm, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = HeaderLabels[5];
             ChartGrid.Children.Add(tb);
             ExportText.Append(HeaderLabels[5] + "\t");
@@ -328,7 +328,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 8);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(lm, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = HeaderLabels[6];
             ChartGrid.Children.Add(tb);
             ExportText.Append(HeaderLabels[6] + "\t");
@@ -342,7 +342,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 9);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(lm, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = HeaderLabels[5];
             ChartGrid.Children.Add(tb);
             ExportText.Append(HeaderLabels[5] + "\t");
@@ -356,7 +356,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 10);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(lm, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = HeaderLabels[6];
             ChartGrid.Children.Add(tb);
             // The last heading has no trailing tab or line break. Each day row below starts its
@@ -396,7 +396,7 @@ namespace Horoscope
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 0);
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 // All per-day arrays are read at index i, so they must line up by day, starting
                 // from BirthDate.Day.
@@ -413,7 +413,7 @@ namespace Horoscope
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 1);
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 // SignIndexes holds values that are converted to an int and used to pick from
                 // SignNames2, so each one must be a valid index into that list.
@@ -433,7 +433,7 @@ namespace Horoscope
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 2);
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.Text = sTime;
                 ChartGrid.Children.Add(tb);
@@ -449,7 +449,7 @@ namespace Horoscope
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 3);
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.Text = sTime;
                 ChartGrid.Children.Add(tb);
@@ -465,7 +465,7 @@ namespace Horoscope
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 4);
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.Text = sTime;
                 ChartGrid.Children.Add(tb);
@@ -479,7 +479,7 @@ namespace Horoscope
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 5);
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.Text = sTime;
                 ChartGrid.Children.Add(tb);
@@ -493,7 +493,7 @@ namespace Horoscope
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 6);
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.Text = sTime;
                 ChartGrid.Children.Add(tb);
@@ -507,7 +507,7 @@ namespace Horoscope
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 7);
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.Text = sTime;
                 ChartGrid.Children.Add(tb);
@@ -521,7 +521,7 @@ namespace Horoscope
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 8);
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.Text = sTime;
                 ChartGrid.Children.Add(tb);
@@ -535,7 +535,7 @@ namespace Horoscope
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 9);
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.Text = sTime;
                 ChartGrid.Children.Add(tb);
@@ -548,7 +548,7 @@ namespace Horoscope
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 10);
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(lm, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.Text = sTime;
                 ChartGrid.Children.Add(tb);

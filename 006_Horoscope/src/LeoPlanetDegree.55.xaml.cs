@@ -205,7 +205,7 @@ namespace Horoscope {
       Grid.SetColumnSpan(textBlock, 3);
       textBlock.HorizontalAlignment = HorizontalAlignment.Center;
       textBlock.VerticalAlignment = VerticalAlignment.Center;
-      textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+      textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
       textBlock.Text = "------" + HeaderLabels[16] + "------";
       ChartGrid.Children.Add(textBlock);
       // The seven leading tabs move the first caption to export field 7, under its grid column.
@@ -221,7 +221,7 @@ namespace Horoscope {
       Grid.SetColumnSpan(textBlock, 3);
       textBlock.HorizontalAlignment = HorizontalAlignment.Center;
       textBlock.VerticalAlignment = VerticalAlignment.Center;
-      textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+      textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
       textBlock.Text = "------" + HeaderLabels[17] + "------";
       ChartGrid.Children.Add(textBlock);
       ExportText.Append("------" + HeaderLabels[17] + "------\r\n");
@@ -240,7 +240,7 @@ namespace Horoscope {
         Grid.SetColumn(textBlock, headerColumn);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.Text = HeaderLabels[headerColumn];
         ChartGrid.Children.Add(textBlock);
         cellText += HeaderLabels[headerColumn] + "\t";
@@ -299,7 +299,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 0);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -327,7 +327,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 1);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -353,7 +353,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 2);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -378,7 +378,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 3);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -403,7 +403,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 4);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -426,7 +426,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 5);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -454,7 +454,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 6);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -474,7 +474,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 7);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -493,7 +493,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 8);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -514,7 +514,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 9);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -532,7 +532,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 10);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -551,7 +551,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 11);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -569,7 +569,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 12);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -589,7 +589,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 13);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -607,7 +607,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 14);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);
@@ -626,7 +626,7 @@ namespace Horoscope {
         Grid.SetRow(textBlock, rowIndex);
         Grid.SetColumn(textBlock, 15);
         textBlock.VerticalAlignment = VerticalAlignment.Center;
-        textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+        textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock.Text = cellText;
         ChartGrid.Children.Add(textBlock);

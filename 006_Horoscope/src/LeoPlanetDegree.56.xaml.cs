@@ -205,7 +205,7 @@ namespace Horoscope
                 Grid.SetColumn(localTBlock, i);
                 localTBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 localTBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                localTBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                localTBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 localTBlock.Text = HeaderLabels[i];
                 ChartGrid.Children.Add(localTBlock);
 
@@ -265,7 +265,7 @@ namespace Horoscope
                 Grid.SetRow(localTBlock, num13);
                 Grid.SetColumn(localTBlock, 0);
                 localTBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                localTBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                localTBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 localTBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 localTBlock.Text = str;
                 ChartGrid.Children.Add(localTBlock);
@@ -288,7 +288,7 @@ namespace Horoscope
                 Grid.SetRow(localTBlock, num13);
                 Grid.SetColumn(localTBlock, 1);
                 localTBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                localTBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                localTBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 localTBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 localTBlock.Text = str;
                 ChartGrid.Children.Add(localTBlock);
@@ -302,7 +302,7 @@ namespace Horoscope
                 Grid.SetRow(localTBlock, num13);
                 Grid.SetColumn(localTBlock, 2);
                 localTBlock.VerticalAlignment = VerticalAlignment.Center;
-                localTBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                localTBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 localTBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 // Unlike the other cells there is no Contains check here, so every row index must
                 // exist in SignIndexes2. The stored index is zero-based and shown one-based with
@@ -338,7 +338,7 @@ namespace Horoscope
                 Grid.SetRow(localTBlock, num13);
                 Grid.SetColumn(localTBlock, 3);
                 localTBlock.VerticalAlignment = VerticalAlignment.Center;
-                localTBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                localTBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 localTBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 localTBlock.Text = str;
                 ChartGrid.Children.Add(localTBlock);
@@ -372,7 +372,7 @@ namespace Horoscope
                 Grid.SetRow(localTBlock, num13);
                 Grid.SetColumn(localTBlock, 4);
                 localTBlock.VerticalAlignment = VerticalAlignment.Center;
-                localTBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                localTBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 localTBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 localTBlock.Text = str;
                 ChartGrid.Children.Add(localTBlock);

@@ -202,7 +202,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, (int)oc);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.Text = HeaderLabels[oc];
 				ChartGrid.Children.Add(textBlock);
 				b += HeaderLabels[oc] + "\t";
@@ -246,7 +246,7 @@ namespace Horoscope
 				Grid.SetRow(textBlock, fontHight);
 				Grid.SetColumn(textBlock, 0);
 				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.Text = b;
 				ChartGrid.Children.Add(textBlock);
@@ -263,7 +263,7 @@ namespace Horoscope
 				Grid.SetRow(textBlock, fontHight);
 				Grid.SetColumn(textBlock, 1);
 				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.Text = b;
 				ChartGrid.Children.Add(textBlock);
@@ -275,7 +275,7 @@ namespace Horoscope
 				Grid.SetRow(textBlock, fontHight);
 				Grid.SetColumn(textBlock, 2);
 				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				// The stored value is 0-based and is shown 1-based with two digits. For example, 0
 				// gives "01" and 26 gives "27".
@@ -301,7 +301,7 @@ namespace Horoscope
 				Grid.SetRow(textBlock, fontHight);
 				Grid.SetColumn(textBlock, 3);
 				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.Text = b;
 				ChartGrid.Children.Add(textBlock);
@@ -325,7 +325,7 @@ namespace Horoscope
 				Grid.SetRow(textBlock, fontHight);
 				Grid.SetColumn(textBlock, 4);
 				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(ajng, 0, marginRight, 0);
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.Text = b;
 				ChartGrid.Children.Add(textBlock);

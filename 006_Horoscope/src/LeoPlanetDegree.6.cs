@@ -52,7 +52,7 @@ namespace Horoscope
                     Grid.SetRow(tx, ++k); Grid.SetColumn(tx, 0);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = ajak[i];
                     ChartGrid.Children.Add(tx);
                 }
@@ -68,7 +68,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = planetNames[i];
                     ChartGrid.Children.Add(tx);
                 }
@@ -89,7 +89,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // Most rows are rounded to whole numbers; rows 7 and 9 keep one decimal
                     // because their values are small, and their graph axes only reach 10 and 2.
                     tx.Text = string.Format("{0:F0}", EventTimes[0][i - 1]);
@@ -101,7 +101,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F0}", EventTimes[1][i - 1]);
                     ChartGrid.Children.Add(tx);
 
@@ -111,7 +111,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F0}", EventTimes[2][i - 1]);
                     ChartGrid.Children.Add(tx);
 
@@ -121,7 +121,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F0}", EventTimes[3][i - 1]);
                     ChartGrid.Children.Add(tx);
 
@@ -131,7 +131,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F0}", EventTimes[4][i - 1]);
                     ChartGrid.Children.Add(tx);
 
@@ -141,7 +141,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F0}", EventTimes[5][i - 1]);
                     ChartGrid.Children.Add(tx);
 
@@ -151,7 +151,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F0}", EventTimes[6][i - 1]);
                     ChartGrid.Children.Add(tx);
 
@@ -161,7 +161,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F1}", EventTimes[7][i - 1]);
                     ChartGrid.Children.Add(tx);
 
@@ -171,7 +171,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F0}", EventTimes[8][i - 1]);
                     ChartGrid.Children.Add(tx);
 
@@ -181,7 +181,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F1}", EventTimes[9][i - 1]);
                     ChartGrid.Children.Add(tx);
 
@@ -191,7 +191,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F0}", EventTimes[10][i - 1]);
                     ChartGrid.Children.Add(tx);
                 }
@@ -323,7 +323,7 @@ namespace Horoscope
                 Grid.SetRow(tx, k); Grid.SetColumn(tx, 1);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tx.Text = HeaderLabels[0];
                 ChartGrid.Children.Add(tx);
                 tx = new TextBlock();
@@ -331,7 +331,7 @@ namespace Horoscope
                 Grid.SetRow(tx, k); Grid.SetColumn(tx, 2);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tx.Text = HeaderLabels[1];
                 ChartGrid.Children.Add(tx);
 
@@ -341,7 +341,7 @@ namespace Horoscope
                 Grid.SetRow(tx, k); Grid.SetColumn(tx, 1);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // The second header row shows HeaderLabels[2] in both value columns.
                 tx.Text = HeaderLabels[2];
                 ChartGrid.Children.Add(tx);
@@ -350,7 +350,7 @@ namespace Horoscope
                 Grid.SetRow(tx, k); Grid.SetColumn(tx, 2);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tx.Text = HeaderLabels[2];
                 ChartGrid.Children.Add(tx);
 
@@ -369,7 +369,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, 0);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = planetNames[i];
                     ChartGrid.Children.Add(tx);
 
@@ -378,7 +378,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, 1);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F2}", EventTimes[0][i - 1]);
                     ChartGrid.Children.Add(tx);
 
@@ -387,7 +387,7 @@ namespace Horoscope
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, 2);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = string.Format("{0:F2}", EventTimes[1][i - 1]);
                     ChartGrid.Children.Add(tx);
                 }

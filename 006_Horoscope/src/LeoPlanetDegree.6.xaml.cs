@@ -92,7 +92,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.Text = this.ajak[i];
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
@@ -103,7 +103,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     // Rows 7 and 8 (data indices 8 and 9) are formatted to three decimals. The
                     // seven planet rows use the default ToString of the mass value, so their
                     // precision follows the stored value.
@@ -126,7 +126,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 2);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.Text = string.Format("{0:00.000}", GlobalFunction.ActiveSet.ForceX[i + 1]);
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
@@ -137,7 +137,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 3);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.Text = string.Format("{0:00.000}", GlobalFunction.ActiveSet.ForceY[i + 1]);
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
@@ -148,7 +148,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 4);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.Text = string.Format("{0:00.000}", GlobalFunction.ActiveSet.ForceZ[i + 1]);
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
@@ -159,7 +159,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 5);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.Text = string.Format("{0:00.000}", GlobalFunction.ActiveSet.ForceR[i + 1]);
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
@@ -170,7 +170,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 6);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.Text = string.Format("{0:00.000}", GlobalFunction.ActiveSet.ForceTheeta[i + 1]);
                     this.ChartGrid.Children.Add(textBlock);
                 }
@@ -239,7 +239,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, (int)column);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock.Text = this.HeaderLabels[(int)column];
                     this.ChartGrid.Children.Add(textBlock);
                 }
@@ -275,7 +275,7 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                        textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                         textBlock.Text = this.planetNames[(int)index];
                         this.ChartGrid.Children.Add(textBlock);
                         textBlock = new TextBlock();
@@ -286,7 +286,7 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 1);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                        textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                         // Non-negative values get a leading space, so they line up with negative
                         // values that carry a minus sign.
                         if (this.degrees[(int)index] < 0.0)
@@ -309,7 +309,7 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 2);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                        textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                         textBlock.Text = ts;
                         this.ChartGrid.Children.Add(textBlock);
                         textBlock = new TextBlock();
@@ -320,7 +320,7 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 4);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                        textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                         // Five decimals with two integer digits. For example, 1.5 shows as
                         // "01.50000".
                         textBlock.Text = string.Format("{0:00.00000}", this.Distances[(int)index]);

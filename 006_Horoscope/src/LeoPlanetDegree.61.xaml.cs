@@ -117,7 +117,7 @@ namespace Horoscope
             Grid.SetColumnSpan(LText, iCol);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
             Run aRun = new Run();
             aRun.FontFamily = fontSettings.TextFamily25;
@@ -275,7 +275,7 @@ namespace Horoscope
             Grid.SetColumnSpan(LText, 2);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[10];
 
             ChartGrid.Children.Add(LText);
@@ -294,7 +294,7 @@ namespace Horoscope
             Grid.SetColumnSpan(LText, 2);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[11];
 
             ChartGrid.Children.Add(LText);
@@ -311,7 +311,7 @@ namespace Horoscope
             Grid.SetColumnSpan(LText, 2);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[12];
 
             ChartGrid.Children.Add(LText);
@@ -329,7 +329,7 @@ namespace Horoscope
             Grid.SetColumnSpan(LText, 2);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[13];
 
             ChartGrid.Children.Add(LText);
@@ -358,7 +358,7 @@ namespace Horoscope
                 Grid.SetColumn(LText, colCounter);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.Text = HeaderLabels[colCounter];
 
                 ChartGrid.Children.Add(LText);
@@ -377,7 +377,7 @@ namespace Horoscope
             Grid.SetColumnSpan(LText, 3);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // lGhatak must expand to at least two segments; index 1 is the heading over columns 3
             // to 5.
             LText.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1];
@@ -397,7 +397,7 @@ namespace Horoscope
             Grid.SetColumnSpan(LText, 3);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[4];
 
             ChartGrid.Children.Add(LText);
@@ -414,7 +414,7 @@ namespace Horoscope
             Grid.SetColumnSpan(LText, 3);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[5];
 
             ChartGrid.Children.Add(LText);
@@ -431,7 +431,7 @@ namespace Horoscope
             Grid.SetColumnSpan(LText, 3);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[6];
 
             ChartGrid.Children.Add(LText);
@@ -452,7 +452,7 @@ namespace Horoscope
             // Bottom alignment places these labels under the HeaderLabels 11 and 12 captions that
             // share rows 1 and 2 in the same columns.
             LText.VerticalAlignment = VerticalAlignment.Bottom;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[8];
 
             ChartGrid.Children.Add(LText);
@@ -469,7 +469,7 @@ namespace Horoscope
             Grid.SetColumnSpan(LText, 2);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Bottom;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[9];
 
             ChartGrid.Children.Add(LText);
@@ -504,7 +504,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 15);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[0];
 
             ChartGrid.Children.Add(LText);
@@ -520,7 +520,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 16);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[1];
 
             ChartGrid.Children.Add(LText);
@@ -536,7 +536,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 21);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The same pair of labels is repeated over columns 21 and 22.
             LText.Text = HeaderLabels[0];
 
@@ -552,7 +552,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 22);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[1];
 
             ChartGrid.Children.Add(LText);
@@ -586,7 +586,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 3);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[0];
 
             ChartGrid.Children.Add(LText);
@@ -601,7 +601,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 4);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[0] + " " + SSTR[1];
 
             ChartGrid.Children.Add(LText);
@@ -615,7 +615,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 5);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[2] + " " + SSTR[3];
 
             ChartGrid.Children.Add(LText);
@@ -629,7 +629,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 6);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[1];
 
             ChartGrid.Children.Add(LText);
@@ -643,7 +643,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 7);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[0] + " " + SSTR[1];
 
             ChartGrid.Children.Add(LText);
@@ -657,7 +657,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 8);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[2] + " " + SSTR[3];
 
             ChartGrid.Children.Add(LText);
@@ -671,7 +671,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 9);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[2];
 
             ChartGrid.Children.Add(LText);
@@ -685,7 +685,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 10);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[0] + " " + SSTR[1];
 
             ChartGrid.Children.Add(LText);
@@ -699,7 +699,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 11);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[2] + " " + SSTR[3];
 
             ChartGrid.Children.Add(LText);
@@ -713,7 +713,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 12);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[3];
 
             ChartGrid.Children.Add(LText);
@@ -727,7 +727,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 13);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[0] + " " + SSTR[1];
 
             ChartGrid.Children.Add(LText);
@@ -741,7 +741,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 14);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[2] + " " + SSTR[3];
 
             ChartGrid.Children.Add(LText);
@@ -757,7 +757,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 15);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[0] + " " + SSTR[1];
 
             ChartGrid.Children.Add(LText);
@@ -771,7 +771,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 16);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[0] + " " + SSTR[1];
 
             ChartGrid.Children.Add(LText);
@@ -785,7 +785,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 17);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[0] + " " + SSTR[1];
 
             ChartGrid.Children.Add(LText);
@@ -799,7 +799,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 18);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[2] + " " + SSTR[3];
 
             ChartGrid.Children.Add(LText);
@@ -813,7 +813,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 19);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = HeaderLabels[4];
 
             ChartGrid.Children.Add(LText);
@@ -827,7 +827,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 20);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[0] + " " + SSTR[1];
 
             ChartGrid.Children.Add(LText);
@@ -841,7 +841,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 21);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[0] + " " + SSTR[1];
 
             ChartGrid.Children.Add(LText);
@@ -855,7 +855,7 @@ namespace Horoscope
             Grid.SetColumn(LText, 22);
             LText.HorizontalAlignment = HorizontalAlignment.Center;
             LText.VerticalAlignment = VerticalAlignment.Center;
-            LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+            LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             LText.Text = SSTR[0] + " " + SSTR[1];
 
             ChartGrid.Children.Add(LText);
@@ -1003,7 +1003,7 @@ namespace Horoscope
                     Grid.SetColumn(LText, 0);
                     Grid.SetColumnSpan(LText, iCol);
                     LText.VerticalAlignment = VerticalAlignment.Center;
-                    LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                    LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     LText.HorizontalAlignment = HorizontalAlignment.Center;
                     LText.Text = strTemp;
                     ChartGrid.Children.Add(LText);
@@ -1061,7 +1061,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 0);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1093,7 +1093,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 1);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1116,7 +1116,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 2);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1148,7 +1148,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 3);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1179,7 +1179,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 4);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1202,7 +1202,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 5);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1241,7 +1241,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 6);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1271,7 +1271,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 7);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1292,7 +1292,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 8);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1330,7 +1330,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 9);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1360,7 +1360,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 10);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1380,7 +1380,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 11);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1411,7 +1411,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 12);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1437,7 +1437,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 13);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1459,7 +1459,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 14);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1492,7 +1492,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 15);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1523,7 +1523,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 16);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1545,7 +1545,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 17);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1567,7 +1567,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 18);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1607,7 +1607,7 @@ namespace Horoscope
                 Grid.SetColumn(LText, 19);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
                 ExportText.Append(strT.Replace(":", TimeSeparator) + "\t");
@@ -1636,7 +1636,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 20);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1658,7 +1658,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 21);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);
@@ -1680,7 +1680,7 @@ namespace Horoscope
                 Grid.SetRow(LText, iRow);
                 Grid.SetColumn(LText, 22);
                 LText.VerticalAlignment = VerticalAlignment.Center;
-                LText.Margin = new Thickness(gpad, 0, marginRight, 0);
+                LText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 LText.HorizontalAlignment = HorizontalAlignment.Center;
                 LText.Text = strT;
                 ChartGrid.Children.Add(LText);

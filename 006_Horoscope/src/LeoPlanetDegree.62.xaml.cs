@@ -21,7 +21,6 @@ namespace Horoscope
         Hashtable mPlanetStringValue; //Direction flag per row; 0 marks retrograde
         int RowCount; //Number of lines 
         public System.Text.StringBuilder ExportText = new System.Text.StringBuilder(); //Plain text copy of the table
-        private double LeftMp; //Margin Left
         private int smallTextSize;
         /// <summary>
         /// Rebuilds the whole grid and ExportText from DateStrings, DegreeRows and
@@ -56,7 +55,7 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 Grid.SetRow(tb, rTmp); Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(LeftMp, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[1];
                 ChartGrid.Children.Add(tb); ExportText.Append(HeaderLabels[1] + "\t");
                 tb = new System.Windows.Controls.TextBlock();
@@ -65,7 +64,7 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 Grid.SetRow(tb, rTmp); Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(LeftMp, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[2];
                 ChartGrid.Children.Add(tb); ExportText.Append(HeaderLabels[2] + "\t");
                 tb = new System.Windows.Controls.TextBlock();
@@ -74,7 +73,7 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 Grid.SetRow(tb, rTmp); Grid.SetColumn(tb, 2);
                 tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(LeftMp, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[3];
                 ChartGrid.Children.Add(tb); ExportText.Append(HeaderLabels[3] + "\t");
                 DtType tDt = new DallaRa.DtType();
@@ -105,7 +104,7 @@ namespace Horoscope
                         tb = new System.Windows.Controls.TextBlock();
                         tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                         Grid.SetRow(tb, rTmp); Grid.SetColumn(tb, 0); Grid.SetColumnSpan(tb, 3); tb.VerticalAlignment = VerticalAlignment.Center;
-                        tb.Margin = new Thickness(LeftMp, 0, marginRight, 0);
+                        tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         R1 = new Run(); R1.FontFamily = fontSettings.TextFamily25; R1.Text = "(";
                         R1.FontSize = smallTextSize; R1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
@@ -127,7 +126,7 @@ namespace Horoscope
                     tb.FontSize = fontSettings.TextSize23; tb.FontFamily = fontSettings.TextFamily23;
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tb, rTmp); Grid.SetColumn(tb, 0); tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(LeftMp, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     tb.Text = tStr;
                     ChartGrid.Children.Add(tb); ExportText.Append(tStr);
@@ -151,7 +150,7 @@ namespace Horoscope
                     tb.FontSize = fontSettings.TextSize23; tb.FontFamily = fontSettings.TextFamily23;
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tb, rTmp); Grid.SetColumn(tb, 1); tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(LeftMp, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     tb.Text = tStr;
                     ChartGrid.Children.Add(tb); ExportText.Append(tStr + "\t");
@@ -159,7 +158,7 @@ namespace Horoscope
                     tb.FontSize = fontSettings.TextSize23; tb.FontFamily = fontSettings.TextFamily23;
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tb, rTmp); Grid.SetColumn(tb, 2); tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(LeftMp, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     tb.Text = tStr;
                     ChartGrid.Children.Add(tb); ExportText.Append(tStr + "\t");
@@ -186,7 +185,7 @@ namespace Horoscope
                         tb = new System.Windows.Controls.TextBlock();
                         tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                         Grid.SetRow(tb, rTmp); Grid.SetColumn(tb, 0); Grid.SetColumnSpan(tb, 3); tb.VerticalAlignment = VerticalAlignment.Center;
-                        tb.Margin = new Thickness(LeftMp, 0, marginRight, 0);
+                        tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         R1 = new Run(); R1.FontFamily = fontSettings.TextFamily25; R1.Text = "(";
                         R1.FontSize = smallTextSize; R1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
@@ -221,7 +220,7 @@ namespace Horoscope
                     tb = new System.Windows.Controls.TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tb, rTmp); Grid.SetColumn(tb, 0); tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(LeftMp, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     R1 = new Run();
                     R1.FontFamily = fontSettings.TextFamily23; R1.Text = tStr;
@@ -255,7 +254,7 @@ namespace Horoscope
                     tStr = String.Format("{0:D2}", tDt.Day) + " " + MonthNames2[tDt.Month - 1];
                     tb = new System.Windows.Controls.TextBlock();
                     Grid.SetRow(tb, rTmp); Grid.SetColumn(tb, 1); tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(LeftMp, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     // The day number is shown in the smaller TextFamily25 and the month name in
                     // TextFamily23. The export keeps both as one string.
@@ -281,7 +280,7 @@ namespace Horoscope
                     tb.FontSize = smallTextSize; tb.FontFamily = fontSettings.TextFamily25;
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tb, rTmp); Grid.SetColumn(tb, 2); tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(LeftMp, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     tb.Text = tStr;
                     ChartGrid.Children.Add(tb);

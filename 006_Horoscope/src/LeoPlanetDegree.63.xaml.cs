@@ -42,7 +42,7 @@ public sealed partial class LeoPlanetDegree : UserControl, System.Windows.Markup
             Grid.SetColumn(header, column);
             header.HorizontalAlignment = HorizontalAlignment.Center;
             header.VerticalAlignment = VerticalAlignment.Center;
-            header.Margin = new Thickness(ajng, 0d, marginRight, 0d);
+            header.Margin = new Thickness(marginLeft, 0d, marginRight, 0d);
             // HeaderLabels[0] is skipped. Columns 0..2 take labels 1..3.
             header.Text = HeaderLabels[column + 1];
             ChartGrid.Children.Add(header);
@@ -77,7 +77,7 @@ public sealed partial class LeoPlanetDegree : UserControl, System.Windows.Markup
             Grid.SetRow(cell, cellRow);
             Grid.SetColumn(cell, column);
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(ajng, 0d, marginRight, 0d);
+            cell.Margin = new Thickness(marginLeft, 0d, marginRight, 0d);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             return cell;
         }

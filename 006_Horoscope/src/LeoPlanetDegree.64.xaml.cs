@@ -58,7 +58,7 @@ namespace Horoscope
 			Grid.SetColumn(owntb as TextBlock, 0);
 			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			owntb.Text = HeaderLabels[1];
 			ChartGrid.Children.Add(owntb);
 			ExportText.Append(HeaderLabels[1] + "\t");
@@ -71,7 +71,7 @@ namespace Horoscope
 			Grid.SetColumn(owntb as TextBlock, 1);
 			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			owntb.Text = HeaderLabels[2];
 			ChartGrid.Children.Add(owntb);
 			ExportText.Append(HeaderLabels[2] + "\t");
@@ -84,7 +84,7 @@ namespace Horoscope
 			Grid.SetColumn(owntb as TextBlock, 2);
 			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			owntb.Text = HeaderLabels[3];
 			ChartGrid.Children.Add(owntb);
 			ExportText.Append(HeaderLabels[3] + "\t");
@@ -134,7 +134,7 @@ namespace Horoscope
 				Grid.SetColumn(owntb as TextBlock, 0);
 				Grid.SetColumnSpan(owntb as TextBlock, 3);
 				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 				owntbRun = new Run();
@@ -178,7 +178,7 @@ namespace Horoscope
 				Grid.SetRow(owntb as TextBlock, sl1);
 				Grid.SetColumn(owntb as TextBlock, 0);
 				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				owntb.Text = s;
 
@@ -196,7 +196,7 @@ namespace Horoscope
 				Grid.SetRow(owntb as TextBlock, sl1);
 				Grid.SetColumn(owntb as TextBlock, 1);
 				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				owntb.Text = s;
 				ChartGrid.Children.Add(owntb);
@@ -209,7 +209,7 @@ namespace Horoscope
 				Grid.SetRow(owntb as TextBlock, sl1);
 				Grid.SetColumn(owntb as TextBlock, 2);
 				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				owntb.Text = s;
 				ChartGrid.Children.Add(owntb);
@@ -246,7 +246,7 @@ namespace Horoscope
 					Grid.SetColumn(owntb as TextBlock, 0);
 					Grid.SetColumnSpan(owntb as TextBlock, 3);
 					owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+					owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 					owntbRun = new Run();
@@ -303,7 +303,7 @@ namespace Horoscope
 				Grid.SetRow(owntb as TextBlock, sl1);
 				Grid.SetColumn(owntb as TextBlock, 0);
 				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 				owntbRun = new Run();
@@ -392,7 +392,7 @@ namespace Horoscope
 				Grid.SetRow(owntb as TextBlock, sl1);
 				Grid.SetColumn(owntb as TextBlock, 1);
 				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 				owntbRun = new Run();
@@ -430,7 +430,7 @@ namespace Horoscope
 				Grid.SetRow(owntb as TextBlock, sl1);
 				Grid.SetColumn(owntb as TextBlock, 2);
 				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				owntb.Text = s;
 				ChartGrid.Children.Add(owntb);
@@ -480,7 +480,7 @@ namespace Horoscope
 			Grid.SetColumn(owntb as TextBlock, 0);
 			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 			owntb.Text = HeaderLabels[2];
 			ChartGrid.Children.Add(owntb);
 			ExportText.Append(HeaderLabels[2] + "\t");
@@ -493,7 +493,7 @@ namespace Horoscope
 			Grid.SetColumn(owntb as TextBlock, 1);
 			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
 			owntb.Text = HeaderLabels[3];
 			ChartGrid.Children.Add(owntb);
@@ -507,7 +507,7 @@ namespace Horoscope
 			Grid.SetColumn(owntb as TextBlock, 2);
 			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
 			// The third header is segment 4 of RetroTopHead, not HeaderLabels, so that resource
 			// must expand to at least five segments.
@@ -557,7 +557,7 @@ namespace Horoscope
 					Grid.SetColumn(owntb as TextBlock, 0);
 					Grid.SetColumnSpan(owntb as TextBlock, 3);
 					owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+					owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 					owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 					owntbRun = new Run();
@@ -599,7 +599,7 @@ namespace Horoscope
 				Grid.SetRow(owntb as TextBlock, sl1);
 				Grid.SetColumn(owntb as TextBlock, 0);
 				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 				owntbRun = new Run();
@@ -633,7 +633,7 @@ namespace Horoscope
 				Grid.SetRow(owntb as TextBlock, sl1);
 				Grid.SetColumn(owntb as TextBlock, 1);
 				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				owntb.Text = s;
 				ChartGrid.Children.Add(owntb);
@@ -654,7 +654,7 @@ namespace Horoscope
 				Grid.SetRow(owntb as TextBlock, sl1);
 				Grid.SetColumn(owntb as TextBlock, 2);
 				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(ajng, 0, marginRight, 0);
+				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				owntb.Text = s;
 				ChartGrid.Children.Add(owntb);

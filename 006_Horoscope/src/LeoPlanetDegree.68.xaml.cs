@@ -65,7 +65,7 @@ namespace Horoscope
                 Grid.SetColumnSpan(e, 2);
                 e.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 e.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                e.Margin = new Thickness(ajng, 0, marginRight, 0);
+                e.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 e.Text = HeaderLabels[t];
                 ChartGrid.Children.Add(e);
                 }
@@ -100,7 +100,7 @@ namespace Horoscope
                 Grid.SetColumn(e, t);
                 e.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 e.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                e.Margin = new Thickness(ajng, 0, marginRight, 0);
+                e.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 e.Text = HeaderLabels[t % 2];
                 ChartGrid.Children.Add(e);
                 }
@@ -173,7 +173,7 @@ namespace Horoscope
                         Grid.SetColumn(e, 0);
                         Grid.SetColumnSpan(e, 4);
                         e.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        e.Margin = new Thickness(ajng, 0, marginRight, 0);
+                        e.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         e.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
                         Run f = new Run();
@@ -232,7 +232,7 @@ namespace Horoscope
                     Grid.SetRow(e, p);
                     Grid.SetColumn(e, 0);
                     e.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    e.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    e.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     e.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     Run c = new Run();
                     c.FontFamily = fontSettings.TextFamily25;
@@ -260,7 +260,7 @@ namespace Horoscope
                     Grid.SetRow(e, p);
                     Grid.SetColumn(e, 1);
                     e.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    e.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    e.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     e.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
                     e.Text = b;
@@ -291,7 +291,7 @@ namespace Horoscope
                         Grid.SetColumn(e, 0);
                         Grid.SetColumnSpan(e, 4);
                         e.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        e.Margin = new Thickness(ajng, 0, marginRight, 0);
+                        e.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         e.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
                         Run f = new Run();
@@ -373,7 +373,7 @@ namespace Horoscope
                     Grid.SetRow(e, p);
                     Grid.SetColumn(e, 2);
                     e.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    e.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    e.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     e.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
                     Run c = new Run();
@@ -402,7 +402,7 @@ namespace Horoscope
                     Grid.SetRow(e, p);
                     Grid.SetColumn(e, 3);
                     e.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    e.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    e.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     e.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
                     e.Text = b;

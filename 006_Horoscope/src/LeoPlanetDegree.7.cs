@@ -69,7 +69,7 @@ namespace Horoscope
                     Grid.SetColumn(tx, i + 1);
                     tx.HorizontalAlignment = HorizontalAlignment.Right;
                     tx.VerticalAlignment = VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = HeaderLabels[i];
                     ChartGrid.Children.Add(tx);
 
@@ -82,7 +82,7 @@ namespace Horoscope
                     Grid.SetColumn(tx1, i + 1);
                     tx1.HorizontalAlignment = HorizontalAlignment.Right;
                     tx1.VerticalAlignment = VerticalAlignment.Center;
-                    tx1.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx1.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx1.Text = HeaderLabels[i + 6];
                     ChartGrid.Children.Add(tx1);
                 }
@@ -110,7 +110,7 @@ namespace Horoscope
                     Grid.SetColumn(tx, 0);
                     tx.HorizontalAlignment = HorizontalAlignment.Left;
                     tx.VerticalAlignment = VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tx.Text = SignNames3[i];
                     ChartGrid.Children.Add(tx);
                 }
@@ -140,7 +140,7 @@ namespace Horoscope
                         Grid.SetColumn(tx, j + 1);
                         tx.HorizontalAlignment = HorizontalAlignment.Right;
                         tx.VerticalAlignment = VerticalAlignment.Center;
-                        tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                        tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         // This sign name is always overwritten just below by the numeric value.
                         tx.Text = SignNames3[i];
 
@@ -321,7 +321,7 @@ namespace Horoscope
                     Grid.SetColumn(tx, 0);
                     tx.HorizontalAlignment = HorizontalAlignment.Left;
                     tx.VerticalAlignment = VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // ajgr maps a display position to a planet index, which is used both for the
                     // label in aizg and for the row in SarvAshtak.
                     tx.Text = aizg[ajgr[i]];
@@ -340,7 +340,7 @@ namespace Horoscope
                 Grid.SetColumn(tx1, 0);
                 tx1.HorizontalAlignment = HorizontalAlignment.Right;
                 tx1.VerticalAlignment = VerticalAlignment.Center;
-                tx1.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tx1.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tx1.Text = HeaderLabels[0];
                 ChartGrid.Children.Add(tx1);
 
@@ -353,7 +353,7 @@ namespace Horoscope
                 Grid.SetColumn(tx2, 0);
                 tx2.HorizontalAlignment = HorizontalAlignment.Right;
                 tx2.VerticalAlignment = VerticalAlignment.Center;
-                tx2.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tx2.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tx2.Text = HeaderLabels[1];
                 ChartGrid.Children.Add(tx2);
 
@@ -380,7 +380,7 @@ namespace Horoscope
                     Grid.SetColumn(tx, j);
                     tx.HorizontalAlignment = HorizontalAlignment.Right;
                     tx.VerticalAlignment = VerticalAlignment.Center;
-                    tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
                     // Columns 1 to 12 take sign headers from aizi[0..11]. Column 13 takes
                     // HeaderLabels[3].
@@ -404,7 +404,7 @@ namespace Horoscope
                         Grid.SetColumn(tx, j);
                         tx.HorizontalAlignment = HorizontalAlignment.Right;
                         tx.VerticalAlignment = VerticalAlignment.Center;
-                        tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                        tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         tx.Text = GlobalFunction.ActiveSet.SarvAshtak[(int)ajgr[i]][j].ToString();
                         ChartGrid.Children.Add(tx);
                     }
@@ -422,7 +422,7 @@ namespace Horoscope
                         Grid.SetColumn(tx, j);
                         tx.HorizontalAlignment = HorizontalAlignment.Right;
                         tx.VerticalAlignment = VerticalAlignment.Center;
-                        tx.Margin = new Thickness(ajng, 0, marginRight, 0);
+                        tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         tx.Text = GlobalFunction.ActiveSet.SarvAshtak[(int)i][j].ToString();
                         ChartGrid.Children.Add(tx);
                     }

@@ -57,7 +57,7 @@ namespace Horoscope
                     Grid.SetColumn(nnm, 0);
                     nnm.HorizontalAlignment = HorizontalAlignment.Left;
                     nnm.VerticalAlignment = VerticalAlignment.Center;
-                    nnm.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    nnm.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     nnm.Text = ajak[ror];
                     ChartGrid.Children.Add(nnm);
                 }
@@ -85,7 +85,7 @@ namespace Horoscope
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
-                moT.Margin = new Thickness(ajng, 0, marginRight, 0);
+                moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // ajem is one flat index array. Entry 0 picks the month name, 1 to 3 form the date
                 // range, 4 the weekday, 5 the lunar mansion, 6 and 7 the yoga pair, 8 and 9 the
                 // number and star, 10 to 17 four name pairs, and 18 the sign. Each value must be
@@ -103,7 +103,7 @@ namespace Horoscope
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
-                moT.Margin = new Thickness(ajng, 0, marginRight, 0);
+                moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // ajem[1..3] are joined as "a-b-c" in TextFamily25 at size ajde, not looked up in
                 // a name table.
                 moT.Text = ajem[1] + "-" + ajem[2] + "-" + ajem[3];
@@ -119,7 +119,7 @@ namespace Horoscope
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
-                moT.Margin = new Thickness(ajng, 0, marginRight, 0);
+                moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 moT.Text = ajat[ajem[4]];
                 ChartGrid.Children.Add(moT);
                 pip++;
@@ -133,7 +133,7 @@ namespace Horoscope
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
-                moT.Margin = new Thickness(ajng, 0, marginRight, 0);
+                moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 moT.Text = NakshatraNames3[ajem[5]];
                 ChartGrid.Children.Add(moT);
                 pip++;
@@ -147,7 +147,7 @@ namespace Horoscope
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
-                moT.Margin = new Thickness(ajng, 0, marginRight, 0);
+                moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Paired names are joined with LabelSeparator and single spaces, giving "A sep B".
                 // The same pattern is used for the four aizh rows below.
                 moT.Text = YogaNames[ajem[6]] + " " + LabelSeparator + " " + aizx[ajem[7]];
@@ -160,7 +160,7 @@ namespace Horoscope
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
-                moT.Margin = new Thickness(ajng, 0, marginRight, 0);
+                moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // The ajem[8] prefix uses the numeric font (TextFamily25, size ajde), and the star
                 // name that follows uses TextFamily23 at full size.
                 var rok = new Run
@@ -191,7 +191,7 @@ namespace Horoscope
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
-                moT.Margin = new Thickness(ajng, 0, marginRight, 0);
+                moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Rows 6 to 9 all index aizh with consecutive pairs of ajem: 10/11, 12/13, 14/15
                 // and 16/17.
                 moT.Text = aizh[ajem[10]] + " " + LabelSeparator + " " + aizh[ajem[11]];
@@ -207,7 +207,7 @@ namespace Horoscope
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
-                moT.Margin = new Thickness(ajng, 0, marginRight, 0);
+                moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 moT.Text = aizh[ajem[12]] + " " + LabelSeparator + " " + aizh[ajem[13]];
                 ChartGrid.Children.Add(moT);
                 pip++;
@@ -221,7 +221,7 @@ namespace Horoscope
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
-                moT.Margin = new Thickness(ajng, 0, marginRight, 0);
+                moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 moT.Text = aizh[ajem[14]] + " " + LabelSeparator + " " + aizh[ajem[15]];
                 ChartGrid.Children.Add(moT);
                 pip++;
@@ -235,7 +235,7 @@ namespace Horoscope
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
-                moT.Margin = new Thickness(ajng, 0, marginRight, 0);
+                moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 moT.Text = aizh[ajem[16]] + " " + LabelSeparator + " " + aizh[ajem[17]];
                 ChartGrid.Children.Add(moT);
                 pip++;
@@ -249,7 +249,7 @@ namespace Horoscope
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
-                moT.Margin = new Thickness(ajng, 0, marginRight, 0);
+                moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Last value row. pip is 10 here and is not incremented, so pip + 1 = 11 below
                 // equals the row count.
                 moT.Text = RasiNames[ajem[18]];

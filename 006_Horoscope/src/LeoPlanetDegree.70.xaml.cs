@@ -336,7 +336,7 @@ namespace Horoscope
             TxtB.VerticalAlignment = VerticalAlignment.Center;
             // All cells share the same margins, so the columns line up across label, value, total
             // and legend rows.
-            TxtB.Margin = new Thickness(ajng, 0, marginRight, 0);
+            TxtB.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             TxtB.Text = ajak[0];
             ChartGrid.Children.Add(TxtB);
 
@@ -351,7 +351,7 @@ namespace Horoscope
                 Grid.SetRow(TxtB, rowIndex); Grid.SetColumn(TxtB, col);
                 TxtB.HorizontalAlignment = HorizontalAlignment.Left;
                 TxtB.VerticalAlignment = VerticalAlignment.Center;
-                TxtB.Margin = new Thickness(ajng, 0, marginRight, 0);
+                TxtB.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // aizg is read from index 1 to 7, matching grid columns 1 to 7. Index 0 is not
                 // used for headers.
                 TxtB.Text = aizg[col];
@@ -372,7 +372,7 @@ namespace Horoscope
                 Grid.SetRow(TxtB, rowIndex); Grid.SetColumn(TxtB, 0);
                 TxtB.HorizontalAlignment = HorizontalAlignment.Left;
                 TxtB.VerticalAlignment = VerticalAlignment.Center;
-                TxtB.Margin = new Thickness(ajng, 0, marginRight, 0);
+                TxtB.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 TxtB.Text = ajak[row];
                 ChartGrid.Children.Add(TxtB);
             }
@@ -408,7 +408,7 @@ namespace Horoscope
                     Grid.SetRow(TxtB, rowIndex); Grid.SetColumn(TxtB, col);
                     TxtB.HorizontalAlignment = HorizontalAlignment.Left;
                     TxtB.VerticalAlignment = VerticalAlignment.Center;
-                    TxtB.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    TxtB.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     TxtB.Text = s;
                     ChartGrid.Children.Add(TxtB);
                     if (row < 5)
@@ -429,7 +429,7 @@ namespace Horoscope
                 Grid.SetRow(TxtB, rowIndex); Grid.SetColumn(TxtB, col);
                 TxtB.HorizontalAlignment = HorizontalAlignment.Left;
                 TxtB.VerticalAlignment = VerticalAlignment.Center;
-                TxtB.Margin = new Thickness(ajng, 0, marginRight, 0);
+                TxtB.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 TxtB.Text = s;
                 ChartGrid.Children.Add(TxtB);
             }
@@ -459,7 +459,7 @@ namespace Horoscope
                 Grid.SetRow(TxtB, rowIndex); Grid.SetColumn(TxtB, col);
                 TxtB.HorizontalAlignment = HorizontalAlignment.Left;
                 TxtB.VerticalAlignment = VerticalAlignment.Center;
-                TxtB.Margin = new Thickness(ajng, 0, marginRight, 0);
+                TxtB.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 TxtB.Text = s;
                 ChartGrid.Children.Add(TxtB);
             }
@@ -498,7 +498,7 @@ namespace Horoscope
                 }
                 TxtB.HorizontalAlignment = HorizontalAlignment.Left;
                 TxtB.VerticalAlignment = VerticalAlignment.Center;
-                TxtB.Margin = new Thickness(ajng, 0, marginRight, 0);
+                TxtB.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 Run run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = s + " ";

@@ -50,7 +50,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, b);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = aizg[b];
                 ChartGrid.Children.Add(tb);
             }
@@ -66,7 +66,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = aizg[b];
                 ChartGrid.Children.Add(tb);
             }
@@ -97,7 +97,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, c + 1);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = text;
                     ChartGrid.Children.Add(tb);
                 }
@@ -119,7 +119,7 @@ namespace Horoscope
                 Grid.SetColumnSpan(tb, 2);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = ajak[b];
                 ChartGrid.Children.Add(tb);
                 ls += 2;
@@ -167,7 +167,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = ajak[0];
             ChartGrid.Children.Add(tb);
             // Unlike the friendship table, this loop starts at aizg[0] and places eight headers in
@@ -182,7 +182,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, b + 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = aizg[b];
                 ChartGrid.Children.Add(tb);
             }
@@ -203,7 +203,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = text;
                 ChartGrid.Children.Add(tb);
             }
@@ -223,7 +223,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, x + 1);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // Each CellIndexes[b][x] must be a valid index into aizi, with twelve rows of
                     // at least eight entries.
                     tb.Text = aizi[CellIndexes[b][x]];
@@ -271,7 +271,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+            tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tb.Text = ajak[0];
             ChartGrid.Children.Add(tb);
             for (byte b = 1; b <= 7; b++)
@@ -284,7 +284,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, b);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = aizg[b];
                 ChartGrid.Children.Add(tb);
             }
@@ -304,7 +304,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = text;
                 ChartGrid.Children.Add(tb);
             }
@@ -325,7 +325,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, x + 1);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tb.Text = positionNames[CellIndexes[b][x]];
                     ChartGrid.Children.Add(tb);
                 }
@@ -368,7 +368,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, b + 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = HeaderLabels[b];
                 ChartGrid.Children.Add(tb);
             }
@@ -384,7 +384,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // This reads planetNames[1] to planetNames[7], so planetNames needs at least eight
                 // entries.
                 tb.Text = planetNames[b];
@@ -410,7 +410,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = text;
                 ChartGrid.Children.Add(tb);
                 text = System.Convert.ToString(Minutes[b]);
@@ -422,7 +422,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 2);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = text;
                 ChartGrid.Children.Add(tb);
                 text = System.Convert.ToString(Seconds[b]);
@@ -434,7 +434,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 3);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tb.Text = text;
                 ChartGrid.Children.Add(tb);
                 tb = new TextBlock();
@@ -445,7 +445,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 4);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // NakshatraIndexes2[b] must index into the expanded net position name list.
                 tb.Text = netPositionNames[NakshatraIndexes2[b]];
                 ChartGrid.Children.Add(tb);

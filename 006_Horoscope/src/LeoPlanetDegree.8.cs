@@ -70,7 +70,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.HeaderLabels[0];
 				this.ChartGrid.Children.Add(textBlock);
 				// The first and last sign (SignIndex 0 or 11) get the full TextSize21. Every other
@@ -103,7 +103,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, 0);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.SignNames3[(int)b];
 					this.ChartGrid.Children.Add(textBlock);
 					b += 1;
@@ -130,7 +130,7 @@ namespace Horoscope
 						Grid.SetColumn(textBlock, 1);
 						textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 						textBlock.VerticalAlignment = VerticalAlignment.Center;
-						textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+						textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 						textBlock.Text = text;
 						this.ChartGrid.Children.Add(textBlock);
 					}
@@ -142,7 +142,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, 1);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					// aizg is indexed by the stored planet number, so it needs an entry for every
 					// value SignPlanetIndexes can hold, including 0.
 					textBlock.Text = this.aizg[(int)b2];
@@ -206,7 +206,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.HeaderLabels[0];
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -217,7 +217,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.HeaderLabels[1];
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -228,7 +228,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 2);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.HeaderLabels[2];
 				this.ChartGrid.Children.Add(textBlock);
 				// Row 1 repeats HeaderLabels[3] over both value columns. Column 0 is left empty
@@ -242,7 +242,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.HeaderLabels[3];
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -253,7 +253,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 2);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.HeaderLabels[3];
 				this.ChartGrid.Children.Add(textBlock);
 				// The reduced size is stored in ajde and used for the value columns. The
@@ -285,7 +285,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, 0);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.aizg[(int)b];
 					this.ChartGrid.Children.Add(textBlock);
 					// Only planets 1 to 7 have a FirstValues entry, so FirstValues needs at least
@@ -301,7 +301,7 @@ namespace Horoscope
 						Grid.SetColumn(textBlock, 1);
 						textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 						textBlock.VerticalAlignment = VerticalAlignment.Center;
-						textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+						textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 						textBlock.Text = this.FirstValues[(int)b];
 						this.ChartGrid.Children.Add(textBlock);
 					}
@@ -315,7 +315,7 @@ namespace Horoscope
 						Grid.SetColumn(textBlock, 1);
 						textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 						textBlock.VerticalAlignment = VerticalAlignment.Center;
-						textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+						textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 						textBlock.Text = "---";
 						this.ChartGrid.Children.Add(textBlock);
 					}
@@ -327,7 +327,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, 2);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.SecondValues[(int)b];
 					this.ChartGrid.Children.Add(textBlock);
 				}
@@ -389,7 +389,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.HeaderLabels[0];
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -400,7 +400,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 1);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.HeaderLabels[2];
 				this.ChartGrid.Children.Add(textBlock);
 				textBlock = new TextBlock();
@@ -411,7 +411,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 2);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.HeaderLabels[3];
 				this.ChartGrid.Children.Add(textBlock);
 				// The reduced size applies only to the degree column. The name and ruler columns
@@ -443,7 +443,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, 0);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.aizg[(int)b];
 					this.ChartGrid.Children.Add(textBlock);
 					textBlock = new TextBlock();
@@ -454,7 +454,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, 1);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					// The degree is shown with the default ToString(), so its format follows the
 					// current culture, for example the decimal separator.
 					textBlock.Text = this.Degrees[(int)b].ToString();
@@ -467,7 +467,7 @@ namespace Horoscope
 					Grid.SetColumn(textBlock, 2);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
-					textBlock.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					// Two-step lookup: RulerIndexes gives a ruler number, and aizh must have an
 					// entry at every number it can hold.
 					textBlock.Text = this.aizh[(int)this.RulerIndexes[(int)b]];

@@ -56,7 +56,7 @@ namespace Horoscope
                     Grid.SetColumn(header, 0);
                     header.HorizontalAlignment = HorizontalAlignment.Left;
                     header.VerticalAlignment = VerticalAlignment.Center;
-                    header.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                    header.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                     header.Text = ajak[num2];
                     ChartGrid.Children.Add(header);
                 }
@@ -84,7 +84,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 var run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
@@ -107,7 +107,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
@@ -131,7 +131,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
@@ -152,7 +152,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
@@ -173,7 +173,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
@@ -194,7 +194,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
@@ -215,7 +215,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
@@ -240,7 +240,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 // The double is truncated toward zero before it is used as an index, so 2.9
                 // selects elementNames[2]. A value below zero or past the array end throws, and
                 // the catch handles it.
@@ -255,7 +255,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 tb.Text = ajax[(int)PlanetDegrees[8]];
                 ChartGrid.Children.Add(tb);
                 num++;
@@ -267,7 +267,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 tb.Text = ajay[(int)PlanetDegrees[9]];
                 ChartGrid.Children.Add(tb);
                 // The last row formats PlanetDegrees[10]. PlanetDegrees[11] has no row of its own
@@ -279,7 +279,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
@@ -347,7 +347,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                    textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                     textBlock.Text = aizs[(int)i];
                     ChartGrid.Children.Add(textBlock);
                 }
@@ -364,7 +364,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                    textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                     textBlock.Text = NakshatraNames3[(int)DayNumbers[(int)i]];
                     ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
@@ -375,7 +375,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 2);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                    textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                     textBlock.Text = NakshatraNames3[(int)middleIndexes[(int)i]];
                     ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
@@ -386,7 +386,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 3);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                    textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                     textBlock.Text = NakshatraNames3[(int)rightIndexes[(int)i]];
                     ChartGrid.Children.Add(textBlock);
                 }
@@ -431,7 +431,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 // The heading cells take segment 4 of one resource string and segment 6 of
                 // another. Each string must expand to at least that many segments, or the heading
                 // throws before any data row is drawn.
@@ -445,7 +445,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 tb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("TablesOtherYoga"), ref resources)[6];
                 ChartGrid.Children.Add(tb);
                 // Counts from 1 to 9, so entry 0 of aize and ajem is never shown. Both arrays need
@@ -466,7 +466,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                    textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                     textBlock.Text = aize[(int)b2];
                     ChartGrid.Children.Add(textBlock);
                     TextBlock textBlock2 = new TextBlock();
@@ -477,7 +477,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock2, 1);
                     textBlock2.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock2.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock2.Margin = new Thickness(ajng, 0.0, marginRight, 0.0);
+                    textBlock2.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                     // Two-step lookup: the ajem entry for this row is truncated to int and then
                     // picks the name from aizs. Each ajem[1] to ajem[9] must therefore be a valid
                     // aizs index.

@@ -61,9 +61,9 @@ namespace Horoscope
                     Grid.SetColumn((UIElement)textBlock1, 0);
                     textBlock1.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock1.VerticalAlignment = VerticalAlignment.Center;
-                    // Each label uses the same margins (ajng on the left, marginRight on the
+                    // Each label uses the same margins (marginLeft on the left, marginRight on the
                     // right) as the value cells, so both columns line up.
-                    textBlock1.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                    textBlock1.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                     textBlock1.Text = this.ajak[(int)index];
                     this.ChartGrid.Children.Add((UIElement)textBlock1);
                 }
@@ -84,7 +84,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock2, 1);
                 textBlock2.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock2.VerticalAlignment = VerticalAlignment.Center;
-                textBlock2.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock2.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 // The birth date is the first value cell, in row 0. It is drawn with the per-sign
                 // size and TextFamily25.
                 textBlock2.Text = GlobalFunction.ActiveSet.DOB.DateToStr();
@@ -95,7 +95,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock3, 1);
                 textBlock3.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock3.VerticalAlignment = VerticalAlignment.Center;
-                textBlock3.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock3.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 Run run = new Run();
                 run.FontFamily = this.fontSettings.TextFamily25;
                 // The time of birth uses the per-sign size ajde and TextFamily25, the same as the
@@ -123,7 +123,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock4, 1);
                 textBlock4.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock4.VerticalAlignment = VerticalAlignment.Center;
-                textBlock4.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock4.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 // The city is shown as stored, with no formatting. A null city leaves the cell
                 // empty.
                 textBlock4.Text = GlobalFunction.ActiveSet.City;
@@ -139,7 +139,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock5, 1);
                 textBlock5.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock5.VerticalAlignment = VerticalAlignment.Center;
-                textBlock5.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock5.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 // rashiIndex is one-based here. A value of 0 throws an index exception, which the
                 // catch below turns into a message box. Any cells added before that point stay in
                 // the grid.
@@ -154,7 +154,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock6, 1);
                 textBlock6.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock6.VerticalAlignment = VerticalAlignment.Center;
-                textBlock6.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock6.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 Run run1 = new Run();
                 run1.FontFamily = this.fontSettings.TextFamily25;
                 run1.Text = text1;
@@ -175,7 +175,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock7, 1);
                 textBlock7.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock7.VerticalAlignment = VerticalAlignment.Center;
-                textBlock7.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock7.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 Run run2 = new Run();
                 run2.FontFamily = this.fontSettings.TextFamily25;
                 run2.Text = text2;
@@ -198,7 +198,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock8, 1);
                 textBlock8.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock8.VerticalAlignment = VerticalAlignment.Center;
-                textBlock8.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock8.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 Run run3 = new Run();
                 run3.FontFamily = this.fontSettings.TextFamily25;
                 run3.Text = text2;
@@ -221,7 +221,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock9, 1);
                 textBlock9.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock9.VerticalAlignment = VerticalAlignment.Center;
-                textBlock9.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock9.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 // houseIndex selects from planetNames and planetIndex selects from SignNames. Both
                 // are zero-based, unlike rashiIndex above. An out-of-range value ends the build
                 // through the catch.
@@ -236,7 +236,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock10, 1);
                 textBlock10.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock10.VerticalAlignment = VerticalAlignment.Center;
-                textBlock10.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock10.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock10.Text = this.SignNames[(int)this.planetIndex];
                 this.ChartGrid.Children.Add((UIElement)textBlock10);
                 // Each range is built as "start-end" from two signed formatted values, and the
@@ -255,7 +255,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock11, 1);
                 textBlock11.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock11.VerticalAlignment = VerticalAlignment.Center;
-                textBlock11.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock11.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock11.Text = str5;
                 this.ChartGrid.Children.Add((UIElement)textBlock11);
                 // The third range is placed before the second, so the rows from index10 to index14
@@ -274,7 +274,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock12, 1);
                 textBlock12.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock12.VerticalAlignment = VerticalAlignment.Center;
-                textBlock12.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock12.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock12.Text = str7;
                 this.ChartGrid.Children.Add((UIElement)textBlock12);
                 this.degreeFormatter.FormatSignedHms(this.secondRangeStart, out text1);
@@ -290,7 +290,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock13, 1);
                 textBlock13.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock13.VerticalAlignment = VerticalAlignment.Center;
-                textBlock13.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock13.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock13.Text = str9;
                 this.ChartGrid.Children.Add((UIElement)textBlock13);
                 this.degreeFormatter.FormatSignedHms(this.fourthRangeStart, out text1);
@@ -306,7 +306,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock14, 1);
                 textBlock14.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock14.VerticalAlignment = VerticalAlignment.Center;
-                textBlock14.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock14.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock14.Text = str11;
                 this.ChartGrid.Children.Add((UIElement)textBlock14);
                 this.degreeFormatter.FormatSignedHms(this.fifthRangeStart, out text1);
@@ -322,7 +322,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)textBlock15, 1);
                 textBlock15.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock15.VerticalAlignment = VerticalAlignment.Center;
-                textBlock15.Margin = new Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+                textBlock15.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 textBlock15.Text = str13;
                 this.ChartGrid.Children.Add((UIElement)textBlock15);
                 // index15 is the single value column. It is passed so that both separator helpers

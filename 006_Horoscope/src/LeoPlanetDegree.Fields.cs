@@ -137,7 +137,6 @@ namespace Horoscope
         private string[] RasiNames;
         private string[] RasiNames3;
         private short[] RawValues;
-        private double RecLeftMarg;
         private int RemFontSize;
         private System.Collections.Hashtable RetroFlags;
         private bool[] RetrogradeFlags;
@@ -237,8 +236,6 @@ namespace Horoscope
         private System.Collections.Hashtable ajle;
         private int[] ajme;
         private int ajmx;
-        private double ajng;
-        private double ajnh;
         private byte[] aksansa;
         private int aper;
         private string[] areaNames;
@@ -248,7 +245,6 @@ namespace Horoscope
         private int[][] aspectSigns;
         private DallaRa.Astrology astrology;
         private byte[] avakhadaCha;
-        private LeoBarGraph barGraph;
         private short birthNumberTwo;
         private int calcPhase;
         private DallaRa.Astronomy calculator;
@@ -314,7 +310,6 @@ namespace Horoscope
         private string[] fullPlanetNames;
         private int gIndex;
         private int gemsProgress;
-        private double gpad;
         private string[] grahaRashiNames;
         private short[][] graha_aspect;
         private DallaRa.House_KP houseCalc;
@@ -340,7 +335,6 @@ namespace Horoscope
         private double latitudeRatio;
         private System.Collections.Hashtable ldblRohinParanaType;
         private System.Collections.Hashtable lldblMoonHoraIndex;
-        private double lm;
         private string location;
         private int longevityResultIndex;
         private double longitudeRatio;
@@ -407,7 +401,6 @@ namespace Horoscope
         private byte rashiIndex;
         private int reducedFontSize;
         private string[] remarkLines;
-        private DallaRa.Remedies remedies;
         private int[] remedyIndexes;
         private string[] resultNames;
         private string[] retroMarks;
@@ -425,7 +418,6 @@ namespace Horoscope
         private string[] secondaryNames;
         private int secondscreenrows;
         private byte[][] sectionIndexTable;
-        private double sidthRw;
         private byte[] signIndexes;
         private int[] signIndexes2;
         private byte[,] signMatrix;

@@ -132,7 +132,7 @@ namespace Horoscope
 
 				txt.HorizontalAlignment = HorizontalAlignment.Center;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				txt.Text = HeaderLabels[bcr];
 
 				ChartGrid.Children.Add(txt);
@@ -191,7 +191,7 @@ namespace Horoscope
 				Grid.SetRow(txt, rwn);
 				Grid.SetColumn(txt, 0);
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				txt.HorizontalAlignment = HorizontalAlignment.Center;
 				txt.Text = astr;
 				ChartGrid.Children.Add(txt);
@@ -215,7 +215,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 1);
 
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				txt.HorizontalAlignment = HorizontalAlignment.Center;
 				txt.Text = astr;
 				ChartGrid.Children.Add(txt);
@@ -239,7 +239,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 2);
 
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				txt.HorizontalAlignment = HorizontalAlignment.Center;
 				txt.Text = astr;
 				ChartGrid.Children.Add(txt);
@@ -274,7 +274,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 3);
 
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				txt.HorizontalAlignment = HorizontalAlignment.Center;
 				txt.Text = astr;
 				ChartGrid.Children.Add(txt);
@@ -305,7 +305,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 4);
 
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				txt.HorizontalAlignment = HorizontalAlignment.Center;
 				txt.Text = astr;
 
@@ -341,7 +341,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 5);
 
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(ajng, 0, marginRight, 0);
+				txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				txt.HorizontalAlignment = HorizontalAlignment.Center;
 				txt.Text = astr;
 				ChartGrid.Children.Add(txt);

@@ -81,7 +81,7 @@ namespace Horoscope
 					System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = i.ToString();
 					this.ChartGrid.Children.Add(textBlock);
 					textBlock = new System.Windows.Controls.TextBlock();
@@ -92,7 +92,7 @@ namespace Horoscope
 					System.Windows.Controls.Grid.SetColumn(textBlock, 1);
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					// This is a double lookup: planetIndices[i] chooses the entry of aizg, so
 					// every stored value must be a valid index into aizg.
 					textBlock.Text = this.aizh[this.planetIndices[i]];
@@ -109,7 +109,7 @@ namespace Horoscope
 					System.Windows.Controls.Grid.SetColumn(textBlock, 2);
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = text;
 					this.ChartGrid.Children.Add(textBlock);
 					textBlock = new System.Windows.Controls.TextBlock();
@@ -120,7 +120,7 @@ namespace Horoscope
 					System.Windows.Controls.Grid.SetColumn(textBlock, 3);
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.aizg[this.firstSignIndices[i]];
 					this.ChartGrid.Children.Add(textBlock);
 					textBlock = new System.Windows.Controls.TextBlock();
@@ -131,7 +131,7 @@ namespace Horoscope
 					System.Windows.Controls.Grid.SetColumn(textBlock, 4);
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.aizg[this.secondSignIndices[i]];
 					this.ChartGrid.Children.Add(textBlock);
 					textBlock = new System.Windows.Controls.TextBlock();
@@ -142,7 +142,7 @@ namespace Horoscope
 					System.Windows.Controls.Grid.SetColumn(textBlock, 5);
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.aizg[this.thirdSignIndices[i]];
 					this.ChartGrid.Children.Add(textBlock);
 					textBlock = new System.Windows.Controls.TextBlock();
@@ -153,7 +153,7 @@ namespace Horoscope
 					System.Windows.Controls.Grid.SetColumn(textBlock, 6);
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.aizg[this.fourthSignIndices[i]];
 					this.ChartGrid.Children.Add(textBlock);
 				}
@@ -243,7 +243,7 @@ namespace Horoscope
 					}
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.HeaderLabels[headerIndex];
 					this.ChartGrid.Children.Add(textBlock);
 				}
@@ -267,7 +267,7 @@ namespace Horoscope
 					System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.aizg[i];
 					this.ChartGrid.Children.Add(textBlock);
 					// Each planet's list is packed from the start. The first value at or below
@@ -307,7 +307,7 @@ namespace Horoscope
 						System.Windows.Controls.Grid.SetColumn(textBlock, j + 1);
 						textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 						textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-						textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+						textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 						textBlock.Text = text;
 						this.ChartGrid.Children.Add(textBlock);
 					}
@@ -382,7 +382,7 @@ namespace Horoscope
 					}
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = this.HeaderLabels[headerIndex];
 					this.ChartGrid.Children.Add(textBlock);
 				}
@@ -410,7 +410,7 @@ namespace Horoscope
 					System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+					textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					textBlock.Text = System.Convert.ToString(i + 1);
 					this.ChartGrid.Children.Add(textBlock);
 					for (int j = 0; j < 9; j++)
@@ -448,7 +448,7 @@ namespace Horoscope
 						System.Windows.Controls.Grid.SetColumn(textBlock, j + 1);
 						textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 						textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-						textBlock.Margin = new System.Windows.Thickness(this.ajng, 0.0, this.marginRight, 0.0);
+						textBlock.Margin = new System.Windows.Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 						textBlock.Text = text;
 						this.ChartGrid.Children.Add(textBlock);
 					}

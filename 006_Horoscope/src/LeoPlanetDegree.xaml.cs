@@ -517,6 +517,8 @@ namespace Horoscope
             }
         }
 
+        private DallaRa.Remedies remedies;
+
         /// <summary>
         /// Remedies. Tab 4 and any tab with no case do nothing.
         /// </summary>
@@ -807,19 +809,6 @@ namespace Horoscope
             this.BuildMatchingTable();
         }
 
-        /// <summary>
-        /// aVarsh is never created inside this control. SetVarshPhal must supply it before
-        /// RunVarshPhalCalc reaches a branch that calls it.
-        /// </summary>
-        public DallaRa.VarshPhal GetVarshPhal()
-        {
-            return this.aVarsh;
-        }
-
-        public void SetVarshPhal(DallaRa.VarshPhal aVarsh)
-        {
-            this.aVarsh = aVarsh;
-        }
 
         /// <summary>
         /// Annual (varshaphal) chart. It switches on calcPhase first and then on FirstTabNo. Teva
@@ -1197,14 +1186,6 @@ namespace Horoscope
             }
         }
 
-        /// <summary>
-        /// The year set here is passed to the Lal Kitab calculations that take startYear. It must
-        /// be set before those tabs are calculated.
-        /// </summary>
-        public void SetStartYear(short aBAT)
-        {
-            this.startYear = aBAT;
-        }
 
         /// <summary>
         /// Lal Kitab, chosen by calcPhase and then FirstTabNo. A new LalKitab is made on every

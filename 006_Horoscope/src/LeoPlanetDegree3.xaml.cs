@@ -84,7 +84,7 @@ namespace Horoscope
                         Grid.SetColumn(tblock, 0);
                         tblock.HorizontalAlignment = HorizontalAlignment.Left;
                         tblock.VerticalAlignment = VerticalAlignment.Center;
-                        tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                        tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                         tblock.Text = " ";
                         ChartGrid.Children.Add(tblock);
 
@@ -99,7 +99,7 @@ namespace Horoscope
                     Grid.SetColumn(tblock, 0);
                     tblock.HorizontalAlignment = HorizontalAlignment.Left;
                     tblock.VerticalAlignment = VerticalAlignment.Center;
-                    tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                    tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     tblock.Text = ajak[i];
                     ChartGrid.Children.Add(tblock);
                 }
@@ -120,7 +120,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tblock.Text = GlobalFunction.ActiveSet.Name;
                 ChartGrid.Children.Add(tblock);
 
@@ -133,7 +133,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tblock.Text = SexLabels[GlobalFunction.ActiveSet.Sex];
                 ChartGrid.Children.Add(tblock);
 
@@ -179,7 +179,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tblock.Text = s;
                 ChartGrid.Children.Add(tblock);
 
@@ -208,7 +208,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tblock.Text = s;
                 ChartGrid.Children.Add(tblock);
 
@@ -221,7 +221,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 Run rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = GlobalFunction.ActiveSet.TOB.TimeToStrFull();
@@ -248,7 +248,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;
@@ -274,7 +274,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tblock.Text = GlobalFunction.ActiveSet.Country;
                 ChartGrid.Children.Add(tblock);
 
@@ -287,7 +287,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 tblock.Text = GlobalFunction.ActiveSet.City;
                 ChartGrid.Children.Add(tblock);
 
@@ -299,7 +299,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;
@@ -327,7 +327,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;
@@ -352,7 +352,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;
@@ -381,7 +381,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;
@@ -407,7 +407,7 @@ namespace Horoscope
                 Grid.SetColumn(tblock, 1);
                 tblock.HorizontalAlignment = HorizontalAlignment.Left;
                 tblock.VerticalAlignment = VerticalAlignment.Center;
-                tblock.Margin = new Thickness(ajng, 0, marginRight, 0);
+                tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;

@@ -34,7 +34,7 @@ namespace Horoscope
             TextBlock textBlock = new TextBlock();
             // The four date and time values are filled by this call and are used later to replace
             // the <FromDate> and <ToDate> tokens in the notes.
-            this.varshPhal.CallMonthlyPrediction((byte)this.monthIndex, ref toDate, ref toTime, ref fromDate, ref fromTime);
+            this.varshPhal.CallMonthlyPrediction((byte)this.monthIndex, out toDate, out toTime, out fromDate, out fromTime);
             double chartSize;
             // The chart is half of AyanamsaValue wide, but never less than 100. For example, a
             // value of 150 gives 75, which is raised to 100, while a value of 400 gives 200.
@@ -131,14 +131,14 @@ namespace Horoscope
             int row = -1;
             // This call must run before the table is built, because it fills the degrees, signs
             // and nakshatras arrays that the loop below indexes.
-            this.varshPhal.CallVarshPlanetDegreeCalc(ref degrees, ref signs, ref nakshatras, ref positions, ref planetValues, ref planetCount, ref ascendantDegree);
+            this.varshPhal.CallVarshPlanetDegreeCalc(out degrees, out signs, out nakshatras, out positions, out planetValues, out planetCount, out ascendantDegree);
             float[] strengths = null;
             byte[] candidates = null;
             byte[] lords = null;
             byte varsheshwar = 0;
             // Only varsheshwar is used from this call. It later selects the planet name shown in
             // the last row.
-            this.varshPhal.CallVarshphalVarsheshwar(ref candidates, ref strengths, ref lords, ref varsheshwar);
+            this.varshPhal.CallVarshphalVarsheshwar(out candidates, out strengths, out lords, out varsheshwar);
             CalculationHelpers helpers = new CalculationHelpers();
             string munthaLabel = GlobalState.ExpandTemplateSegments(this.aker.GetString("AstroMunthaNm"), ref this.aker)[1];
             string notes = "";
@@ -531,7 +531,7 @@ namespace Horoscope
                 // samvatNumber is filled by this call, so the heading must be built after it. The
                 // heading joins segments 0 and 1 of the template, the number and a line break,
                 // followed by the reading.
-                mundane.CallSamvatsarCloudSnakePrediction(0, ref samvatNumber, this.akem);
+                mundane.CallSamvatsarCloudSnakePrediction(0, out samvatNumber, this.akem);
                 predictionText = string.Concat(new string[]
                 {
                     GlobalState.ExpandTemplateSegments(this.aker.GetString("MundaneSamvatKritiDev010"), ref this.aker)[0],
@@ -545,7 +545,7 @@ namespace Horoscope
             }
             else if (this.MatchingIndex == 4)
             {
-                mundane.CallSamvatsarCloudSnakePrediction(1, ref samvatNumber, this.akem);
+                mundane.CallSamvatsarCloudSnakePrediction(1, out samvatNumber, this.akem);
                 predictionText = string.Concat(new string[]
                 {
                     GlobalState.ExpandTemplateSegments(this.aker.GetString("MundaneSamvatKritiDev010"), ref this.aker)[0],

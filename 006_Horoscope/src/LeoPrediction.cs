@@ -247,6 +247,17 @@ namespace Horoscope
         internal double[] akid;
         internal double akie;
         internal double akif;
+        internal short[][] akik;
+        internal short[][] akil;
+        internal short[][] akim;
+        internal short[] akin;
+        internal double[][] akip;
+        internal double[] BookolestInfo;
+        internal double Favourable;
+        internal ushort[] LordshipReturn_H11;
+        internal ushort[] LordshipReturn_H12;
+        internal ushort[] LordshipReturn_H12_H11;
+        internal double UnFavourable;
 
         public LeoPrediction()
         {

@@ -19,9 +19,9 @@ namespace Horoscope {
     private void amde(double left, double right, double top, double bottom, double width, double height) {
       if (IsDisabled) return;
       BaseOffset = 0;
-      amrt(width, height);
-      double marginLeft = amrx(left);
-      double marginTop = amry(top);
+      ComputeScale(width, height);
+      double marginLeft = ScaleHorizontal(left);
+      double marginTop = ScaleVertical(top);
       ScaleMuhurtaFonts();
       // rc starts at -1 and is raised to 0 here. The title is placed at rc - 1 after the next
       // increment, so it occupies rows 0 and 1, the headers go in rows 2 and 3, and body rows
@@ -41,8 +41,8 @@ namespace Horoscope {
       // throws.
       DataRow[] subRows = subCategories.Select("SubIndex=" + subIndex);
       string text = subRows[0]["SubCategory"].ToString();
-      string[] pakshaNames = GlobalState.ExpandTemplateSegments(akum.GetString("TablesPakshaNm"), ref akum);
-      string[] tithiNames = GlobalState.ExpandTemplateSegments(akum.GetString("PanchKaranTithiNm3"), ref akum);
+      string[] pakshaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
+      string[] tithiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
       Grid table;
       // These two category and sub-index pairs use the nine-column layout with the extra rekha
       // column. Every other pair uses eight columns.
@@ -57,11 +57,11 @@ namespace Horoscope {
         Grid.SetColumnSpan(title, 9);
         title.VerticalAlignment = System.Windows.VerticalAlignment.Center;
         rc++;
-        Latitudes = new string[9] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
-          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8], GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
-          GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
-          GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratLagnaTithiNm"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9],
-          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10] };
+        Latitudes = new string[9] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratLagnaTithiNm"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10] };
         AddMuhurtaHeaderRow(table, rc);
         AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.TextFamily25, "%");
         rc++;
@@ -387,10 +387,10 @@ namespace Horoscope {
         Grid.SetColumnSpan(title, 8);
         title.VerticalAlignment = System.Windows.VerticalAlignment.Center;
         rc++;
-        Latitudes = new string[8] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
-          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8], GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
-          GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
-          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9], GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10] };
+        Latitudes = new string[8] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10] };
         AddMuhurtaHeaderRow(table, rc);
         AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.TextFamily25, "%");
         rc++;
@@ -670,8 +670,8 @@ namespace Horoscope {
     /// </summary>
     private void ScaleMuhurtaFonts()
     {
-      double scale = alck;
-      if (alck > alcl) scale = alcl;
+      double scale = PaddingUnit;
+      if (PaddingUnit > MarginUnit) scale = MarginUnit;
       SmallFontSize2 = (int)((BaseSize + Padding) * scale);
       TitleFontSize2 = (int)((akty + Padding) * scale);
       CellFontSize = (int)((ValueBaseSize + Padding) * scale);
@@ -687,7 +687,7 @@ namespace Horoscope {
       pageGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
       pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
       pageGrid.Margin = new System.Windows.Thickness(marginLeft, marginTop, marginRight, marginBottom);
-      pageGrid.Width = width * alci;
+      pageGrid.Width = width * WidthScale;
       pageGrid.Height = height * HeightScale;
       pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
       return pageGrid;
@@ -701,12 +701,12 @@ namespace Horoscope {
     private Grid CreateMuhurtaTable(double width, double height, double[] columnWidths, int rowCount)
     {
       Grid table = new System.Windows.Controls.Grid();
-      table.Width = width * alci;
+      table.Width = width * WidthScale;
       table.Height = height * HeightScale;
       foreach (double columnWidth in columnWidths)
       {
         ColumnDefinition coldef = new ColumnDefinition();
-        coldef.Width = new GridLength(columnWidth * alck);
+        coldef.Width = new GridLength(columnWidth * PaddingUnit);
         table.ColumnDefinitions.Add(coldef);
       }
       for (int i = 0; i < rowCount; i++)
@@ -745,9 +745,9 @@ namespace Horoscope {
       // CreateMuhurtaTable and ScaleMuhurtaFonts read the scale values that amrt sets.
       StartPage();
       BaseOffset = 0;
-      amrt(width, height);
-      double marginLeft = amrx(left);
-      double marginTop = amry(top);
+      ComputeScale(width, height);
+      double marginLeft = ScaleHorizontal(left);
+      double marginTop = ScaleVertical(top);
       ScaleMuhurtaFonts();
       table = CreateMuhurtaTable(width, height, columnWidths, rowCount);
       pageGrid = CreateMuhurtaPageGrid(marginLeft, marginTop, right, bottom, width, height);

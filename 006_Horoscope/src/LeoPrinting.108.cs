@@ -40,20 +40,20 @@ namespace Horoscope
 
             // amrt must run before amrx and amry because it takes the page width and height that
             // those conversions appear to depend on.
-            amrt(width, height);
+            ComputeScale(width, height);
 
             double leftMargin;
-            leftMargin = amrx(leftPos);
+            leftMargin = ScaleHorizontal(leftPos);
 
             double topMargin;
-            topMargin = amry(top);
+            topMargin = ScaleVertical(top);
 
             // The smaller of the two scale factors alck and alcl is used, so that fonts fit
             // whichever dimension is tighter.
             double scale;
-            scale = alck;
-            if (alck > alcl)
-                scale = alcl;
+            scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
 
             // Each size adds Padding to a base offset and then multiplies by scale before
             // truncating to int. For example, a BaseSize of 10, a Padding of 0 and a scale of 0.8
@@ -68,7 +68,7 @@ namespace Horoscope
             //to define the size of the grid
             Grid table;
             table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
 
             // The table has four columns: planet, date, time and status. The first column is
@@ -76,19 +76,19 @@ namespace Horoscope
             ColumnDefinition rc;
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(40 * alck);
+            rc.Width = new GridLength(40 * PaddingUnit);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * alck);
+            rc.Width = new GridLength(50 * PaddingUnit);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * alck);
+            rc.Width = new GridLength(50 * PaddingUnit);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * alck);
+            rc.Width = new GridLength(50 * PaddingUnit);
             table.ColumnDefinitions.Add(rc);
 
             string tx;
@@ -108,7 +108,7 @@ namespace Horoscope
             // The agrid margin uses leftMargin and topMargin converted through amrx and amry, but
             // the raw right and bottom values passed in.
             agrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin); //Thickness(left,top,right,bottom)
-            agrid.Width = width * alci;
+            agrid.Width = width * WidthScale;
             agrid.Height = height * HeightScale;
             agrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -120,9 +120,9 @@ namespace Horoscope
             //column headings
             string[] heads;
             heads = new string[3];
-            heads[0] = ChartData.nfs(akum.GetString("tPlanetDegree"), ref akum)[0];
-            heads[1] = ChartData.nfs(akum.GetString("RetroTopHead"), ref akum)[0];
-            heads[2] = ChartData.nfs(akum.GetString("RetroTopHead"), ref akum)[1];
+            heads[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0];
+            heads[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroTopHead"), ref LanguageResources)[0];
+            heads[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroTopHead"), ref LanguageResources)[1];
             // The three localized headings are stored in Latitudes and fill columns 0 to 2 of the
             // header row. Column 3 gets the separate "Position" heading.
             Latitudes = heads;
@@ -131,11 +131,11 @@ namespace Horoscope
             //dg: new row
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * alcl);
+            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
 
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * alcl);
+            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
 
             //DG: title
             tx = "Planet Combustion and Retrogression";
@@ -150,7 +150,7 @@ namespace Horoscope
             tb.FontSize = (double)TitleFontSize;
             tb.FontFamily = Fonts.TextFamily11;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
+            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
             Grid.SetRow(tb, row - 1);
             Grid.SetRowSpan(tb, 2);
             Grid.SetColumn(tb, 0);
@@ -173,8 +173,8 @@ namespace Horoscope
 
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 1, 0, 0);
-            bd.CornerRadius = new CornerRadius(albg);
-            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+            bd.CornerRadius = new CornerRadius(BorderRadius);
+            bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bd, row);
@@ -198,7 +198,7 @@ namespace Horoscope
             //dg: new row
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * alcl);
+            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
 
             for (int col = 0; col < Latitudes.Length; col++)
             {
@@ -207,7 +207,7 @@ namespace Horoscope
                 tb.FontSize = (double)HeaderFontSize;
                 tb.FontFamily = Fonts.TextFamily11;
                 tb.FontWeight = FontWeights.Bold;
-                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
+                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, col);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -227,7 +227,7 @@ namespace Horoscope
             tb.FontSize = (double)HeaderFontSize;
             tb.FontFamily = Fonts.TextFamily11;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
+            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
             Grid.SetRow(tb, row);
             Grid.SetColumn(tb, 3);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -238,8 +238,8 @@ namespace Horoscope
             // Create border below row of column headers.
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bd.CornerRadius = new CornerRadius(albg);
-            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+            bd.CornerRadius = new CornerRadius(BorderRadius);
+            bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bd, row);
@@ -275,10 +275,10 @@ namespace Horoscope
             dtk.Year = dta.Year;
 
             string[] directRetro;
-            directRetro = ChartData.nfs(akum.GetString("RetroDirectStr"), ref akum);
+            directRetro = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroDirectStr"), ref LanguageResources);
 
             string[] riseSet;
-            riseSet = new[] { ChartData.nfs(akum.GetString("PanchangRiseSet"), ref akum)[1], ChartData.nfs(akum.GetString("PanchangRiseSet"), ref akum)[2] };
+            riseSet = new[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangRiseSet"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangRiseSet"), ref LanguageResources)[2] };
 
             int retroCount, combustCount;
             retroCount = 0;
@@ -298,7 +298,7 @@ namespace Horoscope
             }
 
             string[] retroNames;
-            retroNames = ChartData.nfs(akum.GetString("RetroDirNm"), ref akum);
+            retroNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroDirNm"), ref LanguageResources);
 
             Hashtable htb_retrograde, htb_retrograde_statnum, htb_retrograd_status;
             Hashtable htb_combust, htb_combust_planet_type, htb_combust_sun_position;
@@ -352,7 +352,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 0);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -366,7 +366,7 @@ namespace Horoscope
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
                                 tb.FontFamily = Fonts.TextFamily11;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 1);
                                 tb.Margin = new Thickness(4, 0, 0, 0);
@@ -396,7 +396,7 @@ namespace Horoscope
                                 // Time cells use the zdx font and the smaller CellFontSize, while
                                 // the other cells use zch.
                                 tb.FontFamily = Fonts.TextFamily25;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 2);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -419,7 +419,7 @@ namespace Horoscope
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
                                 tb.FontFamily = Fonts.TextFamily11;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 3);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -451,7 +451,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 0);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -466,7 +466,7 @@ namespace Horoscope
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
                                 tb.FontFamily = Fonts.TextFamily11;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 1);
                                 tb.Margin = new Thickness(4, 0, 0, 0);
@@ -492,7 +492,7 @@ namespace Horoscope
                                 tb = new TextBlock();
                                 tb.FontSize = (double)CellFontSize;
                                 tb.FontFamily = Fonts.TextFamily25;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 2);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -515,7 +515,7 @@ namespace Horoscope
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
                                 tb.FontFamily = Fonts.TextFamily11;
-                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 3);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -570,7 +570,7 @@ namespace Horoscope
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
                                             tb.FontFamily = Fonts.TextFamily11;
-                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -584,7 +584,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -610,7 +610,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
                                         tb.FontFamily = Fonts.TextFamily25;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -633,7 +633,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -655,7 +655,7 @@ namespace Horoscope
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
                                             tb.FontFamily = Fonts.TextFamily11;
-                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -669,7 +669,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -695,7 +695,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
                                         tb.FontFamily = Fonts.TextFamily25;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -718,7 +718,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -744,7 +744,7 @@ namespace Horoscope
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
                                             tb.FontFamily = Fonts.TextFamily11;
-                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -758,7 +758,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -783,7 +783,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
                                         tb.FontFamily = Fonts.TextFamily25;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -806,7 +806,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -829,7 +829,7 @@ namespace Horoscope
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
                                             tb.FontFamily = Fonts.TextFamily11;
-                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -843,7 +843,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -869,7 +869,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
                                         tb.FontFamily = Fonts.TextFamily25;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -892,7 +892,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -919,7 +919,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 0);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -933,7 +933,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 1);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -959,7 +959,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)CellFontSize;
                                     tb.FontFamily = Fonts.TextFamily25;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 2);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -982,7 +982,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 3);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1008,7 +1008,7 @@ namespace Horoscope
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
                                         tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 0);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -1022,7 +1022,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 1);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -1048,7 +1048,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)CellFontSize;
                                     tb.FontFamily = Fonts.TextFamily25;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 2);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1071,7 +1071,7 @@ namespace Horoscope
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
                                     tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 3);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1086,8 +1086,8 @@ namespace Horoscope
                     // Create border below the rows of this planet.
                     bd = new Border();
                     bd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                    bd.CornerRadius = new CornerRadius(albg);
-                    bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                    bd.CornerRadius = new CornerRadius(BorderRadius);
+                    bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                     bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                     Grid.SetRow(bd, row);
@@ -1104,7 +1104,7 @@ namespace Horoscope
                 //vertical
                 bd = new Border();
                 bd.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bd, 2);
@@ -1115,8 +1115,8 @@ namespace Horoscope
 
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bd.CornerRadius = new CornerRadius(albg);
-            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+            bd.CornerRadius = new CornerRadius(BorderRadius);
+            bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bd, row);
@@ -1125,11 +1125,11 @@ namespace Horoscope
             table.Children.Add(bd);
 
             //border left and right
-            if (!albc)
+            if (!BordersEnabled)
             {
                 bd = new Border();
                 bd.BorderThickness = new Thickness(1, 0, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bd, 2);
@@ -1141,7 +1141,7 @@ namespace Horoscope
 
                 bd = new Border();
                 bd.BorderThickness = new Thickness(1, 0, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bd, 2);
@@ -1153,7 +1153,7 @@ namespace Horoscope
             //divider
             bd = new Border();
             bd.BorderThickness = new Thickness(1, 0, 0, 0);
-            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+            bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(bd, row);
@@ -1163,7 +1163,7 @@ namespace Horoscope
 
             bd = new Border();
             bd.BorderThickness = new Thickness(1, 0, 0, 0);
-            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+            bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(bd, row);
@@ -1175,11 +1175,11 @@ namespace Horoscope
             //-----------------------outer rectangular border--------------------
             Border bd_main;
             bd_main = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 bd_main.BorderThickness = new Thickness(1, 1, 1, 1);
-                bd_main.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
-                bd_main.CornerRadius = new CornerRadius(albg);
+                bd_main.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bd_main.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int ruleCount;

@@ -18,9 +18,9 @@ namespace Horoscope
             double right = rightMargin;
             double bottom = bottomMargin;
             BaseOffset = 0;
-            SetupScale(panelWidth, panelHeight);
-            double x = ScaleLeft(left);
-            double y = ScaleTop(topMargin);
+            ComputeScale(panelWidth, panelHeight);
+            double x = ScaleHorizontal(left);
+            double y = ScaleVertical(topMargin);
             double x1 = WidthScale;
             // The larger of the two scales drives the font size, so text follows the
             // more-stretched dimension.
@@ -409,15 +409,15 @@ namespace Horoscope
             double right = rightMargin;
             double bottom = bottomMargin;
             BaseOffset = 0;
-            SetupScale(cellWidth, cellHeight);
-            double x = ScaleLeft(left);
-            double y = ScaleTop(topMargin);
+            ComputeScale(cellWidth, cellHeight);
+            double x = ScaleHorizontal(left);
+            double y = ScaleVertical(topMargin);
 
             double num = 0.0;
-            if (FontScaleX >= FontScaleY)
-                num = FontScaleX;
+            if (MarginUnit >= MarginUnit)
+                num = MarginUnit;
             else
-                num = FontScaleY;
+                num = MarginUnit;
             // Scales between 1.0 and 1.6 are raised to 1.6. A value of exactly 1.0 stays 1.0, and
             // values above 2.8 are capped at 2.8. For example, 1.2 becomes 1.6 and 3.5 becomes
             // 2.8.

@@ -32,15 +32,15 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(widthFactor, heightFactor);
-            double leftMargin = amrx(leftValue);
-            double topMargin = amry(top);
+            ComputeScale(widthFactor, heightFactor);
+            double leftMargin = ScaleHorizontal(leftValue);
+            double topMargin = ScaleVertical(top);
             // The scale is the smaller of paddingUnit and alcl, so fonts never grow past either
             // factor.
             double scale = paddingUnit;
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // The int cast truncates: a base sum of 10 at scale 0.85 gives 8.5, which becomes font
             // size 8.
@@ -75,7 +75,7 @@ namespace Horoscope
 
             }
             var table = new Grid();
-            table.Width = widthFactor*alci;
+            table.Width = widthFactor*WidthScale;
             table.Height = heightFactor*HeightScale;
             var column = new ColumnDefinition();
             // Each half is 80 + 80 + 160 = 320 units wide; at paddingUnit 1 the table is 640 wide.
@@ -111,7 +111,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(containerColumn);
             var viewbox = new Viewbox();
             container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            container.Width = widthFactor*alci;
+            container.Width = widthFactor*WidthScale;
             container.Height = heightFactor*HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -123,19 +123,19 @@ namespace Horoscope
             string text = "";
             // The title and heading rows get a fixed height. Data rows keep the default star
             // height, so they share whatever height remains equally.
-            table.RowDefinitions[row].Height = new GridLength(18d*alcl);
+            table.RowDefinitions[row].Height = new GridLength(18d*MarginUnit);
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontWeight = FontWeights.Bold;
             cell.FontFamily = Fonts.TextFamily08;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 3);
             // SplitResourceText parts are used by position: [1] and [2] are the half titles,
             // [3]-[5] the column headings. The resource must split into at least six parts.
-            cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[1];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[1];
             cell.VerticalAlignment = VerticalAlignment.Center;
             table.Children.Add(cell);
             cell = new TextBlock();
@@ -143,17 +143,17 @@ namespace Horoscope
             cell.FontWeight = FontWeights.Bold;
             cell.FontFamily = Fonts.TextFamily08;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 3);
             Grid.SetColumnSpan(cell, 3);
-            cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[2];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[2];
             cell.VerticalAlignment = VerticalAlignment.Center;
             table.Children.Add(cell);
             rowDefinition = new RowDefinition();
             table.RowDefinitions.Add(rowDefinition);
             row++;
-            table.RowDefinitions[row].Height = new GridLength(18d*alcl);
+            table.RowDefinitions[row].Height = new GridLength(18d*MarginUnit);
             int half;
             // half 0 writes headings into columns 0-2 and half 1 into columns 3-5, so both halves
             // carry the same three headings.
@@ -165,10 +165,10 @@ namespace Horoscope
                 cell.FontFamily = Fonts.TextFamily08;
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, (half*3));
-                cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[3];
+                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3];
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
@@ -176,10 +176,10 @@ namespace Horoscope
                 cell.FontFamily = Fonts.TextFamily08;
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, ((half*3) + 1));
-                cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[4];
+                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4];
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
@@ -187,10 +187,10 @@ namespace Horoscope
                 cell.FontFamily = Fonts.TextFamily08;
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, ((half*3) + 2));
-                cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[5];
+                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[5];
                 table.Children.Add(cell);
             }
             // date and time are reused for every row. When a time field is empty, time is not
@@ -218,7 +218,7 @@ namespace Horoscope
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
                     cell.FontFamily = Fonts.TextFamily25;
-                    cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 0);
                     cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -236,7 +236,7 @@ namespace Horoscope
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
                     cell.FontFamily = Fonts.TextFamily25;
-                    cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 1);
                     cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -251,7 +251,7 @@ namespace Horoscope
                         cell = new TextBlock();
                         cell.FontSize = SmallFontSize2;
                         cell.FontFamily = Fonts.TextFamily05;
-                        cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, 2);
@@ -277,7 +277,7 @@ namespace Horoscope
                         cell = new TextBlock();
                         cell.FontSize = CellFontSize;
                         cell.FontFamily = Fonts.TextFamily25;
-                        cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, 2);
@@ -327,7 +327,7 @@ namespace Horoscope
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
                     cell.FontFamily = Fonts.TextFamily25;
-                    cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 3);
                     cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -345,7 +345,7 @@ namespace Horoscope
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
                     cell.FontFamily = Fonts.TextFamily25;
-                    cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 4);
                     cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -358,7 +358,7 @@ namespace Horoscope
                         cell = new TextBlock();
                         cell.FontSize = SmallFontSize2;
                         cell.FontFamily = Fonts.TextFamily05;
-                        cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, 5);
@@ -380,7 +380,7 @@ namespace Horoscope
                         cell = new TextBlock();
                         cell.FontSize = CellFontSize;
                         cell.FontFamily = Fonts.TextFamily25;
-                        cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, 5);
@@ -413,8 +413,8 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0d, 0.5, 0d, 0.5);
-                line.CornerRadius = new CornerRadius(albg);
-                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                line.CornerRadius = new CornerRadius(BorderRadius);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, ruleRow);
@@ -434,7 +434,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 0);
@@ -449,7 +449,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 1);
@@ -459,11 +459,11 @@ namespace Horoscope
             }
             // Without the frame, the outer right, left and bottom edges are drawn as separate
             // lines. The top edge is not drawn here.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 0);
@@ -472,7 +472,7 @@ namespace Horoscope
                 table.Children.Add(line);
                 line = new Border();
                 line.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 line.HorizontalAlignment = HorizontalAlignment.Left;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 0);
@@ -481,8 +481,8 @@ namespace Horoscope
                 table.Children.Add(line);
                 line = new Border();
                 line.BorderThickness = new Thickness(0d, 0.5, 0d, 0.5);
-                line.CornerRadius = new CornerRadius(albg);
-                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                line.CornerRadius = new CornerRadius(BorderRadius);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, row);
@@ -493,11 +493,11 @@ namespace Horoscope
             frame = new Border();
             // With albc set, the frame draws the whole rounded outline instead, so the edge lines
             // above are left out to avoid doubling.
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             lastColumn = 5;
             // lastColumn + 1 passes the column count, 6.

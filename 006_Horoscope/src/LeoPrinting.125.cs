@@ -603,7 +603,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 TextBlock tb2 = new TextBlock();
-                tb2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                tb2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
 
                 // rln is 1 here, so the title starts at row 0 and spans both 14-unit rows.
                 Grid.SetRow(tb2, rln - 1);
@@ -617,7 +617,7 @@ namespace Horoscope
                 Run r3 = new Run();
                 r3.FontSize = TitleFontSize;
                 r3.FontFamily = Fonts.TextFamily11;
-                r3.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 r3.FontWeight = FontWeights.Bold;
                 r3.Text = tempchk;
                 tb2.Inlines.Add(r3);
@@ -628,7 +628,7 @@ namespace Horoscope
             {
                 TextBlock tb2 = new TextBlock();
                 tb2.FontSize = TitleFontSize;
-                tb2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                tb2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 tb2.FontFamily = Fonts.TextFamily25;
                 tb2.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb2, rln - 1);
@@ -733,13 +733,13 @@ namespace Horoscope
                         c1 = Convert.ToInt32(rws01[i]["FestivalType"]);
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        bd1.Background = new SolidColorBrush(ChartData.ChartColors.zaa);
-                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                        bd1.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.FontFamily = Fonts.TextFamily11;
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -765,7 +765,7 @@ namespace Horoscope
                     {
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         // The label is segment 3 of the expanded PrnPanchEkadashiRpt text,
@@ -774,7 +774,7 @@ namespace Horoscope
 
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -813,7 +813,7 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.Margin = new Thickness(5, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -834,7 +834,7 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.FontFamily = Fonts.TextFamily11;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -851,7 +851,7 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.FontFamily = Fonts.TextFamily11;
                         tb.Margin = new Thickness(5, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -896,13 +896,13 @@ namespace Horoscope
 
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        bd1.Background = new SolidColorBrush(ChartData.ChartColors.zaa);
-                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                        bd1.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.FontFamily = Fonts.TextFamily11;
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -922,14 +922,14 @@ namespace Horoscope
                     {
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         string _etval_ = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + Convert.ToInt32(rws01[i]["Year"]);
 
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -964,7 +964,7 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.Margin = new Thickness(3, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -985,7 +985,7 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.FontFamily = Fonts.TextFamily11;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -1000,7 +1000,7 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.FontFamily = Fonts.TextFamily11;
                         tb.Margin = new Thickness(2, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -1041,13 +1041,13 @@ namespace Horoscope
 
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        bd1.Background = new SolidColorBrush(ChartData.ChartColors.zaa);
-                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                        bd1.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.FontFamily = Fonts.TextFamily11;
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1067,14 +1067,14 @@ namespace Horoscope
                     {
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         string _etval_ = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + Convert.ToInt32(rws01[i]["Year"]);
 
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -1109,7 +1109,7 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.Margin = new Thickness(5, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -1130,7 +1130,7 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.FontFamily = Fonts.TextFamily11;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -1145,7 +1145,7 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         tb.FontFamily = Fonts.TextFamily11;
                         tb.Margin = new Thickness(5, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -1176,7 +1176,7 @@ namespace Horoscope
 
             ss2.CornerRadius = new CornerRadius(lf);
 
-            ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+            ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
             ss2.VerticalAlignment = VerticalAlignment.Top;
             // These lines sit at the top and bottom edges of row 2, the sheet row.
@@ -1191,7 +1191,7 @@ namespace Horoscope
 
             ss2.CornerRadius = new CornerRadius(lf);
 
-            ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+            ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
             ss2.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(ss2, 2);
@@ -1202,7 +1202,7 @@ namespace Horoscope
             ss2 = new Border();
             ss2.BorderThickness = new Thickness(0, 0, 0, 1);
             ss2.CornerRadius = new CornerRadius(lf);
-            ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+            ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
             ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
             ss2.VerticalAlignment = VerticalAlignment.Bottom;
             // This line sits under row 1, the lower title row.
@@ -1217,7 +1217,7 @@ namespace Horoscope
             {
                 ss2 = new Border();
                 ss2.BorderThickness = new Thickness(1, 0, 0, 0);
-                ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 ss2.HorizontalAlignment = HorizontalAlignment.Right;
                 ss2.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(ss2, 2);
@@ -1235,7 +1235,7 @@ namespace Horoscope
 
                 ss2.BorderThickness = new Thickness(1, 0, 0, 0);
 
-                ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 ss2.HorizontalAlignment = HorizontalAlignment.Right;
                 ss2.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(ss2, 2);
@@ -1247,7 +1247,7 @@ namespace Horoscope
 
                 ss2.BorderThickness = new Thickness(1, 0, 0, 0);
 
-                ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 ss2.HorizontalAlignment = HorizontalAlignment.Left;
                 ss2.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(ss2, 2);
@@ -1261,7 +1261,7 @@ namespace Horoscope
 
                 ss2.CornerRadius = new CornerRadius(lf);
 
-                ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
                 ss2.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(ss2, strt_cnt);
@@ -1279,7 +1279,7 @@ namespace Horoscope
             if (qh)
             {
                 b3.BorderThickness = new Thickness(1, 1, 1, 1);
-                b3.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                b3.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 b3.CornerRadius = new CornerRadius(lf);
             }
 
@@ -1292,7 +1292,7 @@ namespace Horoscope
             vb2.Child = b3;
             tGrid.Children.Add(vb2);
             Page.Children.Add(tGrid);
-            Page.Background = new SolidColorBrush(ChartData.ChartColors.yys);
+            Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.yys);
             GlobalFunction.ActiveSet = null;
 		}
 		#endregion

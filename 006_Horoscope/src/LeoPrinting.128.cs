@@ -45,13 +45,13 @@ namespace Horoscope
             double marginBottom = bottom;
             StartPage();
             BaseOffset = 0;
-            amrt(width, height);
-            double leftOffset = amrx(marginLeft);
-            double topOffset = amry(top);
+            ComputeScale(width, height);
+            double leftOffset = ScaleHorizontal(marginLeft);
+            double topOffset = ScaleVertical(top);
             double scale = paddingUnit;
             // The font scale is the padding unit, capped at alcl. Text therefore stops growing on
             // large pages while still shrinking on small ones.
-            if (paddingUnit > alcl) { scale = alcl; }
+            if (paddingUnit > MarginUnit) { scale = MarginUnit; }
             // Chart types other than 0 and 11 get their font sizes from a different set of base
             // values.
             if (ChartType != 0 && ChartType != 11)
@@ -80,13 +80,13 @@ namespace Horoscope
             // The two grids must share the same column layout: one 42-unit year column followed by
             // thirteen 46-unit date columns. A cell moved to the overflow grid keeps its column
             // index.
-            Grid dataGrid = new Grid { Width = width * alci, Height = height * HeightScale };
+            Grid dataGrid = new Grid { Width = width * WidthScale, Height = height * HeightScale };
             dataGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(42 * paddingUnit) });
             for (int i = 0; i < 13; i++)
             {
                 dataGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(46 * paddingUnit) });
             }
-            Grid overflowGrid = new Grid { Width = width * alci, Height = height * HeightScale };
+            Grid overflowGrid = new Grid { Width = width * WidthScale, Height = height * HeightScale };
             overflowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(42 * paddingUnit) });
             for (int i = 0; i < 13; i++)
             {
@@ -102,7 +102,7 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(leftOffset, topOffset, marginRight, marginBottom);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -118,7 +118,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0, albe, 0);
+            cell.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(cell, row - 1);
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
@@ -165,7 +165,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0, albe, 0);
+            cell.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(cell, row2 - 1);
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
@@ -787,7 +787,7 @@ namespace Horoscope
             // month row starts at column 1, leaving the year heading unbroken.
             Border rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -795,7 +795,7 @@ namespace Horoscope
             dataGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -803,7 +803,7 @@ namespace Horoscope
             dataGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -816,7 +816,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -864,7 +864,7 @@ namespace Horoscope
             }
             // The side and bottom rules are drawn only when albc is false. When albc is true, the
             // surrounding frame draws the outline instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -882,7 +882,7 @@ namespace Horoscope
                 dataGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -891,7 +891,7 @@ namespace Horoscope
             }
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -899,7 +899,7 @@ namespace Horoscope
             overflowGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -907,7 +907,7 @@ namespace Horoscope
             overflowGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -917,7 +917,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -960,7 +960,7 @@ namespace Horoscope
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row2);
                 overflowGrid.Children.Add(rule);
             }
-            if (!albc)
+            if (!BordersEnabled)
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -978,7 +978,7 @@ namespace Horoscope
                 overflowGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -986,11 +986,11 @@ namespace Horoscope
                 overflowGrid.Children.Add(rule);
             }
             Border frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             int headerRows = 5;
             // The header has five rows, so the extra row rules start after row 6.
@@ -1023,13 +1023,13 @@ namespace Horoscope
             }
             StartPage();
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
             outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(leftOffset, topOffset, marginRight, marginBottom);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -1037,11 +1037,11 @@ namespace Horoscope
             viewbox.HorizontalAlignment = HorizontalAlignment.Left;
             viewbox.Stretch = Stretch.Fill;
             frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             headerRows = 5;
             // Passing row here is correct because row and row2 advanced together and are equal

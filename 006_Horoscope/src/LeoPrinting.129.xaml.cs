@@ -20,15 +20,15 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            SetPageSize(@as, by);
+            ComputeScale(@as, by);
 
-            var ex = ToPageX(pathX);
-            var ey = ToPageY(p);
+            var ex = ScaleHorizontal(pathX);
+            var ey = ScaleVertical(p);
 
-            var scale = ScaleFactor;
+            var scale = PaddingUnit;
             // Font sizes use the scale capped at MaxScaleFactor, but the column widths below use
             // ScaleFactor as it is.
-            if (ScaleFactor > MaxScaleFactor)
+            if (PaddingUnit > MaxScaleFactor)
                 scale = MaxScaleFactor;
 
             // Chart types 0 and 11 use the alternative set of font sizes. Only type 0 gets the
@@ -57,25 +57,25 @@ namespace Horoscope
 
             //Grid Dimension
             var col0 = new ColumnDefinition();
-            col0.Width = new GridLength(40*ScaleFactor);
+            col0.Width = new GridLength(40*PaddingUnit);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*PaddingUnit);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*PaddingUnit);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*PaddingUnit);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*PaddingUnit);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*PaddingUnit);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*PaddingUnit);
             gridTable.ColumnDefinitions.Add(col0);
 
             TextBlock x;

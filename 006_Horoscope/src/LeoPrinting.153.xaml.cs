@@ -15,16 +15,16 @@ namespace Horoscope
 			double bottomMargin = bottom;
 			StartPage();
 			this.BaseOffset = 0;
-			this.InitializeScale(width, height);
-			double leftMargin = this.ToPageX(leftOffset);
-			double topMargin = this.ToPageY(top);
+			this.ComputeScale(width, height);
+			double leftMargin = this.ScaleHorizontal(leftOffset);
+			double topMargin = this.ScaleVertical(top);
 			double scale = this.paddingUnit;
 			// Fonts use the smaller of the horizontal and row scales so text fits both ways. With
 			// paddingUnit 1.2, RowScale 0.9, BaseSize 8 and Padding 0, ChartType 0 gets
 			// CellFontSize (8+3)*0.9 = 9.9, which the cast cuts to 9.
-			if (this.paddingUnit > this.RowScale)
+			if (this.paddingUnit > this.MarginUnit)
 			{
-				scale = this.RowScale;
+				scale = this.MarginUnit;
 			}
 			// ChartType 0 and 11 share one set of sizes, and every other value uses the first
 			// branch.
@@ -170,12 +170,12 @@ namespace Horoscope
 				rowIndex++;
 				// The two header rows get a fixed height. Every other row keeps the default star
 				// height and shares what is left equally.
-				table.RowDefinitions[rowIndex].Height = new GridLength(16.0 * this.RowScale);
+				table.RowDefinitions[rowIndex].Height = new GridLength(16.0 * this.MarginUnit);
 
 				rowDefinition = new RowDefinition();
 				table.RowDefinitions.Add(rowDefinition);
 				rowIndex++;
-				table.RowDefinitions[rowIndex].Height = new GridLength(16.0 * this.RowScale);
+				table.RowDefinitions[rowIndex].Height = new GridLength(16.0 * this.MarginUnit);
 
 				textBlock = new TextBlock();
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

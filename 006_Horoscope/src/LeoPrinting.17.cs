@@ -25,15 +25,15 @@ namespace Horoscope
         {
             double left = b, right = e, bottom = s;
             BaseOffset = 0;
-            amrt(lf, lh);
-            double marginLeft = amrx(left);
-            double marginTop = amry(p);
+            ComputeScale(lf, lh);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(p);
 
             // Fonts scale by the smaller of alck and alcl. The cast truncates: with BaseSize +
             // Padding = 10 and h = 0.95, the size is 9, not 9.5.
-            double h = alck;
-            if (alck > alcl)
-                h = alcl;
+            double h = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                h = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * h);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * h);
             LabelFontSize = (int)((akub + Padding) * h);
@@ -41,18 +41,18 @@ namespace Horoscope
             _ = new CalculationHelpers();
             Latitudes = new string[10];
             var kries = new System.Windows.Controls.Grid();
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("GemsOptNm"), ref akum)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourableGems"), ref akum);
-            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
 
-            kries.Width = lf * alci;
+            kries.Width = lf * WidthScale;
             kries.Height = lh * HeightScale;
             System.Windows.Controls.ColumnDefinition gridCol1=new System.Windows.Controls.ColumnDefinition();
             // Both columns are fixed pixel widths, so with alck = 1.2 they are 120 and 300.
-            gridCol1.Width = new GridLength(100 * alck);
+            gridCol1.Width = new GridLength(100 * PaddingUnit);
             kries.ColumnDefinitions.Add(gridCol1);
 			gridCol1 = new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(250 * alck);
+            gridCol1.Width = new GridLength(250 * PaddingUnit);
             kries.ColumnDefinitions.Add(gridCol1);
 			TextBlock Ct;
             int icrw = -1;
@@ -66,7 +66,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox Vb = new System.Windows.Controls.Viewbox();
             Vb.Stretch = System.Windows.Media.Stretch.Uniform;
             Vh.Margin = new System.Windows.Thickness(marginLeft, marginTop, right, bottom);
-            Vh.Width = lf * alci;
+            Vh.Width = lf * WidthScale;
             Vh.Height = lh * HeightScale;
             Vh.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(Vb, 0);
@@ -129,7 +129,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(Ct, 0);
                     Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     Ct.VerticalAlignment = VerticalAlignment.Center;
-                    Ct.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                    Ct.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                     Ct.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     Ct.Text = HeaderTexts[RIC];
                     kries.Children.Add(Ct);
@@ -149,7 +149,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(Ct, 1);
                 Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 Ct.VerticalAlignment = VerticalAlignment.Center;
-                Ct.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                Ct.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 Ct.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Ct.Margin = new System.Windows.Thickness(5, 0, 0, 0);
                 Ct.Text = StoneNames[gFav[RIC][0]];
@@ -170,7 +170,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(Ct, 1);
                 Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 Ct.VerticalAlignment = VerticalAlignment.Center;
-                Ct.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                Ct.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 Ct.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Ct.Text = rc;
                 kries.Children.Add(Ct);
@@ -178,11 +178,11 @@ namespace Horoscope
             }
             // Without albc the border has no thickness or brush and only wraps the grid.
             Border bdr = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 bdr.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bdr.CornerRadius = new System.Windows.CornerRadius(albg);
+                bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
             int maxc = 1;
             // Here icrw is the index of the last filled row, so icrw + 1 counts the rows from 0
@@ -208,29 +208,29 @@ namespace Horoscope
         {
             double left = b, right = e, bottom = s;
             BaseOffset = 0;
-            amrt(lf, lh);
-            double marginLeft = amrx(left);
-            double marginTop = amry(p);
+            ComputeScale(lf, lh);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(p);
 
-            double h = alck;
-            if (alck > alcl)
-                h = alcl;
+            double h = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                h = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * h);
             TitleFontSize = (int)((HeaderFontBase + Padding) * h);
             TitleFontSize2 = (int)((akty + Padding) * h);
             _ = new CalculationHelpers();
             Latitudes = new string[10];
             var kries = new System.Windows.Controls.Grid();
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("GemsOptNm"), ref akum)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourableGems"), ref akum);
-            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
-            kries.Width = lf * alci;
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+            kries.Width = lf * WidthScale;
             kries.Height = lh * HeightScale;
             System.Windows.Controls.ColumnDefinition gridCol1=new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(120 * alck);
+            gridCol1.Width = new GridLength(120 * PaddingUnit);
             kries.ColumnDefinitions.Add(gridCol1);
 			gridCol1 = new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(160 * alck);
+            gridCol1.Width = new GridLength(160 * PaddingUnit);
             kries.ColumnDefinitions.Add(gridCol1);
 			TextBlock Ct;
             // There is no title row here, so the first pass makes icrw 0.
@@ -242,7 +242,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox Vb = new System.Windows.Controls.Viewbox();
             Vb.Stretch = System.Windows.Media.Stretch.Uniform;
             Vh.Margin = new System.Windows.Thickness(marginLeft, marginTop, right, bottom);
-            Vh.Width = lf * alci;
+            Vh.Width = lf * WidthScale;
             Vh.Height = lh * HeightScale;
             Vh.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(Vb, 0);

@@ -750,18 +750,18 @@ namespace Horoscope
             // sequence is repeated each time a later page is begun.
             StartPage();
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
             double marginLeft;
-            marginLeft = amrx(pageLeft);
+            marginLeft = ScaleHorizontal(pageLeft);
             double marginTop;
-            marginTop = amry(top);
+            marginTop = ScaleVertical(top);
             double scale;
             // scale is the smaller of alck and alcl, so fonts shrink with whichever factor is
             // tighter. Column widths use alck directly and row heights use alcl directly.
-            scale = alck;
-            if (alck > alcl)
+            scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             // ChartType 0 and 11 take the second branch, with the English title. Any other value
@@ -789,26 +789,26 @@ namespace Horoscope
             // from it.
             var table = new Grid();
             ColumnDefinition columnDef = null;
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             columnDef = new ColumnDefinition();
             // Each table column is 160·alck wide. This matches the 20 + 40 + 100 = 160 of a column
             // grid's date, weekday and time cells, so a column grid exactly fills its column.
-            columnDef.Width = new GridLength(160d * alck);
+            columnDef.Width = new GridLength(160d * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * alck);
+            columnDef.Width = new GridLength(160d * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * alck);
+            columnDef.Width = new GridLength(160d * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * alck);
+            columnDef.Width = new GridLength(160d * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
             int rowIndex = -1;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[0].Height = new GridLength(18d * alcl);
+            table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
             var pageGrid = new Grid();
             pageGrid.RowDefinitions.Add(new RowDefinition());
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -816,7 +816,7 @@ namespace Horoscope
             // left-aligned. It receives its child only when the page is closed.
             var viewbox = new Viewbox();
             pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-            pageGrid.Width = width * alci;
+            pageGrid.Width = width * WidthScale;
             pageGrid.Height = height * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -825,7 +825,7 @@ namespace Horoscope
             viewbox.Stretch = Stretch.Uniform;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[1].Height = new GridLength(18d * alcl);
+            table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
             // The title is chosen by the same ChartType test as the fonts, so the title text and
             // its font stay matched.
             timeText = "SarvarthSiddhi and Other Yogas";
@@ -877,11 +877,11 @@ namespace Horoscope
 
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[2].Height = new GridLength(16d * alcl);
+            table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
             // Three column captions are taken from resource strings, each as one segment of the
             // expanded template. The same three captions are shown above every one of the four
             // columns. Latitudes is a shared field and is rebuilt on each page.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
             StackPanel headerPanel = null;
             for (int column = 0; column < columnCount; column++)
             {
@@ -925,13 +925,13 @@ namespace Horoscope
             Grid column1, column2, column3, column4;
             column1 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * alck);
+            columnDef.Width = new GridLength(20d * PaddingUnit);
             column1.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * alck);
+            columnDef.Width = new GridLength(40d * PaddingUnit);
             column1.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * alck);
+            columnDef.Width = new GridLength(100d * PaddingUnit);
             column1.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column1Rows; n++)
             {
@@ -940,13 +940,13 @@ namespace Horoscope
 
             column2 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * alck);
+            columnDef.Width = new GridLength(20d * PaddingUnit);
             column2.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * alck);
+            columnDef.Width = new GridLength(40d * PaddingUnit);
             column2.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * alck);
+            columnDef.Width = new GridLength(100d * PaddingUnit);
             column2.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column2Rows; n++)
             {
@@ -955,13 +955,13 @@ namespace Horoscope
 
             column3 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * alck);
+            columnDef.Width = new GridLength(20d * PaddingUnit);
             column3.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * alck);
+            columnDef.Width = new GridLength(40d * PaddingUnit);
             column3.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * alck);
+            columnDef.Width = new GridLength(100d * PaddingUnit);
             column3.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column3Rows; n++)
             {
@@ -970,13 +970,13 @@ namespace Horoscope
 
             column4 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * alck);
+            columnDef.Width = new GridLength(20d * PaddingUnit);
             column4.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * alck);
+            columnDef.Width = new GridLength(40d * PaddingUnit);
             column4.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * alck);
+            columnDef.Width = new GridLength(100d * PaddingUnit);
             column4.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column4Rows; n++)
             {
@@ -1001,7 +1001,7 @@ namespace Horoscope
             // sarvarth, siddhi, amrit, amritSiddhi, dwipushkar, tripushkar, guruPushya,
             // raviPushya, raviYoga. Each heading is looked up as yogaNames[Type − 1], so moving an
             // entry here changes which name a kind is printed under.
-            string[] yogaNames = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[5], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[4], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[3], GlobalState.ExpandTemplateSegments(akum.GetString("PanchOthersYogaNm"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("PanchOthersYogaNm"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[7] };
+            string[] yogaNames = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[5], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[4], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[7] };
             int[] ruleColumns = null;
             int pageCount = 1;
             Border cell = null;
@@ -1045,7 +1045,7 @@ namespace Horoscope
                         // star height and share whatever is left of the column.
                         if (columnIndex == 0)
                         {
-                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                             column1.Children.Add(cell);
                             columnRow += 1;
                             // A column grid is added to the table when its last row is filled, and
@@ -1059,7 +1059,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 1)
                         {
-                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                             column2.Children.Add(cell);
                             columnRow += 1;
                             if (columnRow >= column2Rows)
@@ -1071,7 +1071,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 2)
                         {
-                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                             column3.Children.Add(cell);
                             columnRow += 1;
                             if (columnRow >= column3Rows)
@@ -1083,7 +1083,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 3)
                         {
-                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                             column4.Children.Add(cell);
                             columnRow += 1;
                             // Filling column 4 closes the page. The rules, frame and scaling are
@@ -1099,7 +1099,7 @@ namespace Horoscope
                                 table.Children.Add(column4);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -1112,7 +1112,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1122,7 +1122,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1150,7 +1150,7 @@ namespace Horoscope
                                 // Without albc, the outer sides and bottom are drawn as separate
                                 // lines. With albc, the frame border below draws the whole
                                 // outline, with corners rounded by albg.
-                                if (!albc)
+                                if (!BordersEnabled)
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
@@ -1172,7 +1172,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                    rule.CornerRadius = new CornerRadius(albg);
+                                    rule.CornerRadius = new CornerRadius(BorderRadius);
                                     rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1183,11 +1183,11 @@ namespace Horoscope
                                 }
 
                                 frame = new Border();
-                                if (albc)
+                                if (BordersEnabled)
                                 {
                                     frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                                     frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                    frame.CornerRadius = new CornerRadius(albg);
+                                    frame.CornerRadius = new CornerRadius(BorderRadius);
                                 }
 
                                 // Further rules come from AddRangeRowRules and AddVerticalRulesAt,
@@ -1288,13 +1288,13 @@ namespace Horoscope
                                     pageBottom = bottom;
                                     StartPage();
                                     BaseOffset = 0;
-                                    amrt(width, height);
-                                    marginLeft = amrx(pageLeft);
-                                    marginTop = amry(top);
-                                    scale = alck;
-                                    if (alck > alcl)
+                                    ComputeScale(width, height);
+                                    marginLeft = ScaleHorizontal(pageLeft);
+                                    marginTop = ScaleVertical(top);
+                                    scale = PaddingUnit;
+                                    if (PaddingUnit > MarginUnit)
                                     {
-                                        scale = alcl;
+                                        scale = MarginUnit;
                                     }
 
                                     if (ChartType != 0 && ChartType != 11)
@@ -1316,32 +1316,32 @@ namespace Horoscope
                                     // the first. columnIndex is already 0 from the close, and
                                     // columnRow is reset further down.
                                     table = new Grid();
-                                    table.Width = width * alci;
+                                    table.Width = width * WidthScale;
                                     table.Height = height * HeightScale;
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     // rowIndex restarts at −1 so the rows added below are numbered
                                     // 0 to 3 again, as the rule placement at page close expects.
                                     rowIndex = -1;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[0].Height = new GridLength(18d * alcl);
+                                    table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
                                     pageGrid = new Grid();
                                     pageGrid.RowDefinitions.Add(new RowDefinition());
                                     pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
                                     viewbox = new Viewbox();
                                     pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-                                    pageGrid.Width = width * alci;
+                                    pageGrid.Width = width * WidthScale;
                                     pageGrid.Height = height * HeightScale;
                                     pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Grid.SetRow(viewbox, 0);
@@ -1350,7 +1350,7 @@ namespace Horoscope
                                     viewbox.Stretch = Stretch.Uniform;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[1].Height = new GridLength(18d * alcl);
+                                    table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
@@ -1389,8 +1389,8 @@ namespace Horoscope
 
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[2].Height = new GridLength(16d * alcl);
-                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
+                                    table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
+                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                     for (int column = 0; column < columnCount; column++)
                                     {
                                         headerPanel = new StackPanel();
@@ -1425,13 +1425,13 @@ namespace Horoscope
                                     columnRow = 0;
                                     column1 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column1Rows; n++)
                                     {
@@ -1440,13 +1440,13 @@ namespace Horoscope
 
                                     column2 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column2Rows; n++)
                                     {
@@ -1455,13 +1455,13 @@ namespace Horoscope
 
                                     column3 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column3Rows; n++)
                                     {
@@ -1470,13 +1470,13 @@ namespace Horoscope
 
                                     column4 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column4Rows; n++)
                                     {
@@ -1519,19 +1519,19 @@ namespace Horoscope
                         Grid.SetColumnSpan(cell, 3);
                         if (columnIndex == 0)
                         {
-                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                         }
                         else if (columnIndex == 1)
                         {
-                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                         }
                         else if (columnIndex == 2)
                         {
-                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                         }
                         else if (columnIndex == 3)
                         {
-                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                         }
                     }
                     else
@@ -1676,7 +1676,7 @@ namespace Horoscope
                                 table.Children.Add(column4);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -1686,7 +1686,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1696,7 +1696,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1718,7 +1718,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                 }
 
-                                if (!albc)
+                                if (!BordersEnabled)
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
@@ -1740,7 +1740,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                    rule.CornerRadius = new CornerRadius(albg);
+                                    rule.CornerRadius = new CornerRadius(BorderRadius);
                                     rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1751,11 +1751,11 @@ namespace Horoscope
                                 }
 
                                 frame = new Border();
-                                if (albc)
+                                if (BordersEnabled)
                                 {
                                     frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                                     frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                    frame.CornerRadius = new CornerRadius(albg);
+                                    frame.CornerRadius = new CornerRadius(BorderRadius);
                                 }
 
                                 int firstRule = 1;
@@ -1831,13 +1831,13 @@ namespace Horoscope
                                     pageBottom = bottom;
                                     StartPage();
                                     BaseOffset = 0;
-                                    amrt(width, height);
-                                    marginLeft = amrx(pageLeft);
-                                    marginTop = amry(top);
-                                    scale = alck;
-                                    if (alck > alcl)
+                                    ComputeScale(width, height);
+                                    marginLeft = ScaleHorizontal(pageLeft);
+                                    marginTop = ScaleVertical(top);
+                                    scale = PaddingUnit;
+                                    if (PaddingUnit > MarginUnit)
                                     {
-                                        scale = alcl;
+                                        scale = MarginUnit;
                                     }
 
                                     if (ChartType != 0 && ChartType != 11)
@@ -1856,30 +1856,30 @@ namespace Horoscope
                                     }
 
                                     table = new Grid();
-                                    table.Width = width * alci;
+                                    table.Width = width * WidthScale;
                                     table.Height = height * HeightScale;
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     rowIndex = -1;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[0].Height = new GridLength(18d * alcl);
+                                    table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
                                     pageGrid = new Grid();
                                     pageGrid.RowDefinitions.Add(new RowDefinition());
                                     pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
                                     viewbox = new Viewbox();
                                     pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-                                    pageGrid.Width = width * alci;
+                                    pageGrid.Width = width * WidthScale;
                                     pageGrid.Height = height * HeightScale;
                                     pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Grid.SetRow(viewbox, 0);
@@ -1888,7 +1888,7 @@ namespace Horoscope
                                     viewbox.Stretch = Stretch.Uniform;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[1].Height = new GridLength(18d * alcl);
+                                    table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
@@ -1927,8 +1927,8 @@ namespace Horoscope
 
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[2].Height = new GridLength(16d * alcl);
-                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
+                                    table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
+                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                     for (int column = 0; column < columnCount; column++)
                                     {
                                         headerPanel = new StackPanel();
@@ -1963,13 +1963,13 @@ namespace Horoscope
                                     columnRow = 0;
                                     column1 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column1Rows; n++)
                                     {
@@ -1978,13 +1978,13 @@ namespace Horoscope
 
                                     column2 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column2Rows; n++)
                                     {
@@ -1993,13 +1993,13 @@ namespace Horoscope
 
                                     column3 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column3Rows; n++)
                                     {
@@ -2008,13 +2008,13 @@ namespace Horoscope
 
                                     column4 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column4Rows; n++)
                                     {
@@ -2089,7 +2089,7 @@ namespace Horoscope
                             table.Children.Add(column4);
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                            rule.CornerRadius = new CornerRadius(albg);
+                            rule.CornerRadius = new CornerRadius(BorderRadius);
                             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -2099,7 +2099,7 @@ namespace Horoscope
                             table.Children.Add(rule);
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                            rule.CornerRadius = new CornerRadius(albg);
+                            rule.CornerRadius = new CornerRadius(BorderRadius);
                             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -2109,7 +2109,7 @@ namespace Horoscope
                             table.Children.Add(rule);
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                            rule.CornerRadius = new CornerRadius(albg);
+                            rule.CornerRadius = new CornerRadius(BorderRadius);
                             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -2131,7 +2131,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                             }
 
-                            if (!albc)
+                            if (!BordersEnabled)
                             {
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
@@ -2153,7 +2153,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -2164,11 +2164,11 @@ namespace Horoscope
                             }
 
                             frame = new Border();
-                            if (albc)
+                            if (BordersEnabled)
                             {
                                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                frame.CornerRadius = new CornerRadius(albg);
+                                frame.CornerRadius = new CornerRadius(BorderRadius);
                             }
 
                             int firstRule = 1;
@@ -2244,13 +2244,13 @@ namespace Horoscope
                                 pageBottom = bottom;
                                 StartPage();
                                 BaseOffset = 0;
-                                amrt(width, height);
-                                marginLeft = amrx(pageLeft);
-                                marginTop = amry(top);
-                                scale = alck;
-                                if (alck > alcl)
+                                ComputeScale(width, height);
+                                marginLeft = ScaleHorizontal(pageLeft);
+                                marginTop = ScaleVertical(top);
+                                scale = PaddingUnit;
+                                if (PaddingUnit > MarginUnit)
                                 {
-                                    scale = alcl;
+                                    scale = MarginUnit;
                                 }
 
                                 if (ChartType != 0 && ChartType != 11)
@@ -2269,30 +2269,30 @@ namespace Horoscope
                                 }
 
                                 table = new Grid();
-                                table.Width = width * alci;
+                                table.Width = width * WidthScale;
                                 table.Height = height * HeightScale;
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * alck);
+                                columnDef.Width = new GridLength(160d * PaddingUnit);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * alck);
+                                columnDef.Width = new GridLength(160d * PaddingUnit);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * alck);
+                                columnDef.Width = new GridLength(160d * PaddingUnit);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * alck);
+                                columnDef.Width = new GridLength(160d * PaddingUnit);
                                 table.ColumnDefinitions.Add(columnDef);
                                 rowIndex = -1;
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[0].Height = new GridLength(18d * alcl);
+                                table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
                                 pageGrid = new Grid();
                                 pageGrid.RowDefinitions.Add(new RowDefinition());
                                 pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
                                 viewbox = new Viewbox();
                                 pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-                                pageGrid.Width = width * alci;
+                                pageGrid.Width = width * WidthScale;
                                 pageGrid.Height = height * HeightScale;
                                 pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Grid.SetRow(viewbox, 0);
@@ -2301,7 +2301,7 @@ namespace Horoscope
                                 viewbox.Stretch = Stretch.Uniform;
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[1].Height = new GridLength(18d * alcl);
+                                table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     textBlock = new TextBlock();
@@ -2340,8 +2340,8 @@ namespace Horoscope
 
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[2].Height = new GridLength(16d * alcl);
-                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
+                                table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
+                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                 for (int column = 0; column < columnCount; column++)
                                 {
                                     headerPanel = new StackPanel();
@@ -2376,13 +2376,13 @@ namespace Horoscope
                                 columnRow = 0;
                                 column1 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * alck);
+                                columnDef.Width = new GridLength(20d * PaddingUnit);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * alck);
+                                columnDef.Width = new GridLength(40d * PaddingUnit);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * alck);
+                                columnDef.Width = new GridLength(100d * PaddingUnit);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column1Rows; n++)
                                 {
@@ -2391,13 +2391,13 @@ namespace Horoscope
 
                                 column2 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * alck);
+                                columnDef.Width = new GridLength(20d * PaddingUnit);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * alck);
+                                columnDef.Width = new GridLength(40d * PaddingUnit);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * alck);
+                                columnDef.Width = new GridLength(100d * PaddingUnit);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column2Rows; n++)
                                 {
@@ -2406,13 +2406,13 @@ namespace Horoscope
 
                                 column3 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * alck);
+                                columnDef.Width = new GridLength(20d * PaddingUnit);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * alck);
+                                columnDef.Width = new GridLength(40d * PaddingUnit);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * alck);
+                                columnDef.Width = new GridLength(100d * PaddingUnit);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column3Rows; n++)
                                 {
@@ -2421,13 +2421,13 @@ namespace Horoscope
 
                                 column4 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * alck);
+                                columnDef.Width = new GridLength(20d * PaddingUnit);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * alck);
+                                columnDef.Width = new GridLength(40d * PaddingUnit);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * alck);
+                                columnDef.Width = new GridLength(100d * PaddingUnit);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column4Rows; n++)
                                 {

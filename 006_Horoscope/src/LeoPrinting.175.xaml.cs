@@ -366,16 +366,16 @@ namespace Horoscope
             // read, because those are computed from that setup.
             StartPage();
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftEdge);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftEdge);
+            double marginTop = ScaleVertical(top);
             // The smaller of the two scale factors is used, so the fonts fit whichever dimension
             // is tighter.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // ChartType 0 (English) and 11 use the smaller font set. All other chart types get
             // larger sizes, with CellFontSize based on BaseSize instead of ValueBaseSize.
@@ -394,40 +394,40 @@ namespace Horoscope
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * scale);
             }
             System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
-            grid.Width = width * alci;
+            grid.Width = width * WidthScale;
             grid.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // There are ten columns: 30 units for the serial number, 98 for the name and 64 for
             // each of the other eight. All of them are scaled by alck. For example, with alck = 1
             // the table is 30 + 98 + 8 × 64 = 640 units wide before the Viewbox scales it.
-            column.Width = new GridLength(30 * alck);
+            column.Width = new GridLength(30 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(98 * alck);
+            column.Width = new GridLength(98 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             // Starts at -1 so the first increment puts the header in row 0. After the loop it
@@ -441,7 +441,7 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -461,7 +461,7 @@ namespace Horoscope
             {
                 System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
                 text.FontSize = TitleFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
+                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 text.FontFamily = Fonts.TextFamily11;
                 text.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(text, rowIndex);
@@ -484,7 +484,7 @@ namespace Horoscope
                 // cells use Fonts.zch and SmallFontSize2, which is needed for the Hindi strings.
                 System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
                 text.FontSize = CellFontSize;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 text.FontFamily = Fonts.TextFamily25;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -496,7 +496,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -508,7 +508,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -520,7 +520,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -532,7 +532,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -544,7 +544,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -556,7 +556,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -568,7 +568,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -580,7 +580,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -592,7 +592,7 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                 text.FontFamily = Fonts.TextFamily11;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -605,8 +605,8 @@ namespace Horoscope
                 // A thin rule along the bottom of each data row that spans all ten columns.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                rule.CornerRadius = new CornerRadius(albg);
-                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, rowIndex);
@@ -623,7 +623,7 @@ namespace Horoscope
             {
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -638,8 +638,8 @@ namespace Horoscope
                 // A heavier rule on top of the header row.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
-                rule.CornerRadius = new CornerRadius(albg);
-                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -652,8 +652,8 @@ namespace Horoscope
                 // no thin row rule of its own.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
-                rule.CornerRadius = new CornerRadius(albg);
-                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -665,8 +665,8 @@ namespace Horoscope
                 // A heavier rule under the last data row.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
-                rule.CornerRadius = new CornerRadius(albg);
-                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, rowIndex);
@@ -676,12 +676,12 @@ namespace Horoscope
             }
             // Without the framed style, the outer left and right edges are drawn as rules. With
             // albc, the frame border below draws all four sides instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 {
                     System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                     rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                    rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -692,7 +692,7 @@ namespace Horoscope
                 {
                     System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                     rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                    rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -706,11 +706,11 @@ namespace Horoscope
                 frame = new System.Windows.Controls.Border();
                 // The frame stays an empty Border with no border drawn unless albc is set. It
                 // still wraps the grid either way.
-                if (albc)
+                if (BordersEnabled)
                 {
                     frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                    frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
-                    frame.CornerRadius = new CornerRadius(albg);
+                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    frame.CornerRadius = new CornerRadius(BorderRadius);
                 }
 
                 // The rows are split at row 13 for the two helper calls that follow. One uses rows
@@ -729,7 +729,7 @@ namespace Horoscope
                 Page.Children.Add(outerGrid);
             }
 
-            Page.Background = new SolidColorBrush(ChartData.ChartColors.yys);
+            Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.yys);
             // ActiveSet is cleared after the page is built. It must not be read again for this
             // render.
             GlobalFunction.ActiveSet = null;

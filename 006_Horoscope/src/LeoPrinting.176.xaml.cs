@@ -301,14 +301,14 @@ namespace Horoscope
             double originalPrintMarginBottom = marginBottom;
             StartPage();
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
-            double pageMarginLeft = amrx(originalPrintMarginLeft);
-            double pageMarginTop = amry(marginTop);
+            ComputeScale(pageWidth, pageHeight);
+            double pageMarginLeft = ScaleHorizontal(originalPrintMarginLeft);
+            double pageMarginTop = ScaleVertical(marginTop);
             double fontFactor = paddingUnit;
             // Fonts scale by the smaller of paddingUnit and alcl; 1.5 and 1.2 give 1.2.
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                fontFactor = alcl;
+                fontFactor = MarginUnit;
             }
 
             if (ChartType != 0 && ChartType != 11)
@@ -349,7 +349,7 @@ namespace Horoscope
             }
 
             ui = new Grid();
-            ui.Width = pageWidth * alci;
+            ui.Width = pageWidth * WidthScale;
             ui.Height = pageHeight * HeightScale;
 
             ColumnDefinition c1;
@@ -371,7 +371,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox viewBox = new System.Windows.Controls.Viewbox();
             pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                 originalPrintMarginRight, originalPrintMarginBottom);
-            pageGrid.Width = pageWidth * alci;
+            pageGrid.Width = pageWidth * WidthScale;
             pageGrid.Height = pageHeight * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewBox, 0);
@@ -384,10 +384,10 @@ namespace Horoscope
             rowIndex++;
             // Rows 0 and 1 hold the title, which spans both of them and every column. Row 2, added
             // below, holds the column grids, and the ruled borders are placed against it.
-            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * alcl);
+            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * MarginUnit);
             ui.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * alcl);
+            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * MarginUnit);
             headingText = "Important Festivals";
             if (ChartType != 0 && ChartType != 11)
             {
@@ -402,7 +402,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 txt = new TextBlock();
-                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 Grid.SetRow(txt, (rowIndex - 1));
                 Grid.SetRowSpan(txt, 2);
                 Grid.SetColumn(txt, 0);
@@ -412,21 +412,21 @@ namespace Horoscope
                 Run headertxt = new Run();
                 headertxt.FontSize = TitleFontSize;
                 headertxt.FontFamily = Fonts.TextFamily11;
-                headertxt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                headertxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 headertxt.FontWeight = System.Windows.FontWeights.Bold;
                 headertxt.Text = headingText;
                 txt.Inlines.Add(headertxt);
                 headertxt = new Run();
                 headertxt.FontSize = TitleFontSize - 4;
                 headertxt.FontFamily = Fonts.TextFamily25;
-                headertxt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                headertxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 headertxt.FontWeight = System.Windows.FontWeights.Bold;
                 headertxt.Text = " (";
                 txt.Inlines.Add(headertxt);
                 headertxt = new Run();
                 headertxt.FontSize = TitleFontSize;
                 headertxt.FontFamily = Fonts.TextFamily11;
-                headertxt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                headertxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 headertxt.FontWeight = System.Windows.FontWeights.Bold;
                 // The end year is shown as its offset from 2000, so 2024 to 2025 reads 2024,
                 // Separator, 25.
@@ -435,7 +435,7 @@ namespace Horoscope
                 headertxt = new Run();
                 headertxt.FontSize = TitleFontSize - 4;
                 headertxt.FontFamily = Fonts.TextFamily25;
-                headertxt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                headertxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 headertxt.FontWeight = System.Windows.FontWeights.Bold;
                 headertxt.Text = ")";
                 txt.Inlines.Add(headertxt);
@@ -445,7 +445,7 @@ namespace Horoscope
             {
                 txt = new TextBlock();
                 txt.FontSize = TitleFontSize;
-                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                 txt.FontFamily = Fonts.TextFamily25;
                 txt.FontWeight = System.Windows.FontWeights.Bold;
                 Grid.SetRow(txt, (rowIndex - 1));
@@ -512,7 +512,7 @@ namespace Horoscope
             currentMM = 0;
             var doeVaarLoop = 1;
 
-            ChartData.SplitResourceText(akum.GetString("DayNm2"), ref akum);
+            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DayNm2"), ref LanguageResources);
             festivalType = 0;
             // Festival types are visited in query order, 1 through headingRow. Each Select returns
             // one type's rows ordered by SNo, which is insertion order, so every month marker
@@ -534,14 +534,14 @@ namespace Horoscope
                         festivalType = Convert.ToInt32(dr1[xrow]["FestivalType"]);
                         td1 = new Border();
                         td1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                        td1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                        td1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                         td1.Background =
-                            new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.zaa);
+                            new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
                         td1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         txt = new TextBlock();
                         txt.FontSize = SmallFontSize2;
-                        txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                         txt.FontFamily = Fonts.TextFamily11;
                         txt.FontWeight = System.Windows.FontWeights.Bold;
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -553,7 +553,7 @@ namespace Horoscope
                         Grid.SetColumnSpan(td1, 3);
                         // This slot gets a fixed height of 16 * alcl. The other rows keep the
                         // default star height and share the rest of the column.
-                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * alcl);
+                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * MarginUnit);
                         tdGrid.Children.Add(td1);
                         headingIndex++;
                         if (headingIndex >= tdRow)
@@ -599,8 +599,8 @@ namespace Horoscope
                                 pqrs = new Border();
                                 pqrs.BorderThickness = new Thickness(0, 0, 0, 1);
                                 pqrs.CornerRadius =
-                                    new CornerRadius(albg);
-                                pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    new CornerRadius(BorderRadius);
+                                pqrs.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 pqrs.HorizontalAlignment =
                                     System.Windows.HorizontalAlignment.Stretch;
                                 pqrs.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -614,8 +614,8 @@ namespace Horoscope
                                 pqrs = new Border();
                                 pqrs.BorderThickness = new Thickness(0, 0, 0, 1);
                                 pqrs.CornerRadius =
-                                    new CornerRadius(albg);
-                                pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    new CornerRadius(BorderRadius);
+                                pqrs.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 pqrs.HorizontalAlignment =
                                     System.Windows.HorizontalAlignment.Stretch;
                                 pqrs.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -627,8 +627,8 @@ namespace Horoscope
                                 pqrs = new Border();
                                 pqrs.BorderThickness = new Thickness(0, 0, 0, 1);
                                 pqrs.CornerRadius =
-                                    new CornerRadius(albg);
-                                pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    new CornerRadius(BorderRadius);
+                                pqrs.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 pqrs.HorizontalAlignment =
                                     System.Windows.HorizontalAlignment.Stretch;
                                 pqrs.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -647,7 +647,7 @@ namespace Horoscope
                                     pqrs.BorderThickness =
                                         new Thickness(1, 0, 0, 0);
                                     pqrs.BorderBrush =
-                                        new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                        new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     pqrs.HorizontalAlignment =
                                         System.Windows.HorizontalAlignment.Right;
                                     pqrs.VerticalAlignment =
@@ -661,11 +661,11 @@ namespace Horoscope
                                 // Without albc, the outer left and right edges get explicit rules.
                                 // With albc, the whole page is framed instead by one rounded
                                 // border of radius albg.
-                                if (!albc)
+                                if (!BordersEnabled)
                                 {
                                     pqrs = new Border();
                                     pqrs.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    pqrs.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     pqrs.HorizontalAlignment =
                                         System.Windows.HorizontalAlignment.Right;
                                     pqrs.VerticalAlignment =
@@ -677,7 +677,7 @@ namespace Horoscope
 
                                     pqrs = new Border();
                                     pqrs.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    pqrs.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     pqrs.HorizontalAlignment =
                                         System.Windows.HorizontalAlignment.Left;
                                     pqrs.VerticalAlignment =
@@ -689,14 +689,14 @@ namespace Horoscope
                                 }
 
                                 var violtBorder = new Border();
-                                if (albc)
+                                if (BordersEnabled)
                                 {
                                     violtBorder.BorderThickness =
                                         new Thickness(1, 1, 1, 1);
                                     violtBorder.BorderBrush =
-                                        new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                        new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                     violtBorder.CornerRadius =
-                                        new CornerRadius(albg);
+                                        new CornerRadius(BorderRadius);
                                 }
 
                                 violtBorder.Child = ui;
@@ -738,9 +738,9 @@ namespace Horoscope
                                     pageNo = pageNo + 1;
                                     StartPage();
                                     BaseOffset = 0;
-                                    amrt(pageWidth, pageHeight);
+                                    ComputeScale(pageWidth, pageHeight);
                                     ui = new Grid();
-                                    ui.Width = pageWidth * alci;
+                                    ui.Width = pageWidth * WidthScale;
                                     ui.Height = pageHeight * HeightScale;
                                     for (int cd = 0; cd < columnCount; cd++)
                                     {
@@ -755,7 +755,7 @@ namespace Horoscope
                                     viewBox = new System.Windows.Controls.Viewbox();
                                     pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                                         originalPrintMarginRight, originalPrintMarginBottom);
-                                    pageGrid.Width = pageWidth * alci;
+                                    pageGrid.Width = pageWidth * WidthScale;
                                     pageGrid.Height = pageHeight * HeightScale;
                                     pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Grid.SetRow(viewBox, 0);
@@ -765,10 +765,10 @@ namespace Horoscope
                                     rowIndex = -1;
                                     ui.RowDefinitions.Add(new RowDefinition());
                                     rowIndex++;
-                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                                     ui.RowDefinitions.Add(new RowDefinition());
                                     rowIndex++;
-                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                                     headingText = "Important Festivals";
                                     if (ChartType != 0 && ChartType != 11)
                                     {
@@ -778,7 +778,7 @@ namespace Horoscope
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         txt = new TextBlock();
-                                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                         Grid.SetRow(txt, (rowIndex - 1));
                                         Grid.SetRowSpan(txt, 2);
                                         Grid.SetColumn(txt, 0);
@@ -788,28 +788,28 @@ namespace Horoscope
                                         Run headertxt = new Run();
                                         headertxt.FontSize = TitleFontSize;
                                         headertxt.FontFamily = Fonts.TextFamily11;
-                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                         headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                         headertxt.Text = headingText;
                                         txt.Inlines.Add(headertxt);
                                         headertxt = new Run();
                                         headertxt.FontSize = TitleFontSize - 4;
                                         headertxt.FontFamily = Fonts.TextFamily25;
-                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                         headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                         headertxt.Text = " (";
                                         txt.Inlines.Add(headertxt);
                                         headertxt = new Run();
                                         headertxt.FontSize = TitleFontSize;
                                         headertxt.FontFamily = Fonts.TextFamily11;
-                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                         headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                         headertxt.Text = string.Concat(p1.Year, Separator, p2.Year - 2000);
                                         txt.Inlines.Add(headertxt);
                                         headertxt = new Run();
                                         headertxt.FontSize = TitleFontSize - 4;
                                         headertxt.FontFamily = Fonts.TextFamily25;
-                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                         headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                         headertxt.Text = ")";
                                         txt.Inlines.Add(headertxt);
@@ -819,7 +819,7 @@ namespace Horoscope
                                     {
                                         txt = new TextBlock();
                                         txt.FontSize = TitleFontSize;
-                                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                         txt.FontFamily = Fonts.TextFamily25;
                                         txt.FontWeight = System.Windows.FontWeights.Bold;
                                         Grid.SetRow(txt, (rowIndex - 1));
@@ -876,12 +876,12 @@ namespace Horoscope
                         currentMM = Convert.ToInt32(dr1[xrow]["MonthNo"]);
                         td1 = new Border();
                         td1.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        td1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        td1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                         td1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         txt = new TextBlock();
                         txt.FontSize = SmallFontSize2;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                         txt.FontFamily = Fonts.TextFamily11;
                         txt.FontWeight = System.Windows.FontWeights.Bold;
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -894,7 +894,7 @@ namespace Horoscope
                         Grid.SetColumn(td1, 0);
                         Grid.SetRow(td1, headingIndex);
                         Grid.SetColumnSpan(td1, 3);
-                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * alcl);
+                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * MarginUnit);
                     }
                     else
                     {
@@ -908,7 +908,7 @@ namespace Horoscope
                                 System.Windows.HorizontalAlignment.Stretch;
                             txt = new TextBlock();
                             txt.FontSize = CellFontSize;
-                            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
+                            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                             txt.FontFamily = Fonts.TextFamily25;
                             txt.Margin = new Thickness(2, 0, 0, 0);
                             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -924,7 +924,7 @@ namespace Horoscope
                                 System.Windows.HorizontalAlignment.Stretch;
                             txt = new TextBlock();
                             txt.FontSize = SmallFontSize2;
-                            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
+                            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                             txt.FontFamily = Fonts.TextFamily11;
                             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -942,7 +942,7 @@ namespace Horoscope
                         td1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         txt = new TextBlock();
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
                         txt.Margin = new Thickness(2, 0, 0, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1001,8 +1001,8 @@ namespace Horoscope
                         pqrs1 = new Border();
                         pqrs1.BorderThickness = new Thickness(0, 0, 0, 1);
                         pqrs1.CornerRadius =
-                            new CornerRadius(albg);
-                        pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                            new CornerRadius(BorderRadius);
+                        pqrs1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                         pqrs1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         pqrs1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -1014,8 +1014,8 @@ namespace Horoscope
                         pqrs1 = new Border();
                         pqrs1.BorderThickness = new Thickness(0, 0, 0, 1);
                         pqrs1.CornerRadius =
-                            new CornerRadius(albg);
-                        pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                            new CornerRadius(BorderRadius);
+                        pqrs1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                         pqrs1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         pqrs1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1027,8 +1027,8 @@ namespace Horoscope
                         pqrs1 = new Border();
                         pqrs1.BorderThickness = new Thickness(0, 0, 0, 1);
                         pqrs1.CornerRadius =
-                            new CornerRadius(albg);
-                        pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                            new CornerRadius(BorderRadius);
+                        pqrs1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                         pqrs1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         pqrs1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1043,7 +1043,7 @@ namespace Horoscope
                             pqrs1 = new Border();
                             pqrs1.BorderThickness = new Thickness(1, 0, 0, 0);
                             pqrs1.BorderBrush =
-                                new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             pqrs1.HorizontalAlignment =
                                 System.Windows.HorizontalAlignment.Right;
                             pqrs1.VerticalAlignment =
@@ -1054,11 +1054,11 @@ namespace Horoscope
                             ui.Children.Add(pqrs1);
                         }
 
-                        if (!albc)
+                        if (!BordersEnabled)
                         {
                             pqrs1 = new Border();
                             pqrs1.BorderThickness = new Thickness(1, 0, 0, 0);
-                            pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                            pqrs1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             pqrs1.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             pqrs1.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                             Grid.SetRow(pqrs1, 2);
@@ -1068,7 +1068,7 @@ namespace Horoscope
 
                             pqrs1 = new Border();
                             pqrs1.BorderThickness = new Thickness(1, 0, 0, 0);
-                            pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                            pqrs1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             pqrs1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                             pqrs1.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                             Grid.SetRow(pqrs1, 2);
@@ -1078,14 +1078,14 @@ namespace Horoscope
                         }
 
                         var ppqrs = new Border();
-                        if (albc)
+                        if (BordersEnabled)
                         {
                             ppqrs.BorderThickness =
                                 new Thickness(1, 1, 1, 1);
                             ppqrs.BorderBrush =
-                                new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             ppqrs.CornerRadius =
-                                new CornerRadius(albg);
+                                new CornerRadius(BorderRadius);
                         }
 
                         ppqrs.Child = ui;
@@ -1120,9 +1120,9 @@ namespace Horoscope
                         pageNo = pageNo + 1;
                         StartPage();
                         BaseOffset = 0;
-                        amrt(pageWidth, pageHeight);
+                        ComputeScale(pageWidth, pageHeight);
                         ui = new Grid();
-                        ui.Width = pageWidth * alci;
+                        ui.Width = pageWidth * WidthScale;
                         ui.Height = pageHeight * HeightScale;
                         for (int pqrs = 0; pqrs < columnCount; pqrs++)
                         {
@@ -1137,7 +1137,7 @@ namespace Horoscope
                         viewBox = new System.Windows.Controls.Viewbox();
                         pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                             originalPrintMarginRight, originalPrintMarginBottom);
-                        pageGrid.Width = pageWidth * alci;
+                        pageGrid.Width = pageWidth * WidthScale;
                         pageGrid.Height = pageHeight * HeightScale;
                         pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         Grid.SetRow(viewBox, 0);
@@ -1147,10 +1147,10 @@ namespace Horoscope
                         rowIndex = -1;
                         ui.RowDefinitions.Add(new RowDefinition());
                         rowIndex++;
-                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                         ui.RowDefinitions.Add(new RowDefinition());
                         rowIndex++;
-                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                         headingText = "Important Festivals";
                         if (ChartType != 0 && ChartType != 11)
                         {
@@ -1160,7 +1160,7 @@ namespace Horoscope
                         if (ChartType != 0 && ChartType != 11)
                         {
                             txt = new TextBlock();
-                            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                             Grid.SetRow(txt, (rowIndex - 1));
                             Grid.SetRowSpan(txt, 2);
                             Grid.SetColumn(txt, 0);
@@ -1170,28 +1170,28 @@ namespace Horoscope
                             Run headertxt = new Run();
                             headertxt.FontSize = TitleFontSize;
                             headertxt.FontFamily = Fonts.TextFamily11;
-                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                             headertxt.FontWeight = System.Windows.FontWeights.Bold;
                             headertxt.Text = headingText;
                             txt.Inlines.Add(headertxt);
                             headertxt = new Run();
                             headertxt.FontSize = TitleFontSize - 4;
                             headertxt.FontFamily = Fonts.TextFamily25;
-                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                             headertxt.FontWeight = System.Windows.FontWeights.Bold;
                             headertxt.Text = " (";
                             txt.Inlines.Add(headertxt);
                             headertxt = new Run();
                             headertxt.FontSize = TitleFontSize;
                             headertxt.FontFamily = Fonts.TextFamily11;
-                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                             headertxt.FontWeight = System.Windows.FontWeights.Bold;
                             headertxt.Text = string.Concat(p1.Year, Separator, p2.Year - 2000);
                             txt.Inlines.Add(headertxt);
                             headertxt = new Run();
                             headertxt.FontSize = TitleFontSize - 4;
                             headertxt.FontFamily = Fonts.TextFamily25;
-                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                             headertxt.FontWeight = System.Windows.FontWeights.Bold;
                             headertxt.Text = ")";
                             txt.Inlines.Add(headertxt);
@@ -1201,7 +1201,7 @@ namespace Horoscope
                         {
                             txt = new TextBlock();
                             txt.FontSize = TitleFontSize;
-                            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                             txt.FontFamily = Fonts.TextFamily25;
                             txt.FontWeight = System.Windows.FontWeights.Bold;
                             Grid.SetRow(txt, (rowIndex - 1));
@@ -1282,8 +1282,8 @@ namespace Horoscope
                             pqrs2 = new Border();
                             pqrs2.BorderThickness = new Thickness(0, 0, 0, 1);
                             pqrs2.CornerRadius =
-                                new CornerRadius(albg);
-                            pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                new CornerRadius(BorderRadius);
+                            pqrs2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             pqrs2.HorizontalAlignment =
                                 System.Windows.HorizontalAlignment.Stretch;
                             pqrs2.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -1295,8 +1295,8 @@ namespace Horoscope
                             pqrs2 = new Border();
                             pqrs2.BorderThickness = new Thickness(0, 0, 0, 1);
                             pqrs2.CornerRadius =
-                                new CornerRadius(albg);
-                            pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                new CornerRadius(BorderRadius);
+                            pqrs2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             pqrs2.HorizontalAlignment =
                                 System.Windows.HorizontalAlignment.Stretch;
                             pqrs2.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1308,8 +1308,8 @@ namespace Horoscope
                             pqrs2 = new Border();
                             pqrs2.BorderThickness = new Thickness(0, 0, 0, 1);
                             pqrs2.CornerRadius =
-                                new CornerRadius(albg);
-                            pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                new CornerRadius(BorderRadius);
+                            pqrs2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                             pqrs2.HorizontalAlignment =
                                 System.Windows.HorizontalAlignment.Stretch;
                             pqrs2.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1323,7 +1323,7 @@ namespace Horoscope
                                 pqrs2 = new Border();
                                 pqrs2.BorderThickness = new Thickness(1, 0, 0, 0);
                                 pqrs2.BorderBrush =
-                                    new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 pqrs2.HorizontalAlignment =
                                     System.Windows.HorizontalAlignment.Right;
                                 pqrs2.VerticalAlignment =
@@ -1334,11 +1334,11 @@ namespace Horoscope
                                 ui.Children.Add(pqrs2);
                             }
 
-                            if (!albc)
+                            if (!BordersEnabled)
                             {
                                 pqrs2 = new Border();
                                 pqrs2.BorderThickness = new Thickness(1, 0, 0, 0);
-                                pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                pqrs2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 pqrs2.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 pqrs2.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(pqrs2, 2);
@@ -1348,7 +1348,7 @@ namespace Horoscope
 
                                 pqrs2 = new Border();
                                 pqrs2.BorderThickness = new Thickness(1, 0, 0, 0);
-                                pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                pqrs2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 pqrs2.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 pqrs2.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(pqrs2, 2);
@@ -1358,14 +1358,14 @@ namespace Horoscope
                             }
 
                             var pageBorder = new Border();
-                            if (albc)
+                            if (BordersEnabled)
                             {
                                 pageBorder.BorderThickness =
                                     new Thickness(1, 1, 1, 1);
                                 pageBorder.BorderBrush =
-                                    new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
                                 pageBorder.CornerRadius =
-                                    new CornerRadius(albg);
+                                    new CornerRadius(BorderRadius);
                             }
 
                             pageBorder.Child = ui;
@@ -1396,9 +1396,9 @@ namespace Horoscope
                                 pageNo = pageNo + 1;
                                 StartPage();
                                 BaseOffset = 0;
-                                amrt(pageWidth, pageHeight);
+                                ComputeScale(pageWidth, pageHeight);
                                 ui = new Grid();
-                                ui.Width = pageWidth * alci;
+                                ui.Width = pageWidth * WidthScale;
                                 ui.Height = pageHeight * HeightScale;
                                 for (int cd = 0; cd < columnCount; cd++)
                                 {
@@ -1413,7 +1413,7 @@ namespace Horoscope
                                 viewBox = new System.Windows.Controls.Viewbox();
                                 pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                                     originalPrintMarginRight, originalPrintMarginBottom);
-                                pageGrid.Width = pageWidth * alci;
+                                pageGrid.Width = pageWidth * WidthScale;
                                 pageGrid.Height = pageHeight * HeightScale;
                                 pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Grid.SetRow(viewBox, 0);
@@ -1423,10 +1423,10 @@ namespace Horoscope
                                 rowIndex = -1;
                                 ui.RowDefinitions.Add(new RowDefinition());
                                 rowIndex++;
-                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                                 ui.RowDefinitions.Add(new RowDefinition());
                                 rowIndex++;
-                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                                 headingText = "Important Festivals";
                                 if (ChartType != 0 && ChartType != 11)
                                 {
@@ -1436,7 +1436,7 @@ namespace Horoscope
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     txt = new TextBlock();
-                                    txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                    txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                     Grid.SetRow(txt, (rowIndex - 1));
                                     Grid.SetRowSpan(txt, 2);
                                     Grid.SetColumn(txt, 0);
@@ -1446,28 +1446,28 @@ namespace Horoscope
                                     Run headertxt = new Run();
                                     headertxt.FontSize = TitleFontSize;
                                     headertxt.FontFamily = Fonts.TextFamily11;
-                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                     headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                     headertxt.Text = headingText;
                                     txt.Inlines.Add(headertxt);
                                     headertxt = new Run();
                                     headertxt.FontSize = TitleFontSize - 4;
                                     headertxt.FontFamily = Fonts.TextFamily25;
-                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                     headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                     headertxt.Text = " (";
                                     txt.Inlines.Add(headertxt);
                                     headertxt = new Run();
                                     headertxt.FontSize = TitleFontSize;
                                     headertxt.FontFamily = Fonts.TextFamily11;
-                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                     headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                     headertxt.Text = string.Concat(p1.Year, Separator, p2.Year - 2000);
                                     txt.Inlines.Add(headertxt);
                                     headertxt = new Run();
                                     headertxt.FontSize = TitleFontSize - 4;
                                     headertxt.FontFamily = Fonts.TextFamily25;
-                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                     headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                     headertxt.Text = ")";
                                     txt.Inlines.Add(headertxt);
@@ -1477,7 +1477,7 @@ namespace Horoscope
                                 {
                                     txt = new TextBlock();
                                     txt.FontSize = TitleFontSize;
-                                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
                                     txt.FontFamily = Fonts.TextFamily25;
                                     txt.FontWeight = System.Windows.FontWeights.Bold;
                                     Grid.SetRow(txt, (rowIndex - 1));

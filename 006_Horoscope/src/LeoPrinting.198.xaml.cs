@@ -575,23 +575,23 @@ namespace Horoscope
             BaseOffset = 0;
 
             // This sets ScaleX and ScaleY, which every size below depends on.
-            GetStringWidthHeight(dblWidth, dblHeight);
+            ComputeScale(dblWidth, dblHeight);
 
-            double _xx = ScaleX;
+            double _xx = PaddingUnit;
 
             // The smaller of the two scales is used, so the fonts fit both directions without
             // stretching.
-            if (_xx > ScaleY)
+            if (_xx > MarginUnit)
             {
-                _xx = ScaleY;
+                _xx = MarginUnit;
             }
 
             SmallFontSize2 = (int)(BaseSize * _xx);
             TitleFontSize = (int)((HeaderFontBase + Padding) * _xx);
             TitleFontSize2 = (int)((SubHeaderFontBase + Padding) * _xx);
 
-            double intdblX = AddCmToXPath(dblX);
-            double intdblY = AddCmToYPath(dblY);
+            double intdblX = ScaleHorizontal(dblX);
+            double intdblY = ScaleVertical(dblY);
 
             StackPanel sp = new StackPanel();
             sp.Width = dblWidth * WidthScale;
@@ -609,8 +609,8 @@ namespace Horoscope
             bdr2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             // The inner border is inset by 10 scaled units on each axis, which gives the
             // double-line frame.
-            bdr2.Width = (dblWidth * WidthScale) - 10 * ScaleX;
-            bdr2.Height = (dblHeight * HeightScale) - 10 * ScaleY;
+            bdr2.Width = (dblWidth * WidthScale) - 10 * PaddingUnit;
+            bdr2.Height = (dblHeight * HeightScale) - 10 * MarginUnit;
 
             bdr.Child = bdr2;
 
@@ -625,8 +625,8 @@ namespace Horoscope
 
             Grid grd = new Grid();
             // The grid matches the inner border so the rows fill it exactly.
-            grd.Width = (dblWidth * WidthScale) - 10 * (ScaleX);
-            grd.Height = (dblHeight * HeightScale) - 10 * (ScaleY);
+            grd.Width = (dblWidth * WidthScale) - 10 * (PaddingUnit);
+            grd.Height = (dblHeight * HeightScale) - 10 * (MarginUnit);
             grd.ColumnDefinitions.Add(new ColumnDefinition()); // column 0
             grd.RowDefinitions.Add(new RowDefinition()); //title
             grd.RowDefinitions.Add(new RowDefinition()); //name

@@ -29,17 +29,17 @@ namespace Horoscope
             BaseOffset = 0;
             // amrt runs before amrx and amry so that the margins below use this call's width and
             // height. BaseOffset is reset first.
-            amrt(width, height);
-            double leftMargin = amrx(leftInput);
-            double topMargin = amry(top);
+            ComputeScale(width, height);
+            double leftMargin = ScaleHorizontal(leftInput);
+            double topMargin = ScaleVertical(top);
             // The font scale is the smaller of alck and alcl. Column widths below use alck alone.
-            double scale = alck;
-            if (alck > alcl) { scale = alcl; }
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
 
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            string[] titles = GlobalState.ExpandTemplateSegments(akum.GetString("tSadesati"), ref akum);
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("SadeSatiOptNm"), ref akum);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lSadesati"), ref akum);
+            string[] titles = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tSadesati"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("SadeSatiOptNm"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSadesati"), ref LanguageResources);
 
             // The casts to int truncate. If BaseSize + Padding were 16 and scale 0.5,
             // SmallFontSize2 would be 8, and the clamp below would lift it to 10.
@@ -68,18 +68,18 @@ namespace Horoscope
                 TitleFontSize2 = 30;
                 if (ChartType != 0 && ChartType != 11) { CellFontSize = 24; } else { CellFontSize = 26; }
             }
-            double clampedScale = alcl;
+            double clampedScale = MarginUnit;
             if (clampedScale > 2) { clampedScale = 1.8; } else if (clampedScale < 0.6) { clampedScale = 0.8; }
             // The table and outerGrid get the same size, so the Fill Viewbox only compensates for
             // the content's natural size.
-            table.Width = (width) * alci;
+            table.Width = (width) * WidthScale;
             table.Height = (height) * HeightScale;
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(180 * alck); table.ColumnDefinitions.Add(column);
+            column.Width = new GridLength(180 * PaddingUnit); table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(50 * alck);  table.ColumnDefinitions.Add(column);
+            column.Width = new GridLength(50 * PaddingUnit);  table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(160 * alck); table.ColumnDefinitions.Add(column);
+            column.Width = new GridLength(160 * PaddingUnit); table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock text;
             // Starts at -1 so the first "+= 1" gives row 0. After all four sections, rowIndex is
             // 28, and the ruling code relies on that numbering.
@@ -95,7 +95,7 @@ namespace Horoscope
             // Left and top go through amrx and amry, but right and bottom are used exactly as
             // passed in.
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = (width) * alci;
+            outerGrid.Width = (width) * WidthScale;
             outerGrid.Height = (height) * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -244,7 +244,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetRow(text, rowIndex);
                     System.Windows.Controls.Grid.SetColumn(text, 2);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                    text.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                    text.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     text.Text = titles[5];
@@ -292,7 +292,7 @@ namespace Horoscope
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         // Uses the same albd left inset as the column 2 header, so the values line
                         // up under it.
-                        text.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                        text.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                         text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         text.Text = akse[System.Convert.ToInt32(secondValues[row])];
@@ -305,12 +305,12 @@ namespace Horoscope
 
             // Ruling only happens when albc is set. The row numbers below are fixed, so they match
             // only the 29-row layout built above.
-            if (albc)
+            if (BordersEnabled)
             {
                 System.Windows.Controls.Border border = new System.Windows.Controls.Border();
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(albg);
+                border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 
                 int ruleOffset = 2;
                 // 23 and rowIndex + 1 (29) are passed as row positions. This is the section 3

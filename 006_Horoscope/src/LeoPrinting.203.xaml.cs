@@ -26,32 +26,32 @@ namespace Horoscope
 			Double x1 = left, x2 = right, x3 = bottom;
 			// initialize
 			BaseOffset = 0;
-			amrt(pWidth, pHeight);
-			Double XPos = amrx(x1);
-			Double YPos = amry(top);
+			ComputeScale(pWidth, pHeight);
+			Double XPos = ScaleHorizontal(x1);
+			Double YPos = ScaleVertical(top);
 			// Use the smaller of the two scale factors so text fits both ways; with alck 1.2 and
 			// alcl 0.9, scaleFact1 is 0.9.
-			double scaleFact1 = alck;
-			if (alck > alcl)
+			double scaleFact1 = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				scaleFact1 = alcl;
+				scaleFact1 = MarginUnit;
 			}
 			// Font sizes are truncated to whole points, so (10 + 2) * 0.9 = 10.8 becomes 10.
 			SmallFontSize2 = (int)((BaseSize + Padding) * scaleFact1);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scaleFact1);
 			LeoPrinting wi = this;
 			// get the header labels
-			string headerDetails = (GlobalState.ExpandTemplateSegments(akum.GetString("Name"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("City"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("Latitude"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("Longitude"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("Zone"), ref akum)[0]);
+			string headerDetails = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Name"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("City"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Latitude"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Longitude"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Zone"), ref LanguageResources)[0]);
 			// HeaderTexts keeps the order the labels were joined in: 0 Name, 1 Date, 2 Time, 3
 			// City, 4 Latitude, 5 Longitude, 6 Zone. The rows below index into it by that order,
 			// so changing the join order relabels the fields.
-			wi.HeaderTexts = GlobalState.ExpandTemplateSegments(headerDetails, ref akum);
+			wi.HeaderTexts = GlobalState.ExpandTemplateSegments(headerDetails, ref LanguageResources);
 			Grid synthesis = new Grid();
 			synthesis.RowDefinitions.Add(new RowDefinition());
 			synthesis.RowDefinitions.Add(new RowDefinition());
@@ -69,7 +69,7 @@ namespace Horoscope
 			// The left and top margins are converted through amrx and amry, but right and bottom
 			// are used as given.
 			synthesis.Margin = new Thickness(XPos, YPos, right, bottom);
-			synthesis.Width = pWidth * alci;
+			synthesis.Width = pWidth * WidthScale;
 			synthesis.Height = pHeight * HeightScale;
 			synthesis.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -99,13 +99,13 @@ namespace Horoscope
 			{
 				GlobalFunction.ActiveSet = null;
 				GlobalState.SelectSet(MonthOffset + 1);
-				akus = null;
-				akus = new SetClass();
-				akus = GlobalState.CurrentSet;
-				GlobalFunction.ActiveSet = akus;
+				WorkingSet = null;
+				WorkingSet = new SetClass();
+				WorkingSet = GlobalState.CurrentSet;
+				GlobalFunction.ActiveSet = WorkingSet;
 				// Positions are calculated only when the selected chart has not been calculated
 				// yet. Astronomy is created on first use and shared by later pages.
-				if (akus.PlanetDegreeCalcFlag == false)
+				if (WorkingSet.PlanetDegreeCalcFlag == false)
 				{
 					if (Astronomy == null)
 					{
@@ -113,7 +113,7 @@ namespace Horoscope
 					}
 
 					Astronomy.SetAstroData();
-					akus.InitReq = false;
+					WorkingSet.InitReq = false;
 				}
 			}
 
@@ -182,7 +182,7 @@ namespace Horoscope
 			//
 			Userdetail = new Run();
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.Text = akus.DOB.DateToStr() + space;
+			Userdetail.Text = WorkingSet.DOB.DateToStr() + space;
 			Userdetail.FontSize = CellFontSize;
 			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
 			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
@@ -199,7 +199,7 @@ namespace Horoscope
 			texts.Add(text);
 			Userdetail = new Run();
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.Text = akus.TOB.TimeToStrFull() + space;
+			Userdetail.Text = WorkingSet.TOB.TimeToStrFull() + space;
 			Userdetail.FontSize = CellFontSize;
 			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
 			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
@@ -216,7 +216,7 @@ namespace Horoscope
 			texts.Add(text);
 			Userdetail = new Run();
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.Text = akus.City;
+			Userdetail.Text = WorkingSet.City;
 			Userdetail.FontSize = CellFontSize;
 			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
 			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
@@ -262,7 +262,7 @@ namespace Horoscope
 			texts.Add(text);
 
 			//GPS
-			string latiStr = akus.Latitude.LatLongToStrShort();
+			string latiStr = WorkingSet.Latitude.LatLongToStrShort();
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = latiStr + space;
@@ -273,7 +273,7 @@ namespace Horoscope
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 			//Direction
-			string dirStr = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(akus.Latitude.Direction)];
+			string dirStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(WorkingSet.Latitude.Direction)];
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = dirStr + space;
@@ -294,7 +294,7 @@ namespace Horoscope
 			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
-			string lngStr = akus.Longitude.LatLongToStrShort();
+			string lngStr = WorkingSet.Longitude.LatLongToStrShort();
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = lngStr + space;
@@ -307,7 +307,7 @@ namespace Horoscope
 
 			//Direction
 
-			dirStr = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(akus.Longitude.Direction)];
+			dirStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(WorkingSet.Longitude.Direction)];
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = dirStr + space;
@@ -330,7 +330,7 @@ namespace Horoscope
 			texts.Add(text);
 			// The zone is formatted with the same short latitude/longitude formatter, and it gets
 			// a direction label like the coordinates do.
-			string zoneStr = akus.Zone.LatLongToStrShort();
+			string zoneStr = WorkingSet.Zone.LatLongToStrShort();
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = zoneStr + space;
@@ -343,7 +343,7 @@ namespace Horoscope
 
 			//Direction
 
-			dirStr = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(akus.Zone.Direction)];
+			dirStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(WorkingSet.Zone.Direction)];
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = dirStr + space;
@@ -369,11 +369,11 @@ namespace Horoscope
 			Page.Children.Add(synthesis);
 			// clean up
 			GlobalFunction.ActiveSet = null;
-			akus = null;
-			akus = new SetClass();
-			akus.CopyInputVars(ref fnt);
-			akus.CopyCalculations(ref fnt);
-			akus.CopyAstroOptions(ref fnt);
+			WorkingSet = null;
+			WorkingSet = new SetClass();
+			WorkingSet.CopyInputVars(ref fnt);
+			WorkingSet.CopyCalculations(ref fnt);
+			WorkingSet.CopyAstroOptions(ref fnt);
 		}
 		#endregion method to Add a heading Header with user and other astro details
 
@@ -387,13 +387,13 @@ namespace Horoscope
 			Double x1 = left, x2 = right, x3 = bottom;
 			// initialize
 			BaseOffset = 0;
-			amrt(pWidth, pHeight);
-			Double XPos = amrx(x1);
-			Double YPos = amry(top);
-			double scaleFact1 = alck;
-			if (alck > alcl)
+			ComputeScale(pWidth, pHeight);
+			Double XPos = ScaleHorizontal(x1);
+			Double YPos = ScaleVertical(top);
+			double scaleFact1 = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				scaleFact1 = alcl;
+				scaleFact1 = MarginUnit;
 			}
 			SmallFontSize2 = (int)((BaseSize + Padding) * scaleFact1);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scaleFact1);
@@ -409,11 +409,11 @@ namespace Horoscope
 			{
 				GlobalFunction.ActiveSet = null;
 				GlobalState.SelectSet(MonthOffset + 1);
-				akus = null;
-				akus = new SetClass();
-				akus = GlobalState.CurrentSet;
-				GlobalFunction.ActiveSet = akus;
-				if (akus.PlanetDegreeCalcFlag == false)
+				WorkingSet = null;
+				WorkingSet = new SetClass();
+				WorkingSet = GlobalState.CurrentSet;
+				GlobalFunction.ActiveSet = WorkingSet;
+				if (WorkingSet.PlanetDegreeCalcFlag == false)
 				{
 					if (Astronomy == null)
 					{
@@ -421,7 +421,7 @@ namespace Horoscope
 					}
 
 					Astronomy.SetAstroData();
-					akus.InitReq = false;
+					WorkingSet.InitReq = false;
 				}
 			}
 			LeoPrinting gi = this;
@@ -434,7 +434,7 @@ namespace Horoscope
 			header = new Viewbox();
 			header.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			synthesis.Margin = new Thickness(XPos, YPos, right, bottom);
-			synthesis.Width = pWidth * alci;
+			synthesis.Width = pWidth * WidthScale;
 			synthesis.Height = pHeight * HeightScale;
 			synthesis.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			//
@@ -444,7 +444,7 @@ namespace Horoscope
 			header.VerticalAlignment = VerticalAlignment.Top;
 			Grid rasiContent = new Grid();
 			rasiContent.VerticalAlignment = VerticalAlignment.Top;
-			rasiContent.Width = pWidth * alci;
+			rasiContent.Width = pWidth * WidthScale;
 			rasiContent.Height = pHeight * HeightScale;
 			//
 			string space = "  ";
@@ -452,27 +452,27 @@ namespace Horoscope
 			ColumnDefinition newCol = new ColumnDefinition();
 			// Column widths scale with alck only, not the smaller factor: 30, 10, 15, 60, 35 and
 			// 35 units. With alck 2 they become 60, 20, 30, 120, 70 and 70.
-			newCol.Width = new GridLength(30 * alck);
+			newCol.Width = new GridLength(30 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(10 * alck);
+			newCol.Width = new GridLength(10 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(15 * alck);
+			newCol.Width = new GridLength(15 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(60 * alck);
+			newCol.Width = new GridLength(60 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(35 * alck);
+			newCol.Width = new GridLength(35 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(35 * alck);
+			newCol.Width = new GridLength(35 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 			byte[] grahaTara;
 			// The package type is set before the calculations below are called.
@@ -483,16 +483,16 @@ namespace Horoscope
 			// each must hold at least ten entries.
 			planetDegCal.CallPlanetDegreeCalc(out double[] planetDegrees, out byte[] rasiIndex, out byte[] nakshatraIndex, out byte[] thirdIndex, out int[] intResults, out int intResult, out double doubleResult);
 			// create a line with the column headings
-			string planetDetails = (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2] + GlobalState.SegmentSeparator // Retro
-		   + space + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5]);
+			string planetDetails = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2] + GlobalState.SegmentSeparator // Retro
+		   + space + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5]);
 
 			// The column headings are kept in Latitudes, and the header row makes one column per
 			// entry. Any extra segment past six lands beyond the defined columns.
-			gi.Latitudes = GlobalState.ExpandTemplateSegments(planetDetails, ref akum);
+			gi.Latitudes = GlobalState.ExpandTemplateSegments(planetDetails, ref LanguageResources);
 
 			TextBlock textContent;
 			// Row 0 holds the headings, and planets take rows 1 to 10. Ypos is raised each time a
@@ -629,11 +629,11 @@ namespace Horoscope
 
 			// clean up
 			GlobalFunction.ActiveSet = null;
-			akus = null;
-			akus = new SetClass();
-			akus.CopyInputVars(ref fnt);
-			akus.CopyCalculations(ref fnt);
-			akus.CopyAstroOptions(ref fnt);
+			WorkingSet = null;
+			WorkingSet = new SetClass();
+			WorkingSet.CopyInputVars(ref fnt);
+			WorkingSet.CopyCalculations(ref fnt);
+			WorkingSet.CopyAstroOptions(ref fnt);
 		}
 		#endregion method to Add a Planet Grid
 	}

@@ -32,20 +32,20 @@ namespace Horoscope
             // earlier section does not carry into this one.
             BaseOffset = 0;
 
-            SetScale(width, height);
+            ComputeScale(width, height);
             // The larger of the two axis scales is used here. In an area that is wider than it is
             // tall, the text is first laid out too large, and the Uniform Viewbox then brings it
             // back inside the box.
-            double scale = FontScaleX;
-            if (FontScaleX < FontScaleY) scale = FontScaleY;
+            double scale = PaddingUnit;
+            if (PaddingUnit < MarginUnit) scale = MarginUnit;
             // Casting to int truncates the size. For example, BaseSize 10 at scale 1.37 gives
             // 13.7, which becomes 13.
             SmallFontSize2 = (int)(BaseSize * scale);
             CellFontSize = (int)(ValueBaseSize * scale);
             // Only left and top go through the page conversion. Right and bottom are passed to the
             // margin exactly as they were received.
-            double marginLeft = ToPageX(posX);
-            double marginTop = ToPageY(posY);
+            double marginLeft = ScaleHorizontal(posX);
+            double marginTop = ScaleVertical(posY);
             Grid container = new Grid();
             container.RowDefinitions.Add(new RowDefinition());
             container.ColumnDefinitions.Add(new ColumnDefinition());
@@ -145,14 +145,14 @@ namespace Horoscope
             if (BordersEnabled)
             {
                 BorderPadLeft = 3;
-                BorderPadTop = 3;
+                BorderPadRight = 3;
                 CellGap = 0;
                 BorderRadius = 3;
             }
             else
             {
                 BorderPadLeft = 0;
-                BorderPadTop = 0;
+                BorderPadRight = 0;
                 CellGap = 2;
                 BorderRadius = 0;
             }
@@ -366,10 +366,10 @@ namespace Horoscope
             double posX = left; double rightMargin = right; double bottomMargin = bottom;
             BaseOffset = 0;
             SetScaledScale(width, height);
-            double scale = FontScaleX;
+            double scale = PaddingUnit;
             // This picks the smaller axis scale, the opposite of the name and birth-detail
             // headers, so the label is never laid out larger than the tighter side allows.
-            if (FontScaleX > FontScaleY) scale = FontScaleY;
+            if (PaddingUnit > MarginUnit) scale = MarginUnit;
             ThemePalette fontSet;
 
             fontSet = new ThemePalette();
@@ -442,9 +442,9 @@ namespace Horoscope
             double posX = left; double rightMargin = right; double bottomMargin = bottom;
             BaseOffset = 0;
 
-            SetScale(width, height);
-            double scale = FontScaleX;
-            if (FontScaleX > FontScaleY) scale = FontScaleY;
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) scale = MarginUnit;
             ThemePalette fontSet;
 
             fontSet = new ThemePalette();
@@ -461,7 +461,7 @@ namespace Horoscope
             }
             else fontSet = Fonts;
             TitleFontSize2 = (int)((fontSet.TextSize25 + Padding) * scale);
-            double marginLeft = ToPageX(posX), marginTop = ToPageY(top);
+            double marginLeft = ScaleHorizontal(posX), marginTop = ScaleVertical(top);
             ThemePalette colors = GlobalState.DefaultScheme;
             string colorKey = "Print-spl-color1";
             table = new DataTable();
@@ -508,10 +508,10 @@ namespace Horoscope
             double posX = left; double rightMargin = right; double bottomMargin = bottom;
             BaseOffset = 0;
             SetScaledScale(width, height);
-            double scale = FontScaleX;
+            double scale = PaddingUnit;
             // This uses the larger axis scale and leaves the Viewbox to shrink the name back into
             // the area, so a long name only gets smaller and never spills outside the box.
-            if (FontScaleX < FontScaleY) scale = FontScaleY;
+            if (PaddingUnit < MarginUnit) scale = MarginUnit;
             ThemePalette fontSet;
 
             fontSet = new ThemePalette();
@@ -591,9 +591,9 @@ namespace Horoscope
             string personName = GlobalFunction.ActiveSet.Name;
             double posX = left; double rightMargin = right; double bottomMargin = bottom;
             BaseOffset = 0;
-            SetScale(width, height);
-            double scale = FontScaleX;
-            if (FontScaleX < FontScaleY) scale = FontScaleY;
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit < MarginUnit) scale = MarginUnit;
             ThemePalette fontSet;
 
             fontSet = new ThemePalette();
@@ -614,8 +614,8 @@ namespace Horoscope
             }
             SmallFontSize2 = (int)(fontSet.TextSize25 * scale);
             CellFontSize = (int)(fontSet.TextSize25 * scale);
-            double marginLeft = ToPageX(posX);
-            double marginTop = ToPageY(top);
+            double marginLeft = ScaleHorizontal(posX);
+            double marginTop = ScaleVertical(top);
             ThemePalette colors = GlobalState.DefaultScheme;
             string colorKey = "Print-spl-color1";
             table = new DataTable();

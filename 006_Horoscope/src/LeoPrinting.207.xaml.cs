@@ -31,7 +31,7 @@ namespace Horoscope
         /// </summary>
         private void PrintHeaderLeft(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -113,7 +113,7 @@ namespace Horoscope
         /// </summary>
         private void PrintSetNameRight(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -175,7 +175,7 @@ namespace Horoscope
         /// </summary>
         private void PrintGendersCentered(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -235,7 +235,7 @@ namespace Horoscope
         /// </summary>
         private void PrintPalmSetName(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -294,7 +294,7 @@ namespace Horoscope
         /// </summary>
         private void PrintPalmGenders(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -352,7 +352,7 @@ namespace Horoscope
         /// </summary>
         private void PrintHeaderRight(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -425,7 +425,7 @@ namespace Horoscope
         private void PrintCenteredText2(double left, double top, double width, double height, double spanX, double spanY)
         {
             SetupColumnLayout(left, top, width, height, spanX, spanY);
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -510,7 +510,7 @@ namespace Horoscope
         {
             SetupColumnLayout(left, top, width, height, spanX, spanY);
             int consumed = 0;
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();

@@ -55,9 +55,9 @@ namespace Horoscope
             
             BaseOffset = 0;
             
-            KPCalendarResize(Width, Height);
-            ix = ImgClcLeft(Left);
-            iy = ImgClcTop(Top);
+            ComputeScale(Width, Height);
+            ix = ScaleHorizontal(Left);
+            iy = ScaleVertical(Top);
 
             // Fonts scale by the smaller of the width and height ratios, so text fits the tighter
             // dimension. Column widths below use ratio alone, and the Viewbox absorbs any
@@ -354,9 +354,9 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            KPCalendarResize(Width, Height);
-            ix = ImgClcLeft(Left);
-            iy = ImgClcTop(Top);
+            ComputeScale(Width, Height);
+            ix = ScaleHorizontal(Left);
+            iy = ScaleVertical(Top);
 
             rat = ratio;
             if (ratio > ratioh)

@@ -27,7 +27,7 @@ namespace Horoscope
             // Only the first template segment holds the body text. Trailing CRLFs are removed
             // below so the split does not add empty last lines, which would count as blank lines
             // and use up height.
-            string text = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSati"), ref akum)[0];
+            string text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSati"), ref LanguageResources)[0];
             PredictionFont = Fonts.TextFamily11;
             while (text.EndsWith("\r\n"))
             {
@@ -74,8 +74,8 @@ namespace Horoscope
                             // character is read, so this supports verses 1 to 9, and a non-digit
                             // there makes Convert.ToInt32 throw.
                             shlokaIndex = Convert.ToInt32(lines[i].Substring(lines[i].IndexOf("<Shloka(") + 8, 1));
-                            line = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiShloka"), ref akum)[shlokaIndex - 1];
-                            usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            line = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[shlokaIndex - 1];
+                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -83,7 +83,7 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -158,14 +158,14 @@ namespace Horoscope
                     if (lines[i].Contains("<Shloka("))
                     {
                         shlokaIndex = Convert.ToInt32(lines[i].Substring(lines[i].IndexOf("<Shloka(") + 8, 1));
-                        line = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiShloka"), ref akum)[shlokaIndex - 1];
-                        AddHeading(line, pageWidth * alck, left, top, pageWidth, pageHeight);
+                        line = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[shlokaIndex - 1];
+                        AddHeading(line, pageWidth * PaddingUnit, left, top, pageWidth, pageHeight);
                     }
                     else
                     {
                         if (line.Length > 0)
                         {
-                            usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -186,15 +186,15 @@ namespace Horoscope
 
         private void RenderRemediesOption(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
-            string optionNames = akum.GetString("RemediesOptNm");
+            string optionNames = LanguageResources.GetString("RemediesOptNm");
             // Segment 1 of the remedies option names is the title for this page.
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionNames, ref akum)[1], left, right, top, bottom, pageWidth, pageHeight);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionNames, ref LanguageResources)[1], left, right, top, bottom, pageWidth, pageHeight);
         }
 
         private void RenderWearStone(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
             SetupColumnLayout(left, right, top, bottom, pageWidth, pageHeight);
-            string text = GlobalState.ExpandTemplateSegments(akum.GetString("RemHowToWearStone"), ref akum)[0];
+            string text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemHowToWearStone"), ref LanguageResources)[0];
             while (text.EndsWith("\r\n"))
             {
                 text = text.Substring(0, text.Length - 2);
@@ -233,7 +233,7 @@ namespace Horoscope
                         }
                         if (line.Length > 0)
                         {
-                            usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -295,7 +295,7 @@ namespace Horoscope
                     }
                     if (line.Length > 0)
                     {
-                        usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                        usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                     }
                     else
                     {
@@ -315,15 +315,15 @@ namespace Horoscope
         private void RenderStoneTable(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
-            double offsetLeft = amrx(left);
-            double offsetTop = amry(top);
-            double scale = alck;
+            ComputeScale(pageWidth, pageHeight);
+            double offsetLeft = ScaleHorizontal(left);
+            double offsetTop = ScaleVertical(top);
+            double scale = PaddingUnit;
             // Font sizes scale by the smaller of alck and alcl, so text never outgrows the tighter
             // of the two axes.
-            if (alck > alcl)
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -340,7 +340,7 @@ namespace Horoscope
             string nakshatras = "";
 
             Grid table = new Grid();
-            table.Width = pageWidth * alci;
+            table.Width = pageWidth * WidthScale;
             table.Height = pageHeight * HeightScale;
             // Eight fixed column widths, each scaled by alck. Column 7 is widest because it holds
             // three joined nakshatra names.
@@ -348,7 +348,7 @@ namespace Horoscope
             foreach (double columnWidth in columnWidths)
             {
                 ColumnDefinition column = new ColumnDefinition();
-                column.Width = new GridLength(columnWidth * alck);
+                column.Width = new GridLength(columnWidth * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
             }
 
@@ -361,7 +361,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(offsetLeft, offsetTop, right, bottom);
-            container.Width = pageWidth * alci;
+            container.Width = pageWidth * WidthScale;
             container.Height = pageHeight * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -370,8 +370,8 @@ namespace Horoscope
             // Stretch.Fill lets the table scale non-uniformly to fill the fixed container size.
             viewbox.Stretch = Stretch.Fill;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemStoneFinger"), ref akum);
-            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemStoneFinger"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
 
             // The header row uses the finger-template segments. Segment 0 goes in column 0, and
             // segments 1 to 5 go in columns 2 to 6, since segment index = column - 1. Columns 1
@@ -384,7 +384,7 @@ namespace Horoscope
 
             // This reassignment overwrites the finger headers already placed. Segment 1 heads
             // column 1 and segment 2 heads column 7.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemStoneNakshatra"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemStoneNakshatra"), ref LanguageResources);
             AddStoneCell(table, row, 1, Latitudes[1], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
             AddStoneCell(table, row, 7, Latitudes[2], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
 
@@ -416,12 +416,12 @@ namespace Horoscope
                 AddStoneCell(table, row, 7, nakshatras, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
             }
 
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 int lastColumn = 7;
                 // Vertical rules span rows 0 to row+1, which covers the header and all nine planet
                 // rows.
@@ -458,7 +458,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, column);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
-            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(color);
             cell.Text = text;

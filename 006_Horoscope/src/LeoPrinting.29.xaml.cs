@@ -26,7 +26,7 @@ namespace Horoscope
             // CalculateScale must run before ScaleX, ScaleY and the scale fields are read. All of
             // them depend on the width and height passed here.
             CalculateScale(width, height);
-            double scaledLeft = ScaleX(leftMargin);
+            double scaledLeft = PaddingUnit(leftMargin);
             double scaledTop = ScaleY(top);
             double scale = HorizontalScale;
             if (HorizontalScale > VerticalScale)
@@ -269,7 +269,7 @@ namespace Horoscope
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 int columnIndex = 1;
                 AddVerticalRules(ref table, 0, row + 1, columnIndex);
                 AddRangeRowRules(ref table, 0, columnIndex + 1, row);
@@ -298,7 +298,7 @@ namespace Horoscope
             double offsetBottom = 0;
             BaseOffset = 0;
             CalculateScale(width, height);
-            double marginLeft = ScaleX(offsetLeft);
+            double marginLeft = PaddingUnit(offsetLeft);
             double marginTop = ScaleY(offsetTop);
             StackPanel panel = new StackPanel();
             // The right margin reuses offsetTop, which is zero here.
@@ -543,7 +543,7 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             CalculateScale(width, height);
-            double scaledLeft = ScaleX(leftMargin);
+            double scaledLeft = PaddingUnit(leftMargin);
             double scaledTop = ScaleY(top);
             double scale = HorizontalScale;
             if (HorizontalScale > VerticalScale)
@@ -797,7 +797,7 @@ namespace Horoscope
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             int columnIndex = 1;
             // The vertical rules start at row 2 here. Row 1 gets a separate horizontal rule, and

@@ -33,8 +33,8 @@ namespace Horoscope
             // BaseOffset is reset before ComputeScale runs for this panel.
             BaseOffset = 0;
             ComputeScale(panelWidth, panelHeight);
-            double  scaledLeft = ScaleX(marginLeft);
-            double  scaledTop = ScaleY(marginTop);
+            double  scaledLeft = ScaleHorizontal(marginLeft);
+            double  scaledTop = ScaleVertical(marginTop);
             double scale = WidthScale;
             // The title font uses the larger of the two scales, unlike the table, which uses the
             // smaller.
@@ -128,12 +128,12 @@ namespace Horoscope
             double panelHeight = height;
             BaseOffset = 0;
             ComputeScale(panelWidth, panelHeight);
-            double  scaledLeft = ScaleX(marginLeft);
-            double  scaledTop = ScaleY(marginTop);
-            double  scale = TableWidthScale;
+            double  scaledLeft = ScaleHorizontal(marginLeft);
+            double  scaledTop = ScaleVertical(marginTop);
+            double  scale = PaddingUnit;
             // The table font scale takes the smaller of the two table scales, so text fits the
             // tighter dimension.
-            if (TableWidthScale > TableHeightScale) { scale = TableHeightScale; }
+            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
             // Font sizes are (base + Padding) * scale, truncated to int. For example, with base
             // 10, Padding 2 and scale 0.75 the size is 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -148,43 +148,43 @@ namespace Horoscope
             // The first column holds the row labels and is 100 wide. The twelve value columns are
             // 45 each, giving 640 * TableWidthScale in total. The 13 columns match the title's
             // ColumnSpan of 13 and cell + 1 for cells 0-11.
-            column.Width = new GridLength(100 * TableWidthScale);
+            column.Width = new GridLength(100 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * TableWidthScale);
+            column.Width = new GridLength(45 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             // rowIndex always points at the last row added. Starting at -1 makes the first added
             // row index 0.
@@ -431,11 +431,11 @@ namespace Horoscope
             // A Border always wraps the table. It gets a line and rounded corners only when
             // ShowBorder is set.
             Border  border = new Border();
-            if (ShowBorder)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(CornerRadiusSize);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             int  columnCount = 12;
             // columnCount is the number of value columns. The rule helpers receive columnCount + 1

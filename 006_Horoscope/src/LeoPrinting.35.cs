@@ -34,7 +34,7 @@ namespace Horoscope
             this.MeasureText.TextWrapping = TextWrapping.Wrap;
             this.MeasureText.TextAlignment = TextAlignment.Justify;
             this.MeasureText.Text += text;
-            this.ContentGrid.UpdateLayout();
+            this.DocumentHost.UpdateLayout();
             // Usable line count is the box height over the line height, less half a line for every
             // empty line beyond the first, and less one more to give a zero-based index. For
             // example, a height of 200, a line height of 20 and 3 empty lines give floor(10 - 1) -
@@ -107,7 +107,7 @@ namespace Horoscope
             this.MeasureText.TextWrapping = TextWrapping.Wrap;
             this.MeasureText.TextAlignment = TextAlignment.Justify;
             this.MeasureText.Text += text;
-            this.ContentGrid.UpdateLayout();
+            this.DocumentHost.UpdateLayout();
             // There is no trailing "- 1" here, so maxLine is a line count rather than an index.
             // For example, a height of 200, a line height of 20 and 2 empty lines give floor(10 -
             // 1) = 9.
@@ -174,7 +174,7 @@ namespace Horoscope
             this.MeasureText.TextWrapping = TextWrapping.Wrap;
             this.MeasureText.TextAlignment = TextAlignment.Justify;
             this.MeasureText.Text += text;
-            this.ContentGrid.UpdateLayout();
+            this.DocumentHost.UpdateLayout();
             int maxLine = (int)System.Math.Floor(this.MeasureText.Height / this.MeasureText.LineHeight - ((double)this.EmptyLineCount - 1.0) * 0.5) - 1;
             int lastLine = this.MeasureBox.GetLastVisibleLineIndex();
             LeoPrinting.HasMoreText = true;
@@ -232,7 +232,7 @@ namespace Horoscope
             this.MeasureText.TextWrapping = TextWrapping.Wrap;
             this.MeasureText.TextAlignment = TextAlignment.Justify;
             this.MeasureText.Text = text;
-            this.ContentGrid.UpdateLayout();
+            this.DocumentHost.UpdateLayout();
             // There is no allowance for empty lines here. The whole box height is available, minus
             // one to turn the count into an index.
             int maxLine = (int)System.Math.Floor(this.MeasureText.Height / this.MeasureText.LineHeight) - 1;

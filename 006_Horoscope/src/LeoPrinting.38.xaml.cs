@@ -23,15 +23,15 @@ namespace Horoscope
             CalculationHelpers formatter = new CalculationHelpers();
 
             BaseOffset = 0;
-            amrt(ChartWidth, ChartHeight);
+            ComputeScale(ChartWidth, ChartHeight);
             // amrt must run before amrx and amry, because the margins are converted using the
             // scale it sets from the chart size.
-            double marginStart = amrx(MarginL);
-            double marginTop = amry(Margin_top);
+            double marginStart = ScaleHorizontal(MarginL);
+            double marginTop = ScaleVertical(Margin_top);
             // The font scale is the smaller of alck and alcl. This keeps text from growing past
             // what the other axis allows. For example, alck 1.2 and alcl 0.9 gives 0.9.
-            double fontFactor = alck;
-            if (alck > alcl) fontFactor = alcl;
+            double fontFactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit) fontFactor = MarginUnit;
             // Sizes are truncated to whole points. With a base of 10, padding 2 and factor 0.9,
             // (10 + 2) * 0.9 = 10.8 becomes 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontFactor);
@@ -41,7 +41,7 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * fontFactor);
 
             var grid = new Grid();
-            grid.Width = ChartWidth * alci;
+            grid.Width = ChartWidth * WidthScale;
             grid.Height = ChartHeight * HeightScale;
 
             // The base widths are multiplied by alck inside AddColumnDefinitions. The four columns
@@ -58,7 +58,7 @@ namespace Horoscope
             // The outer grid carries the page margins. The Viewbox with Stretch.Fill then
             // stretches the inner table to the outer grid's full width and height.
             grid2.Margin = new Thickness(marginStart, marginTop, MarginR0, Margin_end0);
-            grid2.Width = ChartWidth * alci;
+            grid2.Width = ChartWidth * WidthScale;
             grid2.Height = ChartHeight * HeightScale;
             grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -68,7 +68,7 @@ namespace Horoscope
             viewbox2.HorizontalAlignment = HorizontalAlignment.Left;
             viewbox2.Stretch = Stretch.Fill;
 
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lJaminiPranpada"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lJaminiPranpada"), ref LanguageResources);
             byte[] signs = null;
             double[] longitudes = null;
             DallaRa.Jamini minij = new DallaRa.Jamini();
@@ -97,7 +97,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
 
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Text = HeaderTexts[i];
                 grid.Children.Add(txt);
@@ -113,7 +113,7 @@ namespace Horoscope
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
 
                 txt.Text = ":";
@@ -130,7 +130,7 @@ namespace Horoscope
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 2);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
 
                 // signs[i] indexes the sign-name table directly. Each sign value returned by
@@ -158,7 +158,7 @@ namespace Horoscope
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 3);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
-                txt.Margin = new Thickness(0, 0, albe, 0);
+                txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
 
                 txt.Text = jamJialaAyurKaran;
@@ -170,12 +170,12 @@ namespace Horoscope
             // thickness, so the table appears unframed.
             Border border = new Border();
 
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // Rules are drawn across columns 0 to 4, one past the last column index 3. Vertical
@@ -199,7 +199,7 @@ namespace Horoscope
         {
             foreach(var width in widths)
             {
-                grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(width * alck) });
+                grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(width * PaddingUnit) });
             }
         }
 
@@ -214,11 +214,11 @@ namespace Horoscope
             CalculationHelpers formatter = new CalculationHelpers();
 
             BaseOffset = 0;
-            amrt(ChartWidth, ChartHeight);
-            double marginStart = amrx(MarginL);
-            double marginTop = amry(Margin_top);
-            double fontFactor = alck;
-            if (alck > alcl) fontFactor = alcl;
+            ComputeScale(ChartWidth, ChartHeight);
+            double marginStart = ScaleHorizontal(MarginL);
+            double marginTop = ScaleVertical(Margin_top);
+            double fontFactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit) fontFactor = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * fontFactor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontFactor);
             LabelFontSize = (int)((akub + Padding) * fontFactor);
@@ -227,7 +227,7 @@ namespace Horoscope
 
             var grid = new Grid();
 
-            grid.Width = ChartWidth * alci;
+            grid.Width = ChartWidth * WidthScale;
             grid.Height = ChartHeight * HeightScale;
 
             AddColumnDefinitions(grid, new double[] { 120, 10, 60, 70 });
@@ -240,7 +240,7 @@ namespace Horoscope
             grid2.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox2 = new Viewbox();
             grid2.Margin = new Thickness(marginStart, marginTop, MarginR0, Margin_end0);
-            grid2.Width = ChartWidth * alci;
+            grid2.Width = ChartWidth * WidthScale;
             grid2.Height = ChartHeight * HeightScale;
             grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -249,7 +249,7 @@ namespace Horoscope
             viewbox2.HorizontalAlignment = HorizontalAlignment.Left;
             viewbox2.Stretch = Stretch.Fill;
 
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lJaminiPranpada"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lJaminiPranpada"), ref LanguageResources);
             byte[] signs = null;
             double[] longitudes = null;
             DallaRa.Jamini minij = new DallaRa.Jamini();
@@ -275,7 +275,7 @@ namespace Horoscope
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
 
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.Text = HeaderTexts[i];
                 grid.Children.Add(txt);
 
@@ -291,7 +291,7 @@ namespace Horoscope
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
 
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.Text = ":";
                 grid.Children.Add(txt);
 
@@ -307,7 +307,7 @@ namespace Horoscope
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
 
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.Text = akpr[signs[i]];
                 grid.Children.Add(txt);
 
@@ -326,18 +326,18 @@ namespace Horoscope
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
 
-                txt.Margin = new Thickness(0, 0, albe, 0);
+                txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txt.Text = PrnMes;
                 grid.Children.Add(txt);
             }
 
             Border border = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             // Rule ranges match the first table, so both halves line up on the page.
             int last_roww = 3;
@@ -359,8 +359,8 @@ namespace Horoscope
         /// </summary>
         private void PrintAshtakChart(double MarginL, double MarginR, double Margin_top, double Margin_end, double ChartWidth, double ChartHeight)
         {
-            string tableTitles = akum.GetString("PrnAshtakTableStr");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(tableTitles, ref akum)[0], MarginL, MarginR, Margin_top, Margin_end, ChartWidth, ChartHeight);
+            string tableTitles = LanguageResources.GetString("PrnAshtakTableStr");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(tableTitles, ref LanguageResources)[0], MarginL, MarginR, Margin_top, Margin_end, ChartWidth, ChartHeight);
         }
 
 
@@ -375,11 +375,11 @@ namespace Horoscope
             double Margin_end0 = Margin_end;
 
             BaseOffset = 0;
-            amrt(ChartWidth, ChartHeight);
-            double marginStart = amrx(MarginL);
-            double marginTop = amry(Margin_top);
-            double fontFactor = alck;
-            if (alck > alcl) fontFactor = alcl;
+            ComputeScale(ChartWidth, ChartHeight);
+            double marginStart = ScaleHorizontal(MarginL);
+            double marginTop = ScaleVertical(Margin_top);
+            double fontFactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit) fontFactor = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * fontFactor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontFactor);
             LabelFontSize = (int)((akub + Padding) * fontFactor);
@@ -395,7 +395,7 @@ namespace Horoscope
             }
 
             var grid = new Grid();
-            grid.Width = ChartWidth * alci;
+            grid.Width = ChartWidth * WidthScale;
             grid.Height = ChartHeight * HeightScale;
 
             // The first column holds the contributor names. The thirteen 25-wide columns that
@@ -419,7 +419,7 @@ namespace Horoscope
 
             grid2.Margin = new Thickness(marginStart, marginTop, MarginR0, Margin_end0);
 
-            grid2.Width = ChartWidth * alci;
+            grid2.Width = ChartWidth * WidthScale;
             grid2.Height = ChartHeight * HeightScale;
             grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox2, 0);
@@ -451,7 +451,7 @@ namespace Horoscope
             // the contributor's own segment headerval.
             Grid.SetColumnSpan(txt, 14);
 
-            txt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPrashtaChartStr"), ref akum)[headerval] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPrashtaChartStr"), ref akum)[8];
+            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPrashtaChartStr"), ref LanguageResources)[headerval] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPrashtaChartStr"), ref LanguageResources)[8];
 
 
             grid.Children.Add(txt);
@@ -460,7 +460,7 @@ namespace Horoscope
             resstr++;
 
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
             // The contributor names go in rows 2 to 9. The row after them, added below, holds the
             // totals label.
             for (byte p = 0; p <= 7; p++)
@@ -478,7 +478,7 @@ namespace Horoscope
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Text = PlanetNames2[achtakarristr[p]];
                 grid.Children.Add(txt);
@@ -500,7 +500,7 @@ namespace Horoscope
             Grid.SetColumn(txt, 0);
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Margin = new Thickness(0, 0, albe, 0);
+            txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
             txt.Text = Latitudes[3];
             grid.Children.Add(txt);
 
@@ -529,7 +529,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, c);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(0, 0, albe, 0);
+                txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 // HouseNames is indexed with nra - 1 because nra is 1-based.
                 if (c < 13) txt.Text = HouseNames[nra - 1];
                 else txt.Text = Latitudes[3];
@@ -547,7 +547,7 @@ namespace Horoscope
                         Grid.SetColumn(txt, c);
                         txt.HorizontalAlignment = HorizontalAlignment.Right;
                         txt.VerticalAlignment = VerticalAlignment.Center;
-                        txt.Margin = new Thickness(0, 0, albe, 0);
+                        txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         // Rows 0 to 7 take the contributor order from achtakarristr. Index 8 reads
                         // PPOS directly and gives the per-sign total, shown in the total colour.
                         if (q < 8)
@@ -587,7 +587,7 @@ namespace Horoscope
                         Grid.SetColumn(txt, c);
                         txt.HorizontalAlignment = HorizontalAlignment.Right;
                         txt.VerticalAlignment = VerticalAlignment.Center;
-                        txt.Margin = new Thickness(0, 0, albe, 0);
+                        txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         if (r < 8)
                         {
                             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -621,12 +621,12 @@ namespace Horoscope
             // Rules are drawn only when framed. Vertical rules run from column 1 across all rows.
             // Horizontal rules fall under the title, under the header and above the totals, plus
             // one between each pair of contributor rows.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 int last_roww = 13;
                 AddVerticalRules(ref grid, 1, resstr + 1, last_roww);
                 AddRowRules(ref grid, new int[] { 0, 1, resstr - 1 }, last_roww + 1, 3);

@@ -19,13 +19,13 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(leftPos);
-            double scaledTop = amry(top);
-            double fontScale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(leftPos);
+            double scaledTop = ScaleVertical(top);
+            double fontScale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                fontScale = alcl;
+                fontScale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontScale);
@@ -33,49 +33,49 @@ namespace Horoscope
             TitleFontSize2 = (int)((akty + Padding) * fontScale);
             CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
             var table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             var column = new ColumnDefinition();
-            column.Width = new GridLength(35 * alck);
+            column.Width = new GridLength(35 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             int row = -1;
@@ -86,7 +86,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -110,11 +110,11 @@ namespace Horoscope
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 14);
-            cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPrashtaChartStr"), ref akum)[chartIndex] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPrashtaChartStr"), ref akum)[8];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPrashtaChartStr"), ref LanguageResources)[chartIndex] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPrashtaChartStr"), ref LanguageResources)[8];
             table.Children.Add(cell);
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
             byte planetIndex;
             for (planetIndex = 0; planetIndex <= 7; planetIndex++)
             {
@@ -129,7 +129,7 @@ namespace Horoscope
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Text = PlanetNames2[planetOrder[planetIndex]];
                 table.Children.Add(cell);
@@ -145,7 +145,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
-            cell.Margin = new Thickness(0, 0, albe, 0);
+            cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Text = Latitudes[3];
             table.Children.Add(cell);
@@ -167,7 +167,7 @@ namespace Horoscope
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, col);
                 cell.HorizontalAlignment = HorizontalAlignment.Right;
-                cell.Margin = new Thickness(0, 0, albe, 0);
+                cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 if (col < 13)
                 {
@@ -192,7 +192,7 @@ namespace Horoscope
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, col);
                         cell.HorizontalAlignment = HorizontalAlignment.Right;
-                        cell.Margin = new Thickness(0, 0, albe, 0);
+                        cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         cell.VerticalAlignment = VerticalAlignment.Center;
                         if (planetRow < 8)
                         {
@@ -219,7 +219,7 @@ namespace Horoscope
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, col);
                         cell.HorizontalAlignment = HorizontalAlignment.Right;
-                        cell.Margin = new Thickness(0, 0, albe, 0);
+                        cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         cell.VerticalAlignment = VerticalAlignment.Center;
                         if (totalRow < 8)
                         {
@@ -239,11 +239,11 @@ namespace Horoscope
                 }
             }
             var frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             int lastColumn = 13;
             AddVerticalRules(ref table, 2, row + 1, lastColumn);
@@ -257,8 +257,8 @@ namespace Horoscope
         }
         private void RenderAshtakTable(double left, double right, double top, double bottom, double width, double height)
         {
-            string titles = akum.GetString("PrnAshtakTableStr");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(titles, ref akum)[1], left, right, top, bottom, width, height);
+            string titles = LanguageResources.GetString("PrnAshtakTableStr");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(titles, ref LanguageResources)[1], left, right, top, bottom, width, height);
         }
         private void BuildAshtakGrid(double left, double right, double top, double bottom, double width, double height)
         {
@@ -266,13 +266,13 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(leftPos);
-            double scaledTop = amry(top);
-            double fontScale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(leftPos);
+            double scaledTop = ScaleVertical(top);
+            double fontScale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                fontScale = alcl;
+                fontScale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontScale);
@@ -280,49 +280,49 @@ namespace Horoscope
             TitleFontSize2 = (int)((akty + Padding) * fontScale);
             CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
             var table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             var column = new ColumnDefinition();
-            column.Width = new GridLength(55 * alck);
+            column.Width = new GridLength(55 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             int row = -1;
@@ -333,7 +333,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -357,11 +357,11 @@ namespace Horoscope
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 14);
-            cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakTableStr"), ref akum)[2];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[2];
             table.Children.Add(cell);
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
             byte firstPlanet = 0;
             byte lastPlanet = 7;
             if (!GlobalFunction.ActiveSet.OptAshtakVarga)
@@ -393,7 +393,7 @@ namespace Horoscope
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.Text = PlanetNames2[planetOrder[planet]];
                 table.Children.Add(cell);
             }
@@ -409,7 +409,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 0);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0, 0, 0);
+            cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             cell.Text = Latitudes[0];
             table.Children.Add(cell);
             table.RowDefinitions.Add(new RowDefinition());
@@ -424,7 +424,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 0);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0, 0, 0);
+            cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             cell.Text = Latitudes[1];
             table.Children.Add(cell);
             for (byte col = 1; col <= 13; col++)
@@ -440,7 +440,7 @@ namespace Horoscope
                 Grid.SetColumn(cell, col);
                 cell.HorizontalAlignment = HorizontalAlignment.Right;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(0, 0, albe, 0);
+                cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 if (col < 13)
                 {
                     cell.Text = HouseNames[col - 1];
@@ -463,7 +463,7 @@ namespace Horoscope
                     Grid.SetColumn(cell, col);
                     cell.HorizontalAlignment = HorizontalAlignment.Right;
                     cell.VerticalAlignment = VerticalAlignment.Center;
-                    cell.Margin = new Thickness(0, 0, albe, 0);
+                    cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     cell.Text = GlobalFunction.ActiveSet.SarvAshtak[planetOrder[planetRow]][col].ToString();
                     table.Children.Add(cell);
                 }
@@ -480,17 +480,17 @@ namespace Horoscope
                     Grid.SetColumn(cell, col);
                     cell.HorizontalAlignment = HorizontalAlignment.Right;
                     cell.VerticalAlignment = VerticalAlignment.Center;
-                    cell.Margin = new Thickness(0, 0, albe, 0);
+                    cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     cell.Text = GlobalFunction.ActiveSet.SarvAshtak[totalRow][col].ToString();
                     table.Children.Add(cell);
                 }
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 var frame = new Border();
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
                 int lastColumn = 13;
                 AddVerticalRules(ref table, 2, row + 1, lastColumn);
                 int[] ruleRows = new int[4] { 1, 2, row - 2, row - 1 };

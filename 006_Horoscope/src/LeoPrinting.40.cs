@@ -49,7 +49,7 @@ namespace Horoscope {
           // contentPanel.Width and the block heights used below come from it.
           SetupColumnLayout (marginLeft, marginTop, marginRight, marginBottom, scale, pageHeight);
           
-          HeaderTexts = GlobalState.ExpandTemplateSegments (akum.GetString ("MatchingPredOptNm"), ref akum);
+          HeaderTexts = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("MatchingPredOptNm"), ref LanguageResources);
           
           DallaRa.Matrimony matrimony = new DallaRa.Matrimony ();
           
@@ -87,7 +87,7 @@ namespace Horoscope {
           // from 1 to 12. Index 0 is left unused by the planet-based lookups.
           short[] primaryHouses=new short[13], secondaryHouses=new short[13];
           
-          string[] severityNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroSeverityNm"), ref akum), reasonNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroReasonNm"), ref akum), ashtakootResultNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroAshtakootResultNm"), ref akum), vargaRelationshipNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroVargaRelationshipNm"), ref akum), houseNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroHouseNm"), ref akum);
+          string[] severityNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroSeverityNm"), ref LanguageResources), reasonNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroReasonNm"), ref LanguageResources), ashtakootResultNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroAshtakootResultNm"), ref LanguageResources), vargaRelationshipNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroVargaRelationshipNm"), ref LanguageResources), houseNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroHouseNm"), ref LanguageResources);
           // Every lookup selects a single column of the "Matching" table by [Case] number. "Text1"
           // holds the body text, and where "Text" is also read it is printed as a lead-in before
           // the body.
@@ -256,7 +256,7 @@ namespace Horoscope {
                 
              }
              else if (section==2) {
-                sectionTitle=GlobalState.ExpandTemplateSegments (akum.GetString ("PrnMatchStr"), ref akum) [4];
+                sectionTitle=GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("PrnMatchStr"), ref LanguageResources) [4];
                 
                 // This call fills the Mars-affliction values for both charts through ref. Its
                 // return value, manglikResult, selects the branch of case 46 used at the end of
@@ -1156,7 +1156,7 @@ namespace Horoscope {
                 
              }
              else if (section==3) {
-                sectionTitle=GlobalState.ExpandTemplateSegments (akum.GetString ("PrnMatchStr"), ref akum) [5];
+                sectionTitle=GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("PrnMatchStr"), ref LanguageResources) [5];
                 
                 AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.TextFamily04, marginLeft, marginRight, scale, pageHeight);
                 

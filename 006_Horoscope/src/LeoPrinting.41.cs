@@ -20,14 +20,14 @@ namespace Horoscope
       double right = py;
       double bottom = ps;
       BaseOffset = 0;
-      amrt(pZ, pX);
-      double x = amrx(left);
-      double y = amry(ph);
+      ComputeScale(pZ, pX);
+      double x = ScaleHorizontal(left);
+      double y = ScaleVertical(ph);
       double scale = paddingUnit;
       // Font scale is capped at alcl, so a large paddingUnit cannot push text sizes past that
       // limit.
-      if (paddingUnit > alcl)
-        scale = alcl;
+      if (paddingUnit > MarginUnit)
+        scale = MarginUnit;
       SmallFontSize2 = (int)((BaseSize + Padding) * scale);
       HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
       LabelFontSize = (int)((akub + Padding) * scale);
@@ -43,10 +43,10 @@ namespace Horoscope
       Grid table = new Grid();
       // Slot 0 holds the option label. Slots 1 to 9 are filled below with planet names taken from
       // the dasha result.
-      Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("GemsOptNm"), ref akum)[0];
-      HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourableGems"), ref akum);
-      StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
-      table.Width = pZ * alci;
+      Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
+      HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
+      StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+      table.Width = pZ * WidthScale;
       table.Height = pX * HeightScale;
       string days;
       ColumnDefinition column = new ColumnDefinition();
@@ -71,7 +71,7 @@ namespace Horoscope
       Viewbox box = new Viewbox();
       box.Stretch = Stretch.Uniform;
       holder.Margin = new Thickness(x, y, right, bottom);
-      holder.Width = pZ * alci;
+      holder.Width = pZ * WidthScale;
       holder.Height = pX * HeightScale;
       holder.HorizontalAlignment = HorizontalAlignment.Stretch;
       Grid.SetRow(box, 0);
@@ -128,7 +128,7 @@ namespace Horoscope
           Grid.SetRow(cell, row);
           Grid.SetColumn(cell, 0);
           cell.HorizontalAlignment = HorizontalAlignment.Left;
-          cell.Margin = new Thickness(albd, 0, 0, 0);
+          cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
           cell.VerticalAlignment = VerticalAlignment.Center;
           cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
           cell.Text = HeaderTexts[index];
@@ -147,7 +147,7 @@ namespace Horoscope
         Grid.SetColumn(cell, 1);
         cell.HorizontalAlignment = HorizontalAlignment.Left;
         cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-        cell.Margin = new Thickness(albd, 0, 0, 0);
+        cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
         cell.VerticalAlignment = VerticalAlignment.Center;
         cell.Text = StoneNames[gems[index][0]];
         table.Children.Add(cell);
@@ -175,7 +175,7 @@ namespace Horoscope
         Grid.SetRow(cell, row);
         Grid.SetColumn(cell, 2);
         cell.HorizontalAlignment = HorizontalAlignment.Left;
-        cell.Margin = new Thickness(albd, 0, 0, 0);
+        cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
         cell.VerticalAlignment = VerticalAlignment.Center;
         cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         cell.Text = days;
@@ -196,7 +196,7 @@ namespace Horoscope
         Grid.SetRow(cell, row);
         Grid.SetColumn(cell, 0);
         cell.HorizontalAlignment = HorizontalAlignment.Left;
-        cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourabllepoints2"), ref akum)[1] + akth;
+        cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourabllepoints2"), ref LanguageResources)[1] + akth;
         table.Children.Add(cell);
         for (index = 3; index <= gemCount; index++)
         {
@@ -217,7 +217,7 @@ namespace Horoscope
           Grid.SetColumnSpan(cell, 2);
           cell.HorizontalAlignment = HorizontalAlignment.Left;
           cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-          cell.Margin = new Thickness(albd, 0, 0, 0);
+          cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
           cell.VerticalAlignment = VerticalAlignment.Center;
           cell.Text = StoneNames[gems[index][0]];
           table.Children.Add(cell);
@@ -240,19 +240,19 @@ namespace Horoscope
           Grid.SetRow(cell, row);
           Grid.SetColumn(cell, 3);
           cell.HorizontalAlignment = HorizontalAlignment.Left;
-          cell.Margin = new Thickness(albd, 0, 0, 0);
+          cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
           cell.VerticalAlignment = VerticalAlignment.Center;
           cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
           cell.Text = days;
           table.Children.Add(cell);
         }
       }
-      if (albc)
+      if (BordersEnabled)
       {
         Border border = new Border();
         border.BorderThickness = new Thickness(1, 1, 1, 1);
         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-        border.CornerRadius = new CornerRadius(albg);
+        border.CornerRadius = new CornerRadius(BorderRadius);
         // Rules start at grid row 2, below the two banner rows. The range runs to the last filled
         // row, so it must be computed after every row has been added.
         int firstRow = 2;
@@ -637,7 +637,7 @@ namespace Horoscope
       ThemePalette theme = GlobalState.LoadFontSchemeWithCount();
       // Resources are reloaded before the heading is drawn. The language-specific resource is
       // reselected afterwards, so later pages use it.
-      akum = GlobalState.GetCurrentResourceManager();
+      LanguageResources = GlobalState.GetCurrentResourceManager();
       LoadResourceStrings();
       title = title + " " + Separator + " " + subtitle;
       AddCenteredText(theme.TextFamily09, title, px, py, ph, ps, pZ, pX);

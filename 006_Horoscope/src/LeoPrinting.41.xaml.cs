@@ -30,15 +30,15 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double leftMargin = ScaleLeft(leftValue);
-            double topMargin = ScaleTop(top);
+            double leftMargin = ScaleHorizontal(leftValue);
+            double topMargin = ScaleVertical(top);
             // Fonts use the smaller of the two scale factors so text fits along both axes. Column
             // widths below still use ScaleX alone.
-            double scale = ScaleX;
+            double scale = PaddingUnit;
 
-            if (ScaleX > ScaleY)
+            if (PaddingUnit > MarginUnit)
             {
-                scale = ScaleY;
+                scale = MarginUnit;
             }
 
             // The cast to int truncates rather than rounds. If base plus Padding were 9 and scale
@@ -57,91 +57,91 @@ namespace Horoscope
             // 49 = 640 units wide before ScaleX.
             var column = new ColumnDefinition
             {
-                Width = new SW.GridLength(52 * ScaleX),
+                Width = new SW.GridLength(52 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * ScaleX),
+                Width = new SW.GridLength(49 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
@@ -194,13 +194,13 @@ namespace Horoscope
             Grid.SetRowSpan(text, 2);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 13);
-            text.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("PrnAspectStr"), ref ResourceStrings)[1];
+            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[1];
             table.Children.Add(text);
             table.RowDefinitions.Add(new RowDefinition());
             row++;
             table.RowDefinitions.Add(new RowDefinition());
             row++;
-            Latitudes = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("tAspects"), ref ResourceStrings);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
             // This fills the left label column from row 4 on: names in even rows 4 to 26 and
             // degrees in odd rows 5 to 27. The grid ends with 28 row definitions, and the column
             // loop below relies on that count.
@@ -328,7 +328,7 @@ namespace Horoscope
 
             // In this layout the frame and all rule lines are drawn only when ShowBorders is set.
             // Otherwise the bare table goes into the Viewbox.
-            if (ShowBorders)
+            if (BordersEnabled)
             {
                 var border = new Border();
                 border.BorderThickness = new SW.Thickness(1, 1, 1, 1);
@@ -370,13 +370,13 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double leftMargin = ScaleLeft(leftValue);
-            double topMargin = ScaleTop(top);
-            double scale = ScaleX;
+            double leftMargin = ScaleHorizontal(leftValue);
+            double topMargin = ScaleVertical(top);
+            double scale = PaddingUnit;
 
-            if (ScaleX > ScaleY)
+            if (PaddingUnit > MarginUnit)
             {
-                scale = ScaleY;
+                scale = MarginUnit;
             }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -390,49 +390,49 @@ namespace Horoscope
 
             var column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * ScaleX),
+                Width = new SW.GridLength(60 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * ScaleX),
+                Width = new SW.GridLength(60 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * ScaleX),
+                Width = new SW.GridLength(60 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * ScaleX),
+                Width = new SW.GridLength(60 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * ScaleX),
+                Width = new SW.GridLength(60 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * ScaleX),
+                Width = new SW.GridLength(60 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * ScaleX),
+                Width = new SW.GridLength(60 * PaddingUnit),
             };
 
             table.ColumnDefinitions.Add(column);
@@ -478,13 +478,13 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             // The title spans the 7 columns of this layout.
             Grid.SetColumnSpan(text, 7);
-            text.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("PrnAspectStr"), ref ResourceStrings)[1];
+            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[1];
             table.Children.Add(text);
             table.RowDefinitions.Add(new RowDefinition());
             row++;
             table.RowDefinitions.Add(new RowDefinition());
             row++;
-            Latitudes = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("tAspects"), ref ResourceStrings);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
             for (var planet = 1; planet <= 12; planet++)
             {
                 table.RowDefinitions.Add(new RowDefinition());
@@ -603,7 +603,7 @@ namespace Horoscope
             // thickness, so no frame shows, but the table is still nested the same way.
             var border = new Border();
 
-            if (ShowBorders)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new SW.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);

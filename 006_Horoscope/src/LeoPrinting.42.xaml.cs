@@ -27,10 +27,10 @@ namespace Horoscope
         private void PrintAspectPage(double left, double right, double top, double bottom,
         double width, double height)
         {
-            string aspectTemplate = akum.GetString("PrnAspectStr");
+            string aspectTemplate = LanguageResources.GetString("PrnAspectStr");
             // Segment 4 of the template is the page title. The grid title uses segment 3 of the
             // same template.
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(aspectTemplate, ref akum)[4],
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(aspectTemplate, ref LanguageResources)[4],
                 left, right, top, bottom, width, height);
         }
 
@@ -38,15 +38,15 @@ namespace Horoscope
         double width, double height, int firstAspect)
         {
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(left);
-            double marginTop = amry(top);
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
             // The smaller of alck and alcl is used as the scale, so fonts shrink to fit the
             // tighter dimension.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // The int cast truncates the size. For example, (10 + 2) * 0.75 gives 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -56,7 +56,7 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
             Grid table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             // There are seven columns: column 0 holds the planet labels and columns 1 to 6 hold
             // this half's six aspects.
@@ -65,7 +65,7 @@ namespace Horoscope
                 ColumnDefinition columnDef = new ColumnDefinition();
                 // The column width is scaled by alck alone, not by the clamped scale used for the
                 // fonts.
-                columnDef.Width = new GridLength(60 * alck);
+                columnDef.Width = new GridLength(60 * PaddingUnit);
                 table.ColumnDefinitions.Add(columnDef);
             }
 
@@ -80,7 +80,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox box = new Viewbox();
             container.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(box, 0);
@@ -99,7 +99,7 @@ namespace Horoscope
             table.RowDefinitions.Add(new RowDefinition());
             row++;
             TextBlock title = AddCell(table,
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[3],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[3],
                 GlobalState.DefaultScheme.ThemeColor03, TitleFontSize2, Fonts.TextFamily06,
                 GetFontWeight(Fonts.TextStyle06), GetFontStyle(Fonts.TextStyle06), row - 1, 0);
             // The title cell is placed at row - 1, which is 0, and spans rows 0 and 1 across all
@@ -112,7 +112,7 @@ namespace Horoscope
             table.RowDefinitions.Add(new RowDefinition());
             row++;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAspects"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
 
             // Planets are numbered from 1 to 12, so PlanetNames2 and PlanetDegree are read from
             // index 1. Each planet takes two rows, a name row and a degree row, which fills rows 4
@@ -168,11 +168,11 @@ namespace Horoscope
             Border frame = new Border();
             // Without albc, the border is created with no thickness or brush, so it only wraps the
             // table.
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int lastColumn = 6;

@@ -27,15 +27,15 @@ namespace Horoscope
 			double leftMargin, topMargin, scale;
 
 			BaseOffset = 0;
-			amrt(width, height);
-			leftMargin = amrx(leftPos);
-			topMargin = amry(top);
+			ComputeScale(width, height);
+			leftMargin = ScaleHorizontal(leftPos);
+			topMargin = ScaleVertical(top);
 
 			// The font scale is the smaller of alck and alcl. Column widths below still use alck
 			// alone.
-			scale = alck;
-			if(alck > alcl)
-				scale = alcl;
+			scale = PaddingUnit;
+			if(PaddingUnit > MarginUnit)
+				scale = MarginUnit;
 			// Sizes are truncated to whole points, so with a sum of 12 and a scale of 0.75 the
 			// size is 9. A small scale can give 0.
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -45,35 +45,35 @@ namespace Horoscope
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
 			System.Windows.Controls.Grid table = new Grid();
-			table.Width = width * alci;
+			table.Width = width * WidthScale;
 			table.Height = height * HeightScale;
 
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			System.Windows.Controls.TextBlock text;
@@ -87,7 +87,7 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 			System.Windows.Controls.Viewbox viewbox = new Viewbox();
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -120,14 +120,14 @@ namespace Horoscope
 			System.Windows.Controls.Grid.SetRowSpan(text, 2);
 			System.Windows.Controls.Grid.SetColumn(text, 0);
 			System.Windows.Controls.Grid.SetColumnSpan(text, 7);
-			text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[5];
+			text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[5];
 			table.Children.Add(text);
 
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
-			Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAspects"), ref akum);
+			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
 			// Planets are indexed 1 to 12, so PlanetNames2 and PlanetDegree need index 12 and
 			// index 0 is not shown. Each planet takes two rows, its name then its degree, which
 			// fills rows 4 to 27 of column 0.
@@ -236,10 +236,10 @@ namespace Horoscope
 			}
 
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-			if(albc == true) {
+			if(BordersEnabled == true) {
 				border.BorderThickness = new Thickness(1, 1, 1, 1);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new CornerRadius(albg);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			int lastColumn = 6;
 			// row + 1 is the total row count (28). The rules are added before the table is
@@ -263,13 +263,13 @@ namespace Horoscope
 			double leftMargin, topMargin, scale;
 
 			BaseOffset = 0;
-			amrt(width, height);
-			leftMargin = amrx(leftPos);
-			topMargin = amry(top);
+			ComputeScale(width, height);
+			leftMargin = ScaleHorizontal(leftPos);
+			topMargin = ScaleVertical(top);
 
-			scale = alck;
-			if(alck > alcl)
-				scale = alcl;
+			scale = PaddingUnit;
+			if(PaddingUnit > MarginUnit)
+				scale = MarginUnit;
 
 			// The comment under Aspect only need half size
 			scale = (scale + 1) / 2;
@@ -284,19 +284,19 @@ namespace Horoscope
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
 			System.Windows.Controls.StackPanel panel = new System.Windows.Controls.StackPanel();
-			panel.Width = width * alci;
+			panel.Width = width * WidthScale;
 			panel.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
 			panel.HorizontalAlignment = HorizontalAlignment.Center;
 			panel.VerticalAlignment = VerticalAlignment.Top;
 			panel.Orientation = System.Windows.Controls.Orientation.Vertical;
 
-			string comment = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectComment"), ref akum)[0];
+			string comment = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectComment"), ref LanguageResources)[0];
 			System.Windows.Controls.TextBlock text;
 
 			System.Windows.Controls.StackPanel commentPanel;
 
 			commentPanel = new System.Windows.Controls.StackPanel();
-			commentPanel.Width = width * alci;
+			commentPanel.Width = width * WidthScale;
 			commentPanel.HorizontalAlignment = HorizontalAlignment.Center;
 			text = new TextBlock();
 			text.Width = panel.Width;
@@ -331,37 +331,37 @@ namespace Horoscope
 			panel.Children.Add(commentPanel);
 
 			System.Windows.Controls.Grid table = new Grid();
-			table.Width = width * alci;
+			table.Width = width * WidthScale;
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new GridLength(150 * alck);
+			column.Width = new GridLength(150 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(50 * alck);
+			column.Width = new System.Windows.GridLength(50 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(150 * alck);
+			column.Width = new System.Windows.GridLength(150 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(50 * alck);
+			column.Width = new System.Windows.GridLength(50 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			int row;
@@ -374,7 +374,7 @@ namespace Horoscope
 			frame.RowDefinitions.Add(new RowDefinition());
 			frame.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
-			frame.Width = width * alci;
+			frame.Width = width * WidthScale;
 			// The legend frame's height is fixed at 110 and does not depend on the height
 			// argument.
 			frame.Height = 110 * HeightScale;
@@ -386,8 +386,8 @@ namespace Horoscope
 			viewbox.Stretch = System.Windows.Media.Stretch.Fill;
 
 
-			Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectTopHead"), ref akum);
-			HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectLeftHead"), ref akum);
+			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectTopHead"), ref LanguageResources);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectLeftHead"), ref LanguageResources);
 			// angles, wideOrbs and narrowOrbs are parallel arrays that must match HeaderTexts
 			// entry for entry. PrnAspectLeftHead needs at least 10 segments.
 			int[] angles = { 0, 120, 60, 40, 135, 180, 90, 45, 72, 150 };
@@ -447,7 +447,7 @@ namespace Horoscope
 				// The name spans two columns and is indented by albd.
 				System.Windows.Controls.Grid.SetColumnSpan(text, 2);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				text.Margin = new Thickness(albd, 0, 0, 0);
+				text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				text.Text = HeaderTexts[index];
 				table.Children.Add(text);
@@ -506,10 +506,10 @@ namespace Horoscope
 			}
 
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-			if(albc == true) {
+			if(BordersEnabled == true) {
 				border.BorderThickness = new Thickness(1, 1, 1, 1);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new CornerRadius(albg);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			int lastColumn = 7;
 			// After the loop, row is 5, so the rules cover rows 0 to 5 and eight columns.
@@ -526,9 +526,9 @@ namespace Horoscope
 			string commentText, line;
 			// The leading line break makes the split below yield an empty first line, which puts a
 			// blank line between the legend and the text.
-			commentText = "\r\n" + GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectComment"), ref akum)[1];
+			commentText = "\r\n" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectComment"), ref LanguageResources)[1];
 			commentPanel = new System.Windows.Controls.StackPanel();
-			commentPanel.Width = width * alci;
+			commentPanel.Width = width * WidthScale;
 			commentPanel.HorizontalAlignment = HorizontalAlignment.Center;
 
 			// ResetMeasure runs before the lines are handed on one by one, each into the same

@@ -21,14 +21,14 @@ namespace Horoscope
             // BaseOffset is reset before amrt, which takes the page units used by amrx and amry
             // below.
             BaseOffset = 0;
-            amrt(widthUnits, heightUnits);
-            double width = amrx(left);
-            double height = amry(top);
+            ComputeScale(widthUnits, heightUnits);
+            double width = ScaleHorizontal(left);
+            double height = ScaleVertical(top);
             // temp is the smaller of alck and alcl. All font sizes below scale by it.
-            double temp = alck;
-            if (alcl < alck)
+            double temp = PaddingUnit;
+            if (MarginUnit < PaddingUnit)
             {
-                temp = alcl;
+                temp = MarginUnit;
             }
             // Sizes are truncated to int. For example, (10 + 2) * 0.75 = 9, and (10 + 2) * 0.8 =
             // 9.6, which becomes 9.
@@ -43,15 +43,15 @@ namespace Horoscope
                 CellFontSize = (int)((HeaderFontBase - 3 + Padding) * temp);
             }
             var grid = new Grid();
-            grid.Width = widthUnits * alci;
+            grid.Width = widthUnits * WidthScale;
             grid.Height = heightUnits * HeightScale;
             var colD1 = new ColumnDefinition();
             // Both columns scale with alck alone, not with the smaller factor temp. The 30:90
             // split keeps the ruler column a third the width of the date column.
-            colD1.Width = new GridLength(30 * alck); // fixed value 30 multipled by scaling value 
+            colD1.Width = new GridLength(30 * PaddingUnit); // fixed value 30 multipled by scaling value 
             grid.ColumnDefinitions.Add(colD1);
             var colD2 = new ColumnDefinition();
-            colD2.Width = new GridLength(90 * alck);// fixed value 90 multipled by scaling value
+            colD2.Width = new GridLength(90 * PaddingUnit);// fixed value 90 multipled by scaling value
             grid.ColumnDefinitions.Add(colD2);
             Grid grid1 = new Grid();
             RowDefinition rowD1 = new RowDefinition();
@@ -61,7 +61,7 @@ namespace Horoscope
             // The outer grid is placed by margins. The left and top values come from amrx and
             // amry, while right and bottom are passed through unchanged.
             grid1.Margin = new Thickness(width, height, right, bottom);
-            grid1.Width = widthUnits * alci;
+            grid1.Width = widthUnits * WidthScale;
             grid1.Height = heightUnits * HeightScale;
             grid1.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -150,12 +150,12 @@ namespace Horoscope
             }
             // Latitudes is filled here. AppendDashaRuns falls back to it when passed null labels,
             // so it must run after at least one call that got this far.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
 
             // The header texts combine the "DasaOptNm" template with element 1 of the expanded
             // "VPDashaOptNm" template, joined by the segment separator.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1], ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1], ref LanguageResources);
 
             Run run = new Run();
             textblock1 = new TextBlock();
@@ -427,7 +427,7 @@ namespace Horoscope
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Left;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(albd, 0, 0, 0);
+                    textblock1.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textblock1.FontSize = LabelFontSize;
                     textblock1.FontFamily = Fonts.TextFamily03;
@@ -449,7 +449,7 @@ namespace Horoscope
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Right;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(0, 0, albe, 0);
+                    textblock1.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textblock1.FontSize = CellFontSize;
                     textblock1.FontFamily = Fonts.TextFamily25;
@@ -467,7 +467,7 @@ namespace Horoscope
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Left;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(albd, 0, 0, 0);
+                    textblock1.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textblock1.FontSize = LabelFontSize;
                     textblock1.FontFamily = Fonts.TextFamily03;
@@ -487,7 +487,7 @@ namespace Horoscope
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Right;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(0, 0, albe, 0);
+                    textblock1.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textblock1.FontSize = CellFontSize;
                     textblock1.FontFamily = Fonts.TextFamily25;
@@ -529,12 +529,12 @@ namespace Horoscope
             }
             // The outer rounded frame and the extra rules are added only when albc is set.
             // Otherwise the grid goes into the viewbox bare.
-            if (albc)
+            if (BordersEnabled)
             {
                 var borderGridOuter = new Border();
                 borderGridOuter.BorderThickness = new Thickness(1, 1, 1, 1);
                 borderGridOuter.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                borderGridOuter.CornerRadius = new CornerRadius(albg);
+                borderGridOuter.CornerRadius = new CornerRadius(BorderRadius);
                 int colspan = 1;
                 // The rules start at row 5 and run to rowCount + 1, so they count the rows
                 // actually added. If the list stops early, fewer rules are drawn.

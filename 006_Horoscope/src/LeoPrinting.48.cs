@@ -26,16 +26,16 @@ namespace Horoscope
             double bdrDiaRas2 = bdrDiaRas;
             double bdrDiaVal2 = bdrDiaVal;
             BaseOffset = 0;
-            amrt(bfDasaWi, bfDasaHt);
-            double left = amrx(bdrRasi2);
-            double top = amry(bdrVal);
+            ComputeScale(bfDasaWi, bfDasaHt);
+            double left = ScaleHorizontal(bdrRasi2);
+            double top = ScaleVertical(bdrVal);
             // Takes the smaller of the two axis scales so text fits in both directions. For
             // example, FontScaleX 1.2 and FontScaleY 0.9 give 0.9. With BaseSize 10 and Padding 2,
             // that makes (10 + 2) * 0.9 = 10.8, which the int cast truncates to 10.
             double scale = FontScaleX;
-            if (FontScaleY < FontScaleX)
+            if (MarginUnit < FontScaleX)
             {
-                scale = FontScaleY;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -598,12 +598,12 @@ namespace Horoscope
             // The frame and its inner rules are optional. The rule helpers start at row 5 and run
             // through the last row added, so they must run after every row has been added. Without
             // the frame, the bare grid goes straight into the Viewbox.
-            if (DrawBorder)
+            if (BordersEnabled)
             {
                 var frame = new Border();
                 frame.BorderThickness = new System.Windows.Thickness(1.0, 1.0, 1.0, 1.0);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 int ruleRow = 1;
                 AddVerticalRules(ref grid, 5, row + 1, ruleRow);
                 AddRowRules(ref grid, new[] { 0, 1 }, ruleRow + 1, 2);

@@ -14,20 +14,20 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			amrt(width, height);
+			ComputeScale(width, height);
 			// The smaller of the two axis factors is used so the font fits both the width and the
 			// height of the box; for example, alck 1.2 and alcl 0.9 give scale 0.9.
-			double scale = alck;
-			bool useHeightScale = alck > alcl;
+			double scale = PaddingUnit;
+			bool useHeightScale = PaddingUnit > MarginUnit;
 			if (useHeightScale)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			TitleFontSize = (int)((double)(akty + Padding) * scale);
-			double x = amrx(leftPos);
-			double y = amry(top);
+			double x = ScaleHorizontal(leftPos);
+			double y = ScaleVertical(top);
 			System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
 			// Chart types 0 and 11 always take the Hindi resources, whatever akum holds.
@@ -40,7 +40,7 @@ namespace Horoscope
 			}
 			else
 			{
-				resources = akum;
+				resources = LanguageResources;
 			}
 			System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
 			viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
@@ -48,7 +48,7 @@ namespace Horoscope
 			panel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			panel.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-			border.Width = width * alci;
+			border.Width = width * WidthScale;
 			border.Height = height * HeightScale;
 			System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
 			text.FontSize = (double)TitleFontSize;
@@ -80,18 +80,18 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			amrt(width, height);
-			double scale = alck;
-			bool useHeightScale = alck > alcl;
+			ComputeScale(width, height);
+			double scale = PaddingUnit;
+			bool useHeightScale = PaddingUnit > MarginUnit;
 			if (useHeightScale)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			TitleFontSize = (int)((double)(akty + Padding) * scale);
-			double x = amrx(leftPos);
-			double y = amry(top);
+			double x = ScaleHorizontal(leftPos);
+			double y = ScaleVertical(top);
 			System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
 			string leftText = "";
@@ -105,7 +105,7 @@ namespace Horoscope
 			}
 			else
 			{
-				resources = akum;
+				resources = LanguageResources;
 			}
 			// Both calls expand the same template again and take neighbouring segments, so the
 			// template must give at least twelve segments.
@@ -115,7 +115,7 @@ namespace Horoscope
 			grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 			grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 			grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-			grid.Width = width * alci;
+			grid.Width = width * WidthScale;
 			grid.Height = height * HeightScale;
 			System.Windows.Controls.StackPanel cell = new System.Windows.Controls.StackPanel();
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -190,20 +190,20 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			amrt(width, height);
-			double scale = alck;
-			bool useHeightScale = alck > alcl;
+			ComputeScale(width, height);
+			double scale = PaddingUnit;
+			bool useHeightScale = PaddingUnit > MarginUnit;
 			if (useHeightScale)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			SmallFontSize2 = (int)((double)BaseSize * scale);
 			TitleFontSize = (int)((double)(HeaderFontBase + Padding) * scale);
 			TitleFontSize2 = (int)((double)(akty + Padding) * scale);
-			double x = amrx(leftPos);
-			double y = amry(top);
+			double x = ScaleHorizontal(leftPos);
+			double y = ScaleVertical(top);
 			System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
 			double imageHeight = height * HeightScale;
@@ -212,7 +212,7 @@ namespace Horoscope
 			panel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			panel.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-			border.Width = width * alci;
+			border.Width = width * WidthScale;
 			border.Height = imageHeight;
 			string imageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Ganeshji\\";
 			System.Windows.Media.ImageBrush brush = new System.Windows.Media.ImageBrush();
@@ -329,7 +329,7 @@ namespace Horoscope
                             // The "\r\n" is added back because Split removed it, and
                             // AppendFittedLine measures the line together with its break against
                             // the block height.
-                            AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -453,7 +453,7 @@ namespace Horoscope
                             bool hasText = line.Length > 0;
                             if (hasText)
                             {
-                                AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                             }
                             else
                             {

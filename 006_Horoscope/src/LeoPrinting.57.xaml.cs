@@ -16,7 +16,7 @@ namespace Horoscope
 		{
 			// Only segment 0 of PrnMatchStr is used as the page title; segments 1-3 feed the table
 			// headings and the table title.
-			string[] titles = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum);
+			string[] titles = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources);
 			AddStretchedTitle(titles[0], left, right, top, bottom, width, height);
 		}
 		/// <summary>
@@ -31,12 +31,12 @@ namespace Horoscope
 			double bottomMargin = bottom;		// 下
 			//
 			BaseOffset = 0;
-			amrt(width, height);							// Width & Height
-			double leftMargin = amrx(leftEdge);				// 左
-			double topMargin = amry(top);					// 上
+			ComputeScale(width, height);							// Width & Height
+			double leftMargin = ScaleHorizontal(leftEdge);				// 左
+			double topMargin = ScaleVertical(top);					// 上
 			//
-			double scale = alck;						// 倍率比較まとめ
-			if (alck > alcl) { scale = alcl; }
+			double scale = PaddingUnit;						// 倍率比較まとめ
+			if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
 			LabelFontSize = (int)((akub + Padding) * scale);
@@ -51,19 +51,19 @@ namespace Horoscope
 			string femaleText = "";
 			int row;
 			//
-			Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(new string[] { akum.GetString("tMatching"), GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[1], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[2] }), ref akum);
-			HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lAshtakootMatching"), ref akum);
+			Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(new string[] { LanguageResources.GetString("tMatching"), GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[1], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[2] }), ref LanguageResources);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAshtakootMatching"), ref LanguageResources);
 			//
 			// 全体
 			Grid table = new Grid();
-			table.Width = width * alci;
-			table.Height = height * alcj;
+			table.Width = width * WidthScale;
+			table.Height = height * HeightScale;
 			// Seven fixed column widths, scaled by alck. Every Grid.SetColumn below (0-6), the
 			// title span of 7 and lastColumn = 6 assume exactly this count.
 			foreach (double columnWidth in new double[] { 65, 85, 80, 80, 80, 60, 100 })
 			{
 				ColumnDefinition column = new ColumnDefinition();
-				column.Width = new GridLength(columnWidth * alck);
+				column.Width = new GridLength(columnWidth * PaddingUnit);
 				table.ColumnDefinitions.Add(column);
 			}
 			// Starting at -1 and incrementing after each added row keeps row equal to the index of
@@ -77,8 +77,8 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = width * alci;
-			container.Height = height * alcj;
+			container.Width = width * WidthScale;
+			container.Height = height * HeightScale;
 			container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);
 			Grid.SetColumn(viewbox, 0);
@@ -88,8 +88,8 @@ namespace Horoscope
 			DallaRa.Matrimony matrimony = new DallaRa.Matrimony();
 			//
 			matrimony.CallAshtakootChartCalc(ref maleCodes, ref femaleCodes, ref doshaFlags, ref scores, ref totalScore);	// 呼出し
-			string[] yesNoNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroYesNoNm"), ref akum);
-			string[] matchAreas = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchArea"), ref akum);
+			string[] yesNoNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroYesNoNm"), ref LanguageResources);
+			string[] matchAreas = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchArea"), ref LanguageResources);
 			//
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
@@ -107,7 +107,7 @@ namespace Horoscope
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-			text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[3];
+			text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[3];
 			table.Children.Add(text);
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
@@ -125,7 +125,7 @@ namespace Horoscope
 				if (i < 3)
 				{
 					text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-					text.Margin = new Thickness(albd, 0, 0, 0);
+					text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				}
 				else
 				{
@@ -159,7 +159,7 @@ namespace Horoscope
 			Grid.SetColumn(text, 6);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			text.Margin = new Thickness(0, 0, albe, 0);
+			text.Margin = new Thickness(0, 0, BorderPadRight, 0);
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			text.Text = Latitudes[7];
 			table.Children.Add(text);
@@ -178,7 +178,7 @@ namespace Horoscope
 				Grid.SetColumn(text, 0);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				text.Margin = new Thickness(albd, 0, 0, 0);
+				text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				text.Text = HeaderTexts[i];
 				table.Children.Add(text);
@@ -241,7 +241,7 @@ namespace Horoscope
 				Grid.SetColumn(text, 1);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				text.Margin = new Thickness(albd, 0, 0, 0);
+				text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.Text = maleText;
 				table.Children.Add(text);
@@ -256,7 +256,7 @@ namespace Horoscope
 				Grid.SetColumn(text, 2);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				text.Margin = new Thickness(albd, 0, 0, 0);
+				text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.Text = femaleText;
 				table.Children.Add(text);
@@ -320,7 +320,7 @@ namespace Horoscope
 				Grid.SetColumn(text, 6);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				text.Margin = new Thickness(0, 0, albe, 0);
+				text.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.Text = matchAreas[i];
 				table.Children.Add(text);
@@ -347,7 +347,7 @@ namespace Horoscope
 			Grid.SetColumn(text, 0);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			text.Margin = new Thickness(albd, 0, 0, 0);
+			text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
 			text.Text = Latitudes[5];
 			table.Children.Add(text);
@@ -381,11 +381,11 @@ namespace Horoscope
 			table.Children.Add(text);
 			//
 			Border border = new Border();
-			if (albc == true)
+			if (BordersEnabled == true)
 			{
 				border.BorderThickness = new Thickness(1, 1, 1, 1);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new CornerRadius(albg);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			int lastColumn = 6;
 			// Rules are drawn after every cell has been placed because they span up to the final
@@ -413,18 +413,18 @@ namespace Horoscope
 			if (IsDisabled == true) { return; }
 			BaseOffset = 0;
 			//
-			amrt(width, height);
-			double leftMargin = amrx(leftEdge);				// 左
-			double topMargin = amry(top);					// 上
+			ComputeScale(width, height);
+			double leftMargin = ScaleHorizontal(leftEdge);				// 左
+			double topMargin = ScaleVertical(top);					// 上
 			//
-			double scale = alci;						// 倍率比較まとめ
-			if (HeightScale > alci) { scale = HeightScale; }
+			double scale = WidthScale;						// 倍率比較まとめ
+			if (HeightScale > WidthScale) { scale = HeightScale; }
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			//
 			Grid chartGrid = new Grid();					// 全体
 			chartGrid.RowDefinitions.Add(new RowDefinition());
 			chartGrid.ColumnDefinitions.Add(new ColumnDefinition());
-			chartGrid.Width = width * alci;
+			chartGrid.Width = width * WidthScale;
 			chartGrid.Height = height * HeightScale;
 			//
 			StackPanel panel = new StackPanel();
@@ -434,7 +434,7 @@ namespace Horoscope
 			container.RowDefinitions.Add(new RowDefinition());
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			//

@@ -30,15 +30,15 @@ namespace Horoscope
             // Reset to 0 at the start of every page, so an offset left by an earlier page does not
             // carry over.
             this.BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(leftMargin);
-            double scaledTop = amry(top);
-            double scale = this.alck;
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(leftMargin);
+            double scaledTop = ScaleVertical(top);
+            double scale = this.PaddingUnit;
             // Takes the smaller of the two scale factors, so the fonts follow the more constrained
             // direction. For example, alck 1.2 and alcl 0.9 give 0.9.
-            if (this.alck > this.alcl)
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
 
             // The int casts truncate. A base of 10 plus a padding of 2 at scale 0.9 gives 10.8,
@@ -54,7 +54,7 @@ namespace Horoscope
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
             // The table, container and viewbox all get the same size, width times alci by height
             // times HeightScale. A width of 800 with alci 0.9 gives 720.
-            table.Width = width * this.alci;
+            table.Width = width * this.WidthScale;
             table.Height = height * this.HeightScale;
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
@@ -71,12 +71,12 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             container.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            container.Width = width * this.alci;
+            container.Width = width * this.WidthScale;
             container.Height = height * this.HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
             System.Windows.Controls.Grid.SetColumn(viewbox, 0);
-            viewbox.Width = width * this.alci;
+            viewbox.Width = width * this.WidthScale;
             viewbox.Height = height * this.HeightScale;
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // Fill scales the content to the viewbox independently on each axis, so the aspect
@@ -90,8 +90,8 @@ namespace Horoscope
             // sahamTimes share one index per saham.
             this.varshPhal.CallVarshSahams(ref sahamSigns, ref sahamLongitudes, ref sahamTimes, ref baseTime);
             CalculationHelpers helpers = new CalculationHelpers();
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("lVarsheshwar1"), ref this.akum);
-            this.Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("tSaham"), ref this.akum);
+            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lVarsheshwar1"), ref this.LanguageResources);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tSaham"), ref this.LanguageResources);
             int firstIndex = 0;
             // The upper bound is exclusive, so this page shows 21 data rows, indices 0 to 20. The
             // computed arrays and the AstroSahamNm list must each hold at least lastIndex entries,
@@ -116,7 +116,7 @@ namespace Horoscope
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // albd sets only the left inset, and every cell in the table uses the same value.
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.Latitudes[index];
                 table.Children.Add(cell);
             }
@@ -126,7 +126,7 @@ namespace Horoscope
             double degree;
             // Names are looked up with the same index as the computed arrays, so the order of this
             // list must match the order in which CallVarshSahams returns its values.
-            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroSahamNm"), ref this.akum);
+            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroSahamNm"), ref this.LanguageResources);
             index = firstIndex;
             for (; index < lastIndex; index++)
             {
@@ -144,7 +144,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = sahamNames[index];
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
@@ -157,7 +157,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 // The stored sign index goes straight into SignNames, so every value must lie
                 // within that array's bounds.
                 cell.Text = this.SignNames[(int)sahamSigns[index]];
@@ -177,7 +177,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
@@ -190,7 +190,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 // Sign indices are zero-based when they index SignNames, but RLord is given the
                 // sign number one higher, so index 4 is passed as 5. Its result indexes
                 // PlanetNames2 and must stay within that array.
@@ -211,18 +211,18 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
             }
 
             System.Windows.Controls.Border border = new System.Windows.Controls.Border();
             // Without albc the Border keeps zero thickness and only wraps the table.
-            if (LeoPrinting.albc)
+            if (LeoPrinting.BordersEnabled)
             {
                 border.BorderThickness = new System.Windows.Thickness(1D, 1D, 1D, 1D);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.albg);
+                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius);
             }
 
             // The rules are added only after every row exists, because the counts passed below
@@ -256,13 +256,13 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(leftMargin);
-            double scaledTop = amry(top);
-            double scale = this.alck;
-            if (this.alck > this.alcl)
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(leftMargin);
+            double scaledTop = ScaleVertical(top);
+            double scale = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
 
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);
@@ -272,7 +272,7 @@ namespace Horoscope
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * scale);
             string text = "";
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            table.Width = width * this.alci;
+            table.Width = width * this.WidthScale;
             table.Height = height * this.HeightScale;
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
@@ -286,12 +286,12 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             container.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            container.Width = width * this.alci;
+            container.Width = width * this.WidthScale;
             container.Height = height * this.HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
             System.Windows.Controls.Grid.SetColumn(viewbox, 0);
-            viewbox.Width = width * this.alci;
+            viewbox.Width = width * this.WidthScale;
             viewbox.Height = height * this.HeightScale;
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
@@ -301,8 +301,8 @@ namespace Horoscope
             double baseTime = 0.0D;
             this.varshPhal.CallVarshSahams(ref sahamSigns, ref sahamLongitudes, ref sahamTimes, ref baseTime);
             CalculationHelpers helpers = new CalculationHelpers();
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("lVarsheshwar1"), ref this.akum);
-            this.Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("tSaham"), ref this.akum);
+            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lVarsheshwar1"), ref this.LanguageResources);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tSaham"), ref this.LanguageResources);
             int firstIndex = 25;
             // The bound is exclusive, so this page shows 25 data rows, indices 25 to 49. The
             // computed arrays and the name list need at least 50 entries.
@@ -323,14 +323,14 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, index);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.Latitudes[index];
                 table.Children.Add(cell);
             }
 
             DallaRa.DtType date = new DallaRa.DtType();
             double degree;
-            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroSahamNm"), ref this.akum);
+            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroSahamNm"), ref this.LanguageResources);
             index = firstIndex;
             for (; index < lastIndex; index++)
             {
@@ -347,7 +347,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = sahamNames[index];
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
@@ -360,7 +360,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.akpr[(int)sahamSigns[index]];
                 table.Children.Add(cell);
                 // Same reduction to the 30-degree sign as on the first page. A longitude of 359.0
@@ -377,7 +377,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
@@ -390,7 +390,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.PlanetNames[(int)DallaRa.Astronomy.RLord((byte)(sahamSigns[index] + 1))];
                 table.Children.Add(cell);
                 // The time offset is added to baseTime before conversion, as on the first page.
@@ -406,17 +406,17 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
             }
 
             System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-            if (LeoPrinting.albc)
+            if (LeoPrinting.BordersEnabled)
             {
                 border.BorderThickness = new System.Windows.Thickness(1D, 1D, 1D, 1D);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.albg);
+                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius);
             }
 
             int lastColumn = 4;
@@ -444,13 +444,13 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(leftMargin);
-            double scaledTop = amry(top);
-            double scale = this.alck;
-            if (this.alck > this.alcl)
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(leftMargin);
+            double scaledTop = ScaleVertical(top);
+            double scale = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
 
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);
@@ -460,7 +460,7 @@ namespace Horoscope
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * scale);
             string text = "";
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            table.Width = width * this.alci;
+            table.Width = width * this.WidthScale;
             table.Height = height * this.HeightScale;
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
@@ -474,12 +474,12 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             container.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            container.Width = width * this.alci;
+            container.Width = width * this.WidthScale;
             container.Height = height * this.HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
             System.Windows.Controls.Grid.SetColumn(viewbox, 0);
-            viewbox.Width = width * this.alci;
+            viewbox.Width = width * this.WidthScale;
             viewbox.Height = height * this.HeightScale;
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
@@ -489,8 +489,8 @@ namespace Horoscope
             double baseTime = 0.0D;
             this.varshPhal.CallVarshSahams(ref sahamSigns, ref sahamLongitudes, ref sahamTimes, ref baseTime);
             CalculationHelpers helpers = new CalculationHelpers();
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("lVarsheshwar1"), ref this.akum);
-            this.Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("tSaham"), ref this.akum);
+            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lVarsheshwar1"), ref this.LanguageResources);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tSaham"), ref this.LanguageResources);
             int firstIndex = 21;
             // The bound is exclusive, so this page shows 29 data rows, indices 21 to 49. The
             // computed arrays and the name list need at least 50 entries.
@@ -511,14 +511,14 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, index);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.Latitudes[index];
                 table.Children.Add(cell);
             }
 
             DallaRa.DtType date = new DallaRa.DtType();
             double degree;
-            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroSahamNm"), ref this.akum);
+            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroSahamNm"), ref this.LanguageResources);
             index = firstIndex;
             for (; index < lastIndex; index++)
             {
@@ -535,7 +535,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = sahamNames[index];
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
@@ -548,7 +548,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.SignNames[(int)sahamSigns[index]];
                 table.Children.Add(cell);
                 degree = CalculationHelpers.FloorRemainder(sahamLongitudes[index], 30.0D);
@@ -563,7 +563,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
@@ -576,7 +576,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.PlanetNames2[(int)DallaRa.Astronomy.RLord((byte)(sahamSigns[index] + 1))];
                 table.Children.Add(cell);
                 date.NumToDateType(sahamTimes[index] + baseTime);
@@ -591,17 +591,17 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
             }
 
             System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-            if (LeoPrinting.albc)
+            if (LeoPrinting.BordersEnabled)
             {
                 border.BorderThickness = new System.Windows.Thickness(1D, 1D, 1D, 1D);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.albg);
+                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius);
             }
 
             int lastColumn = 4;

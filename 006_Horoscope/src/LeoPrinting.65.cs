@@ -31,15 +31,15 @@ namespace Horoscope
             BaseOffset = 0;
             // CheckPrintStyle runs before fSize, fSizeW and HeightScale are read below, so the
             // sizes it leaves behind are the ones used here.
-            CheckPrintStyle(w, h);
-            double x = XAdjust(a);
-            double y = YAdjust(ry);
-            double f = fSize;
+            ComputeScale(w, h);
+            double x = ScaleHorizontal(a);
+            double y = ScaleVertical(ry);
+            double f = PaddingUnit;
             // The font scale is capped at max1 so text stops growing on large pages; the column
             // widths below still use the uncapped fSize. For example, with fSize 1.5 and max1 1.2,
             // the labels scale by 1.2 but the first column is 195 wide.
-            if (fSize > max1)
-                f = max1;
+            if (PaddingUnit > MarginUnit)
+                f = MarginUnit;
             // The (int) cast truncates, so for example (10 + 2) * 1.25 = 15 and (10 + 2) * 1.3 =
             // 15.6 both give 15.
             SmallFontSize2 = (int)((BaseSize + Padding) * f);
@@ -49,25 +49,25 @@ namespace Horoscope
             // The label template is expanded once, and segments 5 to 11 are joined with the
             // separator and split again, so s[0]..s[6] are the seven row labels in display order.
             // The resource must yield at least twelve segments, or the indexing throws.
-            s = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[5] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[6] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[7] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[8] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[9] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[10] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[11], ref resmgrLng);
+            s = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[5] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[11], ref LanguageResources);
 
 
             // Only columns 0 and 1 are defined, yet values are placed in column 2. WPF clamps an
             // out-of-range column index to the last column, so the values render in column 1.
             Grid panel = new Grid();
-            panel.Width = w * fSizeW;
+            panel.Width = w * WidthScale;
             panel.Height = h * HeightScale;
             ColumnDefinition cc = new ColumnDefinition();
-            cc.Width = new GridLength(130 * fSize);
+            cc.Width = new GridLength(130 * PaddingUnit);
             panel.ColumnDefinitions.Add(cc);
             cc = new ColumnDefinition();
-            cc.Width = new GridLength(140 * fSize);
+            cc.Width = new GridLength(140 * PaddingUnit);
             panel.ColumnDefinitions.Add(cc);
             CalculationHelpers tClass = new CalculationHelpers();
             // BirthDetails
@@ -84,7 +84,7 @@ namespace Horoscope
             // The outer grid carries the page position. The Viewbox inside it stretches the
             // bordered table to fill that box, so the table's proportions can distort to fit.
             b.Margin = new System.Windows.Thickness(x, y, rx, z);
-            b.Width = w * fSizeW;
+            b.Width = w * WidthScale;
             b.Height = h * HeightScale;
             b.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(v, 0);
@@ -198,7 +198,7 @@ namespace Horoscope
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             // The direction enum, mapped through DirectionLbl, is used as an index into the
             // localised DirectionLabelsFullNm list, so the list order must match those values.
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("DirectionLabelsFullNm"), ref resmgrLng)[(int)GlobalFunction.DirectionLbl(activeSet.Latitude.Direction)];
+            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(activeSet.Latitude.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
 
@@ -240,7 +240,7 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily05;
             run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("DirectionLabelsFullNm"), ref resmgrLng)[(int)GlobalFunction.DirectionLbl(activeSet.Longitude.Direction)];
+            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(activeSet.Longitude.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             panel.Children.Add(ltxt);
@@ -281,7 +281,7 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily05;
             run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("DirectionLabelsFullNm"), ref resmgrLng)[(int)GlobalFunction.DirectionLbl(activeSet.Zone.Direction)];
+            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(activeSet.Zone.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             panel.Children.Add(ltxt);
@@ -424,19 +424,19 @@ namespace Horoscope
             // BaseOffset is reset and CheckPrintStyle is run before any sizes are read, just as in
             // BuildBirthPanel.
             BaseOffset = 0;
-            CheckPrintStyle(w, h);
-            double fFactor = fSize;
-            if (fSize > max1)
-                fFactor = max1;
+            ComputeScale(w, h);
+            double fFactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                fFactor = MarginUnit;
             // The heading size uses the capped factor and is truncated. For example, (14 + 2) *
             // 1.2 = 19.2 gives 19.
             TitleFontSize2 = (int)((pTextSz1 + Padding) * fFactor);
             // Writes Muhurta Header onto the StackPanel
-            double x = XAdjust(a);
-            double y = YAdjust(ry);
+            double x = ScaleHorizontal(a);
+            double y = ScaleVertical(ry);
 
             StackPanel panel = new StackPanel();
-            panel.Width = w * fSizeW;
+            panel.Width = w * WidthScale;
             panel.Height = h * HeightScale;
             panel.Margin = new System.Windows.Thickness(x, y, rx, z);
 
@@ -449,7 +449,7 @@ namespace Horoscope
             // scales a box the size of the page block rather than the bare text. The text is then
             // centred within that box.
             StackPanel stPanel = new StackPanel();
-            stPanel.Width = w * fSizeW;
+            stPanel.Width = w * WidthScale;
             stPanel.Height = h * HeightScale;
             stPanel.HorizontalAlignment = HorizontalAlignment.Center;
 
@@ -462,7 +462,7 @@ namespace Horoscope
             hdrtxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // Segment 1 of the PrnMuhurtaHeader template is used as the heading, so the resource
             // needs at least two segments.
-            hdrtxt.Text = GlobalState.ExpandTemplateSegments(resmgrLng.GetString("PrnMuhurtaHeader"), ref resmgrLng)[1];
+            hdrtxt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[1];
             stPanel.Children.Add(hdrtxt);
             l1Viewbox.Child = stPanel;
             panel.Children.Add(l1Viewbox);

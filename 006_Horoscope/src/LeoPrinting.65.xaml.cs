@@ -26,14 +26,14 @@ namespace Horoscope
             double marginRight = rightMargin;
             double marginBottom = bottomMargin;
             BaseOffset = 0;
-            amrt(widthUnits, heightUnits);
-            double leftPosInChartArea = amrx(posX);
-            double tm = amry(top);
+            ComputeScale(widthUnits, heightUnits);
+            double leftPosInChartArea = ScaleHorizontal(posX);
+            double tm = ScaleVertical(top);
             // The font factor is the smaller of alck and alcl. With alck 1.2 and alcl 0.9, every
             // size below uses 0.9.
-            double fontMultiplier = alck;
-            if (alcl < alck)
-                fontMultiplier = alcl;
+            double fontMultiplier = PaddingUnit;
+            if (MarginUnit < PaddingUnit)
+                fontMultiplier = MarginUnit;
 
             // The cast truncates and does not round: (8 + 2) * 0.95 = 9.5 becomes 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontMultiplier);
@@ -45,7 +45,7 @@ namespace Horoscope
             // gr and c get identical sizes, so the grid fills its container before the Viewbox
             // scales it.
             Grid gr = new Grid();
-            gr.Width = widthUnits * alci;
+            gr.Width = widthUnits * WidthScale;
             gr.Height = heightUnits * HeightScale;
 
             ColumnDefinition coldef = new ColumnDefinition();
@@ -53,18 +53,18 @@ namespace Horoscope
             // units. Both widths scale by alck alone, not by the smaller font factor.
             if (level >= 4)
             {
-                coldef.Width = new GridLength(30 * alck);
+                coldef.Width = new GridLength(30 * PaddingUnit);
                 gr.ColumnDefinitions.Add(coldef);
                 coldef = new ColumnDefinition();
-                coldef.Width = new GridLength(110 * alck);
+                coldef.Width = new GridLength(110 * PaddingUnit);
                 gr.ColumnDefinitions.Add(coldef);
             }
             else
             {
-                coldef.Width = new GridLength(30 * alck);
+                coldef.Width = new GridLength(30 * PaddingUnit);
                 gr.ColumnDefinitions.Add(coldef);
                 coldef = new ColumnDefinition();
-                coldef.Width = new GridLength(70 * alck);
+                coldef.Width = new GridLength(70 * PaddingUnit);
                 gr.ColumnDefinitions.Add(coldef);
             }
 
@@ -77,7 +77,7 @@ namespace Horoscope
             // c is placed on Page by its margin. Left and top pass through amrx and amry, while
             // the right and bottom margins are used as given.
             c.Margin = new Thickness(leftPosInChartArea, tm, marginRight, marginBottom);
-            c.Width = widthUnits * alci;
+            c.Width = widthUnits * WidthScale;
             c.Height = heightUnits * HeightScale;
             c.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
@@ -393,7 +393,7 @@ namespace Horoscope
                             // This uses the second segment of the expanded PrnBalanceDashaStr
                             // template, trimmed, so the template must expand into at least two
                             // segments.
-                            rnTemp.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBalanceDashaStr"), ref akum)[1].Trim();
+                            rnTemp.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr"), ref LanguageResources)[1].Trim();
                             rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                             textobj.Inlines.Add(rnTemp);
                         }
@@ -513,7 +513,7 @@ namespace Horoscope
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(albd, 0, 0, 0);
+                    textobj.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textobj.FontSize = LabelFontSize;
                     textobj.FontFamily = Fonts.TextFamily03;
@@ -532,7 +532,7 @@ namespace Horoscope
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(0, 0, albe, 0);
+                    textobj.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textobj.FontSize = CellFontSize;
                     textobj.FontFamily = Fonts.TextFamily25;
@@ -550,7 +550,7 @@ namespace Horoscope
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(albd, 0, 0, 0);
+                    textobj.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textobj.FontSize = LabelFontSize;
                     textobj.FontFamily = Fonts.TextFamily03;
@@ -569,7 +569,7 @@ namespace Horoscope
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(0, 0, albe, 0);
+                    textobj.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textobj.FontSize = CellFontSize;
                     textobj.FontFamily = Fonts.TextFamily25;
@@ -606,12 +606,12 @@ namespace Horoscope
             }
             // gr can have only one parent in WPF, so it goes either into the rounded frame or
             // straight into the Viewbox, never both.
-            if (albc)
+            if (BordersEnabled)
             {
                 br = new Border();
                 br.BorderThickness = new Thickness(1, 1, 1, 1);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br.CornerRadius = new CornerRadius(albg);
+                br.CornerRadius = new CornerRadius(BorderRadius);
                 // count is the last row index at this point, so count + 1 passed to
                 // AddVerticalRules equals the number of rows, and AddRangeRowRules gets rows 2
                 // through count.

@@ -26,17 +26,17 @@ namespace Horoscope
 
             // amrt must run before amrx and amry, since they use the page size it sets from wmm
             // and hmm.
-            amrt(wmm, hmm);
+            ComputeScale(wmm, hmm);
 
-            double actl = amrx(LeftT);
-            double actTop = amry(w);
+            double actl = ScaleHorizontal(LeftT);
+            double actTop = ScaleVertical(w);
 
 
             // The scale is the smaller of alck and alcl, so fonts do not outgrow the narrower page
             // axis. Each size is truncated to int; for example, a base plus Padding of 11 with sc
             // 0.95 gives 10.
-            double sc = alck;
-            if (alck > alcl) { sc = alcl;}
+            double sc = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { sc = MarginUnit;}
 
             SmallFontSize2 = (int)((BaseSize + Padding) * sc);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sc);
@@ -51,41 +51,41 @@ namespace Horoscope
             Grid mg = new Grid();
             // Element 1 of the expanded header template is the house table title. DrawPlanetChart
             // uses element 2 for its own title.
-            string outval = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"),ref akum)[1];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"),ref akum);
-            mg.Width = wmm * alci;
+            string outval = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"),ref LanguageResources)[1];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"),ref LanguageResources);
+            mg.Width = wmm * WidthScale;
             mg.Height = hmm * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
             // There are ten equal columns: one holds the house number and nine hold up to nine
             // significator entries.
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
 
             TextBlock txb;
@@ -111,7 +111,7 @@ namespace Horoscope
             Viewbox ImageCrlUser = new Viewbox();
 
             p1.Margin = new Thickness(actl, actTop, TopT, BottomT);
-            p1.Width = wmm * alci;
+            p1.Width = wmm * WidthScale;
             p1.Height = hmm * HeightScale;
             p1.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(ImageCrlUser, 0);
@@ -174,7 +174,7 @@ namespace Horoscope
 
                 }
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txb.Text = HeaderTexts[j];
@@ -197,7 +197,7 @@ namespace Horoscope
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 0);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txb.Text = Convert.ToString(k + 1);
@@ -238,7 +238,7 @@ namespace Horoscope
                     Grid.SetRow(txb, r);
                     Grid.SetColumn(txb, i + 1);
                     txb.HorizontalAlignment = HorizontalAlignment.Left;
-                    txb.Margin = new Thickness(albd, 0, 0, 0);
+                    txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     txb.VerticalAlignment = VerticalAlignment.Center;
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.Text = outval;
@@ -252,7 +252,7 @@ namespace Horoscope
             bb.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bb.HorizontalAlignment = HorizontalAlignment.Right;
             bb.VerticalAlignment = VerticalAlignment.Stretch;
-            bb.Margin = new Thickness(0, 0, albf, 0);
+            bb.Margin = new Thickness(0, 0, CellGap, 0);
 
             Grid.SetRow(bb, 2);
             Grid.SetColumn(bb, 0);
@@ -282,12 +282,12 @@ namespace Horoscope
 
             // The outer frame and the row rules are drawn only when bordered printing is on.
             // Without it, the grid goes into the Viewbox bare.
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 Border bbtbl = new Border();
                 bbtbl.BorderThickness = new Thickness(1, 1, 1, 1);
                 bbtbl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bbtbl.CornerRadius = new CornerRadius(albg);
+                bbtbl.CornerRadius = new CornerRadius(BorderRadius);
 
 
                 int[] fngr = new int[1] { 1 };
@@ -330,14 +330,14 @@ namespace Horoscope
             double BottomT = h;
             BaseOffset = 0;
 
-            amrt(wmm, hmm);
+            ComputeScale(wmm, hmm);
 
-            double actl = amrx(LeftT);
-            double actTop = amry(w);
+            double actl = ScaleHorizontal(LeftT);
+            double actTop = ScaleVertical(w);
 
             // The scale is the smaller of alck and alcl. Each font size is truncated to int.
-            double sc = alck;
-            if (alck > alcl){ sc = alcl;}
+            double sc = PaddingUnit;
+            if (PaddingUnit > MarginUnit){ sc = MarginUnit;}
 
             SmallFontSize2 = (int)((BaseSize + Padding) * sc);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sc);
@@ -346,17 +346,17 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * sc);
             CalculationHelpers cms = new CalculationHelpers();
             Grid mg = new Grid();
-            string outval = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"),ref akum)[2];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSignificators"),ref akum);
-            mg.Width = wmm * alci;
+            string outval = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"),ref LanguageResources)[2];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSignificators"),ref LanguageResources);
+            mg.Width = wmm * WidthScale;
             mg.Height = hmm * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
             // The second column is wide because it holds all of a planet's entries joined into one
             // string.
-            cd.Width = new GridLength(170 * alck);
+            cd.Width = new GridLength(170 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
 
             TextBlock txb;
@@ -381,7 +381,7 @@ namespace Horoscope
             Viewbox ImageCrlUser = new Viewbox();
 
             p1.Margin = new Thickness(actl, actTop, TopT, BottomT);
-            p1.Width = wmm * alci;
+            p1.Width = wmm * WidthScale;
             p1.Height = hmm * HeightScale;
             p1.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(ImageCrlUser, 0);
@@ -431,7 +431,7 @@ namespace Horoscope
                 Grid.SetColumn(txb, j);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Text = HeaderTexts[j];
                 mg.Children.Add(txb);
@@ -453,7 +453,7 @@ namespace Horoscope
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 0);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txb.Text = PlanetNames2[k];
@@ -499,7 +499,7 @@ namespace Horoscope
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 1);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txb.Text = outval;
@@ -514,7 +514,7 @@ namespace Horoscope
             bb.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bb.HorizontalAlignment = HorizontalAlignment.Right;
             bb.VerticalAlignment = VerticalAlignment.Stretch;
-            bb.Margin = new Thickness(0, 0, albf, 0);
+            bb.Margin = new Thickness(0, 0, CellGap, 0);
 
             Grid.SetRow(bb, 1);
             Grid.SetColumn(bb, 0);
@@ -538,12 +538,12 @@ namespace Horoscope
             mg.Children.Add(bb);
 
 
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 Border bbtbl = new Border();
                 bbtbl.BorderThickness = new Thickness(1, 1, 1, 1);
                 bbtbl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bbtbl.CornerRadius = new CornerRadius(albg);
+                bbtbl.CornerRadius = new CornerRadius(BorderRadius);
 
 
                 int[] fngr = new int[1];

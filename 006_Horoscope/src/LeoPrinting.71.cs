@@ -39,37 +39,37 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            amrt(widthFactor, heightFactor);
+            ComputeScale(widthFactor, heightFactor);
 
-            double offsetX = amrx(leftMargin);
-            double offsetY = amry(top);
+            double offsetX = ScaleHorizontal(leftMargin);
+            double offsetY = ScaleVertical(top);
 
-            double scale = alck;
+            double scale = PaddingUnit;
             // The fonts use the smaller of the two factors. With a base of 10, padding 2 and scale
             // 0.75, (10 + 2) * 0.75 = 9. The int cast truncates, so 9.9 becomes 9. Column widths
             // still use alck alone.
-            if (alck > alcl)
-                scale = alcl;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
 
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             TitleFontSize2 = (int)((akty + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
             Grid table = new Grid();
-            table.Width = widthFactor * alci;
+            table.Width = widthFactor * WidthScale;
             table.Height = heightFactor * HeightScale;
 
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(80 * alck);
+            column.Width = new GridLength(80 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(80 * alck);
+            column.Width = new GridLength(80 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * alck);
+            column.Width = new GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40 * alck);
+            column.Width = new GridLength(40 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             // Every table gets exactly this many equal rows. The Viewbox then scales the whole
@@ -94,7 +94,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             pageGrid.Margin = new Thickness(offsetX, offsetY, rightMargin, bottomMargin);
-            pageGrid.Width = widthFactor * alci;
+            pageGrid.Width = widthFactor * WidthScale;
             pageGrid.Height = heightFactor * HeightScale;
             pageGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -142,9 +142,9 @@ namespace Horoscope
             // font, which sets it apart from the text headers.
             Latitudes = new string[3]
             {
-                GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
-                GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
-                GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0]
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0]
             };
 
             byte dateIndex = 0;
@@ -239,34 +239,34 @@ namespace Horoscope
 
                     BaseOffset = 0;
 
-                    amrt(widthFactor, heightFactor);
+                    ComputeScale(widthFactor, heightFactor);
 
-                    offsetX = amrx(leftMargin);
-                    offsetY = amry(top);
+                    offsetX = ScaleHorizontal(leftMargin);
+                    offsetY = ScaleVertical(top);
 
-                    scale = alck;
-                    if (alck > alcl)
-                        scale = alcl;
+                    scale = PaddingUnit;
+                    if (PaddingUnit > MarginUnit)
+                        scale = MarginUnit;
 
                     SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                     TitleFontSize2 = (int)((akty + Padding) * scale);
                     CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
                     table = new Grid();
-                    table.Width = widthFactor * alci;
+                    table.Width = widthFactor * WidthScale;
                     table.Height = heightFactor * HeightScale;
 
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(80 * alck);
+                    column.Width = new GridLength(80 * PaddingUnit);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(80 * alck);
+                    column.Width = new GridLength(80 * PaddingUnit);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(100 * alck);
+                    column.Width = new GridLength(100 * PaddingUnit);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(40 * alck);
+                    column.Width = new GridLength(40 * PaddingUnit);
                     table.ColumnDefinitions.Add(column);
 
                     for (i = 0; i < rowsPerPage; i++)
@@ -282,7 +282,7 @@ namespace Horoscope
 
                     viewbox = new Viewbox();
                     pageGrid.Margin = new Thickness(offsetX, offsetY, rightMargin, bottomMargin);
-                    pageGrid.Width = widthFactor * alci;
+                    pageGrid.Width = widthFactor * WidthScale;
                     pageGrid.Height = heightFactor * HeightScale;
                     pageGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
                     Grid.SetRow(viewbox, 0);
@@ -377,34 +377,34 @@ namespace Horoscope
 
                         BaseOffset = 0;
 
-                        amrt(widthFactor, heightFactor);
+                        ComputeScale(widthFactor, heightFactor);
 
-                        offsetX = amrx(leftMargin);
-                        offsetY = amry(top);
+                        offsetX = ScaleHorizontal(leftMargin);
+                        offsetY = ScaleVertical(top);
 
-                        scale = alck;
-                        if (alck > alcl)
-                            scale = alcl;
+                        scale = PaddingUnit;
+                        if (PaddingUnit > MarginUnit)
+                            scale = MarginUnit;
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                         TitleFontSize2 = (int)((akty + Padding) * scale);
                         CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
                         table = new Grid();
-                        table.Width = widthFactor * alci;
+                        table.Width = widthFactor * WidthScale;
                         table.Height = heightFactor * HeightScale;
 
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(80 * alck);
+                        column.Width = new GridLength(80 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(80 * alck);
+                        column.Width = new GridLength(80 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(100 * alck);
+                        column.Width = new GridLength(100 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(40 * alck);
+                        column.Width = new GridLength(40 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
 
                         for (i = 0; i < rowsPerPage; i++)
@@ -420,7 +420,7 @@ namespace Horoscope
 
                         viewbox = new Viewbox();
                         pageGrid.Margin = new Thickness(offsetX, offsetY, rightMargin, bottomMargin);
-                        pageGrid.Width = widthFactor * alci;
+                        pageGrid.Width = widthFactor * WidthScale;
                         pageGrid.Height = heightFactor * HeightScale;
                         pageGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
                         Grid.SetRow(viewbox, 0);

@@ -26,15 +26,15 @@ namespace Horoscope
             // BaseOffset is cleared before amrt so the position conversions by amrx and amry start
             // from no offset.
             BaseOffset = 0;
-            amrt(PageW, PageH);
-            double kpheaderLeft = amrx(kpheaderLeftPos);
-            double kpheaderLeftB = amry(Top);
+            ComputeScale(PageW, PageH);
+            double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
+            double kpheaderLeftB = ScaleVertical(Top);
             // Font sizes scale with the smaller of alck and alcl, so text grows no faster than the
             // narrower axis allows; for example alck 1.2 and alcl 0.9 give factor 0.9, and a base
             // of 10 with Padding 2 becomes (int)(12 * 0.9) = 10.
-            double maxsize = alck;
-            if (alck > alcl)
-                maxsize = alcl;
+            double maxsize = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                maxsize = MarginUnit;
             // The cast to int truncates, so sizes only round down.
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * maxsize);
@@ -46,47 +46,47 @@ namespace Horoscope
 
             Grid PrintRetMain = new Grid();
             String[] strbirth;
-            strbirth = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum);
+            strbirth = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources);
             // Segment 2 of the "PrnKPHeader" template is this table's title; the ruling-planets
             // grids use segment 3.
             String strtext = strbirth[2];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSignificators"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSignificators"), ref LanguageResources);
 
-            PrintRetMain.Width = PageW * alci;
+            PrintRetMain.Width = PageW * WidthScale;
             PrintRetMain.Height = PageH * HeightScale;
 
             // Ten equal columns: column 0 holds the planet name and columns 1..10 the signs; a
             // planet with more than ten signs would place entries in grid columns beyond the
             // defined ones, which WPF folds into the last column.
             ColumnDefinition listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header
@@ -107,7 +107,7 @@ namespace Horoscope
             Viewbox vbImg = new Viewbox();
 
             PrintRetMainForImag.Margin = new Thickness(kpheaderLeft, kpheaderLeftB, kpheaderRight, kpheaderBottom);
-            PrintRetMainForImag.Width = PageW * alci;
+            PrintRetMainForImag.Width = PageW * WidthScale;
             PrintRetMainForImag.Height = PageH * HeightScale;
             PrintRetMainForImag.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbImg, 0);
@@ -171,7 +171,7 @@ namespace Horoscope
                     Grid.SetColumnSpan(txtServerity, 5);
                 }
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txtServerity.Text = HeaderTexts[k];
@@ -194,7 +194,7 @@ namespace Horoscope
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 0);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txtServerity.Text = akpo[j];
@@ -228,7 +228,7 @@ namespace Horoscope
                     Grid.SetRow(txtServerity, (int)rowBasic);
                     Grid.SetColumn(txtServerity, k + 1);
                     txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                    txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                    txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     txtServerity.VerticalAlignment = VerticalAlignment.Center;
                     txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txtServerity.Text = strtext;
@@ -244,7 +244,7 @@ namespace Horoscope
             brdmain.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             brdmain.HorizontalAlignment = HorizontalAlignment.Right;
             brdmain.VerticalAlignment = VerticalAlignment.Stretch;
-            brdmain.Margin = new Thickness(0, 0, albf, 0);
+            brdmain.Margin = new Thickness(0, 0, CellGap, 0);
             // The vertical rule starts at row 2, the header row, and its span of rowBasic + 1 runs
             // past the last row, which the Grid clamps.
             Grid.SetRow(brdmain, (int)2);
@@ -269,12 +269,12 @@ namespace Horoscope
             #endregion Border footer rule
 
             // With albc off the table is placed without an outer border or the extra rules.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border brd = new Border();
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
 
                 // pdfMax + 1 = 13 is passed as the column count to the rule helpers, more than the
                 // ten columns defined here.
@@ -309,12 +309,12 @@ namespace Horoscope
             double kpheaderRight = Right;
             double kpheaderBottom = Bottom;
             BaseOffset = 0;
-            amrt(PageW, PageH);
-            double kpheaderLeft = amrx(kpheaderLeftPos);
-            double kpheaderLeftB = amry(Top);
-            double maxsize = alck;
-            if (alck > alcl)
-                maxsize = alcl;
+            ComputeScale(PageW, PageH);
+            double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
+            double kpheaderLeftB = ScaleVertical(Top);
+            double maxsize = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                maxsize = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * maxsize);
             LabelFontSize = (int)((akub + Padding) * maxsize);
@@ -325,19 +325,19 @@ namespace Horoscope
 
             Grid PrintRetMain = new Grid();
             String[] strbirth;
-            strbirth = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum);
+            strbirth = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources);
             String strtext = strbirth[3];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lRulingPlanets"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRulingPlanets"), ref LanguageResources);
 
-            PrintRetMain.Width = PageW * alci;
+            PrintRetMain.Width = PageW * WidthScale;
             PrintRetMain.Height = PageH * HeightScale;
 
             ColumnDefinition listColumn = new ColumnDefinition();
             // Two columns at a 3:1 ratio, label then planet name.
-            listColumn.Width = new GridLength(150 * alck);
+            listColumn.Width = new GridLength(150 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(50 * alck);
+            listColumn.Width = new GridLength(50 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header
@@ -358,7 +358,7 @@ namespace Horoscope
             Viewbox vbImg = new Viewbox();
 
             PrintRetMainForImag.Margin = new Thickness(kpheaderLeft, kpheaderLeftB, kpheaderRight, kpheaderBottom);
-            PrintRetMainForImag.Width = PageW * alci;
+            PrintRetMainForImag.Width = PageW * WidthScale;
             PrintRetMainForImag.Height = PageH * HeightScale;
             PrintRetMainForImag.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbImg, 0);
@@ -414,7 +414,7 @@ namespace Horoscope
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 0);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txtServerity.Text = HeaderTexts[j];
@@ -430,7 +430,7 @@ namespace Horoscope
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 1);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtServerity.Text = PlanetNames[KPLevelsSignLordForCalc[j]];
@@ -439,12 +439,12 @@ namespace Horoscope
 
             }
 
-            if (albc)
+            if (BordersEnabled)
             {
                 Border brd = new Border();
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
 
                 int pdfMax = 1;
 
@@ -481,12 +481,12 @@ namespace Horoscope
             double kpheaderRight = Right;
             double kpheaderBottom = Bottom;
             BaseOffset = 0;
-            amrt(PageW, PageH);
-            double kpheaderLeft = amrx(kpheaderLeftPos);
-            double kpheaderLeftB = amry(Top);
-            double maxsize = alck;
-            if (alck > alcl)
-                maxsize = alcl;
+            ComputeScale(PageW, PageH);
+            double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
+            double kpheaderLeftB = ScaleVertical(Top);
+            double maxsize = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                maxsize = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
             LabelFontSize = (int)((akub + Padding) * maxsize);
             TitleFontSize2 = (int)((akty + Padding) * maxsize);
@@ -496,18 +496,18 @@ namespace Horoscope
 
             Grid PrintRetMain = new Grid();
             String[] strbirth;
-            strbirth = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum);
+            strbirth = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources);
             String strtext = strbirth[3];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lRulingPlanets"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRulingPlanets"), ref LanguageResources);
 
-            PrintRetMain.Width = PageW * alci;
+            PrintRetMain.Width = PageW * WidthScale;
             PrintRetMain.Height = PageH * HeightScale;
 
             ColumnDefinition listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(150 * alck);
+            listColumn.Width = new GridLength(150 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(50 * alck);
+            listColumn.Width = new GridLength(50 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header
@@ -528,7 +528,7 @@ namespace Horoscope
             Viewbox vbImg = new Viewbox();
 
             PrintRetMainForImag.Margin = new Thickness(kpheaderLeft, kpheaderLeftB, kpheaderRight, kpheaderBottom);
-            PrintRetMainForImag.Width = PageW * alci;
+            PrintRetMainForImag.Width = PageW * WidthScale;
             PrintRetMainForImag.Height = PageH * HeightScale;
             PrintRetMainForImag.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbImg, 0);
@@ -581,7 +581,7 @@ namespace Horoscope
                 Grid.SetColumn(txtServerity, 0);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txtServerity.Text = HeaderTexts[j];
                 PrintRetMain.Children.Add(txtServerity);
@@ -597,7 +597,7 @@ namespace Horoscope
                 Grid.SetColumn(txtServerity, 1);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtServerity.Text = PlanetNames[KPLevelsSignLordForCalc[j]];
                 PrintRetMain.Children.Add(txtServerity);
@@ -607,11 +607,11 @@ namespace Horoscope
             // In this layout the border is always created and the rules always drawn; albc only
             // decides whether the border has a visible outline and rounded corners.
             Border brd = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
             }
             int pdfMax = 1;
 

@@ -31,19 +31,19 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
 
-            amrt( pageWidth, pageHeight );
+            ComputeScale( pageWidth, pageHeight );
 
-            double scaledLeft = amrx( marginLeft );
-            double scaledTop = amry( top );
+            double scaledLeft = ScaleHorizontal( marginLeft );
+            double scaledTop = ScaleVertical( top );
 
                 // The smaller of alck and alcl scales every font, so text fits the tighter of the
                 // two factors. For example, with (BaseSize + Padding) = 10 and a scale of 0.85,
                 // the font size is (int)8.5 = 8. The cast truncates the fraction rather than
                 // rounding it.
-                double scale = alck;
-                if ( alck > alcl )
+                double scale = PaddingUnit;
+                if ( PaddingUnit > MarginUnit )
                 {
-                    scale = alcl;
+                    scale = MarginUnit;
                 }
                 SmallFontSize2 = (int)( ( BaseSize + Padding ) * scale );
                 HeaderFontSize = (int)( ( HeaderFontBase + Padding ) * scale );
@@ -54,36 +54,36 @@ namespace Horoscope
 	    CalculationHelpers helpers = new CalculationHelpers();
 
 	    Grid grid = new Grid();
-            grid.Width = pageWidth * alci;
+            grid.Width = pageWidth * WidthScale;
             grid.Height = pageHeight * HeightScale;
 
             // Only the second segment of the expanded template is used as the title, so the
             // "PrnKPHead" string must expand to at least two segments.
-            string context = GlobalState.ExpandTemplateSegments( akum.GetString( "PrnKPHead" ), ref akum )[1];
+            string context = GlobalState.ExpandTemplateSegments( LanguageResources.GetString( "PrnKPHead" ), ref LanguageResources )[1];
             // Each header goes into column i, one per segment. The grid has five columns, which
             // matches the five cells in each planet row.
-            Latitudes = GlobalState.ExpandTemplateSegments( akum.GetString( "PrnKPStarLordStr" ), ref akum );
+            Latitudes = GlobalState.ExpandTemplateSegments( LanguageResources.GetString( "PrnKPStarLordStr" ), ref LanguageResources );
 
             ColumnDefinition column=new ColumnDefinition();
             // The column widths 48, 80, 80, 114 and 88 are multiplied by alck. The fourth column
             // is the widest because it holds the occupant names.
-            column.Width=new GridLength(48*alck);
+            column.Width=new GridLength(48*PaddingUnit);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(80*alck);
+            column.Width=new GridLength(80*PaddingUnit);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(80*alck);
+            column.Width=new GridLength(80*PaddingUnit);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(114*alck);
+            column.Width=new GridLength(114*PaddingUnit);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(88*alck);
+            column.Width=new GridLength(88*PaddingUnit);
             grid.ColumnDefinitions.Add( column );
 
             TextBlock textBlock;
@@ -108,7 +108,7 @@ namespace Horoscope
             // while right and bottom are used as given.
             gridX.Margin = new Thickness( scaledLeft, scaledTop , marginRight, marginBottom );
 
-            gridX.Width = pageWidth * alci;
+            gridX.Width = pageWidth * WidthScale;
             gridX.Height = pageHeight * HeightScale;
 
             gridX.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -267,12 +267,12 @@ namespace Horoscope
 
             // The outer border and the rule lines are drawn only when albc is set. Otherwise the
             // border is still created but only wraps the grid, with no visible edge.
-            if ( albc == true )
+            if ( BordersEnabled == true )
             {
 
                 border.BorderThickness = new Thickness( 1, 1, 1, 1 );
                 border.BorderBrush = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor31 );
-                border.CornerRadius = new CornerRadius( albg );
+                border.CornerRadius = new CornerRadius( BorderRadius );
           
                 // The vertical rules all start at row 2, the header row, so they do not cut
                 // through the title. They sit at the right edge of columns 0 to 3, which leaves

@@ -16,15 +16,15 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double offsetX = amrx(marginLeft);
-            double offsetY = amry(top);
+            ComputeScale(width, height);
+            double offsetX = ScaleHorizontal(marginLeft);
+            double offsetY = ScaleVertical(top);
             double scale = paddingUnit;
             // The scale is capped at alcl so fonts stop growing on large pages, while the column
             // widths still use the full paddingUnit.
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -32,7 +32,7 @@ namespace Horoscope
             TitleFontSize2 = (int)((akty + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             Grid table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             column.Width = new GridLength(40d * paddingUnit);
@@ -51,7 +51,7 @@ namespace Horoscope
             host.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             host.Margin = new Thickness(offsetX, offsetY, marginRight, marginBottom);
-            host.Width = width * alci;
+            host.Width = width * WidthScale;
             host.Height = height * HeightScale;
             host.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -76,15 +76,15 @@ namespace Horoscope
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 3);
-            cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("NatalOptNm"), ref akum)[9];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("NatalOptNm"), ref LanguageResources)[9];
             table.Children.Add(cell);
-            GrahaRasiNames = GlobalState.ExpandTemplateSegments(akum.GetString("DBGrahaRasi"), ref akum);
+            GrahaRasiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBGrahaRasi"), ref LanguageResources);
             byte[] rasiIndexes = null;
             byte[] phalIndexes = null;
             DallaRa.LalKitab lalKitab = new DallaRa.LalKitab();
             lalKitab.CallGrahaRashiPhal(ref rasiIndexes, ref phalIndexes);
-            string[] phalNames = GlobalState.ExpandTemplateSegments(akum.GetString("LKGrahRasiPhalNm"), ref akum);
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKGraha&RashiPhal"), ref akum);
+            string[] phalNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LKGrahRasiPhalNm"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKGraha&RashiPhal"), ref LanguageResources);
             int phalIndex = 0;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
@@ -98,7 +98,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 0);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
             cell.Text = Latitudes[0];
             table.Children.Add(cell);
             cell = new TextBlock();
@@ -111,7 +111,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
             // The header texts are mapped out of order (0, 2, 1) so that each one sits above its
             // column: name, phal text, then rasi.
             cell.Text = Latitudes[2];
@@ -126,7 +126,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 2);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
             cell.Text = Latitudes[1];
             table.Children.Add(cell);
             String phalText = "";
@@ -146,7 +146,7 @@ namespace Horoscope
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.Text = PlanetNames2[planet];
                 table.Children.Add(cell);
                 cell = new TextBlock();
@@ -159,7 +159,7 @@ namespace Horoscope
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.Text = GrahaRasiNames[rasiIndexes[planet]];
                 table.Children.Add(cell);
                 // The phal names are stored as 12 entries per planet, and phalIndexes is 1-based
@@ -176,16 +176,16 @@ namespace Horoscope
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.Text = phalText;
                 table.Children.Add(cell);
             }
             Border border = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             int headerRows = 2;
             // The rules start below the two title rows, and rowIndex + 1 is the total number of
@@ -239,11 +239,11 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double offsetX = amrx(marginLeft);
-            double offsetY = amry(top);
-            double scale = alci;
-            if (HeightScale > alci)
+            ComputeScale(width, height);
+            double offsetX = ScaleHorizontal(marginLeft);
+            double offsetY = ScaleVertical(top);
+            double scale = WidthScale;
+            if (HeightScale > WidthScale)
             {
                 scale = HeightScale;
             }
@@ -266,12 +266,12 @@ namespace Horoscope
                 TitleFontSize2 = 30;
             }
             StackPanel panel = new StackPanel();
-            panel.Width = width * alci;
+            panel.Width = width * WidthScale;
             panel.Height = height * HeightScale;
             panel.Margin = new Thickness(offsetX, offsetY, marginRight, marginBottom);
             panel.VerticalAlignment = VerticalAlignment.Top;
             panel.HorizontalAlignment = HorizontalAlignment.Stretch;
-            string comment = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKDashaComment"), ref akum)[0];
+            string comment = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDashaComment"), ref LanguageResources)[0];
             TextBlock commentBlock = new TextBlock();
             commentBlock.Width = panel.Width;
             commentBlock.Height = panel.Height;
@@ -310,7 +310,7 @@ namespace Horoscope
                 return;
             }
             SetupColumnLayout(left, right, top, bottom, width, height);
-            string heading = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKDebtsStr"), ref akum)[0];
+            string heading = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDebtsStr"), ref LanguageResources)[0];
             DallaRa.LalKitab lalKitab = new DallaRa.LalKitab();
             ResetMeasure();
             sectionStack = new StackPanel();

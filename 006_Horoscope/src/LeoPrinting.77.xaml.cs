@@ -22,10 +22,10 @@ namespace Horoscope
             // BaseOffset is reset before ChkForShrinking and the start-position helpers run, so a
             // value left by an earlier panel does not carry over.
             BaseOffset = 0;
-            ChkForShrinking(DRAW_WIDTH, DRAW_HEIGHT);
+            ComputeScale(DRAW_WIDTH, DRAW_HEIGHT);
             // place boundary
-            double calcLeft = ProcessStartLeft(BoundedWidth);
-            double calcTop = ProcessStartTop(BoundedHeight);
+            double calcLeft = ScaleHorizontal(BoundedWidth);
+            double calcTop = ScaleVertical(BoundedHeight);
             // The font is scaled by the larger of the two axis scales. With WidthScale 0.8 and
             // HeightScale 1.2, the quotient is 1.2.
             double calcquotient = WidthScale;
@@ -125,17 +125,17 @@ namespace Horoscope
             double DRAW_WIDTH, double DRAW_HEIGHT)
         {
             BaseOffset = 0;
-            ChkForShrinking(DRAW_WIDTH, DRAW_HEIGHT);
+            ComputeScale(DRAW_WIDTH, DRAW_HEIGHT);
             // place boundary
-            double calcLeft = ProcessStartLeft(BoundedWidth);
-            double calcTop = ProcessStartTop(BoundedHeight);
+            double calcLeft = ScaleHorizontal(BoundedWidth);
+            double calcTop = ScaleVertical(BoundedHeight);
             double quotient = TableScale;
             // Table fonts are capped at TableScaleLimit, but the column widths on line 122 still
             // use the uncapped TableScale. Large scales therefore widen the cells without
             // enlarging the text.
-            if (TableScale > TableScaleLimit)
+            if (TableScale > MarginUnit)
             {
-                quotient = TableScaleLimit;
+                quotient = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * quotient);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * quotient);
@@ -177,8 +177,8 @@ namespace Horoscope
             LK.CallLKPlanetAndhaSoya(2, out SleepFlags, out HouseFlags, out NekFlags, out RashiFlags, StartYear);
             // AndhaSoyaText needs at least two segments, used for flag 1 and for any other value.
             // Latitudes needs five, one per header column.
-            AndhaSoyaText = GlobalState.ExpandTemplateSegments(rm.GetString("AstroNekMandaNm"), ref rm);
-            Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("tLKPlanetPosition"), ref rm);
+            AndhaSoyaText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNekMandaNm"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetPosition"), ref LanguageResources);
             MainGrid.RowDefinitions.Add(new RowDefinition());
             Rowno++;
 
@@ -334,11 +334,11 @@ namespace Horoscope
             Border BRD = new Border();
             // When IsAddBorderforTable is false, the Border is still created and wraps the grid,
             // but it has no visible edge.
-            if (IsAddBorderforTable == true)
+            if (BordersEnabled == true)
             {
                 BRD.BorderThickness = new Thickness(1, 1, 1, 1);
                 BRD.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                BRD.CornerRadius = new CornerRadius(BorderThickness4Table);
+                BRD.CornerRadius = new CornerRadius(BorderRadius);
             }
             // The value 4 passed to the rule helpers is the index of the last column in this
             // five-column table.
@@ -363,15 +363,15 @@ namespace Horoscope
             double DRAW_WIDTH, double DRAW_HEIGHT)
         {
             BaseOffset = 0;
-            ChkForShrinking(DRAW_WIDTH, DRAW_HEIGHT);
-            double calcLeft = ProcessStartLeft(BoundedWidth);
-            double calcTop = ProcessStartTop(BoundedHeight);
+            ComputeScale(DRAW_WIDTH, DRAW_HEIGHT);
+            double calcLeft = ScaleHorizontal(BoundedWidth);
+            double calcTop = ScaleVertical(BoundedHeight);
             // As in the planet table, the fonts are capped at TableScaleLimit while the column
             // widths use the uncapped TableScale.
             double calcquotient = TableScale;
-            if (TableScale > TableScaleLimit)
+            if (TableScale > MarginUnit)
             {
-                calcquotient = TableScaleLimit;
+                calcquotient = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * calcquotient);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * calcquotient);
@@ -413,7 +413,7 @@ namespace Horoscope
             LK.CallLkVarshHouseStatus(ref RashiArr, StartYear);
             // Latitudes needs two segments here: the label for the number row and the label for
             // the status row.
-            Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("tLKVarshHouse"), ref rm);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKVarshHouse"), ref LanguageResources);
             MainGrid.RowDefinitions.Add(new RowDefinition());
             Rowno++;
             xmtx = new TextBlock();
@@ -481,11 +481,11 @@ namespace Horoscope
                 MainGrid.Children.Add(xmtx);
             }
             Border BRD = new Border();
-            if (IsAddBorderforTable == true)
+            if (BordersEnabled == true)
             {
                 BRD.BorderThickness = new Thickness(1, 1, 1, 1);
                 BRD.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                BRD.CornerRadius = new CornerRadius(BorderThickness4Table);
+                BRD.CornerRadius = new CornerRadius(BorderRadius);
             }
             // The value 12 passed to the rule helpers is the index of the last column, which holds
             // house 12.

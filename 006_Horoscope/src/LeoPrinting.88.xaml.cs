@@ -22,13 +22,13 @@ namespace Horoscope
             double dp = e;
             double @if = s;
             this.BaseOffset = 0;
-            this.amrt(@as, by);
-            double left = this.amrx(@do);
-            double top = this.amry(p);
-            double num = this.alci;
+            this.ComputeScale(@as, by);
+            double left = this.ScaleHorizontal(@do);
+            double top = this.ScaleVertical(p);
+            double num = this.WidthScale;
             // The larger of alci and HeightScale drives font scaling, so a page stretched in only
             // one direction still grows its text.
-            if (this.HeightScale > this.alci)
+            if (this.HeightScale > this.WidthScale)
             {
                 num = this.HeightScale;
             }
@@ -53,7 +53,7 @@ namespace Horoscope
             }
             StackPanel panel = new StackPanel
             {
-                Width = @as * this.alci,
+                Width = @as * this.WidthScale,
                 Height = by * this.HeightScale,
                 Margin = new Thickness(left, top, dp, @if),
                 VerticalAlignment = VerticalAlignment.Top,
@@ -157,15 +157,15 @@ namespace Horoscope
             double @if = s;
             StackPanel stack = new StackPanel();
             this.BaseOffset = 0;
-            this.amrt(@as, by);
-            double @in = this.amrx(@do);
-            double top = this.amry(p);
+            this.ComputeScale(@as, by);
+            double @in = this.ScaleHorizontal(@do);
+            double top = this.ScaleVertical(p);
             // Here the smaller of alck and alcl is used, and no damping or clamping is applied,
             // unlike the horary panel.
-            double num = this.alck;
-            if (this.alck > this.alcl)
+            double num = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                num = this.alcl;
+                num = this.MarginUnit;
             }
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * num);
             this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num);
@@ -181,7 +181,7 @@ namespace Horoscope
 					new ColumnDefinition()
 				},
                 Margin = new Thickness(@in, top, dp, @if),
-                Width = @as * this.alci,
+                Width = @as * this.WidthScale,
                 Height = by * this.HeightScale,
                 HorizontalAlignment = HorizontalAlignment.Stretch
             };
@@ -255,13 +255,13 @@ namespace Horoscope
             double @if = s;
             StackPanel stack = new StackPanel();
             this.BaseOffset = 0;
-            this.amrt(@as, by);
-            double @in = this.amrx(@do);
-            double top = this.amry(p);
-            double num = this.alck;
-            if (this.alck > this.alcl)
+            this.ComputeScale(@as, by);
+            double @in = this.ScaleHorizontal(@do);
+            double top = this.ScaleVertical(p);
+            double num = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                num = this.alcl;
+                num = this.MarginUnit;
             }
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * num);
             this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num);
@@ -280,7 +280,7 @@ namespace Horoscope
 					new ColumnDefinition()
 				},
                 Margin = new Thickness(@in, top, dp, @if),
-                Width = @as * this.alci,
+                Width = @as * this.WidthScale,
                 Height = by * this.HeightScale,
                 HorizontalAlignment = HorizontalAlignment.Stretch
             };
@@ -302,7 +302,7 @@ namespace Horoscope
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             // ExpandTemplateSegments may split the resource string; only the first segment is
             // shown as the header.
-            textBlock.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuhurtaHeader"), ref this.akum)[0];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuhurtaHeader"), ref this.LanguageResources)[0];
             child.Children.Add(textBlock);
             stack.Children.Add(child);
             viewbox.Child = stack;

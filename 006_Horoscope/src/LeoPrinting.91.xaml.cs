@@ -45,8 +45,8 @@ namespace Horoscope
                 // further down still use the uncapped paddingUnit, so text stops growing while the
                 // columns keep widening.
                 double csiz = paddingUnit;
-                if (paddingUnit > MaxPaddingUnit)
-                    csiz = MaxPaddingUnit;
+                if (paddingUnit > MarginUnit)
+                    csiz = MarginUnit;
                 // Each size is (base + Padding) * csiz, truncated to int. For example, base 10,
                 // Padding 2 and csiz 1.5 give 18; csiz 1.45 gives 17.4, which truncates to 17.
                 SmallFontSize2 = (int)((BaseSize + Padding) * csiz);
@@ -135,7 +135,7 @@ namespace Horoscope
                     // column 1 the index into DayNames.
                     dateTable = muhurtaProcess.CallFillDates(dateMode);
 
-                    Latitudes = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuTimesTopHead"), ref LanguageManager); // Time Table
+                    Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources); // Time Table
 
                     // Seven headers spread over eight columns. When the cursor reaches column 1,
                     // that header spans columns 1-2 and the cursor skips to 3. The cursor
@@ -146,8 +146,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = HeaderFontSize;
                         gmdtxt.FontFamily = Fonts.HeaderFont;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -185,8 +185,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -203,8 +203,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -226,8 +226,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -244,8 +244,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -272,7 +272,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily25;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -321,7 +321,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily25;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -341,7 +341,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily25;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -363,7 +363,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily11;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -399,7 +399,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily25;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -417,7 +417,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily11;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -437,7 +437,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily11;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -458,7 +458,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily11;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -481,7 +481,7 @@ namespace Horoscope
                     {
                         gbrd.BorderThickness = new Thickness(1, 1, 1, 1);
                         gbrd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
-                        gbrd.CornerRadius = new CornerRadius(CornerSize);
+                        gbrd.CornerRadius = new CornerRadius(BorderRadius);
                     }
 
                     // Full-width horizontal rules go under header rows 1 and 2. After that,
@@ -555,25 +555,25 @@ namespace Horoscope
                     // list. Entries 0-11 go on the first header row and 12-16 on the second row.
                     // Each index depends on the order of items inside its resource string.
                     string[] heads = new string[17];
-                    heads[0] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Day1"), ref LanguageManager)[0];             // 0
-                    heads[1] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Date1"), ref LanguageManager)[0];
+                    heads[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0];             // 0
+                    heads[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date1"), ref LanguageResources)[0];
                     // The tithi header joins two labels with Separator, because column 2 shows
                     // tithi, month and paksha together.
-                    heads[2] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Tithi"), ref LanguageManager)[0] + Separator + GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Mah"), ref LanguageManager)[0];
-                    heads[3] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("TevaCommonStr"), ref LanguageManager)[7];  // 3
-                    heads[4] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("tPlanetDegree"), ref LanguageManager)[5];  // 4
-                    heads[5] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("MuhuratTableHeader"), ref LanguageManager)[6];  // 5
-                    heads[6] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("MuhuratLagnaTithiNm"), ref LanguageManager)[7];     // 6
-                    heads[7] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("MuhuratTableHeader"), ref LanguageManager)[7]; // 7
-                    heads[8] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuTimesTopHead"), ref LanguageManager)[8];  // 8
-                    heads[9] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuMarriageTopHead"), ref LanguageManager)[0]; // 9
-                    heads[10] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("MuhuratLagnaTithiNm"), ref LanguageManager)[9];    // 10
-                    heads[11] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuMarriageTopHead"), ref LanguageManager)[1]; // 11
-                    heads[12] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Paksha"), ref LanguageManager)[0];    // 12
-                    heads[13] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuTimesTopHead"), ref LanguageManager)[9];  // 13
-                    heads[14] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuTimesTopHead"), ref LanguageManager)[10];  // 14
-                    heads[15] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuMarriageTopHead"), ref LanguageManager)[2]; // 15
-                    heads[16] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("tHouseSignificators"), ref LanguageManager)[1]; // 16
+                    heads[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0] + Separator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0];
+                    heads[3] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7];  // 3
+                    heads[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5];  // 4
+                    heads[5] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratTableHeader"), ref LanguageResources)[6];  // 5
+                    heads[6] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratLagnaTithiNm"), ref LanguageResources)[7];     // 6
+                    heads[7] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratTableHeader"), ref LanguageResources)[7]; // 7
+                    heads[8] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8];  // 8
+                    heads[9] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuMarriageTopHead"), ref LanguageResources)[0]; // 9
+                    heads[10] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratLagnaTithiNm"), ref LanguageResources)[9];    // 10
+                    heads[11] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuMarriageTopHead"), ref LanguageResources)[1]; // 11
+                    heads[12] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Paksha"), ref LanguageResources)[0];    // 12
+                    heads[13] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9];  // 13
+                    heads[14] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10];  // 14
+                    heads[15] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuMarriageTopHead"), ref LanguageResources)[2]; // 15
+                    heads[16] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources)[1]; // 16
                     Latitudes = heads;
 
                     // Twelve headers over thirteen columns. When the cursor reaches column 8, that
@@ -586,8 +586,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = HeaderFontSize;
                         gmdtxt.FontFamily = Fonts.HeaderFont;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
+                        gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -624,8 +624,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -642,8 +642,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -660,8 +660,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -678,8 +678,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -696,8 +696,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.HeaderStyle);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.HeaderStyle);
+                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -715,9 +715,9 @@ namespace Horoscope
                     string paksha = "";
                     // damb supplies the words used for tithi 15 and tithi 30, and pamb supplies
                     // the two paksha names used for every other tithi.
-                    string[] damb = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PanchKaranTithiNm3"), ref LanguageManager);
+                    string[] damb = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
 
-                    string[] pamb = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("TablesPakshaNm"), ref LanguageManager);
+                    string[] pamb = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
 
                     // hoghar and jej are created once and reused on every row. Each row overwrites
                     // them before they are read.
@@ -764,7 +764,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily11;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -789,7 +789,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily25;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -842,7 +842,7 @@ namespace Horoscope
                         gmdtxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                         infy = new Run();
-                        ((Run)infy).FontFamily = Fonts.NumberFont;
+                        ((Run)infy).FontFamily = Fonts.TextFamily25;
                         ((Run)infy).Text = cdest;
                         ((Run)infy).FontSize = CellFontSize;
                         ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
@@ -865,7 +865,7 @@ namespace Horoscope
 
                         infy = new Run();
                         ((Run)infy).FontSize = SmallFontSize2;
-                        ((Run)infy).FontFamily = Fonts.TextFont;
+                        ((Run)infy).FontFamily = Fonts.TextFamily11;
                         ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
                         ((Run)infy).FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -875,7 +875,7 @@ namespace Horoscope
                         gmdtxt.Inlines.Add(infy);
 
                         infy = new Run();
-                        ((Run)infy).FontFamily = Fonts.NumberFont;
+                        ((Run)infy).FontFamily = Fonts.TextFamily25;
                         ((Run)infy).Text = "-";
                         ((Run)infy).FontSize = CellFontSize;
                         ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
@@ -886,7 +886,7 @@ namespace Horoscope
 
                         infy = new Run();
                         ((Run)infy).FontSize = SmallFontSize2;
-                        ((Run)infy).FontFamily = Fonts.TextFont;
+                        ((Run)infy).FontFamily = Fonts.TextFamily11;
                         ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
                         ((Run)infy).FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -904,7 +904,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily11;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -924,7 +924,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily11;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -955,7 +955,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily25;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -991,7 +991,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily11;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -1016,7 +1016,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily25;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -1039,7 +1039,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily25;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -1056,7 +1056,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily25;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -1075,7 +1075,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily25;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -1092,7 +1092,7 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontFamily = Fonts.TextFamily11;
                         gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
                         gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
 
@@ -1114,7 +1114,7 @@ namespace Horoscope
                     {
                         gbrd.BorderThickness = new Thickness(1, 1, 1, 1);
                         gbrd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
-                        gbrd.CornerRadius = new CornerRadius(CornerSize);
+                        gbrd.CornerRadius = new CornerRadius(BorderRadius);
                     }
 
                     // One full-width rule under header row 1 across nk + 1 = 13 columns. The extra

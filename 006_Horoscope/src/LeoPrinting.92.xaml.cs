@@ -34,32 +34,32 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
-            double scaleX = alck;
-            double scaleY = alcl;
+            double scaleX = PaddingUnit;
+            double scaleY = MarginUnit;
 
             Grid dateGrid = new Grid();
-            dateGrid.Width = width * alci;
+            dateGrid.Width = width * WidthScale;
             dateGrid.Height = height * HeightScale;
 
             ColumnDefinition column1 = new ColumnDefinition();
-            column1.Width = new GridLength(92 * alck);
+            column1.Width = new GridLength(92 * PaddingUnit);
             dateGrid.ColumnDefinitions.Add(column1);
             ColumnDefinition column2 = new ColumnDefinition();
-            column2.Width = new GridLength(92 * alck);
+            column2.Width = new GridLength(92 * PaddingUnit);
             dateGrid.ColumnDefinitions.Add(column2);
             ColumnDefinition column3 = new ColumnDefinition();
-            column3.Width = new GridLength(92 * alck);
+            column3.Width = new GridLength(92 * PaddingUnit);
             dateGrid.ColumnDefinitions.Add(column3);
             ColumnDefinition column4 = new ColumnDefinition();
-            column4.Width = new GridLength(92 * alck);
+            column4.Width = new GridLength(92 * PaddingUnit);
             dateGrid.ColumnDefinitions.Add(column4);
             ColumnDefinition column5 = new ColumnDefinition();
-            column5.Width = new GridLength(92 * alck);
+            column5.Width = new GridLength(92 * PaddingUnit);
             dateGrid.ColumnDefinitions.Add(column5);
 
             int rowIndex = -1;
@@ -79,7 +79,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, right, bottomOffset);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -220,16 +220,16 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
-            double scaleX = alck;
-            double scaleY = alcl;
+            double scaleX = PaddingUnit;
+            double scaleY = MarginUnit;
 
             Grid cellGrid = new Grid();
-            cellGrid.Width = width * alci;
+            cellGrid.Width = width * WidthScale;
             cellGrid.Height = height * HeightScale;
             ColumnDefinition cellColumn = new ColumnDefinition();
             cellGrid.ColumnDefinitions.Add(cellColumn);
@@ -244,7 +244,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, rightOffset, bottomOffset);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -258,7 +258,7 @@ namespace Horoscope
 
             dateTable = muhurtaProcess.CallFillDates(dateMode);
 
-            string headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[5];
+            string headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[5];
             int bestScore = 0;
 
             // Unlike BuildDateGrid, only a single date is charted here. Its time table replaces
@@ -300,16 +300,16 @@ namespace Horoscope
         {
             double leftOffset = left;
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
-            double scale = alck;
+            double scale = PaddingUnit;
             // This takes the larger of the two axis factors, then snaps it to a few font steps.
             // For example, 0.4 becomes 0.8, 0.9 becomes 1.2, 1.4 becomes 1.6, and 3.0 becomes 2.8.
             // Values of exactly 0.5 or 1.3, or from 1.6 to 2.8, are kept as they are.
-            if (alcl > alck)
-                scale = alcl;
+            if (MarginUnit > PaddingUnit)
+                scale = MarginUnit;
             if (scale < 0.5)
                 scale = 0.8;
             else
@@ -347,7 +347,7 @@ namespace Horoscope
             MainGrid.ColumnDefinitions.Add(mainColumn);
 
             Viewbox spareBox = new Viewbox();
-            MainGrid.Width = width * alci;
+            MainGrid.Width = width * WidthScale;
             MainGrid.Height = height * HeightScale;
             MainGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -385,7 +385,7 @@ namespace Horoscope
 
             LeoChart chart = new LeoChart();
 
-            chart.SetDesignWidth(width * alci);
+            chart.SetDesignWidth(width * WidthScale);
             // The design height leaves out the title row, so the chart and title together fit in
             // height * HeightScale.
             chart.SetDesignHeight((height - (SmallFontSize2 + 2)) * HeightScale);
@@ -422,19 +422,19 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
             // The font is scaled by the larger of the width and height factors. For example, with
             // akty 8, Padding 2 and a scale of 1.5, the font size is 15.
-            double scale = alci;
-            if (HeightScale > alci)
+            double scale = WidthScale;
+            if (HeightScale > WidthScale)
                 scale = HeightScale;
 
             SmallFontSize2 = (int)((akty + Padding) * scale);
-            string headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[4];
+            string headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[4];
 
             Grid blockGrid = new Grid();
             RowDefinition titleRow = new RowDefinition();
@@ -455,7 +455,7 @@ namespace Horoscope
             ColumnDefinition mainColumn = new ColumnDefinition();
             MainGrid.ColumnDefinitions.Add(mainColumn);
 
-            MainGrid.Width = width * alci;
+            MainGrid.Width = width * WidthScale;
             MainGrid.Height = height * HeightScale;
             MainGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -505,7 +505,7 @@ namespace Horoscope
             graph.SetPrimaryTable(dateTable);
             graph.SetSecondaryTable(timeTable);
             graph.selectedIndices = timeIndexes;
-            graph.SetBarDataFromTable(width * alci, height * HeightScale, SmallFontSize2, alck, alcl);
+            graph.SetBarDataFromTable(width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
 
             panel.Children.Add(graph);
             viewbox.Child = panel;
@@ -525,17 +525,17 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
-            double scale = alci;
-            if (HeightScale > alci)
+            double scale = WidthScale;
+            if (HeightScale > WidthScale)
                 scale = HeightScale;
 
             SmallFontSize2 = (int)((akty + Padding) * scale);
-            string headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[4];
+            string headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[4];
 
             Grid blockGrid = new Grid();
             RowDefinition titleRow = new RowDefinition();
@@ -557,7 +557,7 @@ namespace Horoscope
             MainGrid.ColumnDefinitions.Add(mainColumn);
 
             Viewbox spareBox = new Viewbox();
-            MainGrid.Width = width * alci;
+            MainGrid.Width = width * WidthScale;
             MainGrid.Height = height * HeightScale;
             MainGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -606,7 +606,7 @@ namespace Horoscope
             graph.SetPrimaryTable(dateTable);
             graph.SetSecondaryTable(timeTable);
             graph.selectedIndices = timeIndexes;
-            graph.SetBarDataFromSecondaryTable(width * alci, height * HeightScale, SmallFontSize2, alck, alcl);
+            graph.SetBarDataFromSecondaryTable(width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
 
             panel.Children.Add(graph);
             viewbox.Child = panel;
@@ -628,16 +628,16 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
-            double scaleX = alck;
-            double scaleY = alcl;
+            double scaleX = PaddingUnit;
+            double scaleY = MarginUnit;
 
             Grid pageGrid = new Grid();
-            pageGrid.Width = width * alci;
+            pageGrid.Width = width * WidthScale;
             pageGrid.Height = height * HeightScale;
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
             pageGrid.RowDefinitions.Add(new RowDefinition());
@@ -650,7 +650,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, rightOffset, bottomOffset);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 

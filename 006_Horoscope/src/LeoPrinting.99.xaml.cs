@@ -26,15 +26,15 @@ namespace Horoscope
             }
 
             BaseOffset = 0;
-            amrt(width, height);
-            double leftMargin = amrx(leftInput);
-            double topMargin = amry(top);
+            ComputeScale(width, height);
+            double leftMargin = ScaleHorizontal(leftInput);
+            double topMargin = ScaleVertical(top);
             // scale is the smaller of alck and alcl. Column widths use alck directly, while font
             // sizes use this smaller value.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // Font sizes are truncated to whole numbers. For example, a base plus padding of 10 at
             // scale 0.85 gives 8.5, stored as 8. The same three sizes are recomputed after every
@@ -56,7 +56,7 @@ namespace Horoscope
             // scaled together to fit pageGrid without changing their proportions.
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            pageGrid.Width = width * alci;
+            pageGrid.Width = width * WidthScale;
             pageGrid.Height = height * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -82,10 +82,10 @@ namespace Horoscope
             // These name lists are indexed below. pakshaNames[0] and [1] prefix lunar days below
             // and above 15. tithiNames[14] and [15] name days 15 and 30. yogaNames and karanNames
             // are indexed by MuArr.Yoga and MuArr.Karan.
-            string[] pakshaNames = GlobalState.ExpandTemplateSegments(akum.GetString("TablesPakshaNm"), ref akum);
-            string[] tithiNames = GlobalState.ExpandTemplateSegments(akum.GetString("PanchKaranTithiNm3"), ref akum);
-            string[] yogaNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroYogaNm3"), ref akum);
-            string[] karanNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroKaranNm3"), ref akum);
+            string[] pakshaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
+            string[] tithiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
+            string[] yogaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroYogaNm3"), ref LanguageResources);
+            string[] karanNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroKaranNm3"), ref LanguageResources);
 
 
             // Only CategoryIndex 1 with subIndex 4 and CategoryIndex 20 with subIndex 1 reach the
@@ -95,47 +95,47 @@ namespace Horoscope
             if ((CategoryIndex != 1 || subIndex != 4) && (CategoryIndex != 20 || subIndex != 1))
             {
                 System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-                table.Width = width * alci;
+                table.Width = width * WidthScale;
                 table.Height = height * HeightScale;
                 System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
                 // Twelve fixed widths summing to 640 × alck. The columns are, in order: date,
                 // weekday, window start, window end, strength, lunar day, sign from Rasi[2], lunar
                 // mansion, yoga, karana, sign from Rasi[1] and house. Both page-break blocks
                 // repeat these widths and must stay in step with them.
-                column.Width = new System.Windows.GridLength(74 * alck);
+                column.Width = new System.Windows.GridLength(74 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(35 * alck);
+                column.Width = new System.Windows.GridLength(35 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * alck);
+                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * alck);
+                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * alck);
+                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 // Fifty rows with the default star height split the table height evenly. Row
                 // height is therefore the same on every page, and a part-filled last page keeps
@@ -166,7 +166,7 @@ namespace Horoscope
                 // 10 to 13 form a second header row under columns 2, 3, 10 and 11. Each entry
                 // takes one segment from a resource string, so the segment positions must match
                 // the resource content.
-                this.Latitudes = new string[14] {(GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[8], (GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[7], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[5], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[1], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[2], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[9], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[3], (GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum))[0]};
+                this.Latitudes = new string[14] {(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[8], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[7], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[5], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[1], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[2], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[9], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[3], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources))[0]};
                 byte headerColumn = 0;
                 // Loops over the first 10 header entries. Entry 2 spans columns 2 and 3, and its
                 // extra step leaves headerColumn at 4. Entry 3 steps once more and lands on column
@@ -310,13 +310,13 @@ namespace Horoscope
                         // values computed the same way as the first.
                         StartPage();
                         BaseOffset = 0;
-                        amrt(width, height);
-                        leftMargin = amrx(leftInput);
-                        topMargin = amry(top);
-                        scale = alck;
-                        if (alck > alcl)
+                        ComputeScale(width, height);
+                        leftMargin = ScaleHorizontal(leftInput);
+                        topMargin = ScaleVertical(top);
+                        scale = PaddingUnit;
+                        if (PaddingUnit > MarginUnit)
                         {
-                            scale = alcl;
+                            scale = MarginUnit;
                         }
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -325,43 +325,43 @@ namespace Horoscope
                         // The replacement table needs the same size, widths and 50 rows as the
                         // first table of this branch.
                         table = new System.Windows.Controls.Grid();
-                        table.Width = width * alci;
+                        table.Width = width * WidthScale;
                         table.Height = height * HeightScale;
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(74 * alck);
+                        column.Width = new System.Windows.GridLength(74 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(35 * alck);
+                        column.Width = new System.Windows.GridLength(35 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * alck);
+                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * alck);
+                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * alck);
+                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         for (int lh = 0; lh < 50; lh++)
                         {
@@ -374,7 +374,7 @@ namespace Horoscope
                         pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                         viewbox = new System.Windows.Controls.Viewbox();
                         pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                        pageGrid.Width = width * alci;
+                        pageGrid.Width = width * WidthScale;
                         pageGrid.Height = height * HeightScale;
                         pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -469,56 +469,56 @@ namespace Horoscope
 
                             StartPage();
                             BaseOffset = 0;
-                            amrt(width, height);
-                            leftMargin = amrx(leftInput);
-                            topMargin = amry(top);
-                            scale = alck;
-                            if (alck > alcl)
+                            ComputeScale(width, height);
+                            leftMargin = ScaleHorizontal(leftInput);
+                            topMargin = ScaleVertical(top);
+                            scale = PaddingUnit;
+                            if (PaddingUnit > MarginUnit)
                             {
-                                scale = alcl;
+                                scale = MarginUnit;
                             }
 
                             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                             TitleFontSize2 = (int)((akty + Padding) * scale);
                             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
                             table = new System.Windows.Controls.Grid();
-                            table.Width = width * alci;
+                            table.Width = width * WidthScale;
                             table.Height = height * HeightScale;
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(74 * alck);
+                            column.Width = new System.Windows.GridLength(74 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(35 * alck);
+                            column.Width = new System.Windows.GridLength(35 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * alck);
+                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * alck);
+                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * alck);
+                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             for (int lh = 0; lh < 50; lh++)
                             {
@@ -531,7 +531,7 @@ namespace Horoscope
                             pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                             viewbox = new System.Windows.Controls.Viewbox();
                             pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                            pageGrid.Width = width * alci;
+                            pageGrid.Width = width * WidthScale;
                             pageGrid.Height = height * HeightScale;
                             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -718,49 +718,49 @@ namespace Horoscope
             else
             {
                 System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-                table.Width = width * alci;
+                table.Width = width * WidthScale;
                 table.Height = height * HeightScale;
                 System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
                 // Thirteen widths that again sum to 640 × alck (75, 40, 45, 45, 33, 45, 43, 43,
                 // 68, 68, 45, 40, 50). Adding the score column therefore narrows the others rather
                 // than widening the table. Both page-break copies below must match these widths.
-                column.Width = new System.Windows.GridLength(75 * alck);
+                column.Width = new System.Windows.GridLength(75 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(40 * alck);
+                column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * alck);
+                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * alck);
+                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(33 * alck);
+                column.Width = new System.Windows.GridLength(33 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * alck);
+                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(43 * alck);
+                column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(43 * alck);
+                column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * alck);
+                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * alck);
+                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * alck);
+                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(40 * alck);
+                column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 for (int i = 0; i < 50; i++)
                 {
@@ -785,7 +785,7 @@ namespace Horoscope
                 row = row + 1;
                 // Same header entries as the 12-column layout, plus the score header at index 10.
                 // This shifts the second header row to indexes 11 to 14.
-                this.Latitudes = new string[15] {(GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[8], (GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[7], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[5], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[1], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[2], (GlobalState.ExpandTemplateSegments(akum.GetString("MuOptionStr1"), ref akum))[30], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[9], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[3], (GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum))[0]};
+                this.Latitudes = new string[15] {(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[8], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[7], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[5], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[1], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[2], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuOptionStr1"), ref LanguageResources))[30], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[9], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[3], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources))[0]};
                 byte headerColumn = 0;
                 // With 15 entries the loop runs over indexes 0 to 10. The same column walk leaves
                 // column 4 free and puts the score header in column 12.
@@ -907,59 +907,59 @@ namespace Horoscope
 
                         StartPage();
                         BaseOffset = 0;
-                        amrt(width, height);
-                        leftMargin = amrx(leftInput);
-                        topMargin = amry(top);
-                        scale = alck;
-                        if (alck > alcl)
+                        ComputeScale(width, height);
+                        leftMargin = ScaleHorizontal(leftInput);
+                        topMargin = ScaleVertical(top);
+                        scale = PaddingUnit;
+                        if (PaddingUnit > MarginUnit)
                         {
-                            scale = alcl;
+                            scale = MarginUnit;
                         }
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                         TitleFontSize2 = (int)((akty + Padding) * scale);
                         CellFontSize = (int)((ValueBaseSize + Padding) * scale);
                         table = new System.Windows.Controls.Grid();
-                        table.Width = width * alci;
+                        table.Width = width * WidthScale;
                         table.Height = height * HeightScale;
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(75 * alck);
+                        column.Width = new System.Windows.GridLength(75 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(40 * alck);
+                        column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * alck);
+                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * alck);
+                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(33 * alck);
+                        column.Width = new System.Windows.GridLength(33 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * alck);
+                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(43 * alck);
+                        column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(43 * alck);
+                        column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * alck);
+                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * alck);
+                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * alck);
+                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(40 * alck);
+                        column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         for (int lh = 0; lh < 50; lh++)
                         {
@@ -972,7 +972,7 @@ namespace Horoscope
                         pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                         viewbox = new System.Windows.Controls.Viewbox();
                         pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                        pageGrid.Width = width * alci;
+                        pageGrid.Width = width * WidthScale;
                         pageGrid.Height = height * HeightScale;
                         pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -1048,59 +1048,59 @@ namespace Horoscope
 
                             StartPage();
                             BaseOffset = 0;
-                            amrt(width, height);
-                            leftMargin = amrx(leftInput);
-                            topMargin = amry(top);
-                            scale = alck;
-                            if (alck > alcl)
+                            ComputeScale(width, height);
+                            leftMargin = ScaleHorizontal(leftInput);
+                            topMargin = ScaleVertical(top);
+                            scale = PaddingUnit;
+                            if (PaddingUnit > MarginUnit)
                             {
-                                scale = alcl;
+                                scale = MarginUnit;
                             }
 
                             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                             TitleFontSize2 = (int)((akty + Padding) * scale);
                             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
                             table = new System.Windows.Controls.Grid();
-                            table.Width = width * alci;
+                            table.Width = width * WidthScale;
                             table.Height = height * HeightScale;
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(75 * alck);
+                            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(40 * alck);
+                            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * alck);
+                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * alck);
+                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(33 * alck);
+                            column.Width = new System.Windows.GridLength(33 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * alck);
+                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(43 * alck);
+                            column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(43 * alck);
+                            column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * alck);
+                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * alck);
+                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * alck);
+                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(40 * alck);
+                            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             for (int lh = 0; lh < 50; lh++)
                             {
@@ -1113,7 +1113,7 @@ namespace Horoscope
                             pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                             viewbox = new System.Windows.Controls.Viewbox();
                             pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                            pageGrid.Width = width * alci;
+                            pageGrid.Width = width * WidthScale;
                             pageGrid.Height = height * HeightScale;
                             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             System.Windows.Controls.Grid.SetRow(viewbox, 0);

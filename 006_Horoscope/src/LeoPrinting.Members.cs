@@ -19,5 +19,39 @@ namespace Horoscope
 		{
 			return spec.Style;
 		}
+
+		/// <summary>
+		/// The border switch and the spacing that goes with it, shared by every instance (see
+		/// SetBordersEnabled): left and right cell padding, the gap between cells, the corner radius.
+		/// </summary>
+		static bool BordersEnabled;
+		static double BorderPadLeft, BorderPadRight, CellGap, BorderRadius;
+
+		/// <summary>
+		/// Sets the page factors for a block of the given size in design units. A report is laid
+		/// out in the design units of its ScreenMaster size (PageWidth2 x PageHeight2, e.g. 595 x
+		/// 842); WidthScale and HeightScale turn them into the units of the FixedPage that
+		/// StartPage sized from the document, and PaddingUnit and MarginUnit are the same factors
+		/// by which column widths and row heights (and, the smaller of the two, font sizes) scale.
+		/// </summary>
+		private void ComputeScale(double width, double height)
+		{
+			WidthScale = Page.Width / PageWidth2;
+			HeightScale = Page.Height / PageHeight2;
+			PaddingUnit = WidthScale;
+			MarginUnit = HeightScale;
+		}
+
+		/// <summary>A horizontal position in design units, in page units (after ComputeScale).</summary>
+		private double ScaleHorizontal(double x)
+		{
+			return x * WidthScale;
+		}
+
+		/// <summary>A vertical position in design units, in page units (after ComputeScale).</summary>
+		private double ScaleVertical(double y)
+		{
+			return y * HeightScale;
+		}
 	}
 }

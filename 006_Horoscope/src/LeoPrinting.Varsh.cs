@@ -21,13 +21,13 @@ namespace Horoscope
             // BaseOffset is cleared before this table's page scale is set. Position and font sizes
             // are computed only after that call.
             BaseOffset = 0;
-            SetPageScale(@as, by);
+            ComputeScale(@as, by);
 
-            double @in = ToPageX(dg), @is = ToPageY(p);
+            double @in = ScaleHorizontal(dg), @is = ScaleVertical(p);
             // Fonts stop growing past MaxScaleFactor, but column widths below still use the full
             // ScaleFactor.
-            double on = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double on = PaddingUnit;
+            if (PaddingUnit > MaxScaleFactor)
                 on = MaxScaleFactor;
             // The cast drops the fraction, so (10 + 2) * 1.3 = 15.6 becomes 15.
             SmallFontSize2 = (int)((BaseSize + Padding) * on);
@@ -50,28 +50,28 @@ namespace Horoscope
             rc.Height = by * HeightScale;
             
             var te = new ColumnDefinition();
-            te.Width = new GridLength(85 * ScaleFactor);
+            te.Width = new GridLength(85 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
 
             TextBlock tm;
@@ -131,7 +131,7 @@ namespace Horoscope
             Grid.SetColumn(tm, 0);
             Grid.SetColumnSpan(tm, 8);
 
-            tm.Text = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnVHeadStr"), ref LanguageStrings)[3];
+            tm.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVHeadStr"), ref LanguageResources)[3];
             rc.Children.Add(tm);
 
             #endregion
@@ -141,8 +141,8 @@ namespace Horoscope
             // and entries 1 to 7 are read.
             varshPhal.CallVarshPhalPanchvargeeyaBala(ref kyhb);
 
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnPanchvargeeyaBala"), ref LanguageStrings);
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("tPanchvargeeyaBala"), ref LanguageStrings);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchvargeeyaBala"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchvargeeyaBala"), ref LanguageResources);
 
             #region Filling rows
 
@@ -325,7 +325,7 @@ namespace Horoscope
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(BorderCornerRadius);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             //Vertical lines
@@ -359,11 +359,11 @@ namespace Horoscope
         {
             double dg = b, dp = e, @if = s;
             BaseOffset = 0;
-            SetPageScale(@as, by);
+            ComputeScale(@as, by);
 
-            double @in = ToPageX(dg), @is = ToPageY(p);
-            double on = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double @in = ScaleHorizontal(dg), @is = ScaleVertical(p);
+            double on = PaddingUnit;
+            if (PaddingUnit > MaxScaleFactor)
                 on = MaxScaleFactor;
             SmallFontSize2 = (int)((BaseSize + Padding) * on);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * on);
@@ -380,19 +380,19 @@ namespace Horoscope
             rc.Width = @as * WidthScale;
             rc.Height = by * HeightScale;
             ColumnDefinition te = new ColumnDefinition();
-            te.Width = new GridLength(130 * ScaleFactor);
+            te.Width = new GridLength(130 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(50 * ScaleFactor);
+            te.Width = new GridLength(50 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(60 * ScaleFactor);
+            te.Width = new GridLength(60 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(120 * ScaleFactor);
+            te.Width = new GridLength(120 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(80 * ScaleFactor);
+            te.Width = new GridLength(80 * PaddingUnit);
             rc.ColumnDefinitions.Add(te);
 
             TextBlock tm;
@@ -447,7 +447,7 @@ namespace Horoscope
             // The title spans all five columns and takes segment [4], so PrnVHeadStr must expand
             // to at least five segments.
             Grid.SetColumnSpan(tm, 5);
-            tm.Text = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnVHeadStr"), ref LanguageStrings)[4];
+            tm.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVHeadStr"), ref LanguageResources)[4];
             rc.Children.Add(tm);
 
             #endregion
@@ -460,8 +460,8 @@ namespace Horoscope
             // PlanetNames.
             varshPhal.CallVarshphalVarsheshwar(ref rtoarr, ref astimg, ref rtoarr2, ref rtoarr3);
 
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnVarsheshwarLeftHead"), ref LanguageStrings);
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnVarsheshwarTopHead"), ref LanguageStrings);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVarsheshwarLeftHead"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVarsheshwarTopHead"), ref LanguageResources);
 
             #region Filling rows
 
@@ -528,7 +528,7 @@ namespace Horoscope
             }
 
             //Grid timing
-            string[] rf = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("AstroVPLagnaAspectNm"), ref LanguageStrings);
+            string[] rf = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroVPLagnaAspectNm"), ref LanguageResources);
 
             jm = 2;
             for (ttRw = 0; ttRw <= 4; ttRw++)
@@ -622,7 +622,7 @@ namespace Horoscope
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(BorderCornerRadius);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             //Vertical lines

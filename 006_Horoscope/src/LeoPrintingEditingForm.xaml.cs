@@ -14,6 +14,13 @@ namespace Horoscope
 {
     public sealed partial class LeoPrintingEditingForm : Window
     {
+        // Fields that the pieces read and set and that none of them declared.
+        private TextBlock PredictionTextBlock;
+        private TextBlock SecondaryTextBlock;
+        private System.Windows.Documents.Run myRunChunk;
+        private static Func<System.Drawing.FontFamily, bool> FontFilter;
+        private static Func<System.Drawing.FontFamily, string> FontNameSelector;
+
         public string PageName;
 
         #region Fields

@@ -151,9 +151,9 @@ namespace Horoscope
             pageFooter = Convert.ToInt32(row["PageFooter"]);
             // Maps the row's PackageNo to a print mode. If several entries match, the last one
             // wins; if none matches, printMode keeps its earlier value.
-            for (int packageIndex = 0; packageIndex < aksn.Length; packageIndex++)
+            for (int packageIndex = 0; packageIndex < PackageNames.Length; packageIndex++)
             {
-               if (aksn[packageIndex] == row["PackageNo"].ToString())
+               if (PackageNames[packageIndex] == row["PackageNo"].ToString())
                {
                   printMode = GlobalState.PlanetCodeSequence[packageIndex];
                }
@@ -179,7 +179,7 @@ namespace Horoscope
                StartPage();
             }
             GlobalFunction.ActiveSet = null;
-            GlobalFunction.ActiveSet = akus;
+            GlobalFunction.ActiveSet = WorkingSet;
             if (pageHeader == 1)
             {
                if (printMode == 2)
@@ -198,35 +198,35 @@ namespace Horoscope
             if (printMode == 3)
             {
                SpareSetData.InitReq = false;
-               if (SpareSetData.DOB.Year != akus.DOB.Year || SpareSetData.DOB.Month != akus.DOB.Month || SpareSetData.DOB.Day != akus.DOB.Day)
+               if (SpareSetData.DOB.Year != WorkingSet.DOB.Year || SpareSetData.DOB.Month != WorkingSet.DOB.Month || SpareSetData.DOB.Day != WorkingSet.DOB.Day)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.TOB.Hour != akus.TOB.Hour || SpareSetData.TOB.Minute != akus.TOB.Minute || SpareSetData.TOB.Second != akus.TOB.Second)
+               else if (SpareSetData.TOB.Hour != WorkingSet.TOB.Hour || SpareSetData.TOB.Minute != WorkingSet.TOB.Minute || SpareSetData.TOB.Second != WorkingSet.TOB.Second)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.Latitude.Deg != akus.Latitude.Deg || SpareSetData.Latitude.Min != akus.Latitude.Min || SpareSetData.Latitude.Sec != akus.Latitude.Sec || SpareSetData.Latitude.Direction != akus.Latitude.Direction)
+               else if (SpareSetData.Latitude.Deg != WorkingSet.Latitude.Deg || SpareSetData.Latitude.Min != WorkingSet.Latitude.Min || SpareSetData.Latitude.Sec != WorkingSet.Latitude.Sec || SpareSetData.Latitude.Direction != WorkingSet.Latitude.Direction)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.Longitude.Deg != akus.Longitude.Deg || SpareSetData.Longitude.Min != akus.Longitude.Min || SpareSetData.Longitude.Sec != akus.Longitude.Sec || SpareSetData.Longitude.Direction != akus.Longitude.Direction)
+               else if (SpareSetData.Longitude.Deg != WorkingSet.Longitude.Deg || SpareSetData.Longitude.Min != WorkingSet.Longitude.Min || SpareSetData.Longitude.Sec != WorkingSet.Longitude.Sec || SpareSetData.Longitude.Direction != WorkingSet.Longitude.Direction)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.Zone.Deg != akus.Zone.Deg || SpareSetData.Zone.Min != akus.Zone.Min || SpareSetData.Zone.Sec != akus.Zone.Sec || SpareSetData.Zone.Direction != akus.Zone.Direction)
+               else if (SpareSetData.Zone.Deg != WorkingSet.Zone.Deg || SpareSetData.Zone.Min != WorkingSet.Zone.Min || SpareSetData.Zone.Sec != WorkingSet.Zone.Sec || SpareSetData.Zone.Direction != WorkingSet.Zone.Direction)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.TCor != akus.TCor)
+               else if (SpareSetData.TCor != WorkingSet.TCor)
                {
                   SpareSetData.InitReq = true;
                }
                if (SpareSetData.InitReq)
                {
-                  SpareSetData.CopyInputVars(ref akus);
-                  SpareSetData.CopyAstroOptions(ref akus);
-                  SpareSetData.CopyCalculations(ref akus);
+                  SpareSetData.CopyInputVars(ref WorkingSet);
+                  SpareSetData.CopyAstroOptions(ref WorkingSet);
+                  SpareSetData.CopyCalculations(ref WorkingSet);
                   GlobalFunction.VarshPhalSet = null;
                   GlobalFunction.VarshPhalSet = SpareSetData;
                }
@@ -310,7 +310,7 @@ namespace Horoscope
                      AddCurrentPage();
                      StartPage();
                      GlobalFunction.ActiveSet = null;
-                     GlobalFunction.ActiveSet = akus;
+                     GlobalFunction.ActiveSet = WorkingSet;
                      if (printMode == 2)
                      {
                         AddGenderTitle(ColumnGap2, BlockHeight);
@@ -366,7 +366,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)Viewer.Document;
+         FixedDocument document = (FixedDocument)PrintViewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -405,7 +405,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)Viewer.Document;
+         FixedDocument document = (FixedDocument)PrintViewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -591,7 +591,7 @@ namespace Horoscope
          EmailComposer.AttachmentsTextBox.Text = ExportPath;
          EmailComposer.RemoveAttachmentButton.IsEnabled = true;
          EmailComposer.SetLanguage(ChartType);
-         ContentGrid.Visibility = Visibility.Collapsed;
+         DocumentHost.Visibility = Visibility.Collapsed;
          Grid.SetRow(EmailComposer, 0);
          LayoutRoot.Children.Add(EmailComposer);
       }
@@ -608,7 +608,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)Viewer.Document;
+         FixedDocument document = (FixedDocument)PrintViewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -663,7 +663,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)Viewer.Document;
+         FixedDocument document = (FixedDocument)PrintViewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -698,7 +698,7 @@ namespace Horoscope
       private void OnEditClick(object sender, RoutedEventArgs e)
       {
          LeoPrintingEditingForm form = new LeoPrintingEditingForm();
-         form.SetMaleSetIndex(akun);
+         form.SetMaleSetIndex(MaleSetIndex);
          form.SetFemaleSetIndex(FemaleSetIndex);
          form.modelNames = modelName;
          form.SetLanguageCode(GlobalState.LanguageIndex);

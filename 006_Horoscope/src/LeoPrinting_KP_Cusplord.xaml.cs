@@ -22,13 +22,13 @@ namespace Horoscope
             double right = marginRight;
             double bottom = marginBottom;
             BaseOffset = 0;
-            amrt(areaWidth, areaHeight);
-            double scaledLeft = amrx(left);
-            double scaledTop = amry(marginTop);
-            double scale = alck;
+            ComputeScale(areaWidth, areaHeight);
+            double scaledLeft = ScaleHorizontal(left);
+            double scaledTop = ScaleVertical(marginTop);
+            double scale = PaddingUnit;
             // Uses the smaller of the two scale factors so text fits both ways, e.g. 1.2 and 0.9
             // give 0.9.
-            if (alck > alcl) scale = alcl;
+            if (PaddingUnit > MarginUnit) scale = MarginUnit;
             // The cast truncates, e.g. (10 + 2) * 0.9 = 10.8 becomes 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -36,23 +36,23 @@ namespace Horoscope
             TitleFontSize2 = (int)((akty + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             new CalculationHelpers();
-            Grid table = new Grid(); table.Width = areaWidth * alci; table.Height = areaHeight * HeightScale;
-            string title = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHead"), ref akum)[2];
+            Grid table = new Grid(); table.Width = areaWidth * WidthScale; table.Height = areaHeight * HeightScale;
+            string title = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHead"), ref LanguageResources)[2];
             // Widths 45, 75, 69, 69, 75, 69, 69 use alck directly, not the clamped scale, so
             // columns follow the x factor only.
-            ColumnDefinition column = new ColumnDefinition(); column.Width = new GridLength(45 * alck);
+            ColumnDefinition column = new ColumnDefinition(); column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(75 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(75 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             // Row 0 is created here and row starts at 0. The title cell spans rows 0 and 1.
             TextBlock cell; int row = -1; table.RowDefinitions.Add(new RowDefinition()); row++;
@@ -61,7 +61,7 @@ namespace Horoscope
             container.RowDefinitions.Add(new RowDefinition()); container.ColumnDefinitions.Add(new ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             container.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, right, bottom);
-            container.Width = areaWidth * alci; container.Height = areaHeight * HeightScale; container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            container.Width = areaWidth * WidthScale; container.Height = areaHeight * HeightScale; container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0); Grid.SetColumn(viewbox, 0); viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top; viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
             string[] starInfo1 = null, starInfo2 = null, starInfo3 = null, subInfo1 = null, subInfo2 = null, subInfo3 = null;
@@ -81,7 +81,7 @@ namespace Horoscope
             // tKPStar segments: 0 to 3 are the first title row, 4 to 6 an optional second row, 7
             // to 9 an optional third. Indexes 4 to 6 are read unguarded, so the resource needs at
             // least seven segments.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tKPStar"), ref akum); count = Latitudes.Length; table.RowDefinitions.Add(new RowDefinition()); row++;
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPStar"), ref LanguageResources); count = Latitudes.Length; table.RowDefinitions.Add(new RowDefinition()); row++;
             // Column 0 takes the first segment. The sub section skips segment 0 and starts at
             // index 1.
             for (byte col = 0; col < 4; col++)
@@ -156,7 +156,7 @@ namespace Horoscope
             // Rows are reused rather than added: reset to 1, then incremented to 2 below, so the
             // sub-lord titles share grid row 2 with the star-lord titles and the sub rows line up
             // with the star rows added earlier.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tKPSub"), ref akum); count = Latitudes.Length; row = 1;
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPSub"), ref LanguageResources); count = Latitudes.Length; row = 1;
             // Moves to row 2, the title row, so that each later increment matches one
             // RowDefinition already added by the star section.
             row++;
@@ -230,9 +230,9 @@ namespace Horoscope
             Border frame = new Border();
             // The outer border always wraps the table, but only gets thickness and rules when albc
             // is set.
-            if (albc)
+            if (BordersEnabled)
             {
-                frame.BorderThickness = new Thickness(1, 1, 1, 1); frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); frame.CornerRadius = new CornerRadius(albg);
+                frame.BorderThickness = new Thickness(1, 1, 1, 1); frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); frame.CornerRadius = new CornerRadius(BorderRadius);
                 // Every vertical rule starts at grid row 2, the first title row, so the main title
                 // in rows 0 and 1 is not crossed.
                 int[] ruleRows = new int[] { 2, 2, 2, 2, 2, 2 };
@@ -277,28 +277,28 @@ namespace Horoscope
             double right = marginRight;
             double bottom = marginBottom;
             BaseOffset = 0;
-            amrt(areaWidth, areaHeight);
-            double scale = alck;
-            if (alck > alcl) scale = alcl;
+            ComputeScale(areaWidth, areaHeight);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) scale = MarginUnit;
             SmallFontSize2 = (int)((akty + Padding) * scale);
             // Chart types other than 0 and 11 use a value font four points smaller before scaling.
             if (ChartType != 0 && ChartType != 11)
                 CellFontSize = (int)((akty - 4 + Padding) * scale);
             else
                 CellFontSize = (int)((akty + Padding) * scale);
-            double scaledLeft = amrx(left);
-            double scaledTop = amry(marginTop);
+            double scaledLeft = ScaleHorizontal(left);
+            double scaledTop = ScaleVertical(marginTop);
             Grid grid = new Grid();
             grid.RowDefinitions.Add(new RowDefinition()); grid.ColumnDefinitions.Add(new ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             grid.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, right, bottom);
-            grid.Width = areaWidth * alci; grid.Height = areaHeight * HeightScale; grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            grid.Width = areaWidth * WidthScale; grid.Height = areaHeight * HeightScale; grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0); Grid.SetColumn(viewbox, 0);
             // The ayanamsa is switched only for CallFortuna and restored right after, so later
             // formatting is not affected.
             CalculationHelpers formatter = new CalculationHelpers(); SwitchToPrintingAyanamsa(); byte fortunaLord; double fortunaDegree;
             DallaRa.House_KP houseKp = new DallaRa.House_KP(); houseKp.CallFortuna(out fortunaDegree, out fortunaLord); RestoreAyanamsa();
-            string text = ""; text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum)[6];
+            string text = ""; text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources)[6];
             TextBlock line = new TextBlock(); Run run = new Run();
             run.FontFamily = Fonts.TextFamily06; run.FontWeight = GetFontWeight(Fonts.TextStyle06); run.FontStyle = GetFontStyle(Fonts.TextStyle06);
             run.Text = text; run.FontSize = SmallFontSize2;

@@ -467,13 +467,13 @@ namespace Horoscope
                     }
                 }
                 // The marriage array is passed only when both the special group and its first
-                // block are enabled. Otherwise AddMuhurtaDetailRows receives null for it.
+                // block are enabled. Otherwise AddMuhurtaCheck receives null for it.
                 if (muhurtaProcess.mmVivahSpecial[0] != 4 && muhurtaProcess.mmVivahSpecial[4] != 4)
                 {
-                    AddMuhurtaDetailRows(row, color, muhurtaProcess.Alf[index].MuArr, muhurtaProcess.Alf[index].VivArr, index);
+                    AddMuhurtaCheck(row, color, muhurtaProcess.Alf[index].MuArr, muhurtaProcess.Alf[index].VivArr, index);
                     return;
                 }
-                AddMuhurtaDetailRows(row, color, muhurtaProcess.Alf[index].MuArr, null, index);
+                AddMuhurtaCheck(row, color, muhurtaProcess.Alf[index].MuArr, null, index);
             }
         }
 
@@ -678,10 +678,10 @@ namespace Horoscope
                 // stay aligned and at least as long.
                 if (muhurtaProcess.mmVivahSpecial[0] != 4 && muhurtaProcess.mmVivahSpecial[4] != 4)
                 {
-                    AddMuhurtaDetailRows(row, color, muhurtaProcess.MuhurtaArray[index], muhurtaProcess.VivahArray[index], index);
+                    AddMuhurtaCheck(row, color, muhurtaProcess.MuhurtaArray[index], muhurtaProcess.VivahArray[index], index);
                     return;
                 }
-                AddMuhurtaDetailRows(row, color, muhurtaProcess.MuhurtaArray[index], null, index);
+                AddMuhurtaCheck(row, color, muhurtaProcess.MuhurtaArray[index], null, index);
             }
         }
 

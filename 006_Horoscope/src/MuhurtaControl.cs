@@ -14,6 +14,23 @@ namespace Horoscope
     /// </summary>
     public sealed partial class MuhurtaControl : UserControl
     {
+        // Fields that the pieces read and set and that none of them declared.
+        private TextBlock label;
+        private TextBlock tb;
+        private TextBlock _Temp;
+        private Border bd;
+        private System.Windows.Documents.Run run;
+        private Grid apyp;
+        private System.Data.DataTable apyr;
+        private int apwr;
+        private int apws;
+        private int apys;
+        private int apyt;
+        private int apxe;
+        private string[] apyd;
+        private string[] strAstroRasiNm;
+        private string[] strKaran;
+
         public MuhurtaControl()
         {
             this.InitializeComponent();

@@ -497,35 +497,5 @@ namespace Horoscope
             hideSeparators = s1;
 
         }
-        /// <summary>
-        /// This reports the layout chosen by SetLayout: true means the wider margins and rounded
-        /// corners.
-        /// </summary>
-        public bool IsLargeLayout()
-        {
-            return hideSeparators;
-        }
-        /// <summary>
-        /// true gives 3-unit margins, no compact spacing and a corner radius of 3. false gives
-        /// 2-unit margins, spacing of 2 and square corners.
-        /// </summary>
-        public void SetLayout(bool p)
-        {
-            hideSeparators = p;
-            if (hideSeparators)
-            {
-                marginLeft = 3d;
-                marginRight = 3;
-                compactSpacing = 0;
-                cornerRadius = 3;
-            }
-            else
-            {
-                marginLeft = 2d;
-                marginRight = 2d;
-                compactSpacing = 2;
-                cornerRadius = 0;
-            }
-        }
     }
 }

@@ -13,6 +13,8 @@ namespace Horoscope
 		{
 			return b["pagetype"].ToString();
 		}
+		/// <summary>The filter of the page-entry query, made once from IsNotNull.</summary>
+		private static Func<string, bool> filterPredicate;
 		private static bool IsNotNull(string b)
 		{
 			return b != null;

@@ -21,16 +21,16 @@ namespace Horoscope
 			double rightValue = right;
 			double bottomValue = bottom;
 			BaseOffset = 0;
-			UpdateScale(width, height);
-			double scale = ScaleFactor;
+			ComputeScale(width, height);
+			double scale = PaddingUnit;
 			// The scale is capped at MaxScale for font sizing only; widths and margins below still
 			// use the uncapped ScaleFactor, WidthScale and HeightScale.
-			if (ScaleFactor > MaxScale)
-				scale = MaxScale;
+			if (PaddingUnit > MarginUnit)
+				scale = MarginUnit;
 			// The cast truncates, so a base of 16 plus padding 2 at scale 1.25 gives 22, not 22.5.
 			TitleFontSize = (int)((HeaderFontBase + (Padding)) * scale);
-			double x = ScaleX(leftValue);
-			double y = ScaleY(top);
+			double x = ScaleHorizontal(leftValue);
+			double y = ScaleVertical(top);
 			StackPanel outerPanel = new StackPanel();
 			outerPanel.Width = width * WidthScale;
 			outerPanel.Height = height * HeightScale;
@@ -63,13 +63,13 @@ namespace Horoscope
 			double rightValue = right;
 			double bottomValue = bottom;
 			BaseOffset = 0;
-			UpdateScale(width, height);
-			double scale = ScaleFactor;
-			if (ScaleFactor > MaxScale)
-				scale = MaxScale;
+			ComputeScale(width, height);
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
+				scale = MarginUnit;
 			TitleFontSize = (int)((HeaderFontBase + (Padding)) * scale);
-			double x = ScaleX(leftValue);
-			double y = ScaleY(top);
+			double x = ScaleHorizontal(leftValue);
+			double y = ScaleVertical(top);
 			StackPanel outerPanel = new StackPanel();
 			outerPanel.Width = width * WidthScale;
 			outerPanel.Height = height * HeightScale;
@@ -99,10 +99,10 @@ namespace Horoscope
 			double rightValue = right;
 			double bottomValue = bottom;
 			BaseOffset = 0;
-			UpdateScale(width, height);
-			double scale = ScaleFactor;
-			if (ScaleFactor > MaxScale)
-				scale = MaxScale;
+			ComputeScale(width, height);
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
+				scale = MarginUnit;
 			SmallFontSize2 = (int)((CellFontBase + (Padding)) * scale);
 			// Chart types 0 and 11 keep the full cell font; every other type drops the base by 4
 			// points before scaling, e.g. base 14, padding 2, scale 1.5 gives 24 instead of 18.
@@ -110,8 +110,8 @@ namespace Horoscope
 				CellFontSize = (int)((CellFontBase + (Padding)) * scale);
 			else
 				CellFontSize = (int)((CellFontBase - 4 + (Padding)) * scale);
-			double x = ScaleX(leftValue);
-			double y = ScaleY(top);
+			double x = ScaleHorizontal(leftValue);
+			double y = ScaleVertical(top);
 			Grid rowGrid = new Grid();
 			rowGrid.Width = width * WidthScale;
 			rowGrid.Height = height * HeightScale;
@@ -119,13 +119,13 @@ namespace Horoscope
 			// Column widths 80, 100 and 80 use the uncapped ScaleFactor so the row keeps its
 			// proportions; the Viewbox with Stretch.Fill then fits the grid to the container
 			// regardless of page size.
-			column.Width = new GridLength(80 * ScaleFactor);
+			column.Width = new GridLength(80 * PaddingUnit);
 			rowGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(100 * ScaleFactor);
+			column.Width = new GridLength(100 * PaddingUnit);
 			rowGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(80 * ScaleFactor);
+			column.Width = new GridLength(80 * PaddingUnit);
 			rowGrid.ColumnDefinitions.Add(column);
 			TextBlock textBlock;
 			int rowIndex = -1;
@@ -216,7 +216,7 @@ namespace Horoscope
 			textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
+			textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(textBlock, rowIndex);
 			Grid.SetColumn(textBlock, 2);

@@ -23,15 +23,15 @@ namespace Horoscope
             BaseOffset = 0;
 
             int gElements = -1;
-            amrt(gWid, gHgt);
-            double ltValue = amrx(ltRef);
-            double tbValue = amry(tbRef);
+            ComputeScale(gWid, gHgt);
+            double ltValue = ScaleHorizontal(ltRef);
+            double tbValue = ScaleVertical(tbRef);
 
             // Every font size scales by the smaller of alck and alcl, never the larger.
-            double ADCommon = alck;
-            if (alck > alcl)
+            double ADCommon = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                ADCommon = alcl;
+                ADCommon = MarginUnit;
             }
             // The int cast truncates, so a factor of 0.75 with a base plus padding of 15 gives 11,
             // not 11.25.
@@ -42,19 +42,19 @@ namespace Horoscope
             CellFontSize = (int)((ADCommon * (ValueBaseSize + Padding)));
 
             Grid fGrid = new Grid();
-            fGrid.Width = gWid * alci;
+            fGrid.Width = gWid * WidthScale;
             fGrid.Height = gHgt * HeightScale;
 
             // Column widths: the first one for the names, the others for the values...
             ColumnDefinition cDef = new ColumnDefinition();
             // Column 0 is 44 units and each of the 13 value columns is 32, all times alck: 44 + 13
             // × 32 = 460 units before scaling.
-            cDef.Width = new GridLength(44 * alck);
+            cDef.Width = new GridLength(44 * PaddingUnit);
             fGrid.ColumnDefinitions.Add(cDef);
             for (int i = 1; i <= 13; i++)
             {
                 cDef = new ColumnDefinition();
-                cDef.Width = new GridLength(32 * alck);
+                cDef.Width = new GridLength(32 * PaddingUnit);
                 fGrid.ColumnDefinitions.Add(cDef);
             }
 
@@ -71,7 +71,7 @@ namespace Horoscope
             Viewbox subBbox = new Viewbox();
 
             subGrid.Margin = new Thickness(ltValue, tbValue, rbRef, bbRef);
-            subGrid.Width = gWid * alci;
+            subGrid.Width = gWid * WidthScale;
             subGrid.Height = gHgt * HeightScale;
             subGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -105,7 +105,7 @@ namespace Horoscope
             Grid.SetRowSpan(tx, 2);
             Grid.SetColumn(tx, 0);
             Grid.SetColumnSpan(tx, 14);
-            string[] GlobalStrings = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakTableStr"), ref akum);
+            string[] GlobalStrings = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources);
             // This layout takes segment 2 of the title template; the other layout takes segment 1.
             tx.Text = GlobalStrings[2];
             fGrid.Children.Add(tx);
@@ -115,7 +115,7 @@ namespace Horoscope
             gElements++;    // tRow = 2
 
             // To name the column elements in a group...!
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
 
             // To space out empty columns if not so...!
 
@@ -159,7 +159,7 @@ namespace Horoscope
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tx.Margin = new Thickness(albd, 0, 0, 0);
+                tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tx.Text = PlanetNames2[sortSign[i]];
                 fGrid.Children.Add(tx);
@@ -177,7 +177,7 @@ namespace Horoscope
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            tx.Margin = new Thickness(albd, 0, 0, 0);
+            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Text = Latitudes[0];
             fGrid.Children.Add(tx);
@@ -193,7 +193,7 @@ namespace Horoscope
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            tx.Margin = new Thickness(albd, 0, 0, 0);
+            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Text = Latitudes[1];
             fGrid.Children.Add(tx);
@@ -215,7 +215,7 @@ namespace Horoscope
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, i);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                tx.Margin = new Thickness(0, 0, albe, 0);
+                tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // Columns 1 to 12 show HouseNames[i - 1]. Column 13 carries the total heading and
                 // reads SarvAshtak index 13.
@@ -242,7 +242,7 @@ namespace Horoscope
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    tx.Margin = new Thickness(0, 0, albe, 0);
+                    tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     // SarvAshtak is indexed by planet and then by house, with the house running 1
                     // to 13. Each planet's array therefore needs at least 14 entries.
@@ -263,7 +263,7 @@ namespace Horoscope
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    tx.Margin = new Thickness(0, 0, albe, 0);
+                    tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     // Indices 8 and 9 are used directly, not through sortSign, so the two summary
                     // rows stay put whatever the planet order.
@@ -275,11 +275,11 @@ namespace Horoscope
             Border fbr = new Border();
             // The Border always wraps the grid here; albc only decides whether it draws an
             // outline.
-            if (albc)
+            if (BordersEnabled)
             {
                 fbr.BorderThickness = new Thickness(1, 1, 1, 1);
                 fbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                fbr.CornerRadius = new CornerRadius(albg);
+                fbr.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // 13 is the last column index, and 14 below is the column count.
@@ -314,14 +314,14 @@ namespace Horoscope
             BaseOffset = 0;
 
             int gElements = -1;
-            amrt(gWid, gHgt);
-            double ltValue = amrx(ltRef);
-            double tbValue = amry(tbRef);
+            ComputeScale(gWid, gHgt);
+            double ltValue = ScaleHorizontal(ltRef);
+            double tbValue = ScaleVertical(tbRef);
 
-            double ADCommon = alck;
-            if (alck > alcl)
+            double ADCommon = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                ADCommon = alcl;
+                ADCommon = MarginUnit;
             }
             SmallFontSize2 = (int)((ADCommon * (BaseSize + Padding)));
             HeaderFontSize = (int)((ADCommon * (HeaderFontBase + Padding)));
@@ -330,7 +330,7 @@ namespace Horoscope
             CellFontSize = (int)((ADCommon * (ValueBaseSize + Padding)));
 
             Grid fGrid = new Grid();
-            fGrid.Width = gWid * alci;
+            fGrid.Width = gWid * WidthScale;
             fGrid.Height = gHgt * HeightScale;
 
             // The following lines of code is for the table fGrid inside the body area...
@@ -346,7 +346,7 @@ namespace Horoscope
             Viewbox subBbox = new Viewbox();
 
             subGrid.Margin = new Thickness(ltValue, tbValue, rbRef, bbRef);
-            subGrid.Width = gWid * alci;
+            subGrid.Width = gWid * WidthScale;
             subGrid.Height = gHgt * HeightScale;
             subGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -378,7 +378,7 @@ namespace Horoscope
             // A span of 14 exceeds the 10 or 11 columns of this layout; WPF Grid limits the span
             // to the columns that exist.
             Grid.SetColumnSpan(tx, 14);
-            string[] GlobalStrings = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakTableStr"), ref akum);
+            string[] GlobalStrings = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources);
             tx.Text = GlobalStrings[1];
             fGrid.Children.Add(tx);
 
@@ -387,7 +387,7 @@ namespace Horoscope
             gElements++;    // tRow = 2
 
             // To name the column elements in a group...!
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
 
             // To space out empty columns if not so...!
 
@@ -456,7 +456,7 @@ namespace Horoscope
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, iCol);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                tx.Margin = new Thickness(0, 0, albe, 0);
+                tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tx.Text = PlanetNames2[sortSign[i]];
                 fGrid.Children.Add(tx);
@@ -472,7 +472,7 @@ namespace Horoscope
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, iCol);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-            tx.Margin = new Thickness(0, 0, albe, 0);
+            tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Text = Latitudes[0];
             fGrid.Children.Add(tx);
@@ -486,7 +486,7 @@ namespace Horoscope
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, iCol);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-            tx.Margin = new Thickness(0, 0, albe, 0);
+            tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Text = Latitudes[1];
             fGrid.Children.Add(tx);
@@ -507,7 +507,7 @@ namespace Horoscope
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tx.Margin = new Thickness(albd, 0, 0, 0);
+                tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 if (i < 13)
                 {
@@ -536,7 +536,7 @@ namespace Horoscope
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, iCol);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    tx.Margin = new Thickness(0, 0, albe, 0);
+                    tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     tx.Text = DallaRa.GlobalFunction.ActiveSet.SarvAshtak[sortSign[j]][i].ToString();
                     fGrid.Children.Add(tx);
@@ -555,7 +555,7 @@ namespace Horoscope
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, iCol);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    tx.Margin = new Thickness(0, 0, albe, 0);
+                    tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     tx.Text = DallaRa.GlobalFunction.ActiveSet.SarvAshtak[j][i].ToString();
                     fGrid.Children.Add(tx);
@@ -566,12 +566,12 @@ namespace Horoscope
 
             // In this layout the rule lines are drawn only together with the border. Without albc
             // the bare grid goes straight into the Viewbox.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border fbr = new Border();
                 fbr.BorderThickness = new Thickness(1, 1, 1, 1);
                 fbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                fbr.CornerRadius = new CornerRadius(albg);
+                fbr.CornerRadius = new CornerRadius(BorderRadius);
                 // After the decrement cols is the last column index (10 or 9), as dColumn is in
                 // the fixed layout, and cols + 1 is the column count.
                 cols -= 1;

@@ -275,5 +275,6 @@ namespace Horoscope
         public string YearText;
         public byte ZoneDirectionIndex;
         public string ColorIndexFour;
+        public DallaRa.FormulaTable FormulaTable;
     }
 }

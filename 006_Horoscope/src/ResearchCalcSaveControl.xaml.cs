@@ -3,20 +3,36 @@ using System.Data.SqlClient;
 using System.Windows.Controls;
 using Microsoft.Win32;
 
-using MapFunctions;
-using CalcLib;
-using CalcWindows;
-using Infodat;
-using Simplecalc;
-using Places;
-using CalcFunctions;
-using ManualChange;
-using Util;
 
 namespace Horoscope
 {
     public sealed partial class ResearchCalcSaveControl : System.Windows.Window
     {
+        // Fields that the pieces read and set and that none of them declared.
+        private ChartDataBuilder researchData = new ChartDataBuilder();
+        private string RuleTableName;
+        private string ruleDatabasePath;
+        private string databaseName;
+        private string pathName;
+        private string pathArray;
+        private int directoryNumber;
+        private bool isUpdating;
+        private string savedRuleName;
+        private string subGroupNames;
+        private string eventName;
+        private string eventColumnName;
+        private string groupName;
+        private string groupColumnName;
+        private string groupIndex;
+        private bool Limit;
+        private Grid rowPreview;
+        private bool previewisupdating;
+        private int selectedPreview;
+        private string selectedObjectName;
+        private string selectedObjectCategory;
+        private string selectedReportName;
+        private string selectedReportCategory;
+
         /// <summary>
         /// Window for defining and saving a research rule. All of its state is held in fields: a
         /// few plain values first, then the controls it reads and sets. The class is sealed, so no

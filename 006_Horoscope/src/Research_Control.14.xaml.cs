@@ -20,19 +20,19 @@ namespace Horoscope
                 // group from 0 to Filter.Count - 1 is summed.
                 for (byte p = 0; p < Filter.Count; p++)
                 {
-                    var variables = GlobalState.ChartData2.ResearchVariableSet._ResearchTypeVariables[atge.Value][CategoryIndex.Value][ResultSet.Sign][DivisionIndex.Position][Filter.Index]._DashaVariablesForResearch;
+                    var variables = GlobalState.ChartData2.ResearchVariableSet._ResearchTypeVariables[ChartIndex.Value][CategoryIndex.Value][ResultSet.Sign][DivisionIndex.Position][Filter.Index]._DashaVariablesForResearch;
                     // Entry 0 of the last dimension is the multiplier for the entry at index, so a
                     // zero at entry 0 cancels that group's contribution.
-                    ResultSet.Total += variables.DashaLordInNakofLordofHouse[p][(int)atgg.Rating][atgh][index] * variables.DashaLordInNakofLordofHouse[p][(int)atgg.Rating][atgh][0];
+                    ResultSet.Total += variables.DashaLordInNakofLordofHouse[p][(int)Chart.Rating][Lord][index] * variables.DashaLordInNakofLordofHouse[p][(int)Chart.Rating][Lord][0];
                 }
-                for (int s = 0; s < atgg.Table.Rows.Count; s++)
+                for (int s = 0; s < Chart.Table.Rows.Count; s++)
                 {
-                    var row = atgg.Table.Rows[s];
+                    var row = Chart.Table.Rows[s];
                     // The graph name is the rating label plus the fixed "inNakoflordofHouse-" text
                     // plus the sign, and it must match the names the table rows were built with.
-                    if (row["Graph"].ToString() == atgg.Labels[(int)atgg.Rating] + "inNakoflordofHouse-" + atgg.Signs[atgh]
+                    if (row["Graph"].ToString() == Chart.Labels[(int)Chart.Rating] + "inNakoflordofHouse-" + Chart.Signs[Lord]
                         && row["Filter"].ToString().StartsWith(Filter.Name + "-")
-                        && row["Chart"].ToString() == atgg.Names[(int)atgg.Period.GetIndex(GlobalState.ChartData2.ChartTypeToken)])
+                        && row["Chart"].ToString() == Chart.Names[(int)Chart.Period.GetIndex(GlobalState.ChartData2.ChartTypeToken)])
                     {
                         // GrandTotal and TotalRec grow together, so a later average is GrandTotal
                         // / TotalRec over the records posted to this row.

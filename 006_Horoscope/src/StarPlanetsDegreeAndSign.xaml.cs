@@ -64,7 +64,7 @@ namespace Horoscope
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
                 // Both columns use the same margins, so left-aligned names and right-aligned
                 // values keep equal padding from the cell edges.
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = RasiNames[ix];
 
@@ -78,7 +78,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 1);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = arrDegree[ix];
 
@@ -127,7 +127,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 0);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 // ix + 1 is computed as an int, which gives 1-based row numbers. For example, ix =
                 // 0 shows "1".
@@ -143,7 +143,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 1);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = KarakaTitles[ix];
 
@@ -190,7 +190,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 0);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = Convert.ToString(ix + 1);
 
@@ -204,7 +204,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 1);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = AvasthaTitles[ix];
 
@@ -251,7 +251,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 0);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 // ix already starts at 1 here, so it is shown as it is, without the + 1 used by
                 // the other tables.
@@ -267,7 +267,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 1);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = KarakaSubLabels[ix - 1];
 
@@ -312,7 +312,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 0);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = Convert.ToString(ix + 1);
 
@@ -326,7 +326,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 1);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = SecondaryAvasthaLabels[ix];
 
@@ -371,7 +371,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 0);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = Convert.ToString(ix + 1);
 
@@ -385,7 +385,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 1);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = TertiaryAvasthaLabels[ix];
 
@@ -431,7 +431,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 0);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = Convert.ToString(ix + 1);
 
@@ -445,7 +445,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 1);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = RowOrdinals[ix];
 
@@ -493,7 +493,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 0);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = Convert.ToString(ix + 1);
 
@@ -507,7 +507,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 1);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = arrTemp[ix];
 
@@ -565,7 +565,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, 0);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 // aizh must have at least 12 entries because the loop runs ix 0..11 without
                 // checking its length.
@@ -598,7 +598,7 @@ namespace Horoscope
                 Grid.SetColumn(objTextBlock, jx + 1);
                 objTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                 objTextBlock.Text = strValue;
 
@@ -621,7 +621,7 @@ namespace Horoscope
                     Grid.SetColumn(objTextBlock, jx + 1);
                     objTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     objTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                    objTextBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                    objTextBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
                     objTextBlock.Text = strValue;
 

@@ -29,212 +29,212 @@ namespace Horoscope
         private void SetInputScreenFont()
         {
             LocationBrowseButton.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             LocationBrowseButton.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             DatabaseOpenButton.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             DatabaseOpenButton.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             DatabaseBrowseButton.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             DatabaseBrowseButton.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             CountryButton.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             CountryButton.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             SexButton.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             SexButton.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             CityButton.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             CityButton.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             LatitudeButton.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             LatitudeButton.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             TimeCorrectionCaptionButton.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             TimeCorrectionCaptionButton.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             CityPickButton.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             CityPickButton.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             ZoneButton.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             ZoneButton.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             ZoneCaptionButton.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             ZoneCaptionButton.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             LatitudeBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             LatitudeBox.FontSize = chartSize;
             LongitudeBox2.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             LongitudeBox2.FontSize = chartSize;
             ZoneValueBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             ZoneValueBox.FontSize = chartSize;
 
             LatitudeDirectionBox.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             LatitudeDirectionBox.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             LongitudeDirectionBox.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             LongitudeDirectionBox.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             DirectionLabelBox.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             DirectionLabelBox.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             DatabaseCreateButton.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             DatabaseCreateButton.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
 
             PathTextBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             PathTextBox.FontSize = chartSize;
             nameTextBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             nameTextBox.FontSize = chartSize;
             CityTextBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             CityTextBox.FontSize = chartSize;
             LongitudeBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             LongitudeBox.FontSize = chartSize;
             ZoneBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             ZoneBox.FontSize = chartSize;
 
             CountryCombo.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             CountryCombo.FontSize = chartSize;
 
             nameComboBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             nameComboBox.FontSize = chartSize;
             DirectoryCombo.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             DirectoryCombo.FontSize = chartSize;
             StateCombo.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             StateCombo.FontSize = chartSize;
             CityBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             CityBox.FontSize = chartSize;
 
             dayTextBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             dayTextBox.FontSize = chartSize;
             monthTextBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             monthTextBox.FontSize = chartSize;
             YearBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             YearBox.FontSize = chartSize;
             BirthDatePicker.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             // This picker uses a fixed size of 10 rather than chartSize.
             BirthDatePicker.FontSize = 10;
             hourTextBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             hourTextBox.FontSize = chartSize;
             minuteTextBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             minuteTextBox.FontSize = chartSize;
             secondTextBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             secondTextBox.FontSize = chartSize;
 
             FirstNameLabel.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             FirstNameLabel.FontSize = chartSize;
 
             LastNameLabel.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             LastNameLabel.FontSize = chartSize;
 
             DateLabel.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             DateLabel.FontSize = chartSize;
 
             TimeLabel.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             TimeLabel.FontSize = chartSize;
 
             TimeCorrectionCombo.FontFamily =
-                theme.ComboFontFamily;
-            TimeCorrectionCombo.FontSize = theme.ComboFontSize;
+                theme.TextFamily14;
+            TimeCorrectionCombo.FontSize = theme.TextSize14;
 
             OkButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             OkButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
             ChartRefreshButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             ChartRefreshButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             ResultsEditButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             ResultsEditButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             ResultsSaveButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             ResultsSaveButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             ResultsCopyButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             ResultsCopyButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             ChartInfoButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             ChartInfoButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             ResultsPrintButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             ResultsPrintButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             ResultsRefreshButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             ResultsRefreshButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             ResultsDeleteButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             ResultsDeleteButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             ChartSettingsButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             ChartSettingsButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             historyBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             historyBox.FontSize = 12;
             datePicker.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             datePicker.FontSize = 11;
             firstTabButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             firstTabButton.FontSize = 12;
             historyClearButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             historyClearButton.FontSize = 12;
             // Several buttons take labels from a fixed position in a multi-part resource string.
             // Reordering the resource segments changes these captions.
@@ -267,296 +267,296 @@ namespace Horoscope
                 GlobalState.ExpandTemplateSegments(resourceManager.GetString("Add"), ref resourceManager)[0];
 
             CalcLabel.FontFamily =
-                theme.TitleFontFamily;
+                theme.TextFamily22;
             CalcLabel.FontSize =
-                theme.TitleFontSize;
+                theme.TextSize22;
 
             CalcTitleLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             CalcTitleLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             DateLabel2.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             DateLabel2.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             HinduMonthLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             HinduMonthLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             PakshaLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             PakshaLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             KaliLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             KaliLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             SakaLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             SakaLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             HinduYearLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             HinduYearLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             DayLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             DayLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
 
             DayOfWeekLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             DayOfWeekLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             NationalMonthLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             NationalMonthLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             NationalLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             NationalLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
 
             TithiAdhikButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             TithiAdhikButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             TithiAdhikLabel.FontFamily =
-                theme.NoteFontFamily;
+                theme.TextFamily23;
             TithiAdhikLabel.FontSize =
-                theme.NoteFontSize;
+                theme.TextSize23;
 
             MahAdhikButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             MahAdhikButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             MahAdhikInfoLabel.FontFamily =
-                theme.NoteFontFamily;
+                theme.TextFamily23;
             MahAdhikInfoLabel.FontSize =
-                theme.NoteFontSize;
+                theme.TextSize23;
 
             AdhikMonthLabel.FontFamily =
-                theme.NoteFontFamily;
+                theme.TextFamily23;
             AdhikMonthLabel.FontSize =
-                theme.NoteFontSize;
+                theme.TextSize23;
 
             calendarOptionButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             calendarOptionButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             calendarConvertButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             calendarConvertButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             GregorianLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             GregorianLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
 
             EraButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             EraButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             DateOptionsCombo.FontFamily =
-                theme.ComboFontFamily;
+                theme.TextFamily14;
             DateOptionsCombo.FontSize =
-                theme.ComboFontSize;
+                theme.TextSize14;
             DateCombo.FontFamily =
-                theme.ComboFontFamily;
+                theme.TextFamily14;
             DateCombo.FontSize =
-                theme.ComboFontSize;
+                theme.TextSize14;
             YearTextBox.FontFamily =
-                theme.ComboFontFamily;
+                theme.TextFamily14;
             YearTextBox.FontSize =
-                theme.ComboFontSize;
+                theme.TextSize14;
 
             EraButton2.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             EraButton2.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
 
             CalendarTypeCombo.FontFamily =
-                theme.ComboFontFamily;
+                theme.TextFamily14;
             CalendarTypeCombo.FontSize =
-                theme.ComboFontSize;
+                theme.TextSize14;
             HinduMonthComboBox.FontFamily =
-                theme.ComboFontFamily;
+                theme.TextFamily14;
             HinduMonthComboBox.FontSize =
-                theme.ComboFontSize;
+                theme.TextSize14;
             PakshaCombo.FontFamily =
-                theme.ComboFontFamily;
+                theme.TextFamily14;
             PakshaCombo.FontSize =
-                theme.ComboFontSize;
+                theme.TextSize14;
             AdhikComboBox.FontFamily =
-                theme.ComboFontFamily;
+                theme.TextFamily14;
             AdhikComboBox.FontSize =
-                theme.ComboFontSize;
+                theme.TextSize14;
 
             WeekdayTextBox.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             WeekdayTextBox.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             VikramTextBox.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             VikramTextBox.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             KaliTextBox.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             KaliTextBox.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             SakaTextBox.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             SakaTextBox.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
 
             calHintLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             calHintLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
             calWeekLabel.FontFamily =
-                theme.LabelFontFamily;
+                theme.TextFamily21;
             calWeekLabel.FontSize =
-                theme.LabelFontSize;
+                theme.TextSize21;
 
             calHeaderLabel.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             calHeaderLabel.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             // This overrides the label font set on calWeekLabel just above. The small font is the
             // one that takes effect.
             calWeekLabel.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             calWeekLabel.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             calMonthLabel.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             calMonthLabel.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             calYearLabel.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             calYearLabel.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             calFooterLabel.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             calFooterLabel.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             calDayLabel.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             calDayLabel.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             calNoteLabel.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             calNoteLabel.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             calTimeLabel.FontFamily =
-                theme.SmallFontFamily;
+                theme.TextFamily23;
             calTimeLabel.FontSize =
-                theme.SmallFontSize;
+                theme.TextSize23;
             HoursBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             HoursBox.FontSize = chartSize;
             MinutesBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             MinutesBox.FontSize = chartSize;
             SecondsBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             SecondsBox.FontSize = chartSize;
 
             EnteredMeridiemButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             EnteredMeridiemButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             GhatiHoursBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             GhatiHoursBox.FontSize = chartSize;
             GhatiMinutesBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             GhatiMinutesBox.FontSize = chartSize;
             GhatiSecondsBox.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             GhatiSecondsBox.FontSize = chartSize;
             calTimeButton.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
             calTimeButton.FontSize = chartSize;
 
             BirthCalendar.FontFamily =
-                theme.InputFontFamily;
+                theme.TextFamily25;
 
             calZoneButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             calZoneButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
             calResetButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             calResetButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             zoomInButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             zoomInButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
             zoomOutButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             zoomOutButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
             zoomResetButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             zoomResetButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
             panLeftButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             panLeftButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             panRightButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             panRightButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
             panUpButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             panUpButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
             panDownButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             panDownButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
             rotateLeftButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             rotateLeftButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             saveChartButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             saveChartButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
             loadChartButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             loadChartButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
             deleteChartButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             deleteChartButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
             renameChartButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             renameChartButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             BirthMeridiemButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             BirthMeridiemButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
 
             StateButton.FontFamily =
-                theme.ButtonFontFamily;
+                theme.TextFamily21;
             StateButton.FontSize =
-                theme.ButtonFontSize;
+                theme.TextSize21;
         }
 
         private void SetVariablesOnLanguage()
@@ -719,14 +719,14 @@ namespace Horoscope
             // by 4 points, so a 14-point label font gives 10-point input text.
             if (displayMode == 0 || displayMode == 11)
             {
-                zoomLevel = (int)theme.LabelFontSize;
-                chartSize = (int)theme.LabelFontSize;
+                zoomLevel = (int)theme.TextSize21;
+                chartSize = (int)theme.TextSize21;
             }
             else
             {
-                zoomLevel = (int)theme.LabelFontSize;
+                zoomLevel = (int)theme.TextSize21;
                 chartSize =
-                    (int)theme.LabelFontSize - 4;
+                    (int)theme.TextSize21 - 4;
             }
 
             // SetLocalVariables fills eraLabels, meridiemLabels and the other lists that the date

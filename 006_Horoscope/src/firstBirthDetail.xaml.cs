@@ -73,7 +73,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(textBlock, 2);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = text;
             ChartGrid.Children.Add(textBlock);
 
@@ -90,7 +90,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[0];
             ChartGrid.Children.Add(textBlock);
 
@@ -102,7 +102,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[1];
             ChartGrid.Children.Add(textBlock);
 
@@ -121,7 +121,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = SignNames2[i];
                 ChartGrid.Children.Add(textBlock);
 
@@ -137,7 +137,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = text;
                 ChartGrid.Children.Add(textBlock);
             }
@@ -158,7 +158,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(textBlock, 2);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = text;
             ChartGrid.Children.Add(textBlock);
 
@@ -446,7 +446,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(textBlock, 2);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = text;
             ChartGrid.Children.Add(textBlock);
 
@@ -463,7 +463,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[0];
             ChartGrid.Children.Add(textBlock);
 
@@ -475,7 +475,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             // The right-hand header here is HeaderLabels[2] rather than [1], because this column
             // lists lunar days instead of mansions. tPanchSarvarsidhiYoga must split into at least
             // three segments.
@@ -507,7 +507,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = SignNames2[i];
                 ChartGrid.Children.Add(textBlock);
 
@@ -525,7 +525,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = text;
                 ChartGrid.Children.Add(textBlock);
             }
@@ -546,7 +546,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(textBlock, 2);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = text;
             ChartGrid.Children.Add(textBlock);
 
@@ -605,7 +605,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(textBlock, 2);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = text;
             ChartGrid.Children.Add(textBlock);
 
@@ -622,7 +622,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[0];
             ChartGrid.Children.Add(textBlock);
 
@@ -634,7 +634,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = HeaderLabels[1];
             ChartGrid.Children.Add(textBlock);
 
@@ -651,7 +651,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = SignNames2[index];
                 ChartGrid.Children.Add(textBlock);
 
@@ -678,7 +678,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 textBlock.Text = text;
                 ChartGrid.Children.Add(textBlock);
             }
@@ -699,7 +699,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(textBlock, 2);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(ajng, 0, marginRight, 0);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             textBlock.Text = text;
             ChartGrid.Children.Add(textBlock);
 

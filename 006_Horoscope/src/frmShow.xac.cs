@@ -395,7 +395,7 @@ namespace Horoscope
                 GlobalFunction.ActiveSet = null;
                 GlobalFunction.ActiveSet = LocalActiveSet;
             }
-            afec.CallAfterCalanderChange(CurrentDate, ref eventFilterIndex, ref eventTotal, ref afed, ref eventPage, ref afeg, ref eventSortOrder);
+            afec.CallAfterCalanderChange(CurrentDate, out eventFilterIndex, out eventTotal, out afed, out eventPage, out afeg, out eventSortOrder);
             CountButton.Content = afed;
         }
         /// <summary>

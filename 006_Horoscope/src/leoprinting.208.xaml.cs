@@ -19,7 +19,7 @@ namespace Horoscope
     {
         private void OnPreviousPageClick(object sender, RoutedEventArgs e)
         {
-            // Reads the current page from the page-number box rather than from Viewer. Whatever the
+            // Reads the current page from the page-number box rather than from PrintViewer. Whatever the
             // user last typed becomes the starting point, and non-numeric text throws
             // FormatException.
             this.aldd = Convert.ToInt32(this.PageBox.Text);
@@ -32,7 +32,7 @@ namespace Horoscope
             }
             // Writes the clamped value back so the box and the viewer agree after each step.
             this.PageBox.Text = this.aldd.ToString();
-            this.Viewer.GoToPage(this.aldd);
+            this.PrintViewer.GoToPage(this.aldd);
         }
 
         private void OnPageNumberKeyDown(object sender, KeyEventArgs e)
@@ -43,7 +43,7 @@ namespace Horoscope
             if (e.Key == Key.Return)
             {
                 this.aldd = Convert.ToInt32(this.PageBox.Text);
-                this.Viewer.GoToPage(this.aldd);
+                this.PrintViewer.GoToPage(this.aldd);
             }
         }
         
@@ -225,7 +225,7 @@ namespace Horoscope
                 this.aldd++;
             }
             this.PageBox.Text = this.aldd.ToString();
-            this.Viewer.GoToPage(this.aldd);
+            this.PrintViewer.GoToPage(this.aldd);
         }
 
         private void OnSavePdfClick(object sender, RoutedEventArgs e)
